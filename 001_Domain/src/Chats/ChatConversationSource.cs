@@ -1,0 +1,10 @@
+namespace Domain.Chats;
+
+/// <summary>
+/// Whether a chat started as a dialog or from an application.
+/// </summary>
+public enum ChatConversationSource
+{
+    Dialog,
+    UserApplication
+}

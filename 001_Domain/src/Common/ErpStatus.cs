@@ -1,0 +1,17 @@
+namespace Domain.Common;
+
+/// <summary>
+/// Implicit numbers; inserting a member shifts every later ERP state.
+/// </summary>
+public enum ErpStatus
+{
+    Brak,
+    OczekiwanieNaWysylke,
+    Wyslany,
+    BladWyslania,
+    PobranyZErp,
+    OczekiwanieNaUsuniecie,
+    UsunieteZErp,
+    Resend,
+    Modified
+}

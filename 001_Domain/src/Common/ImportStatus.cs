@@ -1,0 +1,11 @@
+namespace Domain.Common;
+
+/// <summary>
+/// Outcome of an import, ordered from best to worst.
+/// </summary>
+public enum ImportStatus
+{
+    Success,
+    Warning,
+    Error
+}

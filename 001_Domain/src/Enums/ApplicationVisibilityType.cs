@@ -1,0 +1,10 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Visibility mode for applications; FullSecure is the default zero value.
+/// </summary>
+public enum ApplicationVisibilityType
+{
+    FullSecure,
+    CreationRestrict
+}

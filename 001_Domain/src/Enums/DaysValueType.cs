@@ -1,0 +1,11 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Unit a day count is expressed in.
+/// </summary>
+public enum DaysValueType
+{
+    Days,
+    Week,
+    Month
+}

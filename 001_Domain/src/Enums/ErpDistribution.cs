@@ -1,0 +1,10 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Explicit values select which ERP distribution is used.
+/// </summary>
+public enum ErpDistribution
+{
+    Lorvomex = 0,
+    Graffiti = 1
+}

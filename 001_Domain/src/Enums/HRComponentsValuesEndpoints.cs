@@ -1,0 +1,10 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Selects which HR component values endpoint is called.
+/// </summary>
+public enum HRComponentsValuesEndpoints
+{
+    HRComponentsValuesAPI,
+    HRComponentsValues
+}

@@ -1,0 +1,9 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Kind of event that triggers an HR component notification.
+/// </summary>
+public enum HrComponentNotificationType
+{
+    Element, Date, Application
+}

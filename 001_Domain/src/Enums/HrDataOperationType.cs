@@ -1,0 +1,11 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Implicit ordinals; the member names are lowercase.
+/// </summary>
+public enum HrDataOperationType
+{
+    wartosc,
+    dana,
+    daneDoNaliczen
+}

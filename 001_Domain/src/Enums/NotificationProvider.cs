@@ -1,0 +1,12 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Delivery channel of a notification; None is 0.
+/// </summary>
+public enum NotificationProvider
+{
+    None,
+    Email,
+    Sms,
+    Push
+}

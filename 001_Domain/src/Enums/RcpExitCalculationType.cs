@@ -1,0 +1,10 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Basis used to compute the exit time.
+/// </summary>
+public enum RcpExitCalculationType
+{
+    BySchedule,
+    ByWorkTime
+}

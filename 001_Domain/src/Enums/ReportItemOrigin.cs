@@ -1,0 +1,9 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Only HR components can be item sources.
+/// </summary>
+public enum ReportItemOrigin
+{
+    HrComponent
+}

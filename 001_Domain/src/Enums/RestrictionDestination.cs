@@ -1,0 +1,11 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// What kind of target a restriction applies to.
+/// </summary>
+public enum RestrictionDestination
+{
+    Project,
+    WorkType,
+    Attribute
+}

@@ -1,0 +1,11 @@
+namespace Domain.Enums;
+
+/// <summary>
+/// Whether an HR value is added, updated or removed.
+/// </summary>
+public enum UserApplicationHrValueCommandType
+{
+    AddNew,
+    UpdateOld,
+    RemoveOld
+}

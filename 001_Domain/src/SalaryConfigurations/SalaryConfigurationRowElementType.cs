@@ -1,0 +1,11 @@
+namespace Domain.SalaryConfigurations;
+
+public enum SalaryConfigurationRowElementType
+{
+    None,
+    Element,
+    DisplayName,
+    CompanyName,
+    CompanyNip,
+    CompanyAddress
+}

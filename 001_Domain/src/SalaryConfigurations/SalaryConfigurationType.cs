@@ -1,0 +1,7 @@
+namespace Domain.SalaryConfigurations;
+
+public enum SalaryConfigurationType
+{
+    Payroll,
+    PayrollCard
+}

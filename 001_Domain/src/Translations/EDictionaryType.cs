@@ -1,0 +1,12 @@
+namespace Domain.Translations;
+
+public enum EDictionaryType
+{
+    AdministrationPermissions,
+    Common,
+    HrElements,
+    HrComponentContactGroup,
+    HrElementDescription,
+    HrElementValue,
+    AutoTranslate
+}

@@ -1,0 +1,10 @@
+namespace Domain.UserApplications;
+
+public enum UserApplicationHrItemStatus
+{
+    New,
+    InProgress,
+    Rejected,
+    Annulled,
+    Accepted
+}

@@ -1,0 +1,7 @@
+namespace Domain.WorkTimes;
+
+public enum WorkTimeChangeHistoryOrigin
+{
+    None,
+    RecalculateWorkTimeRoundings
+}

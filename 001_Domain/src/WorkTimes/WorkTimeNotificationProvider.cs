@@ -1,0 +1,6 @@
+namespace Domain.WorkTimes;
+
+public enum WorkTimeNotificationProvider
+{
+    Email
+}

@@ -1,0 +1,9 @@
+namespace Domain.WorkTimes;
+
+public enum WorkTimeOrigin
+{
+    None,
+    Delegation,
+    BackgroundService,
+    Smart
+}

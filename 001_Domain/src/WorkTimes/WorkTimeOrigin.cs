@@ -1,0 +1,15 @@
+namespace Domain.WorkTimes;
+
+/// <summary>
+/// Additional value which derives from <see cref="WorkTimeType"/>.
+/// It specifies whether <see cref="WorkTime"/> row is un-/scheduled and so forth.
+/// </summary>
+public enum WorkTimeOrigin
+{
+    /// <summary>
+    /// Stored by position, so inserting or reordering members changes the meaning of saved rows.
+    /// </summary>
+    Unscheduled,
+    Manual,
+    Scheduled,
+}

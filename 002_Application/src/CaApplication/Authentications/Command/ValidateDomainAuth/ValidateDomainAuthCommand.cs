@@ -1,0 +1,9 @@
+using Application.CaApplication.Common.Interfaces;
+using MediatR;
+
+namespace Application.CaApplication.Authentications.Command.ValidateDomainAuth;
+
+///  <summary>
+///  Komenda uwierzytelniająca użytkownika w domenie.
+///  </summary>
+public record ValidateDomainAuthCommand(string Domain, string Username, string Password) : IRequest<(bool IsAuthenticated, string StatusCode, string ErrorMessage)>, ISecureLoggingBehaviour;

@@ -1,0 +1,36 @@
+using Application.CaApplication.Common.Interfaces;
+using Domain.Delegations;
+using Domain.Enums;
+using MediatR;
+using Microsoft.Extensions.Logging;
+
+namespace Application.CaApplication.Delegations.EventHandlers;
+
+/// <summary>
+/// Notifies about an accepted trip through its linked user application, passing on the acceptance
+/// person and role.
+/// </summary>
+public class DelegationAcceptedEventHandler : INotificationHandler<DelegationAcceptedEvent>
+{
+    private readonly IApplicationNotificationService _service;
+    private readonly ILogger<DelegationCreatedEventHandler> _logger;
+
+    public DelegationAcceptedEventHandler(IApplicationNotificationService service,
+        ILogger<DelegationCreatedEventHandler> logger)
+    {
+        _service = service;
+        _logger = logger;
+    }
+
+    public async Task Handle(DelegationAcceptedEvent notification, CancellationToken cancellationToken)
+    {
+        _logger.LogInformation("Domain Event: {DomainEvent}", notification.GetType().Name);
+        var userApplication = notification.Delegation.UserApplication;
+        // A trip without a user application gets no notification; the event is only logged.
+        if (userApplication == null)
+            return;
+        await _service.CreateNotification(userApplication, ApplicationNotificationAction.Accepted,
+            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
+    }
+}

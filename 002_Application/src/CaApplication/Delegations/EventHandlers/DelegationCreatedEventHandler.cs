@@ -1,0 +1,42 @@
+using Application.CaApplication.Common.Interfaces;
+using Domain.Delegations;
+using Domain.Enums;
+using MediatR;
+using Microsoft.Extensions.Logging;
+
+namespace Application.CaApplication.Delegations.EventHandlers;
+
+/// <summary>
+/// Notifies about a newly created trip through its linked user application, passing on the
+/// acceptance person and role.
+/// </summary>
+public class DelegationCreatedEventHandler : INotificationHandler<DelegationCreatedEvent>
+{
+    private readonly IApplicationNotificationService _service;
+    private readonly ILogger<DelegationCreatedEventHandler> _logger;
+
+    public DelegationCreatedEventHandler(IApplicationNotificationService service,
+        ILogger<DelegationCreatedEventHandler> logger)
+    {
+        _service = service;
+        _logger = logger;
+    }
+
+    public async Task Handle(DelegationCreatedEvent notification, CancellationToken cancellationToken)
+    {
+        _logger.LogInformation("Domain Event: {DomainEvent}", notification.GetType().Name);
+
+        var userApplication = notification.Delegation.UserApplication;
+
+        // A trip without a user application gets no notification; the event is only logged.
+        if (userApplication == null)
+        {
+            return;
+        }
+
+        await _service.CreateNotification(userApplication, ApplicationNotificationAction.Created,
+            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
+    }
+
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Application.CaApplication.Loan.Dto;
+using Domain.Enums;
+using Domain.TempAbstractions.Messaging;
+
+namespace Application.CaApplication.Loan.Commands;
+
+/// <summary>
+/// Returns errors for failed items only; record equality compares the Ids array by reference.
+/// </summary>
+public sealed record LoanGroupActionCommand(LoanGroupAction Action, int[] Ids) : ICommand<List<LoanGroupActionErrorItem>>;

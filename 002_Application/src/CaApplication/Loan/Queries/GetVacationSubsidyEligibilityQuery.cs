@@ -1,0 +1,10 @@
+using Domain.Interfaces;
+using Domain.TempAbstractions.Messaging;
+
+namespace Application.CaApplication.Loan.Queries
+{
+    /// <summary>
+    /// Record, so two queries with the same PotentialOwnerId compare equal.
+    /// </summary>
+    public sealed record GetVacationSubsidyEligibilityQuery(string PotentialOwnerId) : IQuery<BenefitEligibilityResponse>;
+}

@@ -1,0 +1,6 @@
+namespace Application.Controllers.Resources;
+
+public class CreateConversationResource
+{
+    public int? ApplicationId { get; set; }
+}

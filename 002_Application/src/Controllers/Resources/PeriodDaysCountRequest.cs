@@ -1,0 +1,8 @@
+using Application.Models.Resources.Enums;
+
+namespace Application.Controllers.Resources;
+
+/// <summary>
+/// Positional record, so requests with identical values compare equal and hash alike.
+/// </summary>
+public sealed record PeriodDaysCountRequest(int ApplicationId, string UserId, DateOnly StartDate, PeriodApplicationModel Period);

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+namespace Application.Controllers.Resources
+{
+    public class UpdateUserRoleResource
+    {
+        public ICollection<ApplicationRoleResource> Roles { get; set; }
+        
+        public ICollection<UpdatePermissionResource> AdditionalUserPermissions { get; set; }
+
+        /// <summary>
+        /// Tells whether AdditionalUserPermissions was edited, so an empty list is not by itself
+        /// read as a change.
+        /// </summary>
+        public bool AdditionalPermissionsEdited { get; set; }
+
+
+        /// <summary>
+        /// Both collections start empty, so a request that omits them is read as no roles and no
+        /// extra permissions.
+        /// </summary>
+        public UpdateUserRoleResource()
+        {
+            Roles = new List<ApplicationRoleResource>();
+            AdditionalUserPermissions = new List<UpdatePermissionResource>();
+        }
+    }
+}

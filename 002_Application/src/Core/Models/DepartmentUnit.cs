@@ -1,0 +1,7 @@
+namespace Application.Core.Models
+{
+    /// <summary>
+    /// Lightweight record for department unit data
+    /// </summary>
+    public record DepartmentUnit(int Id, string Name);
+}

@@ -1,0 +1,23 @@
+using Domain;
+using Domain.Abstractions;
+using System.Collections.Generic;
+
+namespace Application.Core.Models.Dto;
+
+public class ApplicationUserStructureDto
+{
+    public string Id { get; set; }
+    public string DisplayName { get; set; }
+    public ApplicationUserCompanyStructureDto Company { get; set; }
+    public ICollection<ApplicationUserRoleStructureDto> Roles { get; set; }
+    public ICollection<ApplicationUserGroupStructureDto> Groups { get; set; }
+
+    /// <summary>
+    /// The collections start empty so callers can add to them without checking for null.
+    /// </summary>
+    public ApplicationUserStructureDto()
+    {
+        Roles = [];
+        Groups = [];
+    }
+}

@@ -1,0 +1,13 @@
+using Domain;
+
+namespace Application.Core.Solid.WizardEntities;
+
+public class WizardSynchronizationDto
+{
+    public LogStatus Status { get; set; }
+    public OperationType OperationType { get; set; }
+    /// <summary>
+    /// Error detail kept with the sync status and operation type.
+    /// </summary>
+    public string StackTrace { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace Application.ValvoTix.Currencies.Commands.ImportCurrencies;
+
+/// <summary>
+/// Selects which exchange-rate table is imported.
+/// </summary>
+public enum NbpTable
+{
+    A,
+    B,
+}

@@ -1,0 +1,9 @@
+using Application.Interfaces;
+using MediatR;
+
+namespace Application.ValvoTix.FileManagerDirectoryConfigurations.Commands.UpdateFileManagerDirectory;
+
+/// <summary>
+/// Non-generic IRequest, so sending it returns no value beyond completion.
+/// </summary>
+public sealed record UpdateFileManagerDirectoryCommand(int Id, string Name) : IRequest;

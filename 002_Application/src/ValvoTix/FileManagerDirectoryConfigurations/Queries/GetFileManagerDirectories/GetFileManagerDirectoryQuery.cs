@@ -1,0 +1,13 @@
+using Application.Common.Mappings;
+using Application.IValvoTixService.FileManagerDirectoryConfigurations;
+using Application.Interfaces;
+using AutoMapper;
+using AutoMapper.QueryableExtensions;
+using MediatR;
+
+namespace Application.ValvoTix.FileManagerDirectoryConfigurations.Queries.GetFileManagerDirectories;
+
+/// <summary>
+/// No fields, so every instance compares equal; the reply is directory briefs.
+/// </summary>
+public record GetFileManagerDirectoryQuery : IRequest<ICollection<FileManagerDirectoryBrief>>;

@@ -1,0 +1,14 @@
+namespace Application.ValvoTix.Imports.Dto;
+
+/// <summary>
+/// All stands for every region listed after it, not a separate data set.
+/// </summary>
+public enum SynchronizationRegion
+{
+    All,
+    Users,
+    Schedules,
+    Applications,
+    Hr,
+    MedicalExams,
+}

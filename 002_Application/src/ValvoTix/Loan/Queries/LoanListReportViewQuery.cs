@@ -1,0 +1,13 @@
+using Application.ValvoTix.Common.Interfaces;
+using Application.DevExtreme;
+using Domain.TempAbstractions.Messaging;
+
+namespace Application.ValvoTix.Loan.Queries {
+
+    /// <summary>
+    /// global:: is needed; inside Application, DevExtreme would resolve to Application.DevExtreme
+    /// instead.
+    /// </summary>
+    public sealed record LoanListReportViewQuery(DataSourceLoadOptions LoadOptions) : IQuery<global::DevExtreme.AspNet.Data.ResponseModel.LoadResult>, ISecureLoggingBehaviour;
+
+}

@@ -1,0 +1,11 @@
+namespace Application.ValvoTix.Overtimes.Queries;
+
+/// <summary>
+/// Selects the unit the overtime balance is reported in.
+/// </summary>
+public enum GetUserOvertimeBalanceQueryType
+{
+    WorkHour,
+    HolidayHour,
+    FullDay,
+}

@@ -1,0 +1,12 @@
+using Domain;
+
+namespace Application.ValvoTix.PushTokens;
+
+/// <summary>
+/// Rejestruje token push dla urządzenia użytkownika.
+/// </summary>
+public sealed record RegisterPushTokenRequest(
+    string UserId,
+    PushPlatform Platform,
+    string DeviceId,
+    string Token);

@@ -1,0 +1,9 @@
+using MediatR;
+
+namespace Application.ValvoTix.Reports.Commands.DeleteReport
+{
+    /// <summary>
+    /// Non-generic IRequest, so the handler returns no value; only the report number is sent.
+    /// </summary>
+    public record DeleteReportCommand(int Id) : IRequest;
+}

@@ -1,0 +1,8 @@
+namespace Application.ValvoTix.Reports.Queries.GetCreateReportViewModel;
+
+public enum CreateReportElementSide
+{
+    AvailableColumns,
+    VisibleColumns,
+    HiddenColumns
+}

@@ -1,0 +1,37 @@
+using Domain;
+using Domain.Common;
+using Domain.Enums;
+
+namespace Application.ValvoTix.Resources;
+
+public interface IResourceService
+{
+    /// <summary>
+    /// Quantity is passed by read-only reference; failures come back as a Result.
+    /// </summary>
+    Result TransferToWorker(Resource resource, in int quantity, UserResource userResource);
+
+    /// <summary>
+    /// Draws the quantity from one or more worker holdings back into the resource.
+    /// </summary>
+    Result TransferFromWorker(IEnumerable<UserResource> userResources, in int quantity, Resource resource);
+
+    Result RemoveFromWorker(IEnumerable<UserResource> userResources, in int quantity, Resource resource);
+
+    Task<bool> CanCreateUsingDirectRequestAsync(ResourceOperationType operationType, Guid companyId,
+        Resource resource = null, CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// A null resourceId checks the field without tying it to a specific resource.
+    /// </summary>
+    ValueTask<bool> CanUserSeeAdditionalFieldAsync(int fieldId, string userId, Guid companyId, int? resourceId = null,
+        CancellationToken cancellationToken = default);
+
+    /// <summary>
+    /// True means the field is hidden; isOwner and showToOwner let owners see it regardless of
+    /// permittedRoleId.
+    /// </summary>
+    bool HidePredefinedField(string userId, Guid companyId, bool isOwner, bool showToOwner, int? permittedRoleId);
+
+    public Uri GetImageUri(int imageId);
+}

@@ -1,0 +1,13 @@
+namespace Application.ValvoTix.Shared.Queries.GetRangeAcceptanceActionDialogData;
+
+public enum GetRangeAcceptanceActionDialogDataAction
+{
+    Acceptance,
+    FinalAcceptance,
+    Reject,
+    Cancel,
+    /// <summary>
+    /// Resends the request status to the ERP rather than changing its acceptance state.
+    /// </summary>
+    SendAgainErpStatus
+}

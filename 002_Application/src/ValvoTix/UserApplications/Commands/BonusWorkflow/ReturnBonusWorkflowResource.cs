@@ -1,0 +1,9 @@
+namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+
+/// <summary>
+/// Optional comment sent when a workflow is returned.
+/// </summary>
+public sealed class ReturnBonusWorkflowResource
+{
+    public string? Comment { get; set; }
+}

@@ -1,0 +1,9 @@
+using Application.ValvoTix.UserApplications.Services.BonusWorkflows;
+using Domain.TempAbstractions.Messaging;
+
+namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+/// <summary>
+/// Targets one line, LineId, within application UserApplicationId; Model carries the replacement
+/// full justification.
+/// </summary>
+public sealed record UpdateBonusWorkflowLineFullJustificationCommand(int UserApplicationId, int LineId, UpdateBonusWorkflowLineFullJustificationResource Model) : ICommand;

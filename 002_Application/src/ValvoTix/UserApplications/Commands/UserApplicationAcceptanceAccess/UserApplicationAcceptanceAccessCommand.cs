@@ -1,0 +1,14 @@
+using MediatR;
+
+namespace Application.ValvoTix.UserApplications.Commands.UserApplicationAcceptanceAccess
+{
+    /// <summary>
+    /// Carries no data; the command name alone identifies the request.
+    /// </summary>
+    public class UserApplicationAcceptanceAccessCommand
+    {
+        public UserApplicationAcceptanceAccessCommand()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using FluentValidation;
+
+namespace Application.ValvoTix.UserApplications.Commands.UserApplicationUpdateBalance
+{
+    public class UserApplicationUpdateBalanceCommandValidator : AbstractValidator<UserApplicationUpdateBalanceCommand>
+    {
+        public UserApplicationUpdateBalanceCommandValidator()
+        {
+            // NotEmpty rejects both null and the type's default value, so an unset id fails
+            // validation before the handler runs.
+            RuleFor(x => x.UserApplicationId).NotEmpty().WithMessage("UserApplicationId is required");
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using Application.Core.Repositories.Calendar;
+using Application.Core.Repositories.Common;
+using AutoMapper;
+using Domain;
+using Domain.Abstractions;
+using Infrastructure.Common.Dapper;
+using Persistence.Core.Admin;
+using Persistence.Core.BusinessTrip;
+using Persistence.Core.Calendar;
+using System.Data;
+using Translate;
+using WorkTimeCacheModel = Application.Core.Repositories.Calendar.WorkTimeCacheModel;
+
+namespace Infrastructure.Repositories;
+
+internal sealed partial class WorkTimeRepository : IWorkTimeRepository
+{
+    #region Application CheckDate
+    public async Task<bool> CheckNotOverlappingAcceptanceAsync(UserApplicationCacheModel userApplication)
+    {
+        // Covers both a null request and one with no work-time link, since the comparison needs a
+        // source record.
+        if (userApplication?.WorkTimeId is null)
+            throw new NoNullAllowedException();
+
+        // First throws InvalidOperationException when the cached work times hold no record with
+        // this id, so a stale cache fails loudly rather than reporting an overlap.
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+
+        // Notifications and mail are turned off because this rebuild is only compared and must not
+        // reach users; the stored request's id is passed as the parent.
+        var result = await CreateAcceptanceApplication(
+            workTime: workTime,
+            applicationId: userApplication.ApplicationId,
+            notifyUsers: false,
+            sendMail: false,
+            parentId: userApplication.Id);
+
+        if (result is null)
+            return false;
+
+        // A stored request counts as not overlapping only when the request rebuilt from its
+        // work-time record has the same dates; a record that now yields no request gives false at
+        // the check above.
+        return userApplication.DateEquals(result);
+    }
+
+    public async Task<bool> CheckNotOverlappingLatenessAsync(UserApplicationCacheModel userApplication)
+    {
+        if (userApplication?.WorkTimeId is null)
+            throw new NoNullAllowedException();
+
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+
+        var result = await CreateLatenessApplication(
+            workTime: workTime,
+            applicationId: userApplication.ApplicationId,
+            notifyUsers: false,
+            sendMail: false,
+            parentId: userApplication.Id);
+
+        if (result is null)
+            return false;
+
+        return userApplication.DateEquals(result);
+    }
+
+    public async Task<bool> CheckNotOverlappingOvertimeAsync(UserApplicationCacheModel userApplication)
+    {
+        if (userApplication?.WorkTimeId is null)
+            throw new NoNullAllowedException();
+
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+
+        // Unlike the other checks, overtime also forces the stored request's company so the
+        // rebuilt request is produced for that company.
+        var result = await CreateOvertimeApplication(
+            workTime: workTime,
+            applicationId: userApplication.ApplicationId,
+            notifyUsers: false,
+            sendMail: false,
+            parentId: userApplication.Id,
+            forceCompanyId: userApplication.CompanyId);
+
+        if (result is null)
+            return false;
+
+        return userApplication.DateEquals(result);
+    }
+
+    public async Task<bool> CheckNotOverlappingPrivateExitAsync(UserApplicationCacheModel userApplication)
+    {
+        if (userApplication?.WorkTimeId is null)
+            throw new NoNullAllowedException();
+
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+
+        var result = await TryCreatePrivateExitApplication(
+            workTime: workTime,
+            applicationId: userApplication.ApplicationId,
+            notifyUsers: false,
+            sendMail: false,
+            parentId: userApplication.Id);
+
+        if (result is null)
+            return false;
+
+        return userApplication.DateEquals(result);
+    }
+    #endregion
+}

@@ -1,0 +1,16 @@
+using ePracownik.Persistence.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20220727132421_DelegationDietOptions")]
+    public partial class DelegationDietOptions : Migration
+    {
+    }
+}

@@ -1,0 +1,14 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class
+        UserApplicationHrItemAddDataIndexColumnMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class AllowManualAddressInputMigration : Migration
+    {
+    }
+}

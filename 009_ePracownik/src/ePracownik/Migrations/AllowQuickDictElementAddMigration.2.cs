@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Persistence.Database;
+using Persistence.Database.DbTypes;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20240806111438_AllowQuickDictElementAddMigration")]
+    public partial class AllowQuickDictElementAddMigration : Migration
+    {
+    }
+}

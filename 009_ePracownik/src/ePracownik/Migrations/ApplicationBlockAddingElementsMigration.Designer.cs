@@ -1,0 +1,16 @@
+using Persistence.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20230921133031_ApplicationBlockAddingElementsMigration")]
+    public partial class ApplicationBlockAddingElementsMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+namespace ePracownik.Migrations
+{
+    public partial class ApplicationCantCreateForMySelf : Migration
+    {
+        
+    }
+}

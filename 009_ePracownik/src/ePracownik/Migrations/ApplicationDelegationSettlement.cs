@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class ApplicationDelegationSettlement : Migration
+    {
+    }
+}

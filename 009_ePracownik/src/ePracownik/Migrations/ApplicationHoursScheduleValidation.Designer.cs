@@ -1,0 +1,14 @@
+using ePracownik.Persistence.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class ApplicationHoursScheduleValidation : Migration
+    {
+    }
+}

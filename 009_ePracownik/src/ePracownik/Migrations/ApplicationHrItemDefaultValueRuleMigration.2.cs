@@ -1,0 +1,7 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations;
+
+public partial class ApplicationHrItemDefaultValueRuleMigration : Migration
+{
+}

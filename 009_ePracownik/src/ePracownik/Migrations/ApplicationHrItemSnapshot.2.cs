@@ -1,0 +1,16 @@
+using Domain.Applications.Enums;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20221117152650_ApplicationHrItemSnapshot")]
+    public class ApplicationHrItemSnapshot : Migration
+    {
+    }
+}

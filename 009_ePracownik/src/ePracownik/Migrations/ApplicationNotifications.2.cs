@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20230119210606_ApplicationNotifications")]
+    public partial class ApplicationNotifications : Migration
+    {
+    }
+}

@@ -1,0 +1,13 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class ApplicationPropAllowCreateForAchvialUsersMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.SqlServer;
+using SharedKernel;
+using Persistence.Database;
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class ApplicationR2RemoteWorkMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.SqlServer;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class ApplicationSmsMessagesMigration : Migration
+    {
+    }
+}

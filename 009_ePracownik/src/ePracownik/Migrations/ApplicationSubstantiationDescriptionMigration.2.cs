@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations;
+
+public partial class ApplicationSubstantiationDescriptionMigration : Migration
+{
+}

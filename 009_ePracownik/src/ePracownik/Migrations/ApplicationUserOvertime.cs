@@ -1,0 +1,7 @@
+namespace ePracownik.Migrations
+{
+    using Microsoft.EntityFrameworkCore.Migrations;
+    public partial class ApplicationUserOvertime : Migration
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations;
+
+/// <inheritdoc />
+public partial class BenefitIncomeCertificateApplicationIdMigration : Migration
+{
+}

@@ -1,0 +1,19 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20241203085240_CalendarCalculationsMonthConfigurationMigration")]
+    public partial class CalendarCalculationsMonthConfigurationMigration : Migration
+    {
+        public CalendarCalculationsMonthConfigurationMigration()
+        {
+        }
+    }
+}

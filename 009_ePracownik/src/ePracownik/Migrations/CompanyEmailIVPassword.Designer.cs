@@ -1,0 +1,12 @@
+using EntityFrameworkCore.Exceptions.SqlServer;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+namespace ePracownik.Migrations
+{
+    public partial class CompanyEmailIVPassword : Migration
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations;
+
+/// <inheritdoc />
+public partial class CrossAllowedApplicationGroupsMigration : Migration
+{
+}

@@ -1,0 +1,10 @@
+#nullable disable
+
+namespace ePracownik.Migrations;
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+/// <inheritdoc />
+public partial class DelegationAdvancePaymentAcceptance : Migration
+{
+}

@@ -1,0 +1,15 @@
+using ePracownik.Translate.Applications;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20230130152837_DelegationMigrateAdvancePayments")]
+    public partial class DelegationMigrateAdvancePayments : Migration {
+    }
+}

@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class DisablePeriodicOccurrencesMigration : Microsoft.EntityFrameworkCore.Migrations.Migration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using ePracownik.Persistence.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20230424152924_DisplayedStartDateNameMigration")]
+    public partial class DisplayedStartDateNameMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class ErpSkipSyncPropertiesMigration : Migration
+    {
+        public ErpSkipSyncPropertiesMigration()
+        {
+        }
+    }
+}

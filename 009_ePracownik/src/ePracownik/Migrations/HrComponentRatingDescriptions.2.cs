@@ -1,0 +1,10 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations
+{
+    public partial class HrComponentRatingDescriptions : Migration
+    {
+    }
+}

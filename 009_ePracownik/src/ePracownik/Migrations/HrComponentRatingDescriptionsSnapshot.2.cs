@@ -1,0 +1,17 @@
+using ePracownik.Translate;
+using Persistence.Database;
+using Domain.Entities.HumanResources;
+using Domain.Entities.Identity;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class HrComponentRatingDescriptionsSnapshot : Migration
+    {
+    }
+}

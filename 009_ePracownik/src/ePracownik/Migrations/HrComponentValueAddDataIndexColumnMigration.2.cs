@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+namespace ePracownik.Migrations;
+
+public partial class HrComponentValueAddDataIndexColumnMigration : Migration {}

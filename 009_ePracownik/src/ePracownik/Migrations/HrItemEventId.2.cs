@@ -1,0 +1,5265 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore;
+using ePracownik.Core.Models;
+using Persistence.Database;
+using System.Collections.Generic;
+using System;
+using Microsoft.AspNetCore.Identity;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ePracownik.Migrations
+{
+    public partial class HrItemEventId : Migration
+    {
+        /// <summary>
+        /// Describes the whole model as it stands once this migration is applied. EF Core tooling
+        /// reads this description instead of the entity classes, so it must stay as generated even
+        /// after the classes change. Editing it changes what the tooling takes as this migration's
+        /// resulting schema.
+        /// </summary>
+        protected override void BuildTargetModel(ModelBuilder modelBuilder)
+        {
+            // Model-wide settings. IdentityColumn makes every int and long key below an IDENTITY
+            // column, so the database assigns Id on insert and rejects an explicit Id while
+            // IDENTITY_INSERT is off. SQL Server caps identifiers at 128 characters, so EF Core
+            // shortens longer generated index and constraint names.
+            modelBuilder
+                .HasAnnotation("ProductVersion", "2.2.6-servicing-10079")
+                .HasAnnotation("Relational:MaxIdentifierLength", 128)
+                .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+            // Entity types are named by string, not by CLR type. This file therefore keeps
+            // compiling and keeps describing the same schema after classes are renamed or removed.
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityRole", b =>
+                {
+                    // A string key with no length maps to nvarchar(450), and every string foreign
+                    // key to it takes the same type.
+                    b.Property<string>("Id")
+                        .ValueGeneratedOnAdd();
+
+                    // A concurrency token. EF Core adds the loaded value to the WHERE clause of
+                    // updates and deletes. If another save changed the value meanwhile, no row
+                    // matches and SaveChanges throws DbUpdateConcurrencyException.
+                    b.Property<string>("ConcurrencyStamp")
+                        .IsConcurrencyToken();
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("NormalizedName")
+                        .HasMaxLength(256);
+
+                    b.HasKey("Id");
+
+                    // Unique only among roles that have a normalized name. SQL Server counts NULL
+                    // as a value in a unique index, so without the filter a second role with no
+                    // name would collide. Identity looks roles up by this column, not by Name.
+                    b.HasIndex("NormalizedName")
+                        .IsUnique()
+                        .HasName("RoleNameIndex")
+                        .HasFilter("[NormalizedName] IS NOT NULL");
+
+                    b.ToTable("AspNetRoles");
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityRoleClaim<string>", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ClaimType");
+
+                    b.Property<string>("ClaimValue");
+
+                    b.Property<string>("RoleId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("AspNetRoleClaims");
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserClaim<string>", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ClaimType");
+
+                    b.Property<string>("ClaimValue");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("AspNetUserClaims");
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserLogin<string>", b =>
+                {
+                    b.Property<string>("LoginProvider");
+
+                    b.Property<string>("ProviderKey");
+
+                    b.Property<string>("ProviderDisplayName");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    // One external login, meaning the provider plus the provider's own key,
+                    // belongs to exactly one user.
+                    b.HasKey("LoginProvider", "ProviderKey");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("AspNetUserLogins");
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserRole<string>", b =>
+                {
+                    b.Property<string>("UserId");
+
+                    b.Property<string>("RoleId");
+
+                    // The pair is the key, so a user holds a given role once. Assigning the same
+                    // role again violates the key.
+                    b.HasKey("UserId", "RoleId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("AspNetUserRoles");
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserToken<string>", b =>
+                {
+                    b.Property<string>("UserId");
+
+                    b.Property<string>("LoginProvider");
+
+                    b.Property<string>("Name");
+
+                    b.Property<string>("Value");
+
+                    // One value per user, provider and token name. Storing a token under the same
+                    // three again must update the row rather than insert a new one.
+                    b.HasKey("UserId", "LoginProvider", "Name");
+
+                    b.ToTable("AspNetUserTokens");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AcceptanceDelegationHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<int>("DelegationId");
+
+                    b.Property<string>("Note")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("RoleId");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationId");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("AcceptanceDelegationHistory");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AcceptanceHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<string>("Note")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("RoleId");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("AcceptanceHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AdditionalUserPermission", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("IdentityRoleId")
+                        .IsRequired();
+
+                    b.Property<bool>("IsParent");
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("IdentityRoleId");
+
+                    b.ToTable("AdditionalUserPermissions");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Application", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("AcceptanceType");
+
+                    b.Property<bool>("AllowChangeDates");
+
+                    b.Property<bool>("AllowCreateConversation");
+
+                    b.Property<int?>("AutoAcceptInterval");
+
+                    b.Property<bool>("BlockFriday");
+
+                    b.Property<bool>("BlockMonday");
+
+                    b.Property<bool>("BlockSaturday");
+
+                    b.Property<bool>("BlockSunday");
+
+                    b.Property<bool>("BlockThursday");
+
+                    b.Property<bool>("BlockTuesday");
+
+                    b.Property<bool>("BlockWednesday");
+
+                    b.Property<int>("CalculationType");
+
+                    b.Property<bool>("CantCreateForMySelf");
+
+                    b.Property<int>("CategoryId");
+
+                    b.Property<string>("Color");
+
+                    b.Property<int?>("DailyWorkingTimeNormElementId");
+
+                    b.Property<int?>("DailyWorkingTimeNormParentId");
+
+                    b.Property<int>("DateType");
+
+                    b.Property<int?>("DelegationAdditionalDictionaryId");
+
+                    b.Property<string>("DelegationAdditionalKey");
+
+                    b.Property<int?>("DelegationDictionaryId");
+
+                    // decimal(18, 4) holds up to 14 digits before the point and 4 after. A value
+                    // with more integer digits fails on save, and digits past the fourth decimal
+                    // are not kept.
+                    b.Property<decimal>("DelegationDietAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<int?>("DelegationElementId");
+
+                    b.Property<decimal>("DelegationKmCarBiggerAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("DelegationKmCarSmallerAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("DelegationKmMopedAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("DelegationKmMotorcycleAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<bool>("DeleteConversationAfterAccept");
+
+                    b.Property<int>("DeputiesGetUserListAccess");
+
+                    b.Property<bool>("DeputyAcceptanceRequired");
+
+                    b.Property<int>("DeputyAccess");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(254);
+
+                    // Each notification has its own body, Title, SubTitle and Disabled columns. A
+                    // new notification type therefore needs new columns rather than new rows.
+                    b.Property<string>("EmailHtmlAcceptanceDeputy");
+
+                    b.Property<bool>("EmailHtmlAcceptanceDeputyDisabled");
+
+                    b.Property<string>("EmailHtmlAcceptanceDeputyForce");
+
+                    b.Property<bool>("EmailHtmlAcceptanceDeputyForceDisabled");
+
+                    b.Property<string>("EmailHtmlAcceptanceDeputyForceSubTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceDeputyForceTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceDeputySubTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceDeputyTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceUser");
+
+                    b.Property<bool>("EmailHtmlAcceptanceUserDisabled");
+
+                    b.Property<string>("EmailHtmlAcceptanceUserSubTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceUserTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceUserWithoutLastAcceptancePerson");
+
+                    b.Property<bool>("EmailHtmlAcceptanceUserWithoutLastAcceptancePersonDisabled");
+
+                    b.Property<string>("EmailHtmlAcceptanceUserWithoutLastAcceptancePersonSubTitle");
+
+                    b.Property<string>("EmailHtmlAcceptanceUserWithoutLastAcceptancePersonTitle");
+
+                    b.Property<string>("EmailHtmlCanceled");
+
+                    b.Property<bool>("EmailHtmlCanceledDisabled");
+
+                    b.Property<string>("EmailHtmlCanceledSubTitle");
+
+                    b.Property<string>("EmailHtmlCanceledTitle");
+
+                    b.Property<string>("EmailHtmlDeputyAccepted");
+
+                    b.Property<bool>("EmailHtmlDeputyAcceptedDisabled");
+
+                    b.Property<string>("EmailHtmlDeputyAcceptedSubTitle");
+
+                    b.Property<string>("EmailHtmlDeputyAcceptedTitle");
+
+                    b.Property<string>("EmailHtmlOwnerEnd");
+
+                    b.Property<bool>("EmailHtmlOwnerEndDisabled");
+
+                    b.Property<string>("EmailHtmlOwnerEndSubTitle");
+
+                    b.Property<string>("EmailHtmlOwnerEndTitle");
+
+                    b.Property<string>("EmailHtmlOwnerStart");
+
+                    b.Property<bool>("EmailHtmlOwnerStartDisabled");
+
+                    b.Property<string>("EmailHtmlOwnerStartNoDeputy");
+
+                    b.Property<bool>("EmailHtmlOwnerStartNoDeputyDisabled");
+
+                    b.Property<string>("EmailHtmlOwnerStartNoDeputySubTitle");
+
+                    b.Property<string>("EmailHtmlOwnerStartNoDeputyTitle");
+
+                    b.Property<string>("EmailHtmlOwnerStartSubTitle");
+
+                    b.Property<string>("EmailHtmlOwnerStartTitle");
+
+                    b.Property<string>("EmailHtmlRejected");
+
+                    b.Property<bool>("EmailHtmlRejectedDisabled");
+
+                    b.Property<string>("EmailHtmlRejectedSubTitle");
+
+                    b.Property<string>("EmailHtmlRejectedTitle");
+
+                    b.Property<string>("EmailHtmlRemovedFromErp");
+
+                    b.Property<bool>("EmailHtmlRemovedFromErpDisabled");
+
+                    b.Property<string>("EmailHtmlRemovedFromErpSubTitle");
+
+                    b.Property<string>("EmailHtmlRemovedFromErpTitle");
+
+                    b.Property<string>("EmailHtmlSentToErp");
+
+                    b.Property<bool>("EmailHtmlSentToErpDisabled");
+
+                    b.Property<string>("EmailHtmlSentToErpSubTitle");
+
+                    b.Property<string>("EmailHtmlSentToErpTitle");
+
+                    b.Property<int?>("HrElementDefinitionId");
+
+                    b.Property<int?>("HrElementId");
+
+                    b.Property<int?>("HrElementParentId");
+
+                    b.Property<int?>("HrEventDefinitionId");
+
+                    b.Property<bool>("HrItemDefaultValue");
+
+                    b.Property<bool>("HrItemSettlementModule");
+
+                    b.Property<string>("Icon")
+                        .HasMaxLength(254);
+
+                    b.Property<string>("ImportScheduleName");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(254);
+
+                    b.Property<bool>("NotEarlierThanTheCurrentMonth");
+
+                    b.Property<int>("NoteAcceptance");
+
+                    b.Property<int>("NoteReject");
+
+                    b.Property<int?>("NumberOfDaysBack");
+
+                    // short maps to smallint, which ranges from -32768 to 32767.
+                    b.Property<short>("Order");
+
+                    b.Property<string>("PrintHtml");
+
+                    b.Property<string>("Shortcut")
+                        .HasMaxLength(254);
+
+                    b.Property<bool>("ShowConflicts");
+
+                    b.Property<bool>("ShowMap");
+
+                    b.Property<bool>("ShowValueField");
+
+                    b.Property<int?>("StartDateFilter");
+
+                    b.Property<int>("SubstantiationAccess");
+
+                    b.Property<bool>("TimeRequired");
+
+                    b.Property<bool>("UseDelegations");
+
+                    b.Property<bool>("UseEmailService");
+
+                    b.Property<bool>("UseHrItem");
+
+                    b.Property<bool>("UsePrint");
+
+                    b.Property<bool>("UseSettlements");
+
+                    b.Property<int?>("VacationBalanceId");
+
+                    b.Property<int?>("VacationBalanceParentId");
+
+                    b.Property<bool>("WorkTimeConflict");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CategoryId");
+
+                    b.HasIndex("DelegationAdditionalDictionaryId");
+
+                    b.HasIndex("DelegationDictionaryId");
+
+                    b.HasIndex("HrElementDefinitionId");
+
+                    b.HasIndex("HrEventDefinitionId");
+
+                    b.ToTable("Applications");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceAdditionalRolePath", b =>
+                {
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("RoleId");
+
+                    b.Property<int>("Order");
+
+                    // A role appears at most once in an application's acceptance path. Order gives
+                    // its position, and nothing in the key stops two roles from sharing one Order
+                    // value.
+                    b.HasKey("ApplicationId", "RoleId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("ApplicationAcceptanceAdditionalRolePath");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceDelegationWorkTimeRolePath", b =>
+                {
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("RoleId");
+
+                    b.Property<int>("Order");
+
+                    b.HasKey("ApplicationId", "RoleId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("ApplicationAcceptanceDelegationWorkTimeRolePath");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("ApplicationAcceptanceQueue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceRolePath", b =>
+                {
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("RoleId");
+
+                    b.Property<int>("Order");
+
+                    b.HasKey("ApplicationId", "RoleId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("ApplicationAcceptanceRolePath");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAdditionalAcceptanceRoleQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int?>("ApplicationRoleId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("ApplicationRoleId");
+
+                    b.ToTable("ApplicationAdditionalAcceptanceRoleQueue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationCategory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("Active");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(254);
+
+                    b.Property<short>("Order");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("ApplicationCategories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationDelegationWorkTimeAcceptanceRoleQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("ApplicationDelegationWorkTimeAcceptanceRoleQueue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationEmailActivity", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<string>("Body");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("Note");
+
+                    b.Property<int>("Type");
+
+                    b.Property<string>("UserId");
+
+                    b.Property<DateTime?>("WasSendDate");
+
+                    b.Property<string>("WasSendTo");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("ApplicationEmailActivity");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationGroupVisibility", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("GroupId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("GroupId");
+
+                    b.ToTable("ApplicationGroupVisibility");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationMultipleCreateConfiguration", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("ApplicationRefId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("ApplicationRefId");
+
+                    b.ToTable("ApplicationMultipleCreateConfiguration");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRole", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("CanCopyToDeputy");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("ErpName")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("IsActive");
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("NormalizedName")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("Shortcut")
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("ApplicationRoles");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleApplicationUser", b =>
+                {
+                    b.Property<int>("ApplicationRoleId");
+
+                    b.Property<string>("ApplicationUserId");
+
+                    // A role is given to a user once. Deleting either side removes the link.
+                    b.HasKey("ApplicationRoleId", "ApplicationUserId");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.ToTable("ApplicationRoleApplicationUser");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleHrComponentModel", b =>
+                {
+                    b.Property<int>("ApplicationRoleId");
+
+                    b.Property<int>("HrComponentModelId");
+
+                    b.Property<int>("ParentId");
+
+                    // ParentId is part of the key but has no foreign key here. The same role and
+                    // component may be linked once for each distinct ParentId value.
+                    b.HasKey("ApplicationRoleId", "HrComponentModelId", "ParentId");
+
+                    b.HasIndex("HrComponentModelId");
+
+                    b.ToTable("ApplicationRoleHrComponentModel");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRolePermission", b =>
+                {
+                    b.Property<int>("ApplicationRoleId");
+
+                    b.Property<string>("IdentityRoleId");
+
+                    b.HasKey("ApplicationRoleId", "IdentityRoleId");
+
+                    b.HasIndex("IdentityRoleId");
+
+                    b.ToTable("ApplicationRolePermission");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleVisibility", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int>("ApplicationRoleId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("ApplicationRoleId");
+
+                    b.ToTable("ApplicationRoleVisibility");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUser", b =>
+                {
+                    // String key with no length, so nvarchar(450). All UserId, OwnerId and similar
+                    // columns that point here share that type.
+                    b.Property<string>("Id")
+                        .ValueGeneratedOnAdd();
+
+                    b.Property<int>("AccessFailedCount");
+
+                    b.Property<DateTime>("BirthDate");
+
+                    b.Property<bool>("Blocked");
+
+                    b.Property<DateTime?>("BlockedTo");
+
+                    b.Property<int>("BlockedToCount");
+
+                    // Same concurrency check as on roles. An update carrying a stale stamp throws
+                    // instead of overwriting.
+                    b.Property<string>("ConcurrencyStamp")
+                        .IsConcurrencyToken();
+
+                    b.Property<bool>("DisableErpUpdate");
+
+                    b.Property<string>("DisplayName")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("DomainUser")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("Email")
+                        .HasMaxLength(256);
+
+                    b.Property<bool>("EmailConfirmed");
+
+                    b.Property<string>("FacebookId")
+                        .HasMaxLength(256);
+
+                    b.Property<DateTime?>("FirstLogin");
+
+                    b.Property<string>("FirstName")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("GoogleId")
+                        .HasMaxLength(256);
+
+                    b.Property<bool>("HasPhoto");
+
+                    b.Property<DateTime?>("LastLogin");
+
+                    b.Property<string>("LastName")
+                        .HasMaxLength(256);
+
+                    b.Property<bool>("LockoutEnabled");
+
+                    b.Property<DateTimeOffset?>("LockoutEnd");
+
+                    b.Property<string>("NormalizedEmail")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("NormalizedFirstName")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("NormalizedLastName")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("NormalizedUserName")
+                        .HasMaxLength(256);
+
+                    b.Property<string>("PasswordHash");
+
+                    b.Property<bool>("PasswordWasReset");
+
+                    b.Property<string>("Pesel");
+
+                    b.Property<string>("PhoneNumber");
+
+                    b.Property<bool>("PhoneNumberConfirmed");
+
+                    b.Property<string>("SecurityStamp");
+
+                    b.Property<bool>("TwoFactorEnabled");
+
+                    b.Property<string>("UserName")
+                        .HasMaxLength(256);
+
+                    b.HasKey("Id");
+
+                    // Each domain account maps to at most one user. The filter lets any number of
+                    // users have no domain account.
+                    b.HasIndex("DomainUser")
+                        .IsUnique()
+                        .HasFilter("[DomainUser] IS NOT NULL");
+
+                    // This index is not unique, so the database lets several accounts share one
+                    // normalized email. A one-account-per-email rule has to come from Identity
+                    // options.
+                    b.HasIndex("NormalizedEmail")
+                        .HasName("EmailIndex");
+
+                    // The login name is unique among users that have one, and Identity finds users
+                    // by this column. Set it through the user manager, which fills it from
+                    // UserName, rather than writing it directly.
+                    b.HasIndex("NormalizedUserName")
+                        .IsUnique()
+                        .HasName("UserNameIndex")
+                        .HasFilter("[NormalizedUserName] IS NOT NULL");
+
+                    b.ToTable("AspNetUsers");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserCompany", b =>
+                {
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("DisableErpUpdate");
+
+                    b.Property<bool>("Disabled");
+
+                    b.Property<string>("Email");
+
+                    b.Property<bool>("ManagerAssignedManually");
+
+                    b.Property<string>("ManagerId");
+
+                    b.Property<string>("PhoneNumber");
+
+                    b.Property<string>("UserName");
+
+                    // Per-company user record, keyed by user and company, so a user has at most
+                    // one row per company. ApplicationUserDeputy refers to this row by both
+                    // columns together.
+                    b.HasKey("ApplicationUserId", "CompanyId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("ManagerId");
+
+                    b.ToTable("ApplicationUserCompany");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserDeputy", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("ApplicationId");
+
+                    b.Property<DateTime?>("CreatedDate");
+
+                    b.Property<DateTime>("End");
+
+                    b.Property<bool>("FromErp");
+
+                    b.Property<DateTime>("Start");
+
+                    // UserCompanyApplicationUserId and UserCompanyCompanyId together form the
+                    // foreign key to ApplicationUserCompany. Both columns are nullable. SQL Server
+                    // checks a composite foreign key only when every column is non-null, so a row
+                    // with just one of them set is not checked.
+                    b.Property<string>("UserCompanyApplicationUserId");
+
+                    b.Property<Guid?>("UserCompanyCompanyId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("UserId");
+
+                    b.HasIndex("UserCompanyApplicationUserId", "UserCompanyCompanyId");
+
+                    b.ToTable("ApplicationUserDeputy");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserGroup", b =>
+                {
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<int>("GroupId");
+
+                    b.Property<int?>("DeputyErpId");
+
+                    b.Property<string>("DeputyId");
+
+                    b.Property<bool>("Manager");
+
+                    b.Property<bool>("ManagerAssignedManually");
+
+                    b.Property<bool>("ManagerErp");
+
+                    b.Property<int?>("ManagerErpId");
+
+                    b.Property<string>("ManagerId");
+
+                    b.Property<int?>("UserErpId");
+
+                    b.Property<bool>("Worker");
+
+                    b.Property<bool>("WorkerErp");
+
+                    // A user belongs to a given group once. Manager and deputy links for that
+                    // membership live on the same row.
+                    b.HasKey("ApplicationUserId", "GroupId");
+
+                    b.HasIndex("DeputyId");
+
+                    b.HasIndex("GroupId");
+
+                    b.HasIndex("ManagerId");
+
+                    b.ToTable("ApplicationUserGroup");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserLocation", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<double>("Latitude");
+
+                    b.Property<int>("LocationType");
+
+                    b.Property<double>("Longitude");
+
+                    b.Property<string>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("ApplicationUserLocations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserPasswordNotification", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<bool>("Deleted");
+
+                    b.Property<byte[]>("IV");
+
+                    b.Property<byte[]>("Key");
+
+                    b.Property<int>("NotificationType");
+
+                    b.Property<byte[]>("Password");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("ApplicationUserPasswordNotifications");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Attachment", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("DefinitionId");
+
+                    b.Property<byte[]>("File");
+
+                    b.Property<long>("Size");
+
+                    b.Property<string>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DefinitionId");
+
+                    b.ToTable("Attachments");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AttachmentDefinition", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<string>("Description");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(50);
+
+                    b.Property<bool>("Removable");
+
+                    b.Property<bool>("Required");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("AttachmentDefinitions");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AttachmentViewHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<int?>("UserApplicationAttachmentId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserApplicationAttachmentId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("AttachmentViewHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.BearerTokenBlacklist", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("Token")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.ToTable("BearerTokenBlacklist");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.BillingPeriod", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<DateTime>("Date");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("BillingPeriods");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.BillingPeriodApplicationUser", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<int?>("BillingPeriodId");
+
+                    b.Property<double>("OvertimeBalance");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("BillingPeriodId");
+
+                    b.ToTable("BillingPeriodApplicationUsers");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfiguration", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<short>("Lp");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("CalendarReportConfigurations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfigurationApplication", b =>
+                {
+                    b.Property<int>("CalendarReportConfigurationId");
+
+                    b.Property<int>("ApplicationId");
+
+                    b.HasKey("CalendarReportConfigurationId", "ApplicationId");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("CalendarReportConfigurationApplication");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfigurationRef", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ConfigurationId");
+
+                    b.Property<int>("SubConfigurationId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConfigurationId");
+
+                    b.HasIndex("SubConfigurationId");
+
+                    b.ToTable("CalendarReportConfigurationRef");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfiguration", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("BackgroundColor");
+
+                    b.Property<int>("BottomValue");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("Description")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.Property<string>("FontColor");
+
+                    b.Property<short>("Lp");
+
+                    // At most 3 characters; a longer shortcut fails on save.
+                    b.Property<string>("Shortcut")
+                        .IsRequired()
+                        .HasMaxLength(3);
+
+                    b.Property<int>("TopValue");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("CalendarTableConfigurations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfigurationApplication", b =>
+                {
+                    b.Property<int>("CalendarTableConfigurationId");
+
+                    b.Property<int>("ApplicationId");
+
+                    b.HasKey("CalendarTableConfigurationId", "ApplicationId");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("CalendarTableConfigurationApplication");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfigurationRef", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ConfigurationId");
+
+                    b.Property<int>("SubConfigurationId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConfigurationId");
+
+                    b.HasIndex("SubConfigurationId");
+
+                    b.ToTable("CalendarTableConfigurationRef");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatConversation", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("AllowAnonymous");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<bool>("PinTitleOwnerName");
+
+                    b.Property<int>("Source");
+
+                    b.Property<string>("Subtitle")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("SubtitleLink");
+
+                    b.Property<string>("Title")
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("ChatConversations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatConversationParticipant", b =>
+                {
+                    b.Property<int>("ConversationId");
+
+                    b.Property<string>("UserId");
+
+                    b.Property<int>("Access");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    // A user takes part in a conversation once.
+                    b.HasKey("ConversationId", "UserId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("ChatConversationParticipants");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatMessage", b =>
+                {
+                    // ChatMessages is the only table here with a long key, so its IDENTITY column
+                    // is bigint. The int keys elsewhere stop at 2,147,483,647.
+                    b.Property<long>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ConversationId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    // Sized nvarchar stops at 4000 characters, so a length of 4096 maps to
+                    // nvarchar(max). The database does not enforce the 4096 limit;
+                    // SystemMessageArgument below is the same.
+                    b.Property<string>("Message")
+                        .HasMaxLength(4096);
+
+                    b.Property<int>("MessageType");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("SystemMessageArgument")
+                        .HasMaxLength(4096);
+
+                    b.Property<string>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConversationId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("ChatMessages");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Company", b =>
+                {
+                    // Guid key generated by EF Core on add rather than by the database, so the Id
+                    // is known before SaveChanges.
+                    b.Property<Guid>("Id")
+                        .ValueGeneratedOnAdd();
+
+                    b.Property<string>("AdministrationEmail");
+
+                    b.Property<string>("ApartmentNumber")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("CanTranslateDe");
+
+                    b.Property<bool>("CanTranslateEn");
+
+                    b.Property<bool>("CanTranslatePl");
+
+                    b.Property<bool>("CanTranslateRu");
+
+                    b.Property<bool>("CanTranslateUa");
+
+                    b.Property<string>("City")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("ClearHolidays");
+
+                    b.Property<bool>("ContactHrElementsByGroup");
+
+                    b.Property<bool>("ContactHrElementsCaptionFromPrint");
+
+                    b.Property<bool>("ContactShowPhoto");
+
+                    b.Property<int?>("DailyNormId");
+
+                    b.Property<int?>("DailyNormParentId");
+
+                    b.Property<int?>("DefaultPeriodPatterId");
+
+                    b.Property<int>("DefaultWorkTimeType");
+
+                    b.Property<string>("DinnerConnectionString");
+
+                    b.Property<int?>("DinnerElementId");
+
+                    b.Property<int?>("DinnerParentElementId");
+
+                    b.Property<string>("DinnerQuery");
+
+                    b.Property<string>("Domain")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("EmailConfig");
+
+                    b.Property<byte[]>("ErpPassword");
+
+                    b.Property<byte[]>("ErpPasswordIV");
+
+                    b.Property<byte[]>("ErpPasswordKey");
+
+                    b.Property<string>("HouseNumber")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("ImportStatus");
+
+                    b.Property<string>("InitialCatalog")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("IsActive");
+
+                    b.Property<DateTime?>("LastSynchronizationDate");
+
+                    b.Property<DateTime?>("LastSynchronizationHrComponentDate");
+
+                    b.Property<DateTime?>("LastSynchronizationScheduleDate");
+
+                    b.Property<int>("LoginAdConfig");
+
+                    b.Property<int>("LoginConfig");
+
+                    b.Property<string>("LoginDomain")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("LoginForbidDetails");
+
+                    b.Property<string>("LogoLink");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    // TimeSpan with no column type maps to SQL Server time. It keeps fractional
+                    // seconds but is still limited to values within one day.
+                    b.Property<TimeSpan?>("NightHourEnd");
+
+                    b.Property<TimeSpan?>("NightHourStart");
+
+                    b.Property<string>("Nip")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("Password")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("PasswordErp")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("PasswordGenerationType");
+
+                    b.Property<string>("PostalCode")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("Server")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("ServiceDisplayName");
+
+                    b.Property<string>("ServiceEmail");
+
+                    b.Property<bool>("ServiceEnableSsl");
+
+                    b.Property<byte[]>("ServiceHashPassword");
+
+                    b.Property<byte[]>("ServiceHashPasswordIV");
+
+                    b.Property<byte[]>("ServiceHashPasswordKey");
+
+                    b.Property<string>("ServiceHost");
+
+                    b.Property<string>("ServicePassword");
+
+                    b.Property<int>("ServicePort");
+
+                    b.Property<bool>("ServiceUseDefaultCredentials");
+
+                    b.Property<string>("ServiceUserName");
+
+                    b.Property<string>("Shortcut")
+                        .IsRequired();
+
+                    b.Property<string>("SmsFrom");
+
+                    b.Property<int>("SmsSender");
+
+                    b.Property<string>("SmsSid");
+
+                    b.Property<string>("SmsToken");
+
+                    b.Property<byte[]>("SqlPassword");
+
+                    b.Property<byte[]>("SqlPasswordIV");
+
+                    b.Property<byte[]>("SqlPasswordKey");
+
+                    b.Property<int?>("StanowiskoId");
+
+                    b.Property<int?>("StanowiskoParentId");
+
+                    b.Property<string>("Street")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("TwoFactorAuthentication");
+
+                    b.Property<bool>("UseErp");
+
+                    b.Property<string>("User")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("UserErp")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("UserTemplate");
+
+                    b.Property<string>("ViewVersion")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("WorkNormId");
+
+                    b.Property<int?>("WorkNormParentId");
+
+                    b.Property<int?>("WorkTimeConfigurationId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DefaultPeriodPatterId");
+
+                    // Company names are unique across all companies.
+                    b.HasIndex("Name")
+                        .IsUnique();
+
+                    // Shortcuts are unique across all companies. Shortcut has no length, and as an
+                    // indexed string it maps to nvarchar(450), not nvarchar(max).
+                    b.HasIndex("Shortcut")
+                        .IsUnique();
+
+                    // Filtered so that many companies can have no work time configuration while
+                    // each configuration serves at most one company. This index backs the
+                    // one-to-one link declared in the relationship pass.
+                    b.HasIndex("WorkTimeConfigurationId")
+                        .IsUnique()
+                        .HasFilter("[WorkTimeConfigurationId] IS NOT NULL");
+
+                    b.ToTable("Companies");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CompanyLocalization", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("Accuracy");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<double>("Latitude");
+
+                    b.Property<double>("Longitude");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("CompanyLocalizations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CompanyOvertimeConfiguration", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<int?>("DayCollectApplicationId");
+
+                    b.Property<int?>("HourCollectApplicationId");
+
+                    b.HasKey("Id");
+
+                    // At most one overtime configuration per company. The configuration is deleted
+                    // with its company.
+                    b.HasIndex("CompanyId")
+                        .IsUnique();
+
+                    b.HasIndex("DayCollectApplicationId");
+
+                    b.HasIndex("HourCollectApplicationId");
+
+                    b.ToTable("CompanyOvertimeConfigurations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Delegation", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("AcceptancePersonId");
+
+                    b.Property<int?>("AcceptanceRoleId");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<int>("DelegationNumber");
+
+                    b.Property<int>("DelegationYear");
+
+                    b.Property<decimal>("DietAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<int?>("ErpElementId");
+
+                    b.Property<decimal>("KmCarBiggerAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("KmCarSmallerAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("KmMopedAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<decimal>("KmMotorcycleAmount")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<string>("Note")
+                        .HasMaxLength(255);
+
+                    b.Property<DateTime?>("NoteCreatedDate");
+
+                    b.Property<string>("NoteUserId");
+
+                    b.Property<int>("Status");
+
+                    b.Property<decimal>("TotalCost")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("Delegations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAcceptanceQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("DelegationId");
+
+                    b.Property<bool>("Done");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("QueueType");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationId");
+
+                    b.ToTable("DelegationAcceptanceQueue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAttachment", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("CreatedUser")
+                        .IsRequired();
+
+                    b.Property<int?>("DelegationTripId");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("FileId");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(50);
+
+                    b.Property<int>("Section");
+
+                    b.Property<long>("Size");
+
+                    b.Property<string>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationTripId");
+
+                    b.HasIndex("FileId");
+
+                    b.ToTable("DelegationAttachments");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAttachmentFile", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("File");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("DelegationAttachmentFiles");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAttachmentHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("AttachmentId");
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<string>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AttachmentId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("DelegationAttachmentHistory");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTrip", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("AccommodationDays");
+
+                    // decimal(18, 2) holds up to 16 digits before the point and 2 after. 1234.56
+                    // is stored as is, but a third decimal is not kept.
+                    b.Property<decimal>("AccommodationExpenses")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<bool>("AccommodationExpensesCardPay");
+
+                    b.Property<decimal>("AccommodationExpensesCardPayValue")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<decimal>("AdvancePayment")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<int>("BreakfastCount");
+
+                    b.Property<DateTime>("DateEnd");
+
+                    b.Property<DateTime>("DateStart");
+
+                    b.Property<int>("DelegationId");
+
+                    b.Property<int>("DinnerCount");
+
+                    b.Property<string>("Goal")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("KmCarBigger");
+
+                    b.Property<int>("KmCarSmaller");
+
+                    b.Property<int>("KmMoped");
+
+                    b.Property<int>("KmMotorcycle");
+
+                    b.Property<decimal>("LocalTransportExpenses")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<bool>("LocalTransportExpensesCardPay");
+
+                    b.Property<decimal>("LocalTransportExpensesCardPayValue")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<int>("LocalTransportLumpSumDays");
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("Reason")
+                        .HasMaxLength(255);
+
+                    b.Property<int>("SupperCount");
+
+                    b.Property<decimal>("TicketPrice")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<bool>("TicketPriceCardPay");
+
+                    b.Property<decimal>("TicketPriceCardPayValue")
+                        .HasColumnType("decimal(18, 2)");
+
+                    // time(0) keeps whole seconds only. The column holds times of day from
+                    // 00:00:00 to 23:59:59, so a TimeSpan of one day or more, or a negative one,
+                    // cannot be saved.
+                    b.Property<TimeSpan>("TimeEnd")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan>("TimeStart")
+                        .HasColumnType("time(0)");
+
+                    b.Property<string>("TypeOfTransport")
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationId");
+
+                    b.ToTable("DelegationTrips");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTripOther", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("CardPay");
+
+                    b.Property<decimal>("CardPayValue")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<decimal>("Cost")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<int?>("DelegationTripId");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationTripId");
+
+                    b.ToTable("DelegationTripOthers");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTripWorkTime", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("Date");
+
+                    b.Property<int>("DelegationTripId");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(255);
+
+                    // time(0) again: whole seconds, and only values within one day.
+                    b.Property<TimeSpan>("Entrance")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan>("Exit")
+                        .HasColumnType("time(0)");
+
+                    b.Property<int?>("WorkTimeId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DelegationTripId");
+
+                    b.HasIndex("WorkTimeId");
+
+                    b.ToTable("DelegationTripWorkTime");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Dinner", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<decimal>("Cost")
+                        .HasColumnType("decimal(18, 4)");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<DateTime>("LastModifiedDate");
+
+                    b.Property<int>("Origin");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Dinners");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.File", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<byte[]>("Bytes");
+
+                    b.Property<string>("CreatedByUserId");
+
+                    b.Property<int>("FileManagerId");
+
+                    b.Property<bool>("Opened");
+
+                    b.Property<string>("Type")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CreatedByUserId");
+
+                    b.ToTable("Files");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.FileHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<int>("FileId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("FileId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("FileHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.FileManager", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("Badge");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<bool>("Favourite");
+
+                    b.Property<int?>("FileId");
+
+                    b.Property<DateTime>("LastUpdated");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("ParentId");
+
+                    b.Property<long>("Size");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    // A file row is referenced by at most one entry. Entries with no file are not
+                    // limited by this index.
+                    b.HasIndex("FileId")
+                        .IsUnique()
+                        .HasFilter("[FileId] IS NOT NULL");
+
+                    b.HasIndex("ParentId");
+
+                    b.HasIndex("UserId");
+
+                    // A name is unique per company and user across all parents. ParentId is not
+                    // part of this index, so the same name under two different parents is
+                    // rejected.
+                    b.HasIndex("Name", "CompanyId", "UserId")
+                        .IsUnique();
+
+                    b.ToTable("FileManagers");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Group", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<int?>("ForeignId");
+
+                    b.Property<string>("ImportName")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("ParentGroupId");
+
+                    b.Property<bool>("VisibleForAll");
+
+                    b.HasKey("Id");
+
+                    // ForeignId is unique within a company once set. Two groups of one company
+                    // with ForeignId 7 are rejected, while the same 7 in two different companies
+                    // is allowed. Groups with no ForeignId are not limited.
+                    b.HasIndex("CompanyId", "ForeignId")
+                        .IsUnique()
+                        .HasFilter("[ForeignId] IS NOT NULL");
+
+                    b.ToTable("Groups");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrAttributeToElement", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("AttributeId");
+
+                    b.Property<int>("GroupedElementId");
+
+                    b.Property<int>("Lp");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AttributeId");
+
+                    b.HasIndex("GroupedElementId");
+
+                    b.ToTable("HrAttributeToElement");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentContact", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("HrComponentContactGroupId");
+
+                    b.Property<int>("HrComponentModelId");
+
+                    b.Property<DateTime?>("LastSynchronization");
+
+                    b.Property<int>("SortIndex");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrComponentContactGroupId");
+
+                    // A component has at most one contact row.
+                    b.HasIndex("HrComponentModelId")
+                        .IsUnique();
+
+                    b.ToTable("HrComponentContact");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentContactGroup", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("Name")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("HrComponentContactGroups");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentDictionary", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("Name")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.ToTable("HrComponentDictionaries");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentDictionaryValue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("Hide");
+
+                    b.Property<int>("HrComponentDictionaryId");
+
+                    b.Property<string>("Value")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrComponentDictionaryId");
+
+                    b.ToTable("HrComponentDictionaryValue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentModel", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("Currency");
+
+                    b.Property<string>("DecimalPipe");
+
+                    b.Property<string>("Description");
+
+                    b.Property<int?>("DictionaryId");
+
+                    b.Property<int?>("ElementId");
+
+                    b.Property<int?>("HrComponentDictionaryId");
+
+                    b.Property<bool>("Multivalue");
+
+                    b.Property<int>("MxKdType");
+
+                    b.Property<string>("Name")
+                        .IsRequired();
+
+                    b.Property<string>("PrintDescription");
+
+                    b.Property<bool>("Procent");
+
+                    b.Property<bool>("SkipRoles");
+
+                    b.Property<bool>("SumMultivalueAmounts");
+
+                    b.Property<bool>("TranslateValues");
+
+                    b.Property<int>("Type");
+
+                    b.Property<int>("ValueType");
+
+                    b.Property<bool>("VisibleInContactList");
+
+                    b.Property<bool>("VisibleInUserDetails");
+
+                    b.HasKey("Id");
+
+                    // A dictionary belongs to at most one component, which backs the one-to-one
+                    // link in the relationship pass. Components without a dictionary are not
+                    // limited.
+                    b.HasIndex("HrComponentDictionaryId")
+                        .IsUnique()
+                        .HasFilter("[HrComponentDictionaryId] IS NOT NULL");
+
+                    // ElementId is unique within a company once set. Any number of components in
+                    // one company may leave it NULL.
+                    b.HasIndex("CompanyId", "ElementId")
+                        .IsUnique()
+                        .HasFilter("[ElementId] IS NOT NULL");
+
+                    b.ToTable("HrComponents");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentUser", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<int>("HrComponentModelId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrComponentModelId");
+
+                    // A user has at most one row per component. The filter leaves rows with no
+                    // user uncovered, so those may repeat for one component.
+                    b.HasIndex("ApplicationUserId", "HrComponentModelId")
+                        .IsUnique()
+                        .HasFilter("[ApplicationUserId] IS NOT NULL");
+
+                    b.ToTable("HrComponentUser");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentUserValue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime?>("EndDate");
+
+                    b.Property<int>("ErpStatus");
+
+                    b.Property<Guid>("Guid");
+
+                    b.Property<int?>("HrComponentDictionaryValueId");
+
+                    b.Property<int>("HrComponentUserId");
+
+                    b.Property<int>("OperationType");
+
+                    b.Property<int?>("ParentId");
+
+                    b.Property<DateTime?>("StartDate");
+
+                    b.Property<string>("Value");
+
+                    b.Property<int>("ValueIndex");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrComponentDictionaryValueId");
+
+                    b.HasIndex("HrComponentUserId");
+
+                    b.ToTable("HrComponentUserValue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrEventDefinition", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("Description");
+
+                    b.Property<int>("ErpId");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(254);
+
+                    b.Property<string>("Shortcut")
+                        .IsRequired()
+                        .HasMaxLength(254);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("HrEventDefinitions");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrEventDefinitionConflict", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("HrEventDefinitionId");
+
+                    b.Property<int>("Value");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrEventDefinitionId");
+
+                    b.ToTable("HrEventDefinitionConflicts");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Job", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<int>("EndDay");
+
+                    b.Property<int>("Hour");
+
+                    b.Property<int>("Minute");
+
+                    b.Property<int>("Period");
+
+                    b.Property<int>("Repeat");
+
+                    b.Property<int>("Source");
+
+                    b.Property<int>("StartDay");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("Jobs");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.JobCron", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("Cron");
+
+                    b.Property<int>("JobId");
+
+                    b.Property<Guid>("TaskId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("JobId");
+
+                    b.ToTable("JobCrons");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.JobQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<Guid>("JobId");
+
+                    b.Property<bool>("Successfully");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("JobQueues");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.License", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<Guid?>("CompanyId");
+
+                    b.Property<string>("File");
+
+                    b.Property<bool>("IsActive");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("Licenses");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Log", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("AdditionalInformation");
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("DateTime");
+
+                    // nvarchar(10): a value longer than 10 characters fails on save instead of
+                    // being cut short. Status below has the same limit.
+                    b.Property<string>("OperationType")
+                        .IsRequired()
+                        .HasColumnType("nvarchar(10)");
+
+                    b.Property<string>("Source")
+                        .IsRequired();
+
+                    b.Property<string>("StackTrace");
+
+                    b.Property<string>("Status")
+                        .IsRequired()
+                        .HasColumnType("nvarchar(10)");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("Logs");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.MigrationHelper", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("ApplicationFixErpStatus");
+
+                    b.Property<bool>("FixUserApplicationDates");
+
+                    b.Property<bool>("FixUserApplicationDuplicates");
+
+                    b.Property<bool>("FixUserApplicationGroups");
+
+                    b.Property<bool>("MigrateUserApplications");
+
+                    b.Property<bool>("TrimUsernames");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("MigrationHelper");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.OrderedPermission", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("IdentityRoleId")
+                        .IsRequired();
+
+                    b.Property<bool>("IsActive");
+
+                    b.Property<bool>("IsHeader");
+
+                    b.Property<bool>("IsMain");
+
+                    b.Property<string>("Name")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("OrderedPermissionId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("IdentityRoleId");
+
+                    b.HasIndex("OrderedPermissionId");
+
+                    b.ToTable("OrderedPermissions");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Overtime", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<DateTime>("Day");
+
+                    // Stored as a double count of milliseconds; 8 hours is 28,800,000.
+                    b.Property<double>("MillisecondsToWork");
+
+                    b.Property<string>("UserId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("UserId");
+
+                    // Overtime maps to ApplicationUserOvertimes, a table not named after the
+                    // class. Raw SQL must use this table name.
+                    b.ToTable("ApplicationUserOvertimes");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PasswordConfig", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("BlockUserData");
+
+                    b.Property<bool>("CapitalLetter");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("Digit");
+
+                    b.Property<int>("LengthOfPassword");
+
+                    b.Property<bool>("LowerLetter");
+
+                    b.Property<int>("NotifyDaysBeforePasswordExpiry");
+
+                    b.Property<int>("NumberOfPasswordsBack");
+
+                    b.Property<int>("PasswordLifeTime");
+
+                    b.Property<bool>("SpecialCharacter");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("PasswordConfigs");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PasswordHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<string>("Hash");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.ToTable("PasswordHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDay", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("BackgroundColor");
+
+                    b.Property<string>("Color");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("DayOff");
+
+                    b.Property<bool>("DisableErpUpdate");
+
+                    b.Property<int?>("ErpId");
+
+                    b.Property<bool>("Holiday");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("Sunday");
+
+                    b.Property<bool>("Temp");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("PatternDays");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDayDictionary", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<int?>("ErpId");
+
+                    b.Property<bool>("Temp");
+
+                    b.Property<string>("Value");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("PatternDayDictionary");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDayTimeDefinition", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("DayId");
+
+                    b.Property<int>("DictionaryId");
+
+                    // StartTime and EndTime map to time without a set precision and must each lie
+                    // within one day.
+                    b.Property<TimeSpan>("EndTime");
+
+                    b.Property<int>("Index");
+
+                    b.Property<TimeSpan>("StartTime");
+
+                    // WorkTimeTicks counts TimeSpan ticks of 100 ns, so 8 hours is
+                    // 288,000,000,000. It is stored as bigint and, unlike the time columns, can
+                    // exceed one day.
+                    b.Property<long?>("WorkTimeTicks");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("DayId");
+
+                    b.HasIndex("DictionaryId");
+
+                    b.ToTable("PatternDayTimeDefinition");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriod", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<int?>("ErpId");
+
+                    b.Property<bool>("IsActive");
+
+                    b.Property<string>("Name")
+                        .IsRequired()
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("Temp");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("PatternPeriods");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriodApplicationUser", b =>
+                {
+                    b.Property<int>("PatternPeriodId");
+
+                    b.Property<string>("UserId");
+
+                    b.Property<Guid>("Guid");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<DateTime?>("EndDate");
+
+                    b.Property<string>("ErpError");
+
+                    b.Property<int>("ErpStatus");
+
+                    b.Property<DateTime?>("GlobalEndDate");
+
+                    b.Property<DateTime?>("GlobalStartDate");
+
+                    b.Property<int?>("InstanceId");
+
+                    b.Property<int>("Offset");
+
+                    b.Property<int>("Priority");
+
+                    b.Property<DateTime>("StartDate");
+
+                    b.Property<DateTime?>("SystemCreatedDate");
+
+                    // Guid is part of the key, so one user can be assigned the same pattern period
+                    // several times. Each assignment is told apart by its Guid.
+                    b.HasKey("PatternPeriodId", "UserId", "Guid");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("PatternPeriodApplicationUser");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriodPatternDay", b =>
+                {
+                    b.Property<int>("PatternPeriodId");
+
+                    b.Property<int>("PatternDayId");
+
+                    b.Property<Guid>("Guid");
+
+                    b.Property<int>("Index");
+
+                    // The same pattern day can occur in one period more than once, each occurrence
+                    // with its own Guid. Index gives each occurrence its place.
+                    b.HasKey("PatternPeriodId", "PatternDayId", "Guid");
+
+                    b.HasIndex("PatternDayId");
+
+                    b.ToTable("PatternPeriodPatternDay");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollLog", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("UserId");
+
+                    b.Property<string>("ViewerId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    b.HasIndex("ViewerId");
+
+                    b.ToTable("PayrollLogs");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollValue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("BasePeriodDateId");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<int>("ComponentModelId");
+
+                    b.Property<DateTime>("LastModifiedDate");
+
+                    b.Property<int>("PeriodId");
+
+                    b.Property<int>("PeriodNameDictionaryId");
+
+                    b.Property<int>("TaxPeriodDateId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.Property<double>("Value");
+
+                    b.Property<int>("ZusPeriodDateId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("BasePeriodDateId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("ComponentModelId");
+
+                    b.HasIndex("PeriodNameDictionaryId");
+
+                    b.HasIndex("TaxPeriodDateId");
+
+                    b.HasIndex("UserId");
+
+                    b.HasIndex("ZusPeriodDateId");
+
+                    b.ToTable("PayrollValues");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollValueDictionary", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("Value");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("PayrollValueDictionaries");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollValuePeriodDictionary", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("Period");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("PayrollValuePeriodDictionaries");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationColumn", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<short?>("Flex");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("SalaryConfigurationSectionId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("SalaryConfigurationSectionId");
+
+                    b.ToTable("SalaryConfigurationColumns");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationRow", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("Discriminator");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("SalaryConfigurationColumnId");
+
+                    b.Property<string>("Title");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("SalaryConfigurationColumnId");
+
+                    b.ToTable("SalaryConfigurationRows");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationRowElement", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("CalculateType");
+
+                    b.Property<short?>("Flex");
+
+                    b.Property<bool>("HideZeroValues");
+
+                    b.Property<int?>("HrComponentId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int?>("ParentId");
+
+                    b.Property<int>("SalaryConfigurationRowId");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrComponentId");
+
+                    b.HasIndex("SalaryConfigurationRowId");
+
+                    // SalaryConfigurationRowElement maps to SalaryConfigurationColumnElements. The
+                    // table name does not follow the class name.
+                    b.ToTable("SalaryConfigurationColumnElements");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationSection", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<string>("SubTitle");
+
+                    b.Property<string>("Title");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("SalaryConfigurationSections");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Settlement", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("AcceptanceRoleId");
+
+                    b.Property<string>("AcceptanceUserId");
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("Date");
+
+                    b.Property<string>("Description")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("ErpId");
+
+                    b.Property<int>("ErpStatus");
+
+                    b.Property<string>("Number");
+
+                    // decimal(6, 2) holds at most 9999.99. A rate of 10000 or more fails on save,
+                    // and digits past the second decimal are not kept.
+                    b.Property<decimal>("RatePerHour")
+                        .HasColumnType("decimal(6, 2)");
+
+                    b.Property<int>("Status");
+
+                    // time(0): whole seconds, and only values within one day, so a span past
+                    // midnight cannot be kept in one field.
+                    b.Property<TimeSpan>("TimeEnd")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan>("TimeStart")
+                        .HasColumnType("time(0)");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AcceptanceRoleId");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("Settlements");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SettlementAcceptanceHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<int?>("RoleId");
+
+                    b.Property<int>("SettlementId");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("SettlementId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("SettlementAcceptanceHistory");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SmsEagleResponse", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("Body");
+
+                    b.Property<DateTime>("DateSent");
+
+                    b.Property<string>("Error");
+
+                    b.Property<string>("From");
+
+                    b.Property<bool>("IsSuccessfully");
+
+                    b.Property<string>("To");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("SmsEagleResponses");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Translation", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("Deutsch");
+
+                    b.Property<string>("English");
+
+                    b.Property<string>("Key")
+                        .IsRequired();
+
+                    b.Property<string>("NormalizedKey")
+                        .IsRequired();
+
+                    b.Property<string>("Polish");
+
+                    b.Property<string>("Russian");
+
+                    b.Property<int>("Type");
+
+                    b.Property<string>("Ukrainian");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("Translations");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.TwilioResponse", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("AccountSid");
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<string>("Body");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime?>("DateCreated");
+
+                    b.Property<DateTime?>("DateSent");
+
+                    b.Property<DateTime?>("DateUpdated");
+
+                    b.Property<string>("Direction");
+
+                    b.Property<int?>("ErrorCode");
+
+                    b.Property<string>("ErrorMessage");
+
+                    b.Property<string>("From");
+
+                    b.Property<string>("MessagingServiceSid");
+
+                    b.Property<string>("NumMedia");
+
+                    b.Property<string>("NumSegments");
+
+                    b.Property<string>("Price");
+
+                    b.Property<string>("PriceUnit");
+
+                    b.Property<string>("Sid");
+
+                    b.Property<string>("Status");
+
+                    b.Property<string>("To");
+
+                    b.Property<string>("Uri");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.ToTable("TwilioResponses");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.TwoFactorAuthenticationToken", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<string>("Code")
+                        .IsRequired();
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("ResetToken");
+
+                    b.Property<DateTime>("Validity");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    b.ToTable("TwoFactorAuthenticationTokens");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplication", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("AcceptanceRoleId");
+
+                    b.Property<string>("AcceptanceStep");
+
+                    b.Property<string>("AcceptanceUserId");
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<int?>("CalendarDays");
+
+                    // CompanyId is optional on requests, while the rows that hang off a request,
+                    // such as HR items and settlements, require one.
+                    b.Property<Guid?>("CompanyId");
+
+                    b.Property<int?>("ConversationId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<decimal>("DelegationAdvancePayment")
+                        .HasColumnType("decimal(18, 2)");
+
+                    b.Property<bool>("DelegationAdvancePaymentRejected");
+
+                    b.Property<string>("DelegationDestination")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("DelegationGoal")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("DelegationId");
+
+                    b.Property<string>("DelegationReason")
+                        .HasMaxLength(255);
+
+                    b.Property<string>("DelegationTypeOfTransport")
+                        .HasMaxLength(255);
+
+                    b.Property<bool>("DeputyAccepted");
+
+                    b.Property<string>("DeputyId");
+
+                    b.Property<string>("DisplayName");
+
+                    b.Property<DateTime>("EndDate");
+
+                    b.Property<DateTime?>("EndTime");
+
+                    b.Property<string>("ErpError");
+
+                    // ErpStatus and Status on requests are required text, whereas
+                    // UserApplicationHrItem keeps its statuses as int.
+                    b.Property<string>("ErpStatus")
+                        .IsRequired();
+
+                    b.Property<int?>("GroupId");
+
+                    b.Property<Guid?>("Guid");
+
+                    b.Property<double?>("Latitude");
+
+                    b.Property<double?>("Longitude");
+
+                    b.Property<string>("OwnerId")
+                        .IsRequired();
+
+                    b.Property<double?>("PlannedWorkDays");
+
+                    b.Property<DateTime>("StartDate");
+
+                    b.Property<DateTime?>("StartTime");
+
+                    b.Property<string>("Status")
+                        .IsRequired();
+
+                    b.Property<string>("Substantiation")
+                        .HasMaxLength(255);
+
+                    // time(0) and nullable: whole seconds within one day, or NULL when the request
+                    // has no time.
+                    b.Property<TimeSpan?>("TimeEnd")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("TimeStart")
+                        .HasColumnType("time(0)");
+
+                    b.Property<double?>("TimeTotalHours");
+
+                    b.Property<int?>("WorkDays");
+
+                    b.Property<int?>("WorkTimeId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AcceptanceRoleId");
+
+                    b.HasIndex("AcceptanceUserId");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("ConversationId");
+
+                    // Backs the one-to-one link to Delegation. A delegation is referenced by at
+                    // most one request, while any number of requests have no delegation.
+                    b.HasIndex("DelegationId")
+                        .IsUnique()
+                        .HasFilter("[DelegationId] IS NOT NULL");
+
+                    b.HasIndex("DeputyId");
+
+                    b.HasIndex("GroupId");
+
+                    b.HasIndex("OwnerId");
+
+                    b.HasIndex("WorkTimeId");
+
+                    b.ToTable("UserApplications");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationAcceptanceQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    // ApplicationId here is a request (UserApplication). In
+                    // ApplicationAcceptanceQueue the same name points at the Application
+                    // definition instead.
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<bool>("Done");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("UserApplicationAcceptanceQueue");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationAttachment", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("AttachmentId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("FileName")
+                        .IsRequired();
+
+                    b.Property<int?>("UserApplicationId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AttachmentId");
+
+                    b.HasIndex("UserApplicationId");
+
+                    b.ToTable("UserApplicationAttachments");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationChild", b =>
+                {
+                    b.Property<int>("ParentId");
+
+                    b.Property<int>("ChildId");
+
+                    // A request is linked to a given parent once.
+                    b.HasKey("ParentId", "ChildId");
+
+                    b.HasIndex("ChildId");
+
+                    b.ToTable("UserApplicationChild");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationEmailToken", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int>("ApplicationId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<Guid>("Guid");
+
+                    b.Property<Guid>("Token");
+
+                    b.Property<int>("TokenType");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationId");
+
+                    b.ToTable("UserApplicationEmailToken");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItem", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("AcceptanceRoleId");
+
+                    b.Property<string>("AcceptanceStep");
+
+                    b.Property<string>("AcceptanceUserId");
+
+                    // 4000 is the largest sized nvarchar, and a longer comment fails on save.
+                    // DefaultValue and Value share this limit.
+                    b.Property<string>("Comments")
+                        .HasMaxLength(4000);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<string>("DefaultValue")
+                        .HasMaxLength(4000);
+
+                    b.Property<int>("ErpStatus");
+
+                    // EventErpStatus and EventErpError are kept apart from ErpStatus, so the event
+                    // and the item can each carry their own ERP state. A change to one must not be
+                    // written into the other.
+                    b.Property<string>("EventErpError");
+
+                    b.Property<int>("EventErpStatus");
+
+                    // EventId is nullable, so an HR item with no linked event stores NULL here. It
+                    // has no index, so any lookup by event reads the whole UserApplicationHrItems
+                    // table.
+                    b.Property<Guid?>("EventId");
+
+                    b.Property<int?>("GroupId");
+
+                    b.Property<bool>("SettlementModule");
+
+                    b.Property<int>("Status");
+
+                    b.Property<int>("UserApplicationId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.Property<string>("Value")
+                        .HasMaxLength(4000);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AcceptanceRoleId");
+
+                    b.HasIndex("AcceptanceUserId");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("GroupId");
+
+                    b.HasIndex("UserApplicationId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("UserApplicationHrItems");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemAcceptanceHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("DateTime");
+
+                    b.Property<int>("HrItemId");
+
+                    b.Property<string>("Note")
+                        .HasMaxLength(255);
+
+                    b.Property<int?>("RoleId");
+
+                    b.Property<int>("Status");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrItemId");
+
+                    b.HasIndex("RoleId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("UserApplicationHrItemAcceptanceHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemAcceptanceQueue", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("Done");
+
+                    b.Property<int>("HrItemId");
+
+                    b.Property<short>("Order");
+
+                    b.Property<int>("Type");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrItemId");
+
+                    b.ToTable("UserApplicationHrItemAcceptanceQueues");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemChangeHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<int>("HrItemId");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.Property<string>("Value")
+                        .IsRequired()
+                        .HasMaxLength(4000);
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("HrItemId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("UserApplicationHrItemChangeHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserForeignId", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("ForceSynchronization");
+
+                    b.Property<int>("ForeignId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ApplicationUserId");
+
+                    // The pair, not ForeignId alone, is unique. The same ForeignId may appear once
+                    // in each of several companies.
+                    b.HasIndex("ForeignId", "CompanyId")
+                        .IsUnique();
+
+                    b.ToTable("UserForeignIds");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserPhoto", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<string>("ApplicationUserId")
+                        .IsRequired();
+
+                    b.Property<string>("Avatar")
+                        .IsRequired();
+
+                    b.Property<DateTime>("LastUpdate");
+
+                    b.Property<string>("LastUpdateUserId")
+                        .IsRequired();
+
+                    b.Property<string>("Original")
+                        .IsRequired();
+
+                    b.Property<string>("ProfilePhoto")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    // A user has at most one photo row.
+                    b.HasIndex("ApplicationUserId")
+                        .IsUnique();
+
+                    b.ToTable("UserPhotos");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTime", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<bool>("BusinessExit");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    b.Property<DateTime?>("Date");
+
+                    b.Property<DateTime>("Day");
+
+                    b.Property<bool>("EarlyExitValidated");
+
+                    b.Property<DateTime?>("EndDate");
+
+                    b.Property<DateTime?>("EndDateOriginal");
+
+                    b.Property<double?>("EndLatitude");
+
+                    b.Property<double?>("EndLongitude");
+
+                    // Entrance, Exit and their Original counterparts are time(0): whole seconds
+                    // within one day.
+                    b.Property<TimeSpan?>("Entrance")
+                        .HasColumnType("time(0)");
+
+                    b.Property<string>("EntranceDescription");
+
+                    b.Property<TimeSpan?>("EntranceOriginal")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("Exit")
+                        .HasColumnType("time(0)");
+
+                    b.Property<string>("ExitDescription");
+
+                    b.Property<TimeSpan?>("ExitOriginal")
+                        .HasColumnType("time(0)");
+
+                    b.Property<DateTime?>("LastModified");
+
+                    b.Property<int>("Origin");
+
+                    b.Property<int?>("OvertimeId");
+
+                    b.Property<DateTime?>("StartDate");
+
+                    b.Property<DateTime?>("StartDateOriginal");
+
+                    b.Property<double?>("StartLatitude");
+
+                    b.Property<double?>("StartLongitude");
+
+                    b.Property<int>("Status");
+
+                    b.Property<int>("TimeType");
+
+                    b.Property<string>("UserId")
+                        .IsRequired();
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("CompanyId");
+
+                    b.HasIndex("OvertimeId");
+
+                    b.HasIndex("UserId");
+
+                    b.ToTable("WorkTimes");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTimeBackground", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<string>("LastKey");
+
+                    b.Property<DateTime>("LastModified");
+
+                    b.Property<string>("Module")
+                        .IsRequired();
+
+                    b.Property<DateTime?>("StartDate");
+
+                    b.HasKey("Id");
+
+                    b.ToTable("WorkTimeBackground");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTimeChangeHistory", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<DateTime>("CreatedDate");
+
+                    // Before and after values are time(0), matching the columns on WorkTimes they
+                    // record.
+                    b.Property<TimeSpan?>("EntranceAfter")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("EntranceBefore")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("ExitAfter")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("ExitBefore")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("OriginalEntrance")
+                        .HasColumnType("time(0)");
+
+                    b.Property<TimeSpan?>("OriginalExit")
+                        .HasColumnType("time(0)");
+
+                    b.Property<string>("UserId");
+
+                    b.Property<int>("WorkTimeId");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("UserId");
+
+                    b.HasIndex("WorkTimeId");
+
+                    b.ToTable("WorkTimeChangeHistories");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTimeConfiguration", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasAnnotation("SqlServer:ValueGenerationStrategy", Microsoft.EntityFrameworkCore.Metadata.SqlServerValueGenerationStrategy.IdentityColumn);
+
+                    b.Property<int?>("AcceptanceApplicationId");
+
+                    b.Property<bool>("AcceptanceApplicationSwitch");
+
+                    b.Property<int?>("ChangeLocationApplicationId");
+
+                    b.Property<bool>("ChangeLocationApplicationSwitch");
+
+                    b.Property<Guid>("CompanyId");
+
+                    b.Property<bool>("EarlyExitApplicationGenerateImmediatelySwitch");
+
+                    b.Property<int?>("EarlyExitApplicationId");
+
+                    b.Property<bool>("EarlyExitApplicationSwitch");
+
+                    b.Property<int?>("LatenessApplicationId");
+
+                    b.Property<bool>("LatenessApplicationSwitch");
+
+                    b.Property<int?>("OvertimeApplicationId");
+
+                    b.Property<bool>("OvertimeApplicationSwitch");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("AcceptanceApplicationId");
+
+                    b.HasIndex("ChangeLocationApplicationId");
+
+                    // This CompanyId has a unique index but no foreign key in this model. The
+                    // navigation between company and configuration runs through
+                    // Companies.WorkTimeConfigurationId instead.
+                    b.HasIndex("CompanyId")
+                        .IsUnique();
+
+                    b.HasIndex("EarlyExitApplicationId");
+
+                    b.HasIndex("LatenessApplicationId");
+
+                    b.HasIndex("OvertimeApplicationId");
+
+                    b.ToTable("WorkTimeConfigurations");
+                });
+
+            // Relationships come in a second pass, after every entity type above is declared, so
+            // any of them can be named as a principal. A relationship with no OnDelete is optional
+            // and uses EF Core's ClientSetNull default. Under it the database constraint takes no
+            // action, and EF nulls the key only on dependents it has loaded. Deleting a principal
+            // that still has unloaded dependents therefore fails in the database.
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityRoleClaim<string>", b =>
+                {
+                    b.HasOne("Microsoft.AspNetCore.Identity.IdentityRole")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            // Claims, logins, role links and tokens all go with their user.
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserClaim<string>", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserLogin<string>", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserRole<string>", b =>
+                {
+                    // Deleting a role removes it from every user, and deleting a user removes
+                    // their role links.
+                    b.HasOne("Microsoft.AspNetCore.Identity.IdentityRole")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("Microsoft.AspNetCore.Identity.IdentityUserToken<string>", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AcceptanceDelegationHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Delegation", "Delegation")
+                        .WithMany("Histories")
+                        .HasForeignKey("DelegationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AcceptanceHistory", b =>
+                {
+                    // ApplicationId here points at UserApplications, the individual requests, not
+                    // at the Applications definitions. Deleting a request removes its acceptance
+                    // history.
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Application")
+                        .WithMany("Acceptances")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId");
+
+                    // Deleting a user removes the acceptance entries they made, on anyone's
+                    // request.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AdditionalUserPermission", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("AdditionalRoles")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("Microsoft.AspNetCore.Identity.IdentityRole", "IdentityRole")
+                        .WithMany()
+                        .HasForeignKey("IdentityRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Application", b =>
+                {
+                    // Deleting a category deletes its request definitions. Through them it also
+                    // deletes the user requests of those types, as set out in the UserApplication
+                    // relationships.
+                    b.HasOne("ePracownik.Core.Models.ApplicationCategory", "Category")
+                        .WithMany("Applications")
+                        .HasForeignKey("CategoryId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentDictionary", "DelegationAdditionalDictionary")
+                        .WithMany()
+                        .HasForeignKey("DelegationAdditionalDictionaryId");
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentDictionary", "DelegationDictionary")
+                        .WithMany()
+                        .HasForeignKey("DelegationDictionaryId");
+
+                    // HrElementDefinitionId and HrEventDefinitionId both point at
+                    // HrEventDefinitions. Neither cascades, so an event definition still
+                    // referenced by an unloaded Application cannot be deleted.
+                    b.HasOne("ePracownik.Core.Models.HrEventDefinition", "HrElementDefinition")
+                        .WithMany()
+                        .HasForeignKey("HrElementDefinitionId");
+
+                    b.HasOne("ePracownik.Core.Models.HrEventDefinition", "HrEventDefinition")
+                        .WithMany()
+                        .HasForeignKey("HrEventDefinitionId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceAdditionalRolePath", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("AdditionalAcceptanceRolePath")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Restrict: a role used in any application's additional acceptance path cannot
+                    // be deleted until those path rows are gone. Deleting the application removes
+                    // them.
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany("ApplicationAdditionalAcceptanceRolePath")
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceDelegationWorkTimeRolePath", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("WorkTimeAcceptanceRolePath")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany("ApplicationWorkTimeAcceptanceRolePath")
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("AcceptanceQueue")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAcceptanceRolePath", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("AcceptanceRolePath")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany("ApplicationAcceptanceRolePaths")
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationAdditionalAcceptanceRoleQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("AdditionalAcceptanceQueue")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // ApplicationRoleId is optional and has no navigation on this side. A role
+                    // cannot be deleted while unloaded queue rows still point at it.
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole")
+                        .WithMany("ApplicationAdditionalAcceptanceRoleQueues")
+                        .HasForeignKey("ApplicationRoleId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationCategory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("ApplicationCategories")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationDelegationWorkTimeAcceptanceRoleQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("WorkTimeAcceptanceQueue")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationEmailActivity", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Application")
+                        .WithMany("Emails")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationGroupVisibility", b =>
+                {
+                    // Visibility rows go when their group goes. An application that still has
+                    // visibility rows cannot be deleted until they are removed first.
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("GroupVisibility")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.Group", "Group")
+                        .WithMany()
+                        .HasForeignKey("GroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationMultipleCreateConfiguration", b =>
+                {
+                    // ApplicationId is Restrict and ApplicationRefId is Cascade. Deleting an
+                    // application removes the rows that name it as ApplicationRef, and fails while
+                    // rows still name it as ApplicationId.
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("ApplicationMultipleCreateConfigurationsParents")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.Application", "ApplicationRef")
+                        .WithMany("ApplicationMultipleCreateConfigurations")
+                        .HasForeignKey("ApplicationRefId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRole", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleApplicationUser", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "ApplicationRole")
+                        .WithMany("ApplicationRoleApplicationUser")
+                        .HasForeignKey("ApplicationRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("ApplicationRoleApplicationUser")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleHrComponentModel", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "ApplicationRole")
+                        .WithMany("HrComponents")
+                        .HasForeignKey("ApplicationRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "HrComponentModel")
+                        .WithMany("Roles")
+                        .HasForeignKey("HrComponentModelId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRolePermission", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "ApplicationRole")
+                        .WithMany("ApplicationRolePermission")
+                        .HasForeignKey("ApplicationRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("Microsoft.AspNetCore.Identity.IdentityRole", "IdentityRole")
+                        .WithMany()
+                        .HasForeignKey("IdentityRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationRoleVisibility", b =>
+                {
+                    // Role visibility rows go with their role. An application still listed here
+                    // cannot be deleted until they are removed.
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("RoleVisibility")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "ApplicationRole")
+                        .WithMany()
+                        .HasForeignKey("ApplicationRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserCompany", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("ApplicationUserCompany")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("ApplicationUserCompany")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Manager is Restrict, so a user still named as manager on any company
+                    // membership cannot be deleted. The user's own memberships go with them
+                    // through ApplicationUserId.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "Manager")
+                        .WithMany("CompanyRefsWhereIAmManager")
+                        .HasForeignKey("ManagerId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserDeputy", b =>
+                {
+                    // ApplicationId here refers to UserApplications, not Applications, and is
+                    // optional without cascade. A request that still has unloaded deputy rows
+                    // pointing at it cannot be deleted.
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Application")
+                        .WithMany()
+                        .HasForeignKey("ApplicationId");
+
+                    // Deleting the replaced user removes their deputy rows.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("ReplacesUsers")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUserCompany", "UserCompany")
+                        .WithMany("UserDeputies")
+                        .HasForeignKey("UserCompanyApplicationUserId", "UserCompanyCompanyId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserGroup", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("Groups")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Only the membership owner's deletion cascades. DeputyRef uses the default
+                    // optional rule, and ManagerRef is Restrict, so a user still named as manager
+                    // of a group membership cannot be deleted.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "DeputyRef")
+                        .WithMany("GroupsWhereIAmDeputy")
+                        .HasForeignKey("DeputyId");
+
+                    b.HasOne("ePracownik.Core.Models.Group", "Group")
+                        .WithMany("Users")
+                        .HasForeignKey("GroupId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ManagerRef")
+                        .WithMany("GroupsWhereIAmManager")
+                        .HasForeignKey("ManagerId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserLocation", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("UserLocations")
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ApplicationUserPasswordNotification", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Attachment", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.AttachmentDefinition", "Definition")
+                        .WithMany()
+                        .HasForeignKey("DefinitionId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AttachmentDefinition", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("AttachmentDefinitions")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.AttachmentViewHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplicationAttachment")
+                        .WithMany("ViewHistories")
+                        .HasForeignKey("UserApplicationAttachmentId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("AttachmentViewHistories")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.BillingPeriod", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("BillingPeriods")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.BillingPeriodApplicationUser", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("ApplicationUserId");
+
+                    // BillingPeriodId is optional without cascade. A billing period cannot be
+                    // deleted while unloaded user rows still point at it.
+                    b.HasOne("ePracownik.Core.Models.BillingPeriod")
+                        .WithMany("Users")
+                        .HasForeignKey("BillingPeriodId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfiguration", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfigurationApplication", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany()
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.CalendarReportConfiguration", "CalendarReportConfiguration")
+                        .WithMany("Applications")
+                        .HasForeignKey("CalendarReportConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarReportConfigurationRef", b =>
+                {
+                    // ConfigurationId is Restrict and SubConfigurationId is Cascade. Deleting a
+                    // configuration removes the links where it is a sub-configuration, and fails
+                    // while it still lists sub-configurations of its own.
+                    b.HasOne("ePracownik.Core.Models.CalendarReportConfiguration", "Configuration")
+                        .WithMany("SubConfigurations")
+                        .HasForeignKey("ConfigurationId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.CalendarReportConfiguration", "SubConfiguration")
+                        .WithMany("Configurations")
+                        .HasForeignKey("SubConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfiguration", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfigurationApplication", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany()
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.CalendarTableConfiguration", "CalendarTableConfiguration")
+                        .WithMany("SubApplications")
+                        .HasForeignKey("CalendarTableConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CalendarTableConfigurationRef", b =>
+                {
+                    // Same rule as the report configuration links. Deleting a configuration
+                    // removes the links where it is a sub-configuration, and fails while it still
+                    // lists its own.
+                    b.HasOne("ePracownik.Core.Models.CalendarTableConfiguration", "Configuration")
+                        .WithMany("SubConfigurations")
+                        .HasForeignKey("ConfigurationId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.CalendarTableConfiguration", "SubConfiguration")
+                        .WithMany("Configurations")
+                        .HasForeignKey("SubConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatConversation", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatConversationParticipant", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ChatConversation", "Conversation")
+                        .WithMany("Participants")
+                        .HasForeignKey("ConversationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.ChatMessage", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ChatConversation", "Conversation")
+                        .WithMany("Messages")
+                        .HasForeignKey("ConversationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Messages keep an optional user link without cascade. A user with messages
+                    // cannot be deleted while those unloaded messages remain, while deleting the
+                    // conversation deletes its messages.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Company", b =>
+                {
+                    // DefaultPeriodPatter is the navigation name as declared. The link is optional
+                    // without cascade, while PatternPeriods itself references Companies with
+                    // Restrict.
+                    b.HasOne("ePracownik.Core.Models.PatternPeriod", "DefaultPeriodPatter")
+                        .WithMany()
+                        .HasForeignKey("DefaultPeriodPatterId");
+
+                    // One-to-one with the foreign key on Company. The constraint takes no action,
+                    // so a configuration can be deleted only after the company's key is cleared;
+                    // EF clears it only if the company is loaded.
+                    b.HasOne("ePracownik.Core.Models.WorkTimeConfiguration", "WorkTimeConfiguration")
+                        .WithOne("Company")
+                        .HasForeignKey("ePracownik.Core.Models.Company", "WorkTimeConfigurationId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CompanyLocalization", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("Localizations")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.CompanyOvertimeConfiguration", b =>
+                {
+                    // One-to-one from Company. The unique index on CompanyId keeps it to one row
+                    // per company, and the row is deleted with the company.
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithOne("OvertimeConfiguration")
+                        .HasForeignKey("ePracownik.Core.Models.CompanyOvertimeConfiguration", "CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Optional without cascade. An Application named here as DayCollectApplication
+                    // or HourCollectApplication cannot be deleted in the database while this row
+                    // points at it.
+                    b.HasOne("ePracownik.Core.Models.Application", "DayCollectApplication")
+                        .WithMany()
+                        .HasForeignKey("DayCollectApplicationId");
+
+                    b.HasOne("ePracownik.Core.Models.Application", "HourCollectApplication")
+                        .WithMany()
+                        .HasForeignKey("HourCollectApplicationId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Delegation", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAcceptanceQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Delegation", "Delegation")
+                        .WithMany("DelegationAcceptanceQueues")
+                        .HasForeignKey("DelegationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAttachment", b =>
+                {
+                    // DelegationTripId is optional without cascade. Deleting a trip, including one
+                    // removed because its delegation was deleted, fails while unloaded attachments
+                    // still point at it.
+                    b.HasOne("ePracownik.Core.Models.DelegationTrip")
+                        .WithMany("Attachments")
+                        .HasForeignKey("DelegationTripId");
+
+                    // The file is the principal. Deleting a DelegationAttachmentFile deletes the
+                    // attachments using it, but deleting an attachment leaves its file row in
+                    // place.
+                    b.HasOne("ePracownik.Core.Models.DelegationAttachmentFile", "File")
+                        .WithMany()
+                        .HasForeignKey("FileId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationAttachmentHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.DelegationAttachment", "Attachment")
+                        .WithMany("Histories")
+                        .HasForeignKey("AttachmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTrip", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Delegation", "Delegation")
+                        .WithMany("DelegationTrips")
+                        .HasForeignKey("DelegationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTripOther", b =>
+                {
+                    // Optional without cascade, as with attachments. Deleting a trip, or the
+                    // delegation above it, fails while unloaded rows of this type still point at
+                    // the trip.
+                    b.HasOne("ePracownik.Core.Models.DelegationTrip")
+                        .WithMany("Others")
+                        .HasForeignKey("DelegationTripId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.DelegationTripWorkTime", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.DelegationTrip", "DelegationTrip")
+                        .WithMany("WorkTimes")
+                        .HasForeignKey("DelegationTripId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.WorkTime", "WorkTime")
+                        .WithMany()
+                        .HasForeignKey("WorkTimeId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Dinner", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.File", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "CreatedByUser")
+                        .WithMany()
+                        .HasForeignKey("CreatedByUserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.FileHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.File", "File")
+                        .WithMany("Histories")
+                        .HasForeignKey("FileId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Restrict: a user with file history entries cannot be deleted until those
+                    // entries are removed.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("FileHistories")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.FileManager", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // One-to-one with the key on FileManager. The filtered unique index on FileId
+                    // enforces that a file has at most one entry.
+                    b.HasOne("ePracownik.Core.Models.File", "File")
+                        .WithOne("FileManager")
+                        .HasForeignKey("ePracownik.Core.Models.FileManager", "FileId");
+
+                    // Self-reference without cascade. Deleting an entry fails while unloaded child
+                    // entries still name it as Parent.
+                    b.HasOne("ePracownik.Core.Models.FileManager", "Parent")
+                        .WithMany()
+                        .HasForeignKey("ParentId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Group", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrAttributeToElement", b =>
+                {
+                    // Both ends point at HrComponents. Attribute cascades and GroupedElement is
+                    // Restrict, so deleting a component removes the rows where it is the
+                    // attribute. The delete fails while the component is still a grouped element
+                    // that has attributes.
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "Attribute")
+                        .WithMany("Parents")
+                        .HasForeignKey("AttributeId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "GroupedElement")
+                        .WithMany("Attributes")
+                        .HasForeignKey("GroupedElementId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentContact", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.HrComponentContactGroup", "HrComponentContactGroup")
+                        .WithMany("HrComponentContacts")
+                        .HasForeignKey("HrComponentContactGroupId");
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "HrComponentModel")
+                        .WithOne("HrComponentContact")
+                        .HasForeignKey("ePracownik.Core.Models.HrComponentContact", "HrComponentModelId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentContactGroup", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentDictionaryValue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.HrComponentDictionary", "HrComponentDictionary")
+                        .WithMany("Values")
+                        .HasForeignKey("HrComponentDictionaryId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentModel", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("HrComponents")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // One-to-one with the key on HrComponentModel. The link is optional, so
+                    // deleting a dictionary does not cascade to its component.
+                    b.HasOne("ePracownik.Core.Models.HrComponentDictionary", "HrComponentDictionary")
+                        .WithOne("HrComponentModel")
+                        .HasForeignKey("ePracownik.Core.Models.HrComponentModel", "HrComponentDictionaryId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentUser", b =>
+                {
+                    // ApplicationUserId is optional without cascade. A user cannot be deleted
+                    // while unloaded component rows still point at them.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("HrComponentContactUsers")
+                        .HasForeignKey("ApplicationUserId");
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "HrComponentModel")
+                        .WithMany("HrComponentContactUsers")
+                        .HasForeignKey("HrComponentModelId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrComponentUserValue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.HrComponentDictionaryValue", "HrComponentDictionaryValue")
+                        .WithMany()
+                        .HasForeignKey("HrComponentDictionaryValueId");
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentUser", "HrComponentUser")
+                        .WithMany("Values")
+                        .HasForeignKey("HrComponentUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrEventDefinition", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("HrEventDefinitions")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.HrEventDefinitionConflict", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.HrEventDefinition")
+                        .WithMany("Conflicts")
+                        .HasForeignKey("HrEventDefinitionId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Job", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.JobCron", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Job", "Job")
+                        .WithMany("Crons")
+                        .HasForeignKey("JobId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.License", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("ApplicationUserId");
+
+                    b.HasOne("ePracownik.Core.Models.Company")
+                        .WithMany("Licenses")
+                        .HasForeignKey("CompanyId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Log", b =>
+                {
+                    // Log rows are deleted with their user and with their company.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("Logs")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("Logs")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.OrderedPermission", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("Microsoft.AspNetCore.Identity.IdentityRole", "IdentityRole")
+                        .WithMany()
+                        .HasForeignKey("IdentityRoleId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Self-reference with no navigation on this side; Permissions on the parent
+                    // lists the children. Without cascade, a parent cannot be deleted while
+                    // unloaded children still point at it.
+                    b.HasOne("ePracownik.Core.Models.OrderedPermission")
+                        .WithMany("Permissions")
+                        .HasForeignKey("OrderedPermissionId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Overtime", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("Overtimes")
+                        .HasForeignKey("UserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PasswordConfig", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PasswordHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("PasswordHistories")
+                        .HasForeignKey("ApplicationUserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDay", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDayDictionary", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternDayTimeDefinition", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.PatternDay", "Day")
+                        .WithMany("TimeDefinitions")
+                        .HasForeignKey("DayId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Day cascades and Dictionary is Restrict. Deleting a day removes its time
+                    // definitions, but a dictionary entry still used by any definition cannot be
+                    // deleted.
+                    b.HasOne("ePracownik.Core.Models.PatternDayDictionary", "Dictionary")
+                        .WithMany("Definitions")
+                        .HasForeignKey("DictionaryId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriod", b =>
+                {
+                    // Restrict, unlike most company children. A company cannot be deleted while it
+                    // has pattern periods; removing them first also cascades to their user
+                    // assignments and day links.
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("PatternPeriods")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriodApplicationUser", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.PatternPeriod", "PatternPeriod")
+                        .WithMany("Users")
+                        .HasForeignKey("PatternPeriodId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("PatternPeriod")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PatternPeriodPatternDay", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.PatternDay", "PatternDay")
+                        .WithMany("Periods")
+                        .HasForeignKey("PatternDayId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.PatternPeriod", "PatternPeriod")
+                        .WithMany("Days")
+                        .HasForeignKey("PatternPeriodId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollLog", b =>
+                {
+                    // Neither User nor Viewer cascades. A user who appears in a payroll log on
+                    // either side cannot be deleted while unloaded log rows remain.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "Viewer")
+                        .WithMany()
+                        .HasForeignKey("ViewerId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.PayrollValue", b =>
+                {
+                    // Base, tax and ZUS period dates all point at PayrollValuePeriodDictionaries
+                    // with Cascade. Deleting one period entry deletes every payroll value that
+                    // uses it in any of the three roles.
+                    b.HasOne("ePracownik.Core.Models.PayrollValuePeriodDictionary", "BasePeriodDate")
+                        .WithMany()
+                        .HasForeignKey("BasePeriodDateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "ComponentModel")
+                        .WithMany()
+                        .HasForeignKey("ComponentModelId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.PayrollValueDictionary", "PeriodNameDictionary")
+                        .WithMany()
+                        .HasForeignKey("PeriodNameDictionaryId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.PayrollValuePeriodDictionary", "TaxPeriodDate")
+                        .WithMany()
+                        .HasForeignKey("TaxPeriodDateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.PayrollValuePeriodDictionary", "ZusPeriodDate")
+                        .WithMany()
+                        .HasForeignKey("ZusPeriodDateId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationColumn", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.SalaryConfigurationSection", "SalaryConfigurationSection")
+                        .WithMany("Columns")
+                        .HasForeignKey("SalaryConfigurationSectionId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationRow", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.SalaryConfigurationColumn", "SalaryConfigurationColumn")
+                        .WithMany("Rows")
+                        .HasForeignKey("SalaryConfigurationColumnId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationRowElement", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.HrComponentModel", "HrComponent")
+                        .WithMany()
+                        .HasForeignKey("HrComponentId");
+
+                    b.HasOne("ePracownik.Core.Models.SalaryConfigurationRow", "SalaryConfigurationRow")
+                        .WithMany("Elements")
+                        .HasForeignKey("SalaryConfigurationRowId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SalaryConfigurationSection", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Settlement", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "AcceptanceRole")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceRoleId");
+
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Application")
+                        .WithMany("Settlements")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.SettlementAcceptanceHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId");
+
+                    b.HasOne("ePracownik.Core.Models.Settlement", "Settlement")
+                        .WithMany("AcceptanceHistories")
+                        .HasForeignKey("SettlementId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Restrict: a user who appears in settlement acceptance history cannot be
+                    // deleted until those rows are gone. Settlements themselves still go with
+                    // their user.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("SettlementAcceptanceHistories")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Restrict);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.Translation", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany("EDictionaries")
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.TwilioResponse", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany()
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.TwoFactorAuthenticationToken", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithMany("TwoFactorAuthenticationTokens")
+                        .HasForeignKey("ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplication", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "AcceptanceRole")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceRoleId");
+
+                    // AcceptanceUser, Deputy and Owner are all Restrict. A user cannot be deleted
+                    // while named in any of these roles on a request, even though their HR items,
+                    // settlements and acceptance entries would cascade.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "AcceptanceUser")
+                        .WithMany("AcceptanceApplications")
+                        .HasForeignKey("AcceptanceUserId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    // Deleting an Application definition deletes its requests together with the
+                    // rows that cascade from requests. The delete fails if any of those requests
+                    // is still referenced through a non-cascading key, such as an attachment, a
+                    // deputy row or a child link.
+                    b.HasOne("ePracownik.Core.Models.Application", "Application")
+                        .WithMany("Applications")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId");
+
+                    b.HasOne("ePracownik.Core.Models.ChatConversation", "Conversation")
+                        .WithMany()
+                        .HasForeignKey("ConversationId");
+
+                    // One-to-one with the key on UserApplication, enforced by the filtered unique
+                    // index on DelegationId. Deleting a delegation does not cascade to the
+                    // request.
+                    b.HasOne("ePracownik.Core.Models.Delegation", "Delegation")
+                        .WithOne("UserApplication")
+                        .HasForeignKey("ePracownik.Core.Models.UserApplication", "DelegationId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "Deputy")
+                        .WithMany("DeputyApplications")
+                        .HasForeignKey("DeputyId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.Group", "Group")
+                        .WithMany()
+                        .HasForeignKey("GroupId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "Owner")
+                        .WithMany("UserApplications")
+                        .HasForeignKey("OwnerId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.WorkTime", "WorkTime")
+                        .WithMany("Applications")
+                        .HasForeignKey("WorkTimeId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationAcceptanceQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Application")
+                        .WithMany("AcceptanceQueue")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationAttachment", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Attachment", "Attachment")
+                        .WithMany()
+                        .HasForeignKey("AttachmentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // UserApplicationId is optional without cascade. A request that still has
+                    // unloaded attachment rows cannot be deleted.
+                    b.HasOne("ePracownik.Core.Models.UserApplication")
+                        .WithMany("Attachments")
+                        .HasForeignKey("UserApplicationId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationChild", b =>
+                {
+                    // Child is Restrict and Parent is Cascade. Deleting a parent removes its child
+                    // links, but a request still listed as another request's child cannot be
+                    // deleted until that link is gone.
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Child")
+                        .WithMany("Parents")
+                        .HasForeignKey("ChildId")
+                        .OnDelete(DeleteBehavior.Restrict);
+
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "Parent")
+                        .WithMany("Children")
+                        .HasForeignKey("ParentId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationEmailToken", b =>
+                {
+                    // ApplicationId here points at ApplicationEmailActivity rows, not at requests
+                    // or definitions. Tokens go with their email activity, which in turn goes with
+                    // its request.
+                    b.HasOne("ePracownik.Core.Models.ApplicationEmailActivity", "Application")
+                        .WithMany("Tokens")
+                        .HasForeignKey("ApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItem", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "AcceptanceRole")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceRoleId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "AcceptanceUser")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceUserId");
+
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.Group", "Group")
+                        .WithMany()
+                        .HasForeignKey("GroupId");
+
+                    // HR items are deleted with their request, and their acceptance history, queue
+                    // and change history go with them.
+                    b.HasOne("ePracownik.Core.Models.UserApplication", "UserApplication")
+                        .WithMany("HrItems")
+                        .HasForeignKey("UserApplicationId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemAcceptanceHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplicationHrItem", "HrItem")
+                        .WithMany("Acceptances")
+                        .HasForeignKey("HrItemId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId");
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemAcceptanceQueue", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplicationHrItem", "HrItem")
+                        .WithMany("AcceptanceQueue")
+                        .HasForeignKey("HrItemId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserApplicationHrItemChangeHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.UserApplicationHrItem", "HrItem")
+                        .WithMany("ChangeHistories")
+                        .HasForeignKey("HrItemId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserForeignId", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser")
+                        .WithMany("ForeignIds")
+                        .HasForeignKey("ApplicationUserId");
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.UserPhoto", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "ApplicationUser")
+                        .WithOne("Photo")
+                        .HasForeignKey("ePracownik.Core.Models.UserPhoto", "ApplicationUserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTime", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.Company", "Company")
+                        .WithMany()
+                        .HasForeignKey("CompanyId")
+                        .OnDelete(DeleteBehavior.Cascade);
+
+                    // Optional without cascade. An overtime row cannot be deleted while unloaded
+                    // work times still point at it.
+                    b.HasOne("ePracownik.Core.Models.Overtime", "Overtime")
+                        .WithMany("WorkTimes")
+                        .HasForeignKey("OvertimeId");
+
+                    // Deleting a user deletes their work times, and through them the work times'
+                    // change histories.
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany("WorkTimes")
+                        .HasForeignKey("UserId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTimeChangeHistory", b =>
+                {
+                    b.HasOne("ePracownik.Core.Models.ApplicationUser", "User")
+                        .WithMany()
+                        .HasForeignKey("UserId");
+
+                    b.HasOne("ePracownik.Core.Models.WorkTime", "WorkTime")
+                        .WithMany("ChangeHistories")
+                        .HasForeignKey("WorkTimeId")
+                        .OnDelete(DeleteBehavior.Cascade);
+                });
+
+            modelBuilder.Entity("ePracownik.Core.Models.WorkTimeConfiguration", b =>
+                {
+                    // All five application links are optional without cascade. An Application used
+                    // in any of them cannot be deleted in the database until the setting is
+                    // cleared.
+                    b.HasOne("ePracownik.Core.Models.Application", "AcceptanceApplication")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceApplicationId");
+
+                    b.HasOne("ePracownik.Core.Models.Application", "ChangeLocationApplication")
+                        .WithMany()
+                        .HasForeignKey("ChangeLocationApplicationId");
+
+                    b.HasOne("ePracownik.Core.Models.Application", "EarlyExitApplication")
+                        .WithMany()
+                        .HasForeignKey("EarlyExitApplicationId");
+
+                    b.HasOne("ePracownik.Core.Models.Application", "LatenessApplication")
+                        .WithMany()
+                        .HasForeignKey("LatenessApplicationId");
+
+                    b.HasOne("ePracownik.Core.Models.Application", "OvertimeApplication")
+                        .WithMany()
+                        .HasForeignKey("OvertimeApplicationId");
+                });
+#pragma warning restore 612, 618
+        }
+    }
+}

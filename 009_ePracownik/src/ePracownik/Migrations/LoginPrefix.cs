@@ -1,0 +1,9 @@
+namespace ePracownik.Migrations
+{
+	using Microsoft.EntityFrameworkCore.Migrations;
+
+    /// <inheritdoc />
+    public partial class LoginPrefix : Migration
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class OldMailVariantMigration : Migration
+    {
+    }
+}

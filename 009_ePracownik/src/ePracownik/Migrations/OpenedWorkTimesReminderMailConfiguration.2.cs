@@ -1,0 +1,5 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations;
+
+public partial class OpenedWorkTimesReminderMailConfiguration : Migration;

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+namespace ePracownik.Migrations;
+
+[DbContext(typeof(AppDbContext))]
+[Migration("20210113112535_OvertimeCascade")]
+public partial class OvertimeCascade : Migration {
+    /// <summary>
+    /// EF Core creates migrations by reflection through a parameterless constructor.
+    /// </summary>
+    public OvertimeCascade() { }
+}

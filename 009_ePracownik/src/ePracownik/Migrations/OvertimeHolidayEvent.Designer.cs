@@ -1,0 +1,14 @@
+using Persistence.Database;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+namespace ePracownik.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20210114164004_OvertimeHolidayEvent")]
+    public partial class OvertimeHolidayEvent : Migration
+    {
+    }
+}

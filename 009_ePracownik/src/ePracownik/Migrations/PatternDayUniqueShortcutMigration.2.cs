@@ -1,0 +1,8 @@
+namespace ePracownik.Migrations
+{
+    using Microsoft.EntityFrameworkCore.Migrations;
+
+    public partial class PatternDayUniqueShortcutMigration : Migration
+    {
+    }
+}

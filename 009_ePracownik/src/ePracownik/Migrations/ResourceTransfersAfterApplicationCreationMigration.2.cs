@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Persistence.Database;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    /// <inheritdoc />
+    public partial class ResourceTransfersAfterApplicationCreationMigration : Migration
+    {
+    }
+}

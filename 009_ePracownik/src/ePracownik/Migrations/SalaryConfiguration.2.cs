@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations
+{
+    public partial class SalaryConfiguration : Migration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace ePracownik.Migrations
+{
+    public partial class TwilioResponse: Migration
+    {
+
+    }
+}

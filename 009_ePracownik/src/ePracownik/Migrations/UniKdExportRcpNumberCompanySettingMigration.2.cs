@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace ePracownik.Migrations
+{
+    public partial class UniKdExportRcpNumberCompanySettingMigration : Migration
+    {
+    }
+}

@@ -1,0 +1,14 @@
+namespace ePracownik.Migrations;
+
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Metadata;
+
+using Domain.Entity;
+
+using Persistence.Database;
+
+public partial class UserApplicationHrItemValue: Migration
+{
+}

@@ -1,0 +1,4 @@
+namespace ePracownik.Migrations {
+    public partial class WorkTimeScheduleConfigurationDefaultValueMigration : Microsoft.EntityFrameworkCore.Migrations.Migration {
+    }
+}

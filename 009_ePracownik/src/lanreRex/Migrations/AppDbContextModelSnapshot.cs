@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+
+#nullable disable
+
+namespace lanreRex.Migrations
+{
+    internal partial class AppDbContextModelSnapshot : ModelSnapshot
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace lanreRex.Migrations
+{
+    public partial class ResourcePredefinedShowRestrictionsMigration : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations by reflection, needing this parameterless constructor.
+        /// </summary>
+        public ResourcePredefinedShowRestrictionsMigration()
+        {
+        }
+    }
+}

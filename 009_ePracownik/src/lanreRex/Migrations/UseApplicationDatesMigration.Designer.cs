@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using lanreRex.Persistence.Database;
+
+namespace lanreRex.Migrations
+{
+    [DbContext(typeof(AppDbContext))]
+    [Migration("20230316153202_UseApplicationDatesMigration")]
+    public partial class UseApplicationDatesMigration : Migration
+    {
+    }
+}

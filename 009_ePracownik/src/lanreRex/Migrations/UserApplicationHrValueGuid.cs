@@ -1,0 +1,7 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace lanreRex.Migrations;
+
+public partial class UserApplicationHrValueGuid : Migration
+{
+}

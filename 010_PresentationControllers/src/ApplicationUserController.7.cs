@@ -1,0 +1,183 @@
+using MediatR;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using DevExtreme.AspNet.Data;
+using Newtonsoft.Json;
+using Application.Persistence;
+using Persistence;
+using Domain;
+using Domain.Models;
+using AutoMapper;
+using Application.Persistence.Repositories;
+using ePracownik_crypto;
+using Microsoft.AspNetCore.RateLimiting;
+using System.Security.Cryptography;
+using static Domain.Consts;
+using Microsoft.Extensions.Configuration;
+using System.Net.Mail;
+using MailKit.Net.Smtp;
+using MailKit;
+using MimeKit;
+using Application.Abstractions.Repositories;
+using MediatR.Contracts;
+using Common.Consts;
+using Application.Core.Services.Infrastructure;
+using Domain.ApplicationModel;
+using Application.Core.Factory.FileFactory.Abstract;
+using System.Linq.Expressions;
+using Presentation.Controllers.Resources.Identity;
+using Hangfire.Server;
+using static Hangfire.Storage.JobStorageFeatures;
+using Application.Core.Exceptions;
+using Application.Core.Exceptions.Abstractions;
+using Presentation.Model.Absences;
+using Domain.Models.Hr;
+using Microsoft.Extensions.Logging;
+using Application.Core.Helpers;
+using Application.Core.Solid.Realtime;
+
+namespace Presentation.Controllers
+{
+    [Authorize]
+    [Route("api/[controller]")]
+	public partial class ApplicationUserController : CoreController
+	{
+        [Authorize(Roles = $"{Consts.Role.Admin},{Consts.Role.UserHrComponentsAdmin},{Consts.Role.managerHR}")]
+        [HttpGet("Component/Value/Recent/{componentId}")]
+        public async Task<IActionResult> GetHrComponentContactUserValuesRecent(int componentId, [FromRoute] string userId, [FromRoute] int parentId = 0)
+        {
+            var companyId = GetCompanyIdFromClaims();
+            var companyIdGuid = new Guid(companyId);
+            var tempUsers = _cache.GetUsersByCompany(companyIdGuid);
+
+            if (tempUsers == null)
+            {
+                return BadRequest("Temp users is null");
+            }
+            var ownerId = GetUserIdFromClaims();
+            var user = tempUsers.FirstOrDefault(c => c.Id == userId);
+
+            var owner = await _applicationUserRepository.FindByIdAsync(userId);
+
+            if (owner == null)
+                return NotFound();
+
+            if (user == null)
+            {
+                return NotFound();
+            }
+            var rolesIds = user.GetUserRoles(companyIdGuid).ToList();
+            var isAdmin = user.ApplicationRoleApplicationUser.Any(c => c.ApplicationRole.Shortcut == "admin");
+
+            if (isAdmin)
+            {
+                rolesIds = (await _context.ApplicationRoles
+                    .Where(c => c.CompanyId == companyIdGuid)
+                    .ToListAsync())
+                    .Select(c => new ApplicationRoleShort() { Id = c.Id, Shortcut = c.Shortcut })
+                    .ToList();
+            }
+
+            if (!isAdmin && !ownerId.Equals(userId))
+            {
+                rolesIds = rolesIds.Where(c => c.Shortcut != "pracownik").ToList();
+            }
+
+
+
+            var component = _cacheManager.HrComponentCache.GetCache().First(c => c.Id == componentId);
+            int? valueParentId = null;
+            if (parentId > 0)
+            {
+                valueParentId = parentId;
+            }
+
+            if (component.Type == HrComponentType.Group)
+            {
+                var listGroup = new List<object>();
+
+                foreach (var att in component.Attributes.OrderBy(c => c.Lp).Where(c => !c.Deleted))
+                {
+
+                    var r = _cacheManager.HrComponentCache.GetCache().First(a => a.Id == att.AttributeId);
+                    if (!(r.ElementId < 0))
+                    {
+
+                        listGroup.Add(new
+                        {
+                            listGroup = new List<object>(),
+                            Id = r.Id,
+                            r.Name,
+                            r.ValueType,
+                            r.Currency,
+                            r.Procent,
+                            r.PresentHoursAndMinutes,
+                            r.DecimalPipe,
+                            Type = r.ElementId,
+                            r.HrComponentDictionaryId
+                        });
+
+
+
+                    }
+                }
+                return Ok(listGroup);
+            }
+
+            if (!ApplicationUserHelpers.HasPermissionsToTheAttributeValue(rolesIds, component))
+            {
+                return Forbid();
+            }
+
+            var hrComponent = _cacheManager.HrComponentCache.GetCache().First(c => c.Id == componentId);
+
+            var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Contains(c.Role)));
+
+            var element = owner.HrComponentContactUsers.FirstOrDefault(c => c.HrComponent.Id == componentId && c.ParentComponentId == valueParentId);
+
+            if (element == null)
+            {
+                var empty = new List<object>();
+                empty.Add(new
+                {
+                    listGroup = new List<object>(),
+                    Id = componentId,
+                    hrComponent.Name,
+                    hrComponent.ValueType,
+                    hrComponent.Currency,
+                    hrComponent.Procent,
+                    hrComponent.PresentHoursAndMinutes,
+                    hrComponent.DecimalPipe,
+                    Type = hrComponent.ElementId,
+                    hrComponent.HrComponentDictionaryId
+                });
+                return Ok(empty);
+            }
+
+            var values2 = new
+            {
+                values = _mapper.Map<IEnumerable<HrComponentUserValue>, IEnumerable<Application.Controllers.Resources.HrComponentUserValueResource>>(element.Values.
+                            OrderBy(c => c.StartDate)
+                            .Where(c => true)),
+                Id = hrComponent.Id,
+                Name = hrComponent.Name,
+                ValueType = hrComponent.ValueType,
+                Currency = hrComponent.Currency,
+                Procent = hrComponent.Procent,
+
+                DecimalPipe = hrComponent.DecimalPipe,
+
+                PresentHoursAndMinutes = hrComponent.PresentHoursAndMinutes,
+
+                Type = hrComponent.ElementId,
+                hrComponent.HrComponentDictionaryId
+            };
+            var listt = new List<object>();
+            listt.Add(values2);
+
+            return Ok(listt);
+        }
+    }
+}

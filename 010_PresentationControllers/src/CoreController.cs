@@ -1,0 +1,365 @@
+using Domain.Common;
+using Domain.Entities;
+using Domain.Entities.ApplicationForms.Reterminarze;
+using Domain.Entities.DictionaryItems;
+using Domain.Entities.Identity;
+using Domain.Entities.Languages.Presentaion;
+using Domain.Enums;
+using Domain.Helpers;
+using Domain.Options;
+using Domain.Projections;
+using Domain.ValueObjects.SettlementStatements;
+using Application.Abstractions;
+using AutoMapper;
+using Containers.Core.Builder;
+using Containers.Core.Filters;
+using Containers.DTOs.Request.UserCompany;
+using Containers.DTOs.Request.Common;
+using Containers.DTOs.Request.Import;
+using Containers.DTOs.Request.Validator;
+using Containers.DTOs.Response;
+using Containers.DTOs.Response.Import;
+using Containers.DTOs.Response.UserCompany;
+using Containers.DTOs.Response.UserEmployee;
+using Containers.Queries;
+using Localization.Localizations.Models;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Configuration.UserSecrets;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.FileProviders;
+using Microsoft.Extensions.Options;
+using MediatR;
+using System.Linq;
+using Application.Core;
+using Application.Core.Models.Structure;
+using Microsoft.EntityFrameworkCore.Metadata.Internal;
+using PaginatedResult = Application.Core.PaginatedResult;
+using Microsoft.Extensions.FileProviders.Physical;
+using DevExtreme.AspNet.Data;
+using Application.DomainExtensions;
+using Application.Core.Container;
+using Containers.DTOs.Base;
+
+namespace Presentation.Controllers
+{
+
+    /// <summary>
+    /// Base for API controllers: reads identity claims, resolves the mediator lazily and turns
+    /// results into HTTP responses.
+    /// </summary>
+    public abstract class CoreController : Controller
+    {
+        /// <summary>
+        /// Null when the token has no companyId claim; every read scans the claims again.
+        /// </summary>
+        protected string CompanyId => GetCompanyIdFromClaims();
+
+        protected string UserId => GetUserIdFromClaims();
+
+        /// <summary>
+        /// Throws when the companyId claim is missing or is not a valid GUID, because new Guid
+        /// rejects both null and malformed text.
+        /// </summary>
+        protected Guid GuidCompanyId => GetCompanyIdFromClaimsGuid();
+
+        protected RequestIdentity GetRequestIdentity() => new RequestIdentity(GuidCompanyId, UserId);
+
+        private Guid GetCompanyIdFromClaimsGuid() => new Guid(GetCompanyIdFromClaims());
+
+        private ISender _mediator;
+        /// <summary>
+        /// Resolved from the request scope on first use, which keeps a mediator parameter out of
+        /// every derived constructor.
+        /// </summary>
+        protected ISender Mediator => _mediator ??= HttpContext.RequestServices.GetRequiredService<ISender>();
+
+        private protected bool TwoFactorEnabled
+        {
+            get
+            {
+                // SingleOrDefault throws if the token carries the claim twice, so duplicates
+                // surface as errors rather than being quietly picked.
+                var claim = User.Claims.SingleOrDefault(cl => cl.Type == "tfa");
+                if (claim == null)
+                    return false;
+
+                // Anything other than a parseable "true" counts as disabled, so a malformed value
+                // fails closed.
+                return bool.TryParse(claim.Value, out bool value) && value;
+            }
+        }
+
+        private protected bool TwoFactorValidated
+        {
+            get
+            {
+                var claim = User.Claims.SingleOrDefault(cl => cl.Type == "tfaVal");
+                if (claim == null)
+                    return false;
+
+                return bool.TryParse(claim.Value, out bool value) && value;
+            }
+        }
+        
+        
+        #region Common Methods
+
+        /// <summary>
+        /// All claim readers return null when the claim is absent and throw when it appears more
+        /// than once.
+        /// </summary>
+        private protected string GetCompanyIdFromClaims()
+        {
+            var claim = User.Claims.SingleOrDefault(claim => claim.Type == "companyId");
+            return claim?.Value;
+        }
+
+        private protected string GetProvider()
+        {
+            var claim = User.Claims.SingleOrDefault(claim => claim.Type == "provider");
+            return claim?.Value;
+        }
+
+        private protected string GetUserIdFromClaims()
+        {
+            var claim = User.Claims.SingleOrDefault(claim => claim.Type == "id");
+            return claim?.Value;
+        }
+
+        /// <summary>
+        /// An empty or missing configured token rejects every caller, so an unset value can never
+        /// match an empty client token.
+        /// </summary>
+        protected bool IsExportTokenValid(IConfiguration config, string clientToken)
+        {
+            var exportToken = config["ExportToken"];
+            if (string.IsNullOrEmpty(exportToken))
+                return false;
+
+            return exportToken == clientToken;
+        }
+
+        /// <summary>
+        /// Returns a 304 result when the client copy is current and null otherwise; null means the
+        /// caller should build the normal response, headers now set.
+        /// </summary>
+        protected IActionResult ValidateAndSetCacheHeaders(DateTime? lastUpdate)
+        {
+            if (!lastUpdate.HasValue)
+                return null;
+
+            // The stored time is treated as UTC without conversion; a local time would be offset
+            // by the server zone.
+            var lastModified = DateTime.SpecifyKind(lastUpdate.Value, DateTimeKind.Utc);
+            // ETag is the hex tick count in quotes, e.g. 638000000000000000 ticks gives
+            // "8dab7c1c6b18000".
+            var etag = $"\"{lastModified.Ticks:x}\"";
+
+            var ifNoneMatch = Request.Headers.IfNoneMatch;
+            // Compared ordinally against each header value as sent; a comma-joined list in one
+            // value or a weak W/ prefix will not match.
+            if (ifNoneMatch.Count > 0 && ifNoneMatch.Any(v => string.Equals(v, etag, StringComparison.Ordinal)))
+                return StatusCode(304);
+
+            if (Request.Headers.TryGetValue("If-Modified-Since", out var ifModifiedSince)
+                && DateTimeOffset.TryParse((string)ifModifiedSince, out var since))
+            {
+                // One second of slack because the RFC 1123 date in Last-Modified drops sub-second
+                // ticks, so an echoed header would otherwise look older.
+                if (lastModified <= since.DateTime.AddSeconds(1))
+                    return StatusCode(304);
+            }
+
+            // Headers are set only on the non-304 path so the client learns the validators with
+            // the full body.
+            Response.Headers.ETag = etag;
+            Response.Headers.LastModified = lastModified.ToString("R");
+            Response.Headers.CacheControl = "public, max-age=0, must-revalidate";
+            return null;
+        }
+
+        #endregion
+        
+        /// <summary>
+        /// Failures send the result's own status code with the error list wrapped in ApiResponse;
+        /// success sends an empty 200.
+        /// </summary>
+        protected IActionResult FromResult(Result result) =>
+            result.Failed
+                ? StatusCode((int)result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
+                : Ok();
+
+        protected IActionResult FromResult<T>(Result<T> result) =>
+            result.Failed
+                ? StatusCode((int)result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
+                : Ok(result.Value);
+        
+        /// <summary>
+        /// Continues synchronously to avoid a scheduler hop; cancellation and faults are passed on
+        /// rather than mapped to a status code.
+        /// </summary>
+        protected Task<IActionResult> FromResultAsync(Task<Result> resultTask) =>
+            resultTask.ContinueWith(t =>
+            {
+                if (t.IsCanceled)
+                    return Task.FromCanceled<IActionResult>(new CancellationToken(true));
+                else if (t.IsFaulted)
+                    return Task.FromException<IActionResult>(t.Exception.InnerException ?? t.Exception);
+                else
+                    return Task.FromResult(FromResult(t.Result));
+            }, TaskContinuationOptions.ExecuteSynchronously).Unwrap();
+        
+        /// <summary>
+        /// Generic twin of the above; success returns 200 with the result value as the body.
+        /// </summary>
+        protected Task<IActionResult> FromResultAsync<T>(Task<Result<T>> resultTask) =>
+            resultTask.ContinueWith(ToActionResultTask, TaskContinuationOptions.ExecuteSynchronously).Unwrap();
+
+        private Task<IActionResult> ToActionResultTask<T>(Task<Result<T>> t)
+        {
+            if (t.IsCanceled)
+                return Task.FromCanceled<IActionResult>(new CancellationToken(true));
+            else if (t.IsFaulted)
+                return Task.FromException<IActionResult>(t.Exception.InnerException ?? t.Exception);
+            else
+                return Task.FromResult(FromResult(t.Result));
+        }
+
+        #region "Permission"
+
+        private protected bool HasAdministrationClaim()
+        {
+            // Same check as CanAdministration; both read the "rol" claim with value "84".
+            return User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "84");
+        }
+
+        private protected bool IsAdmin() => User.Claims.IsAdmin();
+
+        /// <summary>
+        /// Unlike the claim checks, this one reads the permissions stored for the user in the given
+        /// company through the cache, so it can differ from the token.
+        /// </summary>
+        private protected bool CanLoadAllUsers(Domain.ApplicationUser user, string companyId, ICache cache)
+        {
+            string[] permissionsForAllUsers = { "126", "116", "109", "72" };
+            return user.GetUserPermissions(companyId, cache, null, false)
+                .Any(role => permissionsForAllUsers.Contains(role));
+        }
+
+        /// <summary>
+        /// Each permission check is an exact, case-sensitive match on one "rol" claim value;
+        /// similar codes such as "26a" and "26a1" are separate permissions.
+        /// </summary>
+        private protected bool CanCalendarWorkTimeCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "33");
+
+        private protected bool CanApplicationCreateForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "64");
+
+        private protected bool CanSettlementsDelegationEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "19");
+
+        private protected bool CanSettlementsDelegationEditCompleted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "20");
+
+        private protected bool CanSettlements() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "12");
+
+        private protected bool CanSettlementsDelegation() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "17");
+
+        private protected bool CanSettlementsHrData() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "12a");
+
+        private protected bool CanSettlementsDelegationAcceptanceForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "21a");
+
+        private protected bool CanSettlementsDelegationAcceptance() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "21");
+
+        private protected bool CanApplicationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "58");
+
+        private protected bool CanCalendarTableAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "27");
+
+        private protected bool CanSettlementsDinnerAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "15");
+
+        private protected bool CanSettlementsDelegationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "18a");
+
+        private protected bool CanStructureAndContactAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "72");
+
+        private protected bool CanCalendarWorkTimeWorkersRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39");
+
+        private protected bool CanFileManagerViewForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "5");
+
+        private protected bool CanFileManagerViewForUserGetFile() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "6");
+
+        private protected bool CanCalendarWorkTimeWorkersCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "37");
+
+        private protected bool CanCalendarWorkTimeWorkersEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "38");
+
+        private protected bool CanCalendarWorkTimeRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "35");
+
+        private protected bool CanCalendarWorkTimeEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "31");
+
+        private protected bool CanCalendarTableAllSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "26a");
+
+        private protected bool CanCalendarTableDepartmentSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "26a1");
+
+        private protected bool CanCalendarCompanyCalendar() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "24a");
+
+        private protected bool CanCalendarWorkTime() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "29");
+
+        private protected bool CanCalendarWorkTimeCheckSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "28");
+
+        private protected bool CanCalendarSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "40");
+
+        private protected bool CanCalendarScheduleCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "42");
+
+        private protected bool CanApplicationChangeDate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "61a");
+
+        private protected bool CanApplication() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "55");
+
+        private protected bool CanApplicationAcceptDeputyAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "68");
+
+        private protected bool CanApplicationAccept() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "65");
+
+        private protected bool CanApplicationAcceptForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "66");
+
+        private protected bool CanApplicationRemovedFromErp() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "59a");
+
+        private protected bool CanApplicationAcceptForceAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "67");
+
+        private protected bool CanStructureAndContactUserDetailsResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "74");
+
+        private protected bool CanPublicGroupChangeManager() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "83");
+
+        private protected bool CanSalaryPayslipPeriodSort() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "49");
+
+        private protected bool CanSalaryPayslipOrder() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "48");
+
+        private protected bool CanSalaryPayslipUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "45a");
+
+        private protected bool CanSalaryPayslip() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "45");
+
+        private protected bool CanSalaryPayrollCardUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "50a");
+
+        private protected bool CanSalaryPayrollCard() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "50");
+
+        private protected bool CanSalaryPayrollCardImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "52");
+
+        private protected bool CanSalaryPayslipImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "47");
+
+        private protected bool CanSalaryAllUsers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "54a");
+
+        private protected bool CanAdministration() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "84");
+
+        private protected bool CanAdministrationUserResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "106");
+
+        private protected bool CanAddValueToHrComponentOwn() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "75");
+
+        private protected bool CanApplicationCancelAccepted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "61");
+
+        private protected bool CanApplicationCancelAcceptedAll() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "62");
+
+        private protected bool CanAddValueToHrComponentOthers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "76");
+
+        private protected bool CanViewAnotherUsersTimesheet() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39.3");
+
+        private protected bool IsNewsEditor() => User.Claims.Any(claim => claim != null && claim.Type == "rol" && claim.Value == "145");
+
+        #endregion
+    }
+}

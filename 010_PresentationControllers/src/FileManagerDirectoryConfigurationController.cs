@@ -1,0 +1,82 @@
+using Application.CaApplication.FileManagerDirectoryConfigurations.Commands.CreateFileManagerDirectory;
+using Application.CaApplication.FileManagerDirectoryConfigurations.Commands.DeleteFileManagerDirectory;
+using Application.CaApplication.FileManagerDirectoryConfigurations.Commands.UpdateFileManagerDirectory;
+using Application.CaApplication.FileManagerDirectoryConfigurations.Queries.GetFileManagerDirectories;
+using Application.CaApplication.Models.Commands.Notifications;
+using Application.CaApplication.Models.Queries.GetFileManagerDirectoryTags;
+using Application.Calendar;
+using Application.Controllers.Resources;
+using Application.Controllers.Resources.CzasPracy;
+using Application.Controllers.ViewModels;
+using Application.Core;
+using Application.Core.DomainExtensions;
+using Application.Core.Errors;
+using Application.Core.Exceptions;
+using Application.Core.Helpers;
+using Application.Core.Models.Calendar;
+using Application.Core.Models.Dto;
+using Application.Core.Models.Search;
+using Domain;
+using Domain.Common;
+using Domain.Enums;
+using Domain.Helpers;
+using Domain.Interfaces.User;
+using MediatR;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Presentation.Controllers
+{
+    [Authorize]
+    [Route("api/[controller]")]
+    public class FileManagerDirectoryConfigurationController : CoreController
+    {
+        [Authorize]
+        [HttpGet]
+        public async Task<ActionResult<ICollection<FileManagerDirectoryBrief>>> GetDirectories()
+        {
+            var directories = await Mediator.Send(new GetFileManagerDirectoryQuery());
+            return Ok(directories);
+        }
+
+        [Authorize(Policy = "7a")]
+        [HttpPost]
+        public async Task<ActionResult<int>> Create([FromBody] CreateFileManagerDirectoryCommand command)
+        {
+            try
+            {
+                var directoryId = await Mediator.Send(command);
+                return Ok(directoryId);
+            }
+            catch (Exception e)
+            {
+                return BadRequest(e.Message);
+            }
+        }
+
+        [Authorize(Policy = "7a")]
+        [HttpPut("{id}")]
+        public async Task<ActionResult> Update(int id, [FromBody] UpdateFileManagerDirectoryCommand command)
+        {
+            if (id != command.Id)
+            {
+                return BadRequest("Invalid directory id");
+            }
+
+            await Mediator.Send(command);
+            return NoContent();
+        }
+
+        [Authorize(Policy = "7a")]
+        [HttpDelete("{id}")]
+        public async Task<ActionResult> MarkAsDeleted(int id)
+        {
+            await Mediator.Send(new DeleteFileManagerDirectoryCommand(id));
+            return NoContent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Application.CaApplication.NotificationContents.Queries;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+using System.Threading.Tasks;
+
+namespace Presentation.Controllers;
+
+[Authorize]
+[Route("api/[controller]")]
+public class NotificationContentController : CoreController
+{
+    [Authorize(Policy = "84")]
+    [HttpGet("{notificationId}")]
+    public async Task<NotificationContentBrief> GetById(int notificationId)
+    {
+        return await Mediator.Send(new GetNotificationContentByIdQuery(notificationId));
+    }
+}

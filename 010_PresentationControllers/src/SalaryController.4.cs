@@ -1,0 +1,13 @@
+using Application.Features.Queries.Calculation;
+using MediatR;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Presentation.Controllers;
+
+[Authorize(Policy = "44")]
+[Route("api/[controller]")]
+[ApiController]
+public partial class SalaryController : CoreController
+{
+}

@@ -1,0 +1,225 @@
+using AutoMapper;
+using Domain;
+using Domain.Extensions.Users;
+using Presentation.Controllers;
+using Presentation.Controllers.Requests.UserApplication;
+using Presentation.Controllers.Responses.UserApplication;
+using Presentation.Enums;
+using Application;
+using Application.Abstractions;
+using Application.Core;
+using Application.Core.Models.Dto;
+using Application.Exceptions;
+using Application.Mappers;
+using Application.Services.AnalyticService;
+using Application.Services.ApplicationService;
+using Application.Services.DataEncryptionService;
+using Application.Services.DateTimeService;
+using Application.Services.ExcelService;
+using Application.Services.ReportService;
+using Application.Services.WorkService;
+using Application.Services.HelperPositionLineServices;
+using Application.Services.Publiczne;
+using Application.Services.UserContextSwitch;
+using Application.Services.UserServices;
+using Application.Services.UserService;
+using Google.Apis.Auth;
+using MediatR;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.RateLimiting;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Options;
+using Microsoft.IdentityModel.JsonWebTokens;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Security.Claims;
+
+namespace Presentation.Controllers
+{
+    public partial class UserApplicationController : CoreController
+    {
+        [HttpGet]
+        public async Task<IActionResult> PeopleAccess(int applicationId)
+        {
+            var access = _applicationCache.GetCache()
+                .FirstOrDefault(c => c.Id == applicationId)?.DeputiesGetUserListAccess;
+
+            if (access == null)
+                return BadRequest("Bad application id");
+
+            var companyId = GuidCompanyId;
+            var user = _cache.FindUser(UserId);
+            List<string> availableIds;
+
+            if (CanApplicationAdminView() ||
+                access == ApplicationDeputyAccess.ALL_ACCESS)
+            {
+                availableIds = _cache.GetStructureUsers(companyId, true)
+                    .Select(c => c.Id).ToList();
+            }
+            else
+            {
+                var userStructure =
+                    _repository.User.BuildUserStructure(companyId,
+                        user);
+
+                availableIds = userStructure.GetUserIds();
+            }
+
+            if (access == ApplicationDeputyAccess.BY_GROUPS ||
+                access == ApplicationDeputyAccess.BY_HIERARCHY)
+            {
+                var userGroupsIds = user.Groups.Where(c =>
+                        c.Worker ||
+                        c.WorkerErp)
+                    .Select(c => c.GroupId)
+                    .ToList();
+
+                var groupsWithParents = await _context.Groups.Where(c => c.CompanyId == companyId &&
+                        userGroupsIds.Contains(c.Id))
+                    .Select(c =>
+                        new
+                        {
+                            c.ParentGroupId,
+                            Users = c.Users
+                                .Where(u => u.Worker || u.WorkerErp)
+                                .Select(u => u.ApplicationUserId)
+                                .ToList()
+                        }
+                    ).ToListAsync();
+
+                if (access == ApplicationDeputyAccess.BY_HIERARCHY)
+                {
+                    var parents = groupsWithParents
+                        .Where(c => c.ParentGroupId != null)
+                        .Select(c => c.ParentGroupId.Value)
+                        .ToList();
+
+                    if (parents.Count > 0)
+                    {
+                        (await _context.Groups.Where(c => c.CompanyId == companyId &&
+                                                          !userGroupsIds.Contains(c.Id) &&
+                                                          c.ParentGroupId != null &&
+                                                          parents.Contains(c.ParentGroupId.Value))
+                            .Select(c =>
+                                new
+                                {
+                                    Users = c.Users
+                                        .Where(u => u.Worker || u.WorkerErp)
+                                        .Select(u => u.ApplicationUserId)
+                                        .ToList()
+                                }
+                            )
+                            .ToListAsync())
+                            .ForEach(c => availableIds.AddRange(c.Users));
+                    }
+                }
+
+                groupsWithParents.ForEach(c =>
+                {
+                    availableIds.AddRange(c.Users);
+                });
+            }
+
+            var response = _cache.GetShortUsers(companyId, availableIds)
+                .Where(c =>
+                    {
+                        if (c.Id == user.Id)
+                            return false;
+
+                        if (!c.Profiles.HasMainProfile)
+                        {
+                            return false;
+                        }
+
+                        return true;
+                    }
+                )
+                .Select(c =>
+                    new { c.Id, c.DisplayName }
+                ).ToList();
+
+            return Ok(response);
+        }
+
+        public new record TokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
+            int ApplicationLineId, NoteFieldOptions ValueBool, NoteFieldOptions ValueString);
+
+        [HttpGet]
+        [AllowAnonymous]
+        public async Task<IActionResult> Confirm(TokenOptions param)
+        {
+            (UserApplicationEmailTokenType, Guid, Guid, int, NoteFieldOptions, NoteFieldOptions)? data = null;
+            var token = base.Request.Query.TryGetValue("tk", out var tk) && param is not null
+                ? new UserApplicationEmailToken
+                {
+                    ApplicationUserId = param.ApplicationUserId,
+                    ApplicationLineId = param.ApplicationLineId,
+                    ValueBool = param.ValueBool,
+                    ValueString = param.ValueString,
+                    Type = param.Type,
+                    CompanyId = param.CompanyId,
+                    Token = tk.ToString()
+                }
+                : null;
+
+            if (token is not null)
+            {
+
+                if (await mediatr.Send(new GetAnyUserApplicationEmailTokenQuery { Token = token }) is not
+                    { } tokenResult)
+                {
+                    if (!token.Token.Contains(" "))
+                        try
+                        {
+                            var jsonWebToken = new JsonWebToken(token.Token);
+
+                            data = (jsonWebToken.GetPayloadValue<UserApplicationEmailTokenType>("type"),
+                                    Guid.Parse(jsonWebToken.GetPayloadValue<string>("user_app")), Guid.Parse(jsonWebToken.GetPayloadValue<string>("comp")),
+                                    int.Parse(jsonWebToken.GetPayloadValue<string>("app")),
+                                    jsonWebToken.GetPayloadValue<NoteFieldOptions>("bool"), jsonWebToken.GetPayloadValue<NoteFieldOptions>("tk"));
+                        }
+                        catch
+                        {
+                        }
+                }
+                else
+                {
+                    data = (token.Type,token.ApplicationUserId, token.CompanyId, token.ApplicationLineId.GetValueOrDefault(),
+                            token.ValueBool, token.ValueString);
+
+                    if (await _context.Database.ExecuteSqlInterpolatedAsync(
+                            $"EXEC dbo.GetApplicationOfTokenType @applicationUserApplicationEmailTokenType = {token.Type}") ==
+                        1)
+                        await mediatr.Send(new DeleteUserApplicationEmailTokenRequest(tokenResult));
+
+                }
+            }
+            
+            if (data is null)
+                return BadRequest("Error occured");
+
+            var (type, applicationUserId, companyId, applicationLineId, value, tokenString) = data.Value;
+
+            switch (type)
+            {
+                case UserApplicationEmailTokenType.ConfirmApplicationLine:
+
+                    await _context.Database.ExecuteSqlInterpolatedAsync(
+                        $"EXEC dbo.ApplicationAccept @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @accept = {value == NoteFieldOptions.TRUE}");
+                    break;
+                case UserApplicationEmailTokenType.ConfirmMultilevelApplicationLine:
+                    await _context.Database.ExecuteSqlInterpolatedAsync(
+                        $"EXEC dbo.ApplicationAcceptMultilevel @companyId = {companyId}, @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @token = {tokenString}, @accept = {value == NoteFieldOptions.TRUE}");
+                    break;
+            }
+
+            return Ok();
+        }
+    }
+}

@@ -1,0 +1,695 @@
+using Application.Abstractions;
+using Application.CaApplication.ApplicationRoles.Queries.FindRole;
+using Application.CaApplication.UserApplications.Commands;
+using Application.CaApplication.UserApplications.Queries.IsDelegationEnabled;
+using Application.Controllers.Resources;
+using Application.Controllers.Services;
+using Application.Controllers.ViewModels;
+using Application.Core;
+using Application.Core.Container;
+using Application.Core.Repositories.Notifier;
+using Application.Core.Repositories.Settlement;
+using Application.Core.Solid.AlgorythmAccepted.Models;
+using Application.Core.Solid.Cache;
+using Application.Handlers;
+using Application.Handlers.Calendar.Models;
+using Application.Handlers.EmailModels;
+using Application.Hubs;
+using Domain;
+using Domain.Common;
+using Domain.Constants;
+using Domain.Enums;
+using Domain.Helpers;
+using MediatR;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Presentation.Controllers;
+
+public partial class UserApplicationController : CoreController
+{
+    [Authorize(Policy = "55")]
+    [HttpPut("accept/{id}")]
+    public async Task<IActionResult> AcceptApplication(int id, [FromBody] ApplicationChangeStatusViewModel model, bool ignoreSignalR = false, bool fromEmail = false)
+    {
+        var guid = GuidCompanyId;
+        var application = await _context.UserApplications
+            .Include(x => x.Settlements)
+            .Include(x => x.Owner)
+            .Include(x => x.Application)
+            .ThenInclude(x => x.ParentGroup)
+            .Where(a => a.Id == id).FirstAsync();
+        
+        if(application.Status == ApplicationStatus.Draft)
+        {
+            if (!string.IsNullOrWhiteSpace(model.AcceptanceUserId))
+            {
+                application.AcceptanceUserId = model.AcceptanceUserId;
+            }
+
+            if (model.AcceptanceRoleId != null)
+            {
+                application.AcceptanceRoleId = model.AcceptanceRoleId;
+            }
+
+            application.Status = ApplicationStatus.Waiting;
+            await _context.SaveChangesAsync();
+        }
+
+        var leaders = _cache.Find(application.AcceptanceUserId, application.AcceptanceRoleId)
+            .GetLeaders(guid, application.OwnerId);
+
+
+        var base64 = string.Empty;
+        if (!string.IsNullOrWhiteSpace(model.PointResponse))
+        {
+            base64 = await ServerImageSaver.SaveSignatureAsBase64(
+                model.PointResponse,
+                env.WebRootPath,
+                $"{id}_signature.jpg"
+            );
+
+            try
+            {
+                CorporateFilesService.CreateSignatureFileForApplication(application, model.PointResponse, guid, UserId);
+            }
+            catch (Exception)
+            {
+                return StatusCode(StatusCodes.Status500InternalServerError);
+            }
+        }
+
+        if (application.Status == ApplicationStatus.WaitingSendAgain)
+        {
+            await _repository.Notifier.ApplicationWaitingSendAgain(application, leaders.ToList(), string.Empty, fromEmail, UserId);
+        }
+        else
+        {
+            await _repository.Notifier.ApplicationAccepted(application, leaders.ToList(), string.Empty, fromEmail, UserId);
+        }
+
+        if (application.UseSettlements)
+        {
+            await _repository.UserApplication.AcceptSettlements(id, UserId, leaders);
+        }
+
+        await _repository.Notifier.ApplicationChangeStatus(application, leaders.ToList());
+        await _repository.Commit();
+        
+        ActionManager.ApplicationAccepted(application);
+        
+        if (!ignoreSignalR)
+        {
+            await SignalRNotifierService.SendUserApplicationLayoutUpdateMessageAsync(_context, application, "SettlementUserApplicationLayout");
+        }
+
+        if (!string.IsNullOrWhiteSpace(model.PointResponse) && !string.IsNullOrWhiteSpace(base64))
+        {
+            Mediator.Send(new ReSaveSignatureInSubstitutionPointCommand(id, base64), new CancellationToken());
+            await _userApplicationCache.LoadByCondition(c => c.ReplacementForIds.Contains(id), _context, true);
+        }
+
+        return Ok();
+    }
+
+    [Authorize]
+    [HttpPost("mail")]
+    public async Task<IActionResult> GetTokenType([FromBody] TokenOptions param)
+    {
+        if (string.IsNullOrWhiteSpace(param.Token))
+        {
+            return BadRequest();
+        }
+
+        var token = TokenService.GetAcceptanceTokenByHash(param.Token);
+
+        if (token == null)
+        {
+            return NotFound();
+        }
+
+        var userApplication = await TokenService.GetTokenDetails(param.Token, _context, param.Reject, UserId);
+
+        if (userApplication.IsError)
+        {
+            return BadRequest(userApplication.Error);
+        }
+        string tokenType;
+
+        if (param.Reject)
+        {
+            tokenType = userApplication.Value!.TokenType.ToString() + "Forbid";
+        }
+        else
+        {
+            tokenType = userApplication.Value!.TokenType.ToString();
+        }
+
+        return Ok(tokenType);
+    }
+
+    [Authorize(Policy = "55")]
+    [HttpPost("settlement/{applicationId}")]
+    public async Task<IActionResult> CreateSettlement([FromBody] CreateSettlementResource settlementResource, int applicationId)
+    {
+        if (!ModelState.IsValid)
+        {
+            return BadRequest(ModelState);
+        }
+
+        if (string.IsNullOrWhiteSpace(settlementResource.Number))
+        {
+            return BadRequest();
+        }
+
+        var guidEmployeeManage = GuidCompanyId;
+        var application = _userApplicationCache.GetCache().First(c => c.Id == applicationId);
+
+        if (application.Status != ApplicationStatus.WaitingOwner)
+        {
+            return StatusCode(StatusCodes.Status403Forbidden, "Nie mozna edytować wniosek o danym statusie");
+        }
+
+        var newSettlement = new Settlement(settlementResource.Date.ToDateTime().Date,
+            settlementResource.Description, settlementResource.Number, settlementResource.RatePerHour,
+            settlementResource.GetStartTime(), settlementResource.GetTimeEnd(), settlementResource.UserId,
+            application.AcceptanceRoleId, application.AcceptanceUserId)
+        {
+            CompanyId = guidEmployeeManage,
+            ApplicationId = applicationId,
+        };
+
+        await _context.Settlements.AddAsync(newSettlement);
+        await _repository.Commit();
+
+        await _settlementCache.LoadByCondition(settlement => settlement.Id == newSettlement.Id, _context, trackChanges: true);
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "55")]
+    [HttpPut("settlement")]
+    public async Task<IActionResult> UpdateSettlement([FromBody] SettlementResource settlementResource)
+    {
+        if (!ModelState.IsValid)
+        {
+            return BadRequest(ModelState);
+        }
+        
+        var settlement = await _context.Settlements.FirstAsync(c => c.Id == settlementResource.Id);
+        
+        settlement.Date = settlementResource.Date.ToDateTime().Date;
+        settlement.SetStartTimeFromMilliseconds(settlementResource.TimeStart);
+        settlement.SetEndTimeFromMilliseconds(settlementResource.TimeEnd);
+        settlement.Description = settlementResource.Description;
+        settlement.RatePerHour = settlementResource.RatePerHour;
+        settlement.UserId = settlementResource.UserId;
+
+        await _repository.Commit();
+        
+        await _settlementCache.LoadByCondition(s => s.Id == settlement.Id, _context, trackChanges: true);
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "23")]
+    [HttpPost("settlement/reject")]
+    public async Task<IActionResult> RejectSettlements([FromBody] List<SettlementResource> settlementResources)
+    {
+        if (settlementResources.Count == 0)
+        {
+            return Ok();
+        }
+
+        var ids = settlementResources.Select(c => c.Id).ToList();
+        var roles = _cache.Find(UserId).GetUserRoleIds(GuidCompanyId).ToList();
+        var cache = _settlementCache.Where(c => ids.Contains(c.Id)).ToList();
+        var applicationIds = cache.Select(c => c.ApplicationId).Distinct().ToList();
+        await _repository.UserApplication.RejectSettlements(ids, UserId, roles);
+        await _repository.Commit();
+        
+        await _settlementCache.LoadByCondition(c => ids.Contains(c.Id), _context, trackChanges: true);
+        await _userApplicationCache.LoadByCondition(c => applicationIds.Contains(c.Id), _context, trackChanges: true);
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "23")]
+    [HttpPost("settlement/accept")]
+    public async Task<IActionResult> AcceptSettlements([FromBody] List<SettlementResource> settlementResources)
+    {
+        if (settlementResources.Count == 0)
+        {
+            return Ok();
+        }
+
+        var ids = settlementResources.Select(c => c.Id).ToList();
+        var roles = _cache.Find(UserId).GetUserRoleIds(GuidCompanyId).ToList();
+
+        var cache = _settlementCache.Where(c => ids.Contains(c.Id)).ToList();
+        
+        var applicationIds = cache.Select(c => c.ApplicationId).Distinct().ToList();
+        await _repository.UserApplication.AcceptanceSettlements(ids, UserId, roles);
+        await _repository.Commit();
+
+        await _settlementCache.LoadByCondition(c => ids.Contains(c.Id), _context, trackChanges: true);
+        await _userApplicationCache.LoadByCondition(c => applicationIds.Contains(c.Id), _context, trackChanges: true);
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "22")]
+    [HttpGet("settlement")]
+    public async Task<IActionResult> GetSettlements()
+    {
+        var settlements = _settlementCache.Where(c => c.CompanyId == GuidCompanyId).ToList();
+        var mappedSettlements = new List<SettlementResource>();
+
+        foreach (var settlement in settlements)
+        {
+            var user = _cache.FindUser(settlement.UserId);
+            
+            var startTime = settlement.Date.Date.SetTimeSpan(settlement.TimeStart);
+            var endTime = settlement.Date.Date.SetTimeSpan(settlement.TimeEnd);
+            
+            if (endTime <= startTime)
+            {
+                endTime = endTime.AddDays(1);
+            }
+            
+            var calculatedCost = settlement.RatePerHour.CalculateCost(startTime, endTime);
+
+            var acceptanceRole = string.Empty;
+            if (settlement.AcceptanceRoleId != null)
+            {
+                var role = await Mediator.Send(new FindRoleQuery((int)settlement.AcceptanceRoleId));
+                
+                acceptanceRole = role.Name;
+            }
+            
+            mappedSettlements.Add(new SettlementResource()
+            {
+                Id = settlement.Id,
+                Date = settlement.Date.Date.ToUnixTimestamp(),
+                Description = settlement.Description,
+                Number = settlement.Number,
+                Status = settlement.Status,
+                ApplicationId = settlement.ApplicationId,
+                CalculatedValue = calculatedCost,
+                EmployersCost = calculatedCost * 1.2m,
+                DisplayName = user.DisplayName,
+                TimeEnd = endTime.ToUnixTimestamp(),
+                TimeStart = startTime.ToUnixTimestamp(),
+                ErpStatus = settlement.ErpStatus,
+                UserId = settlement.UserId,
+                AcceptanceRoleId = settlement.AcceptanceRoleId,
+                AcceptanceRoleLabel = acceptanceRole,
+                RatePerHour = settlement.RatePerHour,
+                AcceptanceUserId = settlement.AcceptanceUserId
+            });
+        }
+        
+        return Ok(mappedSettlements);
+    }
+
+    [Authorize(Policy = "23")]
+    [HttpPost("settlement/export")]
+    public async Task<IActionResult> ExportSettlements([FromBody] List<SettlementResource> settlementResources)
+    {
+        if (settlementResources.Count == 0)
+        {
+            return Ok();
+        }
+
+        var ids = settlementResources.Select(c => c.Id).ToList();
+
+        await _repository.UserApplication.SettlementsReadyToExport(ids);
+        await _repository.Commit();
+
+        await _settlementCache.LoadByCondition(c => ids.Contains(c.Id), _context, trackChanges: true);
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "55")]
+    [HttpGet("settlement/{applicationId}")]
+    public async Task<IActionResult> GetSettlements(int applicationId)
+    {
+        var settlements = _settlementCache.Where(c => c.ApplicationId == applicationId).ToList();
+        var mappedSettlements = new List<SettlementResource>();
+
+        foreach (var settlement in settlements)
+        {
+            var user = _cache.FindUser(settlement.UserId);
+            
+            var startTime = settlement.Date.Date.SetTimeSpan(settlement.TimeStart);
+            var endTime = settlement.Date.Date.SetTimeSpan(settlement.TimeEnd);
+            
+            if (endTime <= startTime)
+            {
+                endTime = endTime.AddDays(1);
+            }
+            
+            var calculatedCost = settlement.RatePerHour.CalculateCost(startTime, endTime);
+            
+            var acceptanceRole = string.Empty;
+            if (settlement.AcceptanceRoleId != null)
+            {
+                var role = await Mediator.Send(new FindRoleQuery((int)settlement.AcceptanceRoleId));
+                
+                acceptanceRole = role.Name;
+            }
+
+            mappedSettlements.Add(new SettlementResource()
+            {
+                Id = settlement.Id,
+                Date = settlement.Date.Date.ToUnixTimestamp(),
+                Description = settlement.Description,
+                Number = settlement.Number,
+                Status = settlement.Status,
+                ApplicationId = settlement.ApplicationId,
+                CalculatedValue = calculatedCost,
+                EmployersCost = calculatedCost * 1.2m,
+                DisplayName = user.DisplayName,
+                TimeEnd = endTime.ToUnixTimestamp(),
+                TimeStart = startTime.ToUnixTimestamp(),
+                ErpStatus = settlement.ErpStatus,
+                UserId = settlement.UserId,
+                AcceptanceRoleId = settlement.AcceptanceRoleId,
+                AcceptanceRoleLabel = acceptanceRole,
+                RatePerHour = settlement.RatePerHour,
+                AcceptanceUserId = settlement.AcceptanceUserId
+            });
+        }
+        
+        return Ok(mappedSettlements);
+    }
+
+    [Authorize]
+    [HttpPut("substantiation/{id}")]
+    public async Task<IActionResult> UpdateSubstantiation(int id, [FromBody] UpdateSubstantiationModel model)
+    {
+        var application = await _context.UserApplications.FindAsync(id);
+
+        if (application is null)
+        {
+            return NotFound();
+        }
+
+        var definition = _applicationCache.Find(application.ApplicationId);
+
+        var showSubstantiationDialog = ShowSubstantiationDialog(application, definition, UserId);
+
+        if (!showSubstantiationDialog)
+        {
+            return BadRequest();
+        }
+
+        if (!ModelState.IsValid)
+        {
+            return BadRequest(ModelState);
+        }
+
+        application.Substantiation = model.Substantiation;
+
+        await _context.SaveChangesAsync();
+        
+        await _userApplicationCache.LoadByCondition(c => c.Id == application.Id, _context, trackChanges: true);
+
+        return Ok();
+    }
+    private bool ShowSubstantiationDialog(UserApplication application, ApplicationBase definition, string userId)
+    {
+
+        if (!string.IsNullOrWhiteSpace(application.Substantiation))
+        {
+            return false;
+        }
+
+        if (definition.SubstantiationAccess != ApplicationFieldAccess.User)
+        {
+            return false;
+        }
+        
+        if (application.OwnerId != userId)
+        {
+            return false;
+        }
+
+        if (application.Status == ApplicationStatus.Delete ||
+            application.Status == ApplicationStatus.Cancel)
+        {
+            return false;
+        }
+
+        if (application.ErpStatus == ErpStatus.Exported)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    [Authorize(Policy = "61a")]
+    [HttpPut("dates")]
+    public async Task<IActionResult> ChangeDates([FromBody] ChangeDatesModel model)
+    {
+        var result = await Mediator.Send(new ChangeUserApplicationDatesCommand(model.ApplicationId, model.StartDate,
+            model.EndDate, model.TimeStart, model.TimeEnd));
+
+        if (result.Failed)
+        {
+            if (result.HttpStatusCode == System.Net.HttpStatusCode.Forbidden)
+            {
+                return Forbid();
+            }
+
+
+            if (result.HttpStatusCode == System.Net.HttpStatusCode.BadRequest)
+            {
+                return !string.IsNullOrWhiteSpace(result.FirstError) ? BadRequest(result!.FirstError) : BadRequest();
+            }
+
+            if (result.HttpStatusCode == System.Net.HttpStatusCode.NotFound)
+            {
+                return NotFound();
+            }
+
+            return StatusCode(result.StatusCode, result.FirstError);
+        }
+
+        return Ok();
+    }
+
+    [Authorize(Policy = "69")]
+    [HttpGet("resend-hr-values/{id}")]
+    public async Task<IActionResult> ResendHrValuesForUserApplicationById(int id)
+    {
+        var application = await _context.UserApplications.FirstOrDefaultAsync(u => u.Id == id);
+
+        if (application is null)
+        {
+            return NotFound();
+        }
+
+        if (application.ErpStatus is not (ErpStatus.Error or ErpStatus.ErpError))
+        {
+            return Problem($"Nie można wysłać wniosku o statusie {application.ErpStatus}");
+        }
+
+        if (!application.CreatedInErp)
+        {
+            return Problem($"Wniosek wygląd, że nie jest aktualnie w ERP czy to nie problem?: {id}");
+        }
+
+        application.ErpStatus = ErpStatus.WaitingForSend;
+
+        await _context.SaveChangesAsync();
+
+        return Ok();
+    }
+
+    [Authorize]
+    [HttpGet("{id}")]
+    public async Task<IActionResult> GetUserApplicationById(int id)
+    {
+        var companyGuid = GuidCompanyId;
+
+        var application = await _context.UserApplications
+            .AsSplitQuery()
+            .Include(x => x.Owner)
+            .Include(x => x.Delegations)
+            .Include(x => x.Application)
+            .ThenInclude(x => x.Steps)
+            .Include(x => x.Application)
+            .ThenInclude(x => x.Fields)
+            .Include(x => x.Application)
+            .ThenInclude(x => x.ParentGroup)
+            .Include(x => x.ApplicationFormValues)
+            .ThenInclude(x => x.ApplicationFormField)
+            .Include(x => x.ApplicationSubstitutionUsers)
+            .ThenInclude(x => x.User)
+            .Include(x => x.ApplicationFormValues)
+            .ThenInclude(x => x.ApplicationFormList)
+            .Where(a => a.Id == id).FirstAsync();
+
+        var oldestAccepted = await _context.UserApplications
+            .Where(c => c.Application.CompanyId == companyGuid &&
+                        c.ApplicationId == application.ApplicationId && (c.Status == ApplicationStatus.Waiting ||
+                                                                         c.Status == ApplicationStatus
+                                                                             .WaitingForAverageDelegation ||
+                                                                         c.Status ==
+                                                                         ApplicationStatus.WaitingSendAgain))
+            .OrderBy(x => x.Status == ApplicationStatus.WaitingSendAgain ? 1 : 2)
+            .ThenBy(c => c.CreatedAt)
+            .FirstOrDefaultAsync();
+
+        var act = BuildActions(application);
+
+        var algorithm = ServiceProvider.GetService<IAcceptedAlgorithmCheckerInterface>();
+        var newStepModels = algorithm.Check(new CheckerModel(application));
+        var leaders = _cache.Find(application.AcceptanceUserId, application.AcceptanceRoleId)
+            .GetLeaders(companyGuid, application.OwnerId);
+
+
+        await _cache.LoadCache(GuidCompanyId);
+        
+        var cacheSettlements = _settlementCache.Where(c => c.ApplicationId == id).ToList();
+        var settlements = new List<SettlementResource>(cacheSettlements.Count);
+
+        foreach (var settlement in cacheSettlements)
+        {
+            var user = _cache.FindUser(settlement.UserId);
+            
+            var startTime = settlement.Date.Date.SetTimeSpan(settlement.TimeStart);
+            var endTime = settlement.Date.Date.SetTimeSpan(settlement.TimeEnd);
+            
+            if (endTime <= startTime)
+            {
+                endTime = endTime.AddDays(1);
+            }
+            
+            var calculatedCost = settlement.RatePerHour.CalculateCost(startTime, endTime);
+
+            var acceptanceRole = string.Empty;
+            if (settlement.AcceptanceRoleId != null)
+            {
+                var role = await Mediator.Send(new FindRoleQuery((int)settlement.AcceptanceRoleId));
+                
+                acceptanceRole = role.Name;
+            }
+            
+            settlements.Add(new SettlementResource()
+            {
+                Id = settlement.Id,
+                Date = settlement.Date.Date.ToUnixTimestamp(),
+                Description = settlement.Description,
+                Number = settlement.Number,
+                Status = settlement.Status,
+                ApplicationId = settlement.ApplicationId,
+                CalculatedValue = calculatedCost,
+                EmployersCost = calculatedCost * 1.2m,
+                DisplayName = user.DisplayName,
+                TimeEnd = endTime.ToUnixTimestamp(),
+                TimeStart = startTime.ToUnixTimestamp(),
+                ErpStatus = settlement.ErpStatus,
+                UserId = settlement.UserId,
+                AcceptanceRoleId = settlement.AcceptanceRoleId,
+                AcceptanceRoleLabel = acceptanceRole,
+                RatePerHour = settlement.RatePerHour,
+                AcceptanceUserId = settlement.AcceptanceUserId
+            });
+        }
+
+        var response = new
+        {
+            application,
+            CanDelegationInformation = DataObjectService.PrepareCanDelegationInformation(application, TypeOfApplication.UserApplication, UserId),
+            SoAmI = application.OwnerId == UserId,
+            application.IsActive,
+            application.IsDeleted,
+            SwitchOwnerAccess = true,
+            OldestAccepted = oldestAccepted == null ? 0 : application.Id,
+            application.Substantiation,
+            DeputyAccepted = IsDeputyAccepted(application, application.Application),
+            ReadyAcceptedBy = newStepModels.Where(c => c.Type == ApplicationStepType.Accepted).ToList(),
+            Steps = newStepModels,
+            Cancel = CancelAccess(application, application.Application, UserId, CheckRights("25"), IsAdmin,
+                CheckRights("70"),
+                await Mediator.Send(new IsHrDelegationEnableQuery(application.AcceptanceUserId!, leaders))),
+            ShowEdited = CheckRights("29") && application.Application.CanApplicationEdit,
+            application.AllowSignPointResponse,
+            TimeReportItems = await DataObjectService.PrepareTimeReportModel(application, _cache, GuidCompanyId),
+            Action = act,
+            settlements,
+            hasApplicationForHr = await _repository.UserApplication.HasApplicationForHr(application.Id)
+        };
+
+        return Ok(response);
+    }
+    
+    public static bool CancelAccess(UserApplication application, ApplicationBase definition, string userId,
+        bool canApplicationCancelAccepted, bool isAdmin, bool canApplicationCancelAcceptedAll, bool hasAcceptedErpDelegation)
+    {
+        if (definition.IsCancellationApplication)
+        {
+            return false;
+        }
+        if (definition.UseSettlements)
+        {
+            return false;
+        }
+        if (hasAcceptedErpDelegation)
+        {
+            return false;
+        }
+        if (application.AcceptanceUserId == application.OwnerId)
+        {
+            return false;
+        }
+
+        var today = DateTime.Today;
+
+        var notConsumed = application.StartDate.Date > today;
+
+       
+        // Wniosek jest widoczny bo został zakoczony, ale ma datę w której wnioskodawca nadal może wykorzystać wniosek - wnoisek dalej mozna anulować
+        if (application.OwnerId == userId)
+        {
+            if(application.Status == ApplicationStatus.WaitingOwner || application.Status == ApplicationStatus.New || application.Status == ApplicationStatus.WaitingForAverageDelegation)
+            {
+                return true;
+            }
+            var statusCorrect = application.Status != ApplicationStatus.Cancel &&
+                application.Status != ApplicationStatus.Delete;
+            if (notConsumed && statusCorrect && canApplicationCancelAccepted)
+            {
+                return true;
+            }
+        }
+        if ((notConsumed && canApplicationCancelAccepted ||
+            isAdmin ||
+            canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.WaitingForAccept)
+        {
+            return true;
+        }
+
+        return false;
+    }
+
+    private static bool IsDeputyAccepted(UserApplication application, ApplicationBase definition)
+    {
+        if (definition.UseSettlements)
+        {
+            return true;
+        }
+        
+        var statusCorrect = application.Status is ApplicationStatus.New or ApplicationStatus.WaitingOwner or ApplicationStatus.WaitingForAverageDelegation;
+        
+        return (!(!string.IsNullOrWhiteSpace(application.DeputyId) && statusCorrect)) || application.DeputyAccepted;
+
+    }
+}

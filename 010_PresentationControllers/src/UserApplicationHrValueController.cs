@@ -1,0 +1,51 @@
+using Application.CaApplication.UserApplicationHrValueAttachments.Commands.UploadUserApplicationHrValueAttachment;
+using Application.CaApplication.UserApplicationHrValues.Commands.UpdateUserApplicationHrValue;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Presentation.Controllers;
+[Authorize]
+[Route("api/[controller]")]
+[ApiController]
+public class UserApplicationHrValueController : CoreController
+{
+    [Authorize(Policy = "55")]
+    [HttpPut("{userApplicationId}")]
+    public async Task<ActionResult> UpdateApplicationHrValues(int userApplicationId, [FromBody] UpdateUserApplicationHrValueCommand command)
+    {
+        // The route id must match the body id; a mismatch returns 403 before anything is changed.
+        if (userApplicationId != command.UserApplicationId) return Forbid();
+
+        await Mediator.Send(command);
+
+        return NoContent();
+    }
+
+    [Authorize(Policy = "55")]
+    [ApiExplorerSettings(IgnoreApi = true)]
+    [HttpPost("attachment/{userApplicationId}/{attachmentDefinitionId}/{hrComponentModelId}/{hrComponentModeParentId}/{order}")]
+    public async Task<ActionResult> UploadAttachment(
+        int userApplicationId,
+        int attachmentDefinitionId,
+        int hrComponentModelId,
+        int hrComponentModeParentId,
+        int order,
+        [FromForm] IFormFile file
+        )
+    {
+        UploadUserApplicationHrValueAttachmentCommand c = new()
+        {
+            File = file,
+            AttachmentDefinitionId = attachmentDefinitionId,
+            HrComponentModelId = hrComponentModelId,
+            UserApplicationId = userApplicationId,
+            HrComponentModelParentId = hrComponentModeParentId,
+            Order = order
+        };
+
+        await Mediator.Send(c);
+
+        return NoContent();
+    }
+}

@@ -1,0 +1,52 @@
+using System.Reflection.Metadata;
+using Application;
+using Application.CaApplication.Helpers;
+using Application.CaApplication.WorkTimes.Commands.GenerateWorkTimes;
+using Application.CaApplication.WorkTimes.Queries.GetReservedWorkTimesDay;
+using Application.CaApplication.WorkTimeSchedules.Commands.CreateWorkTimeSchedule;
+using Application.CaApplication.WorkTimeSchedules.Commands.GenerateWorkTimeRecords;
+using Application.CaApplication.WorkTimeSchedules.Commands.RemoveWorkTimeSchedule;
+using Application.CaApplication.WorkTimeSchedules.Commands.UpdateWorkTimeSchedule;
+using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeScheduleDays;
+using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedules;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Application.CaApplication.WorkTimes.Commands.PerformWorkTime;
+using Application.CaApplication.WorkTimes.Queries.GetWorkTimeByDate;
+using Application.CaWebAPI.Audit;
+using Application.CaWebAPI.Resources;
+using Application.Controllers.WorkTimes.Resources;
+using Domain.Helpers;
+
+namespace Presentation.Controllers;
+
+[Authorize]
+[Route("api/[controller]")]
+public class WorkTimeController : CoreController
+{
+    [Authorize(Policy = "26c")]
+    [HttpPost("generate-default-work-times")]
+    public async Task<IActionResult> GenerateDefaultWorkTimes([FromBody] GenerateDefaultWorkTimesBody body)
+    {
+        var date = body.Date.ToDateTime("yyyy-MM-dd");
+        if (date == null)
+        {
+            return BadRequest("Invalid date format.");
+        }
+
+        foreach (var userId in body.UserIds)
+        {
+            var command = new GenerateWorkTimesCommand
+            {
+                UserId = userId,
+                StartDate = date.Value.GetFirstDayOfMonth().ToString("yyyy-MM-dd"),
+                EndDate = date.Value.GetLastDayOfMonth().ToString("yyyy-MM-dd")
+            };
+
+            await Mediator.Send(command);
+        }
+
+        return NoContent();
+    }
+}

@@ -1,0 +1,37 @@
+using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Commands.CreateWorkTimeCardReader;
+using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Commands.RemoveWorkTimeCardReader;
+using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Queries.GetWorkTimeCardReaders;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Mvc;
+
+namespace Presentation.Controllers;
+
+[Authorize]
+[Route("api/[controller]")]
+public class WorkTimeScheduleConfigurationCardReaderController : CoreController
+{
+    [Authorize(Policy = "84")]
+    [HttpPost]
+    public async Task<IActionResult> CreateCardReader([FromBody] CreateWorkTimeScheduleConfigurationCardReaderCommand command)
+    {
+        await Mediator.Send(command);
+
+        return NoContent();
+    }
+
+    [Authorize(Policy = "84")]
+    [HttpDelete("{id}")]
+    public async Task<IActionResult> DeleteCardReader(int id)
+    {
+        await Mediator.Send(new RemoveWorkTimeCardReaderCommand(id));
+
+        return NoContent();
+    }
+
+    [Authorize(Policy = "84")]
+    [HttpGet]
+    public async Task<IEnumerable<WorkTimeCardReaderBrief>> GetCardReaders()
+    {
+        return await Mediator.Send(new GetWorkTimeCardReadersQuery());
+    }
+}
