@@ -144,6 +144,7 @@ public static class ServiceCollectionExtensions
         {
             var options = new AutoTranslateOptions
             {
+                DefaultSourceLanguage = null,
                 CompanyConfigurationProvider = sp.GetService<ICompanyTranslationConfigurationProvider>()
             };
             configure?.Invoke(options);
