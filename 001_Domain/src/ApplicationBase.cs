@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Domain.Abstractions;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 using Domain.Enums;
 using Domain.ApplicationModel;
 using Domain.ComplexTypes;

@@ -1,6 +1,6 @@
 using Domain.ApplicationModel;
 using Domain.Enums;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 using System.ComponentModel.DataAnnotations;
 
 namespace Domain;

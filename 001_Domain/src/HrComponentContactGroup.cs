@@ -1,5 +1,5 @@
 using Domain.Abstractions;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 using System.ComponentModel.DataAnnotations;
 
 namespace Domain;

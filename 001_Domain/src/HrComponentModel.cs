@@ -5,7 +5,7 @@ using Domain.ApplicationModel;
 using Domain.Helpers;
 using Domain.Hr;
 using Domain.HrComponents;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 
 namespace Domain;
 

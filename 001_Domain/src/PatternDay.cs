@@ -1,4 +1,4 @@
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Domain.Models;
 
 namespace Domain;
 public class PayrollValue

@@ -1,6 +1,6 @@
 using Domain.Abstractions;
 using Domain.Enums;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 
 namespace Domain;
 

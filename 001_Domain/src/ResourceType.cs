@@ -5,7 +5,6 @@ using System.Linq;
 using Domain.Abstractions;
 using Domain.Dto;
 using Domain.Helpers;
-using Domain.Resources;
 
 namespace Domain;
 

@@ -5,7 +5,6 @@ using Domain.Enums;
 using System.ComponentModel.DataAnnotations;
 using Domain.Abstractions;
 using Domain.Helpers;
-using Org.BouncyCastle.Security;
 using System.Globalization;
 
 namespace Domain;

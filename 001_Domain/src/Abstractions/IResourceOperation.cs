@@ -1,6 +1,6 @@
 using System.Text.Json.Serialization;
 using Domain.ToRemove.ResourceCommands;
-using Domain.ToRemove.ResourceCommands.Common;
+using Domain.Enums;
 
 namespace Domain.Abstractions;
 

@@ -1,5 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 
 namespace Domain.CalendarConfigurations;
 

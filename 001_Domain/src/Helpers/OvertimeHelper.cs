@@ -1,4 +1,4 @@
-using StaticTranslations;
+using static Domain.Helpers.StaticTranslations;
 
 namespace Domain.Helpers
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using Domain.DocumentTemplates;
 
 namespace Domain.WorkTimes;
 

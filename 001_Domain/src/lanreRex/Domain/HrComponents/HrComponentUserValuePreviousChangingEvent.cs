@@ -1,7 +1,7 @@
-using lanreRex.Domain.Abstractions;
-using lanreRex.Domain.Enums;
+using Domain.Abstractions;
+using Domain.Enums;
 
-namespace lanreRex.Domain.HrComponents;
+namespace Domain.HrComponents;
 
 /// <summary>
 /// Raised before an HR value changes, carrying the value as it was together with the pending

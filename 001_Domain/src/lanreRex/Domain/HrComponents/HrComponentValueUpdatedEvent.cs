@@ -1,7 +1,7 @@
-using lanreRex.Domain.Abstractions;
-using lanreRex.Domain.Enums;
+using Domain.Abstractions;
+using Domain.Enums;
 
-namespace lanreRex.Domain.HrComponents;
+namespace Domain.HrComponents;
 
 public sealed class HrComponentValueUpdatedEvent: BaseEvent
 {

@@ -1,6 +1,6 @@
-using lanreRex.Domain.Abstractions;
+using Domain.Abstractions;
 
-namespace lanreRex.Domain.HrComponents;
+namespace Domain.HrComponents;
 
 public sealed class HrComponentVirtualCreatedEvent: BaseEvent
 {

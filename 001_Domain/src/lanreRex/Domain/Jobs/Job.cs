@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 
-namespace lanreRex.Domain.Jobs;
+namespace Domain.Jobs;
 
 public class JobCron(string cron)
 {

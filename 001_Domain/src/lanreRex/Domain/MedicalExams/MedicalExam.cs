@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
-using lanreRex.Domain.Abstractions;
+using Domain.Abstractions;
 
-namespace lanreRex.Domain.MedicalExams;
+namespace Domain.MedicalExams;
 
 public sealed class MedicalExam: Entity
 {

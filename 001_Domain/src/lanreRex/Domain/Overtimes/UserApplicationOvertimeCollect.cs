@@ -1,14 +1,8 @@
-using lanreRex.Domain.Helpers;
-using lanreRex.Domain.Overtimes.Commons;
-using lanreRex.Domain.Overtimes.Services;
-using lanreRex.Domain.Overtimes.Savepoints;
-using lanreRex.Domain.Settings.DbSettings;
-using lanreRex.Domain.StringBuilderPools;
-using lanreRex.Translate.Extensions.Microsoft;
+using Domain.Helpers;
+using Domain.StringBuilderPools;
 using System;
-using lanreRex.Domain.Overtimes.Batches;
 
-namespace lanreRex.Domain.Overtimes;
+namespace Domain.Overtimes;
 
 /// <summary>
 /// Records one take-back of overtime: how much of a balance one collecting application consumed,

@@ -1,0 +1,13 @@
+namespace Domain.ApplicationModel;
+
+/// <summary>
+/// Role whose members may create requests of one application.
+/// </summary>
+public class ApplicationRoleCreationPermitRelation
+{
+    public int ApplicationId { get; set; }
+    public Application Application { get; set; }
+
+    public int RoleId { get; set; }
+    public ApplicationRole Role { get; set; }
+}

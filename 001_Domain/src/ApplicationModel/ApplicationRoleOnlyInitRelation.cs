@@ -1,0 +1,13 @@
+namespace Domain.ApplicationModel;
+
+/// <summary>
+/// Role that may give only the initial acceptance of one application.
+/// </summary>
+public class ApplicationRoleOnlyInitRelation
+{
+    public int ApplicationId { get; set; }
+    public Application Application { get; set; }
+
+    public int RoleId { get; set; }
+    public ApplicationRole Role { get; set; }
+}
