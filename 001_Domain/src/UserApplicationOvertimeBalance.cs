@@ -517,4 +517,8 @@ public class UserApplicationOvertimeBalance : BaseEntity, IOvertimeReport
 		Collects = Collects.Except(collectsToRestore).ToList();
 	}
 	#endregion
+
+	(string hourInformation, string monthInformation, string amountInformation, string dayRangeInformation, string timeRangeInformation) IOvertimeReport.GetDescription(string language,
+		ErpSystemSettings erpSystemSettings, bool convertToShortcut, bool allowEmptyValues) =>
+		GetDescription(language, erpSystemSettings, convertToShortcut, allowEmptyValues);
 }

@@ -6,5 +6,8 @@ public enum WorkTimeChangeHistoryOrigin
     /// Stored by position, so append new members only at the end.
     /// </summary>
     ManuallyAdded,
-    RoundedAsRemote
+    RoundedAsRemote,
+    None,
+    RecalculateWorkTimeRoundings,
+    Erp
 }

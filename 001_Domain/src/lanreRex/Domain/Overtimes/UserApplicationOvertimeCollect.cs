@@ -239,4 +239,8 @@ public class UserApplicationOvertimeCollect : IOvertimeReport
             tooltipBuilder.AppendLine();
         }
     }
+
+    (string hourInformation, string monthInformation, string amountInformation, string dayRangeInformation, string timeRangeInformation) IOvertimeReport.GetDescription(string language,
+        ErpSystemSettings erpSystemSettings, bool convertToShortcut, bool allowEmptyValues) =>
+        GetDescription(language, erpSystemSettings, convertToShortcut, allowEmptyValues);
 }
