@@ -6,7 +6,12 @@ namespace Domain;
 public class PatternPeriod
 {
     public int Id { get; set; }
+    public int? Hash { get; set; }
     public string Name { get; set; }
+    public int? ErpId { get; set; }
+    public bool IsActive { get; set; }
+    public bool Temp { get; set; }
+    public DateTime CreatedDate { get; set; } = DateTime.Now;
 
     public Guid CompanyId { get; set; }
     public Company Company { get; set; }

@@ -1,11 +1,80 @@
+using System.ComponentModel.DataAnnotations;
 using Domain.Abstractions;
+using Domain.Common;
+using Domain.Overtimes;
+using Domain.UserApplications;
 
 namespace Domain;
 
 /// <summary>
 /// A request filed by a user for one request type (Application).
 /// </summary>
-public class UserApplication : UserApplicationCore
+public class UserApplication : UserApplicationCore, IBaseAuditableEntity
 {
     public Application Application { get; set; }
+
+    public Guid CompanyId { get; set; }
+    public Company Company { get; set; }
+
+    public ApplicationUser Owner { get; set; }
+    public ApplicationUser? Deputy { get; set; }
+
+    public int? AcceptanceRoleId { get; set; }
+    public string? AcceptanceUserId { get; set; }
+    public ApplicationUser? AcceptanceUser { get; set; }
+    public string? AcceptanceStep { get; set; }
+    public bool DeputyAccepted { get; set; }
+
+    public int? GroupId { get; set; }
+    public Group? Group { get; set; }
+
+    public Guid? Guid { get; set; }
+    public Guid? PeriodId { get; set; }
+    public int? WorkTimeId { get; set; }
+
+    public bool TermsAccepted { get; set; }
+    public string? DisplayName { get; set; }
+    public string? Substantiation { get; set; }
+    public int? CalendarDays { get; set; }
+    public double? TimeTotalHours { get; set; }
+
+    public double? Latitude { get; set; }
+    public double? Longitude { get; set; }
+    public string? RemoteWorkAddress { get; set; }
+
+    public string? DelegationDestination { get; set; }
+    public string? DelegationGoal { get; set; }
+    public string? DelegationReason { get; set; }
+    public string? DelegationTypeOfTransport { get; set; }
+    public decimal DelegationAdvancePayment { get; set; }
+    public bool DelegationAdvancePaymentRejected { get; set; }
+    public int? DelegationId { get; set; }
+    public Delegation? Delegation { get; set; }
+
+    public ErpStatus ErpStatus { get; set; }
+    public string? ErpError { get; set; }
+
+    public int? UserApplicationToCancelId { get; set; }
+    public bool? UserApplicationToCancelAllForPeriod { get; set; }
+
+    public DateTime Created { get; set; }
+    public string? CreatedBy { get; set; }
+    public DateTime? LastModified { get; set; }
+    public string? LastModifiedBy { get; set; }
+
+    public Loan? Loan { get; set; }
+    public ApplicationUserDeputy? ApplicationUserDeputy { get; set; }
+
+    public ICollection<IResourceOperation> ResourceOperations { get; set; } = new List<IResourceOperation>();
+
+    public ICollection<AcceptanceHistory> Acceptances { get; set; } = new List<AcceptanceHistory>();
+    public ICollection<Settlement> Settlements { get; set; } = new List<Settlement>();
+    public ICollection<Overtime> Overtimes { get; set; } = new List<Overtime>();
+    public ICollection<UserApplicationHrItem> HrItems { get; set; } = new List<UserApplicationHrItem>();
+    public ICollection<UserApplicationHrValue> HrValues { get; set; } = new List<UserApplicationHrValue>();
+    public ICollection<UserApplicationAttachment> Attachments { get; set; } = new List<UserApplicationAttachment>();
+    public ICollection<UserApplicationExternalReference> ExternalReferences { get; set; } = new List<UserApplicationExternalReference>();
+    public ICollection<UserApplicationChild> Children { get; set; } = new List<UserApplicationChild>();
+    public ICollection<UserApplicationChild> Parents { get; set; } = new List<UserApplicationChild>();
+    public ICollection<UserApplicationOvertimeCollect> UserApplicationOvertimeCollects { get; set; } = new List<UserApplicationOvertimeCollect>();
 }

@@ -13,5 +13,10 @@ public enum ErpStatus
     OczekiwanieNaUsuniecie,
     UsunieteZErp,
     Resend,
-    Modified
+    Modified,
+    // English names used by callers for the states above.
+    None = Brak,
+    Default = Brak,
+    Waiting = OczekiwanieNaWysylke,
+    SynchronizationNeeded = OczekiwanieNaWysylke
 }

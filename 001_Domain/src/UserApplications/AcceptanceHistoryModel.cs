@@ -6,9 +6,9 @@ namespace Domain.UserApplications;
 public abstract class AcceptanceHistoryModel
 {
     public int Id { get; set; }
+    public DateTime DateTime { get; set; }
     public string? UserId { get; set; }
     public ApplicationUser? User { get; set; }
     public int? RoleId { get; set; }
-    public DateTime CreatedDate { get; set; } = DateTime.Now;
     public string? Note { get; set; }
 }

@@ -1,0 +1,31 @@
+using Domain.Common;
+using Domain.UserApplications;
+
+namespace Domain;
+
+/// <summary>
+/// One HR item filed with a request, with its own acceptance and ERP state.
+/// </summary>
+public class UserApplicationHrItem
+{
+    public int Id { get; set; }
+    public int? GroupId { get; set; }
+    public string? DefaultValue { get; set; }
+    public string? Value { get; set; }
+    public bool SettlementModule { get; set; }
+    public string? Comments { get; set; }
+    public string UserId { get; set; }
+    public Guid CompanyId { get; set; }
+    public string? AcceptanceStep { get; set; }
+    public int? AcceptanceRoleId { get; set; }
+    public string? AcceptanceUserId { get; set; }
+    public UserApplicationHrItemStatus Status { get; set; }
+    public ErpStatus ErpStatus { get; set; }
+    public ErpStatus EventErpStatus { get; set; }
+    public string? EventErpError { get; set; }
+    public Guid? EventId { get; set; }
+    public DateTime CreatedDate { get; set; } = DateTime.Now;
+
+    public int UserApplicationId { get; set; }
+    public UserApplication UserApplication { get; set; }
+}
