@@ -1,4 +1,4 @@
-using ePracownik_crypto;
+using Crypto = ePracownik_crypto.Crypto;
 using System.ComponentModel.DataAnnotations;
 
 namespace Domain

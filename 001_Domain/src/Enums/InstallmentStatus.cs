@@ -8,5 +8,7 @@ public enum InstallmentStatus
     Awaiting,
     Payed,
     PartiallyPayed,
-    Expired
+    Expired,
+    NotPayed,
+    ExpiredNotPayed
 }

@@ -12,5 +12,12 @@ public enum ReportOrigin
     Delegation,
     WorkTimeAllocation,
     VacationPlan,
-    NewsEngagement
+    NewsEngagement,
+    Predefined,
+    PredefinedGridControl,
+    PredefinedDxPivotGridControl,
+    PredefinedDxTreeListControl,
+    PredefinedDxChartControl,
+    PredefinedGcPivotGridControl,
+    NewsViewClickRates
 }
