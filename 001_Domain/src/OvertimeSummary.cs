@@ -41,7 +41,7 @@ public class OvertimeSummary : OvertimeUnit, IOvertimeSummary<Overtime>, IUser
         var sourceDay = this.FindFirstDayOvertime();
         // The day's hours are taken out of the summary totals before the transfer fields change
         // and added back afterwards, so the totals reflect the new values.
-        RemoveHoursFromOvertime(sourceDay);
+        RemoveHoursFromOvertime(sourceDay, true);
 
         sourceDay.DaysTransferred += summary.DaysToTransfer;
         sourceDay.WorkedHoursTransferred += summary.WorkedHoursToTransfer;
@@ -61,7 +61,7 @@ public class OvertimeSummary : OvertimeUnit, IOvertimeSummary<Overtime>, IUser
         sourceDay.HolidayHoursTransferred -= summary.HolidayHoursCollected;
         sourceDay.DaysTransferred -= summary.DaysCollected;
 
-        AddHoursFromOvertime(sourceDay);
+        AddHoursFromOvertime(sourceDay, true);
 
         // The source is cleared only after copying, so calling this twice on the same source
         // transfers nothing more.

@@ -5,6 +5,7 @@ using System.Linq;
 using Domain.Abstractions;
 using Domain.Dto;
 using Domain.Helpers;
+using Domain.Resources;
 
 namespace Domain;
 

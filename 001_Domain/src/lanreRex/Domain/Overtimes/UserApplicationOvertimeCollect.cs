@@ -184,7 +184,7 @@ public class UserApplicationOvertimeCollect : IOvertimeReport
 
         // The displayed value is the collecting application's work time, not the amounts stored on
         // this record.
-        var sentTime = CollectingUserApplication.GetWorkTime(firstDisplayRowIfEmptyThenExtractUserApplicationOvertimeBalance: true);
+        var sentTime = CollectingUserApplication.GetWorkTime(true);
 
         // Without shortcuts the value is total minutes formatted with Polish culture, e.g. 90 for
         // 1:30, and "0" when the time is null.
