@@ -26,6 +26,8 @@ public static class ConfigureServices
         // A "Default" entry in the ConnectionStrings section wins over the decrypted secure value.
         // If neither yields a value, connection stays null.
         var connection = config.GetConnectionString("Default") ?? dtos?.Default;
+        Action<DbContextOptionsBuilder, string?> configureDbContext =
+            PostgreSql.IsChosen(config) ? PostgreSql.ConfigureDbContext : ConfigureDbContext;
 
         // The Testing environment registers neither AppDbContext nor the factory here. The
         // IAppDbContext alias below still expects AppDbContext to be resolvable.
@@ -33,7 +35,7 @@ public static class ConfigureServices
         {
             services.AddDbContext<AppDbContext>((sp, options) =>
             {
-                ConfigureDbContext(options, connection);
+                configureDbContext(options, connection);
 
                 var audit = sp.GetRequiredService<AuditableEntitySaveChangesInterceptor>();
                 options.AddInterceptors(audit);
@@ -48,7 +50,7 @@ public static class ConfigureServices
                 var mediator = sp.GetRequiredService<IMediator>();
                 // Contexts from this factory share the SQL options, but ConfigureDbContext itself
                 // adds no interceptors.
-                return new AppDbContextFactory(connection!, ConfigureDbContext, mediator);
+                return new AppDbContextFactory(connection!, configureDbContext, mediator);
             });
         }
 

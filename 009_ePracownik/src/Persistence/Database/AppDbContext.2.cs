@@ -30,6 +30,9 @@ namespace Persistence.Database
             // A setting made below therefore overrides the same setting made in a configuration
             // class from this assembly.
             modelBuilder.ApplyConfigurationsFromAssembly(typeof(ConfigureServices).Assembly);
+            // Creates a database-side integer sequence; values come from the server and are not
+            // tied to any one table.
+            modelBuilder.HasSequence<int>("CompanyUniqueNumberSequence");
 
             //uprawnienia do ról
             modelBuilder.Entity<ApplicationRolePermission>()
@@ -1265,6 +1268,9 @@ namespace Persistence.Database
                 entity.HasIndex(x => new { x.UserId, x.InvalidatedAtUtc });
                 entity.HasIndex(x => x.LastSeenAtUtc);
             });
+
+            if (Database.IsNpgsql())
+                PostgreSql.AdjustModel(modelBuilder);
         }   
     }
 }

@@ -1,10 +1,10 @@
 using Application.Abstractions;
 using Domain;
-using EntityFrameworkCore.Exceptions.SqlServer;
 using MediatR;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Identity.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore;
+using Domain.Abstractions;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using PayrollValue = Domain.PayrollValue;
@@ -18,6 +18,12 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>, IAppDbCo
     /// mediator for its whole lifetime.
     /// </summary>
     private readonly IMediator _mediator;
+
+    public AppDbContext(DbContextOptions<AppDbContext> options, IMediator mediator)
+        : base(options)
+    {
+        _mediator = mediator;
+    }
     
     /// <summary>
     /// EF Core finds entity types through these public DbSet properties. When a table name is not
@@ -350,4 +356,36 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>, IAppDbCo
     public DbSet<Domain.ApplicationDecisionUserDataPreview> ApplicationDecisionUserDataPreviews { get; set; }
 
     public DbSet<Domain.BonusWorkflow.BonusWorkflowData> BonusWorkflowData { get; set; }
+    public DbSet<Domain.BonusWorkflow.BonusWorkflowLine> BonusWorkflowLines { get; set; }
+    public DbSet<Domain.BonusWorkflow.BonusWorkflowLineAttachment> BonusWorkflowLineAttachments { get; set; }
+    public DbSet<Domain.BonusWorkflow.BonusWorkflowHistory> BonusWorkflowHistories { get; set; }
+    public DbSet<Domain.UserApplications.UserApplicationAcceptedBonusData> UserApplicationAcceptedBonuses { get; set; }
+    public DbSet<PushDeviceToken> PushDeviceTokens { get; set; }
+
+    /// <summary>
+    /// Publishes the domain events of the tracked entities before the changes are written, so
+    /// what their handlers change is saved by the same call.
+    /// </summary>
+    public override async Task<int> SaveChangesAsync(bool acceptAllChangesOnSuccess, CancellationToken cancellationToken = default)
+    {
+        foreach (var change in GetDomainMessageChanges())
+            foreach (var message in change.DomainMessages)
+                await _mediator.Publish(message, cancellationToken);
+
+        return await base.SaveChangesAsync(acceptAllChangesOnSuccess, cancellationToken);
+    }
+
+    /// <summary>
+    /// Takes the domain events raised by tracked entities, clearing them from each entity.
+    /// </summary>
+    public List<(IEntity Entity, List<BaseEvent> DomainMessages)> GetDomainMessageChanges()
+    {
+        var changes = ChangeTracker.Entries<IEntity>()
+            .Where(e => e.Entity.DomainEvents.Count > 0)
+            .Select(e => (e.Entity, DomainMessages: e.Entity.DomainEvents.ToList()))
+            .ToList();
+        foreach (var change in changes)
+            change.Entity.ClearDomainEvents();
+        return changes;
+    }
 }
