@@ -16,4 +16,9 @@ public interface IUnitOfWork
 	/// </summary>
 	Task CompleteAsync(DateTime modifiedDate, params CacheType[] cachesToReload);
 	Task CompleteAsync(DateTime modifiedDate, CancellationToken cancellationToken, params CacheType[] cachesToReload);
+	Task SaveChangesAsync(CancellationToken cancellationToken = default);
+	/// <summary>
+	/// The context for reads whose results are not tracked.
+	/// </summary>
+	IAppDbContext AsNoTracking { get; }
 }
