@@ -1133,8 +1133,22 @@ namespace Persistence.Database
 
             modelBuilder.Entity<CompanyRcpGenerationRole>(entity =>
             {
-                // A role is listed once per company and generation type.
-                entity.HasIndex(e => new { e.CompanyId, e.Type, e.ApplicationRoleId }).IsUnique();
+                // A role is listed once per company.
+                entity.HasKey(e => new { e.CompanyId, e.RoleId });
+
+                entity
+                    .HasOne(e => e.Company)
+                    .WithMany(c => c.RcpGenerationRoles)
+                    .HasForeignKey(e => e.CompanyId)
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                // Roles have no inverse collection, and a role cannot be deleted while a company
+                // still references it.
+                entity
+                    .HasOne(e => e.Role)
+                    .WithMany()
+                    .HasForeignKey(e => e.RoleId)
+                    .OnDelete(DeleteBehavior.Restrict);
             });
 
 
