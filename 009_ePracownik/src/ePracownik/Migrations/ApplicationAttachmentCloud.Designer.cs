@@ -1,4 +1,4 @@
-using ePracownik.Persistence.Database;
+using Persistence.Database;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

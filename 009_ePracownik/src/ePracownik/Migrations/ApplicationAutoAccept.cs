@@ -1,5 +1,4 @@
 using Persistence.Database;
-using Domain.Models.Info;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -1,4 +1,3 @@
-using Domain.Applications.Enums;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Persistence.Database;

@@ -1,5 +1,4 @@
 using System;
-using ePracownik.Core.Models;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
 

@@ -4,7 +4,6 @@ namespace ePracownik.Migrations{
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Metadata;
     using Microsoft.EntityFrameworkCore.Migrations;
-    using Persistence.Extensions;
     using Persistence.Database;
 
 

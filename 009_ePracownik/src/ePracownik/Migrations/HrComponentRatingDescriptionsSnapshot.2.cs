@@ -1,7 +1,4 @@
-using ePracownik.Translate;
 using Persistence.Database;
-using Domain.Entities.HumanResources;
-using Domain.Entities.Identity;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore;
-using ePracownik.Core.Models;
 using Persistence.Database;
 using System.Collections.Generic;
 using System;

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using ePracownik.Persistence.Database;
+using Persistence.Database;
 
 #nullable disable
 

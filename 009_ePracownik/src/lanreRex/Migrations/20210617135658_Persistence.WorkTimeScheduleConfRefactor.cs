@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore.Migrations;
 
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(Persistence.Database.AppDbContext))]
     [Migration("20210617135658_WorkTimeScheduleConfRefactor")]

@@ -3,7 +3,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Persistence.Database;
 #nullable disable
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20220216124348_AbsenceApplicationConfiguration")]

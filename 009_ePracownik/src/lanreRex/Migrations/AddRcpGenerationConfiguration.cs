@@ -4,7 +4,7 @@ using Persistence.Database;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20251106081135_AddRcpGenerationConfiguration")]

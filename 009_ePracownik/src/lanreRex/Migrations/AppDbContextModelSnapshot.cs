@@ -2,7 +2,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     internal partial class AppDbContextModelSnapshot : ModelSnapshot
     {

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(Persistence.Database.AppDbContext))]
     [Migration("20251107105402_CalendarDayPatternPeriodHashMigration")]

@@ -6,7 +6,7 @@ using Persistence.Database;
 
 #pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     /// <inheritdoc />
     [DbContext(typeof(AppDbContext))]

@@ -6,7 +6,7 @@ using Persistence.Database;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20250917125100_CanReportAccessEditBugMigration")]

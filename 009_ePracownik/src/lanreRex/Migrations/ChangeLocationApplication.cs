@@ -2,7 +2,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Persistence.Database;
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20201020200342_ChangeLocationApplication")]

@@ -2,7 +2,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     public partial class CompanyR2ActiveUsersImportTypeMigration : Migration
     {

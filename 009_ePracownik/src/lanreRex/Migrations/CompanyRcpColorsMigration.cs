@@ -2,7 +2,7 @@
 
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     /// <inheritdoc />
     public partial class CompanyRcpColorsMigration : Migration

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(Persistence.Database.AppDbContext))]
     [Microsoft.EntityFrameworkCore.Migrations.MigrationAttribute(@"20210315130723_CompanyRemoveDisabledUsersFromGroup")]

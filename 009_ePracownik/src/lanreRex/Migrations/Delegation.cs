@@ -1,7 +1,7 @@
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     public partial class Delegation : Migration
     {

@@ -7,7 +7,7 @@ using Persistence.Database;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20230130152837_DelegationMigrateAdvancePayments")]

@@ -5,7 +5,7 @@ using Persistence.Database;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
 	[DbContext(typeof(AppDbContext))]
 	[Migration("20240704110103_DelegationWorkTimeTurnOfDaysMigration")]

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     /// <inheritdoc />
     [DbContext(typeof(Persistence.Database.AppDbContext))]

@@ -1,4 +1,4 @@
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [Microsoft.EntityFrameworkCore.Infrastructure.DbContextAttribute(typeof(Persistence.Database.AppDbContext))]
     [Microsoft.EntityFrameworkCore.Migrations.MigrationAttribute("20201130111521_JobHour")]

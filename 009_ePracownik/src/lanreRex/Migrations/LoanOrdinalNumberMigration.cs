@@ -4,7 +4,7 @@ using Persistence.Database;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     /// <inheritdoc />
     [DbContext(typeof(AppDbContext))]

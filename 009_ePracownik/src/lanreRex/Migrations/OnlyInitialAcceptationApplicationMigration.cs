@@ -2,7 +2,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     /// <inheritdoc />
     public partial class OnlyInitialAcceptationApplicationMigration : Migration

@@ -3,7 +3,7 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Persistence.Database;
 
-namespace lanreRex.Migrations;
+namespace ePracownik.Migrations;
 
 [DbContext(typeof(AppDbContext))]
 [Migration("20210112124921_OvertimeIndex")]

@@ -1,4 +1,4 @@
-namespace lanreRex.Migrations {
+namespace ePracownik.Migrations {
     using Microsoft.EntityFrameworkCore;
     using Microsoft.EntityFrameworkCore.Infrastructure;
     using Microsoft.EntityFrameworkCore.Migrations;

@@ -1,6 +1,6 @@
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace lanreRex.Migrations;
+namespace ePracownik.Migrations;
 
 public partial class UserApplicationHrValueGuid : Migration
 {

@@ -2,7 +2,7 @@ using System;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
 
-namespace lanreRex.Migrations
+namespace ePracownik.Migrations
 {
     [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(Persistence.Database.AppDbContext))]
     [Microsoft.EntityFrameworkCore.Migrations.Migration("20200727202056_UserBlockedTo")]
