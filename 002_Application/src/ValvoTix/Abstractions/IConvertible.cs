@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Abstractions;
+namespace Application.CaApplication.Abstractions;
 
 /// <summary>
 /// T is covariant, so an IConvertible of a derived type can be used where one of its base type is

@@ -1,6 +1,6 @@
 using Domain.Common;
 
-namespace Application.ValvoTix.Broker;
+namespace Application.CaApplication.Broker;
 
 public interface IBrokerClientService
 {

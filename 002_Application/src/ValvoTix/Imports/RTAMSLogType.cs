@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Imports;
+namespace Application.CaApplication.Imports;
 
 /// <summary>
 /// The numeric values are fixed explicitly, so stored log types keep their meaning if members are

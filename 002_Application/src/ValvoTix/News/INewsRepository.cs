@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.News;
+namespace Application.CaApplication.News;
 
 public interface INewsRepository
 {

@@ -6,8 +6,8 @@ using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
-using Application.ValvoTix.Common.Models;
-using Application.ValvoTix.PatternPeriods.Commands.ScheduleSynchronization;
+using Application.CaApplication.Common.Models;
+using Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization;
 using Application.Core.Container;
 using Domain;
 using Domain.Common;
@@ -17,7 +17,7 @@ using MediatR;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.PatternPeriods;
+namespace Application.CaApplication.PatternPeriods;
 
 internal sealed class ChangeSchedulesExcelCommandHandler : ICommandHandler<ChangeSchedulesExcelCommand, ImportReportModel>
 {

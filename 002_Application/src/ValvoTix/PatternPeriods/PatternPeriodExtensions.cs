@@ -1,7 +1,7 @@
 using Domain;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.PatternPeriods;
+namespace Application.CaApplication.PatternPeriods;
 
 public static class PatternPeriodExtensions
 {

@@ -1,10 +1,10 @@
 using Application.Core.Exceptions;
 using Application.Core.Repositories.Calendar;
-using Application.ValvoTix.PatternPeriods.Commands;
+using Application.CaApplication.PatternPeriods.Commands;
 using Domain;
 using Domain.Enums;
 
-namespace Application.ValvoTix.PatternPeriods;
+namespace Application.CaApplication.PatternPeriods;
 
 internal static class PatternPeriodTimeDefinitionResolver
 {

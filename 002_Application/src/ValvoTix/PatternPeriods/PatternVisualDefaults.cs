@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.PatternPeriods;
+namespace Application.CaApplication.PatternPeriods;
 
 internal static class PatternVisualDefaults
 {

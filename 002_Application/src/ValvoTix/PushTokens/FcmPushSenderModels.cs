@@ -1,18 +1,5 @@
-namespace Application.ValvoTix.PushTokens
+namespace Application.CaApplication.PushTokens
 {
-    public enum FcmSendOutcomeKind
-    {
-        Delivered,
-
-        /// <summary>
-        /// The device token is rejected, unlike TransientFailure, which is only a temporary
-        /// failure.
-        /// </summary>
-        InvalidToken,
-
-        TransientFailure
-    }
-
     /// <summary>
     /// Result of a single FCM send attempt.
     /// </summary>

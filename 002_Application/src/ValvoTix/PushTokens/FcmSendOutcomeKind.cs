@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.PushTokens;
+namespace Application.CaApplication.PushTokens;
 
 /// <summary>
 /// Backed by short, so the numeric values should stay within its range if new outcomes are added.

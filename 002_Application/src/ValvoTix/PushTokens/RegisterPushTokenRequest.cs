@@ -1,6 +1,6 @@
 using Domain;
 
-namespace Application.ValvoTix.PushTokens;
+namespace Application.CaApplication.PushTokens;
 
 /// <summary>
 /// Rejestruje token push dla urządzenia użytkownika.

@@ -2,7 +2,7 @@ using Domain;
 using Domain.Common;
 using Domain.Enums;
 
-namespace Application.ValvoTix.Resources;
+namespace Application.CaApplication.Resources;
 
 public interface IResourceService
 {

@@ -1,6 +1,6 @@
 using Domain.Abstractions;
 
-namespace Application.ValvoTix.Abstractions.Access;
+namespace Application.CaApplication.Abstractions.Access;
 
 public interface IAccessService
 {

@@ -1,6 +1,6 @@
 using System.Globalization;
 using System.Linq.Expressions;
-using Application.ValvoTix.Overtimes.Queries;
+using Application.CaApplication.Overtimes.Queries;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core.Extensions;
@@ -30,7 +30,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using static Domain.Helpers.StaticTranslations;
 
-namespace Application.ValvoTix.Calendar.Queries;
+namespace Application.CaApplication.Calendar.Queries;
 
 public partial class GetCalendarTableQueryHandler(
     IApplicationUserRepository _applicationUserRepo,

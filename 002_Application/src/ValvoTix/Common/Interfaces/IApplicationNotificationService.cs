@@ -1,7 +1,7 @@
 using Domain;
 using Domain.Enums;
 
-namespace Application.ValvoTix.Common.Interfaces;
+namespace Application.CaApplication.Common.Interfaces;
 
 public interface IApplicationNotificationService
 {

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Common.Interfaces;
+namespace Application.CaApplication.Common.Interfaces;
 
 public interface ICachedQuery
 {

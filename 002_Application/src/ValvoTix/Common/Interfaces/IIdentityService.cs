@@ -1,6 +1,6 @@
 using Domain.Common;
 
-namespace Application.ValvoTix.Common.Interfaces
+namespace Application.CaApplication.Common.Interfaces
 {
     public interface IIdentityService
     {

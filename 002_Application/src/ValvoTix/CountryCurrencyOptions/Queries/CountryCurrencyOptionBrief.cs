@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.CountryCurrencyOptions.Queries;
+namespace Application.CaApplication.CountryCurrencyOptions.Queries;
 
 /// <summary>
 /// Start and end dates are "yyyy-MM-dd" text, and either one may be null.

@@ -2,7 +2,7 @@ using Application.Abstractions;
 using Microsoft.EntityFrameworkCore;
 using MediatR;
 
-namespace Application.ValvoTix.CountryCurrencyOptions.Queries;
+namespace Application.CaApplication.CountryCurrencyOptions.Queries;
 
 public class GetCountryCurrencyOptionsQueryHandler : IRequestHandler<GetCountryCurrencyOptionsQuery, ICollection<CountryCurrencyOptionBrief>>
 {

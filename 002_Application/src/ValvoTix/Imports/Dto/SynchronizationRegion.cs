@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Imports.Dto;
+namespace Application.CaApplication.Imports.Dto;
 
 /// <summary>
 /// All stands for every region listed after it, not a separate data set.

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Loan.Queries;
+namespace Application.CaApplication.Loan.Queries;
 
 /// <summary>
 /// Carries only a yes/no outcome; no reason for ineligibility is returned.

@@ -1,6 +1,6 @@
 using Domain.TempAbstractions.Messaging;
 
-namespace Application.ValvoTix.Loan.Queries;
+namespace Application.CaApplication.Loan.Queries;
 
 /// <summary>
 /// Result is typed as object, so callers must cast it before use.

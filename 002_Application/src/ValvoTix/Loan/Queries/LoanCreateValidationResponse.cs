@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Loan.Queries {
+namespace Application.CaApplication.Loan.Queries {
 
     /// <summary>
     /// Positional record, so two responses with equal account number and Pesel compare equal.

@@ -1,8 +1,8 @@
-using Application.ValvoTix.Common.Interfaces;
+using Application.CaApplication.Common.Interfaces;
 using Application.DevExtreme;
 using Domain.TempAbstractions.Messaging;
 
-namespace Application.ValvoTix.Loan.Queries {
+namespace Application.CaApplication.Loan.Queries {
 
     /// <summary>
     /// global:: is needed; inside Application, DevExtreme would resolve to Application.DevExtreme

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Notifications.Dto;
+namespace Application.CaApplication.Notifications.Dto;
 
 public enum PushImportance : short
 {

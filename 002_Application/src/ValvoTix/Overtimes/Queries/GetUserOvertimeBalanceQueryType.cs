@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Overtimes.Queries;
+namespace Application.CaApplication.Overtimes.Queries;
 
 /// <summary>
 /// Selects the unit the overtime balance is reported in.

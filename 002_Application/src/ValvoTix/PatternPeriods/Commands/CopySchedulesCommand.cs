@@ -1,7 +1,7 @@
 using Domain.Common;
 using MediatR;
 
-namespace Application.ValvoTix.PatternPeriods.Commands;
+namespace Application.CaApplication.PatternPeriods.Commands;
 
 /// <summary>
 /// Copies CopyFromId's schedule onto each CopyToIds entry for every listed date.

@@ -10,7 +10,7 @@ using Microsoft.AspNetCore.Http;
 using Domain;
 using Microsoft.AspNetCore.Identity;
 
-namespace Application.ValvoTix.PatternPeriods.Queries;
+namespace Application.CaApplication.PatternPeriods.Queries;
 
 public class ExportUserSchedulesQuery : IRequest<List<ExportUserSchedulesResponse>>
 {

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.PushTokens.Factory
+namespace Application.CaApplication.PushTokens.Factory
 {
     public interface IPushEnvelopeFactory
     {

@@ -1,7 +1,7 @@
-using Application.ValvoTix.Notifications.Dto;
+using Application.CaApplication.Notifications.Dto;
 using FluentValidation;
 
-namespace Application.ValvoTix.PushTokens.Factory
+namespace Application.CaApplication.PushTokens.Factory
 {
     public sealed class PushContentValidator : AbstractValidator<PushContent>
     {

@@ -1,8 +1,8 @@
-using Application.ValvoTix.Notifications.Dto;
+using Application.CaApplication.Notifications.Dto;
 using FluentValidation;
 using System.Collections.Generic;
 
-namespace Application.ValvoTix.PushTokens.Factory
+namespace Application.CaApplication.PushTokens.Factory
 {
     public class PushDispatchEnvelopeValidator : AbstractValidator<PushDispatchEnvelope>
     {

@@ -1,10 +1,10 @@
-using Application.ValvoTix.Notifications.Dto;
+using Application.CaApplication.Notifications.Dto;
 using Domain.Abstractions;
 using FluentValidation;
 using System;
 using System.Collections.Generic;
 
-namespace Application.ValvoTix.PushTokens.Factory
+namespace Application.CaApplication.PushTokens.Factory
 {
     /// <summary>
     /// Fluent builder for push envelopes. Silent by default (Title/Body = null).

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Application.ValvoTix.PushTokens.Factory
+namespace Application.CaApplication.PushTokens.Factory
 {
     public sealed class PushMetaValidator : AbstractValidator<Notifications.Dto.PushMeta>
     {

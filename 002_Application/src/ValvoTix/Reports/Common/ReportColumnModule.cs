@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Reports.Common;
+namespace Application.CaApplication.Reports.Common;
 
 public enum ReportColumnModule
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Domain.TempAbstractions.Messaging;
 
-namespace Application.ValvoTix.UserApplications.Commands;
+namespace Application.CaApplication.UserApplications.Commands;
 
 /// <summary>
 /// Lists the staff requests to cancel; its handler reports success or failure.

@@ -1,7 +1,7 @@
 using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 
-namespace Application.ValvoTix.UserApplications.Commands;
+namespace Application.CaApplication.UserApplications.Commands;
 
 /// <summary>
 /// Dates come as Unix timestamps, while start and end times travel separately as strings.

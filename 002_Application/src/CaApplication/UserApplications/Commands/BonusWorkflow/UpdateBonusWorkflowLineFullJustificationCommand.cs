@@ -26,20 +26,6 @@ public sealed class UpdateBonusWorkflowLineFullJustificationResource
     public string? FullJustification { get; set; }
 }
 
-/// <summary>
-/// Edits the full justification on one line, addressed by user application id and line id. Only
-/// allowed while the workflow is unfinalized and the caller holds the current level.
-/// </summary>
-public sealed class UpdateBonusWorkflowLineFullJustificationCommand
-    : ICommand
-{
-    public int UserApplicationId { get; set; }
-
-    public int LineId { get; set; }
-
-    public UpdateBonusWorkflowLineFullJustificationResource Model { get; set; } = new();
-}
-
 public sealed class UpdateBonusWorkflowLineFullJustificationCommandHandler
     : ICommandHandler<UpdateBonusWorkflowLineFullJustificationCommand>
 {

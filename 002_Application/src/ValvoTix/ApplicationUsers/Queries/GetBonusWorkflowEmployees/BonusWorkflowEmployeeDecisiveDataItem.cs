@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
+namespace Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 
 /// <summary>
 /// One key and value pair of decisive data shown for an employee.

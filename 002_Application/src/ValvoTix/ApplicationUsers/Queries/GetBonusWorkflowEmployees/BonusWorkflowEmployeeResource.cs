@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
+namespace Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 
 /// <summary>
 /// One employee under the manager, as returned by the bonus approval listing.

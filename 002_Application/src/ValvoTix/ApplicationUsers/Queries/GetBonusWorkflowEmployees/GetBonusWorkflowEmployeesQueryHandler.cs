@@ -6,7 +6,7 @@ using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using MediatR;
 
-namespace Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
+namespace Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 
 public sealed class GetBonusWorkflowEmployeesQueryHandler
     : IQueryHandler<GetBonusWorkflowEmployeesQuery, List<BonusWorkflowEmployeeResource>>

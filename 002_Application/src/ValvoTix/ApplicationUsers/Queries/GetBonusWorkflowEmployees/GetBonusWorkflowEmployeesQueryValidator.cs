@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
+namespace Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 
 /// <summary>
 /// Both the manager and the start date are required before a query is handled.

@@ -1,13 +1,13 @@
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Solid.Cache;
-using Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
+using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Domain;
 using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using MediatR;
 
-namespace Application.ValvoTix.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
+namespace Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
 
 public sealed class GetBonusWorkflowEmployeesGroupedByDepartmentQueryHandler
     : IQueryHandler<GetBonusWorkflowEmployeesGroupedByDepartmentQuery, BonusEmployeesByDepartmentResource>

@@ -1,6 +1,6 @@
 using MediatR;
 
-namespace Application.ValvoTix.CalendarDays.Commands.ChangeCalendarDayHours;
+namespace Application.CaApplication.CalendarDays.Commands.ChangeCalendarDayHours;
 
 public record ChangeCalendarDayHoursCommand : IRequest
 {

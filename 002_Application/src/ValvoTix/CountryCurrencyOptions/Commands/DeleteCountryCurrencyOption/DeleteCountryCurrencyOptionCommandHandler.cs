@@ -1,10 +1,10 @@
 using Application.Abstractions;
-using Application.ValvoTix.Common.Exceptions;
+using Application.CaApplication.Common.Exceptions;
 using Domain;
 using Microsoft.EntityFrameworkCore;
 using MediatR;
 
-namespace Application.ValvoTix.CountryCurrencyOptions.Commands.DeleteCountryCurrencyOption;
+namespace Application.CaApplication.CountryCurrencyOptions.Commands.DeleteCountryCurrencyOption;
 
 public class DeleteCountryCurrencyOptionCommandHandler : IRequestHandler<DeleteCountryCurrencyOptionCommand>
 {

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Application.ValvoTix.CountryCurrencyOptions.Commands.DeleteCountryCurrencyOption;
+namespace Application.CaApplication.CountryCurrencyOptions.Commands.DeleteCountryCurrencyOption;
 
 public class DeleteCountryCurrencyOptionCommandValidator : AbstractValidator<DeleteCountryCurrencyOptionCommand>
 {

@@ -1,6 +1,6 @@
 using MediatR;
 
-namespace Application.ValvoTix.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
+namespace Application.CaApplication.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
 
 /// <summary>
 /// StartDate is text in "yyyy-MM-dd" form; the result is the new option's id.

@@ -3,7 +3,7 @@ using Domain;
 using Domain.Helpers;
 using MediatR;
 
-namespace Application.ValvoTix.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
+namespace Application.CaApplication.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
 
 public class CreateCountryDelegationOptionCommandHandler : IRequestHandler<CreateCountryDelegationOptionCommand, int>
 {

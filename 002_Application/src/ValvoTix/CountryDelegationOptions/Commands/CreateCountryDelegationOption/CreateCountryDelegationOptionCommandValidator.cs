@@ -1,7 +1,7 @@
 using Domain.Helpers;
 using FluentValidation;
 
-namespace Application.ValvoTix.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
+namespace Application.CaApplication.CountryDelegationOptions.Commands.CreateCountryDelegationOption;
 
 public class CreateCountryDelegationOptionCommandValidator : AbstractValidator<CreateCountryDelegationOptionCommand>
 {

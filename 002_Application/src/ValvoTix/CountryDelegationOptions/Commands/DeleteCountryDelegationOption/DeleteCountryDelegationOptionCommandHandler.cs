@@ -1,10 +1,10 @@
 using Application.Abstractions;
-using Application.ValvoTix.Common.Exceptions;
+using Application.CaApplication.Common.Exceptions;
 using Domain;
 using Microsoft.EntityFrameworkCore;
 using MediatR;
 
-namespace Application.ValvoTix.CountryDelegationOptions.Commands.DeleteCountryDelegationOption;
+namespace Application.CaApplication.CountryDelegationOptions.Commands.DeleteCountryDelegationOption;
 
 public class DeleteCountryDelegationOptionCommandHandler : IRequestHandler<DeleteCountryDelegationOptionCommand>
 {

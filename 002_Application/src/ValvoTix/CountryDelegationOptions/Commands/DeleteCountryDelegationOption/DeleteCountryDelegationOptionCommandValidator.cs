@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Application.ValvoTix.CountryDelegationOptions.Commands.DeleteCountryDelegationOption;
+namespace Application.CaApplication.CountryDelegationOptions.Commands.DeleteCountryDelegationOption;
 
 public class DeleteCountryDelegationOptionCommandValidator : AbstractValidator<DeleteCountryDelegationOptionCommand>
 {

@@ -6,7 +6,7 @@ using Application.Core;
 using Microsoft.EntityFrameworkCore;
 using System.Net.Http.Json;
 
-namespace Application.ValvoTix.Currencies.Commands.ImportCurrencies;
+namespace Application.CaApplication.Currencies.Commands.ImportCurrencies;
 
 public class ImportCurrenciesCommandHandler : IRequestHandler<ImportCurrenciesCommand>
 {

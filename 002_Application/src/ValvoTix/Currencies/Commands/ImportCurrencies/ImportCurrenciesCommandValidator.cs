@@ -1,7 +1,7 @@
 using Domain.Helpers;
 using FluentValidation;
 
-namespace Application.ValvoTix.Currencies.Commands.ImportCurrencies;
+namespace Application.CaApplication.Currencies.Commands.ImportCurrencies;
 
 public class ImportCurrenciesCommandValidator : AbstractValidator<ImportCurrenciesCommand>
 {

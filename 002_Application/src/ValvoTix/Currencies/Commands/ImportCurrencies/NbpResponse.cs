@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Currencies.Commands.ImportCurrencies;
+namespace Application.CaApplication.Currencies.Commands.ImportCurrencies;
 
 /// <summary>
 /// Shape of one rate table in the JSON array that the exchange rate API returns.

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Currencies.Commands.ImportCurrencies;
+namespace Application.CaApplication.Currencies.Commands.ImportCurrencies;
 
 /// <summary>
 /// Selects which exchange-rate table is imported.

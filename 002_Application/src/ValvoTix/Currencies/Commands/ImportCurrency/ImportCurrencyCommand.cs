@@ -7,7 +7,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Net.Http.Json;
 
-namespace Application.ValvoTix.Currencies.Commands.ImportCurrency;
+namespace Application.CaApplication.Currencies.Commands.ImportCurrency;
 
 public class ImportCurrencyCommandHandler(IAppDbContext context) : IRequestHandler<ImportCurrencyCommand, ImportedCurrencyBrief>
 {

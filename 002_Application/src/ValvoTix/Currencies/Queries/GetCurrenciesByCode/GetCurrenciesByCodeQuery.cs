@@ -4,7 +4,7 @@ using FluentValidation;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.Currencies.Queries.GetCurrenciesByCode;
+namespace Application.CaApplication.Currencies.Queries.GetCurrenciesByCode;
 
 public class CurrencyByCodeBrief
 {

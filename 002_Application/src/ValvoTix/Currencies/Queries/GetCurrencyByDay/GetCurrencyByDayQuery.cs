@@ -1,12 +1,12 @@
 using Application.Abstractions;
-using Application.ValvoTix.Currencies.Commands.ImportCurrency;
+using Application.CaApplication.Currencies.Commands.ImportCurrency;
 using Domain;
 using Domain.Helpers;
 using FluentValidation;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.Currencies.Queries.GetCurrencyByDay;
+namespace Application.CaApplication.Currencies.Queries.GetCurrencyByDay;
 
 public class CurrencyByDayBrief
 {

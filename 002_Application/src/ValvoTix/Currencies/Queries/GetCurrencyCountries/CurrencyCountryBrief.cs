@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Currencies.Queries.GetCurrencyCountries;
+namespace Application.CaApplication.Currencies.Queries.GetCurrencyCountries;
 
 /// <summary>
 /// Country name and code pair returned by the currency countries query.

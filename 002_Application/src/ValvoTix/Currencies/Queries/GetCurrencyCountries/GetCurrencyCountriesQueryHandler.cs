@@ -3,7 +3,7 @@ using Domain;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.Currencies.Queries.GetCurrencyCountries;
+namespace Application.CaApplication.Currencies.Queries.GetCurrencyCountries;
 
 /// <summary>
 /// Lists each distinct code and name pair of stored currencies, ordered by code.

@@ -3,7 +3,7 @@ using MediatR;
 using Domain.Extensions;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.CurrencyRequestLogs.Queries.GetCurrencyRequestLogs;
+namespace Application.CaApplication.CurrencyRequestLogs.Queries.GetCurrencyRequestLogs;
 
 public class CurrencyRequestLogBrief
 {

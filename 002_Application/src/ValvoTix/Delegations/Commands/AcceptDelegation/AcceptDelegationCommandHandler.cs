@@ -2,9 +2,9 @@ using Application.Abstractions;
 using Persistence;
 using Application.Core.Repositories.Delegation;
 using MediatR;
-using Application.ValvoTix.Delegations.Commands.DelegationAcceptanceAccess;
+using Application.CaApplication.Delegations.Commands.DelegationAcceptanceAccess;
 
-namespace Application.ValvoTix.Delegations.Commands.AcceptDelegation;
+namespace Application.CaApplication.Delegations.Commands.AcceptDelegation;
 
 
 /// <summary>

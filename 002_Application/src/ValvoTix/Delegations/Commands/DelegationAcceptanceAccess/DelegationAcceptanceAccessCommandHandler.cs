@@ -10,7 +10,7 @@ using Application.Enums;
 using Application.DomainExtensions;
 using Application.Abstractions;
 
-namespace Application.ValvoTix.Delegations.Commands.DelegationAcceptanceAccess;
+namespace Application.CaApplication.Delegations.Commands.DelegationAcceptanceAccess;
 
 /// <summary>
 /// Decides whether the current user may approve a delegation; the checks run in order and the first

@@ -1,7 +1,7 @@
 using Application.Interfaces;
 using MediatR;
 
-namespace Application.ValvoTix.FileManagerDirectoryConfigurations.Commands.UpdateFileManagerDirectory;
+namespace Application.CaApplication.FileManagerDirectoryConfigurations.Commands.UpdateFileManagerDirectory;
 
 /// <summary>
 /// Non-generic IRequest, so sending it returns no value beyond completion.

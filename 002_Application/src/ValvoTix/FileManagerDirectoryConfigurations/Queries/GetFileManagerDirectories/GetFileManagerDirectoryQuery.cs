@@ -5,7 +5,7 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using MediatR;
 
-namespace Application.ValvoTix.FileManagerDirectoryConfigurations.Queries.GetFileManagerDirectories;
+namespace Application.CaApplication.FileManagerDirectoryConfigurations.Queries.GetFileManagerDirectories;
 
 /// <summary>
 /// No fields, so every instance compares equal; the reply is directory briefs.

@@ -4,7 +4,7 @@ using Domain.ValvoTix.Tenant;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.HrComponent.Queries.HrComponentNotification;
+namespace Application.CaApplication.HrComponent.Queries.HrComponentNotification;
 /// <summary>
 /// Id selects one notification; the request is answered with its brief.
 /// </summary>

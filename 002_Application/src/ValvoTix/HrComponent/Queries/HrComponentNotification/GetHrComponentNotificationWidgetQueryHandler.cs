@@ -7,7 +7,7 @@ using Application.Abstractions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.HrComponent.Queries.HrComponentNotification;
+namespace Application.CaApplication.HrComponent.Queries.HrComponentNotification;
 
 public class GetHrComponentNotificationWidgetQueryHandler : IRequestHandler<GetHrComponentNotificationWidgetQuery, List<HrComponentNotificationWidgetBrief>>
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Application.ValvoTix.HrComponent.Queries.HrComponentNotification;
+namespace Application.CaApplication.HrComponent.Queries.HrComponentNotification;
 
 /// <summary>
 /// Detail record for one notification, carrying its templates, recipients, date switches, role

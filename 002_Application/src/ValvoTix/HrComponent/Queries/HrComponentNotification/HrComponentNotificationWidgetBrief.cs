@@ -1,6 +1,6 @@
 using System;
 
-namespace Application.ValvoTix.HrComponent.Queries.HrComponentNotification;
+namespace Application.CaApplication.HrComponent.Queries.HrComponentNotification;
 
 /// <summary>
 /// Narrower projection for the dashboard widget. It leaves out the manager and supervisor flags,

@@ -3,7 +3,7 @@ using Domain.Common;
 using Domain.NewsModels;
 using MediatR;
 
-namespace Application.ValvoTix.News.Commands.Comments;
+namespace Application.CaApplication.News.Commands.Comments;
 
 /// <summary>
 /// Trusts the validator to have checked content length and news ownership.

@@ -2,7 +2,7 @@ using Application.Abstractions;
 using FluentValidation;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.News.Commands.Comments;
+namespace Application.CaApplication.News.Commands.Comments;
 
 public class AddNewsCommentCommandValidator : AbstractValidator<AddNewsCommentCommand>
 {

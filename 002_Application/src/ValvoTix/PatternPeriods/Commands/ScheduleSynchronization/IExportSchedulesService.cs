@@ -1,6 +1,6 @@
 using Domain;
 
-namespace Application.ValvoTix.PatternPeriods.Commands.ScheduleSynchronization;
+namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization;
 
 public interface IExportSchedulesService
 {

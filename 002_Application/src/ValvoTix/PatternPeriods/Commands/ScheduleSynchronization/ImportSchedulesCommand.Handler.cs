@@ -14,7 +14,7 @@ using Microsoft.Extensions.Logging;
 using System.Data;
 using System.Diagnostics;
 
-namespace Application.ValvoTix.PatternPeriods.Commands.ScheduleSynchronization
+namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization
 {
     /// <summary>
     /// 

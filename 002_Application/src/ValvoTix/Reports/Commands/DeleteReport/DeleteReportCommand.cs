@@ -1,6 +1,6 @@
 using MediatR;
 
-namespace Application.ValvoTix.Reports.Commands.DeleteReport
+namespace Application.CaApplication.Reports.Commands.DeleteReport
 {
     /// <summary>
     /// Non-generic IRequest, so the handler returns no value; only the report number is sent.

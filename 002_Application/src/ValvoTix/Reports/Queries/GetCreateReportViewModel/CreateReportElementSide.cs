@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Reports.Queries.GetCreateReportViewModel;
+namespace Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 
 public enum CreateReportElementSide
 {

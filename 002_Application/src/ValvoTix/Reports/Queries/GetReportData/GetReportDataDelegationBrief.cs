@@ -1,7 +1,7 @@
 using Domain.Abstractions;
 using Domain.Enums;
 
-namespace Application.ValvoTix.Reports.Queries.GetReportData;
+namespace Application.CaApplication.Reports.Queries.GetReportData;
 /// <summary>
 /// Flat read-only shape for report output; every numeric field is nullable so a delegation lacking
 /// a value stays null rather than reading as zero.

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.Shared.Queries.GetRangeAcceptanceActionDialogData;
+namespace Application.CaApplication.Shared.Queries.GetRangeAcceptanceActionDialogData;
 
 public enum GetRangeAcceptanceActionDialogDataAction
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
-using Application.ValvoTix.Common.Interfaces;
+using Application.CaApplication.Common.Interfaces;
 using Domain.ToRemove;
 using MediatR;
 
-namespace Application.ValvoTix.UserApplicationHrValues.Queries.GetUserApplicationHrValues;
+namespace Application.CaApplication.UserApplicationHrValues.Queries.GetUserApplicationHrValues;
 /// <summary>
 /// Omitting WithStatus returns values without status; HrDefinitions sets which HR fields are
 /// fetched.

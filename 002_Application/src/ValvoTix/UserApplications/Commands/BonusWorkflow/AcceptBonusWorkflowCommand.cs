@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 /// <summary>
 /// One board decision for a bonus line, matched to a workflow line by LineId.

@@ -5,7 +5,7 @@ using Domain.BonusWorkflow;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 public sealed class AcceptBonusWorkflowCommandHandler : ICommandHandler<AcceptBonusWorkflowCommand>
 {

@@ -6,7 +6,7 @@ using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 /// <summary>
 /// Handles an upload to one line of a workflow that is still open; returns the new attachment's id.

@@ -11,7 +11,7 @@ using Domain.TempAbstractions.Messaging;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 /// <summary>
 /// Finalizes a bonus workflow and accepts its underlying user application in the same save.

@@ -1,4 +1,4 @@
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 /// <summary>
 /// Board percentages applied when finalizing; an empty list finalizes without changing lines.

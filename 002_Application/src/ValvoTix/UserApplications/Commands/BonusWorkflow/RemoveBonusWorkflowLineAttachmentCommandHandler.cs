@@ -6,7 +6,7 @@ using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 
 /// <summary>
 /// Deletes one attachment while its workflow is open and the user may act at its level.

@@ -1,7 +1,7 @@
-using Application.ValvoTix.UserApplications.Services.BonusWorkflows;
+using Application.CaApplication.UserApplications.Services.BonusWorkflows;
 using Domain.TempAbstractions.Messaging;
 
-namespace Application.ValvoTix.UserApplications.Commands.BonusWorkflow;
+namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
 /// <summary>
 /// Targets one line, LineId, within application UserApplicationId; Model carries the replacement
 /// full justification.

@@ -1,12 +1,12 @@
 using Application.Abstractions;
-using Application.ValvoTix.Common.Exceptions;
+using Application.CaApplication.Common.Exceptions;
 using Application.Core.Exceptions;
 using Domain;
 using Domain.Abstractions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
-namespace Application.ValvoTix.UserApplications.Commands.PreProcessUserApplication
+namespace Application.CaApplication.UserApplications.Commands.PreProcessUserApplication
 {
     public class PreProcessUserApplicationCommandHandler : IRequestHandler<PreProcessUserApplicationCommand>
     {

@@ -1,6 +1,6 @@
 using MediatR;
 
-namespace Application.ValvoTix.UserApplications.Commands.UserApplicationAcceptanceAccess
+namespace Application.CaApplication.UserApplications.Commands.UserApplicationAcceptanceAccess
 {
     /// <summary>
     /// Carries no data; the command name alone identifies the request.

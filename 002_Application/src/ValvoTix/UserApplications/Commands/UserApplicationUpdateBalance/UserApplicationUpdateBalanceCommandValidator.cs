@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Application.ValvoTix.UserApplications.Commands.UserApplicationUpdateBalance
+namespace Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance
 {
     public class UserApplicationUpdateBalanceCommandValidator : AbstractValidator<UserApplicationUpdateBalanceCommand>
     {

@@ -1,6 +1,6 @@
 using Application.Abstractions;
-using Application.ValvoTix.Common.Exceptions;
-using Application.ValvoTix.Wizards.Queries.ExportWizardData;
+using Application.CaApplication.Common.Exceptions;
+using Application.CaApplication.Wizards.Queries.ExportWizardData;
 using Application.Mapping;
 using Domain;
 using Domain.ApplicationModel;
@@ -11,7 +11,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 
-namespace Application.ValvoTix.Wizards.Commands.CopyDataWizardCommand;
+namespace Application.CaApplication.Wizards.Commands.CopyDataWizardCommand;
 
 /// <summary>
 /// Copies the chosen parts of one company's setup into every company in CompanyIds. Each part is
