@@ -1,0 +1,6 @@
+namespace Application.Common.Authorization;
+
+public enum ApplicationOperation
+{
+    Reports
+}
