@@ -10,7 +10,6 @@ using Application.Core.Container;
 using Application.Core.Repositories.Job;
 using Application.Core.Repositories.Overtimes;
 using Application.Controllers.Resources;
-using Application.CaApplication.Imports.VDesk;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
