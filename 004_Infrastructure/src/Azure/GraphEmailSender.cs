@@ -38,7 +38,7 @@ public class GraphEmailSender : IOAuth2EmailSender
     /// Returns (true, null) on success and (false, message) for a Graph ServiceException that is
     /// not retried. Other exceptions propagate, including the one for an unknown company.
     /// </summary>
-    public async Task<(bool success, string? errorMessage)> SendEmailWithRetryAsync(Guid companyId, MimeMessage mimeMessage)
+    public async Task<(bool, string?)> SendEmailWithRetryAsync(Guid companyId, MimeMessage mimeMessage)
     {
         // The token is fetched once, before the retry loop, and the same provider is used for
         // every attempt.
@@ -129,7 +129,7 @@ public class GraphEmailSender : IOAuth2EmailSender
     private bool IsTransient(ServiceException ex) =>
         ex.ResponseStatusCode == 429 || (ex.ResponseStatusCode >= 500 && ex.ResponseStatusCode < 600);
 
-    private static BodyType ConvertToGraphBodyType(ContentType contentType)
+    private static BodyType ConvertToGraphBodyType(MimeKit.ContentType contentType)
     {
         if (contentType is null)
             throw new ArgumentNullException(nameof(contentType));

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Managers;
 
-internal sealed class WizardManager(WizardContext cre) : IWizardManager
+internal sealed partial class WizardManager : IWizardManager
 {
     public async Task<IEnumerable<GroupedTemplateDto>> GetWizardApplicationsTemplate(int wizardId)
     {
@@ -64,24 +64,5 @@ internal sealed class WizardManager(WizardContext cre) : IWizardManager
                                     )
                     });
         return result;
-    }
-
-    /// <summary>
-    /// Throws WizardNotFoundException when no wizard has this id.
-    /// </summary>
-    public async Task<WizardDbConfigurationDto> GetDbConfiguration(int id)
-    {
-        return await cre.Wizards
-                        .Where(c => c.Id == id)
-                        .Select(wizard => new WizardDbConfigurationDto
-                        {
-                            Host                    = wizard.DbConfigurationHost,
-                            Login                   = wizard.DbConfigurationLogin,
-                            Password                = wizard.DbConfigurationPassword,
-                            SecondaryDatabaseName   = wizard.SecondaryDatabaseName,
-                            IsFillSecondaryDatabase = wizard.IsFillSecondaryDatabase
-                        })
-                        .FirstOrDefaultAsync() ??
-               throw new WizardNotFoundException();
     }
 }

@@ -36,7 +36,7 @@ using Application.Core.Providers;
 
 namespace Infrastructure.Managers
 {
-    internal sealed class WizardManager : IWizardManager
+    internal sealed partial class WizardManager : IWizardManager
     {
         private readonly IAppDbContext appDbContext;
         private readonly IMapper mapper;
@@ -53,6 +53,21 @@ namespace Infrastructure.Managers
         private readonly ICalendarRepository calendarRepository;
         private readonly ICloudRepository cloudRepository;
         private readonly ErpSystemSettings _erpSystemSettings;
+
+        // The other parts of this class read the same services under these names.
+        private IAppDbContext cre => appDbContext;
+        private IAppDbContext _cre => appDbContext;
+        private IAppDbContext _context => appDbContext;
+        private IAppDbContext _contextRead => appDbContext;
+        private IAppDbContext _dbContext => appDbContext;
+        private IMapper crf => mapper;
+        private IMapper _mapper => mapper;
+        private ISecurityRepository crh => securityRepository;
+        private RoleManager<IdentityRole> crm => roleManager;
+        private IUnitOfWork crp => _unitOfWork;
+        private ICompanyRepository _cacheInvalidator => cmpRep;
+        private ILogRepository _logManager => _logRepository;
+        private ICache _usersManager => userCache;
         
         public WizardManager(
             IAppDbContext context, 

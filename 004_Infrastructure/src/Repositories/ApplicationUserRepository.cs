@@ -360,7 +360,7 @@ internal sealed class ApplicationUserRepository(
         return scheme;
     }
 
-    public IEnumerable<(DateOnly billingPeriodStartDate, DateOnly billingPeriodEndDate)> CalculateUserBillingPeriods(
+    public IEnumerable<(DateOnly DateFrom, DateOnly DateTo)> CalculateUserBillingPeriods(
         Guid companyId,
         string userId,
         DateOnly dateFrom,
@@ -405,7 +405,7 @@ internal sealed class ApplicationUserRepository(
         }
     }
 
-    public (DateOnly billingPeriodStartDate, DateOnly billingPeriodEndDate)? CalculateBillingPeriodDates(Guid companyId, string userId, DateOnly date)
+    public (DateOnly DateFrom, DateOnly DateTo)? CalculateBillingPeriodDates(Guid companyId, string userId, DateOnly date)
     {
         var schemes = GetWorkSchemes(companyId, userId);
         if (schemes.Count == 0)
@@ -432,7 +432,7 @@ internal sealed class ApplicationUserRepository(
         return CalculateBillingPeriodDates(scheme, date);
     }
     
-    public (DateOnly billingPeriodStartDate, DateOnly billingPeriodEndDate)? CalculateBillingPeriodDates(WorkSchemeDto workScheme, DateOnly date)
+    public (DateOnly DateFrom, DateOnly DateTo)? CalculateBillingPeriodDates(WorkSchemeDto workScheme, DateOnly date)
     {
         if (workScheme == null)
             return null;
@@ -833,7 +833,7 @@ internal sealed class ApplicationUserRepository(
         if (scheme is not null && startEndPeriod is not null)
         {
             var planStartBillingPeriod = scheme.BillingPeriodStartDate.ToDateOnly();
-            var planEndBillingPeriod = startEndPeriod.Value.billingPeriodEndDate;
+            var planEndBillingPeriod = startEndPeriod.Value.DateTo;
 
             // The upper bound is the exclusive period end from CalculateBillingPeriodDates, so a
             // date equal to it is allowed.

@@ -118,7 +118,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
     /// Dates come from the first value current today under this parent for the user; with none
     /// current both dates are null.
     /// </summary>
-    public async Task<(DateTime? StartDate, DateTime? EndDate)> GetGroupedElementDates(int parentId, string userId)
+    public async Task<(DateTime?, DateTime?)> GetGroupedElementDates(int parentId, string userId)
     {
         var values = (await _context.HrComponentUserValue
                 .AsNoTracking()

@@ -45,7 +45,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
     #endregion
     
-    public List<(DateTime start, DateTime end)> GetHourlyWorkTimeConflictApplicationsForDay(Guid companyId, string userId, DateTime day)
+    public List<(DateTime StartTime, DateTime EndTime)> GetHourlyWorkTimeConflictApplicationsForDay(Guid companyId, string userId, DateTime day)
     {
         // Only definitions flagged as work-time conflicting count, so hourly requests of other
         // kinds never block the day.

@@ -27,13 +27,13 @@ namespace Infrastructure.Services;
 public class GeocodingBrokerClient : IGeocodingBrokerClient
 {
     private IAppDbContext _context;
-    private HttpClient _httpClient;
+    private System.Net.Http.HttpClient _httpClient;
     private ILogger<GeocodingBrokerClient> _logger;
 
     private const string GeocodingEndpointPath = "/api/geo";
     private const string NodeIdHeaderName = "X-Node-Id";
 
-    public GeocodingBrokerClient(IAppDbContext context, HttpClient httpClient, ILogger<GeocodingBrokerClient> logger)
+    public GeocodingBrokerClient(IAppDbContext context, System.Net.Http.HttpClient httpClient, ILogger<GeocodingBrokerClient> logger)
     {
         _context = context;
         _httpClient = httpClient;
