@@ -47,7 +47,6 @@ using Invoice.Core.Emails;
 namespace Presentation.Controllers;
 
 [Authorize]
-[Route("api/[controller]")]
 public partial class ApplicationUserController : CoreController
 {
     [HttpPost]

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Mvc;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
     public partial class ApplicationUserController : CoreController
     {
         /// <summary>

@@ -58,27 +58,8 @@ using ContactElementsDto = Application.CaApplication.HrComponentValues.DTO.Conta
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
-    public class ApplicationUserController : CoreController
+    public partial class ApplicationUserController : CoreController
     {
-        private readonly IWorkTimeRepository _workTimeRepository;
-        private readonly ICacheService<WorkTime, WorkTimeCacheModel> _workTimeCache;
-        private readonly ICacheService<UserApplication, UserApplicationCacheModel> _userApplicationCache;
-        private readonly ICacheService<Domain.Application, ApplicationBase> _applicationCache;
-        private readonly IGroupManager _groupManager;
-        private readonly ICacheManager _cacheManager;
-        private readonly IUserRepository _userRepository;
-        private readonly IAppDbContext _context;
-        private readonly ICache _cache;
-        private readonly IApplicationUserRepository _applicationUserRepository;
-        private readonly ICompanyRepository _companyRepository;
-        private readonly IRepositoryWrapper _repository;
-        private readonly IAppHubService _hub;
-        private readonly AutoMapper.IMapper _mapper;
-        private readonly IUnitOfWork _unitOfWork;
-        private readonly Microsoft.Extensions.Logging.ILogger<ApplicationUserController> _logger;
-        private readonly bool _isInternalTest;
-        private readonly string _brokerHost;
 
         [HttpGet("photo/{userId}")]
         [Authorize]

@@ -29,7 +29,6 @@ using Domain.Abstractions;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
     public partial class ApplicationUserController : CoreController
     {
         [HttpPost]

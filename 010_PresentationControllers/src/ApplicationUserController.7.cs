@@ -41,7 +41,6 @@ using Application.Core.Solid.Realtime;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
 	public partial class ApplicationUserController : CoreController
 	{
         [Authorize(Roles = $"{Consts.Role.Admin},{Consts.Role.UserHrComponentsAdmin},{Consts.Role.managerHR}")]

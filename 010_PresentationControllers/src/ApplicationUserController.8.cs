@@ -37,8 +37,7 @@ using Application.Core.Services.Mapper;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
-    public class ApplicationUserController : CoreController
+    public partial class ApplicationUserController : CoreController
     {
         [HttpGet("GetHistoryUserComponentValue/{userId}/{componentId}/{parentId}")]
         public async Task<IActionResult> GetHistoryUserComponentValue(string userId, int componentId, int parentId)

@@ -55,8 +55,6 @@ using CoreCookieOptions = Microsoft.AspNetCore.Http.CookieOptions;
 
 namespace Presentation.Controllers
 {
-    using CoreController = Controllers.CoreController;
-
     [Authorize]
     [Route("api/[controller]")]
     public class AuthController : CoreController

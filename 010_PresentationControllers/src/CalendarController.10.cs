@@ -6,7 +6,6 @@ using Microsoft.EntityFrameworkCore;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
     public partial class CalendarController : CoreController
     {
         /// <summary>

@@ -7,7 +7,6 @@ using Resources_Texts.Pages.Shared;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
     public partial class CalendarController : CoreController
     {
 

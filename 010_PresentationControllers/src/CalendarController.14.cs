@@ -9,7 +9,6 @@ using Domain.Helpers;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
     public partial class CalendarController : CoreController
     {
         [HttpGet("has-conflicts")]

@@ -244,27 +244,6 @@ namespace Presentation.Controllers
             await _workTimeRepository.CloseBusinessEntrances();
         }
 
-        /// <summary>
-        /// Rounding rule with its step, used for the entrance and exit option lists below.
-        /// </summary>
-        public record RoundingOptionModel(WorkTimeRounding Type, int Step);
-
-        public class DefaultWorkTimeTypeModel
-        {
-            public bool ForceDefaultWorkTimeType { get; set; }
-            public WorkTimeType DefaultWorkTimeType { get; set; }
-            public IReadOnlyList<RoundingOptionModel> EntranceOptions { get; set; } = [];
-            public IReadOnlyList<RoundingOptionModel> ExitOptions { get; set; } = [];
-            public int? WorkTimeToleranceEntranceElementId { get; set; }
-            public int? WorkTimeToleranceExitElementId { get; set; }
-            public RcpExitCalculationType RcpExitCalculationType { get; set; }
-            public PresenceSmartEntranceMode? PresenceSmartEntranceMode { get; set; }
-            public bool AutoBusinessEntranceExitOff { get; set; }
-            public bool AutoBusinessEntranceExitBasedOnDuration { get; set; }
-            public bool WorkTimeTolerancePresenceTypeEnabled { get; set; }
-
-        }
-
         [Authorize(Policy = "42")]
         [HttpPost("change-schedules")]
         public Task<IActionResult> ChangeSchedules([FromBody] ChangeSchedulesCommand command, CancellationToken cancellationToken)

@@ -35,15 +35,7 @@ using Presentation.Utility;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
-    public partial class CalendarController(
-        IApplicationCache applicationCache,
-        ApplicationEfContext context,
-        ISender mediator,
-        IMapper mapper,
-        ILogger<CalendarController> logger,
-        IOptionsSnapshot<MainOptions> options)
-        : CoreController(context, mediator, mapper, logger, options)
+    public partial class CalendarController : CoreController
     {
         [Route($"{nameof(GetPatternPeriodConflict)}")]
         [Authorize(Policy = ClaimConst.Calendar.DEFINITION)]
@@ -274,8 +266,8 @@ namespace Presentation.Controllers
             var yesterday = DateTime.Today.AddDays(-1);
             var userId = User.GetIdClaimValue();
             var me = GetModelOrFindUser(userId);
-            var workTimes = await applicationCache.GetWorkTimes(companyId);
-            var applications = await applicationCache.GetUserApplications20(companyId);
+            var workTimes = _workTimeCache.Where(c => c.CompanyId == companyId).ToList();
+            var applications = _userApplicationCache.Where(c => c.CompanyId == companyId).ToList();
             try
             {
                 var values = workTimes.Where(c => c.CompanyId == companyId && c.Date.Date == yesterday && c.UserId == userId);
@@ -386,13 +378,13 @@ namespace Presentation.Controllers
                 }
             }
 
-            var workTimes = await _applicationCache.GetWorkTimes(companyId, startDateTime, endDateTime);
+            var workTimes = _workTimeCache.Where(c => c.CompanyId == companyId && c.Date >= startDateTime && c.Date <= endDateTime).ToList();
 
             List<Application.Core.Repositories.Calendar.UserApplicationCacheModel> userApplicationsLocal = null;
             var holidays = await _context.GetCompanyHolidays(companyId, startDateTime, endDateTime);
             if (runEmptyQuery || workTimes.Count == 0)
             {
-                userApplicationsLocal = await _applicationCache.GetUserApplications20(companyId);
+                userApplicationsLocal = _userApplicationCache.Where(c => c.CompanyId == companyId).ToList();
                 var workTimesQuery = await _context.WorkTimes.Where(c => c.CompanyId == companyId && (c.Date >= startDateTime && c.Date <= endDateTime) && (userIds.Count == 0 || userIds.Contains(c.UserId)))
                     .Select(c => new WorkTimeCacheModel
                     {
@@ -427,7 +419,7 @@ namespace Presentation.Controllers
                         WorkTimeTypeId = c.WorkTimeTypeId
                     }).ToListAsync();
 
-                var workTimesApplications = await _applicationCache.GetWorkTimes(companyId, startDateTime, endDateTime);
+                var workTimesApplications = _workTimeCache.Where(c => c.CompanyId == companyId && c.Date >= startDateTime && c.Date <= endDateTime).ToList();
                 workTimes = [.. workTimesQuery.GroupJoin(workTimesApplications,
                                 a => a.Id,
                                 c => c.Id,
@@ -497,7 +489,7 @@ namespace Presentation.Controllers
                         new WorkTimeApplication
                         {
                             Id = application.Id,
-                            Name = applicationCache.AsQueryable().FirstOrDefault(c => c.Id == application.ApplicationId)?.Name,
+                            Name = _applicationCache.Find(application.ApplicationId)?.Name,
                             Status = application.Status,
                             StatusColor = application.Status.GetStatusColor(),
                             TimeEnd = application.GetEndTimeString(),

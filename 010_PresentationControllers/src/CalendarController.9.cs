@@ -9,7 +9,6 @@ using Presentation.Common;
 namespace Presentation.Controllers;
 
 [Authorize]
-[Route("api/[controller]")]
 public partial class CalendarController : CoreController
 {
 	/// <summary>
@@ -57,12 +56,12 @@ public partial class CalendarController : CoreController
 			company.AutoBusinessEntranceExitOff,
 			company.AutoBusinessEntranceExitBasedOnDuration,
 			RoundingsArrival = roundings
-				.Where(s => s.Direction == ScheduleRoundingType.Arrival)
-				.Select(s => new RoundingOptionModel(s.RoundingType, s.RoundingStep))
+				.Where(s => s.Direction == ScheduleRoundingType.Entrance)
+				.Select(s => new RoundingOptionModel(s.Id, s.RoundingType, s.RoundingStep))
 				.ToList(),
 			RoundingsDeparture = roundings
-				.Where(s => s.Direction == ScheduleRoundingType.Departure)
-				.Select(s => new RoundingOptionModel(s.RoundingType, s.RoundingStep))
+				.Where(s => s.Direction == ScheduleRoundingType.Exit)
+				.Select(s => new RoundingOptionModel(s.Id, s.RoundingType, s.RoundingStep))
 				.ToList()
 		});
 	}

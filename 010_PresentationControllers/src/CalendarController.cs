@@ -66,7 +66,8 @@ public partial class CalendarController : CoreController
                               IMemoryCache memoryCache,
                               Microsoft.Extensions.Options.IOptions<Domain.ErpSystemSettings> erpSystemSettings,
                               Application.Core.IUserApplicationOvertimeService userApplicationOvertimeService,
-                              Application.Core.ITranslateRepository translateRepository)
+                              Application.Core.ITranslateRepository translateRepository,
+                              AutoMapper.IMapper mapper)
     {
         _cache = cache;
         _context = context;
@@ -94,6 +95,7 @@ public partial class CalendarController : CoreController
         // The options value is read once when the controller is constructed.
         _erpSystemSettings = erpSystemSettings.Value;
         _translateRepository = translateRepository;
+        _mapper = mapper;
     }
 
     private readonly IRepositoryWrapper _repository;
@@ -121,6 +123,7 @@ public partial class CalendarController : CoreController
     private readonly IMemoryCache _memoryCache;
     private readonly Domain.ErpSystemSettings _erpSystemSettings;
     private readonly ITranslateRepository _translateRepository;
+    private readonly AutoMapper.IMapper _mapper;
 
     private const string HolidayEventName = "Święto";
     private const string BreakKeyName = "Przerwa";

@@ -16,8 +16,6 @@ using Domain;
 namespace Presentation.Controllers
 {
     [Authorize(Policy = "44")]
-    [Route("api/[controller]")]
-    [ApiController]
     public partial class SalaryController : CoreController
     {
         /// <summary>

@@ -6,8 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 namespace Presentation.Controllers;
 
 [Authorize(Policy = "44")]
-[Route("api/[controller]")]
-[ApiController]
 public partial class SalaryController : CoreController
 {
 }

@@ -26,8 +26,6 @@ using Presentation.Helpers.Payroll;
 namespace Presentation.Controllers;
 
 [Authorize(Policy = "44")]
-[Route("api/[controller]")]
-[ApiController]
 public partial class SalaryController : CoreController
 {
     /// <summary>

@@ -75,8 +75,6 @@ using IDateTimeService = Application.Core.IDateTimeService;
 namespace Presentation.Controllers;
 
 [Authorize]
-[Route("api/[controller]")]
-[ApiController]
 public partial class UserApplicationController : CoreController
 {
     /// <summary>

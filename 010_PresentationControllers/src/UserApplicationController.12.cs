@@ -147,12 +147,12 @@ namespace Presentation.Controllers
             return Ok(response);
         }
 
-        public new record TokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
+        public new record EmailTokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
             int ApplicationLineId, NoteFieldOptions ValueBool, NoteFieldOptions ValueString);
 
         [HttpGet]
         [AllowAnonymous]
-        public async Task<IActionResult> Confirm(TokenOptions param)
+        public async Task<IActionResult> Confirm(EmailTokenOptions param)
         {
             (UserApplicationEmailTokenType, Guid, Guid, int, NoteFieldOptions, NoteFieldOptions)? data = null;
             var token = base.Request.Query.TryGetValue("tk", out var tk) && param is not null
@@ -171,7 +171,7 @@ namespace Presentation.Controllers
             if (token is not null)
             {
 
-                if (await mediatr.Send(new GetAnyUserApplicationEmailTokenQuery { Token = token }) is not
+                if (await Mediator.Send(new GetAnyUserApplicationEmailTokenQuery { Token = token }) is not
                     { } tokenResult)
                 {
                     if (!token.Token.Contains(" "))
@@ -196,7 +196,7 @@ namespace Presentation.Controllers
                     if (await _context.Database.ExecuteSqlInterpolatedAsync(
                             $"EXEC dbo.GetApplicationOfTokenType @applicationUserApplicationEmailTokenType = {token.Type}") ==
                         1)
-                        await mediatr.Send(new DeleteUserApplicationEmailTokenRequest(tokenResult));
+                        await Mediator.Send(new DeleteUserApplicationEmailTokenRequest(tokenResult));
 
                 }
             }

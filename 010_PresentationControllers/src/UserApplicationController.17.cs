@@ -39,10 +39,7 @@ namespace Presentation.Controllers;
 /// of this.
 /// </summary>
 [Authorize]
-[Route("api/[controller]")]
-
-[ApiController]
-public class UserApplicationController : CoreController
+public partial class UserApplicationController : CoreController
 {
     [Authorize(Policy = "55")]
     [HttpPost]

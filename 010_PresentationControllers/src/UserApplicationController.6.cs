@@ -222,6 +222,7 @@ public partial class UserApplicationController : CoreController
     {
         public string Token { get; set; }
         public string? Note { get; set; }
+        public bool Reject { get; set; }
     }
 
     private async Task ImportOvertime(UserApplication application, Guid companyId)

@@ -64,8 +64,6 @@ using Microsoft.Extensions.Logging;
 namespace Presentation.Controllers
 {
     [Authorize]
-    [Route("api/[controller]")]
-    [ApiController]
     public partial class UserApplicationController : CoreController
     {
         /// <summary>
