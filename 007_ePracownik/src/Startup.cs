@@ -44,7 +44,7 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
 
     public void ConfigureServices(IServiceCollection services)
     {
-        var postgreSql = Configuration.IsPostgreSql();
+        var postgreSql = PostgreSql.IsChosen(Configuration);
 
         services.AddPersistence(environment, Configuration);
         services.AddApplicationServices();
