@@ -1,0 +1,15 @@
+namespace Domain.SalaryConfigurations;
+
+/// <summary>
+/// A titled row of a salary view column, made of elements.
+/// </summary>
+public class SalaryConfigurationRow
+{
+    public int Id { get; set; }
+    public string? Title { get; set; }
+
+    public int SalaryConfigurationColumnId { get; set; }
+    public SalaryConfigurationColumn SalaryConfigurationColumn { get; set; }
+
+    public ICollection<SalaryConfigurationRowElement> Elements { get; set; } = new List<SalaryConfigurationRowElement>();
+}

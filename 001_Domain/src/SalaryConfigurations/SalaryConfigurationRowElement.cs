@@ -1,0 +1,20 @@
+namespace Domain.SalaryConfigurations;
+
+/// <summary>
+/// One element of a salary view row: an HR component value or a nested element.
+/// </summary>
+public class SalaryConfigurationRowElement
+{
+    public int Id { get; set; }
+    public SalaryConfigurationRowElementType Type { get; set; }
+    public bool HideZeroValues { get; set; }
+
+    public int? HrComponentId { get; set; }
+    public HrComponentModel? HrComponent { get; set; }
+
+    public int? ParentId { get; set; }
+    public SalaryConfigurationRowElement? Parent { get; set; }
+
+    public int SalaryConfigurationRowId { get; set; }
+    public SalaryConfigurationRow SalaryConfigurationRow { get; set; }
+}

@@ -1,0 +1,16 @@
+namespace Domain.SalaryConfigurations;
+
+/// <summary>
+/// A section of a company's salary view, made of columns.
+/// </summary>
+public class SalaryConfigurationSection
+{
+    public int Id { get; set; }
+    public string? Title { get; set; }
+    public string? SubTitle { get; set; }
+
+    public Guid CompanyId { get; set; }
+    public Company Company { get; set; }
+
+    public ICollection<SalaryConfigurationColumn> Columns { get; set; } = new List<SalaryConfigurationColumn>();
+}
