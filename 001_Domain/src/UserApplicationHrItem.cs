@@ -15,6 +15,7 @@ public class UserApplicationHrItem
     public bool SettlementModule { get; set; }
     public string? Comments { get; set; }
     public string UserId { get; set; }
+    public ApplicationUser User { get; set; }
     public Guid CompanyId { get; set; }
     public string? AcceptanceStep { get; set; }
     public int? AcceptanceRoleId { get; set; }

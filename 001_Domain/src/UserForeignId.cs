@@ -14,6 +14,7 @@ public class UserForeignId
 	/// Flag for the sync to push this user even when nothing has changed.
 	/// </summary>
 	public bool ForceSynchronization { get; set; }
+	public int? ForeignSystemDictionaryId { get; set; }
 
 	public string ApplicationUserId { get; set; }
 	public ApplicationUser ApplicationUser { get; set; }

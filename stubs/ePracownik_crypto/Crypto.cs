@@ -61,3 +61,12 @@ public static class StringCipherV2
     private static byte[] DeriveKey(string passPhrase, byte[] salt) =>
         Rfc2898DeriveBytes.Pbkdf2(passPhrase ?? string.Empty, salt, Iterations, HashAlgorithmName.SHA256, 32);
 }
+
+/// <summary>
+/// Licence files are the maker's and are never decrypted here: every call is refused.
+/// </summary>
+public static class LicenseCipher
+{
+    public static string Decrypt(string licenseFile) =>
+        throw new CryptographicException("Licence files are not decrypted by this build.");
+}

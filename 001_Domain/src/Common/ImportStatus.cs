@@ -7,5 +7,6 @@ public enum ImportStatus
 {
     Success,
     Warning,
-    Error
+    Error,
+    ChangesDetected
 }

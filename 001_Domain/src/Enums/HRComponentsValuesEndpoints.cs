@@ -6,5 +6,6 @@ namespace Domain.Enums;
 public enum HRComponentsValuesEndpoints
 {
     HRComponentsValuesAPI,
-    HRComponentsValues
+    HRComponentsValues,
+    Values = HRComponentsValues
 }

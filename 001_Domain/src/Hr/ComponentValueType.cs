@@ -22,5 +22,8 @@ public enum ComponentValueType
     Rating,
     Checkbox,
     PostalCode,
-    MedicalExam
+    MedicalExam,
+    // English names used by callers.
+    Text = Napis,
+    String = Napis
 }

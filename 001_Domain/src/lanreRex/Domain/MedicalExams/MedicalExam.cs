@@ -6,6 +6,7 @@ namespace Domain.MedicalExams;
 public sealed class MedicalExam: Entity
 {
     public int HrComponentUserValueForeignId { get; init; }
+    public int? HrComponentUserValueId { get; set; }
     
     /// <summary>
     /// Id spółki
