@@ -6,7 +6,7 @@ namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20210402083810_ApplicationBankAccount")]
-    public class ApplicationBankAccount : Migration
+    public partial class ApplicationBankAccount : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -14,7 +14,7 @@ namespace ePracownik.Migrations
     /// </summary>
     [DbContext(typeof(AppDbContext))]
     [Migration("20210115134903_OvertimeConfiguration")]
-    public class OvertimeConfiguration : Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class OvertimeConfiguration : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace ePracownik.Migrations
 {
-    [DbContext(typeof(Persistence.Database.AppDbContext))]
-    [Migration("20201210223950_UserApplicationHrItemValue")]
     public partial class UserApplicationHrItemValue : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         protected override void BuildTargetModel(Microsoft.EntityFrameworkCore.ModelBuilder modelBuilder)

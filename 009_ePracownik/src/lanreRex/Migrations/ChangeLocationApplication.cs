@@ -6,7 +6,7 @@ namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20201020200342_ChangeLocationApplication")]
-    public class ChangeLocationApplication : Migration
+    public partial class ChangeLocationApplication : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -6,7 +6,7 @@ namespace ePracownik.Migrations
 {
     [DbContext(typeof(AppDbContext))]
     [Migration("20201026200401_ConversationSource")]
-    public class ConversationSource : Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class ConversationSource : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         protected override void Up(Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
         {
