@@ -12,6 +12,9 @@ using Domain.DataConstants;
 
 namespace Application.CaApplication.PatternPeriods.Queries;
 
+public sealed record GetFilteredPeriodPatternsQuery(bool IncludeInactive = false)
+    : IQuery<List<FilteredPeriodPatternResponse>>;
+
 /// <summary>
 /// Summary of one period pattern for the filtered list; times are preformatted strings, while
 /// breaks keep raw TimeSpan values.

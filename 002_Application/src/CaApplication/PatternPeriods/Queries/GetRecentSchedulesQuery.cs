@@ -7,6 +7,11 @@ namespace Application.CaApplication.PatternPeriods.Queries;
 using Application.Abstractions;
 using Domain.Common;
 
+public sealed record GetRecentSchedulesQuery(int Count, string? UserId, ICollection<int>? SchedulesToSkip = null)
+    : IRequest<Result<List<RecentScheduleBrief>>>;
+
+public sealed record RecentScheduleBrief(int Id);
+
 /// <summary>
 /// Count must be positive; a zero or negative Take would return nothing and make the fill-up
 /// arithmetic meaningless.

@@ -1,3 +1,4 @@
+using Application.CaApplication.Common.Security;
 using Application.CaApplication.Resources.DTO;
 using Domain.TempAbstractions.Messaging;
 

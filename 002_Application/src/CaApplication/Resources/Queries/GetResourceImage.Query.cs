@@ -1,3 +1,4 @@
+using Application.CaApplication.Common.Security;
 using Domain.Abstractions;
 using Domain.TempAbstractions.Messaging;
 

@@ -1,3 +1,4 @@
+using Application.CaApplication.Common.Security;
 using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Resources.Queries;

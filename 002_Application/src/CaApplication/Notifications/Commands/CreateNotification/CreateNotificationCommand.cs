@@ -2,10 +2,25 @@ using Application.Abstractions;
 using Application.CaApplication.Common.Exceptions;
 using Application.Core.Exceptions;
 using Domain;
+using Domain.Enums;
 using FluentValidation;
 using MediatR;
 
 namespace Application.CaApplication.Notifications.Commands.CreateNotification;
+
+public class CreateNotificationCommand : IRequest
+{
+    public string UserId { get; set; }
+    public Guid? CompanyId { get; set; }
+    public NotificationStatus Status { get; set; }
+    public NotificationModule Module { get; set; }
+    public NotificationProvider Provider { get; set; }
+    public string Destination { get; set; }
+    public string? Comment { get; set; }
+    public string ContentTitle { get; set; }
+    public string ContentSubTitle { get; set; }
+    public string ContentContent { get; set; }
+}
 
 public class CreateNotificationCommandHandler : IRequestHandler<CreateNotificationCommand>
 {

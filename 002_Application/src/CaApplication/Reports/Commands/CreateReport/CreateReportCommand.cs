@@ -1,4 +1,6 @@
 using Domain.Enums;
+using FluentValidation;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

@@ -1,4 +1,6 @@
 using MediatR;
+using Application.Abstractions;
+using AutoMapper;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

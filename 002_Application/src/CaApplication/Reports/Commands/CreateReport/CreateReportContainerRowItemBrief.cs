@@ -1,4 +1,7 @@
 using Domain.Enums;
+using AutoMapper;
+using Domain;
+using Domain.Abstractions;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

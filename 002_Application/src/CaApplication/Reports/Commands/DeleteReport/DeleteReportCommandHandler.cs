@@ -1,4 +1,5 @@
 using MediatR;
+using Application.Abstractions;
 
 namespace Application.CaApplication.Reports.Commands.DeleteReport;
 

@@ -1,6 +1,10 @@
 using Application.CaApplication.Reports.Queries;
 using Application.Core.Helpers;
 using Microsoft.EntityFrameworkCore;
+using Application.Abstractions;
+using AutoMapper;
+using Domain;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 

@@ -1,5 +1,9 @@
 using Application.CaApplication.Reports.Queries;
 using Domain.Enums;
+using AutoMapper;
+using Domain;
+using Domain.Abstractions;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 

@@ -1,4 +1,7 @@
 using Application.CaApplication.Reports.Commands.CreateReport;
+using Application.Abstractions;
+using AutoMapper;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace Application.CaApplication.Common.Exceptions;
+
+public class NotFoundException : Exception
+{
+    public NotFoundException(string name, object key)
+        : base($"Entity \"{name}\" ({key}) was not found.")
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace Application.CaApplication.PatternPeriods.Queries;
+
+public sealed record ShouldExportSchedulesDto(bool ShouldExport);
