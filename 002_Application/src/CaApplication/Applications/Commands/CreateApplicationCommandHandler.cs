@@ -10,6 +10,7 @@ using Domain.Common;
 using Domain.ComplexTypes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.AspNetCore.Html;
 
 namespace Application.CaApplication.Applications.Commands;
 

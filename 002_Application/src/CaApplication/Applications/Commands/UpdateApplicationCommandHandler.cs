@@ -14,6 +14,7 @@ using FluentValidation;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using ProjectExtensions = Application.Controllers.Resources.ApplicationMapping;
+using Microsoft.AspNetCore.Html;
 
 namespace Application.CaApplication.Applications.Commands;
 

@@ -1,3 +1,5 @@
+using Domain.TempAbstractions.Messaging;
+
 namespace Application.CaApplication.Broker.Query;
 
 public sealed class BrokerGetSettingsQuery : IQuery<BrokerSettingsResponse>;

@@ -1,5 +1,8 @@
 using Application.Core.Container;
 using Application.Signalr;
+using Application.Core;
+using Domain.Common;
+using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Caching.Commands;
 

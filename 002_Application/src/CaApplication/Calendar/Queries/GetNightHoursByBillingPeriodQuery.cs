@@ -3,6 +3,9 @@ using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.NightHours;
 using Domain.TempAbstractions.Messaging;
+using Application.Abstractions;
+using Application.Core;
+using Domain.Common;
 
 namespace Application.CaApplication.Calendar.Queries;
 

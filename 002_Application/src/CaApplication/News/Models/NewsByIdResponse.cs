@@ -1,11 +1,9 @@
 using Application.CaApplication.News.Queries.Attachments;
-using Application.CaApplication.News.Queries.Comments;
 using Domain.Auth.AccessRules;
 using Domain.Entities;
 using Domain.Enums;
-using ePracownik.Messages.Authentication;
 
-namespace Application.CaApplication.News.Models;
+namespace Application.CaWebAPI.Resources;
 
 /// <summary>
 /// Detail view with full comment and attachment lists instead of counts. Unlike NewsListResponse it

@@ -1,11 +1,9 @@
 using Application.CaApplication.News.Queries.Attachments;
-using Application.CaApplication.News.Queries.Comments;
 using Domain.Auth.AccessRules;
 using Domain.Entities;
 using Domain.Enums;
-using ePracownik.Messages.Authentication;
 
-namespace Application.CaApplication.News.Models;
+namespace Application.CaWebAPI.Resources;
 
 /// <summary>
 /// Editor view: the detail fields plus the personalizations sent for this post. Record equality

@@ -1,13 +1,11 @@
 using System.Collections.Immutable;
-using Application.CaApplication.News.Queries.Comments;
 using Domain.Abstractions;
 using Domain.Auth;
 using Domain.Auth.AccessRules;
 using Domain.Entities;
 using Domain.Enums;
-using ePracownik.Messages.Authentication;
 
-namespace Application.CaApplication.News.Models;
+namespace Application.CaWebAPI.Resources;
 
 /// <summary>
 /// List entry that adds comment, attachment and personalization counts and read state to the shared

@@ -5,6 +5,8 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Application.CaApplication.NotificationContents.Queries;
 
+public record GetNotificationContentByIdQuery(int NotificationId) : IRequest<NotificationContentBrief>;
+
 public class GetNotificationContentByIdQueryHandler : IRequestHandler<GetNotificationContentByIdQuery, NotificationContentBrief>
 {
     private readonly IAppDbContext _context;

@@ -7,6 +7,7 @@ using Domain.Helpers;
 using MediatR;
 using Application.Controllers.Resources;
 using Domain.Models;
+using Application.Core;
 
 namespace Application.CaApplication.ApplicationUsers.Queries.GetApplicationUsersGroupedByDepartment;
 

@@ -1,4 +1,5 @@
 using Domain.Common;
+using MediatR;
 
 namespace Application.CaApplication.CurrencyRequestLogs.Queries.GetCurrencyRequestLogs;
 

@@ -1,3 +1,4 @@
+using MediatR;
 namespace Application.CaApplication.Delegations.Commands.AcceptDelegation;
 
 /// <summary>

@@ -1,4 +1,5 @@
-using Application.CaApplication.Reports.Queries;
+using GetCreateReportViewModel = Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
+using GetVacationPlanReport = Application.CaApplication.Reports.Queries.GetVacationPlanReport;
 using Application.Core.Helpers;
 using Microsoft.EntityFrameworkCore;
 using Application.Abstractions;

@@ -1,4 +1,4 @@
-using Application.CaApplication.Reports.Queries;
+using GetCreateReportViewModel = Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 using Domain.Enums;
 using AutoMapper;
 using Domain;

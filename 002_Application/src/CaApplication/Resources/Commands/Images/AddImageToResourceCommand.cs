@@ -7,6 +7,7 @@ using Domain.Common;
 using FluentValidation;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
+using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Resources.Commands.Images;
 

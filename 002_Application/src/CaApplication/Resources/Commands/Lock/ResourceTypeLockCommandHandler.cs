@@ -3,6 +3,7 @@ using Application.Signalr;
 using Domain.Common;
 using Domain.Helpers;
 using Microsoft.EntityFrameworkCore;
+using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Resources.Commands.Lock;
 

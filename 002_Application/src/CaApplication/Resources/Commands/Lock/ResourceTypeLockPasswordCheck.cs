@@ -2,6 +2,7 @@ using System.Net;
 using Application.Abstractions;
 using Domain.Common;
 using Microsoft.EntityFrameworkCore;
+using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Resources.Commands.Lock;
 

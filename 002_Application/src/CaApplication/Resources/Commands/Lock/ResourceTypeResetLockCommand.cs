@@ -5,6 +5,7 @@ using Application.Signalr;
 using DevExtreme.AspNet.Data.ResponseModel;
 using Domain.Common;
 using Microsoft.EntityFrameworkCore;
+using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Resources.Commands.Lock;
 

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.CaApplication.Common.Caching;
+
+public sealed record ClearCacheByKeyCommand(string Key) : IRequest;
