@@ -1,5 +1,9 @@
-using Application.CaApplication.Reports.Queries;
+using GetCreateReportViewModel = Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 using Domain.Enums;
+using AutoMapper;
+using Domain;
+using Domain.Abstractions;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 
