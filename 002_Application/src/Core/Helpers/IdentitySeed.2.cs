@@ -247,7 +247,7 @@ public static partial class IdentitySeed
 
         if (userExists is null)
         {
-            var resultUser = await userManager.CreateAsync(importerUser, "<IMPORTER_PASSWORD>");
+            var resultUser = await userManager.CreateAsync(importerUser, DefaultImporterPassword);
 
             if (resultUser.Succeeded)
             {
@@ -263,7 +263,7 @@ public static partial class IdentitySeed
                     });
                 });
 
-                var hashedPass = userManager.PasswordHasher.HashPassword(importerUser, "<IMPORTER_PASSWORD>");
+                var hashedPass = userManager.PasswordHasher.HashPassword(importerUser, DefaultImporterPassword);
                 importerUser.PasswordHistories.Add(new PasswordHistory()
                 {
                     Hash = hashedPass

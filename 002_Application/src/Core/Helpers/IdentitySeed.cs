@@ -5,6 +5,7 @@ using Domain.ApplicationModel;
 using Domain.Helpers;
 using Application.Core.Authorization;
 using Persistence.Helpers;
+using CMSDbContext = Application.Abstractions.IAppDbContext;
 namespace Application.Core.Helpers
 {
     public static partial class IdentitySeed

@@ -96,7 +96,11 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             if (context.Database.ProviderName == "Microsoft.EntityFrameworkCore.InMemory") return;
 
             logger.LogInformation("Apply the migrations.");
-            await context.Database.MigrateAsync(cancellationToken);
+            // The migrations are written for SQL Server; on PostgreSQL the schema comes from the model.
+            if (context.Database.ProviderName == "Npgsql.EntityFrameworkCore.PostgreSQL")
+                await context.Database.EnsureCreatedAsync(cancellationToken);
+            else
+                await context.Database.MigrateAsync(cancellationToken);
 
             // SingleOrDefault throws if more than one row exists; the table is expected to hold at
             // most one row of one-off repair flags.
@@ -533,7 +537,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
         var watch = new Stopwatch();
         watch.Start();
 
-        await IdentitySeed.CreateRoles(serviceProvider);
+        await IdentitySeed.SeedIdentity(serviceProvider);
         await context.SaveChangesAsync();
 
         logger.LogInformation(
