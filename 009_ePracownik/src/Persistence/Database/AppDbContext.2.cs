@@ -30,6 +30,9 @@ namespace Persistence.Database
             // A setting made below therefore overrides the same setting made in a configuration
             // class from this assembly.
             modelBuilder.ApplyConfigurationsFromAssembly(typeof(ConfigureServices).Assembly);
+            // Creates a database-side integer sequence; values come from the server and are not
+            // tied to any one table.
+            modelBuilder.HasSequence<int>("CompanyUniqueNumberSequence");
 
             //uprawnienia do ról
             modelBuilder.Entity<ApplicationRolePermission>()
@@ -1130,8 +1133,22 @@ namespace Persistence.Database
 
             modelBuilder.Entity<CompanyRcpGenerationRole>(entity =>
             {
-                // A role is listed once per company and generation type.
-                entity.HasIndex(e => new { e.CompanyId, e.Type, e.ApplicationRoleId }).IsUnique();
+                // A role is listed once per company.
+                entity.HasKey(e => new { e.CompanyId, e.RoleId });
+
+                entity
+                    .HasOne(e => e.Company)
+                    .WithMany(c => c.RcpGenerationRoles)
+                    .HasForeignKey(e => e.CompanyId)
+                    .OnDelete(DeleteBehavior.Cascade);
+
+                // Roles have no inverse collection, and a role cannot be deleted while a company
+                // still references it.
+                entity
+                    .HasOne(e => e.Role)
+                    .WithMany()
+                    .HasForeignKey(e => e.RoleId)
+                    .OnDelete(DeleteBehavior.Restrict);
             });
 
 
@@ -1265,6 +1282,9 @@ namespace Persistence.Database
                 entity.HasIndex(x => new { x.UserId, x.InvalidatedAtUtc });
                 entity.HasIndex(x => x.LastSeenAtUtc);
             });
+
+            if (Database.IsNpgsql())
+                PostgreSql.AdjustModel(modelBuilder);
         }   
     }
 }
