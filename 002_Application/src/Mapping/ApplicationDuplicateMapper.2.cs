@@ -25,7 +25,7 @@ public static partial class ApplicationDuplicateMapper
     /// below, choosing each by its source and target types. Related collections and navigations
     /// must already be loaded on the source, because only what is in memory is copied.
     /// </summary>
-    public static partial ApplicationDetail CreateDuplicate(Domain.Application application);
+    public static partial ApplicationDuplicate CreateDuplicate(Domain.Application application);
 
     /// <summary>
     /// Every private overload takes and returns a nullable type, so a null source member maps to

@@ -4,7 +4,6 @@ using Riok.Mapperly.Abstractions;
 
 namespace Application.Mapping;
 
-[Mapper]
 public static partial class ApplicationUserResourceMapper
 {
     #region Wrappers
