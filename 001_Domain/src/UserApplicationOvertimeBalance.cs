@@ -5,7 +5,6 @@ using Domain.Enums;
 using System.ComponentModel.DataAnnotations;
 using Domain.Abstractions;
 using Domain.Helpers;
-using Org.BouncyCastle.Security;
 using System.Globalization;
 
 namespace Domain;
@@ -518,4 +517,8 @@ public class UserApplicationOvertimeBalance : BaseEntity, IOvertimeReport
 		Collects = Collects.Except(collectsToRestore).ToList();
 	}
 	#endregion
+
+	(string hourInformation, string monthInformation, string amountInformation, string dayRangeInformation, string timeRangeInformation) IOvertimeReport.GetDescription(string language,
+		ErpSystemSettings erpSystemSettings, bool convertToShortcut, bool allowEmptyValues) =>
+		GetDescription(language, erpSystemSettings, convertToShortcut, allowEmptyValues);
 }
