@@ -56,18 +56,18 @@ using Infrastructure.Services.Auth;
 using Infrastructure.Services.Erp;
 using Infrastructure.Services.Mail;
 using Infrastructure.Wrappers;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Options;
 
 namespace Infrastructure;
 
-public static class ConfigureServices
+public static class DependencyInjection
 {
     /// <summary>
     /// Registers Infrastructure's classes to the interfaces they serve. Caches hold state for the
     /// whole process, so they and what they depend on are singletons; the rest live per scope.
     /// </summary>
-    public static IServiceCollection AddInfrastructure(this IServiceCollection services)
+    public static IServiceCollection AddInfrastructure(this IServiceCollection services, IConfiguration configuration)
     {
         services.AddMemoryCache();
         services.AddHttpContextAccessor();
@@ -187,11 +187,9 @@ public static class ConfigureServices
         services.AddScoped<IMessagingExchangeService, MessagingExchangeService>();
         services.AddScoped<IOutboxProcessor, OutboxProcessor>();
         // The broker is reached as the other broker calls reach it: http only for the internal test.
-        services.AddHttpClient<IGeocodingBrokerClient, GeocodingBrokerClient>((sp, client) =>
-        {
-            var options = sp.GetRequiredService<IOptions<BackgroundTaskOptions>>().Value;
-            client.BaseAddress = new Uri($"{(options.InternalBrokerTest ? "http" : "https")}://{options.BrokerHost}");
-        });
+        var brokerHost = configuration[$"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.BrokerHost)}"];
+        var brokerScheme = configuration.GetValue<bool>($"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.InternalBrokerTest)}") ? "http" : "https";
+        services.AddHttpClient<IGeocodingBrokerClient, GeocodingBrokerClient>(client => client.BaseAddress = new Uri($"{brokerScheme}://{brokerHost}"));
 
         return services;
     }
