@@ -21,7 +21,6 @@ using Persistence.Common;
 using System.Linq.Expressions;
 using Application.Abstractions;
 using Application.Signalr;
-using ePracownik.Common.Helpers;
 
 namespace Infrastructure.Managers;
 

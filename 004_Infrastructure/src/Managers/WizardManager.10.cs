@@ -3,7 +3,6 @@ using Application.Core.DbContexts;
 using Application.Core.Solid.WizardEntities;
 using AutoMapper;
 using Domain;
-using Infrastructure.ModuleCache;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
 using static Application.Core.Solid.WizardEntities.IWizardManager;

@@ -16,7 +16,6 @@ using Domain.Exceptions.Base;
 using Domain.Helpers;
 using Domain.Services.Translate;
 using Domain.Translate.Global;
-using Infrastructure.Managers.Acceptances;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using System;

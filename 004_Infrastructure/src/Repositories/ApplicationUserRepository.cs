@@ -30,7 +30,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ePracownik.Translate;
 using Hangfire;
-using Infrastructure.Persistence;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 

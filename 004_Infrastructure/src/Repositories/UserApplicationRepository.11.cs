@@ -6,7 +6,6 @@ using Domain.Common;
 using Domain.Exceptions;
 using Domain.Helpers;
 using Domain.UserApplications;
-using Infrastructure.IK;
 using Microsoft.EntityFrameworkCore;
 using System.Security.Cryptography;
 using static Domain.Helpers.DateTimeExtensions;

@@ -10,7 +10,6 @@ using Domain.Common;
 using Domain.Enums;
 using Domain.Events;
 using Domain.Hr;
-using Infrastructure.Exceptions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Repositories;

@@ -20,7 +20,6 @@ using Domain;
 using Domain.Common;
 using Domain.Helpers;
 using Domain.UserApplications;
-using Infrastructure.Caches;
 using Microsoft.EntityFrameworkCore;
 #endregion
 

@@ -35,7 +35,6 @@ using Domain.Enums;
 using Domain.Extensions;
 using Domain.Helpers;
 using Domain.One;
-using Domain.Report;
 using Domain.UserApplications;
 using Domain.ValueObjects;
 using Domain.ValueObjects.SpecificDate;

@@ -43,7 +43,6 @@ using Domain.QueryFilters;
 using Domain.Sml;
 using Domain.UserApplications;
 using Domain.UserApplications.ImportPlan;
-using Domain.WorkTime.Worker;
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using MediatR;

@@ -6,7 +6,6 @@ using Application.Core.Repositories.Calendar;
 using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;
-using Infrastructure.DomainExtensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Repositories;

@@ -16,8 +16,6 @@ using Domain.SearchModels;
 using Domain.Templates;
 using Domain.WorkTimes;
 using ePracownik.Translate;
-using Infrastructure.Abstractions;
-using Infrastructure.Context;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;

@@ -20,8 +20,6 @@ using Domain.Dto.WorkTimes;
 using Domain.Employees;
 using Domain.Helpers;
 using Domain.Widgets;
-using EntityFrameworkCore.Exceptions;
-using Mailing;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Localization;

@@ -3,12 +3,10 @@ using Application.Core.Repositories.Common;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
-using Infrastructure.Common.Dapper;
 using Persistence.Core.Admin;
 using Persistence.Core.BusinessTrip;
 using Persistence.Core.Calendar;
 using System.Data;
-using Translate;
 using WorkTimeCacheModel = Application.Core.Repositories.Calendar.WorkTimeCacheModel;
 
 namespace Infrastructure.Repositories;

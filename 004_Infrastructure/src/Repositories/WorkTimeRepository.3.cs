@@ -36,7 +36,6 @@ using Domain.Events;
 using Domain.Helpers;
 using Domain.RcpInformation;
 using Domain.WorkTimes;
-using Infrastructure.Hangfire;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
 using System;

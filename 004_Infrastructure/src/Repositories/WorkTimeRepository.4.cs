@@ -14,7 +14,6 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Settings;
 using Domain.WorkTimes;
-using Infrastructure.Options;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

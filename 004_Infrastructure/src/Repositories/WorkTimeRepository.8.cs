@@ -9,8 +9,6 @@ using Domain;
 using Domain.Enums;
 using Domain.Extensions;
 using Domain.Helpers;
-using Infrastructure.CachedRepositories;
-using Infrastructure.Extensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Repositories;

@@ -7,7 +7,6 @@ using Domain;
 using Domain.ApplicationModel;
 using Domain.Hr;
 using Domain.WorkTimes;
-using Infrastructure.Persistence;
 using Microsoft.EntityFrameworkCore;
 using Domain.Helpers;
 

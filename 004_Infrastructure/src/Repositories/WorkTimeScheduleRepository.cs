@@ -13,7 +13,6 @@ using Domain.Helpers;
 using Domain.Hr;
 using Domain.Settings;
 using Domain.WorkTimes;
-using Infrastructure.Abstractions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using System;

@@ -4,7 +4,6 @@ using Application.CaApplication.Broker;
 using Domain.Broker;
 using Domain.Common;
 
-using EntityFrameworkCore.Exceptions.Common;
 
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

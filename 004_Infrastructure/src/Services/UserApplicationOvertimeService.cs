@@ -19,7 +19,6 @@ using CsvHelper.Configuration;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Abstractions;
-using Domain.Application;
 using Domain.Common;
 using Domain.Directory;
 using Domain.Enums;
