@@ -87,7 +87,7 @@ internal sealed partial class ImportRepository : IImportRepository
     /// ProcessSynchronization decides the return value. PostProcess runs even when synchronization
     /// reported failure.
     /// </summary>
-    public async Task<bool> FullSynchronization(string companyId, string? currentUserId, SynchronizationRegion region = SynchronizationRegion.Poland, string sourceLanguage = "pl")
+    public async Task<bool> FullSynchronization(string companyId, string? currentUserId, SynchronizationRegion region = SynchronizationRegion.All, string sourceLanguage = "pl")
     {
         // Pre-sync processing
         var preSyncResult = await this._erpSyncInterceptor.PreProcess(companyId, currentUserId);

@@ -9,7 +9,7 @@ namespace Infrastructure.Repositories;
 
 internal sealed partial class UserApplicationRepository : IUserApplicationRepository
 {
-    public async Task AddLocation(Guid companyId, UserApplication application)
+    public async Task CreateUserLocation(UserApplication application, Guid companyId)
     {
         var coordinates = application.GetCoordinates();
 

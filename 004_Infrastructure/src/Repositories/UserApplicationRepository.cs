@@ -383,7 +383,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 
                 // A null result means no role remains in the path for this user, which lets an
                 // ordinary acceptor force-close the step.
-                var r = GetNextAcceptanceRoleId(item, userApp, roleIds, out _, acceptNullValue: true);
+                var r = GetNextAcceptanceRoleId(item, userApp, roleIds, out _);
 
                 if (r == null && HrItemAcceptAccess(userId, companyId, hrItemId, false))
                     return true;
@@ -699,7 +699,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             case ApplicationAcceptanceType.Role:
             {
                 var visibleRoles = _cache.Find(userId).GetUserRoles(companyId).Select(c => c.Id).ToList();
-                var roleId = GetNextAcceptanceRoleId(item, definition, visibleRoles, out var actualRoleId, acceptNullValue: true);
+                var roleId = GetNextAcceptanceRoleId(item, definition, visibleRoles, out var actualRoleId);
 
                 if (roleId == null)
                 {
