@@ -51,7 +51,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     /// If there is no configuration row, a default resource is returned with company-manager mail
     /// turned off, so callers never receive null.
     /// </summary>
-    public async Task<GetOpenedWorkTimesMailReminderConfigurationResource> GetOpenedWorkTimesMailReminderConfiguration(Guid companyId)
+    private async Task<GetOpenedWorkTimesMailReminderConfigurationResource> GetEntranceMailConfiguration(Guid companyId)
         => await _context.WorkTimeConfigurations
         .Where(wtc => wtc.CompanyId == companyId)
         .Select(apcc => new GetOpenedWorkTimesMailReminderConfigurationResource
@@ -120,7 +120,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         .ThenInclude(role => role.Role)
         .AsSplitQuery()
         .FirstOrDefault(wtd => wtd.CompanyId == companyId);
-        var mailReminderConfiguration = await GetOpenedWorkTimesMailReminderConfiguration(companyId);
+        var mailReminderConfiguration = await GetEntranceMailConfiguration(companyId);
 
         foreach (var wt in workTimes)
         {
