@@ -43,7 +43,6 @@ using Application.Core.Solid.WorkTimeSchedule;
 using Application.Signalr;
 using Domain;
 using Domain.Abstractions;
-using Domain.ModelsCache;
 using Infrastructure.Cache;
 using Infrastructure.DataProviders;
 using Infrastructure.ErpSynchronization.Post;
@@ -76,35 +75,35 @@ public static class DependencyInjection
         // In-memory caches and the services they call.
         services.AddSingleton<ICache, Infrastructure.Cache.Cache>();
         services.AddSingleton<ICacheManager, CacheManager>();
-        services.AddSingleton<ICacheService<Domain.Application, ApplicationBase>, ApplicationCacheService>();
-        services.AddSingleton<ICacheService<UserApplication, UserApplicationCacheModel>, UserApplicationCacheService>();
-        services.AddSingleton<ICacheService<BearerTokenBlacklist, BearerTokenBlacklistCacheModel>, BearerTokenBlacklistCacheService>();
-        services.AddSingleton<ICacheService<Group, GroupCacheModel>, GroupCacheService>();
-        services.AddSingleton<ICacheService<ChatConversation, ChatConversationCacheModel>, ChatConversationCacheService>();
-        services.AddSingleton<ICacheService<ChatMessage, ChatMessageCacheModel>, ChatMessageCacheService>();
-        services.AddSingleton<ICacheService<WorkTime, WorkTimeCacheModel>, WorkTimeCacheService>();
-        services.AddSingleton<ICacheService<OvertimeSummary, OvertimeSummaryCacheModel>, OvertimeCacheService>();
-        services.AddSingleton<ICacheService<PayrollValue, PayrollValueCacheModel>, PayrollCacheService>();
-        services.AddSingleton<ICacheService<Settlement, SettlementCacheModel>, SettlementCacheService>();
-        services.AddSingleton<ICacheService<Dinner, DinnerCacheModel>, DinnerCacheService>();
-        services.AddSingleton<ICacheService<UserApplicationHrItem, SettlementHrItemCacheModel>, SettlementHrItemCacheService>();
-        services.AddSingleton<ICacheService<HrComponentModel, HrComponentCacheModel>, HrComponentCacheService>();
-        services.AddSingleton<ICacheService<WorkTimeCacheModel, NightHourCacheModel>, NightHourCacheService>();
-        services.AddSingleton<ICacheService<WorkTimeExportedNightHours, ExportedNightHoursCacheModel>, ExportedNightHoursCacheService>();
-        services.AddSingleton<ICacheService<Company, NightHoursConfigurationCacheModel>, NightHoursConfigurationCacheService>();
+        AddSingletonFor<ApplicationCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<UserApplicationCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<BearerTokenBlacklistCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<GroupCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<ChatConversationCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<ChatMessageCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<WorkTimeCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<OvertimeCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<PayrollCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<SettlementCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<DinnerCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<SettlementHrItemCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<HrComponentCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<NightHourCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<ExportedNightHoursCacheService>(services, typeof(ICacheService<,>));
+        AddSingletonFor<NightHoursConfigurationCacheService>(services, typeof(ICacheService<,>));
         services.AddSingleton<IPayrollJobQueueCache, PayrollQueueCache>();
         services.AddSingleton<IQrLoginCodeStore, QrLoginCodeStore>();
         services.AddSingleton<ISignalRService, SignalRService>();
-        services.AddSingleton<IDataProvider<ApplicationBase>, ApplicationCacheProvider>();
-        services.AddSingleton<IDataProvider<CalendarDay>, ScheduleDataProvider>();
-        services.AddSingleton<IDataProvider<UserApplicationCacheModel>, UserApplicationCacheProvider>();
-        services.AddSingleton<IDataProvider<CacheUser>, UserDataProvider>();
-        services.AddSingleton<IDataProvider<WorkTimeCacheModel>, WorkTimeCacheProvider>();
+        AddSingletonFor<ApplicationCacheProvider>(services, typeof(IDataProvider<>));
+        AddSingletonFor<UserApplicationCacheProvider>(services, typeof(IDataProvider<>));
+        AddSingletonFor<UserDataProvider>(services, typeof(IDataProvider<>));
+        AddSingletonFor<WorkTimeCacheProvider>(services, typeof(IDataProvider<>));
         services.AddSingleton<IUserService, UserService>();
         services.AddSingleton<IUserTimeEventService, UserTimeEventService>();
         services.AddSingleton<IDateTime, DateTimeService>();
 
         // Repositories.
+        services.AddScoped<IDataProvider<CalendarDay>, ScheduleDataProvider>();
         services.AddScoped<IApplicationRoleRepository, ApplicationRoleRepository>();
         services.AddScoped<IApplicationUserRepository, ApplicationUserRepository>();
         services.AddScoped<ICalendarDayRepository, CalendarDayRepository>();
@@ -192,5 +191,15 @@ public static class DependencyInjection
         services.AddHttpClient<IGeocodingBrokerClient, GeocodingBrokerClient>(client => client.BaseAddress = new Uri($"{brokerScheme}://{brokerHost}"));
 
         return services;
+    }
+
+    /// <summary>
+    /// One instance serves every closed form of the generic interface that the class implements.
+    /// </summary>
+    private static void AddSingletonFor<TImplementation>(IServiceCollection services, Type genericInterface) where TImplementation : class
+    {
+        services.AddSingleton<TImplementation>();
+        foreach (var service in typeof(TImplementation).GetInterfaces().Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == genericInterface))
+            services.AddSingleton(service, provider => provider.GetRequiredService<TImplementation>());
     }
 }

@@ -65,7 +65,7 @@ internal sealed class PushTokenService : IPushTokenService
         {
             switch (outcome.Kind)
             {
-                case FcmSendOutcomeKind.Delivered:
+                case FcmSendOutcomeKind.Success:
                     pushToken.TouchSeen();
                     break;
                 case FcmSendOutcomeKind.InvalidToken:

@@ -5,6 +5,7 @@ using Application.Core.Container;
 using Application.Core.Email;
 using Domain;
 using Domain.Enums;
+using Domain.WorkTimes;
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using Microsoft.EntityFrameworkCore;
@@ -48,8 +49,8 @@ internal sealed class EmailService : IEmailService
             EmailSenderName = company.EmailSenderName,
             Host = company.ServiceHost,
             Port = company.ServicePort,
-            UserName = company.ServiceUserName,
-            Password = company.GetEmailServicePassword(),
+            UserName = string.IsNullOrWhiteSpace(company.ServiceUserName) ? company.ServiceEmail : company.ServiceUserName,
+            Password = company.GetEmailPassword(),
             From = company.ServiceEmail,
             DisplayName = company.ServiceDisplayName,
             SocketSecureOption = company.ServiceSocketSecureOption,
