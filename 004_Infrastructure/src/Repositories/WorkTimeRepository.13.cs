@@ -260,6 +260,20 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                         }))
                     .OrderBy(x => x.StartDate)
                     .ToList();
+
+                // Inside a range already covered by a work time or a timed request, the next free
+                // moment is the end of that range (of the last one, where ranges chain); elsewhere
+                // it is the moment itself.
+                DateTime CalculateStartDateFromPreviouslyCompensatedDate(DateTime date)
+                {
+                    foreach (var range in applicationDateRanges)
+                    {
+                        if (range.StartDate <= date && date < range.EndDate)
+                            date = range.EndDate.Value;
+                    }
+
+                    return date;
+                }
                 
                 DateTime startFromScheduleStart = CalculateStartDateFromPreviouslyCompensatedDate(calendarDay.ScheduleStart.Value);
                 
