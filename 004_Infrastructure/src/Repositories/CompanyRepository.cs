@@ -5,12 +5,13 @@ using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Container;
 using Application.Signalr;
+using System.Net.Http.Json;
 using Domain;
 using Domain.Enums;
 using Domain.Helpers;
-using EBokLicense;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Identity;
+using Microsoft.Extensions.Configuration;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 
@@ -30,16 +31,21 @@ internal sealed class CompanyRepository : ICompanyRepository
     private readonly IHrComponentRepository _hrComponentRepository;
     private readonly ISecurityRepository _securityRepository;
     private readonly UserManager<ApplicationUser> _userManager;
+    private readonly IHttpClientFactory _httpClientFactory;
+    private readonly IConfiguration _configuration;
     private readonly ILogger<CompanyRepository> _logger;
 
     public CompanyRepository(IAppDbContext context, ICache cache, IHrComponentRepository hrComponentRepository,
-        ISecurityRepository securityRepository, UserManager<ApplicationUser> userManager, ILogger<CompanyRepository> logger)
+        ISecurityRepository securityRepository, UserManager<ApplicationUser> userManager, IHttpClientFactory httpClientFactory,
+        IConfiguration configuration, ILogger<CompanyRepository> logger)
     {
         _context = context;
         _cache = cache;
         _hrComponentRepository = hrComponentRepository;
         _securityRepository = securityRepository;
         _userManager = userManager;
+        _httpClientFactory = httpClientFactory;
+        _configuration = configuration;
         _logger = logger;
     }
 
@@ -239,14 +245,27 @@ internal sealed class CompanyRepository : ICompanyRepository
     }
 
     /// <summary>
-    /// Asks the eBOK licence service for the licence named by param (a company id). An enabled
-    /// answer becomes the company's active licence; a refusal changes nothing.
+    /// Asks the eBOK licence service (setting EBokApiPath) for the licence named by param, a
+    /// company id. An enabled answer becomes the company's active licence; a refusal changes
+    /// nothing; no answer gives a null flag.
     /// </summary>
     public async Task<(string Value, bool? HasLicense)> UpdateLicenseEBok(string param)
     {
-        var (endDate, enabled, licence) = await LicenseServiceClient.GetLicense(param);
-        var answer = new EBokLicenseBody(endDate, enabled, licence);
-        if (!answer.Enabled || string.IsNullOrEmpty(answer.Licence) || !Guid.TryParse(param, out var companyId))
+        EBokLicenseBody answer;
+        try
+        {
+            var response = await _httpClientFactory.CreateClient()
+                .PostAsJsonAsync($"{_configuration["EBokApiPath"]?.TrimEnd('/')}/license", new { Param = param });
+            if (!response.IsSuccessStatusCode)
+                return ("The licence service refused the licence.", false);
+            answer = await response.Content.ReadFromJsonAsync<EBokLicenseBody>();
+        }
+        catch (HttpRequestException e)
+        {
+            return (e.Message, null);
+        }
+
+        if (answer is null || !answer.Enabled || string.IsNullOrEmpty(answer.Licence) || !Guid.TryParse(param, out var companyId))
             return ("The licence service refused the licence.", false);
 
         var company = await _context.Companies.Include(c => c.Licenses).FirstOrDefaultAsync(c => c.Id == companyId);
