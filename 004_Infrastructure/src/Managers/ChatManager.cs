@@ -157,6 +157,7 @@ internal sealed class ChatManager : IChatManager
         
         var conversation = new ChatConversation()
         {
+            Title = string.Empty,
             CompanyId = companyId,
             Subtitle = subtitle,
             SubtitleLink = link,

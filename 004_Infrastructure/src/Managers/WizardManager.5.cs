@@ -248,4 +248,10 @@ internal sealed partial class WizardManager : IWizardManager
                 .ToList()
         };
     }
+
+    /// <summary>
+    /// Compares directory paths regardless of case and of spaces around their commas.
+    /// </summary>
+    private static string NormalizedPath(string path)
+        => string.Join(',', path.Split(',').Select(part => part.Trim())).ToUpperInvariant();
 }

@@ -154,6 +154,7 @@ internal sealed class BrokerClientService : IBrokerClientService
                 context.NodeMessages.AddRange(nodes.Where(x => x.Messages.Count == 0).Select(x => new NodeMessage
                 {
                     ClientId = x.ClientId,
+                    NewsId = existingNews.Id,
                     News = existingNews
                 }));
             }

@@ -164,13 +164,13 @@ internal sealed class ExportService : IExportService
         try
         {
             await UniKdCsvExport(companyId, tempFilePath);
-            return await File.ReadAllBytesAsync(tempFilePath);
+            return await System.IO.File.ReadAllBytesAsync(tempFilePath);
         }
         finally
         {
             // The temp file is removed whether the export succeeds or fails. A partly written file
             // is never left behind.
-            if (File.Exists(tempFilePath)) File.Delete(tempFilePath);
+            if (System.IO.File.Exists(tempFilePath)) System.IO.File.Delete(tempFilePath);
         }
     }
 

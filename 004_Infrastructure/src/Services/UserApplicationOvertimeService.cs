@@ -50,7 +50,6 @@ using Domain.Massives;
 using Domain.Responsible;
 using Domain.Requests;
 using Domain.Schedule;
-using Domain.Application.Core;
 using Microsoft.Extensions.Caching.Memory;
 using Domain.Managments;
 using Domain.Schedule.Turnus;
