@@ -4,8 +4,6 @@ using Application.Signalr;
 using AutoMapper;
 using Domain;
 using Domain.StringBuilderPools;
-using DocumentFormat.OpenXml.Vml;
-using EntityFrameworkCore.Exceptions.Common;
 using Domain.Constants;
 using Domain.Enums;
 using Domain.Extensions;
@@ -41,7 +39,6 @@ using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
-using Invoice.Core.Emails;
 
 
 namespace Presentation.Controllers;

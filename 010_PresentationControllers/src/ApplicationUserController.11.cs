@@ -20,7 +20,6 @@ using Domain.ZKUsers;
 using Microsoft.AspNetCore.Http.Features;
 using System.Text.Json;
 using Domain.Applications;
-using EntityFrameworkCore.Exceptions.Common;
 using Microsoft.AspNetCore.Mvc;
 using System.Data.Common;
 using Application.Core.Helpers;

@@ -41,8 +41,6 @@ using Application.Core.Services;
 using Application.DomainExtensions;
 using Application.DomainExtensions.Extensions;
 using Application.Signalr;
-using CaApplication.ApplicationUsers.Queries.GetNewUserPhoto;
-using Common.DevexSch.Data.ModelBinder;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Broker;

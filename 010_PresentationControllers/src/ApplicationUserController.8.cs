@@ -8,7 +8,6 @@ using Application.Core.Solid.HrComponent;
 using AutoMapper;
 using ePracownik_crypto;
 using Domain.EnumDictionaries;
-using EntityFrameworkCore.Exceptions.Common;
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using MediatR;

@@ -2,7 +2,6 @@ using Application.Core.Models.Dto;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using Resources_Texts.Pages.Shared;
 
 namespace Presentation.Controllers
 {

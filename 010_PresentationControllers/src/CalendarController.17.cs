@@ -11,7 +11,6 @@ using Domain.CalendarConfigurations;
 
 using AutoMapper;
 
-using EntityFrameworkCore.Exceptions.Common;
 
 using MediatR;
 
@@ -24,8 +23,6 @@ using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.StaticFiles;
 using Microsoft.EntityFrameworkCore;
 
-using Presentation.Builders;
-using Presentation.Model;
 using Presentation.Common;
 
 using DevExtreme.AspNet.Data;
@@ -34,9 +31,6 @@ using Newtonsoft.Json;
 
 using System.Text.Encodings.Web;
 using Application.Common.Interfaces;
-using Extensions;
-using Presentation.Extensions;
-using Presentation.Model.Calendar;
 
 namespace Presentation.Controllers;
 

@@ -29,8 +29,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using OvertimeCalculator;
-using Presentation.Resources;
 
 namespace Presentation.Controllers;
 

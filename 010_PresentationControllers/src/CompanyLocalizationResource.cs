@@ -1,5 +1,4 @@
 using AutoMapper;
-using Containers.DTOs.Response;
 using Domain.Entities;
 using Domain.Entities.Identity;
 using UserCompanySettlementResource = Containers.DTOs.Response.UserCompany.UserCompanyResource;

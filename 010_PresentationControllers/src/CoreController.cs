@@ -11,18 +11,6 @@ using Domain.Projections;
 using Domain.ValueObjects.SettlementStatements;
 using Application.Abstractions;
 using AutoMapper;
-using Containers.Core.Builder;
-using Containers.Core.Filters;
-using Containers.DTOs.Request.UserCompany;
-using Containers.DTOs.Request.Common;
-using Containers.DTOs.Request.Import;
-using Containers.DTOs.Request.Validator;
-using Containers.DTOs.Response;
-using Containers.DTOs.Response.Import;
-using Containers.DTOs.Response.UserCompany;
-using Containers.DTOs.Response.UserEmployee;
-using Containers.Queries;
-using Localization.Localizations.Models;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -40,7 +28,6 @@ using Microsoft.Extensions.FileProviders.Physical;
 using DevExtreme.AspNet.Data;
 using Application.DomainExtensions;
 using Application.Core.Container;
-using Containers.DTOs.Base;
 
 namespace Presentation.Controllers
 {

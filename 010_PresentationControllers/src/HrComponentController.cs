@@ -21,7 +21,6 @@ using Domain;
 using Domain.ApplicationModel;
 using Domain.ToRemove;
 using Domain.Common;
-using DomainExtensions;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;

@@ -19,9 +19,9 @@ public class MessengerController : CoreController
 {
     private readonly IChatManager _chatManager;
     private readonly ICacheService<UserApplication, UserApplicationCacheModel> _userApplicationCache;
-    private readonly ICacheService<Application, ApplicationBase> _applicationCache;
+    private readonly ICacheService<Domain.Application, ApplicationBase> _applicationCache;
     private readonly IAppDbContext _context;
-    public MessengerController(IChatManager chatManager, ICacheService<UserApplication, UserApplicationCacheModel> userApplicationCache, ICacheService<Application, ApplicationBase> applicationCache, IAppDbContext context)
+    public MessengerController(IChatManager chatManager, ICacheService<UserApplication, UserApplicationCacheModel> userApplicationCache, ICacheService<Domain.Application, ApplicationBase> applicationCache, IAppDbContext context)
     {
         _chatManager = chatManager;
         _userApplicationCache = userApplicationCache;

@@ -6,7 +6,6 @@ using Domain.Helpers;
 using Domain.Hr;
 using Domain.SalaryConfigurations;
 using Domain.Common;
-using EntityFrameworkCore.Exceptions.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
@@ -21,7 +20,6 @@ using Application.Core.Repositories.Payroll;
 using Domain.AccountancyCarTax;
 using Domain.Enums.VatRegisters;
 using Domain.Exchanges;
-using Presentation.Helpers.Payroll;
 
 namespace Presentation.Controllers;
 

@@ -11,7 +11,6 @@ using Domain.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using DataAccess;
 using Domain.SalaryConfigurations;
 using Microsoft.EntityFrameworkCore;
 

@@ -10,7 +10,6 @@ using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Domain.Helpers;
-using EntityFrameworkCore.Exceptions.Common;
 using Microsoft.EntityFrameworkCore;
 
 namespace Presentation.Controllers

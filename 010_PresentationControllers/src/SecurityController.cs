@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Core;
 using AutoMapper;
-using EntityFrameworkCore.Exceptions.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Application.Controllers.Resources;

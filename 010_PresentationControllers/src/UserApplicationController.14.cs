@@ -129,7 +129,6 @@ using Application.CaApplication.UserApplications.Queries.GetUserApplicationForEd
 using Application.CaApplication.Applications.Queries.HasCompletedAcceptanceAndHrAttachments;
 using Application.Controllers.ViewModels.Workflows;
 using Domain.Helpers;
-using Synchronization;
 using Hangfire;
 using System.Text.Json;
 using Microsoft.AspNetCore.SignalR;
@@ -168,7 +167,6 @@ using Domain.Engineering.Enums;
 using Domain.Engineering;
 using Domain.AccommodationRequest;
 using Domain.AccommodationRequest.Enums;
-using Domain.Loan;
 using Application.CaApplication.Loan.Queries.GetUserApplicationAgentLoanDetails.Dto;
 using Application.CaApplication.Loan.Dto.ApplicationTransition;
 using Application.CaApplication.Applications.Queries.GetAccommodationRequestData;

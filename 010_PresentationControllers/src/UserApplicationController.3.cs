@@ -28,7 +28,6 @@ using Domain.Repository;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Caching.Memory;
-using Presentation.Controllers.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,7 +36,6 @@ using System.Security.Cryptography;
 using System.Text;
 using Microsoft.AspNetCore.SignalR;
 using System.Threading.Tasks;
-using Users.Helpers;
 using UserApplication = Domain.UserApplication;
 
 namespace Presentation.Controllers

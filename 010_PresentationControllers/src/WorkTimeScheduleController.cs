@@ -8,7 +8,6 @@ using Application.Core.Solid.WorkTimeSchedule;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeScheduleTPI;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedulesReport;
 using Application.Services.Naliczenia;
-using Core.CoreSystem.Interfaces.FileProvider;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.ResponseModel;
 using MailKit.Search;

@@ -88,7 +88,7 @@ namespace Presentation.SignalR
         /// Yields one entry per distinct user and company pair, so a user connected in several tabs
         /// is returned once per company.
         /// </summary>
-        public IEnumerable<(ApplicationUser User, Guid CompanyId)> GetActiveUsers()
+        public IEnumerable<(ApplicationUser, Guid)> GetActiveUsers()
         {
             return _hubConnectionService.GetConnections()
                 .Select(c => (c.UserIdentifier, c.CompanyId))
