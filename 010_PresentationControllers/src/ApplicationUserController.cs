@@ -3,6 +3,8 @@ using Application.Core.JobBuilder;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Group;
 using Application.Core.Service;
+using Application.Abstractions;
+using Application.Core.Container;
 using Application.Core.Solid.Cache;
 using Application.CaApplication.ApplicationUsers.Commands.AddUserLeaveBalance;
 using Application.CaApplication.ApplicationUsers.Commands.CancelUserLeaveBalance;

@@ -1,7 +1,6 @@
 using AutoMapper;
 using Domain.Entities;
 using Domain.Entities.Identity;
-using UserCompanySettlementResource = Containers.DTOs.Response.UserCompany.UserCompanyResource;
 
 namespace Presentation.Controllers
 {

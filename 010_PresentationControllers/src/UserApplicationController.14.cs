@@ -1440,8 +1440,8 @@ namespace Presentation.Controllers
             string userId,
             bool roleAcceptAccess,
             Guid? userDesiredCompany,
-            ICacheService cs,
-            IUnitOfWork repo,
+            Application.Core.Container.ICache cs,
+            IRepositoryWrapper repo,
             ICollection<string> userStructureIds
         )
         {

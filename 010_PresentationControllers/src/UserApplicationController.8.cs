@@ -45,7 +45,7 @@ using System.Linq;
 using Application.CaApplication.Applications;
 using Domain.Extensions;
 using Hangfire.States;
-using Presentation.Controllers.Applications;
+using Application.Controllers.ViewModels;
 using Microsoft.Extensions.Logging;
 
 namespace Presentation.Controllers
@@ -59,7 +59,7 @@ namespace Presentation.Controllers
         /// BadRequest returned partway leaves earlier requests in the series already approved.
         /// </summary>
         [HttpPost("AcceptApplication/{id}/{ignoreSignalR}")]
-        public async Task<IActionResult> AcceptApplication(Guid id, bool ignoreSignalR, AcceptApplication model, string fromEmail)
+        public async Task<IActionResult> AcceptApplication(Guid id, bool ignoreSignalR, ApplicationChangeStatusViewModel model, string fromEmail)
         {
             var guidCompanyId = GuidCompanyId;
             var requestedApplication = await _repository.UserApplication.Find(id);
