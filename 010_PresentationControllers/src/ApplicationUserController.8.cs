@@ -433,7 +433,7 @@ namespace Presentation.Controllers
 
             _applicationUserRepository.Update(applicationUser);
 
-            await _uow.CompleteAsync();
+            await _unitOfWork.CompleteAsync();
 
             return Ok();
         }

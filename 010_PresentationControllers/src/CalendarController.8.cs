@@ -365,7 +365,7 @@ namespace Presentation.Controllers
 
             if (this.CanAccessPermissionAccessLimitedToMe(ClaimConst.WorkTimePlannerAccess.WORKTIMEACCESS))
             {
-                userIds.Add(this.CurrentUserId);
+                userIds.Add(UserId);
             }
             else
             {

@@ -345,6 +345,8 @@ namespace Presentation.Controllers
 
         private protected bool CanViewAnotherUsersTimesheet() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39.3");
 
+        private protected bool CheckRights(string permission) => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == permission);
+
         private protected bool IsNewsEditor() => User.Claims.Any(claim => claim != null && claim.Type == "rol" && claim.Value == "145");
 
         #endregion
