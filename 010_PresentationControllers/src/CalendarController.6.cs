@@ -680,5 +680,22 @@ namespace Presentation.Controllers
             await _context.SaveChangesAsync();
             return Ok();
         }
+
+        /// <summary>
+        /// Admin view of the calendar table: such callers may see and edit other employees' work time.
+        /// </summary>
+        private bool HasAdminView() => CanCalendarTableAdminView();
+
+        /// <summary>
+        /// The employee the work-time form is for: the owner of the edited entry, else the requested
+        /// employee when the caller may act for others, else the caller.
+        /// </summary>
+        private string GetAvailableUserIdForWorkTime(WorkTimeFormParam param)
+        {
+            if (param.WorkTimeId.HasValue)
+                return _workTimeCache.Find(param.WorkTimeId.Value).UserId;
+
+            return param.UserId != null && (HasAdminView() || CanCalendarWorkTimeWorkersCreate()) ? param.UserId : UserId;
+        }
     }
 }
