@@ -1,3 +1,4 @@
+using Application.CaApplication.UserApplications.Commands;
 using Application.Controllers.ViewModels;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
@@ -200,6 +201,19 @@ namespace Presentation.Controllers
             }
 
             return Ok(new { TokenType = token.TokenType, ApplicationId = token.ApplicationId });
+        }
+
+        /// <summary>
+        /// Cancels the caller's own request through the cancel command. Success gives a plain Ok;
+        /// a failure gives its status and errors, or a bare 400 when showError is false.
+        /// </summary>
+        private async Task<IActionResult> CancelOwnApplication(int id, ApplicationChangeStatusViewModel model, bool noWait, bool showError)
+        {
+            var result = await Mediator.Send(new CancelOwnUserApplicationCommand(id, model));
+            if (result.Failed && !showError)
+                return BadRequest();
+
+            return FromResult(result);
         }
     }
 }
