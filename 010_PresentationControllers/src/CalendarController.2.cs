@@ -523,7 +523,7 @@ public partial class CalendarController : CoreController
         if (patternPeriodId == 0)
             return BadRequest(AppExceptionCodeMessage.Get(AppExceptionCode.NotFoundDefaultWorkTimeSchemeForCompany));
 
-        return await LocalizePatternPeriodAsync(patternPeriodId);
+        return await GetPeriodPatternDetails(patternPeriodId);
     }
 
     public sealed record DefaultWorkTimeTypeModel(

@@ -601,4 +601,20 @@ public partial class CalendarController : CoreController
 
         return Ok();
     }
+
+    /// <summary>
+    /// Generates the user's schedule days for the month when the month is incomplete, then refills
+    /// the given list with the stored days.
+    /// </summary>
+    private async Task UpdateUserSchedulesIfNeeded(List<CalendarDay> calendarDays, ApplicationUser user, int year, int month)
+    {
+        if (calendarDays.Count == DateTime.DaysInMonth(year, month))
+            return;
+
+        var start = new DateTime(year, month, 1);
+        await _calendarDayService.UpdateSchedules(_scheduleRepository, start, start.AddMonths(1).AddDays(-1), user.Id, user.DisplayName, GuidCompanyId);
+
+        calendarDays.Clear();
+        calendarDays.AddRange(await _calendarRepository.GetDaysInMonthForUser(user.Id, year, month));
+    }
 }

@@ -396,6 +396,17 @@ namespace Presentation.Controllers
                 return new DateTime(thisMondayYear, thisMondayMonth, 1).AddDays(thisMonday + i - 8);
             }
 
+            // Requests whose date range (dates as yyyy-MM-dd) covers the given day.
+            List<object> GetApplicationsOnDay(DateTime day, List<object> list)
+            {
+                return list.Where(a =>
+                {
+                    dynamic app = a;
+                    return (bool)(DateTimeExtensions.TryParse(app.StartDate, "yyyy-MM-dd") <= day
+                        && DateTimeExtensions.TryParse(app.EndDate, "yyyy-MM-dd") >= day);
+                }).ToList();
+            }
+
             applications = applications.Where(a =>
             {
                 dynamic app = a;
