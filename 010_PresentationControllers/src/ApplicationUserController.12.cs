@@ -17,21 +17,21 @@ namespace Presentation.Controllers
         /// </summary>
         public async Task<IActionResult> GetData([FromQuery] GetPracownicyDataQuery query)
         {
-            var response = await _mediator.Send(query);
+            var response = await Mediator.Send(query);
             // Only the Data member of the handler's response is returned, not the whole response.
             return Ok(response.Data);
         }
 
         public async Task<ActionResult<PutApplicationUserResponse>> PutApplicationUser(PutPracownikCommand command)
         {
-            var response = await _mediator.Send(command);
+            var response = await Mediator.Send(command);
             // The handler's full response is returned unchanged.
             return Ok(response);
         }
 
         public async Task<ActionResult<PutApplicationUserPesonalData>> PutApplicationUserPersonalData(PutPracownikPersonalDataCommand command)
         {
-            var response = await _mediator.Send(command);
+            var response = await Mediator.Send(command);
 
             return Ok(response);
         }

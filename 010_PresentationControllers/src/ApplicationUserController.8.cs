@@ -456,7 +456,7 @@ namespace Presentation.Controllers
         [HttpGet("{year}/{userId}")]
         public async Task<IActionResult> VacationUpdate(string year, string userId)
         {
-            var result = await _mediator.Send(new UpdateUserVacationProcess(year, userId, GuidCompanyId, UserId));
+            var result = await Mediator.Send(new UpdateUserVacationProcess(year, userId, GuidCompanyId, UserId));
 
             return Ok(result.Updated);
         }

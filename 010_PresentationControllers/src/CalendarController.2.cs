@@ -539,5 +539,5 @@ public partial class CalendarController : CoreController
         IReadOnlyList<RoundingOptionModel> EntranceOptions,
         IReadOnlyList<RoundingOptionModel> ExitOptions);
 
-    public sealed record RoundingOptionModel(int Id, RcpRoundingType Type, decimal Step);
+    public sealed record RoundingOptionModel(int Id, Domain.WorkTimes.WorkTimeRounding Type, int Step);
 }

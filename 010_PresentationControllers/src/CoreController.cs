@@ -46,6 +46,11 @@ namespace Presentation.Controllers
         protected string UserId => GetUserIdFromClaims();
 
         /// <summary>
+        /// The "id" claim as a GUID; null when the claim is missing or is not a GUID.
+        /// </summary>
+        protected Guid? ApplicationUserId => Guid.TryParse(GetUserIdFromClaims(), out var id) ? id : null;
+
+        /// <summary>
         /// Throws when the companyId claim is missing or is not a valid GUID, because new Guid
         /// rejects both null and malformed text.
         /// </summary>
