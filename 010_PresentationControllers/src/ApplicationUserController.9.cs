@@ -1,18 +1,9 @@
 using Application;
-using Application.Abstractions.P;
-using Application.Auth;
 using Application.Controllers;
 using Application.Controllers.Resources;
-using Application.Features.Applications;
-using Application.Features.ApplicationUsers;
-using Application.Features.OrganizationsTrees;
-using Application.Features.Users;
-using Application.Helpers.Static;
-using Application.Services;
 using Application.Signalr;
 using AutoMapper;
 using Domain;
-using Domain.Entities.Equipments;
 using Domain.Enums;
 using Domain.StringBuilderPools;
 using Google.Apis.Auth;
@@ -27,7 +18,6 @@ using System.Linq.Expressions;
 using System.Security.Claims;
 using System.Text;
 using System.Text.Json;
-using Domain.Entities.ApplicationsUsers.Cq;
 
 namespace Presentation.Controllers
 {

@@ -30,7 +30,6 @@ using DevExtreme.AspNet.Data;
 using Newtonsoft.Json;
 
 using System.Text.Encodings.Web;
-using Application.Common.Interfaces;
 
 namespace Presentation.Controllers;
 

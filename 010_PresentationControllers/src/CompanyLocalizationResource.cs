@@ -1,6 +1,4 @@
 using AutoMapper;
-using Domain.Entities;
-using Domain.Entities.Identity;
 
 namespace Presentation.Controllers
 {

@@ -1,6 +1,5 @@
 using Application.CaApplication.Public.Queries.GetFrontConfig;
 using AutoMapper;
-using Domain.Entities;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using MediatR;

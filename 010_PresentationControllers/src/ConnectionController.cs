@@ -1,10 +1,7 @@
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.Dictionaries.Commands;
-using Application.Core.Filters.SecondFactorAuthentication;
 using Application.Core.Models;
 using Application.Signalr;
-using Application.Signalr.Hubs;
 using AutoMapper;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using MediatR;
-using Domain.Interfaces.Queries;
 using Application.CaApplication.Authentications;
 using Application.CaApplication.Broker;
 

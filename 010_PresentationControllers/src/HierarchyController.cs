@@ -1,17 +1,13 @@
 using Application.Core;
 using Application.Controllers;
 using Application.Controllers.Resources;
-using Application.ControllersHelpers;
 using Application.Core.Container;
 using Application.Core.Helpers;
-using Application.Core.Repositories.ModuleManager.Enums;
-using Application.Core.Repositories.ModuleManager.Dtos.Input;
 using Application.Signalr;
 using AutoMapper;
 using Domain;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Domain.Extensions;
 using Microsoft.AspNetCore.Identity;
 
 namespace Presentation.Controllers

@@ -1,22 +1,11 @@
 using Application.Abstractions;
-using Application.Commands.Salary.Configuration.CalculateForCurrentUser;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
-using Application.CQRS.Admin;
-using Application.CQRS.Salary.Configuration;
-using Application.CQRS.Salary.ManyRecords;
-using Application.Repository.Admin;
 using Domain;
 using Domain.Abstractions;
-using Domain.ApplicationUsers;
 using Domain.Common;
-using Domain.Companies;
-using Domain.Consts;
 using Domain.Enums;
 using Domain.Helpers;
 using Domain.Hr;
-using Domain.Payroll.Elements;
-using Domain.Payroll.ElementValue;
 using Domain.SalaryConfigurations;
 using DevExtreme.AspNet.Data.ResponseModel;
 using Hangfire;
@@ -29,7 +18,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
-using Domain.EmployeesMasks;
 
 namespace Presentation.Controllers
 {

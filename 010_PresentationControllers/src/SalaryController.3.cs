@@ -2,15 +2,9 @@ using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Security.Claims;
-using Application.Queries.Salary;
-using Application.Core.Infrastructure;
-using Application.Commands.Salary.TemplateMenu;
-using Application.Queries.Salary.SalaryConfigurations;
-using Application.Commands.Salary.SalaryConfigurations;
 using Microsoft.EntityFrameworkCore;
 using Domain.SalaryConfigurations;
 using Domain.Enums;
-using Domain.Models.SalaryModels;
 using Domain;
 
 namespace Presentation.Controllers

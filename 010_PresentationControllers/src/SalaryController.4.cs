@@ -1,4 +1,3 @@
-using Application.Features.Queries.Calculation;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

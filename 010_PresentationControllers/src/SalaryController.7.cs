@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Application.CaApplication.Container.Commands;
-using Application.CaApplication.Container.Queries;
 using Application.Core.Services;
-using Application.CaApplication.Models.Enums;
 using Domain.SalaryConfigurations;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;

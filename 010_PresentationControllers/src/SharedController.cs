@@ -1,15 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Application.CaApplication.Shared.Commands.CreateEntryInRegister;
-using Application.CaApplication.Shared.Queries.CompaniesConfigurationPcodexAndSoftering;
-using Application.CaApplication.Shared.Queries.EmployeeAndSupervisor;
-using Application.CaApplication.Shared.Queries.EmployeesByCompanyId;
-using Application.CaApplication.Shared.Queries.FindInRegister;
 using Application.CaApplication.Shared.Queries.GetRangeAcceptanceActionDialogData;
-using Application.CaApplication.Shared.Queries.Manager;
-using Application.CaApplication.Shared.Queries.PasswordPattern;
-using Application.CaApplication.Shared.Queries.ValidateUserPassword;
-using Domain.Common.FileSystem;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -4,19 +4,13 @@ using Application.Abstractions;
 using Application.Controllers.ViewModels;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Timesheet;
-using Application.CaApplication.Models.Enums;
 using Application.Core.Services;
-using Application.CaApplication.Timesheet.Queries.GetTimesheet;
 using Domain.WorkTimes;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Domain.Common;
-using Application.Core.Solid.UserRoles;
 using Application.Core.Solid.WorkTimeSchedule;
 using Application.Controllers.Resources;
-using Application.CaApplication.System.Timesheet.Queries.GetUserTimesheetSettings;
-using Application.CaApplication.System.Timesheet.Commands.UpdateUserTimesheetConfiguration;
-using Application.CaApplication.Timesheet.Commands.RemoveTimesheetPermissionForm;
 
 namespace Presentation.Controllers
 {

@@ -1,5 +1,4 @@
 using Application.Abstractions;
-using Application.Common.Extensions;
 using Application.CaApplication.WorkTimeTickets.Commands.WorkTimeTicketAppend;
 using Application.CaApplication.WorkTimeTickets.Queries.GetWorkTimeTickets;
 using Application.CaApplication.WorkTimeTickets.Queries.GetWorkTimeTicketsByUserId;
