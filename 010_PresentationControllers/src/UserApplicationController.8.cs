@@ -1,4 +1,3 @@
-using Abstractions;
 using Application;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.Core.Solid.Cache;
@@ -20,7 +19,6 @@ using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using lanreRex.Core.Enums.Applications;
 using Newtonsoft.Json;
 using Application.Core.Models;
 using Application.Core.Models.Acceptance;
@@ -29,36 +27,25 @@ using Application.Core.Repositories;
 using Application.Core.Repositories.Applications;
 using Application.Repositories;
 using Application.Applications;
-using lanreRex.Core.Extensions;
-using lanreRex.Core.Enums;
 using Application.Core.Models.Dictionary;
 using Application.CaApplication.Definitions.Queries.GetAcceptation;
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore.Internal;
 using Application.Core.Repositories.UserApplications;
 using Domain.Common;
-using lanreRex.Rest;
 using Microsoft.Extensions.Http;
 using static Domain.AlertCore;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Options;
 using Application.Repositories.AlertQueueRepo;
-using Presentation.Filters.Abstractions;
 using Application.Repositories.AccessGroup;
-using lanreRex_crypto;
-using lanreRex.Fingerprint;
 using Application.Extensions;
 using Application.Core.Repositories.Holidays;
 using System.Linq;
 using Application.CaApplication.Applications;
-using lanreRex.Core;
 using Domain.Extensions;
 using Hangfire.States;
-using Presentation.Controllers.Applications;
-using Presentation.Applications;
-using lanreRex.Core.Helpers;
-using lanreRex.Core.Extensions.Forms;
-using lanreRex.Core.Repositories.Attachments;
+using Application.Controllers.ViewModels;
 using Microsoft.Extensions.Logging;
 
 namespace Presentation.Controllers
@@ -72,7 +59,7 @@ namespace Presentation.Controllers
         /// BadRequest returned partway leaves earlier requests in the series already approved.
         /// </summary>
         [HttpPost("AcceptApplication/{id}/{ignoreSignalR}")]
-        public async Task<IActionResult> AcceptApplication(Guid id, bool ignoreSignalR, AcceptApplication model, string fromEmail)
+        public async Task<IActionResult> AcceptApplication(Guid id, bool ignoreSignalR, ApplicationChangeStatusViewModel model, string fromEmail)
         {
             var guidCompanyId = GuidCompanyId;
             var requestedApplication = await _repository.UserApplication.Find(id);
