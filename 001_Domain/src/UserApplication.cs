@@ -66,6 +66,7 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ApplicationUserDeputy? ApplicationUserDeputy { get; set; }
 
     public ICollection<IResourceOperation> ResourceOperations { get; set; } = new List<IResourceOperation>();
+    public bool? ResourceBlocked { get; set; }
 
     public ICollection<AcceptanceHistory> Acceptances { get; set; } = new List<AcceptanceHistory>();
     public ICollection<Settlement> Settlements { get; set; } = new List<Settlement>();
