@@ -69,7 +69,7 @@ public class PatternPeriodApplicationUser
 
         // Waiting is set only when both the pattern period and the user have an ERP id; otherwise
         // there is nothing to sync and the status is None.
-        ErpStatus = patternPeriod.ErpId.HasValue && userHasErpId ? ErpStatus.Waiting : ErpStatus.None;
+        ErpStatus = patternPeriod.ErpId.HasValue && userHasErpId ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.Brak;
     }
 
     /// <summary>

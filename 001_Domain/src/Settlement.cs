@@ -58,7 +58,7 @@ public class Settlement
     public string UserId { get; set; } = null!;
     public ApplicationUser User { get; set; } = null!;
 
-    public ErpStatus ErpStatus { get; set; } = ErpStatus.Default;
+    public ErpStatus ErpStatus { get; set; } = ErpStatus.Brak;
     public ApplicationStatus Status { get; set; }
 
     public int? ErpId { get; set; }

@@ -13,10 +13,5 @@ public enum ErpStatus
     OczekiwanieNaUsuniecie,
     UsunieteZErp,
     Resend,
-    Modified,
-    // English names used by callers for the states above.
-    None = Brak,
-    Default = Brak,
-    Waiting = OczekiwanieNaWysylke,
-    SynchronizationNeeded = OczekiwanieNaWysylke
+    Modified
 }

@@ -7,6 +7,5 @@ public enum ImportStatus
 {
     Success,
     Warning,
-    Error,
-    ChangesDetected
+    Error
 }

@@ -6,6 +6,5 @@ namespace Domain.Enums;
 public enum HRComponentsValuesEndpoints
 {
     HRComponentsValuesAPI,
-    HRComponentsValues,
-    Values = HRComponentsValues
+    HRComponentsValues
 }

@@ -22,8 +22,5 @@ public enum ComponentValueType
     Rating,
     Checkbox,
     PostalCode,
-    MedicalExam,
-    // English names used by callers.
-    Text = Napis,
-    String = Napis
+    MedicalExam
 }
