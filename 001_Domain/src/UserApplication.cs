@@ -1,6 +1,8 @@
 using System.ComponentModel.DataAnnotations;
 using Domain.Abstractions;
+using Domain.BonusWorkflow;
 using Domain.Common;
+using Domain.Enums;
 using Domain.Overtimes;
 using Domain.UserApplications;
 
@@ -31,12 +33,20 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public Guid? Guid { get; set; }
     public Guid? PeriodId { get; set; }
     public int? WorkTimeId { get; set; }
+    public WorkTime? WorkTime { get; set; }
+    public DateTime? Day { get; set; }
+    public int? ConversationId { get; set; }
+    public string? ResourceSnapshot { get; set; }
+    public bool CreatedInErp { get; set; }
+    public R2HrEventInstanceType? R2InstanceType { get; set; }
 
     public bool TermsAccepted { get; set; }
     public string? DisplayName { get; set; }
     public string? Substantiation { get; set; }
     public int? CalendarDays { get; set; }
     public double? TimeTotalHours { get; set; }
+    public int? WorkDays { get; set; }
+    public double? PlannedWorkDays { get; set; }
 
     public double? Latitude { get; set; }
     public double? Longitude { get; set; }
@@ -68,6 +78,17 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ICollection<IResourceOperation> ResourceOperations { get; set; } = new List<IResourceOperation>();
     public bool? ResourceBlocked { get; set; }
 
+    public UserApplicationOvertimeBalance? ApplicationOvertimeBalance { get; set; }
+    public BonusWorkflowData? BonusWorkflowData { get; set; }
+    public UserApplicationAcceptedBonusData? AcceptedBonus { get; set; }
+
+    public ICollection<UserApplicationAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationAcceptanceQueue>();
+    public ICollection<ApplicationEmailActivity> Emails { get; set; } = new List<ApplicationEmailActivity>();
+    public ICollection<UserApplicationDeputyGroup> DeputyGroups { get; set; } = new List<UserApplicationDeputyGroup>();
+    public ICollection<UserApplicationUsedBalance> UsedBalances { get; set; } = new List<UserApplicationUsedBalance>();
+    public ICollection<ApplicationPrintTerm> TermsAcceptedContents { get; set; } = new List<ApplicationPrintTerm>();
+    public ICollection<UserApplicationDelegationAdvancePayment> DelegationAdvancePayments { get; set; } = new List<UserApplicationDelegationAdvancePayment>();
+    public ICollection<UserApplicationDelegationAdvancePayment> DelegationAdvancePaymentAcceptances { get; set; } = new List<UserApplicationDelegationAdvancePayment>();
     public ICollection<AcceptanceHistory> Acceptances { get; set; } = new List<AcceptanceHistory>();
     public ICollection<Settlement> Settlements { get; set; } = new List<Settlement>();
     public ICollection<Overtime> Overtimes { get; set; } = new List<Overtime>();
