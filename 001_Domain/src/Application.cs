@@ -6,6 +6,8 @@ namespace Domain;
 /// </summary>
 public class Application : ApplicationBase
 {
+    public ICollection<Resource> ResourcesSkippingApplicationRequirement { get; set; } = new List<Resource>();
+
     public bool EmailAcceptanceButtonsDisabled { get; set; }
     public bool EmailShowApplicationButtonDisabled { get; set; }
     public string? EmailHtmlRemovedFromErpSubTitle { get; set; }

@@ -11,5 +11,6 @@ public class PatternPeriodPatternDay
     public int PatternDayId { get; set; }
     public PatternDay PatternDay { get; set; }
 
-    public int Order { get; set; }
+    public Guid Guid { get; set; }
+    public int Index { get; set; }
 }
