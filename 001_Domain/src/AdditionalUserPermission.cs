@@ -9,9 +9,11 @@ namespace Domain;
 public class AdditionalUserPermission
 {
     public int Id { get; set; }
+    public string? Name { get; set; }
+    public bool IsParent { get; set; }
 
-    public string UserId { get; set; }
-    public ApplicationUser User { get; set; }
+    public string ApplicationUserId { get; set; }
+    public ApplicationUser ApplicationUser { get; set; }
 
     public Guid CompanyId { get; set; }
     public Company Company { get; set; }

@@ -14,4 +14,5 @@ public class ApplicationAcceptanceRolePath : IApplicationAcceptanceRolePath
     public ApplicationRole Role { get; set; }
 
     public int Order { get; set; }
+    public bool FinalAcceptationQueueSkip { get; set; }
 }

@@ -20,6 +20,8 @@ public class DelegationTrip
     public TimeSpan TimeEnd { get; set; }
     public DateTime? AbroadDateStart { get; set; }
     public DateTime? AbroadDateEnd { get; set; }
+    public TimeSpan? AbroadTimeStart { get; set; }
+    public TimeSpan? AbroadTimeEnd { get; set; }
 
     public int BreakfastCount { get; set; }
     public int DinnerCount { get; set; }
@@ -38,13 +40,16 @@ public class DelegationTrip
     public decimal AccommodationExpenses { get; set; }
     public bool AccommodationExpensesCardPay { get; set; }
     public decimal AccommodationExpensesCardPayValue { get; set; }
+    public decimal AccommodationExpensesAbroad { get; set; }
     public bool AbroadAccommodationExpensesCardPay { get; set; }
+    public decimal AbroadAccommodationExpensesCardPayValue { get; set; }
 
     public int LocalTransportLumpSumDays { get; set; }
     public decimal LocalTransportExpenses { get; set; }
     public bool LocalTransportExpensesCardPay { get; set; }
     public decimal LocalTransportExpensesCardPayValue { get; set; }
     public bool AbroadLocalTransportExpensesCardPay { get; set; }
+    public decimal AbroadLocalTransportExpensesCardPayValue { get; set; }
 
     public decimal AdvancePayment { get; set; }
 
@@ -59,5 +64,7 @@ public class DelegationTrip
     public Delegation Delegation { get; set; }
 
     public ICollection<DelegationTripOther> Others { get; set; } = new List<DelegationTripOther>();
+    public ICollection<DelegationAttachment> Attachments { get; set; } = new List<DelegationAttachment>();
+    public ICollection<CommutingExpense> CommutingExpenses { get; set; } = new List<CommutingExpense>();
     public ICollection<DelegationTripWorkTime> WorkTimes { get; set; } = new List<DelegationTripWorkTime>();
 }

@@ -9,6 +9,7 @@ public class UserApplicationAttachment
     public string FileName { get; set; }
     public string? Description { get; set; }
     public DateTime CreatedDate { get; set; } = DateTime.Now;
+    public string? CreatedBy { get; set; }
 
     public int AttachmentId { get; set; }
     public Attachment Attachment { get; set; }

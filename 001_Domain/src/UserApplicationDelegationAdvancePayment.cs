@@ -1,4 +1,5 @@
 using Domain.Abstractions;
+using Domain.Enums;
 
 namespace Domain;
 
@@ -9,6 +10,12 @@ public class UserApplicationDelegationAdvancePayment : BaseAuditableEntity
 {
     public decimal DelegationAdvancePayment { get; set; }
     public decimal? CurrencyRateExchangeOffice { get; set; }
+    public DateTime Date { get; set; }
+    public UserApplicationDelegationAdvancePaymentStatus Status { get; set; }
+    public int? CurrencyRateId { get; set; }
+    public CurrencyRate? CurrencyRate { get; set; }
+    public int? CountryId { get; set; }
+    public Country? Country { get; set; }
 
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }

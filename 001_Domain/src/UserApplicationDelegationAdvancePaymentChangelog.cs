@@ -1,4 +1,5 @@
 using Domain.Abstractions;
+using Domain.Enums;
 
 namespace Domain;
 
@@ -10,6 +11,8 @@ public class UserApplicationDelegationAdvancePaymentChangelog : BaseAuditableEnt
     public decimal DelegationAdvancePayment { get; set; }
     public decimal? CurrencyRateExchangeOffice { get; set; }
     public string? Note { get; set; }
+    public DateTime Date { get; set; }
+    public UserApplicationDelegationAdvancePaymentStatus Status { get; set; }
 
     public int UserApplicationDelegationAdvancePaymentId { get; set; }
     public UserApplicationDelegationAdvancePayment UserApplicationDelegationAdvancePayment { get; set; }

@@ -10,6 +10,7 @@ public class UserApplicationHrItem
 {
     public int Id { get; set; }
     public int? GroupId { get; set; }
+    public Group? Group { get; set; }
     public string? DefaultValue { get; set; }
     public string? Value { get; set; }
     public bool SettlementModule { get; set; }
@@ -29,4 +30,8 @@ public class UserApplicationHrItem
 
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }
+
+    public ICollection<UserApplicationHrItemAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationHrItemAcceptanceQueue>();
+    public ICollection<UserApplicationHrItemAcceptanceHistory> Acceptances { get; set; } = new List<UserApplicationHrItemAcceptanceHistory>();
+    public ICollection<UserApplicationHrItemChangeHistory> ChangeHistories { get; set; } = new List<UserApplicationHrItemChangeHistory>();
 }

@@ -9,6 +9,7 @@ public class UserApplicationHrItemChangeHistory
     public string? OldValue { get; set; }
     public string? NewValue { get; set; }
     public string? UserId { get; set; }
+    public ApplicationUser? User { get; set; }
     public DateTime CreatedDate { get; set; } = DateTime.Now;
 
     public int UserApplicationHrItemId { get; set; }

@@ -1,15 +1,21 @@
 namespace Domain;
 
 /// <summary>
-/// A file attached to one HR value of a request; the content is stored in Attachment.
+/// A file attached to one HR value of a request.
 /// </summary>
 public class UserApplicationHrValueAttachment
 {
     public int Id { get; set; }
+    public string FileName { get; set; }
+    public long Size { get; set; }
+    public string? Type { get; set; }
+    public byte[] File { get; set; }
+    public int Order { get; set; }
+    public int? AttachmentDefinitionId { get; set; }
 
-    public int AttachmentId { get; set; }
-    public Attachment Attachment { get; set; }
+    public int HrComponentModelId { get; set; }
+    public int? HrComponentModelParentId { get; set; }
 
-    public int UserApplicationHrValueId { get; set; }
-    public UserApplicationHrValue UserApplicationHrValue { get; set; }
+    public int UserApplicationId { get; set; }
+    public UserApplication UserApplication { get; set; }
 }

@@ -8,7 +8,7 @@ namespace Domain;
 public class UserApplicationHrValueLog
 {
     public int Id { get; set; }
-    public Guid? LogGuid { get; set; }
+    public Guid? SeparatorGuid { get; set; }
     public Guid? Guid { get; set; }
     public string? Value { get; set; }
     public DateTime? StartDate { get; set; }

@@ -6,9 +6,8 @@ namespace Domain.Delegations;
 public class DelegationTripWorkTime
 {
     public int Id { get; set; }
-    public DateTime Date { get; set; }
-    public TimeSpan Entrance { get; set; }
-    public TimeSpan Exit { get; set; }
+    public DateTime StartDate { get; set; }
+    public DateTime EndDate { get; set; }
     public string? Description { get; set; }
 
     public int? WorkTimeId { get; set; }

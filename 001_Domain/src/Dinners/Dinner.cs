@@ -8,6 +8,8 @@ public class Dinner
     public int Id { get; set; }
     public DateTime DateTime { get; set; }
     public decimal Cost { get; set; }
+    public decimal Subsidy { get; set; }
+    public decimal Supplement { get; set; }
     public DinnerOrigin Origin { get; set; }
     public DinnerStatus Status { get; set; }
     public DateTime CreatedDate { get; set; } = DateTime.Now;

@@ -6,6 +6,10 @@ namespace Domain.SalaryConfigurations;
 public class SalaryConfigurationColumn
 {
     public int Id { get; set; }
+    public string? Title { get; set; }
+    public short Order { get; set; }
+    public short? Flex { get; set; }
+    public bool CanDelete { get; set; }
 
     public int SalaryConfigurationSectionId { get; set; }
     public SalaryConfigurationSection SalaryConfigurationSection { get; set; }

@@ -7,6 +7,8 @@ public class SalaryConfigurationRow
 {
     public int Id { get; set; }
     public string? Title { get; set; }
+    public string? Discriminator { get; set; }
+    public short Order { get; set; }
 
     public int SalaryConfigurationColumnId { get; set; }
     public SalaryConfigurationColumn SalaryConfigurationColumn { get; set; }

@@ -1,3 +1,5 @@
+using Domain.Enums;
+
 namespace Domain.SalaryConfigurations;
 
 /// <summary>
@@ -8,9 +10,12 @@ public class SalaryConfigurationRowElement
     public int Id { get; set; }
     public SalaryConfigurationRowElementType Type { get; set; }
     public bool HideZeroValues { get; set; }
+    public CalculateType? CalculateType { get; set; }
+    public short Order { get; set; }
+    public short? Flex { get; set; }
 
     public int? HrComponentId { get; set; }
-    public HrComponentModel? HrComponent { get; set; }
+    public HrComponentModel? HrComponentModel { get; set; }
 
     public int? ParentId { get; set; }
     public SalaryConfigurationRowElement? Parent { get; set; }

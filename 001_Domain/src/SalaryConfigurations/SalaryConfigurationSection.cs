@@ -8,6 +8,8 @@ public class SalaryConfigurationSection
     public int Id { get; set; }
     public string? Title { get; set; }
     public string? SubTitle { get; set; }
+    public SalaryConfigurationType Type { get; set; }
+    public short Order { get; set; }
 
     public Guid CompanyId { get; set; }
     public Company Company { get; set; }

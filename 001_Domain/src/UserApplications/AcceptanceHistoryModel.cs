@@ -10,5 +10,6 @@ public abstract class AcceptanceHistoryModel
     public string? UserId { get; set; }
     public ApplicationUser? User { get; set; }
     public int? RoleId { get; set; }
+    public ApplicationRole? Role { get; set; }
     public string? Note { get; set; }
 }
