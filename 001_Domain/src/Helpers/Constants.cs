@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Security.Cryptography;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Domain.Enums;
 
 namespace Domain.Helpers;
 
@@ -17,6 +18,108 @@ public static class Constants
     public static class Culture
     {
         public static CultureInfo GetPolishCulture() => CultureInfo.GetCultureInfo("pl-PL");
+    }
+
+    public static readonly JsonSerializerOptions CaseInsensitiveDeserializationOption = new() { PropertyNameCaseInsensitive = true };
+
+    /// <summary>
+    /// Prefix of one line in a list of messages.
+    /// </summary>
+    public static string DotPrefix() => "• ";
+
+    /// <summary>
+    /// Random letters and digits, e.g. for a generated password.
+    /// </summary>
+    public static string RandomString(int length) => RandomKey(length);
+
+    /// <summary>
+    /// Names of the HR elements that the code looks up by name.
+    /// </summary>
+    public static class HrElements
+    {
+        public static string UserCardElementName() => "Numer karty RCP";
+        public static string UserRegistrationNumber() => "Numer ewidencyjny";
+        public static string UserPeselElementName() => "PESEL";
+        public static string WorkKindElementName() => "Rodzaj pracy";
+        public static string WorkplaceElementName() => "Stanowisko";
+        public static string ContractEndDateElementName() => "Data zakończenia";
+
+        /// <summary>
+        /// The accepted names of the gender element, and the name of its parent element.
+        /// </summary>
+        public static (string[] names, string parent) UserGenderElementNames() => (["Płeć", "Plec"], "Dane osobowe");
+    }
+
+    public static class NightDefaults
+    {
+        public static readonly TimeSpan DefaultNightHourStart = TimeSpan.FromHours(22);
+        public static readonly TimeSpan DefaultNightHourEnd = TimeSpan.FromHours(6);
+        public const NightHoursExportType DefaultExportType = NightHoursExportType.Monthly;
+    }
+
+    public static class CacheKeys
+    {
+        public static string ResourceTypesKey(Guid companyId) => $"resource-types-{companyId}";
+        public static string CompanyThemeKey(Guid companyId) => $"company-theme-{companyId}";
+        public static string OvertimeCalculationType(Guid companyId) => $"overtime-calculation-type-{companyId}";
+
+        public static string UserApplicationFilterValuesKey(Guid companyId, string userId, string language, string field, bool importantOnly)
+            => $"user-application-filter-{companyId}-{userId}-{language}-{field}-{importantOnly}";
+    }
+
+    /// <summary>
+    /// A CSS border of the given colour and width.
+    /// </summary>
+    public static class Borders
+    {
+        public static string GetBorder(string color, string width) => $"{width} solid {color}";
+    }
+
+    public static class Strings
+    {
+        /// <summary>
+        /// The names of the checks a calendar day goes through; each is also the text reported.
+        /// </summary>
+        public static class CalendarErrors
+        {
+            public static string[] GetAllErrors() =>
+            [
+                "Brak wyjścia",
+                "Brak wejścia",
+                "Błąd chronologii dat",
+                "Kolidujące wnioski",
+                "Brak godzin RCP",
+                "Kolidujące godziny pracy",
+                "Brak harmonogramu",
+                "Ilość godzin RCP mniejsza od godzin w harmonogramie"
+            ];
+        }
+
+        /// <summary>
+        /// Messages of the schedule checks, in Polish unless another language is asked for.
+        /// </summary>
+        public static class ScheduleErrors
+        {
+            private static string Text(string language, string pl, string en) => language == "pl" ? pl : en;
+
+            public static string DailyWorkLimit(string language = "pl") =>
+                Text(language, "Przekroczono dobowy limit czasu pracy.", "The daily working time limit is exceeded.");
+
+            public static string Workday(string language = "pl") =>
+                Text(language, "Praca w dniu wolnym od pracy.", "Work on a day off.");
+
+            public static string DailyRest(double minRestHours, string language = "pl") =>
+                Text(language, $"Nie zachowano {minRestHours} h odpoczynku dobowego.", $"The daily rest of {minRestHours} h is not kept.");
+
+            public static string WeeklyRest(double minRestHours, string language = "pl") =>
+                Text(language, $"Nie zachowano {minRestHours} h odpoczynku tygodniowego.", $"The weekly rest of {minRestHours} h is not kept.");
+
+            public static string NumberOfObligatoryDaysOffMoreThanNorm(string language = "pl") =>
+                Text(language, "Liczba dni wolnych przekracza normę.", "The number of days off exceeds the norm.");
+
+            public static string WeeklyWorkLimit(string language = "pl") =>
+                Text(language, "Przekroczono tygodniowy limit czasu pracy.", "The weekly working time limit is exceeded.");
+        }
     }
 
     /// <summary>
