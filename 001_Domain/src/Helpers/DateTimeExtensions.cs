@@ -1,3 +1,4 @@
+using System.Globalization;
 using Domain.Common;
 
 namespace Domain.Helpers;
@@ -52,4 +53,106 @@ public static class DateTimeExtensions
     /// </summary>
     public static TimeSpan? CalculateWorkTime(TimeSpan? start, TimeSpan? end)
         => start.HasValue && end.HasValue ? end.Value - start.Value : null;
+
+    public const string DateOnlyFormat = "yyyy-MM-dd";
+
+    /// <summary>
+    /// Reads a date in the given format; null, empty or other text gives null.
+    /// </summary>
+    public static DateTime? TryParse(string? value, string format)
+        => DateTime.TryParseExact(value, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
+
+    public static DateTime? ToDateTime(this string? value, string format) => TryParse(value, format);
+
+    public static DateTime? ToDateTime(this UnixTimestamp? timestamp) => timestamp?.ToDateTime();
+
+    /// <summary>
+    /// Reads a time of day such as "08:30"; unreadable text gives null.
+    /// </summary>
+    public static TimeSpan? TryToTimeSpan(this string? value)
+        => TimeSpan.TryParse(value, CultureInfo.InvariantCulture, out var time) ? time : null;
+
+    public static TimeSpan ToTimeSpan(this string? value) => value.TryToTimeSpan() ?? TimeSpan.Zero;
+
+    public static TimeSpan ToTimeSpan(this double hours) => TimeSpan.FromHours(hours);
+
+    public static TimeOnly? ToTimeOnly(this string? value)
+        => TimeOnly.TryParse(value, CultureInfo.InvariantCulture, out var time) ? time : null;
+
+    public static double HoursToMilliseconds(this double hours) => hours * 3_600_000;
+
+    /// <summary>
+    /// A number of minutes as "H:mm".
+    /// </summary>
+    public static string MinutesToTime(this short minutes) => TimeSpan.FromMinutes(minutes).ToShortTime();
+
+    /// <summary>
+    /// An elapsed time in milliseconds as "H:mm:ss.fff".
+    /// </summary>
+    public static string MillisecondsToTime(this UnixTimestamp milliseconds)
+    {
+        var time = TimeSpan.FromMilliseconds(milliseconds.Value);
+        return $"{(long)time.TotalHours}:{time.Minutes:00}:{time.Seconds:00}.{time.Milliseconds:000}";
+    }
+
+    public static DateTime GetLastDayOfMonth(this DateTime date)
+        => new(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month), 0, 0, 0, date.Kind);
+
+    public static DateTime GetFirstDayOfYear(this DateTime date) => new(date.Year, 1, 1, 0, 0, 0, date.Kind);
+
+    public static DateTime TruncateSeconds(this DateTime date)
+        => new(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0, date.Kind);
+
+    public static DateTime ToUnspecified(this DateTime date) => DateTime.SpecifyKind(date, DateTimeKind.Unspecified);
+
+    /// <summary>
+    /// The date and time as "yyyy-MM-ddTHH:mm:ss".
+    /// </summary>
+    public static string ToIso8601(this DateTime date) => date.ToString("s", CultureInfo.InvariantCulture);
+
+    /// <summary>
+    /// The given time of day on the day of date.
+    /// </summary>
+    public static DateTime AddDateTime(this TimeSpan time, DateTime date) => date.Date.Add(time);
+
+    /// <summary>
+    /// True when the month of date comes before the month of other.
+    /// </summary>
+    public static bool MonthLowerThan(this DateTime date, DateTime other)
+        => date.Year < other.Year || date.Year == other.Year && date.Month < other.Month;
+
+    /// <summary>
+    /// True when the date lies strictly between start and end; null is never between.
+    /// </summary>
+    public static bool BetweenNoEquals(this DateTime? date, DateTime start, DateTime end)
+        => date.HasValue && date.Value > start && date.Value < end;
+
+    /// <summary>
+    /// Every day from start to end, both included.
+    /// </summary>
+    public static IEnumerable<DateTime> EachDay(this DateTime start, DateTime end)
+    {
+        for (var day = start.Date; day <= end.Date; day = day.AddDays(1))
+            yield return day;
+    }
+
+    public static IEnumerable<DateOnly> EachDay(this DateOnly start, DateOnly end)
+    {
+        for (var day = start; day <= end; day = day.AddDays(1))
+            yield return day;
+    }
+
+    /// <summary>
+    /// The part of each month that lies between start and end, both included.
+    /// </summary>
+    public static IEnumerable<(DateOnly start, DateOnly end)> EachMonthRange(this DateOnly start, DateOnly end)
+    {
+        var current = start;
+        while (current <= end)
+        {
+            var monthEnd = new DateOnly(current.Year, current.Month, DateTime.DaysInMonth(current.Year, current.Month));
+            yield return (current, monthEnd < end ? monthEnd : end);
+            current = monthEnd.AddDays(1);
+        }
+    }
 }
