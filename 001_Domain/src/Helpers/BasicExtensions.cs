@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Domain.Helpers;
@@ -85,4 +86,20 @@ public static class BasicExtensions
     }
 
     public static bool InBounds<T>(this IList<T> list, int index) => index >= 0 && index < list.Count;
+
+    /// <summary>
+    /// Removes accents, e.g. "Łódź" gives "Lodz".
+    /// </summary>
+    public static string RemoveDiacritics(this string value)
+    {
+        if (string.IsNullOrEmpty(value))
+            return value;
+        var builder = new StringBuilder(value.Length);
+        foreach (var c in value.Replace('ł', 'l').Replace('Ł', 'L').Normalize(NormalizationForm.FormD))
+        {
+            if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark)
+                builder.Append(c);
+        }
+        return builder.ToString().Normalize(NormalizationForm.FormC);
+    }
 }

@@ -155,4 +155,32 @@ public static class DateTimeExtensions
             current = monthEnd.AddDays(1);
         }
     }
+
+    public static DateTime GetLastDayOfYear(this DateTime date) => new(date.Year, 12, 31, 0, 0, 0, date.Kind);
+
+    /// <summary>
+    /// The last moment of the day of date.
+    /// </summary>
+    public static DateTime EndOfDay(this DateTime date) => date.Date.AddDays(1).AddTicks(-1);
+
+    /// <summary>
+    /// The first day of every month from the month of start to the month of end.
+    /// </summary>
+    public static IEnumerable<DateTime> EachMonth(this DateTime start, DateTime end)
+    {
+        for (var month = new DateTime(start.Year, start.Month, 1); month <= end; month = month.AddMonths(1))
+            yield return month;
+    }
+
+    public static IEnumerable<DateOnly> EachMonth(this DateOnly start, DateOnly end)
+    {
+        for (var month = new DateOnly(start.Year, start.Month, 1); month <= end; month = month.AddMonths(1))
+            yield return month;
+    }
+
+    /// <summary>
+    /// The cost of the time from start to end at the given rate per hour, rounded to cents.
+    /// </summary>
+    public static decimal CalculateCost(this decimal ratePerHour, DateTime start, DateTime end)
+        => Math.Round(ratePerHour * (decimal)(end - start).TotalHours, 2);
 }
