@@ -91,7 +91,7 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ICollection<UserApplicationDelegationAdvancePayment> DelegationAdvancePaymentAcceptances { get; set; } = new List<UserApplicationDelegationAdvancePayment>();
     public ICollection<AcceptanceHistory> Acceptances { get; set; } = new List<AcceptanceHistory>();
     public ICollection<Settlement> Settlements { get; set; } = new List<Settlement>();
-    public ICollection<Overtime> Overtimes { get; set; } = new List<Overtime>();
+    public ICollection<OvertimeCollect> Overtimes { get; set; } = new List<OvertimeCollect>();
     public ICollection<UserApplicationHrItem> HrItems { get; set; } = new List<UserApplicationHrItem>();
     public ICollection<UserApplicationHrValue> HrValues { get; set; } = new List<UserApplicationHrValue>();
     public ICollection<UserApplicationAttachment> Attachments { get; set; } = new List<UserApplicationAttachment>();

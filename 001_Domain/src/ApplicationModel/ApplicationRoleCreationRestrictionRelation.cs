@@ -1,8 +1,11 @@
+using Microsoft.EntityFrameworkCore;
+
 namespace Domain.ApplicationModel;
 
 /// <summary>
 /// Role whose members may not create requests of one application.
 /// </summary>
+[PrimaryKey(nameof(ApplicationId), nameof(RoleId))]
 public class ApplicationRoleCreationRestrictionRelation
 {
     public int ApplicationId { get; set; }

@@ -1,8 +1,11 @@
+using Microsoft.EntityFrameworkCore;
+
 namespace Domain.Common;
 
 /// <summary>
 /// A code stored under a Guid.
 /// </summary>
+[PrimaryKey(nameof(Guid))]
 public class GuidCodePair
 {
     public Guid Guid { get; set; }
