@@ -523,7 +523,7 @@ public partial class CalendarController : CoreController
         if (patternPeriodId == 0)
             return BadRequest(AppExceptionCodeMessage.Get(AppExceptionCode.NotFoundDefaultWorkTimeSchemeForCompany));
 
-        return await LocalizePatternPeriodAsync(patternPeriodId);
+        return await GetPeriodPatternDetails(patternPeriodId);
     }
 
     public sealed record DefaultWorkTimeTypeModel(
@@ -539,5 +539,5 @@ public partial class CalendarController : CoreController
         IReadOnlyList<RoundingOptionModel> EntranceOptions,
         IReadOnlyList<RoundingOptionModel> ExitOptions);
 
-    public sealed record RoundingOptionModel(int Id, RcpRoundingType Type, decimal Step);
+    public sealed record RoundingOptionModel(int Id, Domain.WorkTimes.WorkTimeRounding Type, int Step);
 }
