@@ -10,7 +10,7 @@ namespace Application.CaApplication.News.Commands.Attachments;
 
 #region Command
 
-public sealed record AddNewsAttachmentCommand(int NewsId, IFormFile File) : ICommand<Result>;
+public sealed record AddNewsAttachmentCommand(int NewsId, IFormFile File) : ICommand;
 
 #endregion
 

@@ -8,7 +8,7 @@ using Domain.TempAbstractions.Messaging;
 namespace Application.CaApplication.News.Commands.Attachments
 {
     #region Command
-    public sealed record RemoveNewsAttachmentCommand(int AttachmentId) : ICommand<Result>;
+    public sealed record RemoveNewsAttachmentCommand(int AttachmentId) : ICommand;
     #endregion
 
     #region Validator

@@ -172,8 +172,8 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                                                 Name = hour.Name,
                                                 hour.StartTime,
                                                 hour.EndTime,
-                                                b.StartTime,
-                                                b.EndTime,
+                                                BreakStartTime = b.StartTime,
+                                                BreakEndTime = b.EndTime,
                                                 hour.Dates
                                             }
                                         });

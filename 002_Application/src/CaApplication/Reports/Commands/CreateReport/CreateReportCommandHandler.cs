@@ -1,6 +1,7 @@
 using MediatR;
 using Application.Abstractions;
 using AutoMapper;
+using Application.CaApplication.Mappings;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

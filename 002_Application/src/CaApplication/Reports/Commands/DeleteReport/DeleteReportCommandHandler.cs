@@ -1,5 +1,6 @@
 using MediatR;
 using Application.Abstractions;
+using Application.CaApplication.Common.Exceptions;
 
 namespace Application.CaApplication.Reports.Commands.DeleteReport;
 

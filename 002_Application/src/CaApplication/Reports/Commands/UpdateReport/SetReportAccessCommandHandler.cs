@@ -6,6 +6,7 @@ using Application.Abstractions;
 using AutoMapper;
 using Domain;
 using MediatR;
+using Application.CaApplication.Common.Exceptions;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 

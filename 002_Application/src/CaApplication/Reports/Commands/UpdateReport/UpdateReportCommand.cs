@@ -2,6 +2,8 @@ using Application.CaApplication.Reports.Commands.CreateReport;
 using Application.Abstractions;
 using AutoMapper;
 using MediatR;
+using Application.CaApplication.Mappings;
+using Application.CaApplication.Common.Exceptions;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 

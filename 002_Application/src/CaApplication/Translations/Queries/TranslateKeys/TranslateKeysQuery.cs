@@ -6,5 +6,3 @@ namespace Application.CaApplication.Translations.Queries.TranslateKeys;
 /// One Language applies to every key in Keys; results return as key/translation pairs.
 /// </summary>
 public record TranslateKeysQuery(ICollection<string> Keys, string Language) : IRequest<ICollection<TranslatedKeyModel>>;
-
-public record TranslatedKeyModel(string Key, string Translation);
