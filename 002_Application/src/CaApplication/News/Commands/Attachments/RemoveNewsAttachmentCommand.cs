@@ -4,6 +4,7 @@ using Domain.Common;
 using Microsoft.EntityFrameworkCore;
 using System.Net;
 using Domain.TempAbstractions.Messaging;
+using FluentValidation;
 
 namespace Application.CaApplication.News.Commands.Attachments
 {

@@ -37,14 +37,14 @@ public sealed class ResourceTypeLockCommandHandler : ICommandHandler<ResourceTyp
         // untouched and are not counted.
         var types = (await _context
                 .ResourceTypes
-                .Where(x => request.Ids.Contains(x.Id) && x.CompanyId == companyId)
+                .Where(x => request.Model.Ids.Contains(x.Id) && x.CompanyId == companyId)
                 .ToListAsync(cancellationToken))
             .Where(x => !x.Locked)
             .ToArray();
 
         foreach (var type in types)
         {
-            type.Locked = true;
+            type.SetLock(request.Model.Password);
             _context.ResourceTypes.Update(type);
             lockedTypes++;
         }

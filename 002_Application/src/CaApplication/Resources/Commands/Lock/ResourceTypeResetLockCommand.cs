@@ -42,7 +42,7 @@ public sealed class ResourceTypeResetLockCommandHandler : ICommandHandler<Resour
 
         foreach (var type in types)
         {
-            type.Locked = false;
+            type.SetLock(null);
             _context.ResourceTypes.Update(type);
         }
 

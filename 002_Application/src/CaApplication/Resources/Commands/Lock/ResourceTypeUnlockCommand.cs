@@ -45,7 +45,7 @@ public sealed class ResourceTypeUnlockCommandHandler : ICommandHandler<ResourceT
 
         foreach (var type in types)
         {
-            type.Locked = false;
+            type.SetLock(null);
             _context.ResourceTypes.Update(type);
             unlockedTypes++;
         }
