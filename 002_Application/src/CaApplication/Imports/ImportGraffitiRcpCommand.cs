@@ -4,9 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using Domain.Common;
 using Microsoft.Extensions.Hosting;
 using AutoMapper;
-using Application.CaApplication.Imports.GraffitiRcp;
-using Domain.Entityies.Company;
-using Domain.Entityies.CompanyImport;
 using Application.CaApplication.Common.Extensions;
 using System.Text.Json;
 

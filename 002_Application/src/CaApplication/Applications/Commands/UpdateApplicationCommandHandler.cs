@@ -3,7 +3,6 @@ using Application.Applications.Services;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
-using Application.Core.Common.Validators;
 using Application.Core.Solid.Cache;
 using Application.CaInfrastructure.Services.File;
 using Application.DomainExtensions;

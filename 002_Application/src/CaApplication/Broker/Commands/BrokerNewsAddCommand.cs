@@ -1,6 +1,5 @@
 using Domain.Common;
 using Domain.TempAbstractions.Messaging;
-using Domain.Parameters.Broker.Messages;
 
 namespace Application.CaApplication.Broker.Commands;
 

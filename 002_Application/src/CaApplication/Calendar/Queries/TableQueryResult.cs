@@ -1,6 +1,5 @@
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
-using Domain.Entities;
 using Domain.Helpers;
 using System.Linq;
 

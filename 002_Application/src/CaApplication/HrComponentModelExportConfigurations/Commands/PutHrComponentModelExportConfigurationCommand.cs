@@ -1,4 +1,3 @@
-using Application.Common.Interfaces;
 using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 

@@ -1,4 +1,3 @@
-using Domain.Interfaces;
 using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.Loan.Queries

@@ -8,6 +8,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.Logging;
+using NewsModels = Domain.NewsModels;
 
 namespace Application.CaApplication.News.Commands;
 

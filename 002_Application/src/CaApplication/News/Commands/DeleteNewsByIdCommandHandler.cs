@@ -5,6 +5,7 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System.Net;
+using NewsModels = Domain.NewsModels;
 
 namespace Application.CaApplication.News.Commands;
 

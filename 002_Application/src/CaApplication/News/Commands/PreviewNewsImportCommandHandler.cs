@@ -1,8 +1,6 @@
 using Application.Abstractions;
 using Application.CaApplication.Abstractions.Access;
 using Application.Core.Container;
-using Application.Core.Mediator.Commands.Admin;
-using Application.CaApplication.Common.Constants;
 using Application.CaApplication.Common.Models;
 using Application.CaWebAPI.Resources;
 using Application.Core.Repositories.Calendar;

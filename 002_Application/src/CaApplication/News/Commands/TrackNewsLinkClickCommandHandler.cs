@@ -4,6 +4,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
+using Domain.Enums;
 
 namespace Application.CaApplication.News.Commands;
 

@@ -1,6 +1,4 @@
 using Application.CaApplication.News.Queries.Attachments;
-using Domain.Auth.AccessRules;
-using Domain.Entities;
 using Domain.Enums;
 
 namespace Application.CaWebAPI.Resources;

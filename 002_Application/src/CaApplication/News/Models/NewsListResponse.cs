@@ -1,8 +1,6 @@
 using System.Collections.Immutable;
 using Domain.Abstractions;
 using Domain.Auth;
-using Domain.Auth.AccessRules;
-using Domain.Entities;
 using Domain.Enums;
 
 namespace Application.CaWebAPI.Resources;

@@ -80,7 +80,7 @@ public sealed class GetNewsByIdQueryHandler(
                 }))
             .FirstOrDefaultAsync(cancellationToken);
 
-        if (newsResponse == null || (!currentUserService.IsNewsEditor() && newsResponse.Status != NewsStatus.PUBLISHED))
+        if (newsResponse == null || (!currentUserService.IsNewsEditor() && newsResponse.Status != NewsStatus.Published))
         {
             return Result<NewsByIdResponse>.Failure(["News not found"], HttpStatusCode.NotFound);
         }

@@ -1,7 +1,6 @@
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.ExtraMessages;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;

@@ -1,4 +1,3 @@
-using Application.Commons.Models;
 using FluentValidation;
 
 namespace Application.CaApplication.PatternPeriods.Commands

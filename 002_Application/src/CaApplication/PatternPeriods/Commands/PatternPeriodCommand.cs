@@ -1,6 +1,4 @@
-using Application.Services.Patterns;
 using DevExtreme.AspNet.Data;
-using Domain.Charm.Models;
 
 namespace Application.CaApplication.PatternPeriods.Commands
 {

@@ -1,14 +1,10 @@
 using Application.Abstractions;
-using Application.Security.Authorization;
 using Domain.Common;
-using Domain.Entities.Main;
 using Domain.Enums;
 using Domain.Helpers;
 using Domain.TempAbstractions.Messaging;
-using Domain.TempAbstractions.Security;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
-using Domain.DataConstants;
 
 namespace Application.CaApplication.PatternPeriods.Queries;
 

@@ -1,10 +1,7 @@
 using Application.Abstractions;
-using Application.Security.Authorization;
 using Domain.Common;
-using Domain.Entities.Main;
 using Domain.Helpers;
 using Domain.TempAbstractions.Messaging;
-using Domain.TempAbstractions.Security;
 using Microsoft.EntityFrameworkCore;
 
 namespace Application.CaApplication.PatternPeriods.Queries;

@@ -1,7 +1,6 @@
 namespace Application.CaApplication.PatternPeriods.Queries;
 
 using Abstractions;
-using Domain.Response;
 using Domain.TempAbstractions.Messaging;
 
 /// <summary>

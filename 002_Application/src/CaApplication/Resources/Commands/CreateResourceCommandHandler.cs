@@ -16,13 +16,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using Application.CaApplication.Resources.Commands;
 using Application.CaApplication.Resources.Queries;
-using Application.Core.Extensions;
 using Application.Core.Models;
 using Application.Signalr;
 using Domain.Dto;
 using Domain.Helpers;
 using Domain.TempAbstractions.Messaging;
-using Domain.Validators;
 
 namespace Application.CaApplication.Resources.Commands;
 

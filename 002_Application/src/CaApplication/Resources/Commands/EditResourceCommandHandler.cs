@@ -1,7 +1,6 @@
 using Application.Abstractions;
 using Application.CaApplication.Common.Exceptions;
 using Application.Core.Models;
-using Application.Core.Models.ModalResponseModels;
 using Application.Signalr;
 using Domain;
 using Domain.Common;

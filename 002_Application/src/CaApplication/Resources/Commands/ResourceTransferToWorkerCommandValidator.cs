@@ -1,5 +1,4 @@
 using Application.Abstractions;
-using Application.CaApplication.Common.Helpers;
 using Application.Core.Container;
 
 using Domain.ToRemove.ResourceCommands;

@@ -2,7 +2,6 @@ namespace Application.CaApplication.Resources.DTO;
 
 using System;
 using System.Collections.Generic;
-using Application.CaApplication.Resources.AdditionalResourceFieldPermission.DTO;
 using Domain.Enums;
 
 /// <summary>

@@ -1,9 +1,4 @@
-using Application.Common.Interfaces.Hubs;
-using Application.Common.Strings;
 using Application.Controllers.ViewModels;
-using Application.Persistence.Repositories;
-using Domain.Common.ConstantVWX;
-using Domain.Common.Results;
 using Domain.TempAbstractions.Messaging;
 using Hangfire;
 using Microsoft.AspNetCore.Identity;

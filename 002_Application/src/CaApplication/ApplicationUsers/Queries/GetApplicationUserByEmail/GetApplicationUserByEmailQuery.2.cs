@@ -1,10 +1,6 @@
-using Ardalis.Result;
-using Ardalis.Result.FluentValidation;
-using Application.Interfaces;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Application.Controllers.Resources;
-using Domain.Entities;
 using Newtonsoft.Json;
 using System.Dynamic;
 

@@ -1,6 +1,5 @@
 using Application.Core.Services;
 using Domain.Common;
-using Domain.Entities.UserAggregate;
 using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;

@@ -1,4 +1,3 @@
-using Domain.ReportModel.HrDashboard;
 using Application.Abstractions;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using Application.Core.Container;
 using Application.CaApplication.Translations.Queries.TranslateKeys;
 using Application.DomainExtensions;
 using Domain.Helpers;
-using Domain.ReportModel.HrDashboard;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -1,6 +1,5 @@
 using MediatR;
 using FluentValidation;
-using Domain.Entities;
 using Domain.Enums;
 
 namespace Application.CaApplication.HrComponent.Commands.CreateHrComponentNotification;

@@ -1,9 +1,5 @@
 using Application.Abstractions;
-using Application.Abstractions.Cache;
-using Application.Abstractions.Messaging;
-using Application.Common.Enums;
 using Application.Core.Exceptions;
-using Application.Core.HrComponent.Models.HrComponentNotification;
 using AutoMapper;
 using Domain.Enums;
 using MediatR;

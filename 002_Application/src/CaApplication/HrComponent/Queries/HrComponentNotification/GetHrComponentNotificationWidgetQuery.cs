@@ -1,9 +1,4 @@
 using Application.Common.Authorization;
-using Application.Common.Interfaces;
-using Application.Common.Model;
-using Application.Common.Models;
-using Domain.Entities.CaApplication.HrComponent;
-using Domain.Entities.Identity.UserAccount;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 

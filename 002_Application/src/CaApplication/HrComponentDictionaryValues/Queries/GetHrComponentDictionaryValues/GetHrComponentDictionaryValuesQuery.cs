@@ -1,6 +1,4 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using Application.Common.Interfaces;
-using Domain.Common.Entities;
 using MediatR;
 
 namespace Application.CaApplication.HrComponentDictionaryValues.Queries.GetHrComponentDictionaryValues;

@@ -10,7 +10,6 @@ using Application.Core.Solid.Cache;
 using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;
-using Domain.ConfigurationOption.HrModuleConfiguration;
 using Domain.Enums;
 using Domain.Hr;
 using Domain.HrComponents;

@@ -4,7 +4,6 @@ using Application.Core;
 using Domain;
 using Domain.Common;
 using Domain.Enums;
-using Domain.SynchronizationModels;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;

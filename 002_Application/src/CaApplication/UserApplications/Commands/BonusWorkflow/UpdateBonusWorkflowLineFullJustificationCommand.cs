@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Application.Abstractions;
-using Application.CaApplication.UserApplications.Commands.BonusRecords;
 using Application.Core;
 
 using Domain.BonusWorkflow;

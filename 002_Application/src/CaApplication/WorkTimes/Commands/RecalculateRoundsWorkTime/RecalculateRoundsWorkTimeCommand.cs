@@ -1,7 +1,6 @@
 using Application.CaApplication.Common.Exceptions;
 using Application.CaApplication.Common.Interfaces;
 using AutoMapper;
-using Domain.Interfaces;
 using Hangfire;
 using Hangfire.Server;
 using MediatR;

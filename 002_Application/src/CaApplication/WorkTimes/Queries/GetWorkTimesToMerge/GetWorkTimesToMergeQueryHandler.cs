@@ -5,7 +5,6 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using Domain.Enums.WorkTimes;
 using Application.Abstractions;
 using Microsoft.Extensions.Logging;
 using System.Text.Json;
