@@ -4,7 +4,7 @@ using Application.Controllers.Resources;
 
 using AutoMapper;
 
-using DevExtreme.AspNet.Data;
+using global::DevExtreme.AspNet.Data;
 
 using MediatR;
 

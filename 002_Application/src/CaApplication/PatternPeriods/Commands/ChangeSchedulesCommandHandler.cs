@@ -10,7 +10,7 @@ using Application.Signalr;
 using Domain;
 using Domain.Common;
 using Domain.Helpers;
-using Domain.Helpers.StaticTranslations;
+using static Domain.Helpers.StaticTranslations;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

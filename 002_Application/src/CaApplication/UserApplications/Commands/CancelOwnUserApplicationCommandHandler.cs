@@ -23,7 +23,6 @@ using Domain.Enums;
 using Domain.Helpers;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.EntityFrameworkCore;
-using Persistence.CaAppDb;
 
 public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService currentUserService, IRepositoryWrapper repository,
         IAppHubService appHub, IApplicationUserRepository applicationUserRepository, ICacheService<Domain.Application, Domain.ApplicationBase> applicationCache,

@@ -21,7 +21,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Helpers.StaticTranslations;
+using static Domain.Helpers.StaticTranslations;
 using Domain.Resources;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
