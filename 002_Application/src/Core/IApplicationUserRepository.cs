@@ -1,7 +1,6 @@
 using Application.Controllers.ViewModels;
 using Application.Core.Models.Dto;
 using Application.Signalr;
-using Application.Core.Repositories.Ldap;
 using Domain;
 using Domain.Common;
 using Domain.Enums;

@@ -2,7 +2,6 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core.Configuration;
 using Application.Core.Models;
-using Application.Core.Repositories.HrComponent;
 using Application.CaApplication.Imports.Dto;
 using Application.CaApplication.MedicalExams;
 using Application.Erp.Import;
@@ -15,7 +14,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using EventData = Application.Core.Repositories.HrComponent.EventData;
 
 namespace Application.Core
 {

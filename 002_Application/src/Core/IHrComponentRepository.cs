@@ -5,7 +5,6 @@ using Application.Core.Models;
 using Application.Core.Repositories.Hr;
 using Domain;
 using Domain.ApplicationModel;
-using Domain.HrComponent.Dto;
 using Domain.ToRemove;
 using System;
 using System.Collections.Generic;

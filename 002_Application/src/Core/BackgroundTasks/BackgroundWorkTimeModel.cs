@@ -1,6 +1,5 @@
 using System;
 using Application.CaApplication.Imports;
-using Application.Core.Models.WorkTimeValidator;
 using Application.Core.Repositories.Calendar;
 
 namespace Application.Core.BackgroundTasks;

@@ -1,4 +1,3 @@
-using Domain.Constants;
 
 namespace Application.Core.Configuration;
 

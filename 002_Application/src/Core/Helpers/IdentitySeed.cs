@@ -4,7 +4,6 @@ using Domain;
 using Domain.ApplicationModel;
 using Domain.Helpers;
 using Application.Core.Authorization;
-using Persistence.Helpers;
 using CMSDbContext = Application.Abstractions.IAppDbContext;
 namespace Application.Core.Helpers
 {

@@ -1,4 +1,3 @@
-using Domain.Users;
 
 namespace Application.Core.Models;
 

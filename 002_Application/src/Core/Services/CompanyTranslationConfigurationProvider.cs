@@ -1,5 +1,5 @@
 using Microsoft.EntityFrameworkCore;
-using ePracownik.Translate.EntityFramework;
+using lanreRex.Translate.EntityFramework;
 using Application.Abstractions;
 
 namespace Application.Core.Services

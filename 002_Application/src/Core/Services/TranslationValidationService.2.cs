@@ -11,9 +11,9 @@ using Application.Core.Services;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
-using ePracownik.Translate;
-using ePracownik.Translate.Attributes;
-using ePracownik.Translate.EntityFramework;
+using lanreRex.Translate;
+using lanreRex.Translate.Attributes;
+using lanreRex.Translate.EntityFramework;
 
 namespace Application.Core.Services;
 

@@ -1,6 +1,4 @@
 using Application.CaApplication.TimeEvents;
-using Application.Messages.Calendar;
-using Application.Messages.TimeEvent;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;

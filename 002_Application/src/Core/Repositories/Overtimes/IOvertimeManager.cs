@@ -2,7 +2,6 @@ using Application.Controllers.ViewModels;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.Core.Table;
 using Application.Controllers.Resources;
 using Domain;
 using Domain.Enums;

@@ -4,7 +4,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Helpers;
 using Domain.UserApplications;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using System;
 using System.Collections.Generic;
 using System.Linq;

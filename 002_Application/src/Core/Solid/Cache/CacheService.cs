@@ -5,7 +5,6 @@ using Microsoft.Extensions.Caching.Memory;
 using Application.Abstractions;
 using Application.Core.Exceptions;
 using Domain.Common;
-using Domain.ModelsCache;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System.Diagnostics;

@@ -1,5 +1,4 @@
 using Application.Core.Solid.DynamicColumns;
-using Domain.WorkTimeSchedules;
 
 namespace Application.Core.Solid.WorkTimeSchedule;
 
