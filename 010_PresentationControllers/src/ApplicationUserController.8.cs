@@ -8,7 +8,6 @@ using Application.Core.Solid.HrComponent;
 using AutoMapper;
 using ePracownik_crypto;
 using Domain.EnumDictionaries;
-using EntityFrameworkCore.Exceptions.Common;
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using MediatR;
@@ -434,7 +433,7 @@ namespace Presentation.Controllers
 
             _applicationUserRepository.Update(applicationUser);
 
-            await _uow.CompleteAsync();
+            await _unitOfWork.CompleteAsync();
 
             return Ok();
         }
@@ -457,7 +456,7 @@ namespace Presentation.Controllers
         [HttpGet("{year}/{userId}")]
         public async Task<IActionResult> VacationUpdate(string year, string userId)
         {
-            var result = await _mediator.Send(new UpdateUserVacationProcess(year, userId, GuidCompanyId, UserId));
+            var result = await Mediator.Send(new UpdateUserVacationProcess(year, userId, GuidCompanyId, UserId));
 
             return Ok(result.Updated);
         }

@@ -12,12 +12,9 @@ using Application.Core.Repositories.Job;
 using Application.Core.Solid.WizardEntities;
 using Application.DomainExtensions;
 using AutoMapper;
-using Azure;
 using Domain;
 using Domain.Abstractions;
-using Domain.Application;
 using Domain.ApplicationModel;
-using Domain.Company;
 using Domain.Enums;
 using Infrastructure.Repositories.Payroll;
 using Microsoft.AspNetCore.Http;
@@ -163,141 +160,6 @@ namespace Infrastructure.Managers
                 })
                 .OrderBy(su => su.FirstLastName)
                 .ToList();
-        }
-
-        public async Task<WizardStructureDto> GetStructure(int wizardId)
-        {
-            var groups =
-                await appDbContext
-                    .Wizards
-                    .Include(wz => wz.Company)
-                    .ThenInclude(c => c.StructureGroups)
-                    .ThenInclude(gp => gp.Nodes)
-                    .ThenInclude(gp => gp.Node)
-                    .ToListAsync();
-
-            // This loads every wizard with its company's structure groups, not only the requested
-            // one, because the access group and the fallback layout are taken from other wizards.
-            // The index is the position of the first wizard whose company has exactly one
-            // access-type group; it is -1 when none has one, and SingleOrDefault throws if a
-            // company holds two such groups.
-            var accessGroupIndex = groups.FindIndex(g => (ApplicationStructureGroupType)g.Company.StructureGroups.SingleOrDefault(gp => gp.Type == (short)ApplicationStructureGroupType.AccessGroup)?.Type ==  ApplicationStructureGroupType.AccessGroup);
-            var wizard = groups.SingleOrDefault(wz => wz.Id == wizardId);
-            ThrowIfWizardIsNull(wizard);
-
-            List<WizardStructureGroupDto> response = new List<WizardStructureGroupDto>();
-            var wizardGroup = wizard.Company.StructureGroups;
-            // A company with no structure groups of its own borrows the groups of the first loaded
-            // wizard, so a fresh company starts from that layout. With no wizards loaded at all,
-            // groups[0] throws.
-            if(wizardGroup.Count == 0)
-                wizardGroup = groups[0].Company.StructureGroups;
-
-            foreach (var group in wizardGroup)
-            {
-                var tmp = GetUsers(group.Nodes);
-                
-                // When the access group comes from a wizard other than the first one, its members
-                // replace the members of this wizard's access-type group. An index of -1 also
-                // passes this check, and then groups[-1] throws.
-                if(accessGroupIndex != 0 && group.Type == (short?)ApplicationStructureGroupType.AccessGroup)
-                {
-                    var accessGroup = groups[accessGroupIndex].Company.StructureGroups.SingleOrDefault(gp => (ApplicationStructureGroupType)gp.Type == ApplicationStructureGroupType.AccessGroup);
-                    tmp = GetUsers(accessGroup.Nodes);
-                }
-
-                response.Add(
-                        new WizardStructureGroupDto()
-                        {
-                            Collapsed = group.Collapsed,
-                            Draggable = group.Draggable,
-                            Expanded = group.Expanded,
-                            Flags = group.Flags,
-                            Name = group.Name,
-                            Order = group.Order,
-                            Students = tmp
-                        }
-                    );
-            }
-
-            // Only the first two groups are returned, the first as Groups and the second as
-            // Managers. Any missing slot gets an empty, expanded default group with Order 1 or 2.
-            return new WizardStructureDto()
-            {
-                Groups = new
-                (
-                    response.Count != 0 ? response[0] :
-                    new WizardStructureGroupDto
-                    {
-                        Collapsed = false,
-                        Draggable = false,
-                        Expanded = true,
-                        Flags = new
-                        (
-                            new StructureFlagsResource
-                            {
-                                EmployeeStructureGroup = false
-                            }
-                        ),
-                        Name = "Pracownicy",
-                        Order = 1,
-                        Students = new()
-                    }
-                ),
-                Managers = new
-                (
-                    response.Count > 1 ? response[1] :
-                    new WizardStructureGroupDto
-                    {
-                        Collapsed = false,
-                        Draggable = false,
-                        Expanded = true,
-                        Flags = new
-                        (
-                             new StructureFlagsResource
-                             {
-                                 EmployeeStructureGroup = false
-                             }
-                        ),
-                        Name = "Kierujący",
-                        Order = 2,
-                        Students = new()
-                    }
-                )
-            };
-
-            // Builds the node tree by recursion, so the depth of the output follows the depth of
-            // the stored node tree.
-            List<StructureGroupUserDto> GetUsers(List<StructureNode> structureNodes)
-            {
-                List<StructureGroupUserDto> employees = new List<StructureGroupUserDto>();
-                foreach (StructureNode node in structureNodes)
-                {
-                    StructureGroupUserDto tmp = new StructureGroupUserDto()
-                    {
-                        Disabled = node.Disabled,
-                        FirstLastName = node.Node.FirstLastName,
-                        Flags = new
-                        (
-                            new StructureFlagsResource
-                            {
-                                EmployeeStructureGroup = node.Flags.EmployeeStructureGroup
-                            }
-                        ),
-                        HasEmployee = node.HasEmployee,
-                        Id = node.Node.Id,
-                        IsAssignedManager = node.Node.IsAssignedManager,
-                        IsEmployee = node.Node.IsEmployee,
-                        IsManager = node.Node.IsManager,
-                        IsUser = node.Node.IsUser,
-                        Expanded = node.Expanded,
-                        Students = GetUsers(node.Nodes).Select(st => st!).ToList()
-                    };
-
-                        employees.Add(tmp);
-                }
-                return employees;
-            }
         }
 
         public async Task<IEnumerable<GroupedTemplateDto>> GetHrComponentTemplates(int wizardId)
