@@ -1,6 +1,5 @@
 using Application.Controllers.Resources;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.Models;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;

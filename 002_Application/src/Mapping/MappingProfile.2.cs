@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Application.Controllers.ViewModels;
 using System;
-using Domain.Organization;
 
 namespace Application.Mapping;
 

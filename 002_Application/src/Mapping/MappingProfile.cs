@@ -16,7 +16,6 @@ using Domain.ApplicationModel;
 using Domain.Common;
 using Domain.Helpers;
 using Domain.Hr;
-using Domain.ReportsModel;
 using Domain.Translations;
 using Microsoft.AspNetCore.Identity;
 
@@ -755,5 +754,17 @@ public partial class MappingProfile : Profile
             .ForMember(
                 e => e.ApplicationUserCompany,
                 opt => opt.Ignore());
+
+        // Moved here from MappingProfile.2.cs and MappingProfile.3.cs, whose other maps repeat
+        // this profile.
+        CreateMap<ContactValues, string>().ConvertUsing(System.Convert.ToString);
+
+        CreateMap<ApplicationUser, AdministrationUserResource>()
+            .ForMember(dest => dest.FullNameFormatted,
+                opt => opt.MapFrom(src => src.LastName + " " + src.FirstName));
+
+        CreateMap<CreateApplicationUserResource, ApplicationUserCompany>();
+
+        CreateMap<ApplicationPrintResource, ApplicationPrint>();
     }
 }

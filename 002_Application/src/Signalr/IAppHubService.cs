@@ -4,7 +4,6 @@ using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Repositories.Settlement;
 using Application.CaApplication.Abstractions.Access;
-using Application.CaApplication.Abstractions.Models;
 using Domain;
 using Domain.Translations;
 using Translation = Domain.Translations.Translation;

@@ -1,6 +1,5 @@
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Settlement;
-using Application.CaApplication.Abstractions.Models;
 
 namespace Application.Signalr;
 

@@ -1,4 +1,4 @@
-using ePracownik.Translate.Attributes;
+using lanreRex.Translate.Attributes;
 
 namespace Application.Applications.Duplication;
 

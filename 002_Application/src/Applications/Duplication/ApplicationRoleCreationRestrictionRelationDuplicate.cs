@@ -1,7 +1,5 @@
 using Application.Applications.Duplication.Abstractions;
-using Domain.Entities;
 using Domain.Enums;
-using Domain.Exceptions;
 
 namespace Application.Applications.Duplication;
 

@@ -1,6 +1,4 @@
 using Application.Applications.Duplication.Abstractions;
-using Domain.Entities;
-using Domain.Exceptions;
 
 namespace Application.Applications.Duplication;
 

@@ -1,4 +1,3 @@
-using Application.CaApplication.Cache;
 using Application.CaApplication.Mappings;
 using Application.Controllers.ViewModels;
 using Application.Core.Container;
@@ -7,7 +6,6 @@ using Application.Core.Solid.Cache;
 using Application.Core.Solid.HrComponent;
 using Application.DomainExtensions;
 using Application.Extensions;
-using Application.Resources.Hr.HrComponent;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;

@@ -173,7 +173,7 @@ public class ApplicationDetails
     /// Left out of the JSON when there is no benefit data.
     /// </summary>
     [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)] public LoanView Benefit { get; set; }
-    public UserApplicationBonusData BonusData { get; set; }
+    public Domain.UserApplications.UserApplicationAcceptedBonusData BonusData { get; set; }
     public bool PrintOnlySingleAttachment { get; set; }
 
     public void SetPermissions(bool canCancel, bool canReject, bool canAccept, bool canAcceptFinal, bool canAcceptDeputy, bool verifyBalance, bool balanceInHours)

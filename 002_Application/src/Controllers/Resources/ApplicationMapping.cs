@@ -1,4 +1,3 @@
-using Application.ApiClient.Microsoft;
 using Domain;
 using DevExtreme.AspNet.Data.Helpers;
 using Domain.ApplicationModel;

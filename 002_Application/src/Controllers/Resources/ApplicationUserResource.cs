@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Application.Core.Models.Dtos;
 using Domain;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Application.Controllers.Queries;
 using Application.Core.Models.Enums;
 using Domain;
 using Domain.Common;

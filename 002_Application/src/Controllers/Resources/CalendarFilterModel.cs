@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Domain;
 using Domain.Common;
 using Domain.Enums;
-using Application.Controllers.Queries;
 
 namespace Application.Controllers.Resources
 {

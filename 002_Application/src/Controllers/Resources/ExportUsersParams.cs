@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Security.Cryptography;
-using ePracownik.Extensions;
 namespace Application.Controllers.Resources;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Domain;
 using Domain.ApplicationModel;
-using Domain.Attributes;
 using Domain.Helpers;
 using Domain.Hr;
 using Newtonsoft.Json;

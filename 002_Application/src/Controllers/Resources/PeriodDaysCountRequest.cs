@@ -1,4 +1,3 @@
-using Application.Models.Resources.Enums;
 
 namespace Application.Controllers.Resources;
 

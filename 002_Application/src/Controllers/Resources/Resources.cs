@@ -1,6 +1,5 @@
 using DevExtreme.AspNet.Data.ResponseModel;
 using Domain;
-using Domain.Attributes;
 using Domain.Hr;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;

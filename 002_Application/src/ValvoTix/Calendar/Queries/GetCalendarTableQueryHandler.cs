@@ -1,10 +1,11 @@
 using System.Globalization;
 using System.Linq.Expressions;
+using Application.Abstractions;
 using Application.CaApplication.Overtimes.Queries;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
-using Application.Core.Extensions;
-using Application.Core.Header;
+using Application.Core;
+using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
@@ -12,9 +13,8 @@ using Application.Core.Models.Enums;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Overtimes;
-using Application.Core.Services.Core;
+using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;
-using Application.Core.Solid.HandHistory;
 using Application.Core.Solid.NightHours;
 using Application.DomainExtensions;
 using Application.Extensions;
@@ -28,29 +28,32 @@ using Domain.Overtimes;
 using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Options;
 using static Domain.Helpers.StaticTranslations;
 
 namespace Application.CaApplication.Calendar.Queries;
 
 public partial class GetCalendarTableQueryHandler(
-    IApplicationUserRepository _applicationUserRepo,
-    IApplicationHeader _applicationHeader,
-    IApplicationDbContext _context,
-    IUserStructureBuilder _userStructureBuilder,
-    ICompanyService _companyService,
-    ITranslationService _translationService,
-    IUserWorkSchemeRepository _workSchemeRepo,
-    ICalendarRepository _calendarRepo,
+    ICache _applicationUserRepo,
+    ICurrentUserService _applicationHeader,
+    IAppDbContext _context,
+    IRepositoryWrapper _userStructureBuilder,
+    ICompanyRepository _companyService,
+    ITranslateRepository _translationService,
+    IApplicationUserRepository _workSchemeRepo,
+    ICalendarDayService _calendarRepo,
     IMediator _mediator,
-    IApplicationCacheService _applicationCache,
-    IUserApplicationCacheService _userApplicationCacheService,
-    IOvertimeTotalBalanceRepository _overtimeBalanceRepo,
-    ICompanyOvertimeBalanceCalculator _overtimeCalculator,
-    ICalendarDayValidationService _validationService,
-    INightHoursCacheService _nightHoursCacheService,
-    IWorkTimeCacheService _workTimeCacheService,
-    ErpSystemSettings _erpSystemSettings) : IRequestHandler<GetCalendarTableQuery, TableQueryResult>
+    ICacheService<Domain.Application, ApplicationBase> _applicationCache,
+    ICacheService<UserApplication, UserApplicationCacheModel> _userApplicationCacheService,
+    IOvertimeManager _overtimeBalanceRepo,
+    IUserApplicationOvertimeService _overtimeCalculator,
+    IScheduleRepository _validationService,
+    INightHoursManager _nightHoursCacheService,
+    ICacheService<WorkTime, WorkTimeCacheModel> _workTimeCacheService,
+    IOptions<ErpSystemSettings> erpSystemSettings) : IRequestHandler<GetCalendarTableQuery, TableQueryResult>
 {
+    private readonly ErpSystemSettings _erpSystemSettings = erpSystemSettings.Value;
+
     public async Task<TableQueryResult> Handle(GetCalendarTableQuery request, CancellationToken cancellationToken)
     {
         var filter = request.Filter;

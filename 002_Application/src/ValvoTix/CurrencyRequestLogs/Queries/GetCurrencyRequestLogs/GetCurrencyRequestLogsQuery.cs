@@ -1,6 +1,5 @@
 using Application.Abstractions;
 using MediatR;
-using Domain.Extensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace Application.CaApplication.CurrencyRequestLogs.Queries.GetCurrencyRequestLogs;

@@ -6,7 +6,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Application.Core;
 using Application.Core.Container;
 using Application.Controllers.ViewModels;
-using Application.Enums;
 using Application.DomainExtensions;
 using Application.Abstractions;
 

@@ -1,4 +1,3 @@
-using Application.Interfaces;
 using MediatR;
 
 namespace Application.CaApplication.FileManagerDirectoryConfigurations.Commands.UpdateFileManagerDirectory;

@@ -1,6 +1,3 @@
-using Application.Common.Mappings;
-using Application.IValvoTixService.FileManagerDirectoryConfigurations;
-using Application.Interfaces;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using MediatR;

@@ -1,6 +1,4 @@
-using Application.Abstractions.ValvoTix.HrComponent;
 using AutoMapper;
-using Domain.ValvoTix.Tenant;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 

@@ -1,4 +1,3 @@
-using Application.CaApplication.UserApplications.Services.BonusWorkflows;
 using Domain.TempAbstractions.Messaging;
 
 namespace Application.CaApplication.UserApplications.Commands.BonusWorkflow;
