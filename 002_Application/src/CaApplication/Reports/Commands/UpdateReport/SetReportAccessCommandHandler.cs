@@ -1,6 +1,11 @@
-using Application.CaApplication.Reports.Queries;
+using GetCreateReportViewModel = Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
+using GetVacationPlanReport = Application.CaApplication.Reports.Queries.GetVacationPlanReport;
 using Application.Core.Helpers;
 using Microsoft.EntityFrameworkCore;
+using Application.Abstractions;
+using AutoMapper;
+using Domain;
+using MediatR;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 
