@@ -13,9 +13,7 @@ namespace Application.Mapping
         /// Every mapped pair is listed explicitly, and all other members on either side are
         /// ignored. The generated code therefore fails to build if a new Company or CompanyResource
         /// property is left unlisted. Password is ignored in both directions and is never copied to
-        /// the resource. ApartamentNumber on the resource is ignored, and only ApartmentNumber
-        /// receives the stored value. UserIds is derived from the company's user links rather than
-        /// copied.
+        /// the resource. UserIds is derived from the company's user links rather than copied.
         /// </summary>
         [MapProperty(nameof(Company.Id), nameof(CompanyResource.Id))]
         [MapProperty(nameof(Company.Name), nameof(CompanyResource.Name))]
@@ -55,27 +53,8 @@ namespace Application.Mapping
         [MapProperty(nameof(Company.GuardType), nameof(CompanyResource.GuardType))]
         [MapProperty(nameof(Company.GuardForCloudModuleEnabled), nameof(CompanyResource.GuardForCloudModuleEnabled))]
         [MapProperty(nameof(Company.GuardForPayrollModuleEnabled), nameof(CompanyResource.GuardForPayrollModuleEnabled))]
-        [MapperIgnoreTarget(nameof(CompanyResource.Value))]
-        [MapperIgnoreTarget(nameof(CompanyResource.IsGlobalAdmin))]
-        [MapperIgnoreTarget(nameof(CompanyResource.IsCompanyAdmin))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ApartamentNumber))]
-        [MapperIgnoreTarget(nameof(CompanyResource.HideModules))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ModuleRelatesCoreEss))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ModuleRelatesCoreTimeTrack))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ModulesEnabled))]
         [MapperIgnoreTarget(nameof(CompanyResource.Password))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ReadOnly))]
-        [MapperIgnoreTarget(nameof(CompanyResource.ModulesActive))]
-        [MapperIgnoreSource(nameof(Company.Value))]
-        [MapperIgnoreSource(nameof(Company.IsGlobalAdmin))]
-        [MapperIgnoreSource(nameof(Company.IsCompanyAdmin))]
-        [MapperIgnoreSource(nameof(Company.HideModules))]
-        [MapperIgnoreSource(nameof(Company.ModuleRelatesCoreEss))]
-        [MapperIgnoreSource(nameof(Company.ModuleRelatesCoreTimeTrack))]
-        [MapperIgnoreSource(nameof(Company.ModulesEnabled))]
         [MapperIgnoreSource(nameof(Company.Password))]
-        [MapperIgnoreSource(nameof(Company.ReadOnly))]
-        [MapperIgnoreSource(nameof(Company.Required))]
         public static partial CompanyResource ToCompanyResource(this Company source);
 
         /// <summary>

@@ -18,7 +18,6 @@ namespace Application.Mapping
         [MapProperty(nameof(UserForeignId.CompanyId), nameof(UserForeignIdResource.CompanyId))]
         [MapperIgnoreTarget(nameof(UserForeignIdResource.UserId))]
         [MapperIgnoreSource(nameof(UserForeignId.ApplicationUserId))]
-        [MapperIgnoreSource(nameof(UserForeignId.ForeignSystemDictionaryId))]
         public static partial UserForeignIdResource ToUserForeignIdResource(this UserForeignId source);
     }
 }

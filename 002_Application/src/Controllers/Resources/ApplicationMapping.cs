@@ -238,7 +238,7 @@ public static partial class ApplicationMapping
     [MapProperty(nameof(ApplicationResource.OnlyInitialAcceptationRoles), nameof(Domain.Application.OnlyInitialAcceptationRoles), Use = nameof(MapOnlyInitialAcceptationRoles))]
     [MapProperty(nameof(ApplicationResource.RoleCreationPermits), nameof(Domain.Application.RoleCreationPermits), Use = nameof(MapApplicationRoleCreationPermit))]
     [MapProperty(nameof(ApplicationResource.RoleCreationRestrictions), nameof(Domain.Application.RoleCreationRestrictions), Use = nameof(MapApplicationRoleCreationRestriction))]
-    public static partial void ApplyUpdate(this Domain.Application target, ApplicationResource source);
+    public static partial void ApplyUpdate([MappingTarget] this Domain.Application target, ApplicationResource source);
 
     /// <summary>
     /// Every property mapped through this is stored inverted: a true from the form is saved as
