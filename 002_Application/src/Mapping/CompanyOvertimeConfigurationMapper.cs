@@ -22,7 +22,7 @@ namespace Application.Mapping
         [MapProperty(nameof(UpdateOvertimeConfigurationModel.TypeOfBillingPeriodElementId), nameof(CompanyOvertimeConfiguration.TypeOfBillingPeriodElementId))]
         [MapProperty(nameof(UpdateOvertimeConfigurationModel.TypeOfBillingPeriodParentId), nameof(CompanyOvertimeConfiguration.TypeOfBillingPeriodParentId))]
         [MapProperty(nameof(UpdateOvertimeConfigurationModel.OvertimeTolerance), nameof(CompanyOvertimeConfiguration.OvertimeTolerance))]
-        public static partial void ApplyUpdate(this CompanyOvertimeConfiguration target, UpdateOvertimeConfigurationModel source);
+        public static partial void ApplyUpdate([MappingTarget] this CompanyOvertimeConfiguration target, UpdateOvertimeConfigurationModel source);
 
         /// <summary>
         /// The conversion relies entirely on UnixTimestamp.ToDateTime, so the time zone and kind of

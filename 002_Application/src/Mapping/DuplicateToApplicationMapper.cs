@@ -218,7 +218,7 @@ public static partial class DuplicateToApplicationMapper
     [MapProperty(nameof(ApplicationDuplicate.IsBonusApplication), nameof(ApplicationBase.IsBonusApplication))]
     [MapProperty(nameof(ApplicationDuplicate.AttachmentDefinitions), nameof(ApplicationBase.AttachmentDefinitions))]
     [MapProperty(nameof(ApplicationDuplicate.RequireCancellationApplication), nameof(ApplicationBase.RequireCancellationApplication))]
-    public static partial void ApplyDuplicatedData(this Domain.Application target, ApplicationDuplicate source);
+    public static partial void ApplyDuplicatedData([MappingTarget] this Domain.Application target, ApplicationDuplicate source);
 
     /// <summary>
     /// Element mapping for the work-time acceptance queue. The attribute tells nullable analysis

@@ -5,17 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Extensions;
 using Domain.Helpers;
 using Domain.ToRemove;
-using Application.AcceptanceScheme.Models;
-using Application.AcceptanceScheme.Resources;
 using Application.CaApplication.ApplicationCountries.Queries.GetApplicationCountries;
 using Application.CaApplication.Loan.Dto;
 using Application.CaApplication.Resources.DTO;
 using Application.CaApplication.UserApplicationHrValues.Queries.GetUserApplicationHrValues;
 using Application.CaApplication.UserApplicationHrValueAttachments.Queries.GetUserApplicationHrValueAttachments;
-using Application.Controllers.ApplicationCollectiveDataInput;
 using Application.Core.Repositories.Delegation;
 using System.Text.Json.Serialization;
 

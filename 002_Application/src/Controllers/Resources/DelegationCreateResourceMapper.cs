@@ -30,7 +30,7 @@ public static partial class DelegationCreateResourceMapper
     [MapProperty(nameof(UpdateDelegationTripResource.AbroadLocalTransportExpensesCardPayValue), nameof(DelegationTrip.AbroadLocalTransportExpensesCardPay), Use = nameof(FromStringToBool))]
     [MapProperty(nameof(UpdateDelegationTripResource.AccommodationExpensesCardPayValue), nameof(DelegationTrip.AccommodationExpensesCardPay), Use = nameof(FromStringToBool))]
     [MapProperty(nameof(UpdateDelegationTripResource.AbroadAccommodationExpensesCardPayValue), nameof(DelegationTrip.AbroadAccommodationExpensesCardPay), Use = nameof(FromStringToBool))]
-    public static partial void ApplyUpdate(this DelegationTrip target, UpdateDelegationTripResource source);
+    public static partial void ApplyUpdate([MappingTarget] this DelegationTrip target, UpdateDelegationTripResource source);
 
     /// <summary>
     /// Trip dates are never touched by this overload, so applying it keeps the stored start and end
@@ -48,7 +48,7 @@ public static partial class DelegationCreateResourceMapper
     [MapperIgnoreTarget(nameof(DelegationTrip.DateEnd))]
     [MapperIgnoreTarget(nameof(DelegationTrip.AbroadDateStart))]
     [MapperIgnoreTarget(nameof(DelegationTrip.AbroadDateEnd))]
-    public static partial void ApplyUpdate(this DelegationTrip target, DelegationTripResource source);
+    public static partial void ApplyUpdate([MappingTarget] this DelegationTrip target, DelegationTripResource source);
 
     private static decimal FromStringToDecimal(string value) => value.ToDecimal();
     /// <summary>

@@ -2,6 +2,7 @@ using Application.Controllers.Resources;
 using Domain;
 using Domain.Abstractions;
 using Domain.Helpers;
+using ApplicationModel = Domain.ApplicationModel;
 using System.CodeDom.Compiler;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;

@@ -1,8 +1,6 @@
-using Application.Constants;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Abstractions;
-using Application.Core.Extensions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
