@@ -4,7 +4,6 @@ using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Configuration;
 using Application.Core.Models;
-using Application.Core.Repositories.HrComponent;
 using Application.CaApplication.Imports.Dto;
 using Application.CaApplication.MedicalExams;
 using Application.Erp.Import;
@@ -14,7 +13,6 @@ using Domain.Enums;
 using Domain.Hr;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
-using EventData = Application.Core.Repositories.HrComponent.EventData;
 
 namespace Infrastructure.Services.Erp;
 

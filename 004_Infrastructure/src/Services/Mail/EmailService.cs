@@ -95,12 +95,17 @@ internal sealed class EmailService : IEmailService
         return Post(args);
     }
 
+    /// <summary>
+    /// Sends the company's queued application e-mails to their recipients. An activity without a
+    /// body of its own gets one naming the request, what happened to it and the note, with a link to
+    /// the program; a sent activity records when and to whom it went.
+    /// </summary>
     public async Task SendMails(Guid companyId)
     {
         var activities = await _context.ApplicationEmailActivity
             .Include(a => a.User).ThenInclude(u => u.ApplicationUserCompany)
-            .Where(a => a.User.ApplicationUserCompany.Any(c => c.CompanyId == companyId))
-            .Where(a => a.WasSendDate == null && a.Body != null)
+            .Include(a => a.Application).ThenInclude(a => a.Application)
+            .Where(a => a.Application.CompanyId == companyId && a.WasSendDate == null)
             .ToListAsync();
         if (activities.Count == 0)
             return;
@@ -108,9 +113,10 @@ internal sealed class EmailService : IEmailService
         var args = await CreateArgs(companyId, _context);
         foreach (var activity in activities.Where(a => !string.IsNullOrWhiteSpace(a.User.GetEmail(companyId))))
         {
+            var applicationName = activity.Application.Application?.Name;
             args.To = activity.User.GetEmail(companyId);
-            args.Subject = activity.Note ?? args.DisplayName;
-            args.Body = activity.Body;
+            args.Subject = applicationName;
+            args.Body = activity.Body ?? $"{applicationName}: {activity.Type}<br/>{activity.Note}<br/><a href=\"{GetCallbackUrl()}\">{GetCallbackUrl()}</a>";
             var (sent, _) = await Post(args);
             if (!sent)
                 continue;
