@@ -11,18 +11,6 @@ using Domain.Projections;
 using Domain.ValueObjects.SettlementStatements;
 using Application.Abstractions;
 using AutoMapper;
-using Containers.Core.Builder;
-using Containers.Core.Filters;
-using Containers.DTOs.Request.UserCompany;
-using Containers.DTOs.Request.Common;
-using Containers.DTOs.Request.Import;
-using Containers.DTOs.Request.Validator;
-using Containers.DTOs.Response;
-using Containers.DTOs.Response.Import;
-using Containers.DTOs.Response.UserCompany;
-using Containers.DTOs.Response.UserEmployee;
-using Containers.Queries;
-using Localization.Localizations.Models;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -40,7 +28,6 @@ using Microsoft.Extensions.FileProviders.Physical;
 using DevExtreme.AspNet.Data;
 using Application.DomainExtensions;
 using Application.Core.Container;
-using Containers.DTOs.Base;
 
 namespace Presentation.Controllers
 {
@@ -57,6 +44,11 @@ namespace Presentation.Controllers
         protected string CompanyId => GetCompanyIdFromClaims();
 
         protected string UserId => GetUserIdFromClaims();
+
+        /// <summary>
+        /// The "id" claim as a GUID; null when the claim is missing or is not a GUID.
+        /// </summary>
+        protected Guid? ApplicationUserId => Guid.TryParse(GetUserIdFromClaims(), out var id) ? id : null;
 
         /// <summary>
         /// Throws when the companyId claim is missing or is not a valid GUID, because new Guid
@@ -357,6 +349,8 @@ namespace Presentation.Controllers
         private protected bool CanAddValueToHrComponentOthers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "76");
 
         private protected bool CanViewAnotherUsersTimesheet() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39.3");
+
+        private protected bool CheckRights(string permission) => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == permission);
 
         private protected bool IsNewsEditor() => User.Claims.Any(claim => claim != null && claim.Type == "rol" && claim.Value == "145");
 
