@@ -63,7 +63,7 @@ namespace Infrastructure.Logging
 			};
 
 			// Every log here is created with sendSignalR set to true.
-			_logRepository.CreateLogJob(log, sendSignalR: true);
+			_logRepository.CreateLogJob(log, notifyListeners: true);
 		}
 
 		public async Task StopSynchronization(string userId, Guid companyId, ImportStatus status)
@@ -79,7 +79,7 @@ namespace Infrastructure.Logging
 				CompanyId = companyId,
 			};
 
-			_logRepository.CreateLogJob(log, sendSignalR: true);
+			_logRepository.CreateLogJob(log, notifyListeners: true);
 
 			// The connections are materialized once so the snack message and the stop call go to
 			// the same set.
@@ -101,7 +101,7 @@ namespace Infrastructure.Logging
 				CompanyId = companyId,
 			};
 
-			_logRepository.CreateLogJob(log, sendSignalR: true);
+			_logRepository.CreateLogJob(log, notifyListeners: true);
 
 			// A log is always written; the hub is only called when a method name is given, and a
 			// blank name sends nothing.
@@ -125,7 +125,7 @@ namespace Infrastructure.Logging
 				CompanyId = companyId,
 			};
 
-			_logRepository.CreateLogJob(log, sendSignalR: true);
+			_logRepository.CreateLogJob(log, notifyListeners: true);
 		}
 
 		public async Task ErrorSynchronization(string userId, Guid companyId, string stackTrace)

@@ -34,7 +34,7 @@ public class MessagingExchangeService(
         var brokerAcks = context.Set<Persistence.Messaging.BrokerAckEntity>();
 
         // 2) wypychamy nasze dane: wszystko, co jeszcze nieobsłużone z Outbox
-        var outboxToSend = await outboxProcessor.PickBatchAsync(now, cancellationToken: cancellationToken);
+        var outboxToSend = await outboxProcessor.PickBatchAsync(now, ct: cancellationToken);
 
         // IAcks are broker acks already stored locally. They are resent every tick, oldest first
         // and at most 500, until the broker stops echoing them back.

@@ -264,7 +264,7 @@ internal sealed partial class ImportRepository : IImportRepository
         {
             if (updatedUsersIds.Count > 0)
             {
-                var users = await this._userRepository.GetAllAsync(guidCompanyId, onlyWorkTimeSchedule: true);
+                var users = await this._userRepository.GetAllAsync(guidCompanyId);
                 this._cache.UpdateUsers(users);
             }
         }
@@ -273,7 +273,7 @@ internal sealed partial class ImportRepository : IImportRepository
             var module = await _companyRepository.GetInfoStructureAndContacModule(companyId);
             if (updatedUsersIds.Count > 0)
             {
-                var users = await this._userRepository.GetAllAsync(guidCompanyId, updatedUsersIds, onlyWorkTimeSchedule: true);
+                var users = await this._userRepository.GetAllAsync(guidCompanyId, updatedUsersIds);
                 foreach (var user in users)
                 {
                     this._cache.UpdateOrCreateUser(user);

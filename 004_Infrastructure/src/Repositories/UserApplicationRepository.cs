@@ -357,7 +357,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (item.AcceptanceUserId == userId && isManager)
                     return true;
 
-                var structure = _userRepository.BuildUserStructure(companyId, currentUser, selectDummyUsers: false);
+                var structure = _userRepository.BuildUserStructure(companyId, currentUser);
 
                 List<string> acceptanceUserIds = structure.GetUserIds(true, true);
 
@@ -377,7 +377,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             }
             case ApplicationAcceptanceType.Role:
             {
-                var roleIds = _userRepository.BuildUserStructure(companyId, currentUser, selectDummyUsers: false).GetRoleIds();
+                var roleIds = _userRepository.BuildUserStructure(companyId, currentUser).GetRoleIds();
 
                 var userApp = _applicationCache.Find(userApplication.ApplicationId);
                 
@@ -433,7 +433,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (item.AcceptanceUserId == userId)
                     return true;
 
-                var structure = _userRepository.BuildUserStructure(companyId, currentUser, selectDummyUsers: false);
+                var structure = _userRepository.BuildUserStructure(companyId, currentUser);
 
                 List<string> acceptanceUserIds = structure.GetUserIds(true, true);
 
@@ -451,7 +451,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (item.AcceptanceRoleId == null)
                     return false;
 
-                var roleIds = _userRepository.BuildUserStructure(companyId, currentUser, selectDummyUsers: false).GetRoleIds();
+                var roleIds = _userRepository.BuildUserStructure(companyId, currentUser).GetRoleIds();
                 return roleIds.Contains(item.AcceptanceRoleId.Value);
             }
             default:

@@ -17,7 +17,7 @@ internal sealed class GusService(IHttpClientService clientService) : IGusService
 
         var request = new { nip = nip, key = "YOUR_GUS_API_KEY" };
 
-        var contractor = await clientService.PostAsync<GusContractor>("https://registry-api.example/gus/getContractor", request, source.Token, method: HttpMethod.Post);
+        var contractor = await clientService.PostAsync<GusContractor>("https://registry-api.example/gus/getContractor", request, source.Token, httpMethod: HttpMethod.Post);
 
         return contractor;
     }
