@@ -101,7 +101,7 @@ namespace Infrastructure.Managers
                     Login = c.UserName,
                     MobilePhoneNumber = c.MobilePhoneNumber,
                     PhoneNumber = c.PhoneNumber,
-                    SupervisorDisplayName = !string.IsNullOrEmpty(c.SupervisorIdentityUserId) ? _usersManager.GetUserById(c.SupervisorIdentityUserId).DisplayName : null,
+                    SupervisorDisplayName = !string.IsNullOrEmpty(c.SupervisorIdentityUserId) ? _usersManager.FindUser(c.SupervisorIdentityUserId).DisplayName : null,
                     UserId = c.Id
                 })
                 .OrderBy(c => c.DisplayName)
