@@ -7,13 +7,3 @@ public class GusContractor
 {
     public GusContractorData dane { get; set; }
 }
-
-public class GusContractorData
-{
-    public string Nazwa { get; set; }
-    public string Miejscowosc { get; set; }
-    public string Ulica { get; set; }
-    public string NumerNieruchomosciPraw { get; set; }
-    public string NumerLokaluPraw { get; set; }
-    public string KodPocztowy { get; set; }
-}
