@@ -174,6 +174,7 @@ public static class DependencyInjection
         services.AddScoped<ISepLogger, SepLogger>();
         services.AddScoped<IPostSyncHandler, SynchronizationNotificationHandler>();
         services.AddScoped<IPostSyncHandler, UserApplicationErpDuplicatesHandler>();
+        services.AddScoped<IErpSyncInterceptor, Infrastructure.ErpSynchronization.ErpSyncInterceptor>();
 
         // Mail, sign-in and outside hosts.
         services.AddScoped<IEmailService, EmailService>();
