@@ -2,6 +2,7 @@ using Application.Abstractions;
 using Application.CaApplication.Abstractions.Access;
 using Application.CaApplication.Broker;
 using Application.CaApplication.Common.Interfaces;
+using Application.CaApplication.News;
 using Application.CaApplication.PatternPeriods;
 using Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization;
 using Application.CaApplication.PushTokens;
@@ -104,6 +105,7 @@ public static class DependencyInjection
 
         // Repositories.
         services.AddScoped<IDataProvider<CalendarDay>, ScheduleDataProvider>();
+        services.AddScoped<IApplicationCategoryRepository, ApplicationCategoryRepository>();
         services.AddScoped<IApplicationRoleRepository, ApplicationRoleRepository>();
         services.AddScoped<IApplicationUserRepository, ApplicationUserRepository>();
         services.AddScoped<ICalendarDayRepository, CalendarDayRepository>();
@@ -115,6 +117,8 @@ public static class DependencyInjection
         services.AddScoped<IGroupRepository, GroupRepository>();
         services.AddScoped<IHrComponentRepository, HrComponentRepository>();
         services.AddScoped<IHrRoundingRepository, HrRoundingRepository>();
+        services.AddScoped<ILogRepository, LogRepository>();
+        services.AddScoped<INewsRepository, NewsRepository>();
         services.AddScoped<IImportRepository, ImportRepository>();
         services.AddScoped<IPayrollRepository, PayrollRepository>();
         services.AddScoped<IScheduleRepository, ScheduleRepository>();
@@ -186,6 +190,8 @@ public static class DependencyInjection
         services.AddScoped<IBrokerTransport, RealBrokerTransport>();
         services.AddScoped<IMessagingExchangeService, MessagingExchangeService>();
         services.AddScoped<IOutboxProcessor, OutboxProcessor>();
+        services.AddScoped<IOutboxWriter, OutboxWriter>();
+        services.AddScoped<IInboxProcessor, InboxProcessor>();
         // The broker is reached as the other broker calls reach it: http only for the internal test.
         var brokerHost = configuration[$"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.BrokerHost)}"];
         var brokerScheme = configuration.GetValue<bool>($"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.InternalBrokerTest)}") ? "http" : "https";

@@ -125,7 +125,7 @@ public class MessagingExchangeService(
                 MessageId = m.Id,
                 CompanyId = m.CompanyId,
                 Payload = m.Payload,
-                Status = InboxStatus.ReceivedPendingProcessing,
+                Status = InboxStatus.Pending,
                 AttemptCount = 0,
                 CreatedAtUtc = now,
                 LastSeenAtUtc = now,
