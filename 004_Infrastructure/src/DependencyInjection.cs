@@ -102,6 +102,8 @@ public static class DependencyInjection
         services.AddSingleton<IUserService, UserService>();
         services.AddSingleton<IUserTimeEventService, UserTimeEventService>();
         services.AddSingleton<IDateTime, DateTimeService>();
+        services.AddSingleton<IDelegationCacheService, DelegationCacheService>();
+        services.AddSingleton<IBackgroundTaskQueue, BackgroundTaskQueue>();
 
         // Repositories.
         services.AddScoped<IDataProvider<CalendarDay>, ScheduleDataProvider>();
