@@ -27,6 +27,7 @@ using Application.Core.Repositories.Dinner;
 using Application.Core.Repositories.File;
 using Application.Core.Repositories.Group;
 using Application.Core.Repositories.Job;
+using Application.Core.Repositories.Loan;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Repositories.Timesheet;
 using Application.Core.Service;
@@ -119,6 +120,7 @@ public static class DependencyInjection
         services.AddScoped<IGroupRepository, GroupRepository>();
         services.AddScoped<IHrComponentRepository, HrComponentRepository>();
         services.AddScoped<IHrRoundingRepository, HrRoundingRepository>();
+        services.AddScoped<ILoanRepository, LoanRepository>();
         services.AddScoped<ILogRepository, LogRepository>();
         services.AddScoped<INewsRepository, NewsRepository>();
         services.AddScoped<IImportRepository, ImportRepository>();
@@ -151,6 +153,7 @@ public static class DependencyInjection
         services.AddScoped<IAcceptanceService, AcceptanceService>();
         services.AddScoped<IAccessService, AccessService>();
         services.AddScoped<IApplicationNotificationService, ApplicationNotificationService>();
+        services.AddScoped<IBonusWorkflowPermissionService, BonusWorkflowPermissionService>();
         services.AddScoped<IBrokerClientService, BrokerClientService>();
         services.AddScoped<ICalendarDayService, CalendarDayService>();
         services.AddScoped<ICurrentUserService, CurrentUserService>();
