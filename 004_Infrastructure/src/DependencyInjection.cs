@@ -109,6 +109,7 @@ public static class DependencyInjection
         // Repositories.
         services.AddScoped<IDataProvider<CalendarDay>, ScheduleDataProvider>();
         services.AddScoped<IApplicationCategoryRepository, ApplicationCategoryRepository>();
+        services.AddScoped<IApplicationRepository, ApplicationRepository>();
         services.AddScoped<IApplicationRoleRepository, ApplicationRoleRepository>();
         services.AddScoped<IApplicationUserRepository, ApplicationUserRepository>();
         services.AddScoped<ICalendarDayRepository, CalendarDayRepository>();
