@@ -121,16 +121,15 @@ internal sealed class ApplicationRepository : IApplicationRepository
         var roleIds = structure.GetRoleIds();
 
         return ApplicationCache.GetCache()
-            .GetByCompanyId(companyId)
-            .Where(a => hasAdministrationClaim || a.Category.Active)
+            .Where(a => a.Category.CompanyId == companyId && (hasAdministrationClaim || a.Category.Active))
             .Where(a => a.IsAvailable(hasAdministrationClaim, groupIds, roleIds))
             .ToList();
     }
 
     /// <summary>
     /// One proposal per user the requester may settle for (the whole company for holders of
-    /// permission 72), carrying the user's last value of the definition's first HR item where
-    /// the item takes a default value.
+    /// permission 72), with the user's last value of the definition's first HR item, proposed as
+    /// the value where the item takes a default value.
     /// </summary>
     public List<UserApplicationHrItemProposal> GenerateDefaultHrItemValuesProposals(int applicationId, string requestUserId)
     {
@@ -145,12 +144,12 @@ internal sealed class ApplicationRepository : IApplicationRepository
             ? _cache.GetStructureUsers(companyId).Select(u => u.Id).ToList()
             : _userRepository.BuildUserStructure(companyId, requester, false, false, true, false).GetUserIds();
 
-        return userIds.Select(userId => new UserApplicationHrItemProposal
+        return userIds.Select(userId =>
         {
-            UserId = userId,
-            Value = hrItem.SetDefaultValue
-                ? _cache.Find(userId)?.GetLastElementValueByHrElementId(companyId, hrItem.HrComponentId)?.Replace(',', '.')
-                : null
+            var user = _cache.Find(userId);
+            var defaultValue = user?.GetLastElementValueByHrElementId(companyId, hrItem.HrComponentId)?.Replace(',', '.');
+            return new UserApplicationHrItemProposal(userId, user?.DisplayName, defaultValue,
+                hrItem.SetDefaultValue ? defaultValue : null, null);
         }).ToList();
     }
 
