@@ -293,7 +293,7 @@ internal sealed class CompanyRepository : ICompanyRepository
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
-        userCompany.Email = source.GenerateEmail(company.EmailConfig, company.Domain);
+        userCompany.Email = source.GenerateEmail(company.EmailConfig.GetValueOrDefault(), company.Domain);
         userCompany.PhoneNumber = source.Phone;
         userCompany.Disabled = source.Blocked;
     }
