@@ -5,7 +5,7 @@ using Application.Controllers.Resources;
 using Microsoft.EntityFrameworkCore;
 using Application.Controllers.Resources.Payroll;
 using System.Threading.Channels;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using Domain.HRManagers.PermissionModel;
 using Hangfire;
 using DevExtreme.AspNet.Data.ResponseModel;

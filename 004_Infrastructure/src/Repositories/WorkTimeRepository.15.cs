@@ -15,11 +15,10 @@ using Domain.Helpers;
 using Domain.SearchModels;
 using Domain.Templates;
 using Domain.WorkTimes;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
-using Import = Infrastructure.Import;
 using WorkTimeWeltelixParam = Domain.WeltelixHotels.Query.WorkTimeWeltelixParam;
 
 

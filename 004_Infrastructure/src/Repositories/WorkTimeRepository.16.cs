@@ -50,7 +50,6 @@ using Application.DescriptionConfigurations.Contracts;
 using Application.Services.Resolvers;
 using Application.Services.Storage;
 using Domain.Limitations;
-using ePracownik.Translate.TemplateTranslate;
 using Persistence.Extensions.Repository;
 using QueryableExtension = Application.Core.Extensions.QueryableExtension;
 using Application.Resources;

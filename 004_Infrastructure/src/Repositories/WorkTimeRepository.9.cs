@@ -13,7 +13,7 @@ using Application.Core.Services.SendEmail;
 using Application.Core.Services.WorkTimes;
 using Domain;
 using Domain.Abstractions;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;

@@ -26,7 +26,7 @@ using Domain.Helpers;
 using Domain.Signalr;
 using Domain.User;
 using Domain.UserApplications;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using MediatR;
 using System.DirectoryServices.AccountManagement;
 using System.Linq.Expressions;

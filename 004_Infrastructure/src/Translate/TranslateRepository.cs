@@ -1,7 +1,7 @@
 using Application.Abstractions;
 using Application.Core;
 using Domain.Translations;
-using ePracownik.Translate;
+using lanreRex.Translate;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Translate;
