@@ -17,7 +17,6 @@ using Domain.Helpers;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using Persistence.Common;
 using System.Linq.Expressions;
 using Application.Abstractions;
 using Application.Signalr;

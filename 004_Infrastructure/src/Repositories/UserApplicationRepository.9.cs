@@ -51,10 +51,6 @@ using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using MimeKit;
 using Persistence;
-using Persistence.CaBrokerMessages;
-using Persistence.DictionaryItems.UserHolidayLimitConfiguration;
-using Persistence.Query;
-using Persistence.Repositories;
 using Microsoft.Data.SqlClient;
 
 namespace Infrastructure.Repositories;

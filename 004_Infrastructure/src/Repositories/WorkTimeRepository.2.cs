@@ -24,8 +24,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
-using Persistence.Contexts;
-using Persistence.Core.Helpers;
 using System.Data;
 using static Domain.Constants.DefaultApplicationCategory;
 using static Domain.Constants.HelpingSlaApplicationDefinitions;

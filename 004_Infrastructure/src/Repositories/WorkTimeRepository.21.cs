@@ -3,9 +3,6 @@ using Application.Core.Repositories.Common;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
-using Persistence.Core.Admin;
-using Persistence.Core.BusinessTrip;
-using Persistence.Core.Calendar;
 using System.Data;
 using WorkTimeCacheModel = Application.Core.Repositories.Calendar.WorkTimeCacheModel;
 

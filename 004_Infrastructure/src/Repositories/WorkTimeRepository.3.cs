@@ -53,7 +53,6 @@ using System.Linq.Expressions;
 using Application.Commands.Calendar.WorkTime;
 using Application.Commands.Calendar.AbsenceCompletelyDays;
 using Application.Core.Solid.MobileDevice;
-using Persistence.UnitOfWork;
 using Task = System.Threading.Tasks.Task;
 using Application.Core.Solid.Validation;
 
