@@ -4,11 +4,12 @@ using Domain.Common;
 using Microsoft.EntityFrameworkCore;
 using System.Net;
 using Domain.TempAbstractions.Messaging;
+using FluentValidation;
 
 namespace Application.CaApplication.News.Commands.Attachments
 {
     #region Command
-    public sealed record RemoveNewsAttachmentCommand(int AttachmentId) : ICommand<Result>;
+    public sealed record RemoveNewsAttachmentCommand(int AttachmentId) : ICommand;
     #endregion
 
     #region Validator
