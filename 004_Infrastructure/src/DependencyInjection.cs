@@ -2,6 +2,7 @@ using Application.Abstractions;
 using Application.CaApplication.Abstractions.Access;
 using Application.CaApplication.Broker;
 using Application.CaApplication.Common.Interfaces;
+using Application.CaApplication.News;
 using Application.CaApplication.PatternPeriods;
 using Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization;
 using Application.CaApplication.PushTokens;
@@ -26,6 +27,7 @@ using Application.Core.Repositories.Dinner;
 using Application.Core.Repositories.File;
 using Application.Core.Repositories.Group;
 using Application.Core.Repositories.Job;
+using Application.Core.Repositories.Loan;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Repositories.Timesheet;
 using Application.Core.Service;
@@ -101,9 +103,13 @@ public static class DependencyInjection
         services.AddSingleton<IUserService, UserService>();
         services.AddSingleton<IUserTimeEventService, UserTimeEventService>();
         services.AddSingleton<IDateTime, DateTimeService>();
+        services.AddSingleton<IDelegationCacheService, DelegationCacheService>();
+        services.AddSingleton<IBackgroundTaskQueue, BackgroundTaskQueue>();
 
         // Repositories.
         services.AddScoped<IDataProvider<CalendarDay>, ScheduleDataProvider>();
+        services.AddScoped<IApplicationCategoryRepository, ApplicationCategoryRepository>();
+        services.AddScoped<IApplicationRepository, ApplicationRepository>();
         services.AddScoped<IApplicationRoleRepository, ApplicationRoleRepository>();
         services.AddScoped<IApplicationUserRepository, ApplicationUserRepository>();
         services.AddScoped<ICalendarDayRepository, CalendarDayRepository>();
@@ -115,6 +121,9 @@ public static class DependencyInjection
         services.AddScoped<IGroupRepository, GroupRepository>();
         services.AddScoped<IHrComponentRepository, HrComponentRepository>();
         services.AddScoped<IHrRoundingRepository, HrRoundingRepository>();
+        services.AddScoped<ILoanRepository, LoanRepository>();
+        services.AddScoped<ILogRepository, LogRepository>();
+        services.AddScoped<INewsRepository, NewsRepository>();
         services.AddScoped<IImportRepository, ImportRepository>();
         services.AddScoped<IPayrollRepository, PayrollRepository>();
         services.AddScoped<IScheduleRepository, ScheduleRepository>();
@@ -143,8 +152,11 @@ public static class DependencyInjection
 
         // Services.
         services.AddScoped<IAcceptanceService, AcceptanceService>();
+        services.AddScoped<Application.Applications.Services.IApplicationTypeMarkService, ApplicationTypeMarkService>();
+        services.AddScoped<Application.CaApplication.UserApplications.Deputies.IUserApplicationDeputyPolicy, UserApplicationDeputyPolicy>();
         services.AddScoped<IAccessService, AccessService>();
         services.AddScoped<IApplicationNotificationService, ApplicationNotificationService>();
+        services.AddScoped<IBonusWorkflowPermissionService, BonusWorkflowPermissionService>();
         services.AddScoped<IBrokerClientService, BrokerClientService>();
         services.AddScoped<ICalendarDayService, CalendarDayService>();
         services.AddScoped<ICurrentUserService, CurrentUserService>();
@@ -174,6 +186,7 @@ public static class DependencyInjection
         services.AddScoped<ISepLogger, SepLogger>();
         services.AddScoped<IPostSyncHandler, SynchronizationNotificationHandler>();
         services.AddScoped<IPostSyncHandler, UserApplicationErpDuplicatesHandler>();
+        services.AddScoped<IErpSyncInterceptor, Infrastructure.ErpSynchronization.ErpSyncInterceptor>();
 
         // Mail, sign-in and outside hosts.
         services.AddScoped<IEmailService, EmailService>();
@@ -185,6 +198,8 @@ public static class DependencyInjection
         services.AddScoped<IBrokerTransport, RealBrokerTransport>();
         services.AddScoped<IMessagingExchangeService, MessagingExchangeService>();
         services.AddScoped<IOutboxProcessor, OutboxProcessor>();
+        services.AddScoped<IOutboxWriter, OutboxWriter>();
+        services.AddScoped<IInboxProcessor, InboxProcessor>();
         // The broker is reached as the other broker calls reach it: http only for the internal test.
         var brokerHost = configuration[$"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.BrokerHost)}"];
         var brokerScheme = configuration.GetValue<bool>($"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.InternalBrokerTest)}") ? "http" : "https";
