@@ -696,5 +696,20 @@ namespace Presentation.Controllers
             return Ok();
         }
 
+
+        /// <summary>
+        /// Sends a command through the mediator and waits for its answer.
+        /// </summary>
+        private TResponse RunCommand<TResponse>(IRequest<TResponse> command) =>
+            Mediator.Send(command).GetAwaiter().GetResult();
+
+        private ApplicationUser GetModelOrFindUser(string userId) => _cache.FindUser(userId);
+
+        /// <summary>
+        /// The loaded page as JSON ({data, totalCount, groupCount, summary}) with the company holidays
+        /// of the range beside it.
+        /// </summary>
+        private IActionResult StreamJsonResult<THolidays>(DevExtreme.AspNet.Data.ResponseModel.LoadResult result, THolidays holidays) =>
+            new JsonResult(new { result.data, result.totalCount, result.groupCount, result.summary, holidays });
     }
 }
