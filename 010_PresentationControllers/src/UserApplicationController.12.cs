@@ -20,7 +20,6 @@ using Application.Services.Publiczne;
 using Application.Services.UserContextSwitch;
 using Application.Services.UserServices;
 using Application.Services.UserService;
-using Google.Apis.Auth;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
