@@ -123,7 +123,7 @@ public partial class UserApplicationController : CoreController
 			{
 				// The owner's remaining balance is read as of the start date; a value that cannot
 				// be read as a number rejects the request.
-				if (!ApplicationUserExtensions.GetElementValue(_repository.User.FindFromCache(a.OwnerId), companyId,
+				if (!Application.DomainExtensions.ApplicationUserExtensions.GetElementValue(_repository.User.FindFromCache(a.OwnerId), companyId,
 				a.StartDate, applicationDefinition.VacationBalanceId,
 				applicationDefinition.VacationBalanceParentId, out _, out _).TryGetDouble(out var limit))
 				{
