@@ -155,7 +155,7 @@ public partial class CalendarController : CoreController
         if (useApplicationOvertime)
         {
             overtimeReport = await _userApplicationOvertimeService.GetOvertimeBetweenDatesExtendedReport(
-                companyId, startDate.ToDateOnly(), endDate.ToDateOnly(), null, cancellationToken);
+                companyId, startDate.ToDateOnly(), endDate.ToDateOnly(), userIds: null, cancellationToken: cancellationToken);
         }
 
         using var pooledBuilder = StringBuilderPool.Acquire();
