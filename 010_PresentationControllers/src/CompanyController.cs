@@ -1239,7 +1239,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> RunUniKdExportNow()
 		{
-			var job = await _context.Jobs.FirstOrDefaultAsync(j => j.CompanyId == GuidCompanyId && j.Source == ImportSource.UniKdCsvExport);
+			var job = await _context.Jobs.FirstOrDefaultAsync(j => j.CompanyId == GuidCompanyId && j.Source == JobSource.UniKdExport);
 			if (job == null)
 			{
 				return NotFound();
