@@ -706,6 +706,12 @@ namespace Presentation.Controllers
         private ApplicationUser GetModelOrFindUser(string userId) => _cache.FindUser(userId);
 
         /// <summary>
+        /// True when the caller holds the permission only for their own data (no admin view of the
+        /// calendar table).
+        /// </summary>
+        private bool CanAccessPermissionAccessLimitedToMe(string permission) => CheckRights(permission) && !CanCalendarTableAdminView();
+
+        /// <summary>
         /// The loaded page as JSON ({data, totalCount, groupCount, summary}) with the company holidays
         /// of the range beside it.
         /// </summary>
