@@ -1,4 +1,3 @@
-using Application.Configuration;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.CaApplication.Reports.Commands.CreateReport;
@@ -9,10 +8,7 @@ using Application.CaApplication.Reports.Queries.GetNewsEngagementReport;
 using Application.CaApplication.Reports.Queries.GetReportData;
 using Application.CaApplication.Reports.Queries.GetReportList;
 using Application.CaApplication.Reports.Queries.GetVacationPlanReport;
-using Application.CaApplication.Wallets.Queries.GetOutstandingReportWallets;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedulesReport;
-using Domain.CaEntities;
-using Domain.CaEntities.Enums;
 using Domain.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;

@@ -1,4 +1,3 @@
-using Application.Controllers.Wizards.Resources;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
