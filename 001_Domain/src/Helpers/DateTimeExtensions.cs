@@ -183,4 +183,42 @@ public static class DateTimeExtensions
     /// </summary>
     public static decimal CalculateCost(this decimal ratePerHour, DateTime start, DateTime end)
         => Math.Round(ratePerHour * (decimal)(end - start).TotalHours, 2);
+
+    /// <summary>
+    /// A weekday (Monday to Friday) that is not a public holiday.
+    /// </summary>
+    public static bool IsWorkDay(this DateTime date)
+        => date.DayOfWeek is not (DayOfWeek.Saturday or DayOfWeek.Sunday) && !Holidays.IsHoliday(date);
+
+    /// <summary>
+    /// The days from date up to the first Monday (not included), and that Monday.
+    /// </summary>
+    public static List<DateTime> SkipToFirstMonday(this DateTime date, out DateTime firstMonday)
+    {
+        var skipped = new List<DateTime>();
+        var day = date.Date;
+        while (day.DayOfWeek != DayOfWeek.Monday)
+        {
+            skipped.Add(day);
+            day = day.AddDays(1);
+        }
+        firstMonday = day;
+        return skipped;
+    }
+
+    /// <summary>
+    /// The days after the last given weekday up to date, and that last weekday.
+    /// </summary>
+    public static List<DateTime> BackToDayOfWeek(this DateTime date, DayOfWeek dayOfWeek, out DateTime lastDay)
+    {
+        var skipped = new List<DateTime>();
+        var day = date.Date;
+        while (day.DayOfWeek != dayOfWeek)
+        {
+            skipped.Add(day);
+            day = day.AddDays(-1);
+        }
+        lastDay = day;
+        return skipped;
+    }
 }

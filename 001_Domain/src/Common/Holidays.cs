@@ -1,0 +1,65 @@
+namespace Domain.Common;
+
+/// <summary>
+/// Public holidays (days free from work) in Poland.
+/// </summary>
+public static class Holidays
+{
+    /// <summary>
+    /// The holidays of the year in date order.
+    /// </summary>
+    public static List<DateTime> GetHolidays(int year)
+    {
+        var easter = EasterSunday(year);
+        var days = new List<DateTime>
+        {
+            new(year, 1, 1),
+            new(year, 1, 6),
+            easter,
+            easter.AddDays(1),
+            new(year, 5, 1),
+            new(year, 5, 3),
+            easter.AddDays(49),
+            easter.AddDays(60),
+            new(year, 8, 15),
+            new(year, 11, 1),
+            new(year, 11, 11),
+            new(year, 12, 25),
+            new(year, 12, 26)
+        };
+        // Christmas Eve is free from work from 2025.
+        if (year >= 2025)
+            days.Add(new DateTime(year, 12, 24));
+        days.Sort();
+        return days;
+    }
+
+    /// <summary>
+    /// The holidays of the year from firstWorkday on (all when it is null), optionally without those
+    /// that fall on a Saturday or Sunday.
+    /// </summary>
+    public static List<DateTime> GetHolidays(int year, DateTime? firstWorkday, bool skipWeekends)
+        => GetHolidays(year)
+            .Where(d => firstWorkday is null || d >= firstWorkday.Value.Date)
+            .Where(d => !skipWeekends || d.DayOfWeek is not (DayOfWeek.Saturday or DayOfWeek.Sunday))
+            .ToList();
+
+    /// <summary>
+    /// The holidays that fall in the given month.
+    /// </summary>
+    public static List<DateTime> GetHolidays(int year, int month) => GetHolidays(year).Where(d => d.Month == month).ToList();
+
+    public static bool IsHoliday(DateTime date) => GetHolidays(date.Year).Contains(date.Date);
+
+    /// <summary>
+    /// Easter Sunday of the Gregorian calendar (anonymous Gregorian algorithm).
+    /// </summary>
+    private static DateTime EasterSunday(int year)
+    {
+        int a = year % 19, b = year / 100, c = year % 100, d = b / 4, e = b % 4;
+        int f = (b + 8) / 25, g = (b - f + 1) / 3, h = (19 * a + b - d - g + 15) % 30;
+        int i = c / 4, k = c % 4, l = (32 + 2 * e + 2 * i - h - k) % 7, m = (a + 11 * h + 22 * l) / 451;
+        int month = (h + l - 7 * m + 114) / 31, day = (h + l - 7 * m + 114) % 31 + 1;
+        return new DateTime(year, month, day);
+    }
+}
