@@ -124,12 +124,13 @@ public static class Constants
 
     /// <summary>
     /// Writes a signing key (32 characters, for HMAC-SHA256) and an encryption key (16 characters,
-    /// for AES-128 key wrap) into appsettings.json beside the program, each only where it is missing
-    /// or empty. Existing keys are never replaced, so issued tokens stay valid across restarts.
+    /// for AES-128 key wrap) into the appsettings.json of the content root (the current directory,
+    /// where the host reads its settings), each only where it is missing or empty. Existing keys are
+    /// never replaced, so issued tokens stay valid across restarts.
     /// </summary>
     public static void GenerateJwtKeysAppSettings()
     {
-        var path = Path.Combine(AppContext.BaseDirectory, "appsettings.json");
+        var path = Path.Combine(Directory.GetCurrentDirectory(), "appsettings.json");
         var root = System.IO.File.Exists(path)
             ? JsonNode.Parse(System.IO.File.ReadAllText(path), documentOptions: new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true })?.AsObject() ?? new JsonObject()
             : new JsonObject();
