@@ -14,5 +14,4 @@ public class CrossAllowedApplicationGroup
     public Group Group { get; set; }
 
     public int CrossGroupId { get; set; }
-    public Group CrossGroup { get; set; }
 }
