@@ -3,6 +3,7 @@ using Domain.Abstractions;
 using Domain.BonusWorkflow;
 using Domain.Common;
 using Domain.Enums;
+using Domain.Helpers;
 using Domain.Overtimes;
 using Domain.UserApplications;
 
@@ -99,4 +100,44 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ICollection<UserApplicationChild> Children { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationChild> Parents { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationOvertimeCollect> UserApplicationOvertimeCollects { get; set; } = new List<UserApplicationOvertimeCollect>();
+
+    public bool Accepted() => Status == ApplicationStatus.Zaakceptowany;
+
+    /// <summary>
+    /// Sent to the ERP, or read back from it.
+    /// </summary>
+    public bool Erp() => ErpStatus is ErpStatus.Wyslany or ErpStatus.PobranyZErp;
+
+    /// <summary>
+    /// Once the acceptance path is finished nobody is the current acceptor.
+    /// </summary>
+    public void ClearAcceptance()
+    {
+        AcceptanceUserId = null;
+        AcceptanceRoleId = null;
+    }
+
+    /// <summary>
+    /// The place given on the request, or null when it has none.
+    /// </summary>
+    public Coordinates? GetCoordinates() =>
+        Latitude.HasValue && Longitude.HasValue ? new Coordinates(Latitude.Value, Longitude.Value, 0) : null;
+
+    /// <summary>
+    /// Sets the times of day ("HH:mm") on the start and end dates; without both times the request
+    /// has none.
+    /// </summary>
+    public void SetTime(string? timeStart, string? timeEnd)
+    {
+        var start = timeStart.TryToTimeSpan();
+        var end = timeEnd.TryToTimeSpan();
+        if (start is null || end is null)
+        {
+            StartTime = null;
+            EndTime = null;
+            return;
+        }
+        StartTime = StartDate.SetTimeSpan(start.Value);
+        EndTime = EndDate.SetTimeSpan(end.Value);
+    }
 }

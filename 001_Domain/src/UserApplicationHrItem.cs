@@ -34,4 +34,19 @@ public class UserApplicationHrItem
     public ICollection<UserApplicationHrItemAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationHrItemAcceptanceQueue>();
     public ICollection<UserApplicationHrItemAcceptanceHistory> Acceptances { get; set; } = new List<UserApplicationHrItemAcceptanceHistory>();
     public ICollection<UserApplicationHrItemChangeHistory> ChangeHistories { get; set; } = new List<UserApplicationHrItemChangeHistory>();
+
+    /// <summary>
+    /// Once the acceptance path is finished nobody is the current acceptor.
+    /// </summary>
+    public void ClearAcceptance()
+    {
+        AcceptanceUserId = null;
+        AcceptanceRoleId = null;
+    }
+
+    /// <summary>
+    /// Records that the value changed from valueBefore to the current value.
+    /// </summary>
+    public void AddChangeHistory(string? valueBefore, string? userId) =>
+        ChangeHistories.Add(new UserApplicationHrItemChangeHistory { OldValue = valueBefore, NewValue = Value, UserId = userId });
 }
