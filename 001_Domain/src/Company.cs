@@ -31,8 +31,8 @@ public class Company
     public string? City { get; set; }
 
     public ImportStatus? ImportStatus { get; set; }
-    public LoginConfig? LoginConfig { get; set; }
-    public EmailConfig? EmailConfig { get; set; }
+    public LoginConfig LoginConfig { get; set; }
+    public EmailConfig EmailConfig { get; set; }
 
     public bool CanTranslatePl { get; set; }
     public bool CanTranslateEn { get; set; }

@@ -23,20 +23,20 @@ public class DelegationTrip
     public TimeSpan? AbroadTimeStart { get; set; }
     public TimeSpan? AbroadTimeEnd { get; set; }
 
-    public int BreakfastCount { get; set; }
-    public int DinnerCount { get; set; }
-    public int SupperCount { get; set; }
+    public ushort BreakfastCount { get; set; }
+    public ushort DinnerCount { get; set; }
+    public ushort SupperCount { get; set; }
 
-    public int KmCarBigger { get; set; }
-    public int KmCarSmaller { get; set; }
-    public int KmMotorcycle { get; set; }
-    public int KmMoped { get; set; }
+    public ushort KmCarBigger { get; set; }
+    public ushort KmCarSmaller { get; set; }
+    public ushort KmMotorcycle { get; set; }
+    public ushort KmMoped { get; set; }
 
     public decimal TicketPrice { get; set; }
     public bool TicketPriceCardPay { get; set; }
     public decimal TicketPriceCardPayValue { get; set; }
 
-    public int AccommodationDays { get; set; }
+    public ushort AccommodationDays { get; set; }
     public decimal AccommodationExpenses { get; set; }
     public bool AccommodationExpensesCardPay { get; set; }
     public decimal AccommodationExpensesCardPayValue { get; set; }
@@ -44,7 +44,7 @@ public class DelegationTrip
     public bool AbroadAccommodationExpensesCardPay { get; set; }
     public decimal AbroadAccommodationExpensesCardPayValue { get; set; }
 
-    public int LocalTransportLumpSumDays { get; set; }
+    public ushort LocalTransportLumpSumDays { get; set; }
     public decimal LocalTransportExpenses { get; set; }
     public bool LocalTransportExpensesCardPay { get; set; }
     public decimal LocalTransportExpensesCardPayValue { get; set; }
@@ -52,6 +52,25 @@ public class DelegationTrip
     public decimal AbroadLocalTransportExpensesCardPayValue { get; set; }
 
     public decimal AdvancePayment { get; set; }
+
+    /// <summary>
+    /// The part of the leg abroad.
+    /// </summary>
+    public int? CountryId { get; set; }
+    public DelegationTripAbroadTravelTimeMode AbroadTravelTimeMode { get; set; }
+    public ushort AbroadBreakfastCount { get; set; }
+    public ushort AbroadDinnerCount { get; set; }
+    public ushort AbroadSupperCount { get; set; }
+    public int AccommodationDaysAbroad { get; set; }
+    public string? AccommodationExpensesAbroadSelectedCurrency { get; set; }
+    public decimal LocalTransportExpensesAbroad { get; set; }
+    public string? LocalTransportExpensesAbroadSelectedCurrency { get; set; }
+    public int LocalTransportLumpSumDaysAbroad { get; set; }
+    public int HospitalStay { get; set; }
+    public bool Transit { get; set; }
+    public bool ToPlaceOfResidence { get; set; }
+    public bool ReturnInNightHours { get; set; }
+    public int? ProjectDictionaryValueId { get; set; }
 
     public Guid CompanyId { get; set; }
     public DateTime CreatedAt { get; set; } = DateTime.Now;

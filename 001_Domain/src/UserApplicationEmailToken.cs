@@ -10,14 +10,14 @@ public class UserApplicationEmailToken
     public Guid Token { get; set; }
     public Guid Guid { get; set; }
     public UserApplicationEmailTokenType TokenType { get; set; }
-    public int Type { get; set; }
+    public UserApplicationEmailTokenType Type { get; set; }
     public DateTime CreatedDate { get; set; } = DateTime.Now;
 
     public Guid CompanyId { get; set; }
-    public string? ApplicationUserId { get; set; }
+    public Guid ApplicationUserId { get; set; }
     public int? ApplicationLineId { get; set; }
-    public bool? ValueBool { get; set; }
-    public string? ValueString { get; set; }
+    public NoteFieldOptions ValueBool { get; set; }
+    public NoteFieldOptions ValueString { get; set; }
 
     public int ApplicationId { get; set; }
     public UserApplication Application { get; set; }
