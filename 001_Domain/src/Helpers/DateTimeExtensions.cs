@@ -21,6 +21,11 @@ public static class DateTimeExtensions
     public static string? ToShortTime(this TimeSpan? time) => time?.ToShortTime();
 
     /// <summary>
+    /// A number of hours as "H:mm".
+    /// </summary>
+    public static string ToShortTime(this double hours) => TimeSpan.FromHours(hours).ToShortTime();
+
+    /// <summary>
     /// The time of day as "HH:mm"; null stays null.
     /// </summary>
     public static string? ToShortTime(this DateTime? date) => date?.ToString("HH:mm");
@@ -42,6 +47,8 @@ public static class DateTimeExtensions
     /// Milliseconds since the Unix epoch, the unit UnixTimestamp holds.
     /// </summary>
     public static long ToUnixTimestamp(this DateTime date) => new DateTimeOffset(date).ToUnixTimeMilliseconds();
+
+    public static long? ToUnixTimestamp(this DateTime? date) => date?.ToUnixTimestamp();
 
     /// <summary>
     /// True when the time lies within the range, ends included.
