@@ -12,7 +12,7 @@ namespace Domain;
 /// <summary>
 /// A request filed by a user for one request type (Application).
 /// </summary>
-public class UserApplication : UserApplicationCore, IBaseAuditableEntity
+public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAcceptanceUserRolePair
 {
     public Application Application { get; set; }
 

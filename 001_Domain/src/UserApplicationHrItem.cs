@@ -1,3 +1,4 @@
+using Domain.Abstractions;
 using Domain.Common;
 using Domain.UserApplications;
 
@@ -6,7 +7,7 @@ namespace Domain;
 /// <summary>
 /// One HR item filed with a request, with its own acceptance and ERP state.
 /// </summary>
-public class UserApplicationHrItem
+public class UserApplicationHrItem : IAcceptanceUserRolePair
 {
     public int Id { get; set; }
     public int? GroupId { get; set; }

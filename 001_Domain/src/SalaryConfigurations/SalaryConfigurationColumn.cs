@@ -1,9 +1,10 @@
+using Domain.Abstractions;
 namespace Domain.SalaryConfigurations;
 
 /// <summary>
 /// A column of a salary view section, made of rows.
 /// </summary>
-public class SalaryConfigurationColumn
+public class SalaryConfigurationColumn : IOrdered
 {
     public int Id { get; set; }
     public string? Title { get; set; }

@@ -1,9 +1,10 @@
+using Domain.Abstractions;
 namespace Domain.SalaryConfigurations;
 
 /// <summary>
 /// A titled row of a salary view column, made of elements.
 /// </summary>
-public class SalaryConfigurationRow
+public class SalaryConfigurationRow : IOrdered
 {
     public int Id { get; set; }
     public string? Title { get; set; }

@@ -1,3 +1,4 @@
+using Domain.Abstractions;
 using Domain.Enums;
 
 namespace Domain.SalaryConfigurations;
@@ -5,7 +6,7 @@ namespace Domain.SalaryConfigurations;
 /// <summary>
 /// One element of a salary view row: an HR component value or a nested element.
 /// </summary>
-public class SalaryConfigurationRowElement
+public class SalaryConfigurationRowElement : IOrdered
 {
     public int Id { get; set; }
     public SalaryConfigurationRowElementType Type { get; set; }

@@ -1,9 +1,10 @@
+using Domain.Abstractions;
 namespace Domain.SalaryConfigurations;
 
 /// <summary>
 /// A section of a company's salary view, made of columns.
 /// </summary>
-public class SalaryConfigurationSection
+public class SalaryConfigurationSection : IOrdered
 {
     public int Id { get; set; }
     public string? Title { get; set; }
