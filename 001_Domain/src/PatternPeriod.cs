@@ -24,6 +24,15 @@ public class PatternPeriod : IEquatable<PatternPeriod>
     public ICollection<PatternPeriodPatternDay> Days { get; set; } = new List<PatternPeriodPatternDay>();
     public ICollection<PatternPeriodApplicationUser> Users { get; set; } = new List<PatternPeriodApplicationUser>();
 
+    public PatternPeriod()
+    {
+    }
+
+    public PatternPeriod(Guid companyId) : this()
+    {
+        CompanyId = companyId;
+    }
+
     /// <summary>
     /// Needs Days with their PatternDay and its TimeDefinitions loaded.
     /// </summary>

@@ -32,6 +32,16 @@ public class UserApplicationHrItem : IAcceptanceUserRolePair
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }
 
+    public UserApplicationHrItem()
+    {
+    }
+
+    public UserApplicationHrItem(Guid companyId, int? groupId) : this()
+    {
+        CompanyId = companyId;
+        GroupId = groupId;
+    }
+
     public ICollection<UserApplicationHrItemAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationHrItemAcceptanceQueue>();
     public ICollection<UserApplicationHrItemAcceptanceHistory> Acceptances { get; set; } = new List<UserApplicationHrItemAcceptanceHistory>();
     public ICollection<UserApplicationHrItemChangeHistory> ChangeHistories { get; set; } = new List<UserApplicationHrItemChangeHistory>();

@@ -15,4 +15,15 @@ public class WorkTimeRemovedExportEvent : BaseEvent
     /// was retrieved from the database instead of just the request.
     /// </summary>
     public bool IsFromDb { get; set; }
+
+    /// <summary>
+    /// IsFromDb marks an event replayed from the stored deleted work times.
+    /// </summary>
+    public WorkTimeRemovedExportEvent(int employeeId, DateTime lastModified, DateTime date, bool isFromDb = false)
+    {
+        EmployeeId = employeeId;
+        LastModified = lastModified;
+        Date = date;
+        IsFromDb = isFromDb;
+    }
 }
