@@ -23,6 +23,7 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     public ApplicationUser? Deputy { get; set; }
 
     public int? AcceptanceRoleId { get; set; }
+    public ApplicationRole? AcceptanceRole { get; set; }
     public string? AcceptanceUserId { get; set; }
     public ApplicationUser? AcceptanceUser { get; set; }
     public string? AcceptanceStep { get; set; }
