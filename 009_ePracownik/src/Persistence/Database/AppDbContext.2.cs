@@ -46,19 +46,9 @@ namespace Persistence.Database
             modelBuilder.Entity<ApplicationUserGroup>()
                 .HasKey(e => new { ApplicationUserId = e.ApplicationUserId, GroupId = e.GroupId });
 
-            modelBuilder.Entity<ApplicationUserDeputyGroup>(entity =>
-            {
-                entity
-                    .HasIndex(m => new { m.ApplicationUserId, m.GroupId, m.UserId })
-                    .IsUnique();
-            });
+            modelBuilder.Entity<ApplicationUserDeputyGroup>(ConfigureApplicationUserDeputyGroup);
 
-            modelBuilder.Entity<UserApplicationDeputyGroup>(entity =>
-            {
-                entity
-                    .HasIndex(m => new { m.ApplicationUserId, m.GroupId, m.UserId, m.UserApplicationId })
-                    .IsUnique();
-            });
+            modelBuilder.Entity<UserApplicationDeputyGroup>(ConfigureUserApplicationDeputyGroup);
 
             //Relacja do zastępstwa
 
@@ -881,7 +871,7 @@ namespace Persistence.Database
                 // SkippedApplicationResourceOperations are removed.
                 entity.HasMany(e => e.SkipApplications)
                     .WithMany(e => e.ResourcesSkippingApplicationRequirement)
-                    .UsingEntity(
+                    .UsingEntity<Dictionary<string, object>>(
                         r => r.HasOne<Domain.Application>().WithMany().HasForeignKey("ApplicationId").OnDelete(DeleteBehavior.Restrict),
                         l => l.HasOne<Resource>().WithMany().HasForeignKey("ResourceId").OnDelete(DeleteBehavior.Restrict),
                         j => j.ToTable("SkippedApplicationResourceOperations")

@@ -134,7 +134,7 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>, IAppDbCo
     private void ConfigureHrComponentContact(EntityTypeBuilder<HrComponentContact> entity)
     {
         // Enforces the one-to-one contact relation in the database.
-        entity.HasIndex(nameof(HrComponentContact.HrComponentModelId)).IsUnique();
+        entity.HasIndex(nameof(Domain.HrComponentContact.HrComponentModelId)).IsUnique();
     }
 
     private void ConfigureHrComponentDictionary(EntityTypeBuilder<HrComponentDictionary> entity)
