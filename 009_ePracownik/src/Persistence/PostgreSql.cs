@@ -35,7 +35,8 @@ public static class PostgreSql
 
     /// <summary>
     /// Rewrites the SQL Server-only text of the model: bracketed names in index filters and
-    /// nvarchar column types.
+    /// nvarchar column types. Foreign key and index names longer than PostgreSQL's 63 characters
+    /// get a short name ending in a hash of the full one, as truncation alone makes some collide.
     /// </summary>
     internal static void AdjustModel(ModelBuilder builder)
     {
@@ -48,6 +49,24 @@ public static class PostgreSql
                     index.SetFilter(filter.Replace('[', '"').Replace(']', '"'));
             }
 
+            foreach (var foreignKey in entity.GetDeclaredForeignKeys())
+            {
+                var table = foreignKey.DeclaringEntityType.GetTableName();
+                var principalTable = foreignKey.PrincipalEntityType.GetTableName();
+                if (table == null || principalTable == null || foreignKey.GetConstraintName() is not { Length: >= 63 })
+                    continue;
+                var columns = foreignKey.Properties.Select(p => p.GetColumnName());
+                foreignKey.SetConstraintName(ShortName($"FK_{table}_{principalTable}_{string.Join("_", columns)}"));
+            }
+
+            foreach (var index in entity.GetDeclaredIndexes())
+            {
+                var table = entity.GetTableName();
+                if (table == null || index.GetDatabaseName() is not { Length: >= 63 })
+                    continue;
+                index.SetDatabaseName(ShortName($"IX_{table}_{string.Join("_", index.Properties.Select(p => p.GetColumnName()))}"));
+            }
+
             foreach (var property in entity.GetDeclaredProperties())
             {
                 var type = property.GetColumnType();
@@ -56,4 +75,7 @@ public static class PostgreSql
             }
         }
     }
+
+    private static string ShortName(string name) =>
+        name[..50] + "_" + Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(name)))[..12];
 }

@@ -519,9 +519,26 @@ namespace Persistence.Database
                 }
             });
 
+            // A role appears once in each of these lists of an application.
+            modelBuilder.Entity<ApplicationRoleOnlyInitRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+            modelBuilder.Entity<ApplicationRoleCreationPermitRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+            modelBuilder.Entity<ApplicationRoleCreationRestrictionRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+
             modelBuilder.Entity<CrossAllowedApplicationGroup>(entity =>
             {
                 entity.HasIndex(e => new { e.ApplicationId, e.CrossGroupId, e.GroupId }).IsUnique();
+
+                // With ClientCascade the database foreign key has no cascade. EF deletes these
+                // rows only when they are tracked.
+                entity.HasOne(e => e.Application)
+                    .WithMany(e => e.CrossAllowedGroups)
+                    .HasForeignKey(e => e.ApplicationId)
+                    .OnDelete(DeleteBehavior.ClientCascade);
+
+                entity.HasOne(e => e.Group)
+                    .WithMany(e => e.CrossAllowedApplicationGroups)
+                    .HasForeignKey(e => e.GroupId)
+                    .OnDelete(DeleteBehavior.ClientCascade);
             });
 
             modelBuilder.Entity<UserApplication>()

@@ -363,6 +363,15 @@ public partial class AppDbContext : IdentityDbContext<ApplicationUser>, IAppDbCo
     public DbSet<PushDeviceToken> PushDeviceTokens { get; set; }
 
     /// <summary>
+    /// Value types of the domain that have no column type of their own are stored as numbers.
+    /// </summary>
+    protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
+    {
+        configurationBuilder.Properties<Domain.Common.UnixTimestamp>().HaveConversion<Converters.UnixTimestampConverter>();
+        configurationBuilder.Properties<Percentage>().HaveConversion<Converters.PercentageConverter>();
+    }
+
+    /// <summary>
     /// Publishes the domain events of the tracked entities before the changes are written, so
     /// what their handlers change is saved by the same call.
     /// </summary>
