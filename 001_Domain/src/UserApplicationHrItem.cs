@@ -10,11 +10,13 @@ public class UserApplicationHrItem
 {
     public int Id { get; set; }
     public int? GroupId { get; set; }
+    public Group? Group { get; set; }
     public string? DefaultValue { get; set; }
     public string? Value { get; set; }
     public bool SettlementModule { get; set; }
     public string? Comments { get; set; }
     public string UserId { get; set; }
+    public ApplicationUser User { get; set; }
     public Guid CompanyId { get; set; }
     public string? AcceptanceStep { get; set; }
     public int? AcceptanceRoleId { get; set; }
@@ -28,4 +30,8 @@ public class UserApplicationHrItem
 
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }
+
+    public ICollection<UserApplicationHrItemAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationHrItemAcceptanceQueue>();
+    public ICollection<UserApplicationHrItemAcceptanceHistory> Acceptances { get; set; } = new List<UserApplicationHrItemAcceptanceHistory>();
+    public ICollection<UserApplicationHrItemChangeHistory> ChangeHistories { get; set; } = new List<UserApplicationHrItemChangeHistory>();
 }
