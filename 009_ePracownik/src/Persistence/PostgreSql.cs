@@ -13,20 +13,20 @@ namespace Persistence;
 /// </summary>
 public static class PostgreSql
 {
+    /// <summary>
+    /// DateTime values of any Kind are written to "timestamp without time zone" as they are, as on
+    /// SQL Server's datetime2. Npgsql reads this switch once, so it is set before the settings are
+    /// read and any connection (Hangfire's included) is opened.
+    /// </summary>
+    static PostgreSql() => AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+
     public static bool IsChosen(IConfiguration config) =>
         string.Equals(config["DatabaseProvider"], "PostgreSQL", StringComparison.OrdinalIgnoreCase);
 
     internal static void ConfigureDbContext(DbContextOptionsBuilder options, string? connectionString)
     {
-        // DateTime values of any Kind are written to "timestamp without time zone" as they are,
-        // as on SQL Server's datetime2.
-        AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
-        options.UseNpgsql(
-            connectionString,
-            npgsqlOptions =>
-            {
-                npgsqlOptions.CommandTimeout(6000);
-            }).UseExceptionProcessor().ConfigureWarnings(w =>
+        options.UseNpgsql(connectionString, npgsqlOptions => npgsqlOptions.CommandTimeout(6000))
+            .UseExceptionProcessor().ConfigureWarnings(w =>
         {
             w.Ignore(RelationalEventId.MultipleCollectionIncludeWarning);
             w.Ignore(CoreEventId.RowLimitingOperationWithoutOrderByWarning);
