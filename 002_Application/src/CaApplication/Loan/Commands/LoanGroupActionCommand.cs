@@ -8,4 +8,5 @@ namespace Application.CaApplication.Loan.Commands;
 /// <summary>
 /// Returns errors for failed items only; record equality compares the Ids array by reference.
 /// </summary>
-public sealed record LoanGroupActionCommand(LoanGroupAction Action, int[] Ids) : ICommand<List<LoanGroupActionErrorItem>>;
+public sealed record LoanGroupActionCommand(LoanGroupAction Action, int[] Ids, DateTime? ConfirmationDateTimeForGroupOperations = null)
+    : ICommand<List<LoanGroupActionErrorItem>>;
