@@ -90,7 +90,8 @@ internal sealed class ExchangeQrLoginCodeCommandHandler
             entry.CompanyId.ToString(),
             "ePracownik",
             new List<ApplicationRoleShort>(),
-            isTwoFactorEnabled);
+            isTwoFactorEnabled,
+            false);
 
         var token = await Tokens.GenerateToken(claimIdentity, _jwtFactory);
 
