@@ -12,7 +12,6 @@ using Application.CaApplication.UserApplications.Commands;
 using Domain;
 using Domain.Common;
 using Domain.Helpers;
-using Domain.Repositories;
 using Domain.TempAbstractions.Messaging;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

@@ -1,8 +1,6 @@
 using System.Net;
 using Application.Abstractions;
-using Application.Caching;
 using Application.Core.Container;
-using Application.Core.Extensions;
 using Application.CaApplication.News.Queries.Attachments;
 using Application.CaWebAPI.Resources;
 using Domain.Common;

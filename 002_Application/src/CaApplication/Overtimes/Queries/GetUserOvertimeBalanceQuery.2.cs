@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Application.Core.Container;
-using Application.CQRS;
 using Application.Abstractions;
 using Application.Core.Exceptions;
 using Application.Core.Repositories.Overtimes;

@@ -15,7 +15,6 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System.Net;
-using static Application.Core.Models.Dto.PatternPeriodChangesForUserModel;
 
 namespace Application.CaApplication.PatternPeriods.Commands
 {

@@ -4,7 +4,6 @@ using Application.CaApplication.Common.Exceptions;
 using Application.Core.Container;
 using Application.Core.Solid.Cache;
 using Application.DomainExtensions;
-using Application.DomainExtensions.QueryableExtenstions;
 using Domain;
 using Domain.Helpers;
 using Domain.StringBuilderPools;

@@ -1,6 +1,5 @@
 using Application.Abstractions;
 using Domain.Common;
-using Domain.Common.TypeConstants;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 using System.Net;

@@ -4,7 +4,6 @@ using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Exceptions;
-using Application.Core.Mail;
 using Application.CaApplication.Common.Exceptions;
 using Application.DomainExtensions;
 using Application.Signalr;
