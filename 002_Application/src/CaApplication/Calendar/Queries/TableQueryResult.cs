@@ -73,7 +73,7 @@ public class TableQueryResult
                 Core.Models.Enums.GroupBy.Week or Core.Models.Enums.GroupBy.Month => Array.SelectMany(x => x.Schedules)
         .GroupBy(x => new
         {
-            ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime()?.Day,
+            ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime().Day,
             x.AdditionalColumnIndex,
             x.HideTop,
             x.IntVal

@@ -64,7 +64,7 @@ public sealed class LoanCreateValidationQueryHandler(
                         || x.HrItems.SelectMany(h => h.Attributes)
                             .Any(a => a.HrComponentId == bankAccountIds.HrBenefitBankAccountNumberId
                                 && a.HrComponentParentId == bankAccountIds.HrBenefitBankAccountNumberParentId)))
-                .Select(x => x.Id)
+                .Select(x => (int?)x.Id)
                 .FirstOrDefaultAsync(cancellationToken);
 
             ibanResult = applicationId is null ?

@@ -30,7 +30,7 @@ public sealed class GetRecentSchedulesQueryHandler(IAppDbContext context, ICurre
     {
         var currentCompanyId = currentUserService.CompanyId;
 
-        if (currentCompanyId is null or Guid.Empty)
+        if (currentCompanyId is null || currentCompanyId == Guid.Empty)
             return Result<List<RecentScheduleBrief>>.Failure("Company not found");
 
         var schedules = await GetSchedulesAsync(currentCompanyId.Value, request.UserId, request.Count, request.SchedulesToSkip, cancellationToken);

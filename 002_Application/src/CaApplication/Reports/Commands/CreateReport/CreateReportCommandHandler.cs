@@ -2,6 +2,7 @@ using MediatR;
 using Application.Abstractions;
 using AutoMapper;
 using Application.CaApplication.Mappings;
+using Domain;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

@@ -1,6 +1,7 @@
 using MediatR;
 using Application.Abstractions;
 using Application.CaApplication.Common.Exceptions;
+using Microsoft.EntityFrameworkCore;
 
 namespace Application.CaApplication.Reports.Commands.DeleteReport;
 

@@ -4,6 +4,8 @@ using AutoMapper;
 using MediatR;
 using Application.CaApplication.Mappings;
 using Application.CaApplication.Common.Exceptions;
+using Microsoft.EntityFrameworkCore;
+using Domain;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 
