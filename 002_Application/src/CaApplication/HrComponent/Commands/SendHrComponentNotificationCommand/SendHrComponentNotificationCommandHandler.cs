@@ -82,11 +82,11 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 			.Where(x => x.CompanyId == request.CompanyId);
 
 		var elementNotifications = await hrComponentNotifications
-			.Where(x => x.Type == HrComponentType.Element).ToListAsync(cancellationToken);
+			.Where(x => x.Type == HrComponentNotificationType.Element).ToListAsync(cancellationToken);
 		var dateNotifications = await hrComponentNotifications
-			.Where(x => x.Type == HrComponentType.DateType).ToListAsync(cancellationToken);
+			.Where(x => x.Type == HrComponentNotificationType.Date).ToListAsync(cancellationToken);
 		var applicationNotifications = await hrComponentNotifications
-			.Where(x => x.Type == HrComponentType.Application).ToListAsync(cancellationToken);
+			.Where(x => x.Type == HrComponentNotificationType.Application).ToListAsync(cancellationToken);
 		// A non-null UseExpirationStartDate is what routes an element notification to the
 		// start/end-date check. Its value picks which of the two dates is used.
 		var expirationDateNotifications =
