@@ -130,15 +130,15 @@ public sealed class CreateApplicationCommandHandler : IRequestHandler<CreateAppl
     private async Task ProcessApplicationHeaderAndFooter(CreateApplicationCommand command, Guid companyId, Domain.Application application, HtmlString oldHeader,
         CancellationToken cancellationToken)
     {
-        var rewrittenHeader = await htmlImageService.HandleImageProcessing(command.ApplicationResource.ApplicationHeader!, oldHeader,
+        var rewrittenHeader = await htmlImageService.HandleImageProcessing(new HtmlString(command.ApplicationResource.ApplicationHeader!), oldHeader,
             companyId, cancellationToken);
-        command.ApplicationResource.ApplicationHeader = rewrittenHeader;
+        command.ApplicationResource.ApplicationHeader = rewrittenHeader.Value;
 
         var oldFooter = new HtmlString(application.ApplicationFooter ?? string.Empty);
-        var rewrittenFooter = await htmlImageService.HandleImageProcessing(command.ApplicationResource.ApplicationFooter!,
+        var rewrittenFooter = await htmlImageService.HandleImageProcessing(new HtmlString(command.ApplicationResource.ApplicationFooter!),
             oldFooter, companyId, cancellationToken);
-        command.ApplicationResource.ApplicationHeader = rewrittenHeader;
-        command.ApplicationResource.ApplicationFooter = rewrittenFooter;
+        command.ApplicationResource.ApplicationHeader = rewrittenHeader.Value;
+        command.ApplicationResource.ApplicationFooter = rewrittenFooter.Value;
     }
 
     /// <summary>

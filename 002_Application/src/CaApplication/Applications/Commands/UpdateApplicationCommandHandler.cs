@@ -208,15 +208,15 @@ public sealed class UpdateApplicationCommandHandler : ICommandHandler<UpdateAppl
     private async Task ProcessApplicationHeaderAndFooter(UpdateApplicationCommand command, Guid companyId, Domain.Application application, HtmlString oldHeader, CancellationToken cancellationToken)
     {
         var rewrittenHeader = await _htmlImageService.HandleImageProcessing(
-            command.ApplicationResource.ApplicationHeader, oldHeader, companyId, cancellationToken);
+            new HtmlString(command.ApplicationResource.ApplicationHeader), oldHeader, companyId, cancellationToken);
         
-        command.ApplicationResource.ApplicationHeader = rewrittenHeader;
+        command.ApplicationResource.ApplicationHeader = rewrittenHeader.Value;
         
         var oldFooter = new HtmlString(application.ApplicationFooter ?? string.Empty);
         var rewrittenFooter = await _htmlImageService.HandleImageProcessing(
-            command.ApplicationResource.ApplicationFooter, oldFooter, companyId, cancellationToken);
+            new HtmlString(command.ApplicationResource.ApplicationFooter), oldFooter, companyId, cancellationToken);
 
-        command.ApplicationResource.ApplicationHeader = rewrittenHeader;
-        command.ApplicationResource.ApplicationFooter = rewrittenFooter;
+        command.ApplicationResource.ApplicationHeader = rewrittenHeader.Value;
+        command.ApplicationResource.ApplicationFooter = rewrittenFooter.Value;
     }
 }
