@@ -93,7 +93,7 @@ internal sealed class ExchangeQrLoginCodeCommandHandler
             isTwoFactorEnabled,
             false);
 
-        var token = await Tokens.GenerateToken(claimIdentity, _jwtFactory);
+        var token = await _jwtFactory.GenerateEncodedToken(claimIdentity);
 
         _logger.LogInformation("QR login exchange succeeded for {UserId} in company {CompanyId}", entry.UserId, entry.CompanyId);
 
