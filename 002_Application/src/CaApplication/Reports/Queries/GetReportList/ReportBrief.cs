@@ -27,13 +27,11 @@ namespace Application.CaApplication.Reports.Queries.GetReportList
         /// Each excluded source member is named so the generator does not flag them as unmapped.
         /// </summary>
         [MapperIgnoreSource(nameof(Report.Accesses))]
-        [MapperIgnoreSource(nameof(Report.DataJson))]
         [MapperIgnoreSource(nameof(Report.AccessGroups))]
-        [MapperIgnoreSource(nameof(Report.LogJson))]
-        [MapperIgnoreSource(nameof(BaseAuditableEntity.CreatedAt))]
+        [MapperIgnoreSource(nameof(BaseAuditableEntity.Created))]
         [MapperIgnoreSource(nameof(BaseAuditableEntity.CreatedBy))]
-        [MapperIgnoreSource(nameof(BaseAuditableEntity.UpdatedAt))]
-        [MapperIgnoreSource(nameof(BaseAuditableEntity.UpdatedBy))]
+        [MapperIgnoreSource(nameof(BaseAuditableEntity.LastModified))]
+        [MapperIgnoreSource(nameof(BaseAuditableEntity.LastModifiedBy))]
         [MapperIgnoreSource(nameof(Report.CompanyId))]
 
         public static partial ReportBrief ToBrief(this Report report);
