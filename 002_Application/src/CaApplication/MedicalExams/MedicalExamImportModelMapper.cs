@@ -27,6 +27,8 @@ public static partial class MedicalExamImportModelMapper
     [MapProperty(nameof(MedicalExamTabImportModel.Pages), nameof(MedicalExamTab.Rows))]
     public static partial MedicalExamTab? ToDomainTab(this MedicalExamTabImportModel? source);
 
+    [MapDerivedType<MedicalExamMainPageImportModel, MedicalExamMainRow>]
+    [MapDerivedType<MedicalExamCommonPageImportModel, MedicalExamCommonRow>]
     public static partial MedicalExamRow? ToDomainRow(this MedicalExamTabPageImportModel? source);
 
     [MapperIgnoreTarget(nameof(MedicalExamMainRow.Id))]
