@@ -6,6 +6,7 @@ using Application.Core.Helpers;
 using Domain;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using Domain.ApplicationModel;
 
 namespace Application.CaApplication.Authentications.Command.Authenticate;
 

@@ -9,6 +9,7 @@ using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
+using Domain.ApplicationModel;
 
 namespace Application.CaApplication.Authentications.Command.QrLogin;
 
