@@ -1,10 +1,13 @@
 using Domain;
+using Domain.Enums;
 
 namespace Application.CaApplication.UserApplications.Deputies;
 
 /// <summary>
-/// Applies the request type's deputy settings: whether a deputy is required, allowed, and whether
-/// the deputy has to accept the request before it goes on.
+/// Applies the request type's deputy settings as the request controller does: a deputy equal to the
+/// owner is dropped, a required deputy must be given, and the deputy's acceptance is recorded at
+/// once where the type ignores it, or where someone else files the request and the type does not
+/// require it.
 /// </summary>
 public sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
 {
@@ -13,29 +16,17 @@ public sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
     /// </summary>
     public string ValidateDeputySelection(string ownerId, string deputyId, ApplicationBase application)
     {
-        var resolved = ResolveDeputyId(ownerId, deputyId);
-
-        if (application.DeputyAccess == ApplicationFieldAccess.Required && resolved == null)
+        if (application.DeputyAccess == ApplicationFieldAccess.Required && ResolveDeputyId(ownerId, deputyId) == null)
             return "Zastępca jest wymagany";
-
-        if (resolved != null && resolved == ownerId)
-            return "Zastępca nie może być właścicielem wniosku";
 
         return null;
     }
 
-    /// <summary>
-    /// An empty choice means no deputy.
-    /// </summary>
     public string ResolveDeputyId(string ownerId, string deputyId)
     {
-        return string.IsNullOrWhiteSpace(deputyId) ? null : deputyId.Trim();
+        return string.IsNullOrWhiteSpace(deputyId) || deputyId == ownerId ? null : deputyId;
     }
 
-    /// <summary>
-    /// A request counts as accepted by the deputy when its type needs no deputy acceptance, or when
-    /// the deputy is the one who creates it.
-    /// </summary>
     public void ApplyDeputyAcceptanceOnCreate(
         UserApplication userApplication,
         ApplicationBase application,
@@ -44,14 +35,26 @@ public sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
         string currentUserId)
     {
         if (string.IsNullOrWhiteSpace(userApplication.DeputyId))
-        {
-            userApplication.DeputyAccepted = false;
             return;
-        }
 
-        userApplication.DeputyAccepted = application.IgnoreDeputyAcceptance
-                                         || !application.DeputyAcceptanceRequired
-                                         || userApplication.DeputyId == currentUserId
-                                         || userApplication.DeputyId == createdBy;
+        if (application.IgnoreDeputyAcceptance)
+            AcceptByDeputy(userApplication, currentUserId);
+
+        var filedByOther = !string.IsNullOrWhiteSpace(createdBy) && createdBy != ownerId;
+        if (filedByOther && !application.DeputyAcceptanceRequired && !userApplication.DeputyAccepted)
+            AcceptByDeputy(userApplication, currentUserId);
+    }
+
+    private static void AcceptByDeputy(UserApplication userApplication, string currentUserId)
+    {
+        userApplication.DeputyAccepted = true;
+        userApplication.Acceptances.Add(new()
+        {
+            DateTime = DateTime.Now,
+            UserId = currentUserId,
+            Status = ApplicationStatus.DeputyAccepted,
+            Note = string.Empty
+        });
+        userApplication.Status = ApplicationStatus.DeputyAccepted;
     }
 }
