@@ -11,6 +11,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Threading.Tasks;
 using Microsoft.IdentityModel.Tokens;
+using Domain.ApplicationModel;
 
 namespace Application.Core.Helpers;
 

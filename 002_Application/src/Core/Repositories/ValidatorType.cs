@@ -10,5 +10,9 @@ public enum ValidatorType
 {
     None,
     FromWorkTime,
-    FromUserApplication
+    FromUserApplication,
+    ApplicationOnWorkingDay,
+    FromDelegation,
+    Users,
+    WorkTime
 }

@@ -1,3 +1,5 @@
+using Domain;
+
 namespace Application.Core.Repositories.Calendar;
 
 public static class ApplicationCacheServiceExtensions

@@ -1,3 +1,5 @@
+using Domain.Common;
+
 namespace Application.Core.Repositories.Calendar;
 
 public class CalendarMonth<TMonth, TDay>

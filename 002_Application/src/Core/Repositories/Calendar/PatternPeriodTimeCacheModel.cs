@@ -1,3 +1,6 @@
+using Domain.Abstractions;
+using Domain.Enums;
+
 namespace Application.Core.Repositories.Calendar;
 
 /// <summary>

@@ -1,3 +1,6 @@
+using Domain;
+using Application.Core.Container;
+
 namespace Application.Core.Repositories.Calendar;
 
 public class ScheduleExportErrorEmailBody

@@ -1,3 +1,5 @@
+using Domain.Abstractions;
+
 namespace Application.Core.Repositories.Calendar;
 
 public static class ScheduleTimeModelExtensions

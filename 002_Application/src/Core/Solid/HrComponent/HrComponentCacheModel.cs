@@ -3,6 +3,7 @@ using Domain.ApplicationModel;
 using Domain.Hr;
 using System.Diagnostics.CodeAnalysis;
 using Riok.Mapperly.Abstractions;
+using Domain.Abstractions;
 
 namespace Application.Core.Solid.HrComponent;
 
