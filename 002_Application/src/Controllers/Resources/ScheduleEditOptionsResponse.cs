@@ -1,0 +1,6 @@
+namespace Application.Controllers.Resources;
+
+public class ScheduleEditOptionsResponse
+{
+    public bool CanEditSchedule { get; set; }
+}
