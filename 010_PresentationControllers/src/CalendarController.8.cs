@@ -696,5 +696,26 @@ namespace Presentation.Controllers
             return Ok();
         }
 
+
+        /// <summary>
+        /// Sends a command through the mediator and waits for its answer.
+        /// </summary>
+        private TResponse RunCommand<TResponse>(IRequest<TResponse> command) =>
+            Mediator.Send(command).GetAwaiter().GetResult();
+
+        private ApplicationUser GetModelOrFindUser(string userId) => _cache.FindUser(userId);
+
+        /// <summary>
+        /// True when the caller holds the permission only for their own data (no admin view of the
+        /// calendar table).
+        /// </summary>
+        private bool CanAccessPermissionAccessLimitedToMe(string permission) => CheckRights(permission) && !CanCalendarTableAdminView();
+
+        /// <summary>
+        /// The loaded page as JSON ({data, totalCount, groupCount, summary}) with the company holidays
+        /// of the range beside it.
+        /// </summary>
+        private IActionResult StreamJsonResult<THolidays>(DevExtreme.AspNet.Data.ResponseModel.LoadResult result, THolidays holidays) =>
+            new JsonResult(new { result.data, result.totalCount, result.groupCount, result.summary, holidays });
     }
 }
