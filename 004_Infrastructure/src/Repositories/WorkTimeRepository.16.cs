@@ -166,7 +166,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
     }
 
-    public async Task SendWorkTimesMailReminder(Guid companyId)
+    public async Task OpenedWorkTimesReminder(Guid companyId)
     {
         var configuration = await GetOpenedWorkTimesMailReminderConfiguration(companyId);
 
@@ -318,7 +318,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
             // One call covers all recipients. mailData maps each address to every overdue entry it
             // should hear about, so a manager of several workers gets them in one list.
-            await SendWorkTimeReminders(mailData, companyId);
+            await SendReminders(companyId, mailData);
 
             void AddToMailData(string email, WorkTimeReminderModel model)
             {

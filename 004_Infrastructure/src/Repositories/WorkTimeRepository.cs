@@ -431,7 +431,7 @@ namespace Infrastructure.Repositories
             return (currentDate - workTime.Exit.Value).TotalMinutes <= scheduleTimeTolerance;
         }
 
-        public async Task OpenedWorkTimesReminder(Guid companyId)
+        private async Task OpenedWorkTimesReminderBySchedule(Guid companyId)
         {
             try
             {
