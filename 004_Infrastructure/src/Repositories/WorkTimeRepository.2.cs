@@ -108,7 +108,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
     }
 
-    public async Task<bool> RunBackgroundTask(ICollection<IBackgroundWorkTimeModel> workTimes, Guid companyId, bool allowAddEmptyEntrance = false, bool disableMultipleWorkTimes = false, bool disableRounds = false, bool enableTicketLogs = false, bool autoCloseOnEntrance = false)
+    private async Task<bool> RunBackgroundTaskByDay(ICollection<IBackgroundWorkTimeModel> workTimes, Guid companyId, bool allowAddEmptyEntrance = false, bool disableMultipleWorkTimes = false, bool disableRounds = false, bool enableTicketLogs = false, bool autoCloseOnEntrance = false)
     {
         bool success = true;
         var workTimeDefinitions = _context.WorkTimeConfigurations

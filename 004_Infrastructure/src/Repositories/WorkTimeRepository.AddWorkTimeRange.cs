@@ -621,5 +621,50 @@ internal sealed partial class WorkTimeRepository
         }
 
         return true;
+
+        // Ends the user's entry that is still open on the day of the entrance: of the given kind,
+        // or, with no kind, any entry started before it. A pending row of this run is closed first;
+        // otherwise the stored entry is closed and saved at once.
+        async Task CloseOpen(string userId, DateTime closeDate, WorkTimeType? type)
+        {
+            Expression<Func<WorkTime, bool>> predicate = wt => wt.UserId == userId
+                                                               && wt.Day.Date == closeDate.Date
+                                                               && wt.EndDate == null
+                                                               && wt.CompanyId == companyId
+                                                               && (type == null ? wt.StartDate < closeDate : wt.TimeType == type);
+            var pending = addedRows.FirstOrDefault(predicate.Compile()) ?? updatedRows.FirstOrDefault(predicate.Compile());
+            if (pending is not null)
+            {
+                pending.EndDate = closeDate;
+                return;
+            }
+
+            var stored = await _context.WorkTimes.FirstOrDefaultAsync(predicate);
+            if (stored is null)
+                return;
+
+            stored.EndDate = closeDate;
+            stored.LastModified = DateTime.Now;
+            _context.ChangeTracker.DetectChanges();
+            await _context.SaveChangesAsync();
+        }
+
+        Task CloseOpenWorkTimesOnEntrance(string userId, DateTime closeDate)
+            => autoCloseOnEntrance ? CloseOpen(userId, closeDate, null) : Task.CompletedTask;
+
+        Task CloseBreakHour(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Break);
+
+        Task CloseBusinessExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Business);
+
+        Task ClosePrivateExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Private);
+
+        Task CloseSpecialExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Special);
     }
+
+    /// <summary>
+    /// The import of card-reader events that the reader imports call; it runs AddWorkTimeRange.
+    /// </summary>
+    public Task<bool> RunBackgroundTask(ICollection<IBackgroundWorkTimeModel> workTimes, Guid companyId, bool allowAddEmptyEntrance = false,
+        bool disableMultipleWorkTimes = false, bool disableRounds = false, bool enableTicketLogs = false, bool autoCloseOnEntrance = false)
+        => AddWorkTimeRange(workTimes, companyId, autoCloseOnEntrance, disableRounds, allowAddEmptyEntrance, disableMultipleWorkTimes, enableTicketLogs);
 }
