@@ -4,7 +4,7 @@ using Application.Controllers.Resources;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.NightHours;
 using Domain;
-using Domain.Helpers.Constants;
+using static Domain.Helpers.Constants;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 

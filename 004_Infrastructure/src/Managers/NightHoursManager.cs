@@ -16,7 +16,7 @@ using Domain.ApplicationUsers.Repository;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Helpers.Constants;
+using static Domain.Helpers.Constants;
 using Domain.Hr;
 using Domain.HrDefinition;
 using Domain.Logs;

@@ -4,7 +4,7 @@ using Application.Core.Repositories.Calendar;
 using Domain;
 using Domain.Abstractions;
 using Domain.Enums;
-using Domain.Helpers.Constants;
+using static Domain.Helpers.Constants;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
 

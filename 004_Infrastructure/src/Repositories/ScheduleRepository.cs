@@ -14,7 +14,7 @@ using Application.Core.Container;
 using Application.Core.Models;
 using Application.Controllers.Resources;
 using Domain.Common;
-using Domain.Helpers.Constants;
+using static Domain.Helpers.Constants;
 using Application.Controllers.ViewModels;
 using Application.Core.Helpers;
 using Application.Core.Solid.Cache;

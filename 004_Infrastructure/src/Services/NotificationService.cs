@@ -11,7 +11,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Helpers.Constants;
+using static Domain.Helpers.Constants;
 using Domain.Helpers.TwilioResponse;
 using Domain.StringBuilderPools;
 using Domain.Twilio;
