@@ -19,11 +19,11 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     /// Creates an overtime application for each working-time record of the company whose day falls
     /// in the inclusive range startDate..endDate, then reports the result to userId as a toast.
     /// </summary>
-    async Task IWorkTimeRepository.AutoAssignOvertimeAsync(Guid companyId,
+    public async Task CreateOvertimeApplicationForDates(Guid companyId,
+        string userId,
         DateOnly startDate,
         DateOnly endDate,
-        string userId,
-        CancellationToken cancellationToken)
+        CancellationToken cancellationToken = default)
     {
         // Any failure, including a missing configuration row, is logged and turned into a warning
         // toast instead of propagating to the caller.
@@ -91,7 +91,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             {
                 CompanyId = companyId,
                 Type = ToastNotificationType.Success,
-                TranslationKey = ToastKeys.WorkTimeAssignedOvertimes,
+                TranslationKey = ToastKeys.WorkTimeCreateOvertimeApplicationForDatesSuccess,
                 Recipients = [userId]
             }, cancellationToken);
         }
@@ -103,7 +103,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             {
                 CompanyId = companyId,
                 Type = ToastNotificationType.Warning,
-                TranslationKey = ToastKeys.WorkTimeAssignedOvertimesFailure,
+                TranslationKey = ToastKeys.WorkTimeCreateOvertimeApplicationForDatesError,
                 Recipients = [userId]
             }, cancellationToken);
         }

@@ -605,7 +605,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         .Where(ap => ap.Definition!.ApplicationCategory!.Id == Overtime)
         .ToArrayAsync()).Any(ap => ap.WorkTimeApplications.All(wt => wt.ValidatedUserApplication(userApplication)));
 
-    public async Task CreateOvertimeApplicationForDates(Guid companyId, string userId, DateOnly startDate, DateOnly endDate, CancellationToken cancellationToken = default)
+    private async Task CreateOvertimeApplicationForDatesBySchedule(Guid companyId, string userId, DateOnly startDate, DateOnly endDate, CancellationToken cancellationToken = default)
     {
         var stats = await _workTimeScheduleRepository.UpdateAsync(callDayListener: false, false);
         var dates = _context.ScheduleDates.Where(d => d.Date >= startDate && d.Date <= endDate).ToDictionary(d => d.Date);
