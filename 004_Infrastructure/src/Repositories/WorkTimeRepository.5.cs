@@ -12,7 +12,7 @@ namespace Infrastructure.Repositories
         public async Task UpdateUserAppWorkTimeId(Guid companyId, List<int> workTimeIds, DateTime modifiedDate)
         {
             // An empty id list matches nothing, so nothing changes.
-            var app = await context.UserApplications
+            var app = await _context.UserApplications
                 .Where(c => c.WorkTimeId.HasValue
                             && workTimeIds.Contains(c.WorkTimeId.Value)
                             && c.LastModified >= modifiedDate)
