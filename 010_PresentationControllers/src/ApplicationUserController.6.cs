@@ -1,4 +1,3 @@
-using Application.Config;
 using Application.Controllers;
 using Application.Controllers.Resources;
 using Domain.Common;

@@ -1,4 +1,3 @@
-using Application.CaApplication.Models.Enums;
 using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Core;
