@@ -21,6 +21,7 @@ using Application.Core.Service;
 using Domain.Common;
 using Domain.WorkTimes;
 using Application.Core.Models;
+using Application.Mapping;
 using Microsoft.EntityFrameworkCore;
 using Application.CaInfrastructure.Common;
 using Domain.Helpers;

@@ -18,6 +18,7 @@ using Microsoft.AspNetCore.StaticFiles;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using MimeKit;
+using Domain;
 using Domain.Hr;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Caching.Memory;

@@ -1,14 +1,6 @@
 using Domain.Common;
-using Domain.Entities;
-using Domain.Entities.ApplicationForms.Reterminarze;
-using Domain.Entities.DictionaryItems;
-using Domain.Entities.Identity;
-using Domain.Entities.Languages.Presentaion;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Options;
-using Domain.Projections;
-using Domain.ValueObjects.SettlementStatements;
 using Application.Abstractions;
 using AutoMapper;
 using Microsoft.AspNetCore.Identity;
@@ -21,11 +13,11 @@ using Microsoft.Extensions.Options;
 using MediatR;
 using System.Linq;
 using Application.Core;
-using Application.Core.Models.Structure;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
-using PaginatedResult = Application.Core.PaginatedResult;
 using Microsoft.Extensions.FileProviders.Physical;
 using DevExtreme.AspNet.Data;
+using DevExtreme.AspNet.Data.Helpers;
+using Application.DevExtreme;
 using Application.DomainExtensions;
 using Application.Core.Container;
 
@@ -59,6 +51,20 @@ namespace Presentation.Controllers
         protected RequestIdentity GetRequestIdentity() => new RequestIdentity(GuidCompanyId, UserId);
 
         private Guid GetCompanyIdFromClaimsGuid() => new Guid(GetCompanyIdFromClaims());
+
+        /// <summary>
+        /// DevExtreme load options (skip, take, sort, filter, ...) read from the query string, the way
+        /// DataSourceLoadOptionsBinder reads them for action parameters.
+        /// </summary>
+        protected DataSourceLoadOptions DataSourceLoadOptions
+        {
+            get
+            {
+                var options = new DataSourceLoadOptions();
+                DataSourceLoadOptionsParser.Parse(options, key => Request.Query.TryGetValue(key, out var value) ? value.ToString() : null);
+                return options;
+            }
+        }
 
         private ISender _mediator;
         /// <summary>

@@ -118,6 +118,7 @@ using Microsoft.AspNetCore.Mvc;
 using Application.CaApplication;
 using Application.DomainExtensions;
 using Domain;
+using Application.Core.Models.Enums;
 using Domain.Abstractions;
 using Domain.Enums.Common;
 using Domain.Extensions;
