@@ -44,6 +44,7 @@ using Application.Signalr;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Broker;
+using Domain.ApplicationModel;
 using Domain.Common;
 using Domain.Extensions;
 using MediatR;

@@ -17,6 +17,7 @@ using Application.Extensions;
 using Application.Interfaces;
 using AutoMapper;
 using DevExtreme.AspNet.Data;
+using Application.CaApplication.WorkTimes.Commands.CreateWorkTime;
 using Domain;
 using Domain.Common;
 using Domain.Enums;

@@ -4,6 +4,7 @@ using Application.Core.Services.Payroll.PayrollValue;
 using Application.Core.Services.Payroll.PayrollValue.SetData;
 using Application.Core.Services.Payroll.PayrollValue.SetRate;
 using Application.Core.ViewModels.Payroll;
+using Application.DevExtreme;
 using Domain;
 using Domain.Commands.Users;
 using Domain.Enums;
