@@ -46,19 +46,9 @@ namespace Persistence.Database
             modelBuilder.Entity<ApplicationUserGroup>()
                 .HasKey(e => new { ApplicationUserId = e.ApplicationUserId, GroupId = e.GroupId });
 
-            modelBuilder.Entity<ApplicationUserDeputyGroup>(entity =>
-            {
-                entity
-                    .HasIndex(m => new { m.ApplicationUserId, m.GroupId, m.UserId })
-                    .IsUnique();
-            });
+            modelBuilder.Entity<ApplicationUserDeputyGroup>(ConfigureApplicationUserDeputyGroup);
 
-            modelBuilder.Entity<UserApplicationDeputyGroup>(entity =>
-            {
-                entity
-                    .HasIndex(m => new { m.ApplicationUserId, m.GroupId, m.UserId, m.UserApplicationId })
-                    .IsUnique();
-            });
+            modelBuilder.Entity<UserApplicationDeputyGroup>(ConfigureUserApplicationDeputyGroup);
 
             //Relacja do zastępstwa
 
@@ -529,9 +519,26 @@ namespace Persistence.Database
                 }
             });
 
+            // A role appears once in each of these lists of an application.
+            modelBuilder.Entity<ApplicationRoleOnlyInitRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+            modelBuilder.Entity<ApplicationRoleCreationPermitRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+            modelBuilder.Entity<ApplicationRoleCreationRestrictionRelation>().HasKey(e => new { e.ApplicationId, e.RoleId });
+
             modelBuilder.Entity<CrossAllowedApplicationGroup>(entity =>
             {
                 entity.HasIndex(e => new { e.ApplicationId, e.CrossGroupId, e.GroupId }).IsUnique();
+
+                // With ClientCascade the database foreign key has no cascade. EF deletes these
+                // rows only when they are tracked.
+                entity.HasOne(e => e.Application)
+                    .WithMany(e => e.CrossAllowedGroups)
+                    .HasForeignKey(e => e.ApplicationId)
+                    .OnDelete(DeleteBehavior.ClientCascade);
+
+                entity.HasOne(e => e.Group)
+                    .WithMany(e => e.CrossAllowedApplicationGroups)
+                    .HasForeignKey(e => e.GroupId)
+                    .OnDelete(DeleteBehavior.ClientCascade);
             });
 
             modelBuilder.Entity<UserApplication>()
@@ -881,7 +888,7 @@ namespace Persistence.Database
                 // SkippedApplicationResourceOperations are removed.
                 entity.HasMany(e => e.SkipApplications)
                     .WithMany(e => e.ResourcesSkippingApplicationRequirement)
-                    .UsingEntity(
+                    .UsingEntity<Dictionary<string, object>>(
                         r => r.HasOne<Domain.Application>().WithMany().HasForeignKey("ApplicationId").OnDelete(DeleteBehavior.Restrict),
                         l => l.HasOne<Resource>().WithMany().HasForeignKey("ResourceId").OnDelete(DeleteBehavior.Restrict),
                         j => j.ToTable("SkippedApplicationResourceOperations")
