@@ -71,6 +71,7 @@ public class DelegationTrip
     public bool ToPlaceOfResidence { get; set; }
     public bool ReturnInNightHours { get; set; }
     public int? ProjectDictionaryValueId { get; set; }
+    public HrComponentDictionaryValue? ProjectDictionaryValue { get; set; }
 
     public Guid CompanyId { get; set; }
     public DateTime CreatedAt { get; set; } = DateTime.Now;

@@ -6,33 +6,38 @@ namespace Domain.Common;
 public static class Holidays
 {
     /// <summary>
-    /// The holidays of the year in date order.
+    /// The holidays of the year with their names, in date order.
     /// </summary>
-    public static List<DateTime> GetHolidays(int year)
+    private static List<(DateTime date, string name)> GetNamedHolidays(int year)
     {
         var easter = EasterSunday(year);
-        var days = new List<DateTime>
+        var days = new List<(DateTime date, string name)>
         {
-            new(year, 1, 1),
-            new(year, 1, 6),
-            easter,
-            easter.AddDays(1),
-            new(year, 5, 1),
-            new(year, 5, 3),
-            easter.AddDays(49),
-            easter.AddDays(60),
-            new(year, 8, 15),
-            new(year, 11, 1),
-            new(year, 11, 11),
-            new(year, 12, 25),
-            new(year, 12, 26)
+            (new(year, 1, 1), "Nowy Rok"),
+            (new(year, 1, 6), "Święto Trzech Króli"),
+            (easter, "Wielkanoc"),
+            (easter.AddDays(1), "Poniedziałek Wielkanocny"),
+            (new(year, 5, 1), "Święto Pracy"),
+            (new(year, 5, 3), "Święto Konstytucji 3 Maja"),
+            (easter.AddDays(49), "Zielone Świątki"),
+            (easter.AddDays(60), "Boże Ciało"),
+            (new(year, 8, 15), "Wniebowzięcie Najświętszej Maryi Panny"),
+            (new(year, 11, 1), "Wszystkich Świętych"),
+            (new(year, 11, 11), "Narodowe Święto Niepodległości"),
+            (new(year, 12, 25), "Boże Narodzenie (pierwszy dzień)"),
+            (new(year, 12, 26), "Boże Narodzenie (drugi dzień)")
         };
         // Christmas Eve is free from work from 2025.
         if (year >= 2025)
-            days.Add(new DateTime(year, 12, 24));
-        days.Sort();
+            days.Add((new DateTime(year, 12, 24), "Wigilia Bożego Narodzenia"));
+        days.Sort((a, b) => a.date.CompareTo(b.date));
         return days;
     }
+
+    /// <summary>
+    /// The holidays of the year in date order.
+    /// </summary>
+    public static List<DateTime> GetHolidays(int year) => GetNamedHolidays(year).Select(h => h.date).ToList();
 
     /// <summary>
     /// The holidays of the year from firstWorkday on (all when it is null), optionally without those
@@ -50,6 +55,23 @@ public static class Holidays
     public static List<DateTime> GetHolidays(int year, int month) => GetHolidays(year).Where(d => d.Month == month).ToList();
 
     public static bool IsHoliday(DateTime date) => GetHolidays(date.Year).Contains(date.Date);
+
+    /// <summary>
+    /// The name of the holiday on the date, or null on other days.
+    /// </summary>
+    public static string? GetHolidayName(DateTime date)
+        => GetNamedHolidays(date.Year).Where(h => h.date == date.Date).Select(h => h.name).FirstOrDefault();
+
+    /// <summary>
+    /// How many holidays fall between the two dates, both included.
+    /// </summary>
+    public static int CountOfHolidaysBetweenDates(DateTime start, DateTime end)
+    {
+        var count = 0;
+        for (var year = start.Year; year <= end.Year; year++)
+            count += GetHolidays(year).Count(d => d >= start.Date && d <= end.Date);
+        return count;
+    }
 
     /// <summary>
     /// Easter Sunday of the Gregorian calendar (anonymous Gregorian algorithm).

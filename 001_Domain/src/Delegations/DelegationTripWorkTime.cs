@@ -8,6 +8,8 @@ public class DelegationTripWorkTime
     public int Id { get; set; }
     public DateTime StartDate { get; set; }
     public DateTime EndDate { get; set; }
+    public TimeSpan Entrance { get; set; }
+    public TimeSpan Exit { get; set; }
     public string? Description { get; set; }
 
     public int? WorkTimeId { get; set; }

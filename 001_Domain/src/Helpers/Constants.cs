@@ -95,12 +95,53 @@ public static class Constants
             ];
         }
 
+        private static string Text(string language, string pl, string en) => language == "pl" ? pl : en;
+
+        /// <summary>
+        /// Texts of the account emails and text messages, in Polish unless another language is asked
+        /// for.
+        /// </summary>
+        public static class Gmail
+        {
+            public static class Subject
+            {
+                public static string AccountCreated(string language = "pl") => Text(language, "Utworzono konto", "Your account has been created");
+                public static string PasswordChanged(string language = "pl") => Text(language, "Zmiana hasła", "Password change");
+                public static string PasswordRestored(string language = "pl") => Text(language, "Przywrócono hasło", "Your password has been restored");
+                public static string TwoFactorAuthentication(string language = "pl") => Text(language, "Kod weryfikacyjny", "Verification code");
+            }
+
+            public static class Header
+            {
+                public static string AccountCreated(string language = "pl") => Text(language, "Twoje konto zostało utworzone", "Your account has been created");
+                public static string PasswordReset(string language, string productName) => Text(language, $"Ustawienie hasła w {productName}", $"Setting your {productName} password");
+                public static string PasswordRestored(string language = "pl") => Text(language, "Twoje hasło zostało przywrócone", "Your password has been restored");
+                public static string TwoFactorAuthentication(string language, string productName) => Text(language, $"Logowanie do {productName}", $"Signing in to {productName}");
+            }
+
+            public static class Body
+            {
+                public static string TwoFactorAuthentication(string language = "pl") => Text(language, "Twój kod weryfikacyjny:", "Your verification code:");
+                public static string PasswordResetSms(string language = "pl") => Text(language, "Kod do ustawienia hasła:", "Your code to set the password:");
+                public static string PasswordRestored(string language = "pl") => Text(language, "Twoje hasło zostało przywrócone.", "Your password has been restored.");
+                public static string PasswordAlreadyChanged(string language = "pl") => Text(language, "Hasło zostało już zmienione.", "The password has already been changed.");
+                public static string PasswordResetEmailTop(string language, string productName) => Text(language, $"Otrzymaliśmy prośbę o ustawienie hasła do {productName}.", $"We received a request to set your {productName} password.");
+                public static string PasswordResetEmailBottom(string language = "pl") => Text(language, "Jeśli to nie Ty, zignoruj tę wiadomość.", "If this was not you, ignore this message.");
+                public static string YourLogin(string language = "pl") => Text(language, "Twój login:", "Your login:");
+            }
+
+            public static class Buttons
+            {
+                public static string PasswordReset(string language = "pl") => Text(language, "Ustaw hasło", "Set password");
+                public static string SignIn(string language = "pl") => Text(language, "Zaloguj się", "Sign in");
+            }
+        }
+
         /// <summary>
         /// Messages of the schedule checks, in Polish unless another language is asked for.
         /// </summary>
         public static class ScheduleErrors
         {
-            private static string Text(string language, string pl, string en) => language == "pl" ? pl : en;
 
             public static string DailyWorkLimit(string language = "pl") =>
                 Text(language, "Przekroczono dobowy limit czasu pracy.", "The daily working time limit is exceeded.");

@@ -16,7 +16,7 @@ public class SalaryConfigurationRowElement : IOrdered
     public short? Flex { get; set; }
 
     public int? HrComponentId { get; set; }
-    public HrComponentModel? HrComponentModel { get; set; }
+    public HrComponentModel? HrComponent { get; set; }
 
     public int? ParentId { get; set; }
     public SalaryConfigurationRowElement? Parent { get; set; }
