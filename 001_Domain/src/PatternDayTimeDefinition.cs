@@ -1,3 +1,4 @@
+using Domain.Abstractions;
 using Domain.Enums;
 using Domain.Helpers;
 
@@ -7,7 +8,7 @@ namespace Domain;
 /// One time range of a pattern day, at position Index. Equality and hash cover the content only, so
 /// a stored definition and its copy match.
 /// </summary>
-public class PatternDayTimeDefinition : IEquatable<PatternDayTimeDefinition>
+public class PatternDayTimeDefinition : IEquatable<PatternDayTimeDefinition>, IScheduleTimeModel
 {
     public int Id { get; set; }
     public string? CustomName { get; set; }

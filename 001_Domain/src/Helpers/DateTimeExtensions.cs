@@ -51,6 +51,11 @@ public static class DateTimeExtensions
     public static long? ToUnixTimestamp(this DateTime? date) => date?.ToUnixTimestamp();
 
     /// <summary>
+    /// Midnight (local time) of the date as a Unix timestamp.
+    /// </summary>
+    public static long ToUnixTimestamp(this DateOnly date) => date.ToDateTime(TimeOnly.MinValue).ToUnixTimestamp();
+
+    /// <summary>
     /// True when the time lies within the range, ends included.
     /// </summary>
     public static bool Between(this TimeSpan time, TimeSpan min, TimeSpan max) => time >= min && time <= max;
@@ -70,6 +75,12 @@ public static class DateTimeExtensions
         => DateTime.TryParseExact(value, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
 
     public static DateTime? ToDateTime(this string? value, string format) => TryParse(value, format);
+
+    /// <summary>
+    /// Reads a date in any standard form; unreadable text gives null.
+    /// </summary>
+    public static DateTime? ToDateTime(this string? value)
+        => DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
 
     public static DateTime? ToDateTime(this UnixTimestamp? timestamp) => timestamp?.ToDateTime();
 
@@ -96,6 +107,8 @@ public static class DateTimeExtensions
     /// <summary>
     /// An elapsed time in milliseconds as "H:mm:ss.fff".
     /// </summary>
+    public static string MillisecondsToTime(this long milliseconds) => ((UnixTimestamp)milliseconds).MillisecondsToTime();
+
     public static string MillisecondsToTime(this UnixTimestamp milliseconds)
     {
         var time = TimeSpan.FromMilliseconds(milliseconds.Value);
