@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.CaApplication.UserApplications.Queries.GetPublicUserApplicationDetails;
+
+public record GetPublicUserApplicationDetailsQuery(int Id) : IRequest<UserApplicationPublicViewModel>;

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.CaApplication.UserApplications.Queries.GetUserApplicationDetails;
+
+public record GetUserApplicationDetailsQuery(int Id) : IRequest<UserApplicationViewModel>;
