@@ -184,7 +184,7 @@ public partial class ApplicationUserController:CoreController
                 var userAttribute = applicationUser.HrComponentContactUsers.FirstOrDefault(hr =>
                     hr.HrComponentModelId == att.AttributeId && hr.ApplicationUserId == model.UserId);
                 
-                if (att.Attribute.ValueType == ComponentValueType.Dictionary)
+                if (att.Attribute.ValueType == ComponentValueType.Slownik)
                 {
                     if (att.Attribute.HrComponentDictionary == null)
                     {
@@ -310,7 +310,7 @@ public partial class ApplicationUserController:CoreController
                 OperationType = operationType
             };
                         
-            if (component.ValueType == ComponentValueType.Dictionary)
+            if (component.ValueType == ComponentValueType.Slownik)
             {
                 if (component.HrComponentDictionary == null)
                 {

@@ -319,7 +319,7 @@ public partial class CalendarController : CoreController
 			Offset = model.DayOfWeek.MapOffsetFromDayOfWeek(),
 			Guid = Guid.NewGuid(),
 			Priority = model.Priority,
-			ErpStatus = hasErpId && pattern.ErpId.HasValue ? ErpStatus.Synced : ErpStatus.NotReady,
+			ErpStatus = hasErpId && pattern.ErpId.HasValue ? ErpStatus.Wyslany : ErpStatus.Brak,
 		});
 
 		await _repository.Commit();
@@ -465,7 +465,7 @@ public partial class CalendarController : CoreController
 					UserId = userId,
 					StartDate = dateTime,
 					EndDate = dateTime,
-					ErpStatus = hasErpId && tempSchedule.ErpId.HasValue ? ErpStatus.Synced : ErpStatus.NotReady,
+					ErpStatus = hasErpId && tempSchedule.ErpId.HasValue ? ErpStatus.Wyslany : ErpStatus.Brak,
 				});
 			}
 

@@ -57,25 +57,25 @@ namespace Presentation.Controllers
             foreach (var userApplication in userApplicationsErpStatus)
             {
                 // inny przypadek ma pierwszenstow niz status Accepted
-                if (userApplication.ErpStatus == ErpStatus.Removed)
+                if (userApplication.ErpStatus == ErpStatus.UsunieteZErp)
                 {
                     pendingForApproval++;
                     continue;
                 }
                 switch (userApplication.Status)
                 {
-                    case ApplicationStatus.New:
-                    case ApplicationStatus.InProgress:
-                    case ApplicationStatus.WaitingForUserAccept:
+                    case ApplicationStatus.Nowy:
+                    case ApplicationStatus.AkceptacjaPrzelozonego:
+                    case ApplicationStatus.AkceptacjaZastepcy:
                         inProgress++;
                         break;
-                    case ApplicationStatus.Rejected:
+                    case ApplicationStatus.Odrzucony:
                         rejected++;
                         break;
-                    case ApplicationStatus.Cancelled:
+                    case ApplicationStatus.Anulowany:
                         cancelled++;
                         break;
-                    case ApplicationStatus.Accepted:
+                    case ApplicationStatus.Zaakceptowany:
                         accepted++;
                         break;
                 }
@@ -117,12 +117,12 @@ namespace Presentation.Controllers
                 return NotFound();
             }
 
-            if (dbPatternPeriod.ErpStatus != ErpStatus.OnHold)
+            if (dbPatternPeriod.ErpStatus != ErpStatus.OczekiwanieNaWysylke)
             {
                 return BadRequest();
             }
 
-            dbPatternPeriod.ErpStatus = ErpStatus.New;
+            dbPatternPeriod.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
             await _calendarRepository.NotifyDayPatternListeners(GuidCompanyId);
             await _repository.Commit();
             return Ok();

@@ -141,7 +141,7 @@ public partial class SalaryController : CoreController
                             Procent = el.HrComponentId != null && el.HrComponent.Procent,
                             Currency = el.HrComponentId != null && el.HrComponent.Currency,
                             DecimalPipe = el.HrComponentId == null ? null : el.HrComponent.DecimalPipe,
-                            ValueType = el.HrComponentId == null ? ComponentValueType.Amount : el.HrComponent.ValueType
+                            ValueType = el.HrComponentId == null ? ComponentValueType.Ulamek : el.HrComponent.ValueType
                         }).OrderBy(r => r.Order).ToList()
                     }).OrderBy(r => r.Order).ToList()
                 }).OrderBy(r => r.Order).ToList()
@@ -356,7 +356,7 @@ public partial class SalaryController : CoreController
                         case CalculateType.Never:
                             dataSource.Total = null;
                             break;
-                        case CalculateType.Averhage:
+                        case CalculateType.Average:
                             dataSource.Total = totalValues.DefaultIfEmpty(0).Average();
                             break;
                         case CalculateType.Max:

@@ -135,7 +135,7 @@ public partial class UserApplicationController : CoreController
         {
             // ERP-pending and ERP-selected requests are skipped silently, so they stay uncancelled
             // even in a periodic batch.
-            if (application.Status is ApplicationStatus.erp_pending or ApplicationStatus.erp_selected)
+            if (application.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Zaakceptowany)
             {
                 continue;
             }
@@ -309,8 +309,8 @@ public partial class UserApplicationController : CoreController
                 childApplication.Status = application.Status;
                 // A selected child moves back to pending. Any other ERP state becomes dependent on
                 // the parent.
-                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.selected
-                    ? ErpStatus.pending : ErpStatus.dependent_on_parent;
+                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.OczekiwanieNaWysylke
+                    ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.dependent_on_parent;
 
                 if (childApplication.DelegationId != null)
                 {

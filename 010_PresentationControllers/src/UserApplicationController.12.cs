@@ -207,11 +207,11 @@ namespace Presentation.Controllers
                 case UserApplicationEmailTokenType.ConfirmApplicationLine:
 
                     await _context.Database.ExecuteSqlInterpolatedAsync(
-                        $"EXEC dbo.ApplicationAccept @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @accept = {value == NoteFieldOptions.TRUE}");
+                        $"EXEC dbo.ApplicationAccept @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @accept = {value == NoteFieldOptions.Required}");
                     break;
                 case UserApplicationEmailTokenType.ConfirmMultilevelApplicationLine:
                     await _context.Database.ExecuteSqlInterpolatedAsync(
-                        $"EXEC dbo.ApplicationAcceptMultilevel @companyId = {companyId}, @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @token = {tokenString}, @accept = {value == NoteFieldOptions.TRUE}");
+                        $"EXEC dbo.ApplicationAcceptMultilevel @companyId = {companyId}, @applicationId = {applicationLineId}, @applicationUserId = {applicationUserId}, @token = {tokenString}, @accept = {value == NoteFieldOptions.Required}");
                     break;
             }
 

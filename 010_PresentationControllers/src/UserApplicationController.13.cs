@@ -59,7 +59,7 @@ namespace Presentation.Controllers
                 }
                 case UserApplicationEmailTokenType.CancelOwnApplication:
                 {
-                    if (token.NoteReject == NoteFieldOptions.Mandatory &&
+                    if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         // Details = true asks the caller to collect a note and call again; the
@@ -81,7 +81,7 @@ namespace Presentation.Controllers
                 }
                 case UserApplicationEmailTokenType.AcceptApplication:
                 {
-                    if (token.NoteAcceptance == NoteFieldOptions.Mandatory &&
+                    if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
@@ -99,7 +99,7 @@ namespace Presentation.Controllers
                 }
                 case UserApplicationEmailTokenType.FinalAcceptApplication:
                 {
-                    if (token.NoteAcceptance == NoteFieldOptions.Mandatory &&
+                    if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
@@ -119,7 +119,7 @@ namespace Presentation.Controllers
                 // variant, which takes no noWait argument.
                 case UserApplicationEmailTokenType.AcceptDelegationSignalR:
                 {
-                    if (token.NoteAcceptance == NoteFieldOptions.Mandatory &&
+                    if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
@@ -137,7 +137,7 @@ namespace Presentation.Controllers
                 }
                 case UserApplicationEmailTokenType.RejectApplication:
                 {
-                    if (token.NoteReject == NoteFieldOptions.Mandatory &&
+                    if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
@@ -156,7 +156,7 @@ namespace Presentation.Controllers
                 // Rejecting a delegation follows the reject note rule, not the acceptance rule.
                 case UserApplicationEmailTokenType.RejectDelegationSignalR:
                 {
-                    if (token.NoteReject == NoteFieldOptions.Mandatory &&
+                    if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
                     {
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });

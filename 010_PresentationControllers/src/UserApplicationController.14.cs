@@ -496,7 +496,7 @@ namespace Presentation.Controllers
             // lacking a manager exactly when no next acceptance role can be resolved from the
             // structure's roles.
             if (acceptanceType != null
-                && acceptanceType.Type == ApplicationAcceptanceType.Supervisor)
+                && acceptanceType.Type == ApplicationAcceptanceType.Structure)
             {
                 var applicationRoles = userStructure.GetRoleIds();
                 int? acceptanceRoleId = null;
@@ -735,7 +735,7 @@ namespace Presentation.Controllers
             
             // This initial flag covers accepted applications that have no delegation yet. When a
             // delegation exists, it is recomputed inside the delegation block.
-            bool delegationSettlementShowDialog = application.Status == ApplicationStatus.Accepted
+            bool delegationSettlementShowDialog = application.Status == ApplicationStatus.Zaakceptowany
                                                   && definition.RequireDelegationSettlement
                                                   && application.DelegationId is null
                                                   && advancePaymentsTaken;
@@ -812,7 +812,7 @@ namespace Presentation.Controllers
                 PlannedDays = plannedDays,
                 HistoryUsers = historyUsers,
                 Substantiation = application.Substantiation,
-                ShowSubstantiation = definition.SubstantiationAccess != ApplicationFieldAccess.Hidden,
+                ShowSubstantiation = definition.SubstantiationAccess != ApplicationFieldAccess.None,
                 UseSettlements = definition.UseSettlements,
                 CreatedDate = application.Created.ToUnixTimestamp(),
                 StartDate = (application.StartTime ?? application.StartDate).Date.ToUnixTimestamp(),
@@ -993,7 +993,7 @@ namespace Presentation.Controllers
             {
                 // Closed or finished applications accept no uploads. This check stops the loop at
                 // the first candidate, so nothing is listed.
-                if (model.Status is ApplicationStatus.Closed or ApplicationStatus.Finished)
+                if (model.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Zaakceptowany)
                     break;
 
                 // A definition already satisfied by a regular attachment, or bound to an HR item,
@@ -1015,7 +1015,7 @@ namespace Presentation.Controllers
             model.ShowSubstantiationDialog =
                 ShowSubstantiationDialog(application, definition, user.Id);
 
-            bool applicationIsNotClosed = application.Status != ApplicationStatus.Closed && application.Status != ApplicationStatus.Finished;
+            bool applicationIsNotClosed = application.Status != ApplicationStatus.Zaakceptowany && application.Status != ApplicationStatus.Zaakceptowany;
 
             // The owner or anyone with a delegation acceptance or admin-view right may see the
             // settlement. Others get no delegation details even when one exists.
@@ -1087,7 +1087,7 @@ namespace Presentation.Controllers
                 // when the definition limits it to that case, and that the settlement is not
                 // already closed, in advance payment or invoiced.
                 delegationSettlementShowDialog =
-                    application.Status == ApplicationStatus.Accepted
+                    application.Status == ApplicationStatus.Zaakceptowany
                     && application.DelegationId is not null && definition.RequireDelegationSettlement
                     && (!definition.RequireDelegationSettlementOnlyOnAdvanceTaken || advancePaymentsTaken)
                     && !delegationStatuses.Contains(savedDelegation.Status);
@@ -1317,7 +1317,7 @@ namespace Presentation.Controllers
 
                 var canEditAdditional = false;
                 var canWaitingForAcceptAdditional = false;
-                var applicationAccepted = application.Status == ApplicationStatus.Accepted;
+                var applicationAccepted = application.Status == ApplicationStatus.Zaakceptowany;
 
                 var saved = new List<DelegationStatus>
                 {
@@ -1473,7 +1473,7 @@ namespace Presentation.Controllers
                 return false;
             }
 
-            if (acceptanceType == ApplicationAcceptanceType.ListedRole ||
+            if (acceptanceType == ApplicationAcceptanceType.Role ||
                 acceptanceType == ApplicationAcceptanceType.ListedMultipleRole)
             {
                 // For listed-role steps the role currently expected in the application must be one

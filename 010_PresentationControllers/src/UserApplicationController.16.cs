@@ -193,10 +193,10 @@ namespace Presentation.Controllers
                 {
                     DateTime = DateTime.Now,
                     UserId = UserId,
-                    Status = ApplicationStatus.DeputyAccepted,
+                    Status = ApplicationStatus.AkceptacjaZastepcy,
                     Note = string.Empty
                 });
-                userApplication.Status = ApplicationStatus.DeputyAccepted;
+                userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
             }
 
             if (!string.IsNullOrWhiteSpace(model.CreatedBy) && user.Id != model.CreatedBy)
@@ -211,10 +211,10 @@ namespace Presentation.Controllers
                     {
                         DateTime = DateTime.Now,
                         UserId = UserId,
-                        Status = ApplicationStatus.DeputyAccepted,
+                        Status = ApplicationStatus.AkceptacjaZastepcy,
                         Note = string.Empty
                     });
-                    userApplication.Status = ApplicationStatus.DeputyAccepted;
+                    userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
                 }
             }
             _userApplicationRepository.InitAcceptanceStep(userApplication, application, UserId);
@@ -230,7 +230,7 @@ namespace Presentation.Controllers
             await _userApplicationRepository.SetAcceptanceStepProperty(userApplication);
             await _userApplicationRepository.SetWorkDays(userApplication);
             await _context.UserApplications.AddAsync(userApplication);
-            if (userApplication.Status == ApplicationStatus.Approved)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 userApplication.AddDomainEvent(new UserApplicationAcceptedEvent(userApplication));
             }
@@ -266,7 +266,7 @@ namespace Presentation.Controllers
                 await _delegationCacheService.LoadDelegationById(_context, userApplication.DelegationId.Value);
             }
 
-            if (userApplication.Status == ApplicationStatus.Approved)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 // jezeli od razu wniosek zostaje zakończony (użytkownik nie musi akceptować), to trzeba zdjąć wszystkie oznaczone 
                 // dokumenty jako "do usunięcia"
@@ -291,7 +291,7 @@ namespace Presentation.Controllers
             var companyOvertimeConfig = await _overtimeManager.TryGetOvertimeConfig(companyId);
             await UpdateOvertimeSignalR(companyId, userApplication, companyOvertimeConfig);
 
-            if (userApplication.Status == ApplicationStatus.Approved)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 await this.Mediator.Send(new UserApplicationUpdateBalanceCommand(userApplication.Id));
                 if (!String.IsNullOrWhiteSpace(userApplication.DeputyId))

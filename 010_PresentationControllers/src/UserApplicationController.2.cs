@@ -167,7 +167,7 @@ namespace Presentation.Controllers
             if (applicationConfig is null)
                 throw new NoNullAllowedException("applicationConfig");
 
-            if (applicationConfig.DateType == ApplicationDateType.Hours && applicationConfig.TimeRequired)
+            if (applicationConfig.DateType == ApplicationDateType.OneDay && applicationConfig.TimeRequired)
             {
                 if(string.IsNullOrWhiteSpace(startTime) || string.IsNullOrWhiteSpace(endTime))
                     throw new NoNullAllowedException("startTime");

@@ -254,7 +254,7 @@ namespace Presentation.Controllers
             {
                 // Only applications still in New status are changed; the others in a period are
                 // skipped without error.
-                if (application.Status != ApplicationStatus.New)
+                if (application.Status != ApplicationStatus.Nowy)
                     continue;
 
                 var definition = _applicationCache.GetCache().First(c => c.Id == application.ApplicationId);
@@ -294,7 +294,7 @@ namespace Presentation.Controllers
 
             foreach (var application in applications)
             {
-                if (application.Status != ApplicationStatus.New)
+                if (application.Status != ApplicationStatus.Nowy)
                     continue;
 
                 var definition = _applicationCache.GetCache().First(c => c.Id == application.ApplicationId);

@@ -43,7 +43,7 @@ public partial class UserApplicationController : CoreController
             .ThenInclude(x => x.ParentGroup)
             .Where(a => a.Id == id).FirstAsync();
         
-        if(application.Status == ApplicationStatus.Draft)
+        if(application.Status == ApplicationStatus.Nowy)
         {
             if (!string.IsNullOrWhiteSpace(model.AcceptanceUserId))
             {
@@ -55,7 +55,7 @@ public partial class UserApplicationController : CoreController
                 application.AcceptanceRoleId = model.AcceptanceRoleId;
             }
 
-            application.Status = ApplicationStatus.Waiting;
+            application.Status = ApplicationStatus.Nowy;
             await _context.SaveChangesAsync();
         }
 
@@ -429,7 +429,7 @@ public partial class UserApplicationController : CoreController
             return false;
         }
 
-        if (definition.SubstantiationAccess != ApplicationFieldAccess.User)
+        if (definition.SubstantiationAccess != ApplicationFieldAccess.Optional)
         {
             return false;
         }
@@ -439,13 +439,13 @@ public partial class UserApplicationController : CoreController
             return false;
         }
 
-        if (application.Status == ApplicationStatus.Delete ||
-            application.Status == ApplicationStatus.Cancel)
+        if (application.Status == ApplicationStatus.Anulowany ||
+            application.Status == ApplicationStatus.Anulowany)
         {
             return false;
         }
 
-        if (application.ErpStatus == ErpStatus.Exported)
+        if (application.ErpStatus == ErpStatus.Wyslany)
         {
             return false;
         }
@@ -495,7 +495,7 @@ public partial class UserApplicationController : CoreController
             return NotFound();
         }
 
-        if (application.ErpStatus is not (ErpStatus.Error or ErpStatus.ErpError))
+        if (application.ErpStatus is not (ErpStatus.BladWyslania or ErpStatus.BladWyslania))
         {
             return Problem($"Nie można wysłać wniosku o statusie {application.ErpStatus}");
         }
@@ -505,7 +505,7 @@ public partial class UserApplicationController : CoreController
             return Problem($"Wniosek wygląd, że nie jest aktualnie w ERP czy to nie problem?: {id}");
         }
 
-        application.ErpStatus = ErpStatus.WaitingForSend;
+        application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
 
         await _context.SaveChangesAsync();
 
@@ -538,7 +538,7 @@ public partial class UserApplicationController : CoreController
 
         var oldestAccepted = await _context.UserApplications
             .Where(c => c.Application.CompanyId == companyGuid &&
-                        c.ApplicationId == application.ApplicationId && (c.Status == ApplicationStatus.Waiting ||
+                        c.ApplicationId == application.ApplicationId && (c.Status == ApplicationStatus.Nowy ||
                                                                          c.Status == ApplicationStatus
                                                                              .WaitingForAverageDelegation ||
                                                                          c.Status ==
@@ -659,12 +659,12 @@ public partial class UserApplicationController : CoreController
         // Wniosek jest widoczny bo został zakoczony, ale ma datę w której wnioskodawca nadal może wykorzystać wniosek - wnoisek dalej mozna anulować
         if (application.OwnerId == userId)
         {
-            if(application.Status == ApplicationStatus.WaitingOwner || application.Status == ApplicationStatus.New || application.Status == ApplicationStatus.WaitingForAverageDelegation)
+            if(application.Status == ApplicationStatus.WaitingOwner || application.Status == ApplicationStatus.Nowy || application.Status == ApplicationStatus.WaitingForAverageDelegation)
             {
                 return true;
             }
-            var statusCorrect = application.Status != ApplicationStatus.Cancel &&
-                application.Status != ApplicationStatus.Delete;
+            var statusCorrect = application.Status != ApplicationStatus.Anulowany &&
+                application.Status != ApplicationStatus.Anulowany;
             if (notConsumed && statusCorrect && canApplicationCancelAccepted)
             {
                 return true;
@@ -672,7 +672,7 @@ public partial class UserApplicationController : CoreController
         }
         if ((notConsumed && canApplicationCancelAccepted ||
             isAdmin ||
-            canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.WaitingForAccept)
+            canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Nowy)
         {
             return true;
         }
@@ -687,7 +687,7 @@ public partial class UserApplicationController : CoreController
             return true;
         }
         
-        var statusCorrect = application.Status is ApplicationStatus.New or ApplicationStatus.WaitingOwner or ApplicationStatus.WaitingForAverageDelegation;
+        var statusCorrect = application.Status is ApplicationStatus.Nowy or ApplicationStatus.WaitingOwner or ApplicationStatus.WaitingForAverageDelegation;
         
         return (!(!string.IsNullOrWhiteSpace(application.DeputyId) && statusCorrect)) || application.DeputyAccepted;
 

@@ -82,7 +82,7 @@ namespace Presentation.Controllers
 
             foreach (var item in applications)
             {
-                if (item.Status is ApplicationStatus.Finished or ApplicationStatus.Rejected or ApplicationStatus.Canceled)
+                if (item.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Odrzucony or ApplicationStatus.Anulowany)
                 {
                     continue;
                 }
@@ -167,11 +167,11 @@ namespace Presentation.Controllers
                     childApplication.Status = item.Status;
                     if (childApplication.ErpStatus is ErpStatus.ForInactivation)
                     {
-                        childApplication.ErpStatus = ErpStatus.Inactivated;
+                        childApplication.ErpStatus = ErpStatus.UsunieteZErp;
                     }
                     else
                     {
-                        childApplication.ErpStatus = ErpStatus.None;
+                        childApplication.ErpStatus = ErpStatus.Brak;
                     }
                     if (childApplication.DelegationId is not null)
                     {
@@ -245,7 +245,7 @@ namespace Presentation.Controllers
                 return false;
             }
 
-            if (!(application.Status is ApplicationStatus.EndStepWaiting or ApplicationStatus.ToAccept or ApplicationStatus.Accepted))
+            if (!(application.Status is ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Nowy or ApplicationStatus.Zaakceptowany))
             {
                 return false;
             }
@@ -314,7 +314,7 @@ namespace Presentation.Controllers
 
                         break;
                     }
-                case ApplicationAcceptanceType.Hr:
+                case ApplicationAcceptanceType.Role:
                     {
                         if (application.AcceptanceRoleId != null)
                         {

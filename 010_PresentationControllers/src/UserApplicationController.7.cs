@@ -102,7 +102,7 @@ public partial class UserApplicationController : CoreController
 		{
 			// Closed, removed and rejected entries of a series are skipped silently rather than
 			// failing the whole request.
-			if (a.Status is ApplicationStatus.Closed or ApplicationStatus.Removed or ApplicationStatus.Rejected)
+			if (a.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Anulowany or ApplicationStatus.Odrzucony)
 			{
 				continue;
 			}

@@ -75,7 +75,7 @@ namespace Presentation.Controllers
                 // Requests already accepted, accepted by an admin or waiting for their parent are
                 // skipped. This lets a series be approved again without repeating side effects for
                 // its finished items.
-                if (application.Status == ApplicationStatus.Accepted || application.Status == ApplicationStatus.WaitingToAcceptAfterParent || application.Status == ApplicationStatus.AcceptedByAdmin)
+                if (application.Status == ApplicationStatus.Zaakceptowany || application.Status == ApplicationStatus.AkceptacjaPrzelozonego || application.Status == ApplicationStatus.Zaakceptowany)
                     continue;
                 // First throws if the definition is missing from the application cache, so every
                 // request must map to a cached definition.
@@ -143,7 +143,7 @@ namespace Presentation.Controllers
 
                 // Delegation caches are refreshed only when this acceptance reached the final
                 // Accepted status. Partial acceptances in a multi-step flow leave them unchanged.
-                if (application.Status == ApplicationStatus.Accepted)
+                if (application.Status == ApplicationStatus.Zaakceptowany)
                 {
                     if (application.DelegationId != null)
                     {
@@ -161,7 +161,7 @@ namespace Presentation.Controllers
                 switch (acceptType)
                 {
                     case ApplicationAcceptanceType.Complex:
-                    case ApplicationAcceptanceType.Simple:
+                    case ApplicationAcceptanceType.Structure:
                         _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Notify);
                         break;
                     case ApplicationAcceptanceType.Vacation:
@@ -236,7 +236,7 @@ namespace Presentation.Controllers
                     {
                         // Children whose definition maps to an HR event are flagged for ERP
                         // export.
-                        childApplication.ErpStatus = ErpStatus.ERP_WAITING;
+                        childApplication.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                     }
 
                     //zapisz zmiany

@@ -358,7 +358,7 @@ namespace Presentation.Controllers
                 var hasAcceptAccess = _userApplicationRepository.HrItemAcceptAccess(uid, companyId, (int)hasItem);
                 var hasAcceptForceAccess = _userApplicationRepository.HrItemAcceptForceAccess(uid, companyId, (int)hasItem);
                 var hrItemEditAccess = _userApplicationRepository.HrItemEditAccess(uid, companyId, (int)hasItem);
-                var disableComment = erpStatus == ErpStatus.Failed || eventErpStatus == ErpStatus.Failed;
+                var disableComment = erpStatus == ErpStatus.BladWyslania || eventErpStatus == ErpStatus.BladWyslania;
                 object finalValue = value;
                 if (value.TryGetDouble(out double valueD))
                     finalValue = valueD;
@@ -502,12 +502,12 @@ namespace Presentation.Controllers
             if (application == null)
                 return NotFound();
 
-            if (application.ErpStatus != ErpStatus.Failed)
+            if (application.ErpStatus != ErpStatus.BladWyslania)
                 return Forbid();
 
-            application.ErpStatus = application.Status == ApplicationStatus.Accepted
-                ? ErpStatus.WaitingToErp
-                : ErpStatus.RemovalPending;
+            application.ErpStatus = application.Status == ApplicationStatus.Zaakceptowany
+                ? ErpStatus.OczekiwanieNaWysylke
+                : ErpStatus.OczekiwanieNaUsuniecie;
 
             await _repository.Commit();
 

@@ -26,7 +26,7 @@ public static class UserApplicationAcceptanceAccessHelper
     if (definition.UseSettlements) { return false; }
 
     // Sprawdź, czy wniosek jest w odpowiednim stanie
-    if (!(application.Status == ApplicationStatus.New || application.Status == ApplicationStatus.Processing || application.Status == ApplicationStatus.Error)) { return false; }
+    if (!(application.Status == ApplicationStatus.Nowy || application.Status == ApplicationStatus.AkceptacjaPrzelozonego || application.Status == ApplicationStatus.Error)) { return false; }
 
     // Jeśli jest administratorem, zakończ
     if (canApplicationAcceptForceAdmin) { return true; }
@@ -146,7 +146,7 @@ public static class UserApplicationAcceptanceAccessHelper
             if (canApplicationAccceptForceAdvanced && ids.Contains(userId)) { return true; }
         break;
       // Role queue: the owner is blocked only if they have neither a manager nor subordinates.
-      case ApplicationAcceptanceType.ForRole:
+      case ApplicationAcceptanceType.Role:
         // Pobranie struktur
         var moduleUser = cache.FindUser(userId);
         var moduleUserStructure = repository.User.BuildUserStructure(companyId, moduleUser, false, false, false, false);
@@ -207,7 +207,7 @@ public static class UserApplicationAcceptanceAccessHelper
     }
 
     // Sprawdź, czy wniosek jest w odpowiednim stanie
-    if (!(application.Status == ApplicationStatus.New || application.Status == ApplicationStatus.Processing || application.Status == ApplicationStatus.Error)) { return false; }
+    if (!(application.Status == ApplicationStatus.Nowy || application.Status == ApplicationStatus.AkceptacjaPrzelozonego || application.Status == ApplicationStatus.Error)) { return false; }
 
     // Sprawdzenie typu akceptacji
     switch (AcceptanceHelper.GetAcceptanceType(application.AcceptanceQueue).Type)
@@ -278,7 +278,7 @@ public static class UserApplicationAcceptanceAccessHelper
         // Sprawdzenie czy użytkownik jest przełożonym
         if (ids.Contains(application.AcceptanceUserId)) { return true; }
         break;
-      case ApplicationAcceptanceType.ForRole:
+      case ApplicationAcceptanceType.Role:
       {
                 // Pobranie struktur
                 if (application.AcceptanceRoleId == null) { return false; }
@@ -327,17 +327,17 @@ public static class UserApplicationAcceptanceAccessHelper
     if (application.OwnerId == userId)
     {
       // Wnioski w trakcie akceptacji (nie zakończone)
-      if (application.Status == ApplicationStatus.New || application.Status == ApplicationStatus.Error || application.Status == ApplicationStatus.Processing) { return true; }
+      if (application.Status == ApplicationStatus.Nowy || application.Status == ApplicationStatus.Error || application.Status == ApplicationStatus.AkceptacjaPrzelozonego) { return true; }
 
       // Cancelled or rejected requests are never cancelled again by the owner.
-      var complete = application.Status == ApplicationStatus.Cancelled || application.Status == ApplicationStatus.Rejected;
+      var complete = application.Status == ApplicationStatus.Anulowany || application.Status == ApplicationStatus.Odrzucony;
 
       // Wnioski zakończone, z datą przyszłą z uprawnieniami
       if (dateAfter & !complete & canApplicationCancelAccepted) { return true; }
     }
 
     // Dostęp do metody wyłącznie dla "admina", przełożonego, posiadającego możliwość anulacji wniosków kadrowych
-    if ((dateAfter & canApplicationCancelAccepted | isAdmin | canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Complete) { return true; }
+    if ((dateAfter & canApplicationCancelAccepted | isAdmin | canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Zaakceptowany) { return true; }
 
     return false;
   }
@@ -354,7 +354,7 @@ public static class UserApplicationAcceptanceAccessHelper
     // Czy wniosek posiada zastępstwo
     if (string.IsNullOrWhiteSpace(application.DeputyId)) { return false; }
     // Czy wniosek został anulowany
-    if (application.Status != ApplicationStatus.New) { return false; }
+    if (application.Status != ApplicationStatus.Nowy) { return false; }
     // Jeżeli jest administratorem, zakończ
     if (canApplicationAcceptDeputyAdmin) { return true; }
     // Jeżeli dane podanie należy do tej osoby - tylko taka osoba może zaakceptować podanie

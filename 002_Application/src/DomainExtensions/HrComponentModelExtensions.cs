@@ -13,7 +13,7 @@ public static class HrComponentModelExtensions
     public static void UpdateDictionaryValues(this HrComponentModel component, ICollection<HrComponentImportDictionaryElement> elements)
     {
         // An empty import clears nothing unless the component is a dictionary type.
-        if (elements.Count == 0 && component.ValueType != ComponentValueType.Dictionary)
+        if (elements.Count == 0 && component.ValueType != ComponentValueType.Slownik)
         {
             return;
         }

@@ -190,7 +190,7 @@ public static class UserApplicationExtensions
         where T : UserApplicationCore
     {
         return list
-            .Where(application => application.Status == Domain.Enums.ApplicationStatus.Accepted);
+            .Where(application => application.Status == Domain.Enums.ApplicationStatus.Zaakceptowany);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public static class UserApplicationExtensions
     public static IEnumerable<UserApplicationCacheModel> RemoveAccepted(this IEnumerable<UserApplicationCacheModel> list)
     {
         return list
-            .Where(application => application.Status != Domain.Enums.ApplicationStatus.Accepted);
+            .Where(application => application.Status != Domain.Enums.ApplicationStatus.Zaakceptowany);
     }
 
     /// <summary>
@@ -234,7 +234,7 @@ public static class UserApplicationExtensions
     public static IEnumerable<UserApplicationCacheModel> RemoveRejected(this IEnumerable<UserApplicationCacheModel> list)
     {
         return list
-            .Where(application => application.Status != Domain.Enums.ApplicationStatus.Rejected && application.Status != Domain.Enums.ApplicationStatus.Resigned);
+            .Where(application => application.Status != Domain.Enums.ApplicationStatus.Odrzucony && application.Status != Domain.Enums.ApplicationStatus.Anulowany);
     }
 
     public static IEnumerable<UserApplicationCacheModel> GetByDefinitions(this IEnumerable<UserApplicationCacheModel> list, IEnumerable<int> definitionIds)

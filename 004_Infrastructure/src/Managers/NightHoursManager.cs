@@ -163,7 +163,7 @@ internal sealed class NightHoursManager : INightHoursManager
         foreach (var t in nightWorkTimes)
         {
             // Queuing only changes the status. The actual posting happens in Export.
-            t.UpdateNightHours(ErpStatus.EnqueueExport);
+            t.UpdateNightHours(ErpStatus.OczekiwanieNaWysylke);
             _cacheManager.WorkTimeCache.UpdateEntity(t, _context);
         }
 
@@ -174,7 +174,7 @@ internal sealed class NightHoursManager : INightHoursManager
     public async Task Export(Guid companyId)
     {
         var workTimesToExport = _cacheManager.WorkTimeCache.GetCache()
-            .Where(c => c.NightExportStatus == ErpStatus.EnqueueExport)
+            .Where(c => c.NightExportStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToList();
 
@@ -341,12 +341,12 @@ internal sealed class NightHoursManager : INightHoursManager
                             ExportedDateEnd = r.Finish!.Value,
                         };
 
-                        workTime.UpdateNightHours(ErpStatus.Export);
+                        workTime.UpdateNightHours(ErpStatus.OczekiwanieNaWysylke);
                         nightExports.Add(export);
                     }
                     else
                     {
-                        workTime.UpdateNightHours(ErpStatus.Error);
+                        workTime.UpdateNightHours(ErpStatus.BladWyslania);
                     }
 
                     _cacheManager.WorkTimeCache.UpdateEntity(workTime, _context);
@@ -383,7 +383,7 @@ internal sealed class NightHoursManager : INightHoursManager
     private ErpStatus MapStatus(NightHourCacheModel model)
     {
         // A queued record shows as queued, whatever was exported before.
-        if (model.ErpStatus == ErpStatus.EnqueueExport)
+        if (model.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
         {
             return model.ErpStatus;
         }
@@ -391,7 +391,7 @@ internal sealed class NightHoursManager : INightHoursManager
         // Not exported yet
         if (model.LastExportedHours.Count == 0)
         {
-            return ErpStatus.None;
+            return ErpStatus.Brak;
         }
 
         // The exact double comparison means any difference in exported versus total hours reports

@@ -740,7 +740,7 @@ internal sealed class OvertimeManager : IOvertimeManager
     private async Task RemoveOldReferences(Guid companyId)
     {
         var oldCollects = _cacheManager.UserApplicationCache.GetCache()
-            .Where(c => c.Status is ApplicationStatus.Canceled or ApplicationStatus.Rejected)
+            .Where(c => c.Status is ApplicationStatus.Anulowany or ApplicationStatus.Odrzucony)
             .Where(c => c.Overtimes.Any())
             .Select(c =>
                 new

@@ -71,10 +71,10 @@ internal sealed class ServiceManager : IServiceManager
             .Include(x => x.Emails)
             .Include(x => x.HrValues)
             .Where(c => c.StartDate >= startDate.Value)
-            .Where(application => application.Status == ApplicationStatus.Refused
-                                  || application.Status == ApplicationStatus.IsCanceled)
-            .Where(application => application.ErpStatus == ErpStatus.None
-                                  || application.ErpStatus == ErpStatus.NotExisting)
+            .Where(application => application.Status == ApplicationStatus.Odrzucony
+                                  || application.Status == ApplicationStatus.Anulowany)
+            .Where(application => application.ErpStatus == ErpStatus.Brak
+                                  || application.ErpStatus == ErpStatus.Brak)
             .Where(c => c.CompanyId == companyId)
             .ToListAsync();
         var applicationIdsList = applications.Select(x => x.Id).ToList();
@@ -138,7 +138,7 @@ internal sealed class ServiceManager : IServiceManager
                 .ThenInclude(c => c.Definition)
                 .ThenInclude(c => c.Roles)
                 .AsNoTracking()
-                .Where(x => x.CompanyId == companyId && x.Status == ApplicationStatus.InProgress 
+                .Where(x => x.CompanyId == companyId && x.Status == ApplicationStatus.AkceptacjaPrzelozonego 
                 && x.ApplicationOvertimeBalance == null
                 && (x.ApplicationId == overTimeConfig.DayCollectApplicationId || x.ApplicationId == overTimeConfig.HourCollectApplicationId || x.ApplicationId == overTimeConfig.HolidayHourCollectApplicationId) &&
                 x.StartDate >= startDate.ToDateTime(TimeOnly.MinValue) &&
@@ -249,7 +249,7 @@ internal sealed class ServiceManager : IServiceManager
         var applications = await _context.UserApplications.Where(c => c.WorkTimeId != null).ToListAsync();
         var applicationsToRemove = applications.Where(application => application.WorkTimeId.HasValue)
                 .Where(application => workTimeIds.Contains(application.WorkTimeId!.Value))
-                .Where(application => application.ErpStatus == ErpStatus.None || application.ErpStatus == ErpStatus.NotExisting)
+                .Where(application => application.ErpStatus == ErpStatus.Brak || application.ErpStatus == ErpStatus.Brak)
                 .ToList();
         foreach (var workTimeImport in await _context.WorkTimeBackground
                      .Where(background => background.CompanyId == companyId).ToListAsync())

@@ -64,7 +64,7 @@ internal sealed partial class CalendarRepository
         // creation time so later picks by FirstOrDefault take the oldest one.
         var allUserApplications = _cacheManager.UserApplicationCache.GetCache()
             .GetByDefinitions(allApplications)
-            .Where(c => c.Status == ApplicationStatus.Approved && context.day.Between(c.StartDate.Date, c.EndDate.Date))
+            .Where(c => c.Status == ApplicationStatus.Zaakceptowany && context.day.Between(c.StartDate.Date, c.EndDate.Date))
             .OrderBy(c => c.Created)
             .Select(UserApplicationTableDto.Map)
             .ToList();

@@ -417,7 +417,7 @@ internal sealed partial class CalendarRepository
         {
             var date = company.SchedulesRestrictStartDate.Value;
             var range = await _context.PatternPeriodApplicationUser
-                .Where(c => c.PatternPeriod.CompanyId == company.Id && (c.InstanceId.HasValue || c.ErpStatus == ErpStatus.Success))
+                .Where(c => c.PatternPeriod.CompanyId == company.Id && (c.InstanceId.HasValue || c.ErpStatus == ErpStatus.Wyslany))
                 .Where(c => c.EndDate < date).ToListAsync();
             if (range.Count > 0)
             {
@@ -457,7 +457,7 @@ internal sealed partial class CalendarRepository
             return result;
         }
 
-        var patternIdsToExport = await _context.PatternPeriodApplicationUser.Where(c => c.PatternPeriod.CompanyId == company.Id && c.ErpStatus == ErpStatus.Draft)
+        var patternIdsToExport = await _context.PatternPeriodApplicationUser.Where(c => c.PatternPeriod.CompanyId == company.Id && c.ErpStatus == ErpStatus.Brak)
             .OrderByDescending(c => c.EndDate)
             .Take(350)
             .Select(c => c.Guid)
@@ -491,7 +491,7 @@ internal sealed partial class CalendarRepository
                 if (user is null || employeeId is null || !workPatterns.TryGetValue(pattern.PatternPeriodId, out var cachePattern)
                     || cachePattern.ErpId is null)
                 {
-                    pattern.ErpStatus = ErpStatus.Error;
+                    pattern.ErpStatus = ErpStatus.BladWyslania;
                     continue;
                 }
 
@@ -581,7 +581,7 @@ internal sealed partial class CalendarRepository
             {
                 // The indexer throws when the ERP returns a key that was not sent.
                 var patternPeriodApplicationUser = patternKeys[a.EpGuId];
-                patternPeriodApplicationUser.ErpStatus = a.Status ? ErpStatus.Success : ErpStatus.Error;
+                patternPeriodApplicationUser.ErpStatus = a.Status ? ErpStatus.Wyslany : ErpStatus.BladWyslania;
                 patternPeriodApplicationUser.ErpError = a.Error;
                 if (!a.Status)
                 {
@@ -592,7 +592,7 @@ internal sealed partial class CalendarRepository
             foreach (var dayPattern in erpPatterns.DayPatterns)
             {
                 var patternPeriodApplicationUser = patternKeys[dayPattern.EpGuId];
-                patternPeriodApplicationUser.ErpStatus = dayPattern.Status ? ErpStatus.Success : ErpStatus.Error;
+                patternPeriodApplicationUser.ErpStatus = dayPattern.Status ? ErpStatus.Wyslany : ErpStatus.BladWyslania;
                 patternPeriodApplicationUser.ErpError = dayPattern.Error;
                 patternPeriodApplicationUser.InstanceId = dayPattern.InstanceId;
                 patternPeriodApplicationUser.CreatedDate = dayPattern.CreatedTime != UnixTimestamp.Zero ? dayPattern.CreatedTime.ToDateTime() : patternPeriodApplicationUser.CreatedDate;
@@ -605,7 +605,7 @@ internal sealed partial class CalendarRepository
             foreach (var periodicPattern in erpPatterns.PeriodicPatterns)
             {
                 var patternPeriodApplicationUser = patternKeys[periodicPattern.EpGuId];
-                patternPeriodApplicationUser.ErpStatus = periodicPattern.Status ? ErpStatus.Success : ErpStatus.Error;
+                patternPeriodApplicationUser.ErpStatus = periodicPattern.Status ? ErpStatus.Wyslany : ErpStatus.BladWyslania;
                 patternPeriodApplicationUser.ErpError = periodicPattern.Error;
                 patternPeriodApplicationUser.InstanceId = periodicPattern.InstanceId;
                 // Creation time is taken only for a clean success. A zero timestamp keeps the

@@ -250,14 +250,14 @@ namespace Infrastructure.Repositories
                             delegation.Status = DelegationStatus.AcceptedDelegation;
                             if (workTimeAccType != null)
                             {
-                                if (workTimeAccType.Type == ApplicationAcceptanceType.SignOnly)
+                                if (workTimeAccType.Type == ApplicationAcceptanceType.Self)
                                 {
                                     delegation.Status = DelegationStatus.WaitingForAccept;
                                 }
                             }
 
                             if (delegationAccType != null)
-                                if (delegationAccType.Type == ApplicationAcceptanceType.SignOnly)
+                                if (delegationAccType.Type == ApplicationAcceptanceType.Self)
                                 {
                                     delegation.Status = DelegationStatus.Accepted;
                                 }
@@ -738,7 +738,7 @@ namespace Infrastructure.Repositories
                 options.DelegationAcceptanceRolePath.Add(new ApplicationAdditionalAcceptanceRoleQueue()
                 {
                     Order = 0,
-                    Type = ApplicationAcceptanceType.Acceptance
+                    Type = ApplicationAcceptanceType.Structure
                 });
             }
             
@@ -747,7 +747,7 @@ namespace Infrastructure.Repositories
                 options.WorkTimeAcceptanceRolePath.Add(new ApplicationDelegationWorkTimeAcceptanceRoleQueue()
                 {
                     Order = 0,
-                    Type = ApplicationAcceptanceType.Acceptance
+                    Type = ApplicationAcceptanceType.Structure
                 });
             }
 

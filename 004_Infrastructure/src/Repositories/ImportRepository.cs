@@ -690,7 +690,7 @@ internal sealed partial class ImportRepository : IImportRepository
     {
         // A dictionary-typed model without a dictionary gets one named after the model, so that
         // new values can be collected into it.
-        if (userComponent.HrComponentModel.ValueType == ComponentValueType.Dictionary && userComponent.HrComponentModel.HrComponentDictionary == null)
+        if (userComponent.HrComponentModel.ValueType == ComponentValueType.Slownik && userComponent.HrComponentModel.HrComponentDictionary == null)
         {
             userComponent.HrComponentModel.HrComponentDictionary = new HrComponentDictionary(userComponent.HrComponentModel.Name);
         }
@@ -748,7 +748,7 @@ internal sealed partial class ImportRepository : IImportRepository
                 ValueIndex = hasValueIndex ? value : 0,
                 HrComponentUser = userComponent
             };
-            if (userComponent.HrComponentModel.ValueType == ComponentValueType.Dictionary && !string.IsNullOrWhiteSpace(component.Value))
+            if (userComponent.HrComponentModel.ValueType == ComponentValueType.Slownik && !string.IsNullOrWhiteSpace(component.Value))
             {
                 // Matching ignores case, so "Abc" and "abc" share one dictionary value. The first
                 // text seen, trimmed, is the one stored.

@@ -231,7 +231,7 @@ internal sealed class TimesheetRepository(
             
             // A Number-typed time-validating column reports decimal hours with invariant
             // formatting, so 2h30m becomes "2.5". Otherwise the span is shown as clock time.
-            model.Time = firstDynamicColumn is not null && firstDynamicColumn?.ValueType == ComponentValueType.Number
+            model.Time = firstDynamicColumn is not null && firstDynamicColumn?.ValueType == ComponentValueType.liczba
                 ? Math.Round(span.TotalHours, 2).ToString(System.Globalization.CultureInfo.InvariantCulture)
                 : span.ToShortTime();
         }

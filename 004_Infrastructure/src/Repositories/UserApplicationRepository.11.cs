@@ -22,7 +22,7 @@ namespace Infrastructure.Repositories
         async Task IUserApplicationRepository.GetPendingHrEvents(Guid companyId)
         {
             var data = await _context.UserApplicationHrItems
-                .Where(c => c.CompanyId == companyId && (int)c.EventErpStatus == (int)ErpStatus.NotSent)
+                .Where(c => c.CompanyId == companyId && (int)c.EventErpStatus == (int)ErpStatus.OczekiwanieNaWysylke)
                 .Select(c => new
                 {
                     c.Id,
@@ -50,7 +50,7 @@ namespace Infrastructure.Repositories
                 {
                     //z erp pobierane są tylko statusy wysłane. więc te nie powinny trafić na tą listę
                     var itemsWithEventDefinitions = await _context.UserApplicationHrItems.FindAsync(e.Id);
-                    itemsWithEventDefinitions.EventErpStatus = ErpStatus.None;
+                    itemsWithEventDefinitions.EventErpStatus = ErpStatus.Brak;
                     itemsWithEventDefinitions.EventErpError = null;
                     continue;
                 }
@@ -68,7 +68,7 @@ namespace Infrastructure.Repositories
                 {
                     //nie powinno mieć miejsca, ale jeżeli z jakiegoś powodu pracownik nie ma mapy w erp - nie dopuszczamy żeby to trafiło do erp
                     var itemWithAddedError = await _context.UserApplicationHrItems.FirstAsync(x => x.Id == e.Id);
-                    itemWithAddedError.EventErpStatus = ErpStatus.None;
+                    itemWithAddedError.EventErpStatus = ErpStatus.Brak;
                     itemWithAddedError.EventErpError = null;
                     continue;
                 }
@@ -112,7 +112,7 @@ namespace Infrastructure.Repositories
                     var itemToUpdate = await _context.UserApplicationHrItems.FindAsync(r.EPracownikId);
                     if (r.Status)
                     {
-                        itemToUpdate.EventErpStatus = ErpStatus.Sent;
+                        itemToUpdate.EventErpStatus = ErpStatus.Wyslany;
                         itemToUpdate.EventErpError = null;
                         itemToUpdate.EventId = r.Guid;
                     }
@@ -120,7 +120,7 @@ namespace Infrastructure.Repositories
                     {
                         // A failed item keeps its error text and any earlier EventId; only success
                         // clears the error.
-                        itemToUpdate.EventErpStatus = ErpStatus.Failed;
+                        itemToUpdate.EventErpStatus = ErpStatus.BladWyslania;
                         itemToUpdate.EventErpError = r.Error;
                     }
                 }

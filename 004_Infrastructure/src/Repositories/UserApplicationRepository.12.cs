@@ -79,7 +79,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task PostErpSettlement(Guid companyId)
     {
-        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.FullyApproved
+        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.Zaakceptowany
                                                                                                                        && item.ErpStatus == ErpStatus.Empty).Where(c => c.CompanyId == companyId).ToListAsync();
         if (userApplicationHrItems.Count == 0)
         {

@@ -22,7 +22,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task GetApprovedHrDataFromErp(Guid companyId)
     {
-        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == ApplicationStatus.WaitForSettlement || item.Status == ApplicationStatus.InProgress) && item.ErpStatus == ErpStatus.WaitForHrSynchronization)
+        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == ApplicationStatus.Zaakceptowany || item.Status == ApplicationStatus.AkceptacjaPrzelozonego) && item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToListAsync();
         var header = hrItems.Select(c => c.UserApplicationId).ToList();
@@ -81,7 +81,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
 
                     else if (value.Status)
-                        hrItem.ErpStatus = ErpStatus.Send;
+                        hrItem.ErpStatus = ErpStatus.Wyslany;
                 }
         }
 

@@ -182,7 +182,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var acceptanceQueue = AcceptanceHelper.GetAcceptanceType<UserApplicationHrItemAcceptanceQueue>(hrItem.AcceptanceQueue);
         switch (acceptanceQueue.Type)
         {
-            case ApplicationAcceptanceType.Direct:
+            case ApplicationAcceptanceType.Structure:
                 {
                     hrItem.AcceptanceUserId = GetUserManager(hrItem.UserId, hrItem.CompanyId);
                     // If the requester is the item user's manager, the item goes one level up, to
@@ -208,7 +208,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 // once, since no approval step follows.
                 if (definition.HrItems.Count > 0 && definition.ApplicationHrItemType == ApplicationHrItemType.Hours)
                 {
-                    hrItem.ErpStatus = ErpStatus.Success;
+                    hrItem.ErpStatus = ErpStatus.Wyslany;
                 }
 
                 hrItem.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory { DateTime = DateTime.Now, UserId = hrItem.UserId, Status = UserApplicationHrItemStatus.Accepted, Note = string.Empty });

@@ -251,7 +251,7 @@ namespace Infrastructure.Repositories
             var application = new Domain.UserApplication()
             {
                 OwnerId = owner.Id,
-                Status = ApplicationStatus.None,
+                Status = ApplicationStatus.Nowy,
                 ApplicationId = definitionId,
                 StartTime = startTime,
                 EndTime = endTime,
@@ -288,7 +288,7 @@ namespace Infrastructure.Repositories
             // When the owner is also the current user and the first step is a Manager step, that
             // step is marked done so nobody approves their own request; if it was the only step,
             // the request becomes Done and is accepted at once.
-            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Manager && _currentUserService.UserId == owner.Id)
+            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure && _currentUserService.UserId == owner.Id)
             {
                 if (application.AcceptanceQueue.Count > 1)
                 {
@@ -301,7 +301,7 @@ namespace Infrastructure.Repositories
                 else
                 {
                     acceptanceType.Done = true;
-                    acceptanceType.Type = Domain.ApplicationAcceptanceType.Done;
+                    acceptanceType.Type = Domain.ApplicationAcceptanceType.None;
                 }
             }
 
@@ -349,24 +349,24 @@ namespace Infrastructure.Repositories
                     }
                 }
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Done)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.None)
             {
-                application.Status = ApplicationStatus.Accepted;
+                application.Status = ApplicationStatus.Zaakceptowany;
 
                 // Only definitions linked to an HR event are queued for the payroll system on
                 // automatic acceptance.
                 if (definition.HrEventDefinitionId.HasValue)
-                    application.ErpStatus = ErpStatus.ReadyToSend;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
 
                 application.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory()
                 {
                     DateTime = DateTime.Now,
                     UserId = owner.Id,
-                    Status = ApplicationStatus.Accepted,
+                    Status = ApplicationStatus.Zaakceptowany,
                     Note = string.Empty
                 });
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Manager)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure)
             {
                 application.AcceptanceUserId = owner.Id;
                 application.AcceptanceRoleId = null;
@@ -384,7 +384,7 @@ namespace Infrastructure.Repositories
 
             // The accepted event is raised only when acceptance happened during creation, which is
             // the Done branch.
-            if (application.Status == ApplicationStatus.Accepted)
+            if (application.Status == ApplicationStatus.Zaakceptowany)
                 application.AddDomainEvent(new UserApplicationAcceptedEvent(application));
 
             return application;
@@ -445,14 +445,14 @@ namespace Infrastructure.Repositories
             // are left unchanged.
             var readyToSendIds = _userApplicationCache.GetCache()
                 .Where(c => ids.Contains(c.Id))
-                .Where(c => c.ErpStatus == ErpStatus.SuccessSend)
+                .Where(c => c.ErpStatus == ErpStatus.Wyslany)
                 .Select(c => c.Id)
                 .ToList();
 
             var now = DateTime.Now;
 
             foreach (var id in readyToSendIds)
-                AttachErpStatus(id, ErpStatus.ReadyToSend, now);
+                AttachErpStatus(id, ErpStatus.OczekiwanieNaWysylke, now);
 
             // Resolved blocked requests go to the withdrawal queue instead of being resent, and
             // all touched rows share one timestamp.
@@ -463,7 +463,7 @@ namespace Infrastructure.Repositories
                 .ToList();
 
             foreach (var id in blockedResolvedIds)
-                AttachErpStatus(id, ErpStatus.WithdrawalQueue, now);
+                AttachErpStatus(id, ErpStatus.OczekiwanieNaUsuniecie, now);
         }
 
         public bool ShowBadge(Domain.UserApplications.UserApplicationHrItemStatus status, string? acceptanceUserId, int? acceptanceRoleId, string userId, UserStructure structure)
@@ -495,7 +495,7 @@ namespace Infrastructure.Repositories
 
         private bool ShowBadge(UserApplicationCacheModel application, string userId, UserStructure structure)
         {
-            if (application.Status is ApplicationStatus.Accepted or ApplicationStatus.Rejected or ApplicationStatus.Done)
+            if (application.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Odrzucony or ApplicationStatus.Zaakceptowany)
                 return false;
 
             // While a named deputy has not yet accepted, only that deputy sees the badge and the

@@ -358,7 +358,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         switch (queue.Type)
         {
-            case ApplicationAcceptanceType.DepartmentManager:
+            case ApplicationAcceptanceType.Structure:
                 a.AcceptanceUserId = GetUserManager(a.OwnerId, definition.Category.CompanyId);
 
                 // With no manager found, an owner who has people in their own structure approves
@@ -374,7 +374,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 }
 
                 break;
-            case ApplicationAcceptanceType.RoleAccept:
+            case ApplicationAcceptanceType.Role:
                 var permitRole = definition.GetAcceptanceRolePath()
                     .FirstOrDefault(c => c.Role.CompanyId == definition.Category.CompanyId);
 
@@ -392,9 +392,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     // With no HR items the request is accepted at once; it waits for ERP only when
                     // an HR event definition exists, and the history records the initiating user,
                     // which may be null.
-                    a.Status = ApplicationStatus.Accepted;
-                    if (definition.HrEventDefinitionId != null) a.ErpStatus = ErpStatus.WaitingForErp;
-                    a.Acceptances.Add(new AcceptanceHistory { DateTime = DateTime.Now, UserId = initUserId, Status = ApplicationStatus.Accepted, Note = string.Empty, FromEmail = false});
+                    a.Status = ApplicationStatus.Zaakceptowany;
+                    if (definition.HrEventDefinitionId != null) a.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
+                    a.Acceptances.Add(new AcceptanceHistory { DateTime = DateTime.Now, UserId = initUserId, Status = ApplicationStatus.Zaakceptowany, Note = string.Empty, FromEmail = false});
                 }
 
                 break;

@@ -24,7 +24,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         string acceptanceStep;
         // While a deputy has not yet accepted an inactive request, the deputy is shown as the
         // pending step ahead of any role or user acceptor.
-        if (application.DeputyId != null && !application.DeputyAccepted && application.Status == ApplicationStatus.Inactive)
+        if (application.DeputyId != null && !application.DeputyAccepted && application.Status == ApplicationStatus.Nowy)
         {
             // Indexing throws KeyNotFoundException if the id is missing from the lookup, so the
             // dictionaries must cover every deputy, role and acceptor referenced.
@@ -46,9 +46,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Finished requests have no pending step, whatever acceptor fields they still hold.
         switch (application.Status)
         {
-            case ApplicationStatus.Accepted:
-            case ApplicationStatus.Rejected:
-            case ApplicationStatus.Canceled:
+            case ApplicationStatus.Zaakceptowany:
+            case ApplicationStatus.Odrzucony:
+            case ApplicationStatus.Anulowany:
                 acceptanceStep = null;
                 break;
         }
@@ -97,7 +97,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var applications = _userApplicationCache.GetCache().GetByDefinitions(applicationBases)
             .Where(c => c.ApplicationDefinition.HrEventDefinitionId.HasValue && c.UserId == userId)
             .Where(c => c.Id != userApplicationId)
-            .Where(a => a.Status is ApplicationStatus.Inactive or ApplicationStatus.InProgress or ApplicationStatus.Waiting)
+            .Where(a => a.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Nowy)
             .Where(a => a.ErpStatus is ErpStatus.Unapproved)
             .Where(a => a.PlannedWorkDays is not null ); // Filtruj podania bez planu
 

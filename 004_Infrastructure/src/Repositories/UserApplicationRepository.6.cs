@@ -108,7 +108,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     break;
 
                 case UserApplicationEmailType.Approval:
-                    if (acceptanceType.Type == ApplicationAcceptanceType.Creator)
+                    if (acceptanceType.Type == ApplicationAcceptanceType.Self)
                     {
                         AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusAccept, periodic);
                     }
@@ -131,7 +131,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     break;
 
                 case UserApplicationEmailType.WaitingAccept:
-                    if (acceptanceType.Type == ApplicationAcceptanceType.Creator)
+                    if (acceptanceType.Type == ApplicationAcceptanceType.Self)
                     {
                         AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptRequest, periodic);
                     }
@@ -154,7 +154,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
                 case UserApplicationEmailType.Accept:
                     // This continue only skips to the next requested type, like break.
-                    if (application.Status != ApplicationStatus.Finished)
+                    if (application.Status != ApplicationStatus.Zaakceptowany)
                         continue;
 
                     AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusFinished, periodic);
@@ -162,7 +162,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
                 case UserApplicationEmailType.ReplacementPersonAccept:
 
-                    if (application.Status != ApplicationStatus.Finished || string.IsNullOrWhiteSpace(application.DisplayName))
+                    if (application.Status != ApplicationStatus.Zaakceptowany || string.IsNullOrWhiteSpace(application.DisplayName))
                         break;
 
                     user = _cache.Users.FirstOrDefault(c => c.DisplayName == application.DisplayName);
@@ -175,9 +175,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 case UserApplicationEmailType.Progress:
                     // Progress notices go only to the next approver and never after the request is
                     // finished.
-                    if (application.Status != ApplicationStatus.Finished)
+                    if (application.Status != ApplicationStatus.Zaakceptowany)
                     {
-                        if (acceptanceType.Type == ApplicationAcceptanceType.Creator)
+                        if (acceptanceType.Type == ApplicationAcceptanceType.Self)
                         {
                             AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusProgress, periodic);
                         }
@@ -207,32 +207,32 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Export state is moved back so a cancelled request is not exported. These checks run in
         // sequence, but none of the new values matches a later check, so each status is mapped
         // once.
-        if (application.ErpStatus == ErpStatus.Pending)
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             application.ErpStatus = ErpStatus.Skipped;
 
         // A request queued for export goes back to waiting instead of being exported.
-        if (application.ErpStatus == ErpStatus.ReadyToExport)
-            application.ErpStatus = ErpStatus.Waiting;
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
+            application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
 
-        if (application.ErpStatus == ErpStatus.Deleting)
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie)
             application.ErpStatus = ErpStatus.Skipped;
 
         await RemoveDeputy(application);
 
         application.Acceptances.Add(new AcceptanceHistory()
         {
-            DateTime = DateTime.Now, UserId = acceptancePerson, Status = ApplicationStatus.Aborted, Note = note,
+            DateTime = DateTime.Now, UserId = acceptancePerson, Status = ApplicationStatus.Anulowany, Note = note,
             FromEmail = fromEmail
         });
 
 
         // Read before the status becomes Aborted; only a finished request had already affected the
         // balance, so only that case asks the caller to update it.
-        if (application.Status == ApplicationStatus.Finished)
+        if (application.Status == ApplicationStatus.Zaakceptowany)
             updateBalance = true;
 
 
-        application.Status = ApplicationStatus.Aborted;
+        application.Status = ApplicationStatus.Anulowany;
 
         // Only attachments that come from a definition marked removable are deleted; free
         // attachments stay.
@@ -257,7 +257,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     public void RejectDeputy(UserApplication application, string acceptancePerson, string note, bool fromEmail = false)
     {
         // Unlike Cancel and Reject, this leaves the export state and HR items unchanged.
-        application.Status = ApplicationStatus.Rejected;
+        application.Status = ApplicationStatus.Odrzucony;
         application.DeputyAccepted = false;
 
         application.Acceptances.Add(new AcceptanceHistory()
@@ -279,7 +279,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         // The deputy's approval moves the request on to the next acceptance step instead of
         // finishing it.
-        application.Status = ApplicationStatus.Accepted;
+        application.Status = ApplicationStatus.Zaakceptowany;
         application.DeputyAccepted = true;
         application.Acceptances.Add(new AcceptanceHistory()
         {
@@ -298,22 +298,22 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         // The status is set before the deputy is removed, so that removal already sees a rejected
         // request.
-        application.Status = ApplicationStatus.Rejected;
+        application.Status = ApplicationStatus.Odrzucony;
 
         await RemoveDeputy(application);
         // Same export state mapping as in Cancel.
-        if (application.ErpStatus == ErpStatus.Pending)
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             application.ErpStatus = ErpStatus.Skipped;
 
-        if (application.ErpStatus == ErpStatus.ReadyToExport)
-            application.ErpStatus = ErpStatus.Waiting;
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
+            application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
 
-        if (application.ErpStatus == ErpStatus.Deleting)
+        if (application.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie)
             application.ErpStatus = ErpStatus.Skipped;
 
         application.Acceptances.Add(new AcceptanceHistory()
         {
-            DateTime = DateTime.Now, UserId = acceptancePerson, Status = ApplicationStatus.Rejected, Note = note,
+            DateTime = DateTime.Now, UserId = acceptancePerson, Status = ApplicationStatus.Odrzucony, Note = note,
             FromEmail = fromEmail
         });
 
@@ -334,8 +334,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Ids that are unknown, unfinished, or not waiting or in error are ignored without error.
         // Nothing is saved here, so the changes persist only when the context is saved.
         var settlements = await _context.Settlements.Where(c => settlementIds.Contains(c.Id))
-            .Where(c => c.ErpStatus == ErpStatus.Waiting || c.ErpStatus == ErpStatus.Error)
-            .Where(c => c.Status == ApplicationStatus.Finished).ToListAsync();
+            .Where(c => c.ErpStatus == ErpStatus.OczekiwanieNaWysylke || c.ErpStatus == ErpStatus.BladWyslania)
+            .Where(c => c.Status == ApplicationStatus.Zaakceptowany).ToListAsync();
 
         settlements.ForEach(settlement => { settlement.ErpStatus = ErpStatus.ReadyToExport; });
     }
@@ -353,7 +353,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .Include(c => c.Application).ThenInclude(c => c.Settlements)
             .AsSplitQuery()
             .Where(settlement => settlementIds.Contains(settlement.Id))
-            .Where(settlement => settlement.Status == ApplicationStatus.WaitingForAcceptance || settlement.Status == ApplicationStatus.InProgress)
+            .Where(settlement => settlement.Status == ApplicationStatus.Nowy || settlement.Status == ApplicationStatus.AkceptacjaPrzelozonego)
             .ToListAsync();
 
 
@@ -374,7 +374,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .Include(c => c.Application).ThenInclude(c => c.Settlements)
             .AsSplitQuery()
             .Where(settlement => settlementIds.Contains(settlement.Id))
-            .Where(settlement => settlement.Status == ApplicationStatus.WaitingForAcceptance || settlement.Status == ApplicationStatus.InProgress)
+            .Where(settlement => settlement.Status == ApplicationStatus.Nowy || settlement.Status == ApplicationStatus.AkceptacjaPrzelozonego)
             .ToListAsync();
 
         foreach (var settlement in settlements)
@@ -453,7 +453,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (!userRoleIds.Contains(settlement.AcceptanceRoleId.Value))
             throw new Exception("User doesn't have access;");
 
-        settlement.Status = ApplicationStatus.Rejected;
+        settlement.Status = ApplicationStatus.Odrzucony;
 
         settlement.AcceptanceHistories.Add(new SettlementAcceptanceHistory()
         {
@@ -493,7 +493,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         // Null means no further role, so the settlement is finished; otherwise it waits for the
         // next role.
-        settlement.Status = nextRoleId == null ? ApplicationStatus.Finished : ApplicationStatus.InProgress;
+        settlement.Status = nextRoleId == null ? ApplicationStatus.Zaakceptowany : ApplicationStatus.AkceptacjaPrzelozonego;
 
         settlement.AcceptanceHistories.Add(new SettlementAcceptanceHistory()
         {

@@ -276,12 +276,12 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
             switch (nextQueue.Type)
             {
-                case ApplicationAcceptanceType.Owner:
+                case ApplicationAcceptanceType.Self:
                     application.AcceptanceUserId = application.OwnerId;
                     application.AcceptanceRoleId = null;
                     break;
 
-                case ApplicationAcceptanceType.Manager:
+                case ApplicationAcceptanceType.Structure:
                     application.AcceptanceUserId = GetUserManager(application.OwnerId, companyId);
                     application.AcceptanceRoleId = null;
                     break;
@@ -304,7 +304,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         switch (lastActionQueue.Type)
         {
-            case ApplicationAcceptanceType.Owner:
+            case ApplicationAcceptanceType.Self:
                 application.AcceptanceRoleId = null;
                 application.AcceptanceUserId = application.OwnerId;
                 application.Status = ApplicationStatus.InProgress;
@@ -317,7 +317,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 });
                 break;
 
-            case ApplicationAcceptanceType.Manager:
+            case ApplicationAcceptanceType.Structure:
                 application.AcceptanceRoleId = null;
                 // Walks one level up from the current approver, not from the owner, so each
                 // manager approval hands the request to the next manager with acceptance rights.

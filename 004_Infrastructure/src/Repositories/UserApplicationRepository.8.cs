@@ -70,10 +70,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Operator precedence groups this as (Error && Rejected) || Canceled, so every Canceled
         // application is selected whatever its ErpStatus, while Rejected ones need
         // ErpStatus.Error.
-        var applicationIdsForRemove = GetApplicationsForExport(company.Id).Where(c => c.ErpStatus == ErpStatus.RejectedBeforeImport ||
-            c.ErpStatus == ErpStatus.WaitingForRemove ||
-            (c.ErpStatus == ErpStatus.Error &&
-            c.Status == ApplicationStatus.Rejected || c.Status == ApplicationStatus.Canceled
+        var applicationIdsForRemove = GetApplicationsForExport(company.Id).Where(c => c.ErpStatus == ErpStatus.BladWyslania ||
+            c.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie ||
+            (c.ErpStatus == ErpStatus.BladWyslania &&
+            c.Status == ApplicationStatus.Odrzucony || c.Status == ApplicationStatus.Anulowany
             )
             ).Select(c => c.Id).ToList();
         if (applicationIdsForRemove.Count == 0)
@@ -95,7 +95,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             if (recipientUser == null || userErpId == null || definition.HrEventDefinition == null || !c.Guid.HasValue)
             {
                 c.LastModified = DateTime.Now;
-                c.ErpStatus = ErpStatus.Error;
+                c.ErpStatus = ErpStatus.BladWyslania;
                 continue;
             }
             _logger.LogInformation($"[ExportApplications] Remove application:{c}");
@@ -130,7 +130,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (!application.Guid.HasValue)
                 {
                     _logger.LogInformation($"[ExportApplications] Empty status:" + application);
-                    application.ErpStatus = ErpStatus.Empty;
+                    application.ErpStatus = ErpStatus.Brak;
                     continue;
                 }
                 // Responses are matched by ERP Guid. Applications without a matching entry keep
@@ -143,8 +143,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         _logger.LogInformation($"[ExportApplications] Removed from ERP:" + application);
                         // A request waiting for removal that is not rejected goes back to Waiting
                         // so the next export pass posts it again; anything else ends as Removed.
-                        application.ErpStatus = application.ErpStatus == ErpStatus.WaitingForRemove && !application.Rejected() ?
-                            ErpStatus.Waiting : ErpStatus.Removed;
+                        application.ErpStatus = application.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie && !application.Rejected() ?
+                            ErpStatus.OczekiwanieNaWysylke : ErpStatus.UsunieteZErp;
                         application.ErpError = null;
                         application.Acceptances.Add(new AcceptanceHistory()
                         {
@@ -167,7 +167,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
                     else
                     {
-                        application.ErpStatus = ErpStatus.Error;
+                        application.ErpStatus = ErpStatus.BladWyslania;
                         application.ErpError = applicationResponse.Error;
                         foreach (var userId in userIdsToNotify)
                         {
@@ -232,7 +232,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (recipientUser == null || userErpId == null || applicationItem.Item.Type.Name == null)
                 {
                     application.LastModified = DateTime.Now;
-                    application.ErpStatus = ErpStatus.Error;
+                    application.ErpStatus = ErpStatus.BladWyslania;
                     if (userErpId == null)
                     {
                         application.ErpError = "Brak ERP id użytkownika.";
@@ -281,7 +281,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     
                     if (b.Status)
                     {
-                        application.ErpStatus = ErpStatus.Imported;
+                        application.ErpStatus = ErpStatus.PobranyZErp;
                         application.Guid = b.Guid;
                         application.ErpError = null;
                         _logger.LogInformation($"[ExportApplications] application exported:" + application);
@@ -305,7 +305,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
                     else
                     {
-                        application.ErpStatus = ErpStatus.Error;
+                        application.ErpStatus = ErpStatus.BladWyslania;
                         application.ErpError = b.Error;
                         foreach (var userId in userIdsToNotify)
                         {
@@ -333,7 +333,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     public async Task<List<UserApplication>> ExportApplicationsPost(Company company)
     {
         var applicationIdsForExport = GetApplicationsForExport(company.Id)
-            .Where(c => c.ErpStatus == ErpStatus.Waiting).Select(c => c.Id).ToList();
+            .Where(c => c.ErpStatus == ErpStatus.OczekiwanieNaWysylke).Select(c => c.Id).ToList();
         if (applicationIdsForExport.Count == 0)
         {
             return [];
@@ -373,7 +373,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             if (recipientUser == null || userErpId == null || definition.HrEventDefinition == null)
             {
                 application.LastModified = DateTime.Now;
-                application.ErpStatus = ErpStatus.Error;
+                application.ErpStatus = ErpStatus.BladWyslania;
                 if (userErpId == null)
                 {
                     application.ErpError = "Brak ERP id użytkownika.";
@@ -427,7 +427,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 application.LastModified = DateTime.Now;
                 if (b.Status)
                 {
-                    application.ErpStatus = ErpStatus.Imported;
+                    application.ErpStatus = ErpStatus.PobranyZErp;
                     application.Guid = b.Guid;
                     application.ErpError = null;
                     _logger.LogInformation($"[ExportApplications] application exported:" + application);
@@ -451,7 +451,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 }
                 else
                 {
-                    application.ErpStatus = ErpStatus.Error;
+                    application.ErpStatus = ErpStatus.BladWyslania;
                     application.ErpError = b.Error;
                     foreach (var userId in userIdsToNotify)
                     {
@@ -556,7 +556,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var startModData = DateTime.Now;
 
         var application = GetUserApplications(requestedUserId, companyId).FirstOrDefault(a => a.Id == applicationId);
-        if (application == null || application.Status is ApplicationStatus.Canceled or ApplicationStatus.Rejected)
+        if (application == null || application.Status is ApplicationStatus.Anulowany or ApplicationStatus.Odrzucony)
         {
             throw new SepException("Forbidden");
         }
@@ -597,7 +597,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         return _applicationCache.Where(x => x.PredefinedApplicationType != null && x.Category.CompanyId == companyId)
             .SelectMany(applicationDef =>
-                _userApplicationCache.GetCache().Where(x => x.ApplicationId == applicationDef.Id && x.HasTime() && x.Status == ApplicationStatus.Approved)
+                _userApplicationCache.GetCache().Where(x => x.ApplicationId == applicationDef.Id && x.HasTime() && x.Status == ApplicationStatus.Zaakceptowany)
                     .Select(x => new PredefinedApplicationHoursDayBrief
                     {
                         PredefinedApplicationType = (PredefinedApplicationType)applicationDef.PredefinedApplicationType,

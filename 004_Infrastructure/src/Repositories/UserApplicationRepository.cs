@@ -117,7 +117,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 c.CompanyId == companyId
                 && c.AcceptanceUserId == null
                 && c.AcceptanceRoleId == null
-                && c.EventErpStatus == ErpStatus.Erp
+                && c.EventErpStatus == ErpStatus.OczekiwanieNaWysylke
                 && (c.Status == UserApplicationHrItemStatus.Accepted || c.Status == UserApplicationHrItemStatus.Ready))
             .Include(c => c.UserApplication)
             .ToListAsync();
@@ -127,7 +127,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             // Each item is marked right after its own import, but nothing is saved until the loop
             // ends, so a failure partway leaves every earlier item unmarked in the database.
             await _erp.HrItemImport(erpCompanyId, new SettlementHrItemResource(item));
-            item.EventErpStatus = ErpStatus.Accepted;
+            item.EventErpStatus = ErpStatus.Wyslany;
         }
         
         await _context.SaveChangesAsync(default);
@@ -142,7 +142,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         var existingHrItems = await _context.UserApplicationHrItems.Where(c =>
                 c.CompanyId == companyId
-                && c.EventErpStatus == ErpStatus.Accepted)
+                && c.EventErpStatus == ErpStatus.Wyslany)
             .Include(c => c.UserApplication)
             .ToListAsync();
 
@@ -150,7 +150,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         {
             // Items go back to Erp after removal, so the next HrItemExport sends them again.
             await _erp.HrItemRemove(erpCompanyId, item.Id);
-            item.EventErpStatus = ErpStatus.Erp;
+            item.EventErpStatus = ErpStatus.OczekiwanieNaWysylke;
         }
         
         await _context.SaveChangesAsync(default);
@@ -169,7 +169,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 ExportDate = item.LastModifiedDate,
                 AcceptanceDate = item.UserApplication
                     .Acceptances
-                    .Where(acceptance => acceptance.Status == ApplicationStatus.Accepted)
+                    .Where(acceptance => acceptance.Status == ApplicationStatus.Zaakceptowany)
                     .OrderByDescending(acceptance => acceptance.DateTime)
                     .Select(acceptance => acceptance.DateTime)
                     .FirstOrDefault(),
@@ -185,8 +185,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         {
             ExportStatus = item.ExportStatus switch
             {
-                ErpStatus.Erp => "W oczekiwaniu",
-                ErpStatus.Accepted => "Wysłano do Symfonii",
+                ErpStatus.OczekiwanieNaWysylke => "W oczekiwaniu",
+                ErpStatus.Wyslany => "Wysłano do Symfonii",
                 _ => "Brak"
             },
             ExportDate = item.ExportDate,
@@ -219,14 +219,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         // Only an item whose ErpStatus or EventErpStatus is RejectRetry can be resent; each of
         // those flags that is RejectRetry is set back to Erp independently.
-        if (item.ErpStatus != ErpStatus.RejectRetry && item.EventErpStatus != ErpStatus.RejectRetry)
+        if (item.ErpStatus != ErpStatus.BladWyslania && item.EventErpStatus != ErpStatus.BladWyslania)
             throw new Exception("Invalid Hr item erp status");
         
-        if (item.ErpStatus == ErpStatus.RejectRetry)
-            item.ErpStatus = ErpStatus.Erp;
+        if (item.ErpStatus == ErpStatus.BladWyslania)
+            item.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
         
-        if (item.EventErpStatus == ErpStatus.RejectRetry)
-            item.EventErpStatus = ErpStatus.Erp;
+        if (item.EventErpStatus == ErpStatus.BladWyslania)
+            item.EventErpStatus = ErpStatus.OczekiwanieNaWysylke;
         
         await _context.SaveChangesAsync(default);
         // The cache is reloaded after the save so permission checks read the new statuses.
@@ -266,19 +266,19 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         item.Status = UserApplicationHrItemStatus.Rejected;
 
         // This check runs first so its result, RejectAccepted, is not matched by the checks below.
-        if (item.ErpStatus == ErpStatus.RejectRetryAccepted)
+        if (item.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie)
         {
-            item.ErpStatus = ErpStatus.RejectAccepted;
+            item.ErpStatus = ErpStatus.OczekiwanieNaUsuniecie;
         }
 
-        if (item.ErpStatus == ErpStatus.Erp)
-            item.ErpStatus = ErpStatus.None;
+        if (item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
+            item.ErpStatus = ErpStatus.Brak;
         
-        if (item.ErpStatus == ErpStatus.Accepted)
-            item.ErpStatus = ErpStatus.RejectAccepted;
+        if (item.ErpStatus == ErpStatus.Wyslany)
+            item.ErpStatus = ErpStatus.OczekiwanieNaUsuniecie;
         
-        if(item.ErpStatus == ErpStatus.RejectRetry)
-            item.ErpStatus = ErpStatus.None;
+        if(item.ErpStatus == ErpStatus.BladWyslania)
+            item.ErpStatus = ErpStatus.Brak;
 
         item.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory
         {
@@ -301,13 +301,13 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         // Items of a finished request (Accepted, Canceled, Rejected) are never editable, even by
         // role holders.
-        if (userApplication?.Status is ApplicationStatus.Accepted
-            or ApplicationStatus.Canceled
-            or ApplicationStatus.Rejected)
+        if (userApplication?.Status is ApplicationStatus.Zaakceptowany
+            or ApplicationStatus.Anulowany
+            or ApplicationStatus.Odrzucony)
             return false;
 
         // The owner may edit their own item only while it is Pending and not yet in the ERP.
-        if (item is { Status: UserApplicationHrItemStatus.Pending, ErpStatus: ErpStatus.None } && item.UserId == userId)
+        if (item is { Status: UserApplicationHrItemStatus.Pending, ErpStatus: ErpStatus.Brak } && item.UserId == userId)
             return true;
 
         // allowEmptyValues is true here so an empty value or a request not yet accepted does not
@@ -336,7 +336,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         var userApplication = _userApplicationCache.Find(item.UserApplicationId);
 
-        if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Accepted)
+        if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Zaakceptowany)
             return false;
         
         if (item.Status != UserApplicationHrItemStatus.Pending && item.Status != UserApplicationHrItemStatus.Queued)
@@ -349,10 +349,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         switch (item.AcceptanceQueue.GetAcceptanceType().Type)
         {
-            case ApplicationAcceptanceType.Owner:
+            case ApplicationAcceptanceType.Self:
                 return item.AcceptanceUserId == userId;
                       
-            case ApplicationAcceptanceType.Manager:
+            case ApplicationAcceptanceType.Structure:
             {
                 if (item.AcceptanceUserId == userId && isManager)
                     return true;
@@ -412,7 +412,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var item = SettlementHrItemCache.Find(hrItemId);
         var userApplication = _userApplicationCache.Find(item.UserApplicationId);
         
-        if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Accepted)
+        if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Zaakceptowany)
             return false;
         
         if (!allowEmptyValues && string.IsNullOrWhiteSpace(item.Value))
@@ -426,9 +426,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         switch (item.AcceptanceQueue.GetAcceptanceType().Type)
         {
-            case ApplicationAcceptanceType.Owner:
+            case ApplicationAcceptanceType.Self:
                 return item.AcceptanceUserId == userId;
-            case ApplicationAcceptanceType.Manager:
+            case ApplicationAcceptanceType.Structure:
             {
                 if (item.AcceptanceUserId == userId)
                     return true;
@@ -525,8 +525,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 && userApplication.Accepted()
                 && userApplication.Erp())
             {
-                userApplication.ErpStatus = ErpStatus.RejectAccepted;
-                userApplication.Status = ApplicationStatus.Canceled;
+                userApplication.ErpStatus = ErpStatus.OczekiwanieNaUsuniecie;
+                userApplication.Status = ApplicationStatus.Anulowany;
                 userApplication.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
@@ -540,10 +540,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         
         // An item already exported becomes RejectAccepted so it is removed from the ERP; any other
         // non-None state is reset to None.
-        if (item.EventErpStatus == ErpStatus.Accepted)
-            item.EventErpStatus = ErpStatus.RejectAccepted;
-        else if (item.EventErpStatus != ErpStatus.None)
-            item.EventErpStatus = ErpStatus.None;
+        if (item.EventErpStatus == ErpStatus.Wyslany)
+            item.EventErpStatus = ErpStatus.OczekiwanieNaUsuniecie;
+        else if (item.EventErpStatus != ErpStatus.Brak)
+            item.EventErpStatus = ErpStatus.Brak;
         
         
         await _context.SaveChangesAsync(default);
@@ -562,7 +562,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (item.Status != UserApplicationHrItemStatus.Ready)
             return;
 
-        item.EventErpStatus = ErpStatus.Erp;
+        item.EventErpStatus = ErpStatus.OczekiwanieNaWysylke;
         item.EventErpError = null;
     }
 
@@ -608,7 +608,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (definition.ApplicationHrItemType == ApplicationHrItemType.Calendar
                     && definition.HrItems.Count > 0)
                 {
-                    item.ErpStatus = ErpStatus.Erp;
+                    item.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
                 
                 item.ClearAcceptance();
@@ -630,11 +630,11 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             
             switch (nextQueue.Type)
             {
-                case ApplicationAcceptanceType.Owner:
+                case ApplicationAcceptanceType.Self:
                     item.AcceptanceUserId = item.UserId;
                     item.AcceptanceRoleId = null;
                     break;
-                case ApplicationAcceptanceType.Manager:
+                case ApplicationAcceptanceType.Structure:
                     item.AcceptanceUserId = GetUserManager(item.UserId, companyId);
                     item.AcceptanceRoleId = null;
                     break;
@@ -660,7 +660,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         switch (queue.Type)
         {
-            case ApplicationAcceptanceType.Owner:
+            case ApplicationAcceptanceType.Self:
                 item.AcceptanceRoleId = null;
                 item.AcceptanceUserId = item.UserId;
                 item.Status = UserApplicationHrItemStatus.Queued;
@@ -672,7 +672,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     Status = item.Status
                 });
                 break;
-            case ApplicationAcceptanceType.Manager:
+            case ApplicationAcceptanceType.Structure:
                 item.AcceptanceRoleId = null;
                 
                 // The manager is taken from the current acceptor, not the item's owner, so each

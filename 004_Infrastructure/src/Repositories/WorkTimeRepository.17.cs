@@ -37,7 +37,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             .Where(c => c.WorkTimeId.HasValue)
             .Where(c => workTimeIds.Contains(c.WorkTimeId!.Value))
             .Where(c => !c.Rejected())
-            .Where(c => c.ErpStatus != ErpStatus.Odebrany) // if erp status is odebrany (4) then the application got into Subiekt GT and should not be closed or cancelled
+            .Where(c => c.ErpStatus != ErpStatus.PobranyZErp) // if erp status is odebrany (4) then the application got into Subiekt GT and should not be closed or cancelled
             .ToList();
 
         foreach (var application in applications)
@@ -83,7 +83,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             // rejectedText.
             if (delete is false)
             {
-                if (application.Status == ApplicationStatus.Utworzony)
+                if (application.Status == ApplicationStatus.Nowy)
                 {
                     application.ToDelete = true;
                 }

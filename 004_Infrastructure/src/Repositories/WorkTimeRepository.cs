@@ -293,7 +293,7 @@ namespace Infrastructure.Repositories
                                                                 x.OwnerId == userId
                                                                 && (x.HasTime() && x.StartTime.Value <= startTime && x.EndTime.Value >= startTime ||
                                                                 x.StartDate <= startTime && x.EndDate.Date.AddDays(1).AddTicks(-1) >= startTime)
-                                                                && x.Status == ApplicationStatus.Accepted);
+                                                                && x.Status == ApplicationStatus.Zaakceptowany);
             // An open entry with no exit needs only its start to be covered.
             if (application is not null && !endTime.HasValue)
             {
@@ -340,7 +340,7 @@ namespace Infrastructure.Repositories
                         .GetCache()
                         .Where(c =>
                                    c.OwnerId == workTime.UserId
-                                && c.Status == ApplicationStatus.Accepted
+                                && c.Status == ApplicationStatus.Zaakceptowany
                                 && applicationIdsToReject.Contains(c.ApplicationId) /// Can only reject if application id matches
                                 && !archivedApplications.Contains(c.Id) /// Check if one user application has not already been rejected by another workTimeId
                                 && workTime.Date >= c.StartDate && workTime.Date <= c.EndDate) /// Date must be between start and end date of user application

@@ -33,14 +33,14 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
     /// Converts a stored value to the ERP format; a time track "7:30" becomes "7.5" as invariant
     /// decimal text. Values that are not times are left unchanged.
     /// </summary>
-    public static string WorkTimeScheduleGetValue(string value, ComponentValueType type = ComponentValueType.String)
+    public static string WorkTimeScheduleGetValue(string value, ComponentValueType type = ComponentValueType.Napis)
     {
-        if (type == ComponentValueType.Number)
+        if (type == ComponentValueType.liczba)
         {
             value = value.ValidateStringifyDecimal();
         }
 
-        if (type == ComponentValueType.TimeTrack)
+        if (type == ComponentValueType.UlamekJakoCzas)
         {
             var toTimeSpanOfDay = value.TryToTimeSpan();
 
@@ -59,14 +59,14 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
     /// Reverse of WorkTimeScheduleGetValue for display: decimal hours such as "7.5" are shown as
     /// short time, and values already containing ':' pass through.
     /// </summary>
-    public static string WorkTimeScheduleGetValueForView(string value, ComponentValueType type = ComponentValueType.String)
+    public static string WorkTimeScheduleGetValueForView(string value, ComponentValueType type = ComponentValueType.Napis)
     {
-        if (type == ComponentValueType.Number)
+        if (type == ComponentValueType.liczba)
         {
             value = value.ValidateStringifyDecimal();
         }
 
-        if (type == ComponentValueType.TimeTrack)
+        if (type == ComponentValueType.UlamekJakoCzas)
         {
             if (value.IndexOf(':') != -1)
             {
@@ -97,7 +97,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
         // Only work days whose scheduled time exactly fills the clocked time and that still wait
         // for the ERP are exported; the company filter repeats the one in the query.
-        var workTimeIdsToExport = (from WorkTimeScheduleSettlementDxModel c in data where c.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported where c.ErpStatus == ErpStatus.QueuedOrRetrying where c.CompanyId == companyId select c.WorkTimeId).ToList();
+        var workTimeIdsToExport = (from WorkTimeScheduleSettlementDxModel c in data where c.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported where c.ErpStatus == ErpStatus.OczekiwanieNaWysylke where c.CompanyId == companyId select c.WorkTimeId).ToList();
 
         if (workTimeIdsToExport.Count == 0)
         {
@@ -275,7 +275,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
             {
                 // First throws when a response carries an id that is not among the loaded
                 // schedules; ids must come back unchanged from the ERP.
-                schedules2.First(c => c.Id == value.EPracownikId).ErpStatus = ErpStatus.Completed;
+                schedules2.First(c => c.Id == value.EPracownikId).ErpStatus = ErpStatus.Wyslany;
             }
         }
 
@@ -520,7 +520,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
                 // day to be completed.
                 if (model.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported)
                 {
-                    model.ErpStatus = gr.All(sch => sch.ErpStatus == ErpStatus.Completed) ? ErpStatus.Completed : ErpStatus.QueuedOrRetrying;
+                    model.ErpStatus = gr.All(sch => sch.ErpStatus == ErpStatus.Wyslany) ? ErpStatus.Wyslany : ErpStatus.OczekiwanieNaWysylke;
                 }
 
                 return model;
@@ -542,7 +542,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
     /// </summary>
     private void SetExportStatusToSameDayRows(List<WorkTimeScheduleSettlementDxModel> data)
     {
-        foreach (var group in data.Where(c => c.ErpStatus is ErpStatus.QueuedOrRetrying or ErpStatus.Failed).Select(c => new { c.Day, c.UserId, c.CompanyId }))
+        foreach (var group in data.Where(c => c.ErpStatus is ErpStatus.OczekiwanieNaWysylke or ErpStatus.BladWyslania).Select(c => new { c.Day, c.UserId, c.CompanyId }))
         {
             var dupirc = data.Where(c => (c.Day == group.Day) && (c.CompanyId == group.CompanyId) && (c.UserId == group.UserId)).ToList();
 
@@ -550,7 +550,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
             {
                 foreach (var dupic in dupirc.Where(d => d.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported))
                 {
-                    dupic.ErpStatus = ErpStatus.QueuedOrRetrying;
+                    dupic.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
             }
         }
@@ -741,9 +741,9 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
         }
 
         // Any real change to an exported schedule queues it for export again.
-        if (workTimeSchedule.ErpStatus == ErpStatus.Completed)
+        if (workTimeSchedule.ErpStatus == ErpStatus.Wyslany)
         {
-            workTimeSchedule.ErpStatus = ErpStatus.QueuedOrRetrying;
+            workTimeSchedule.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
         }
 
         workTimeSchedule.LastUpdateDate = DateTime.Now;
@@ -834,7 +834,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
                     // Number columns store decimal hours, e.g. 1:30 as "1.5"; others store short
                     // time.
-                    value.SetValue(validateColumn.ValueType == ComponentValueType.Number ? timeToSchedule.TotalHours.ToString(CultureInfo.InvariantCulture) : timeToSchedule.ToShortTime(), element.DictionaryId);
+                    value.SetValue(validateColumn.ValueType == ComponentValueType.liczba ? timeToSchedule.TotalHours.ToString(CultureInfo.InvariantCulture) : timeToSchedule.ToShortTime(), element.DictionaryId);
                     timeToSchedule = TimeSpan.Zero;
                 }
                 else

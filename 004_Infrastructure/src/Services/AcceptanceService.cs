@@ -133,7 +133,7 @@ internal sealed class AcceptanceService : IAcceptanceService
 			throw new NullReferenceException(nameof(options));
 		}
 
-		if (options.AcceptanceType == ApplicationAcceptanceType.Stanowiskowa)
+		if (options.AcceptanceType == ApplicationAcceptanceType.Role)
 		{
 			if (!options.AcceptanceRolePaths.Any())
 			{
@@ -186,7 +186,7 @@ internal sealed class AcceptanceService : IAcceptanceService
 			};
 		}
 
-		if (options.AcceptanceType == ApplicationAcceptanceType.Przełożony)
+		if (options.AcceptanceType == ApplicationAcceptanceType.Structure)
 		{
 			// With no acceptance yet, the climb starts from the owner's supervisor.
 			string lastAcceptance = options.CurrentAcceptanceUserId ?? options.OwnerId;

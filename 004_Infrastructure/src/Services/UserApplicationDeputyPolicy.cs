@@ -36,9 +36,9 @@ internal sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
         {
             DateTime = DateTime.Now,
             UserId = currentUserId,
-            Status = ApplicationStatus.DeputyAccepted,
+            Status = ApplicationStatus.AkceptacjaZastepcy,
             Note = string.Empty
         });
-        userApplication.Status = ApplicationStatus.DeputyAccepted;
+        userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
     }
 }

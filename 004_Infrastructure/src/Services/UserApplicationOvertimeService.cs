@@ -279,7 +279,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
             .Where(x => x.CompanyId == companyId && 
                         x.ApplicationOvertimeBalance == null && 
                         x.ApplicationId == overtimeConfig.OvertimeApplicationId.Value &&
-                        x.Status == ApplicationStatus.Accepted &&
+                        x.Status == ApplicationStatus.Zaakceptowany &&
                         x.StartDate >= previousYearDate)
             .ToListAsync(cancellationToken);
 
@@ -838,8 +838,8 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                      x.IntervalsOverlap(new Interval<DateTime>(collectModel.StartTime, collectModel.EndTime)) ||
                      x.ApplicationId == overtimeConfig.DayCollectApplicationId.Value &&
                      x.StartDate.Date == collectModel.StartTime.Date) &&
-                    x.Status != ApplicationStatus.Rejected &&
-                    x.Status != ApplicationStatus.Canceled;
+                    x.Status != ApplicationStatus.Odrzucony &&
+                    x.Status != ApplicationStatus.Anulowany;
     }
 
     /// <summary>
@@ -964,8 +964,8 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                                           collectDate < x.EndTime ||
                                           x.ApplicationId == overtimeConfig.DayCollectApplicationId.Value && 
                                           x.StartDate.Date == collectDate) &&
-                                         x.Status != ApplicationStatus.Rejected &&
-                                         x.Status != ApplicationStatus.Canceled) != null)
+                                         x.Status != ApplicationStatus.Odrzucony &&
+                                         x.Status != ApplicationStatus.Anulowany) != null)
             {
                 return Result.Failure(SomeOvertimeCollectApplicationExistInRequestedTimeRange, HttpStatusCode.BadRequest);
             }

@@ -38,7 +38,7 @@ internal sealed class UserTimeEventService(
                 x.CompanyId == companyId
                 && x.OwnerId == userId
                 && x.HasTime()
-                && x.Status == ApplicationStatus.Accepted
+                && x.Status == ApplicationStatus.Zaakceptowany
                 && x.StartDate.ToDateOnly() >= start.ToDateOnly() && x.StartDate.ToDateOnly() <= end.ToDateOnly()
             )
             .ToArray();

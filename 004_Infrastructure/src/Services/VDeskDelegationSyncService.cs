@@ -226,8 +226,8 @@ namespace Infrastructure.Services
             var processedExternalIds = new HashSet<string>(
                 existingRefs
                     .Where(x =>
-                        x.Value.UserApplication.Status != ApplicationStatus.Rejected
-                        && x.Value.UserApplication.Status != ApplicationStatus.Canceled
+                        x.Value.UserApplication.Status != ApplicationStatus.Odrzucony
+                        && x.Value.UserApplication.Status != ApplicationStatus.Anulowany
                     )
                     .Select(x => x.Key)
             );
@@ -238,8 +238,8 @@ namespace Infrastructure.Services
                 // A live request only gets its LastSeenAt refreshed here. Date changes for it are
                 // handled by UpdateDelegationDates.
                 if (existingRefs.TryGetValue(extId, out var existingRef)
-                    && existingRef.UserApplication.Status != ApplicationStatus.Rejected
-                    && existingRef.UserApplication.Status != ApplicationStatus.Canceled
+                    && existingRef.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && existingRef.UserApplication.Status != ApplicationStatus.Anulowany
                 )
                 {
                     existingRef.LastSeenAt = sync;
@@ -420,8 +420,8 @@ namespace Infrastructure.Services
                     x.CompanyId == companyId
                     && x.SourceSystem == ExternalSourceSystem.VDesk
                     && externalIds.Contains(x.ExternalId)
-                    && x.UserApplication.Status != ApplicationStatus.Rejected
-                    && x.UserApplication.Status != ApplicationStatus.Canceled
+                    && x.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && x.UserApplication.Status != ApplicationStatus.Anulowany
                 )
                 .ToListAsync(cancellationToken);
 
@@ -485,9 +485,9 @@ namespace Infrastructure.Services
 
                 // A request already sent to the ERP is marked for re-sending after the correction.
                 // Other ERP states are left as they are.
-                if (application.ErpStatus == ErpStatus.Send)
+                if (application.ErpStatus == ErpStatus.Wyslany)
                 {
-                    application.ErpStatus = ErpStatus.WaitingAfterCorrection;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
 
                 application.Acceptances.Add(
@@ -599,8 +599,8 @@ namespace Infrastructure.Services
                 .Where(x =>
                     x.CompanyId == companyId
                     && x.SourceSystem == ExternalSourceSystem.VDesk
-                    && x.UserApplication.Status != ApplicationStatus.Rejected
-                    && x.UserApplication.Status != ApplicationStatus.Canceled
+                    && x.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && x.UserApplication.Status != ApplicationStatus.Anulowany
                     && x.UserApplication.EndDate >= from
                     && x.UserApplication.StartDate <= to
                     && !openExternalIds.Contains(x.ExternalId)

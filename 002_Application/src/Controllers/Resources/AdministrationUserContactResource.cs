@@ -525,7 +525,7 @@ namespace Application.Controllers.Resources
         {
             // String and graphic values are returned untouched. No numeric parsing, summing or
             // suffix is ever applied to them.
-            if (element.ValueType is ComponentValueType.String or ComponentValueType.Graphic)
+            if (element.ValueType is ComponentValueType.Napis or ComponentValueType.Graphic)
                 return element;
 
             string[] collection;

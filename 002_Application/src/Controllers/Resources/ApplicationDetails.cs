@@ -243,7 +243,7 @@ public class ApplicationDetails
         if ((application.CancelApplicationRoles.Count == 0 ||
            additionalRoles.Intersect(userRolesIds).Any()) &&
            !application.CancelApplicationMinMonth && application.CancelApplicationDays == null ||
-           Status == ApplicationStatus.Waiting && Owner.Id == userId)
+           Status == ApplicationStatus.Nowy && Owner.Id == userId)
         {
             AllowCancelApplication = true;
         }

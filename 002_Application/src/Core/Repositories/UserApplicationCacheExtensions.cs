@@ -75,7 +75,7 @@ public static class UserApplicationCacheExtensions
         // payroll statuses stay.
         if (!canShowRemovedFromErp)
         {
-            list = list.Where(c => c.ErpStatus != ErpStatus.TemporaryRemoved);
+            list = list.Where(c => c.ErpStatus != ErpStatus.UsunieteZErp);
         }
 
         return list;
@@ -118,9 +118,9 @@ public static class UserApplicationCacheExtensions
 
                 // Only accepted requests look up payroll values; any other status ends as without
                 // synchronization.
-                if (userApplication.Status == ApplicationStatus.Accepted)
+                if (userApplication.Status == ApplicationStatus.Zaakceptowany)
                 {
-                    var acceptanceHistory = userApplication.Acceptances.FirstOrDefault(u => u.Status == ApplicationStatus.Accepted);
+                    var acceptanceHistory = userApplication.Acceptances.FirstOrDefault(u => u.Status == ApplicationStatus.Zaakceptowany);
                     var acceptanceDate = acceptanceHistory?.DateTime.Date;
 
                     const int defaultIndex = -1;
@@ -134,9 +134,9 @@ public static class UserApplicationCacheExtensions
                         // without an acceptance date.
                         index = Array.FindIndex(userApplicationTemp.Where(x =>
                                     x.OwnerId == user.Id &&
-                                    x.Status == ApplicationStatus.Accepted &&
+                                    x.Status == ApplicationStatus.Zaakceptowany &&
                                     x.StartDate == userApplication.StartDate && x.ApplicationId == userApplication.ApplicationId &&
-                                    x.Acceptances.Any(a => a.Status == ApplicationStatus.Accepted && a.DateTime.Date == acceptanceDate.Value))
+                                    x.Acceptances.Any(a => a.Status == ApplicationStatus.Zaakceptowany && a.DateTime.Date == acceptanceDate.Value))
                                 .OrderBy(x => x.GetAcceptedStatusDateTime())
                                 .ToArray(),
                             item => item.Id == userApplication.Id);

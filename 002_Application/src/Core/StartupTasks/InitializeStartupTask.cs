@@ -341,7 +341,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             // Deputy links tied to an application that is already approved or canceled are removed
             // on every start, not only once.
             var delegationToRemove = await context.ApplicationUserDeputy.Where(c => c.ApplicationId != null &&
-                                                                                    (c.Application.Status == ApplicationStatus.Approved || c.Application.Status == ApplicationStatus.Canceled)).ToListAsync(cancellationToken);
+                                                                                    (c.Application.Status == ApplicationStatus.Zaakceptowany || c.Application.Status == ApplicationStatus.Anulowany)).ToListAsync(cancellationToken);
             if (delegationToRemove.Count > 0)
             {
                 context.RemoveRange(delegationToRemove);
@@ -1307,13 +1307,13 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
     {
         var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
         var applications = await context.UserApplications
-            .Where(application => application.Status == ApplicationStatus.Accepted &&
-                                  application.ErpStatus == ErpStatus.None &&
+            .Where(application => application.Status == ApplicationStatus.Zaakceptowany &&
+                                  application.ErpStatus == ErpStatus.Brak &&
                                   application.Application.HrEventDefinitionId.HasValue)
             .ToListAsync(cancellationToken);
         foreach (var application in applications)
         {
-            application.ErpStatus = ErpStatus.Pending;
+            application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
         }
         await context.SaveChangesAsync(cancellationToken);
     }

@@ -92,8 +92,8 @@ internal sealed class UserApplicationErpDuplicatesHandler : IPostSyncHandler
             // cut to the day, so differing times still match.
             var erpErrorApplications = _userApplicationCache.GetCache()
                 .Where(ua => ua.CompanyId == companyId &&
-                                    ua.Status == Domain.Enums.ApplicationStatus.Accepted &&
-                                    ua.ErpStatus == Domain.Common.ErpStatus.Error &&
+                                    ua.Status == Domain.Enums.ApplicationStatus.Zaakceptowany &&
+                                    ua.ErpStatus == Domain.Common.ErpStatus.BladWyslania &&
                                     !string.IsNullOrEmpty(ua.ErpError) &&
                                     ua.ErpError.Contains("nie może występować w tym samym czasie"))
                     .Select(ua => new
@@ -125,8 +125,8 @@ internal sealed class UserApplicationErpDuplicatesHandler : IPostSyncHandler
         
         var relevantCachedUserApplications = _userApplicationCache.GetCache()
                 .Where(ua => ua.CompanyId == companyId &&
-                                    ua.Status == Domain.Enums.ApplicationStatus.Accepted &&
-                                    ua.ErpStatus == Domain.Common.ErpStatus.Success &&
+                                    ua.Status == Domain.Enums.ApplicationStatus.Zaakceptowany &&
+                                    ua.ErpStatus == Domain.Common.ErpStatus.Wyslany &&
                                     errorOwnerIds.Contains(ua.OwnerId) &&
                                     errorApplicationDefIds.Contains(ua.ApplicationId) &&
                                     errorStartDates.Contains(ua.StartDate.Date) &&
@@ -221,10 +221,10 @@ internal sealed class UserApplicationErpDuplicatesHandler : IPostSyncHandler
                     }
                 }
 
-                errorUserApplication.Status = Domain.Enums.ApplicationStatus.Rejected;
+                errorUserApplication.Status = Domain.Enums.ApplicationStatus.Odrzucony;
                 // Clearing ErpStatus from Error takes this application out of the query above, so
                 // later runs do not process it again.
-                errorUserApplication.ErpStatus = Domain.Common.ErpStatus.None;
+                errorUserApplication.ErpStatus = Domain.Common.ErpStatus.Brak;
                 errorUserApplication.LastModified = DateTime.Now;
 
                 duplicateUserApplication.LastModified = DateTime.Now;
@@ -235,7 +235,7 @@ internal sealed class UserApplicationErpDuplicatesHandler : IPostSyncHandler
                 {
                     DateTime = DateTime.Now,
                     UserId = importerUser.Id,
-                    Status = Domain.Enums.ApplicationStatus.Rejected,
+                    Status = Domain.Enums.ApplicationStatus.Odrzucony,
                     Note = "Wniosek został automatycznie anulowany z powodu wykrycia duplikatu dla tego samego okresu i użytkownika.",
                     ApplicationId = errorUserApplication.Id
                 });

@@ -91,14 +91,14 @@ public sealed class CreateApplicationCommandHandler : IRequestHandler<CreateAppl
         // Applied after mapping, so a required time always overrides the mapped date type.
         if (application.TimeRequired)
         {
-            application.DateType = ApplicationDateType.DateWithTime;
+            application.DateType = ApplicationDateType.OneDay;
         }
 
         // Group issuing with deputy access disabled is raised to Modify; any other access level is
         // kept.
-        if (application.AllowGroupApplicationIssuing && application.DeputyAccess == ApplicationFieldAccess.Disabled)
+        if (application.AllowGroupApplicationIssuing && application.DeputyAccess == ApplicationFieldAccess.None)
         {
-            application.DeputyAccess = ApplicationFieldAccess.Modify;
+            application.DeputyAccess = ApplicationFieldAccess.Optional;
         }
 
         // An empty acceptance queue gets a single standard step at order 0, so the application
@@ -108,7 +108,7 @@ public sealed class CreateApplicationCommandHandler : IRequestHandler<CreateAppl
             application.AcceptanceQueue.Add(new ApplicationAcceptanceQueue
             {
                 Order = 0,
-                Type = ApplicationAcceptanceType.StandardAcceptance
+                Type = ApplicationAcceptanceType.Structure
             });
         }
 

@@ -84,7 +84,7 @@ public sealed class UpdateApplicationCommandHandler : ICommandHandler<UpdateAppl
         // A type that requires a time always gets the Date_time date type, whatever date type the
         // resource sent.
         if (application.TimeRequired)
-            application.DateType = ApplicationDateType.Date_time;
+            application.DateType = ApplicationDateType.OneDay;
 
         // An empty approval queue is never saved. It falls back to a single User step at order 0.
         if (application.AcceptanceQueue.Count == 0)
@@ -123,8 +123,8 @@ public sealed class UpdateApplicationCommandHandler : ICommandHandler<UpdateAppl
 
         // This runs after the commit and the cache load, so the change to DeputyAccess is not
         // saved here.
-        if (application is {AllowGroupApplicationIssuing: true, DeputyAccess: ApplicationFieldAccess.Disabled})
-            application.DeputyAccess = ApplicationFieldAccess.ReadOnly;
+        if (application is {AllowGroupApplicationIssuing: true, DeputyAccess: ApplicationFieldAccess.None})
+            application.DeputyAccess = ApplicationFieldAccess.None;
         
         return Result.Success();
     }

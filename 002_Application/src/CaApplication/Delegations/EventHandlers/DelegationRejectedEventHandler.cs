@@ -48,7 +48,7 @@ public class DelegationRejectedEventHandler : INotificationHandler<DelegationRej
 
         if (application != null)
         {
-            application.Status = ApplicationStatus.Rejected;
+            application.Status = ApplicationStatus.Odrzucony;
 
             await _service.CreateNotification(application, ApplicationNotificationAction.Rejected,
                 ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,

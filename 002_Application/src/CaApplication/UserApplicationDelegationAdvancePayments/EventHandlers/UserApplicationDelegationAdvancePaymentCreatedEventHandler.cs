@@ -45,7 +45,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
         }
         
         var srcUserApplicationId = notification.AdvancePayment.UserApplicationId;
-        var applicationId = await _context.UserApplicationDelegationAdvancePayments.Where(x => x.UserApplicationId == srcUserApplicationId && x.AcceptanceUserApplicationId.HasValue && (int)x.AcceptanceUserApplication.Status == (int)ApplicationStatus.New).Select(x => x.AcceptanceUserApplicationId).FirstOrDefaultAsync(cancellationToken);
+        var applicationId = await _context.UserApplicationDelegationAdvancePayments.Where(x => x.UserApplicationId == srcUserApplicationId && x.AcceptanceUserApplicationId.HasValue && (int)x.AcceptanceUserApplication.Status == (int)ApplicationStatus.Nowy).Select(x => x.AcceptanceUserApplicationId).FirstOrDefaultAsync(cancellationToken);
         if (applicationId.HasValue)
         {
             var userApplication = await _context.UserApplications.FirstOrDefaultAsync(x => x.Id == applicationId, cancellationToken);
@@ -75,7 +75,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
 
             var createdApplication = await _userApplicationRepository.Create(companyId.Value, src.OwnerId, src.DelegationAdvancePaymentAcceptanceApplicationId.Value, src.StartDate,
                 src.EndDate,
-                src.StartTime, src.EndTime, (int)ApplicationStatus.New);
+                src.StartTime, src.EndTime, (int)ApplicationStatus.Nowy);
             
             notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.Submitted;
             createdApplication.DelegationAdvancePaymentAcceptances.Add(notification.AdvancePayment);

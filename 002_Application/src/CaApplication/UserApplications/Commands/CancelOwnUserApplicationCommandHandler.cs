@@ -78,7 +78,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         foreach (var application in applications)
         {
-            if (application.Status is ApplicationStatus.Canceled or ApplicationStatus.Resigned)
+            if (application.Status is ApplicationStatus.Anulowany or ApplicationStatus.Anulowany)
                 continue;
 
             var definition = applicationCache.GetCache().First(c => c.Id == application.ApplicationId);
@@ -215,7 +215,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
                 childApplication.DeputyAccepted = application.DeputyAccepted;
                 childApplication.Status = application.Status;
-                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.Sent ? ErpStatus.Waiting : ErpStatus.None;
+                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.Wyslany ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.Brak;
 
                 if (childApplication.DelegationId != null)
                 {
@@ -279,17 +279,17 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         if (application.OwnerId == userId)
         {
-            if(application.Status is ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted)
+            if(application.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany)
                 return true;
 
             var notFinalStatus = application.Status is not
-                (ApplicationStatus.Canceled or ApplicationStatus.Resigned);
+                (ApplicationStatus.Anulowany or ApplicationStatus.Anulowany);
 
             if (applicationStarted && notFinalStatus && canApplicationCancelAccepted)
                 return true;
         }
 
-        if (((applicationStarted && canApplicationCancelAccepted) || isAdmin || canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Finalized)
+        if (((applicationStarted && canApplicationCancelAccepted) || isAdmin || canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Zaakceptowany)
             return true;
 
         return false;
@@ -300,7 +300,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.UseSettlements)
             return true;
 
-        var isStatusAny = application.Status is ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted;
+        var isStatusAny = application.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany;
 
         var deputyRequirementNotSet = !(!string.IsNullOrWhiteSpace(application.DeputyId) &
                                       isStatusAny);
@@ -328,7 +328,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (string.IsNullOrWhiteSpace(application.DeputyId))
             return false;
 
-        if (application.Status != ApplicationStatus.Created)
+        if (application.Status != ApplicationStatus.Nowy)
             return false;
 
         if (canApplicationAcceptDeputyAdmin)
@@ -348,7 +348,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.UseSettlements)
             return false;
 
-        if(application.Status is not (ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted))
+        if(application.Status is not (ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany))
             return false;
 
         if (canApplicationAcceptForceAdmin)
@@ -478,7 +478,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.DeputyAcceptanceRequired && !string.IsNullOrEmpty(application.DeputyId) && !application.DeputyAccepted)
             return false;
 
-        if (application.Status is not (ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted))
+        if (application.Status is not (ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany))
             return false;
 
         var acceptanceType = application.AcceptanceQueue.GetAcceptanceType()

@@ -86,7 +86,7 @@ namespace Application.CaApplication.UserApplications.Commands
                     var status = application.Status;
                     // Closed and already cancelled requests are skipped silently and do not cause
                     // the batch to fail.
-                    if (status == ApplicationStatus.Closed || status == ApplicationStatus.Canceled)
+                    if (status == ApplicationStatus.Zaakceptowany || status == ApplicationStatus.Anulowany)
                     {
                         continue;
                     }

@@ -55,7 +55,7 @@ namespace Application.CaApplication.UserApplications.Commands
             DateTime startDate = application.StartDate;
             DateTime newStartDate = request.StartDate.ToDateTime();
             DateTime newEndDate = request.EndDate.ToDateTime();
-            if (application.ErpStatus == ErpStatus.RemoveRequest) application.ErpStatus = ErpStatus.AcceptedAndNotSend;
+            if (application.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie) application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
             if (application.StartDate != newStartDate || application.EndDate != newEndDate)
             {
                 application.Acceptances.Add(new AcceptanceHistory { Note = $"Zmiana dat {application.StartDate:yyyy-MM-dd}-{application.EndDate:yyyy-MM-dd} -> {newStartDate:yyyy-MM-dd}-{newEndDate:yyyy-MM-dd}", UserId = userId });

@@ -611,7 +611,7 @@ namespace Application.CaApplication.UserApplications.Commands
             
             // If acceptance setup left the application already accepted, the accepted event is
             // raised before the commit so it is dispatched with the save.
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 userApplication.AddDomainEvent(new UserApplicationAcceptedEvent(userApplication));
             }
@@ -656,7 +656,7 @@ namespace Application.CaApplication.UserApplications.Commands
             }
             
             // delete temporary attachments
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 // Removable attachments that came from a definition are temporary and are deleted
                 // once the application is accepted.
@@ -696,7 +696,7 @@ namespace Application.CaApplication.UserApplications.Commands
             // Balance, deputy and acceptor cache refresh, and overtime recalculation happen only
             // for applications that are accepted at creation. Applications that are still pending
             // skip all of this.
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 // update balances
                 await _sender.Send(new UserApplicationUpdateBalanceCommand(userApplication.Id));
@@ -953,7 +953,7 @@ namespace Application.CaApplication.UserApplications.Commands
             if (applicationConfig == null)
                 throw new NoNullAllowedException(nameof(applicationConfig));
             
-            if (applicationConfig.DateType == ApplicationDateType.Time && applicationConfig.TimeRequired)
+            if (applicationConfig.DateType == ApplicationDateType.OneDay && applicationConfig.TimeRequired)
             {
                 if (string.IsNullOrWhiteSpace(startTime) || string.IsNullOrWhiteSpace(endTime))
                 {

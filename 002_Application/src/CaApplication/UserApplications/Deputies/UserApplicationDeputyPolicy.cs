@@ -52,9 +52,9 @@ public sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
         {
             DateTime = DateTime.Now,
             UserId = currentUserId,
-            Status = ApplicationStatus.DeputyAccepted,
+            Status = ApplicationStatus.AkceptacjaZastepcy,
             Note = string.Empty
         });
-        userApplication.Status = ApplicationStatus.DeputyAccepted;
+        userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
     }
 }

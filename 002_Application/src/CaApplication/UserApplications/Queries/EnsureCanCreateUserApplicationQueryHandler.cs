@@ -220,7 +220,7 @@ namespace Application.CaApplication.UserApplications.Queries
                 throw new NoNullAllowedException(nameof(applicationConfig));
             }
             
-            if (applicationConfig.DateType == ApplicationDateType.Time && applicationConfig.TimeRequired)
+            if (applicationConfig.DateType == ApplicationDateType.OneDay && applicationConfig.TimeRequired)
             {
                 if (string.IsNullOrWhiteSpace(startTime))
                 {

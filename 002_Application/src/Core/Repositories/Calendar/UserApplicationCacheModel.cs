@@ -149,7 +149,7 @@ namespace Application.Core.Repositories.Calendar
 
         public void Reject(string note = null, bool remove = false)
         {
-            Status = ApplicationStatus.Rejected;
+            Status = ApplicationStatus.Odrzucony;
             // A request already Sent or SentToAccept is flagged ToDelete in the ERP status;
             // anything else goes back to Start, and only then can remove drop the cache entry.
             if(ErpStatus == ErpStatus.SentToAccept || ErpStatus == ErpStatus.Sent)
@@ -185,7 +185,7 @@ namespace Application.Core.Repositories.Calendar
         {
             // Takes the first Accepted entry in collection order, not the latest; null when none
             // exists.
-            return Acceptances.FirstOrDefault(x => x.Status == ApplicationStatus.Accepted)?.DateTime;
+            return Acceptances.FirstOrDefault(x => x.Status == ApplicationStatus.Zaakceptowany)?.DateTime;
         }
 
         public void UpdateEndTime(DateTime? endTime)

@@ -65,7 +65,7 @@ namespace Application.Core.Repositories.Calendar
         /// Marks night hours as recalculated and queues them for export, by default as needing
         /// synchronization.
         /// </summary>
-        public void UpdateNightHours(ErpStatus status = ErpStatus.SynchronizationNeeded)
+        public void UpdateNightHours(ErpStatus status = ErpStatus.OczekiwanieNaWysylke)
         {
             NightHoursUpdated = true;
             NightExportStatus = status;

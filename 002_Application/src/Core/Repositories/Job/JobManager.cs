@@ -965,7 +965,7 @@ namespace Application.Core.Repositories.Job
 
                     // When acceptance ends in Rejected, the rejection e-mail type is sent; every
                     // other outcome uses the enum's default value.
-                    if (applicationFromDb.Status == ApplicationStatus.Rejected)
+                    if (applicationFromDb.Status == ApplicationStatus.Odrzucony)
                         cug.UserApplication.SendEmails(applicationFromDb, definition, "Przekroczenie czasu akceptacji",
                             application.PeriodId != null,
                             UserApplicationEmailType.Rejected);

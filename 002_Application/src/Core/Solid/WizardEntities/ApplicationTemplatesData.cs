@@ -81,11 +81,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (siła wyższa)",
             Shortcut = "NPSW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90048,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -101,7 +101,7 @@ public static class ApplicationTemplatesData
                 {
                     // Every R2P template has a one-step approval chain that holds only the manager
                     // at Order 0. No entry here sets AcceptanceRoleQueue.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -114,11 +114,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (siła wyższa) godzinowa",
             Shortcut = "NPSW",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90058,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -134,7 +134,7 @@ public static class ApplicationTemplatesData
                 {
                     // The hourly variant keeps the same single-step manager approval as its
                     // whole-day pair.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -147,11 +147,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (ekw)",
             Shortcut = "NPEK",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90047,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -167,7 +167,7 @@ public static class ApplicationTemplatesData
                 {
                     // Approval is the manager alone, as in the other absence entries of this
                     // catalogue.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -180,11 +180,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (ekw) godzinowa",
             Shortcut = "NPEK",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90057,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -200,7 +200,7 @@ public static class ApplicationTemplatesData
                 {
                     // The hourly variant mirrors its whole-day pair in everything except ErpId,
                     // DateType and TimeRequired.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -214,11 +214,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (uw)",
             Shortcut = "NPUW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90046,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -233,7 +233,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step, identical to the other entries in category 1.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -246,11 +246,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna (uw) godzinowa",
             Shortcut = "NPUW",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90056,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -265,7 +265,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step for the hourly variant.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -278,11 +278,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna",
             Shortcut = "NP",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90045,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -297,7 +297,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step, at Order 0 like every queue entry in this catalogue.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -310,11 +310,11 @@ public static class ApplicationTemplatesData
             Icon = "paid",
             Name = "Nieobecność płatna godzinowa",
             Shortcut = "NP",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90055,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -329,7 +329,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step for the hourly variant.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -342,11 +342,11 @@ public static class ApplicationTemplatesData
             Icon = "domain",
             Name = "Urlop firmowy",
             Shortcut = "UF",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90044,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -361,7 +361,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -374,11 +374,11 @@ public static class ApplicationTemplatesData
             Icon = "domain",
             Name = "Urlop firmowy godzinowy",
             Shortcut = "UF",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90054,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -393,7 +393,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step for the hourly variant.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -406,11 +406,11 @@ public static class ApplicationTemplatesData
             Icon = "health_and_safety",
             Name = "Urlop rehabilitacyjny",
             Shortcut = "UR",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90043,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -427,7 +427,7 @@ public static class ApplicationTemplatesData
                     // This entry uses SingleTimeOnly but leaves TimeRequired false, unlike the
                     // hourly pairs above. The time fields follow TimeRequired rather than the date
                     // type alone. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -440,11 +440,11 @@ public static class ApplicationTemplatesData
             Icon = "attach_money",
             Name = "Ekwiwalent za urlop dodatkowy",
             Shortcut = "EKUD",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90042,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -460,7 +460,7 @@ public static class ApplicationTemplatesData
                 {
                     // Uses SingleTimeOnly with TimeRequired false, like the entry above. Approval
                     // is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -473,11 +473,11 @@ public static class ApplicationTemplatesData
             Icon = "attach_money",
             Name = "Urlop dodatkowy",
             Shortcut = "UD",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90041,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -492,7 +492,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -505,11 +505,11 @@ public static class ApplicationTemplatesData
             Icon = "attach_money",
             Name = "Urlop dodatkowy godzinowy",
             Shortcut = "UD",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90053,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -524,7 +524,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step for the hourly variant.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -537,11 +537,11 @@ public static class ApplicationTemplatesData
             Icon = "school",
             Name = "Urlop szkoleniowy",
             Shortcut = "US",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90040,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -556,7 +556,7 @@ public static class ApplicationTemplatesData
                 new ApplicationTemplateAcceptanceQueue()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -569,11 +569,11 @@ public static class ApplicationTemplatesData
             Icon = "school",
             Name = "Urlop szkoleniowy godzinowy",
             Shortcut = "US",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90052,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -590,7 +590,7 @@ public static class ApplicationTemplatesData
                     // Single manager step for the hourly variant. This entry carries the same
                     // Order value as the preceding one, so the sort used by the consumer decides
                     // which of the two appears first.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -603,11 +603,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Urlop opieka nad dzieckiem",
             Shortcut = "UOD",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90039,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -623,7 +623,7 @@ public static class ApplicationTemplatesData
                 {
                     // Uses SingleTimeOnly with TimeRequired false. Approval is a single manager
                     // step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -636,11 +636,11 @@ public static class ApplicationTemplatesData
             Icon = "event",
             Name = "Urlop okolicznościowy",
             Shortcut = "UO",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90038,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -656,7 +656,7 @@ public static class ApplicationTemplatesData
                 {
                     // Uses SingleTimeOnly with TimeRequired false. Approval is a single manager
                     // step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -669,11 +669,11 @@ public static class ApplicationTemplatesData
             Icon = "attach_money",
             Name = "Ekwiwalent za urlop wypoczynkowy",
             Shortcut = "EKUW",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90037,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -689,7 +689,7 @@ public static class ApplicationTemplatesData
                 {
                     // Uses SingleTimeOnly with TimeRequired false. Approval is a single manager
                     // step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -702,11 +702,11 @@ public static class ApplicationTemplatesData
             Icon = "priority_high",
             Name = "Urlop wypoczynkowy na żądanie",
             Shortcut = "UŻ",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90036,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -722,7 +722,7 @@ public static class ApplicationTemplatesData
                 {
                     // Uses SingleTimeOnly with TimeRequired false. Approval is a single manager
                     // step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -735,11 +735,11 @@ public static class ApplicationTemplatesData
             Icon = "houseboat",
             Name = "Urlop wypoczynkowy",
             Shortcut = "UW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90035,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -757,7 +757,7 @@ public static class ApplicationTemplatesData
                     // This is the only whole-day entry in this catalogue marked
                     // PredefinedApplicationType.HolidayLeave. Code that looks templates up by that
                     // type lands here, not on the hourly variant below.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -770,11 +770,11 @@ public static class ApplicationTemplatesData
             Icon = "houseboat",
             Name = "Urlop wypoczynkowy godzinowy",
             Shortcut = "UW",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90050,
             ShowConflicts = false,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -790,7 +790,7 @@ public static class ApplicationTemplatesData
                 {
                     // The hourly variant has no PredefinedApplicationType, so a lookup by
                     // HolidayLeave does not return it. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -804,8 +804,8 @@ public static class ApplicationTemplatesData
             Icon = "av_timer",
             Name = "Praca w szczególnych warunkach lub o szczególnym charakterze",
             Shortcut = "SzW",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = -4,
             ShowConflicts = false,
             SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -827,7 +827,7 @@ public static class ApplicationTemplatesData
                     // Filtering either catalogue by -4 therefore returns this template. These
                     // entries set WorkTimeConflict false and FilterNoWorkTimeEvent true, and
                     // require a substantiation. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -841,8 +841,8 @@ public static class ApplicationTemplatesData
             Icon = "accessibility",
             Name = "Dyżur 50%",
             Shortcut = "D50",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = -5,
             ShowConflicts = false,
             SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -862,7 +862,7 @@ public static class ApplicationTemplatesData
                     // The template is identified by R2OnCall50 and ErpId -5. Description is null
                     // rather than empty, so display code must tolerate a missing description.
                     // Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -876,8 +876,8 @@ public static class ApplicationTemplatesData
             Icon = "accessibility",
             Name = "Dyżur 100%",
             Shortcut = "D100",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = -6,
             ShowConflicts = false,
             SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -896,7 +896,7 @@ public static class ApplicationTemplatesData
                 {
                     // The template is identified by R2OnCall100 and ErpId -6. Description is null
                     // here as well. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -909,11 +909,11 @@ public static class ApplicationTemplatesData
             Icon = "how_to_reg",
             Name = "Chorobowe 100%",
             Shortcut = "Ch100%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90075,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -930,7 +930,7 @@ public static class ApplicationTemplatesData
                     // From here on, the category 2 templates set ShowConflicts true, unlike the
                     // category 1 absences above, which set it false. Their Description is an empty
                     // string, not null. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -943,11 +943,11 @@ public static class ApplicationTemplatesData
             Icon = "control_point",
             Name = "Chorobowe",
             Shortcut = "Ch",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90073,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -962,7 +962,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -975,11 +975,11 @@ public static class ApplicationTemplatesData
             Icon = "assignment_late",
             Name = "Chrobowe wypadkowe",
             Shortcut = "ChW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90076,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -994,7 +994,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1007,11 +1007,11 @@ public static class ApplicationTemplatesData
             Icon = "local_hospital",
             Name = "Chrobowe szpitalne",
             Shortcut = "ChS",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90074,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1026,7 +1026,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1039,11 +1039,11 @@ public static class ApplicationTemplatesData
             Icon = "accessible_forward",
             Name = "Świadczenie rehabilitacyjne",
             Shortcut = "ŚR",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90077,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1060,7 +1060,7 @@ public static class ApplicationTemplatesData
                     // Single manager step. In the source this entry, Order 6, is listed before the
                     // Order 5 entry further down, so display order relies on sorting by Order
                     // rather than on list position.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1073,11 +1073,11 @@ public static class ApplicationTemplatesData
             Icon = "accessible_forward",
             Name = "Świadczenie rehabilitacyjne wypadkowe",
             Shortcut = "ŚRW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90079,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1092,7 +1092,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1105,11 +1105,11 @@ public static class ApplicationTemplatesData
             Icon = "accessible_forward",
             Name = "Świadczenie rehabilitacyjne 100%",
             Shortcut = "ŚR100%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90078,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1125,7 +1125,7 @@ public static class ApplicationTemplatesData
                 {
                     // This template has Order 5 but sits after the Order 6 and 7 entries. Sort by
                     // Order to place it correctly. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1138,11 +1138,11 @@ public static class ApplicationTemplatesData
             Icon = "child_friendly",
             Name = "Opieka nad dzieckiem",
             Shortcut = "OnD",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90080,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1158,7 +1158,7 @@ public static class ApplicationTemplatesData
                 {
                     // Whole-day variant. Its hourly pair follows, with the same shortcut. Approval
                     // is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1171,11 +1171,11 @@ public static class ApplicationTemplatesData
             Icon = "child_friendly",
             Name = "Opieka nad dzieckiem godzinowy",
             Shortcut = "OnD",
-            DateType = ApplicationDateType.SingleTimeOnly,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.OneDay,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90051,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1191,7 +1191,7 @@ public static class ApplicationTemplatesData
                 {
                     // Hourly variant with TimeRequired true, and it keeps ShowConflicts true like
                     // the rest of category 2. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1204,11 +1204,11 @@ public static class ApplicationTemplatesData
             Icon = "accessibility",
             Name = "Opieka inne",
             Shortcut = "OI%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90082,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1223,7 +1223,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1236,11 +1236,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Macierzyński",
             Shortcut = "Mc",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90083,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1255,7 +1255,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1268,11 +1268,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Macierzyński 80%",
             Shortcut = "Mc80%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90084,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1287,7 +1287,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1300,11 +1300,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Macierzyński 81,5%",
             Shortcut = "Mc81,5%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90085,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1319,7 +1319,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1332,11 +1332,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Dodatkowy macierzyński",
             Shortcut = "DMc",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90086,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1351,7 +1351,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1364,11 +1364,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Dodatkowy macierzyński 80%",
             Shortcut = "DMc80%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90087,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1383,7 +1383,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1396,11 +1396,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Rodzicielski 60%",
             Shortcut = "R60%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90089,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1415,7 +1415,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1428,11 +1428,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Rodzicielski 70%",
             Shortcut = "R70%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90090,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1447,7 +1447,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1460,11 +1460,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Rodzicielski 80%",
             Shortcut = "R80%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90091,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1479,7 +1479,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1492,11 +1492,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Rodzicielski 81,5%",
             Shortcut = "R81,5%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90092,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1511,7 +1511,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1524,11 +1524,11 @@ public static class ApplicationTemplatesData
             Icon = "child_care",
             Name = "Rodzicielski 100%",
             Shortcut = "R100%",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90093,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1543,7 +1543,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1556,11 +1556,11 @@ public static class ApplicationTemplatesData
             Icon = "card_travel",
             Name = "Zagraniczne wypadek",
             Shortcut = "ZW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90095,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1575,7 +1575,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1588,11 +1588,11 @@ public static class ApplicationTemplatesData
             Icon = "card_travel",
             Name = "Zagraniczne",
             Shortcut = "Z",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90094,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1607,7 +1607,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1620,11 +1620,11 @@ public static class ApplicationTemplatesData
             Icon = "money_off",
             Name = "Niepłatne inne",
             Shortcut = "Mc",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90072,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1641,7 +1641,7 @@ public static class ApplicationTemplatesData
                     // The shortcut here matches the one on the "Macierzyński" entry, so the
                     // shortcut cannot identify this template. Use ErpId or Name instead. Approval
                     // is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1654,11 +1654,11 @@ public static class ApplicationTemplatesData
             Icon = "mood",
             Name = "Ojcowski",
             Shortcut = "Oc",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90088,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1673,7 +1673,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1686,11 +1686,11 @@ public static class ApplicationTemplatesData
             Icon = "toll",
             Name = "Niepłatne z tyt.nienabycia prawa do zas.",
             Shortcut = "NzTNPDZ",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90071,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1705,7 +1705,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1718,11 +1718,11 @@ public static class ApplicationTemplatesData
             Icon = "money_off",
             Name = "Urlop bezpłatny",
             Shortcut = "UB",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90059,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1738,7 +1738,7 @@ public static class ApplicationTemplatesData
                 {
                     // Category 3 starts here. Its templates also set ShowConflicts true. Approval
                     // is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1751,11 +1751,11 @@ public static class ApplicationTemplatesData
             Icon = "home",
             Name = "Urlop wychowawczy",
             Shortcut = "UWych",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90060,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1770,7 +1770,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1783,11 +1783,11 @@ public static class ApplicationTemplatesData
             Icon = "input",
             Name = "Służba wojskowa",
             Shortcut = "SW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90061,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1802,7 +1802,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1815,11 +1815,11 @@ public static class ApplicationTemplatesData
             Icon = "speaker_notes_off",
             Name = "Nieobecność nieusprawiedliwiona",
             Shortcut = "SW",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90063,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1835,7 +1835,7 @@ public static class ApplicationTemplatesData
                 {
                     // The shortcut here matches the one on the entry above, so only ErpId or Name
                     // tells the two apart. Approval is a single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1848,11 +1848,11 @@ public static class ApplicationTemplatesData
             Icon = "speaker_notes",
             Name = "Nieobecność usprawiedliwiona",
             Shortcut = "NU",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90062,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1867,7 +1867,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1880,11 +1880,11 @@ public static class ApplicationTemplatesData
             Icon = "assistant",
             Name = "Urlop opiekuńczy",
             Shortcut = "UOk",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = 90064,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = false,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1899,7 +1899,7 @@ public static class ApplicationTemplatesData
                 new()
                 {
                     // Single manager step.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ]
@@ -1912,11 +1912,11 @@ public static class ApplicationTemplatesData
             Icon = "eject",
             Name = "Praca zdalna",
             Shortcut = "PZ",
-            DateType = ApplicationDateType.Single,
-            DeputyAccess = ApplicationFieldAccess.Accessible,
+            DateType = ApplicationDateType.Normal,
+            DeputyAccess = ApplicationFieldAccess.Optional,
             ErpId = R2RemoteWorkErpId,
             ShowConflicts = true,
-            SubstantiationAccess = ApplicationFieldAccess.Hidden,
+            SubstantiationAccess = ApplicationFieldAccess.None,
             TimeRequired = true,
             UseEmailService = true,
             ErpVacationBalanceId = null,
@@ -1935,7 +1935,7 @@ public static class ApplicationTemplatesData
                     // template in GetR2PApplications(erpIds). Unlike the standard remote work
                     // template, it requires a time (TimeRequired true) and checks work-time
                     // conflicts.
-                    Type = ApplicationAcceptanceType.Manager,
+                    Type = ApplicationAcceptanceType.Structure,
                     Order = 0
                 }
             ],
@@ -1970,11 +1970,11 @@ public static class ApplicationTemplatesData
                 Icon = "money_off",
                 Name = "Urlop bezpłatny",
                 Shortcut = "UB",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 17,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -1991,13 +1991,13 @@ public static class ApplicationTemplatesData
                         // Approval runs in Order sequence: first the manager at 0, then the
                         // supervisor at 1. AcceptanceRoleQueue is a separate list with its own
                         // Order numbering starting at 0.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
 
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2021,8 +2021,8 @@ public static class ApplicationTemplatesData
                 Icon = "child_care",
                 Name = "Urlop z tytułu opieki nad dzieckiem godzinowy",
                 Shortcut = "UOg",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2818,
                 ShowConflicts = false,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2046,12 +2046,12 @@ public static class ApplicationTemplatesData
                         // ErpVacationBalanceId values, 15619 and 14237. The description caps the
                         // hourly entitlement at 16 hours a year, where the day-based one allows 2
                         // days. 16 hours equals 2 days of 8 hours.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2073,8 +2073,8 @@ public static class ApplicationTemplatesData
                 Icon = "child_care",
                 Name = "Urlop z tytułu opieki nad dzieckiem",
                 Shortcut = "UOp",
-                DateType = ApplicationDateType.Single,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.Normal,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2898,
                 ShowConflicts = false,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2093,7 +2093,7 @@ public static class ApplicationTemplatesData
                     {
                         // Only the manager approves here, though the hourly variant above also
                         // needs a supervisor and the role step. Substantiation is Required.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2106,8 +2106,8 @@ public static class ApplicationTemplatesData
                 Icon = "timelapse",
                 Name = "Nadgodziny",
                 Shortcut = "Nh",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 12,
                 ShowConflicts = false,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2126,7 +2126,7 @@ public static class ApplicationTemplatesData
                         // This template sets WorkTimeConflict false, so overtime is not checked
                         // against scheduled work time. Substantiation is Required. Approval is a
                         // single manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2139,8 +2139,8 @@ public static class ApplicationTemplatesData
                 Icon = "beach_access",
                 Name = "Urlop wypoczynkowy",
                 Shortcut = "UW",
-                DateType = ApplicationDateType.Single,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.Normal,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2997,
                 ShowConflicts = true,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2160,7 +2160,7 @@ public static class ApplicationTemplatesData
                         // This is the only template here marked HolidayLeave, and it is the only
                         // one in this catalogue with ShowConflicts true. It uses balance 14206
                         // under parent 14211. Approval is a single manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2173,11 +2173,11 @@ public static class ApplicationTemplatesData
                 Icon = "local_hotel",
                 Name = "Urlop wypoczynkowy na żądanie",
                 Shortcut = "NŻ",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2996,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = 14205,
@@ -2195,7 +2195,7 @@ public static class ApplicationTemplatesData
                         // 14205 under the same parent 14211 as the holiday leave, which matches
                         // its description: the 4 days a year reduce the holiday balance. Approval
                         // is a single manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2208,11 +2208,11 @@ public static class ApplicationTemplatesData
                 Icon = "assignment",
                 Name = "Urlop okolicznościowy",
                 Shortcut = "UOk",
-                DateType = ApplicationDateType.Single,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.Normal,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2899,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2227,12 +2227,12 @@ public static class ApplicationTemplatesData
                     {
                         // NumberOfDaysBack is 3 here too, but no balance is linked. Approval goes
                         // manager, then supervisor, then the role queue.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2254,11 +2254,11 @@ public static class ApplicationTemplatesData
                 Icon = "money_off",
                 Name = "Nieobecność usprawiedliwiona godzinowa niepłatna",
                 Shortcut = "GNP",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 94,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = true,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2275,13 +2275,13 @@ public static class ApplicationTemplatesData
                         // then supervisor, then the role queue. All four templates in category 3
                         // share Order 0, so their relative order depends on how the consumer sorts
                         // ties.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
 
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2303,11 +2303,11 @@ public static class ApplicationTemplatesData
                 Icon = "report_off",
                 Name = "Nieobecność usprawiedliwiona godzinowa płatna",
                 Shortcut = "NGP",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 92,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = true,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2322,13 +2322,13 @@ public static class ApplicationTemplatesData
                     {
                         // Same chain as the unpaid hourly variant above: manager, supervisor, then
                         // role.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
 
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2350,11 +2350,11 @@ public static class ApplicationTemplatesData
                 Icon = "money_off",
                 Name = "Nieobecność całodzienna usprawiedliwiona niepłatna",
                 Shortcut = "NNP",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 48,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2369,13 +2369,13 @@ public static class ApplicationTemplatesData
                         // Uses SingleTimeOnly with TimeRequired false. This entry sets no
                         // Description, so the property keeps its default value. Approval goes
                         // manager, then supervisor, then role.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
 
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2397,11 +2397,11 @@ public static class ApplicationTemplatesData
                 Icon = "report_off",
                 Name = "Nieobecność całodzienna usprawiedliwiona płatna",
                 Shortcut = "NCP",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 71,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2415,13 +2415,13 @@ public static class ApplicationTemplatesData
                     {
                         // This entry also leaves Description unset. Approval goes manager, then
                         // supervisor, then role.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
 
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2443,8 +2443,8 @@ public static class ApplicationTemplatesData
                 Icon = "laptop_mac",
                 Name = "Praca zdalna",
                 Shortcut = "PZ",
-                DateType = ApplicationDateType.Single,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.Normal,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = 2797,
                 ShowConflicts = false,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2464,7 +2464,7 @@ public static class ApplicationTemplatesData
                         // true. Per its description, it marks remote days without affecting pay.
                         // It has a different ErpId from the R2P remote work template, so the two
                         // catalogues match different ids. Approval is a single manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2479,10 +2479,10 @@ public static class ApplicationTemplatesData
                 Name = "Zaświadczenie o zarobkach",
                 Shortcut = "ZoZ",
                 DateType = ApplicationDateType.Reason,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = -1,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2499,7 +2499,7 @@ public static class ApplicationTemplatesData
                         // carry negative ErpIds, -1 here and -2 below. The description says the
                         // period and gross or net amounts go into the justification text. Approval
                         // is a single manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]
@@ -2513,10 +2513,10 @@ public static class ApplicationTemplatesData
                 Name = "Zaświadczenie o zatrudnieniu",
                 Shortcut = "ZZt",
                 DateType = ApplicationDateType.Reason,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = -2,
                 ShowConflicts = false,
-                SubstantiationAccess = ApplicationFieldAccess.Hidden,
+                SubstantiationAccess = ApplicationFieldAccess.None,
                 TimeRequired = false,
                 UseEmailService = true,
                 ErpVacationBalanceId = null,
@@ -2532,12 +2532,12 @@ public static class ApplicationTemplatesData
                     {
                         // This certificate needs the manager, then the supervisor, then the role
                         // queue. The earnings certificate above needs only the manager.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     },
                     new()
                     {
-                        Type = ApplicationAcceptanceType.Supervisor,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 1
                     }
                 ],
@@ -2560,8 +2560,8 @@ public static class ApplicationTemplatesData
                 Icon = "av_timer",
                 Name = "Praca w szczególnych warunkach lub o szczególnym charakterze",
                 Shortcut = "SzW",
-                DateType = ApplicationDateType.SingleTimeOnly,
-                DeputyAccess = ApplicationFieldAccess.Accessible,
+                DateType = ApplicationDateType.OneDay,
+                DeputyAccess = ApplicationFieldAccess.Optional,
                 ErpId = -4,
                 ShowConflicts = false,
                 SubstantiationAccess = ApplicationFieldAccess.Required,
@@ -2582,7 +2582,7 @@ public static class ApplicationTemplatesData
                         // entry of the R2P catalogue. An erpIds filter containing -4 therefore
                         // returns this template from either catalogue. Approval is a single
                         // manager step.
-                        Type = ApplicationAcceptanceType.Manager,
+                        Type = ApplicationAcceptanceType.Structure,
                         Order = 0
                     }
                 ]

@@ -151,17 +151,17 @@ public static class HrTemplateData
             },
             new ()
             {
-                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon komórkowy", ElementId = 14512, VisibleInUserDetails = true, ValueType = ComponentValueType.Phone,
+                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon komórkowy", ElementId = 14512, VisibleInUserDetails = true, ValueType = ComponentValueType.Tel,
                 Roles = new[] { "Pracownik", "Specjalista ds. kadr" }
             },
             new ()
             {
-                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon prywatny", ElementId = 8324, VisibleInUserDetails = true, ValueType = ComponentValueType.Phone,
+                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon prywatny", ElementId = 8324, VisibleInUserDetails = true, ValueType = ComponentValueType.Tel,
                 Roles = new[] { "Pracownik", "Specjalista ds. kadr" }
             },
             new ()
             {
-                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon służbowy", ElementId = 14511, VisibleInUserDetails = true, ValueType = ComponentValueType.Phone,
+                GroupOrder = 0, GroupName = "Dane podstawowe", Name = "Telefon służbowy", ElementId = 14511, VisibleInUserDetails = true, ValueType = ComponentValueType.Tel,
                 Roles = new[] { "Pracownik", "Specjalista ds. kadr" }
             },
             new ()

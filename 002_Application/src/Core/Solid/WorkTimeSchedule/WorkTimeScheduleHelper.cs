@@ -10,7 +10,7 @@ public static class WorkTimeScheduleHelper
     /// Time values already holding a colon pass through unchanged; numeric ones parse with
     /// invariant culture and become short time, anything unparsable is returned as given.
     /// </summary>
-    public static string WorkTimeScheduleGetValueForView(string value, ComponentValueType type = ComponentValueType.Text)
+    public static string WorkTimeScheduleGetValueForView(string value, ComponentValueType type = ComponentValueType.Napis)
     {
         // Only a raw type value of 0xFF triggers decimal validation before the time check.
         if ((int)type == 0xFF)
@@ -18,7 +18,7 @@ public static class WorkTimeScheduleHelper
             value = BasicExtensions.ValidateStringifyDecimal(value);
         }
 
-        if (type == ComponentValueType.Time)
+        if (type == ComponentValueType.UlamekJakoCzas)
         {
             if(value.IndexOf(':') != -1)
             {

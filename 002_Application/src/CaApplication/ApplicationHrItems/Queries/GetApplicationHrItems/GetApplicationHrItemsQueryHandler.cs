@@ -107,7 +107,7 @@ public class GetApplicationHrItemsQueryHandler
                 throw new NotFoundException("userApplication", request.UserApplicationId);
             }
 
-            if (userApplicationStatus.Status is ApplicationStatus.Accepted or ApplicationStatus.Completed or ApplicationStatus.Finished)
+            if (userApplicationStatus.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Zaakceptowany or ApplicationStatus.Zaakceptowany)
             {
                 var hiddenElements = new List<int>();
                 var snapshots = await _context.ApplicationHrItemSnapshots

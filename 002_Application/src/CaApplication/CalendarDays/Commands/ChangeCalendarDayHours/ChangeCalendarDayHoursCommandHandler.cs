@@ -185,7 +185,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                         StartDate = day.Value,
                         UserId = scheduleToCopy.UserId,
                         PatternPeriodId = request.UpdatedScheduleId.Value,
-                        ErpStatus = patternPeriod!.ErpId != null && hasErpId ? ErpStatus.New : ErpStatus.NotApplicable,
+                        ErpStatus = patternPeriod!.ErpId != null && hasErpId ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.Brak,
                     });
                 }
                 else
@@ -225,7 +225,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                         UserId = scheduleToCopy.UserId,
                         StartDate = day.Value,
                         EndDate = day.Value,
-                        ErpStatus = !hasErpId || createdSchedule.ErpId == null ? ErpStatus.NotApplicable : ErpStatus.New,
+                        ErpStatus = !hasErpId || createdSchedule.ErpId == null ? ErpStatus.Brak : ErpStatus.OczekiwanieNaWysylke,
                     });
                 }
 

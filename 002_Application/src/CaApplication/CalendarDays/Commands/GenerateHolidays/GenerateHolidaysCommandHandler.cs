@@ -86,7 +86,7 @@ namespace Application.CaApplication.CalendarDays.Commands.GenerateHolidays
                         EndDate = holiday,
                         PatternPeriodId = holidayPattern.Id,
                         CreatedDate = createdDate,
-                        ErpStatus = isSynchronized ? Domain.Common.ErpStatus.Waiting : Domain.Common.ErpStatus.None
+                        ErpStatus = isSynchronized ? Domain.Common.ErpStatus.OczekiwanieNaWysylke : Domain.Common.ErpStatus.Brak
                     };
 
                     entities.Add(entity);

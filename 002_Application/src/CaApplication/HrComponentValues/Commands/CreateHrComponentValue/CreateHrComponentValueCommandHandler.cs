@@ -205,7 +205,7 @@ public class CreateHrComponentValueCommandHandler(
                 OperationType = newOperationType
             };
 
-            if (hrComponentModel.ValueType == ComponentValueType.Dictionary)
+            if (hrComponentModel.ValueType == ComponentValueType.Slownik)
             {
                 AddDictionaryValue(hrComponentModel, hrValue, out var tempReloadDictionaries);
                 if (tempReloadDictionaries)
@@ -290,7 +290,7 @@ public class CreateHrComponentValueCommandHandler(
         // it onto a dictionary entry.
         value.Value = elementValue;
 
-        if (hrComponentModel.ValueType != ComponentValueType.Dictionary ||
+        if (hrComponentModel.ValueType != ComponentValueType.Slownik ||
             string.IsNullOrWhiteSpace(elementValue))
         {
             value.HrComponentDictionaryValue = null;

@@ -53,7 +53,7 @@ public class ValidateOvertimeApplicationsCommandHandler : IRequestHandler<Valida
         // Only accepted requests of the two configured overtime types are rechecked; a null
         // configured id matches nothing in the query.
         var uas = await context.UserApplications
-            .Where(x => x.StartDate >= startDate && (x.Status == Domain.Enums.ApplicationStatus.Accepted))
+            .Where(x => x.StartDate >= startDate && (x.Status == Domain.Enums.ApplicationStatus.Zaakceptowany))
             .Where(x => x.ApplicationId == conf.HourCollectApplicationId || (x.ApplicationId == conf.HolidayHourCollectApplicationId))
             .ToListAsync(cancellationToken);
 
@@ -76,11 +76,11 @@ public class ValidateOvertimeApplicationsCommandHandler : IRequestHandler<Valida
             // before recorded hours are checked.
             if (calendarDay.ScheduleWorkHoursTicks == 0)
             {
-                ua.Status = Domain.Enums.ApplicationStatus.Rejected;
+                ua.Status = Domain.Enums.ApplicationStatus.Odrzucony;
                 ua.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
-                    Status = Domain.Enums.ApplicationStatus.Rejected,
+                    Status = Domain.Enums.ApplicationStatus.Odrzucony,
                     UserId = user.Id,
                     Note = $"Wniosek odrzucony, brak harmonogramu"
                 });
@@ -107,11 +107,11 @@ public class ValidateOvertimeApplicationsCommandHandler : IRequestHandler<Valida
             // falls through and the request is then shortened to nothing and rejected below.
             if (workTimeReality > scheduleWorkTime)
             {
-                ua.Status = Domain.Enums.ApplicationStatus.Rejected;
+                ua.Status = Domain.Enums.ApplicationStatus.Odrzucony;
                 ua.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
-                    Status = Domain.Enums.ApplicationStatus.Rejected,
+                    Status = Domain.Enums.ApplicationStatus.Odrzucony,
                     UserId = user.Id,
                     Note = $"Wniosek odrzucony, zbyt dużo zarejestrowanych godzin"
                 });
@@ -137,11 +137,11 @@ public class ValidateOvertimeApplicationsCommandHandler : IRequestHandler<Valida
             // rejected instead of kept as a zero or negative span.
             if (ua.EndTime <= ua.StartTime)
             {
-                ua.Status = Domain.Enums.ApplicationStatus.Rejected;
+                ua.Status = Domain.Enums.ApplicationStatus.Odrzucony;
                 ua.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
-                    Status = Domain.Enums.ApplicationStatus.Rejected,
+                    Status = Domain.Enums.ApplicationStatus.Odrzucony,
                     UserId = user.Id,
                     Note = $"Wniosek odrzucony, zbyt dużo zarejestrowanych godzin"
                 });
@@ -153,7 +153,7 @@ public class ValidateOvertimeApplicationsCommandHandler : IRequestHandler<Valida
             ua.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory
             {
                 DateTime = DateTime.Now,
-                Status = Domain.Enums.ApplicationStatus.Accepted,
+                Status = Domain.Enums.ApplicationStatus.Zaakceptowany,
                 UserId = user.Id,
                 Note = $"Wniosek przekalkulowany. Zmniejszono godziny na: {timeToDecrease.ToShortTime()}"
             });

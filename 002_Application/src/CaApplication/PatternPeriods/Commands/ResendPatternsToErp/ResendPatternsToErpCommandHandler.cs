@@ -30,7 +30,7 @@ public class ResendPatternsToErpCommandHandler : IRequestHandler<ResendPatternsT
         // Results are limited to the current user's company, so a range never re-queues another
         // company's patterns.
         var patterns = await _context.PatternPeriodApplicationUser
-            .Where(c => c.ErpStatus == ErpStatus.Error)
+            .Where(c => c.ErpStatus == ErpStatus.BladWyslania)
             .Where(c => c.PatternPeriod.CompanyId == _currentUserService.CompanyId)
             .Where(c => c.StartDate >= startDate)
             .Where(c => c.EndDate == null || c.EndDate <= endDate)
@@ -38,7 +38,7 @@ public class ResendPatternsToErpCommandHandler : IRequestHandler<ResendPatternsT
 
         foreach (var p in patterns)
         {
-            p.ErpStatus = ErpStatus.Pending;
+            p.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
             p.ErpError = null;
             // Local server time is stored, not UTC.
             p.LastUpdateDate = DateTime.Now;

@@ -106,7 +106,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
             // Rejected and cancelled requests are never reported.
             var userApplicationsQueryable = _context.UserApplications.Where(x =>
                 applicationDefinitionIds.Contains(x.ApplicationId) &&  x.CompanyId == companyId &&
-                x.Status != ApplicationStatus.Rejected && x.Status != ApplicationStatus.Cancelled);
+                x.Status != ApplicationStatus.Odrzucony && x.Status != ApplicationStatus.Anulowany);
             // Overlap test: an application is kept if it ends on or after the filter start and
             // starts on or before the filter end.
             if (filterStartDate.HasValue)
@@ -214,7 +214,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                 Visible = !reportItem.Hidden,
                 HrComponentId = reportItem.HrComponentId,
                 HrComponentParentId = reportItem.HrComponentParentId,
-                ValueType = ComponentValueType.String,
+                ValueType = ComponentValueType.Napis,
                 ChartValue = reportItem.ChartValue,
                 Type = reportItem.Type,
                 Area = reportItem.Type.ToAreaString()
@@ -233,7 +233,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                 // A component missing for this company leaves the caption empty and the value type
                 // as String.
                 var hrComponentModel = hReComponentModels.FirstOrDefault(x => x.Id == reportItem.HrComponentId);
-                column.ValueType = hrComponentModel?.ValueType ?? ComponentValueType.String;
+                column.ValueType = hrComponentModel?.ValueType ?? ComponentValueType.Napis;
                 column.Caption = hrComponentModel?.Name;
                 column.Currency = hrComponentModel?.Currency;
                 column.Multivalue = hrComponentModel?.Multivalue;

@@ -88,15 +88,15 @@ public class GetRangeAcceptanceActionDialogDataQueryHandler :
             {
                 // Accept, final accept and reject exclude finished, cancelled and pending-cancel
                 // requests.
-                userApplications = userApplications.Where(x => x.Status != ApplicationStatus.Finished && x.Status != ApplicationStatus.Cancelled && x.Status != ApplicationStatus.PendingCancel);
+                userApplications = userApplications.Where(x => x.Status != ApplicationStatus.Zaakceptowany && x.Status != ApplicationStatus.Anulowany && x.Status != ApplicationStatus.PendingCancel);
             }
 
             if (request.Action == GetRangeAcceptanceActionDialogDataAction.Cancel)
             {
                 // Cancel still allows pending-cancel requests, unlike the other actions.
                 userApplications = userApplications
-                    .Where(x => x.Status != ApplicationStatus.Finished)
-                    .Where(x => x.Status != ApplicationStatus.Cancelled);
+                    .Where(x => x.Status != ApplicationStatus.Zaakceptowany)
+                    .Where(x => x.Status != ApplicationStatus.Anulowany);
             }
 
             // Unlike trip rows, these rows leave Id unset.

@@ -207,7 +207,7 @@ namespace Application.CaApplication.UserApplicationHrValues.Commands.UpdateUserA
                 if (hrItem.ChildrenElements.Count == 0)
                     continue;
                 var gates = hrItem.ChildrenElements
-                    .Where(c => c.ValueType == ComponentValueType.Confirmation && c.EnablesDependentElements)
+                    .Where(c => c.ValueType == ComponentValueType.Checkbox && c.EnablesDependentElements)
                     .ToList();
 
                 foreach (var gate in gates)

@@ -50,8 +50,8 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
             throw new NotFoundException(nameof(UserApplication), request.UserApplicationId);
         }
 
-        if ((userApplication.Status == ApplicationStatus.Pending ||
-             userApplication.Status == ApplicationStatus.Approved) &&
+        if ((userApplication.Status == ApplicationStatus.Nowy ||
+             userApplication.Status == ApplicationStatus.Zaakceptowany) &&
             userApplication.PlannedWorkDays != null)
         {
             // The request's own company takes precedence over the current user's company, and the
@@ -67,7 +67,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
             }).FirstOrDefaultAsync(c=>c.CompanyId==companyId, cancellationToken);
             // Approved requests take from the balances. Pending requests use the opposite
             // direction.
-            var isPermission = userApplication.Status == ApplicationStatus.Approved;
+            var isPermission = userApplication.Status == ApplicationStatus.Zaakceptowany;
             var day = userApplication.StartDate;
             var inHours = userApplication.StartTime != null;
             

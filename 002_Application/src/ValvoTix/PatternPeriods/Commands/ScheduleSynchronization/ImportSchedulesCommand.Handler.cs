@@ -118,7 +118,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                             UserId = user.Id,
                             Offset = BasicExtensions.MapOffsetFromDayOfWeek(DayOfWeek.Monday),
                             Priority = existing?.Priority ?? DefaultPriority,
-                            ErpStatus = ErpStatus.Complete,
+                            ErpStatus = ErpStatus.Wyslany,
                             PatternPeriod = pattern,
                             CreatedDate = existing?.CreatedDate ?? DateTime.Now,
                             CreatedBy = _currentUserService.UserId,

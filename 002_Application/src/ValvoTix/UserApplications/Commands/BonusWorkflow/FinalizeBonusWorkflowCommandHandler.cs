@@ -91,13 +91,13 @@ public sealed class FinalizeBonusWorkflowCommandHandler(
             throw new InvalidOperationException("User application not found for bonus workflow.");
         }
 
-        application.Status = ApplicationStatus.AcceptedFromSup;
+        application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
 
         application.Acceptances.Add(new AcceptanceHistory
         {
             DateTime = DateTime.Now,
             UserId = currentUserId,
-            Status = ApplicationStatus.AcceptedFromSup,
+            Status = ApplicationStatus.AkceptacjaPrzelozonego,
             Note = "Bonus workflow finalized"
         });
 
