@@ -177,7 +177,7 @@ public partial class ApplicationUserController:CoreController
                     ParentId = component!.Id,
                     Guid = guid,
                     ValueIndex = 0,
-                    ErpStatus = erpImportModule ? ErpSynchronizationStatus.UpToImport : ErpSynchronizationStatus.Synchronized,
+                    ErpStatus = erpImportModule ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                     OperationType = operationType
                 };
                 
@@ -306,7 +306,7 @@ public partial class ApplicationUserController:CoreController
                 Value = value?.Value ?? "",
                 Guid = guid,
                 ValueIndex = 0,
-                ErpStatus = erpImportModule ? ErpSynchronizationStatus.UpToImport : ErpSynchronizationStatus.Synchronized,
+                ErpStatus = erpImportModule ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                 OperationType = operationType
             };
                         

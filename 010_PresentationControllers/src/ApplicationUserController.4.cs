@@ -79,7 +79,7 @@ namespace Presentation.Controllers
                     model.User.UserName, model.User.Email, model.User.PhoneNumber,
                     false, company.Id));
                 await _repository.Commit();
-                _sepLogger.Success(userId, guidCompanyId, OperationType.Add, "NAVIGATION.ADMINISTRATION", "The_user_was_added_to_the_company", userFromDb.UserName);
+                _sepLogger.Success(userId, guidCompanyId, OperationType.Create, "NAVIGATION.ADMINISTRATION", "The_user_was_added_to_the_company", userFromDb.UserName);
                 userFromDb = await _applicationUserRepository.FindByIdAsync(userByBirthDate.Id, true);
                 _cache.UpdateOrCreateUser(userFromDb);
                 IEnumerable<HubConnection> connects = _hubConnectionService.GetConnections(companyId)

@@ -68,7 +68,7 @@ namespace Presentation.Controllers
                         CompanySymbol = item is null ? string.Empty : item.Shortcut,
                         CompanyName = item is null ? string.Empty : item.Name,
                         CompanyTimezone = item is null ? string.Empty : item.Timezone,
-                        ImportStatus = item is not null ? item.ImportStatus : ImportStatus.Finished,
+                        ImportStatus = item is not null ? item.ImportStatus : ImportStatus.Success,
                         CompanyIsActive = item is not null && item.IsActive,
                         UseErp = item is not null && item.UseErp,
                         GuardType = item is not null ? item.GuardType : GuardType.None,

@@ -433,7 +433,7 @@ namespace Presentation.Controllers
 
                 ApplicationUserPasswordNotification notification =
                     ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
-                notification.NotificationType = NotificationType.PasswordChangeRequest;
+                notification.NotificationType = NotificationType.PasswordChanged;
 
                 await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
@@ -517,7 +517,7 @@ namespace Presentation.Controllers
             }
 
             ApplicationUserPasswordNotification notification = ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
-            notification.NotificationType = NotificationType.PasswordChangeRequest;
+            notification.NotificationType = NotificationType.PasswordChanged;
 
             await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
@@ -672,7 +672,7 @@ namespace Presentation.Controllers
             {
                 ApplicationUserPasswordNotification notification =
                     ApplicationUserPasswordNotification.Create(applicationUser.Id, GuidCompanyId, model.NewPassword);
-                notification.NotificationType = NotificationType.PasswordChangeRequest;
+                notification.NotificationType = NotificationType.PasswordChanged;
 
                 await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 

@@ -52,7 +52,7 @@ namespace Presentation.Controllers
                 param.UserId = workTime.UserId;
             }
 
-            var defaultWorkTimeType = Domain.WorkTimeType.In;
+            var defaultWorkTimeType = Domain.WorkTimeType.Default;
             var appUser = _cache.Find(param.UserId ?? UserId);
 
             if (workTime == null)

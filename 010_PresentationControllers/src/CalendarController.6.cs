@@ -297,7 +297,7 @@ namespace Presentation.Controllers
 
             var rcpCardResources = filteredWorkTimesNotMerged
                 //zabezpieczenie na fejkowy zostawiony w filtrze
-                .Where(c => c.TimeType.IsOneOf(WorkTimeType.Work, WorkTimeType.Business) && _cache.Find(UserId).CanCalendarWorkTimeAccess(c.CompanyId))
+                .Where(c => c.TimeType.IsOneOf(WorkTimeType.Default, WorkTimeType.BusinessExit) && _cache.Find(UserId).CanCalendarWorkTimeAccess(c.CompanyId))
                 .Select(c => new RcpCardResource
                 {
                     Id = c.Id,
@@ -375,7 +375,7 @@ namespace Presentation.Controllers
                 maxDateTime = hasAdminView ? new DateTime(9999, 12, 30, 12, 59, 59) : DateTime.Now,
                 entrance = workTime.StartDate,
                 exit = workTime.EndDate,
-                businessExit = workTime.TimeType == WorkTimeType.Business,
+                businessExit = workTime.TimeType == WorkTimeType.BusinessExit,
                 workTimeId = workTime.Id,
                 workTimeType = entranceType,
                 minDateTime = entranceDay?.Day ?? workTime.StartDate.Date
@@ -390,7 +390,7 @@ namespace Presentation.Controllers
             var hasAdminView = HasAdminView();
             var companyId = GuidCompanyId;
             var toleranceInMinutes = CompanyHelpers.ToleranceInSeconds(companyId) / 60;
-            var entranceType = WorkTimeType.Work;
+            var entranceType = WorkTimeType.Default;
             var userId = UserId;
             var timezone = PolandTimezone;
             var user = _cache.Find(userId, result.SelectFirstCollection<ApplicationUser>());
@@ -455,7 +455,7 @@ namespace Presentation.Controllers
                     UserId = entrance.UserId,
                     StartDate = entrance.StartDate,
                     EndDate = null,
-                    BusinessExit = model.Type == WorkTimeType.Business
+                    BusinessExit = model.Type == WorkTimeType.BusinessExit
                 };
                 await Mediator.Send(createCommand);
             }
@@ -510,7 +510,7 @@ namespace Presentation.Controllers
                     UserId = closedWorkTime.UserId,
                     StartDate = closedWorkTime.EndDate,
                     EndDate = null,
-                    BusinessExit = model.Type == WorkTimeType.Business
+                    BusinessExit = model.Type == WorkTimeType.BusinessExit
                 };
                 await Mediator.Send(createCommand);
             }

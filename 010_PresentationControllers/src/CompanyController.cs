@@ -680,7 +680,7 @@ namespace Presentation.Controllers
             // request chose.
             if (model.ServiceOldMailVariant)
             {
-                company.EmailAuthMethod = EmailAuthMethod.Password;
+                company.EmailAuthMethod = EmailAuthMethod.UsernameAndPassword;
             }
 
             // Settings are saved before the OAuth2 authorization, so a failed authorization still

@@ -106,7 +106,7 @@ namespace Presentation.Controllers
 
         private List<int> GetDelegationBadges(Guid companyId, string userId, ICollection<int> roleIds, ICollection<string> deputyUserIds)
         {
-            var returnedStatuses = new[] { DelegationStatus.RejectedTemporarily, DelegationStatus.RejectedTemporarilyOwner };
+            var returnedStatuses = new[] { DelegationStatus.Returned, DelegationStatus.ReturnedBookkeepingVerification };
             return _delegationCacheService.Delegations
                 .Where(c => c.CompanyId == companyId)
                 .Where(c => c.Status != DelegationStatus.Settled)
@@ -171,12 +171,12 @@ namespace Presentation.Controllers
             {
                 switch (delegation.Status)
                 {
-                    case DelegationStatus.WaitingForAcceptance:
-                        delegation.Status = DelegationStatus.RejectedTemporarily;
+                    case DelegationStatus.WaitingForAccept:
+                        delegation.Status = DelegationStatus.Returned;
                         delegation.AddDomainEvent(new DelegationReturnedEvent(delegation, model.Note));
                         break;
-                    case DelegationStatus.WaitingForFinalAcceptance:
-                        delegation.Status = DelegationStatus.RejectedTemporarilyOwner;
+                    case DelegationStatus.BookkeepingVerification:
+                        delegation.Status = DelegationStatus.ReturnedBookkeepingVerification;
                         delegation.AddDomainEvent(new DelegationReturnedEvent(delegation, model.Note));
                         break;
                     case DelegationStatus.Settled:
@@ -218,16 +218,16 @@ namespace Presentation.Controllers
                 await _delegationRepository.SetNextStatus(delegation.Id, UserId, GuidCompanyId);
             else
             {
-                if (delegation.Status == DelegationStatus.RejectedTemporarily)
+                if (delegation.Status == DelegationStatus.Returned)
                 {
-                    delegation.Status = DelegationStatus.WaitingForAcceptance;
+                    delegation.Status = DelegationStatus.WaitingForAccept;
                     delegation.AddDomainEvent(new DelegationWaitedForAcceptEvent(delegation,
                         delegation.AcceptancePersonId, delegation.AcceptanceRoleId));
                 }
 
-                if (delegation.Status == DelegationStatus.RejectedTemporarilyOwner)
+                if (delegation.Status == DelegationStatus.ReturnedBookkeepingVerification)
                 {
-                    delegation.Status = DelegationStatus.WaitingForFinalAcceptance;
+                    delegation.Status = DelegationStatus.BookkeepingVerification;
                     delegation.AddDomainEvent(new DelegationWaitedForAcceptEvent(delegation,
                         delegation.AcceptancePersonId,
                         delegation.AcceptanceRoleId));
@@ -536,9 +536,9 @@ namespace Presentation.Controllers
                 delegation.BankAccount = model.DelegationBankAccount?.Trim();
                 delegation.DelegationSettlementDate = model.DelegationSettlementDate?.ToDateTime("yyyy-MM-dd");
 
-                if (delegation.Status == DelegationStatus.RejectedTemporarily)
+                if (delegation.Status == DelegationStatus.Returned)
                 {
-                    delegation.Status = DelegationStatus.WaitingForAcceptance;
+                    delegation.Status = DelegationStatus.WaitingForAccept;
                     delegation.AddDomainEvent(new DelegationWaitedForAcceptEvent(delegation,
                         delegation.AcceptancePersonId, delegation.AcceptanceRoleId));
                 }
@@ -678,7 +678,7 @@ namespace Presentation.Controllers
 
             if (onlyUnsettled)
             {
-                query = query.Where(x => x.Status == DelegationStatus.AcceptedFinal);
+                query = query.Where(x => x.Status == DelegationStatus.Accepted);
             }
 
             var delegations = query.Select(c => new

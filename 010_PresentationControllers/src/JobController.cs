@@ -49,7 +49,7 @@ public class JobController : CoreController
         {
             await CreateJob(new Job
             {
-                Period = CronType.Minute,
+                Period = CronType.Minutely,
                 Repeat = 1,
                 StartDay = 1,
                 EndDay = 31,
@@ -61,7 +61,7 @@ public class JobController : CoreController
         {
             await CreateJob(new Job
             {
-                Period = CronType.Minute,
+                Period = CronType.Minutely,
                 Repeat = 1,
                 StartDay = 1,
                 EndDay = 31,
@@ -73,7 +73,7 @@ public class JobController : CoreController
         {
             await CreateJob(new Job
             {
-                Period = CronType.Minute,
+                Period = CronType.Minutely,
                 Repeat = 1,
                 StartDay = 1,
                 EndDay = 31,
@@ -81,15 +81,15 @@ public class JobController : CoreController
             });
         }
 
-        if (!jobs.Any(j => j.Source == JobSource.APINotificationSender && j.CompanyId == GuidCompanyId))
+        if (!jobs.Any(j => j.Source == JobSource.NotificationSender && j.CompanyId == GuidCompanyId))
         {
             await CreateJob(new Job
             {
-                Period = CronType.Minute,
+                Period = CronType.Minutely,
                 Repeat = 1,
                 StartDay = 1,
                 EndDay = 31,
-                Source = JobSource.APINotificationSender
+                Source = JobSource.NotificationSender
             });
         }
 
@@ -98,7 +98,7 @@ public class JobController : CoreController
         {
             await CreateJob(new Job
             {
-                Period = CronType.Hour,
+                Period = CronType.Hourly,
                 Repeat = 1,
                 StartDay = 1,
                 EndDay = 31,

@@ -59,7 +59,7 @@ public class MessengerController : CoreController
             Status = ChatMessageStatus.New,
             ConversationId = model.ConversationId,
             UserId = userId,
-            MessageType = ChatMessageType.Person
+            MessageType = ChatMessageType.Text
         };
 
         await _chatManager.AddMessage(message);
@@ -74,14 +74,14 @@ public class MessengerController : CoreController
         var participants = new List<ChatConversationParticipant>();
         string name = null;
         string chatId = null;
-        var type = ChatConversationSource.Native;
+        var type = ChatConversationSource.Dialog;
 
         if (model.ApplicationId.HasValue)
         {
             var userApplication = _userApplicationCache.Find(model.ApplicationId.Value);
             var application = _applicationCache.Find(userApplication.ApplicationId);
 
-            type = ChatConversationSource.Application;
+            type = ChatConversationSource.UserApplication;
             chatId = userApplication.Id.ToString();
             name = application.Name;
 

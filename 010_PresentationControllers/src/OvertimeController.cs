@@ -69,7 +69,7 @@ public class OvertimeController(
     {
         DxSettings.DxFillLoadOptions(loadOptions, false,"Date", true, "Id");
         var overtimeConfiguration = await _overtimeManager.TryGetOvertimeConfig(GuidCompanyId);
-        if (overtimeConfiguration?.CalculationType == OvertimeCalculationType.Application)
+        if (overtimeConfiguration?.CalculationType == OvertimeCalculationType.UserApplications)
         {
             var allSummaryRowsForCompany = await _userApplicationOvertimeService.GetOvertimeSummaryDxModel(
                 GuidCompanyId,
@@ -103,7 +103,7 @@ public class OvertimeController(
         }
 
         var overtimeConfiguration = await _overtimeManager.TryGetOvertimeConfig(GuidCompanyId);
-        if (overtimeConfiguration?.CalculationType == OvertimeCalculationType.Application)
+        if (overtimeConfiguration?.CalculationType == OvertimeCalculationType.UserApplications)
         {
             var userBalance = await Mediator.Send(
                 request: new GetUserApplicationOvertimeBalanceWidgetQuery(param.UserId, param.Language)

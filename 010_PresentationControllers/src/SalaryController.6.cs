@@ -23,7 +23,7 @@ public partial class SalaryController : CoreController
     [HttpGet("[action]")]
     public async Task<IActionResult> GetPayslipList(PayslipFilter filter)
     {
-        await _guard.EnsureHasAccess(Module.Salary, UserId, GuidCompanyId);
+        await _guard.EnsureHasAccess(Module.Payroll, UserId, GuidCompanyId);
 
         var userId = UserId;
         if (filter.Type == SalaryConfigurationType.Payslip)

@@ -154,7 +154,7 @@ public partial class UserApplicationController : CoreController
             {
                 // The flag is true when the linked trip has already been adopted, even though its
                 // name suggests a pending state. CancelAccess receives it as one of its inputs.
-                List<DelegationStatus> statuses = [DelegationStatus.adopted_erp, DelegationStatus.adopted];
+                List<DelegationStatus> statuses = [DelegationStatus.ErpDeliveredSuccessfully, DelegationStatus.Accepted];
                 delegationIsWaitingForAccept = await _context.Delegations.AnyAsync(c => c.Id == application.DelegationId.Value && statuses.Contains(c.Status));
             }
 
@@ -219,7 +219,7 @@ public partial class UserApplicationController : CoreController
             if (application.DelegationId != null)
             {
                 var delegation = await _context.Delegations.FirstAsync(c => c.Id == application.DelegationId.Value);
-                delegation.Status = DelegationStatus.aborted;
+                delegation.Status = DelegationStatus.Canceled;
                 var workTimes = await _delegationRepository.RemoveWorkTimes(delegation.Id);
                 if (workTimes.Count > 0)
                 {
@@ -241,7 +241,7 @@ public partial class UserApplicationController : CoreController
             {
                 // The in-memory delegation is updated by hand to mirror the database change. First
                 // throws if the trip is not cached.
-                _delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value).Status = DelegationStatus.aborted;
+                _delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value).Status = DelegationStatus.Canceled;
                 if (delegationWorkTimes.Count > 0)
                 {
                     await _workTimeCache.RemoveFromCacheRange(delegationWorkTimes, removeDependent: true);
@@ -315,7 +315,7 @@ public partial class UserApplicationController : CoreController
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = await _context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId.Value);
-                    delegation.Status = DelegationStatus.aborted;
+                    delegation.Status = DelegationStatus.Canceled;
                 }
 
                 // The child is committed before its balance update so the command sees the new
@@ -330,7 +330,7 @@ public partial class UserApplicationController : CoreController
                 var delegationId = childApplication.DelegationId;
                 if (delegationId != null)
                 {
-                    _delegationCacheService.Delegations.First(c => c.Id == delegationId.Value).Status = DelegationStatus.aborted;
+                    _delegationCacheService.Delegations.First(c => c.Id == delegationId.Value).Status = DelegationStatus.Canceled;
                     await _delegationCacheService.DelegationNotifyListeners(category2);
                 }
 

@@ -53,7 +53,7 @@ namespace Presentation.Controllers
             List<string> availableIds;
 
             if (CanApplicationAdminView() ||
-                access == ApplicationDeputyAccess.ALL_ACCESS)
+                access == ApplicationDeputyAccess.AllUsers)
             {
                 availableIds = _cache.GetStructureUsers(companyId, true)
                     .Select(c => c.Id).ToList();

@@ -51,13 +51,13 @@ namespace Presentation.Controllers
             var respAction = false;
             switch (token.TokenType)
             {
-                case UserApplicationEmailTokenType.CancelApplication:
+                case UserApplicationEmailTokenType.Empty:
                 {
                     // Links of this type are not actionable here and get a bad request before any
                     // token is deleted.
                     return BadRequest();
                 }
-                case UserApplicationEmailTokenType.CancelOwnApplication:
+                case UserApplicationEmailTokenType.Cancel:
                 {
                     if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -79,7 +79,7 @@ namespace Presentation.Controllers
 
                     break;
                 }
-                case UserApplicationEmailTokenType.AcceptApplication:
+                case UserApplicationEmailTokenType.Acceptance:
                 {
                     if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -97,7 +97,7 @@ namespace Presentation.Controllers
 
                     break;
                 }
-                case UserApplicationEmailTokenType.FinalAcceptApplication:
+                case UserApplicationEmailTokenType.AcceptanceFinal:
                 {
                     if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -117,7 +117,7 @@ namespace Presentation.Controllers
                 }
                 // Accepting a delegation checks the acceptance note rule and calls the deputy
                 // variant, which takes no noWait argument.
-                case UserApplicationEmailTokenType.AcceptDelegationSignalR:
+                case UserApplicationEmailTokenType.DeputyAcceptance:
                 {
                     if (token.NoteAcceptance == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -135,7 +135,7 @@ namespace Presentation.Controllers
 
                     break;
                 }
-                case UserApplicationEmailTokenType.RejectApplication:
+                case UserApplicationEmailTokenType.Reject:
                 {
                     if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -154,7 +154,7 @@ namespace Presentation.Controllers
                     break;
                 }
                 // Rejecting a delegation follows the reject note rule, not the acceptance rule.
-                case UserApplicationEmailTokenType.RejectDelegationSignalR:
+                case UserApplicationEmailTokenType.RejectDeputy:
                 {
                     if (token.NoteReject == NoteFieldOptions.Required &&
                         string.IsNullOrWhiteSpace(param.Note))
@@ -172,7 +172,7 @@ namespace Presentation.Controllers
 
                     break;
                 }
-                case UserApplicationEmailTokenType.Other:
+                case UserApplicationEmailTokenType.Details:
                 {
                     // Other tokens perform no action and always report success.
                     respAction = true;
@@ -182,11 +182,11 @@ namespace Presentation.Controllers
 
             // Tokens sharing the same Guid are deleted even when the action failed, so one used
             // link voids the rest of its set; Other tokens survive and can be reused.
-            if (token.TokenType != UserApplicationEmailTokenType.Other)
+            if (token.TokenType != UserApplicationEmailTokenType.Details)
             {
                 var tokens = await _context.UserApplicationEmailToken
                     .Where(c => c.Guid == token.Guid &&
-                                (int)c.TokenType != (int)UserApplicationEmailTokenType.Other)
+                                (int)c.TokenType != (int)UserApplicationEmailTokenType.Details)
                     .ToListAsync();
 
                 _context.RemoveRange(tokens);

@@ -75,11 +75,11 @@ namespace Presentation.Controllers
 
                 var values = components
                     .SelectMany(x => x.Values)
-                    .Where(x => x.ErpStatus == ErpSynchronizationStatus.Undefined || x.ErpStatus == ErpSynchronizationStatus.Sent)
+                    .Where(x => x.ErpStatus == ErpSynchronizationStatus.NothingToSend || x.ErpStatus == ErpSynchronizationStatus.NothingToSend)
                     .ToList();
 
                 var hrValuesToUpdateIds = values
-                    .Where(userHrValue => userHrValue.ErpStatus == ErpSynchronizationStatus.Sent)
+                    .Where(userHrValue => userHrValue.ErpStatus == ErpSynchronizationStatus.NothingToSend)
                     .Select(x => x.Id);
 
                 var valuesInDb = await _context.HrComponentUserValue
@@ -87,14 +87,14 @@ namespace Presentation.Controllers
                     .ToArrayAsync();
 
                 foreach (var userHrValue in values.Where(userHrValue =>
-                             userHrValue.ErpStatus == ErpSynchronizationStatus.Sent))
+                             userHrValue.ErpStatus == ErpSynchronizationStatus.NothingToSend))
                 {
-                    userHrValue.ErpStatus = ErpSynchronizationStatus.Undefined;
+                    userHrValue.ErpStatus = ErpSynchronizationStatus.NothingToSend;
                 }
 
                 foreach (var hrComponentUserValue in valuesInDb)
                 {
-                    hrComponentUserValue.ErpStatus = ErpSynchronizationStatus.Undefined;
+                    hrComponentUserValue.ErpStatus = ErpSynchronizationStatus.NothingToSend;
                 }
 
                 await _context.SaveChangesAsync();

@@ -103,7 +103,7 @@ namespace Presentation.Controllers
                 if (item.DelegationId is not null)
                 {
                     var delegation = await _context.Delegations.FirstAsync(c => c.Id == item.DelegationId.Value);
-                    delegation.Status = DelegationStatus.NotUsed;
+                    delegation.Status = DelegationStatus.Canceled;
                     var removed = await _delegationRepository.RemoveWorkTimes(delegation.Id);
                     if (removed.Count > 0)
                     {
@@ -115,7 +115,7 @@ namespace Presentation.Controllers
 
                 if (item.DelegationId is not null)
                 {
-                    _delegationCacheService.Delegations.First(c => c.Id == item.DelegationId.Value).Status = DelegationStatus.NotUsed;
+                    _delegationCacheService.Delegations.First(c => c.Id == item.DelegationId.Value).Status = DelegationStatus.Canceled;
                     if (removedWorkTimeIds.Count > 0)
                     {
                         await _workTimeCache.RemoveFromCacheRange(removedWorkTimeIds, true);
@@ -176,12 +176,12 @@ namespace Presentation.Controllers
                     if (childApplication.DelegationId is not null)
                     {
                         var delegation = await _context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId.Value);
-                        delegation.Status = DelegationStatus.NotUsed;
+                        delegation.Status = DelegationStatus.Canceled;
                     }
                     await _repository.Commit();
                     if (childApplication.DelegationId is not null)
                     {
-                        _delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value).Status = DelegationStatus.NotUsed;
+                        _delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value).Status = DelegationStatus.Canceled;
                         await _delegationCacheService.DelegationNotifyListeners(childCompanyId);
                     }
 

@@ -9,5 +9,6 @@ public enum CalculateType
     None,
     Average,
     Max,
-    Min
+    Min,
+    Never
 }

@@ -26,5 +26,6 @@ public enum DelegationStatus
     EprDeliveredUnsuccessfully,
     Rejected,
     Canceled,
-    Unsettled
+    Unsettled,
+    Saved
 }

@@ -30,5 +30,9 @@ public enum JobSource
     RecalculateOvertimes=19,
     UniKdExport = 20,
     TimeShortageOvertimeCollectGeneration = 21,
-    VDeskImportDelegation = 22
+    VDeskImportDelegation = 22,
+    CacheUpdate = 23,
+    HolidayGenerator = 24,
+    LimitsGenerator = 25,
+    Ready = 26
 }

@@ -61,7 +61,7 @@ public static class CalendarDayExtensions
 
         if (innerChange)
         {
-            calendarDay.SynchronizationStatus = ErpSynchronizationStatus.Pending;
+            calendarDay.SynchronizationStatus = ErpSynchronizationStatus.NeedToBePostedToErp;
         }
 
         calendarDay.ScheduleBreakListTicks = CreateBreakList(schedule);
@@ -349,7 +349,7 @@ public static class CalendarDayExtensions
                                       Entrance = entrance,
                                       Exit = temporaryExit,
                                       UserId = userId,
-                                      TimeType = WorkTimeType.Break,
+                                      TimeType = WorkTimeType.BreakHour,
                                       ExitDuringBreak = true
                                   });
                     entrance = day.Date.Add(startTime);
@@ -372,7 +372,7 @@ public static class CalendarDayExtensions
                                   Date = day,
                                   Entrance = entrance,
                                   Exit = temporaryExit,
-                                  TimeType = WorkTimeType.Break,
+                                  TimeType = WorkTimeType.BreakHour,
                                   ExitDuringBreak = true
                               });
             }

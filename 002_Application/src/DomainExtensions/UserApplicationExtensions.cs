@@ -103,7 +103,7 @@ public static class UserApplicationExtensions
 
                     userApplication.Emails.Add(new Domain.ApplicationEmailActivity() {
                         UserId = ((UserApplicationCore)userApplication).OwnerId,
-                        Type= Domain.ApplicationEmailActivityType.AttachmentsUpdated,
+                        Type= Domain.ApplicationEmailActivityType.AttachmentUploaded,
                     });
                 }
             }
@@ -177,7 +177,7 @@ public static class UserApplicationExtensions
                     userApplication.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
                         UserId = ((UserApplicationCore)userApplication).OwnerId,
-                        Type = Domain.ApplicationEmailActivityType.AttachmentsUpdated,
+                        Type = Domain.ApplicationEmailActivityType.AttachmentUploaded,
                     });
                 }
             }

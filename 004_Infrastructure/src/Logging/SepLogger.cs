@@ -57,7 +57,7 @@ namespace Infrastructure.Logging
 				OperationType = operationType,
 				Source = source,
 				StackTrace = stackTrace,
-				Status = LogStatus.Succes,
+				Status = LogStatus.Success,
 				AdditionalInformation = additionalInfo,
 				CompanyId = companyId,
 			};
@@ -74,7 +74,7 @@ namespace Infrastructure.Logging
 				OperationType = OperationType.Synchronization,
 				Source = "synchronization",
 				StackTrace = "The_synchronization_has_been_completed",
-				Status = status == ImportStatus.Success ? LogStatus.Succes : status == ImportStatus.Stop ? LogStatus.Warning : LogStatus.Error,
+				Status = status == ImportStatus.Success ? LogStatus.Success : status == ImportStatus.Stop ? LogStatus.Warning : LogStatus.Error,
 				AdditionalInformation = null,
 				CompanyId = companyId,
 			};
@@ -96,7 +96,7 @@ namespace Infrastructure.Logging
 				OperationType = operationType,
 				Source = "synchronization",
 				StackTrace = stackTrace,
-				Status = LogStatus.Information,
+				Status = LogStatus.Info,
 				AdditionalInformation = null,
 				CompanyId = companyId,
 			};
@@ -133,7 +133,7 @@ namespace Infrastructure.Logging
 			var log = new Log()
 			{
 				ApplicationUserId = userId,
-				OperationType = OperationType.None,
+				OperationType = OperationType.Empty,
 				Source = "synchronization",
 				StackTrace = stackTrace,
 				Status = LogStatus.Error,

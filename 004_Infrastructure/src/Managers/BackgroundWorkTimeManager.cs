@@ -153,7 +153,7 @@ namespace Infrastructure.Managers
 
             // The bookmark row is keyed by module, company and configuration id. A null
             // configurationId matches only rows whose ConfigurationId is null.
-            var lastSynchronization = await context.WorkTimeBackground.FirstOrDefaultAsync(c => c.Module == RcpModule.ProtegeSQLRCP && c.CompanyId == companyId && c.ConfigurationId == configurationId);
+            var lastSynchronization = await context.WorkTimeBackground.FirstOrDefaultAsync(c => c.Module == RcpModule.Protege && c.CompanyId == companyId && c.ConfigurationId == configurationId);
             string sqlWhereClause = "where Time >= '2020-07-01' AND ID_PRAC is not null";
             if (lastSynchronization?.StartDate != null)
             {
@@ -248,7 +248,7 @@ SELECT [Event]
                     {
                         lastSynchronization = new WorkTimeImport
                         {
-                            Module = RcpModule.ProtegeSQLRCP,
+                            Module = RcpModule.Protege,
                             CompanyId = companyId,
                             LastModified = System.DateTime.Now,
                             LastKey = lastKey,

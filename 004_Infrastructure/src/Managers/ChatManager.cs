@@ -58,7 +58,7 @@ internal sealed class ChatManager : IChatManager
         }
         await _context.ChatConversationParticipants.AddAsync(new ChatConversationParticipant()
         {
-            Access = ParticipantAccess.Standard,
+            Access = ParticipantAccess.Member,
             ConversationId = conversationId,
             UserId = participantId
         });

@@ -205,7 +205,7 @@ internal sealed class GroupManager : IGroupManager
         await ReloadCache(groupFromDb.Id);
         if (logUser is not null)
         {
-            sepLogger.Success(logUser, companyId, OperationType.Edit, "NAVIGATION.ADMINISTRATION", "Group_updated",
+            sepLogger.Success(logUser, companyId, OperationType.Update, "NAVIGATION.ADMINISTRATION", "Group_updated",
                 groupFromDb.Name);
         }
 

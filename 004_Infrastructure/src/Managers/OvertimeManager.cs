@@ -489,18 +489,18 @@ internal sealed class OvertimeManager : IOvertimeManager
         var dateFrom = GetMinPeriodDate(userId, companyId) ?? periodDate.GetFirstDayOfMonth();
         monthsToAdd = length switch
         {
-            PeriodClosureLength.Monthly => 1,
-            PeriodClosureLength.TwoMonths => 2,
-            PeriodClosureLength.ThreeMonths => 3,
-            PeriodClosureLength.FourMonths => 4,
-            PeriodClosureLength.FiveMonths => 5,
-            PeriodClosureLength.SixMonths => 6,
-            PeriodClosureLength.SevenMonths => 7,
-            PeriodClosureLength.EightMonths => 8,
-            PeriodClosureLength.NineMonths => 9,
-            PeriodClosureLength.TenMonths => 10,
-            PeriodClosureLength.ElevenMonths => 11,
-            PeriodClosureLength.YEARLY => 12,
+            PeriodClosureLength.M1 => 1,
+            PeriodClosureLength.M2 => 2,
+            PeriodClosureLength.M3 => 3,
+            PeriodClosureLength.M4 => 4,
+            PeriodClosureLength.M5 => 5,
+            PeriodClosureLength.M6 => 6,
+            PeriodClosureLength.M7 => 7,
+            PeriodClosureLength.M8 => 8,
+            PeriodClosureLength.M9 => 9,
+            PeriodClosureLength.M10 => 10,
+            PeriodClosureLength.M11 => 11,
+            PeriodClosureLength.M12 => 12,
             _ => throw new ArgumentOutOfRangeException(nameof(length), length, null)
         };
         // With returnDateForFirstOpenedPeriod the anchor is today, so the result is the start of

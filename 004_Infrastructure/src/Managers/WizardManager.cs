@@ -812,7 +812,7 @@ namespace Infrastructure.Managers
             // The old mail variant always uses password authentication, whatever method was sent.
             if (wizard.Company.ServiceOldMailVariant)
             {
-                wizard.Company.EmailAuthMethod = EmailAuthMethod.Password;
+                wizard.Company.EmailAuthMethod = EmailAuthMethod.UsernameAndPassword;
             }
 
             // A blank password or secret keeps the stored one. GetSmtpData sends them back empty,

@@ -47,7 +47,7 @@ internal sealed partial class CalendarRepository
 
         // Archived users are only reachable through the report's own filter, and only when
         // showArchivalUsers is set. Otherwise only active users are listed.
-        var filterType = showArchivalUsers ? report.UserFilter : UserFilterType.Active;
+        var filterType = showArchivalUsers ? report.UserFilter : UserFilterType.OnlyActive;
         var structureUsers = await _mediator.Send(new GetAccessibleUsersQuery(report.Accesses.ToList(), filterType));
         var structureIds = structureUsers.Select(x => x.Id).ToList();
         var now = DateTime.Now;
@@ -148,7 +148,7 @@ internal sealed partial class CalendarRepository
                     description = lastWorkTime.TimeTypeTranslate();
                     // A trailing private-exit entry overrides Out or Present, because the user is
                     // away on private time.
-                    if (lastWorkTime.TimeType == WorkTimeType.PrivateTime)
+                    if (lastWorkTime.TimeType == WorkTimeType.PrivateExit)
                     {
                         type = AttendanceType.OutPrivate;
                         description = "W trakcie wyjścia pryw.";

@@ -151,12 +151,12 @@ namespace Infrastructure.Repositories
                     .FirstOrDefault()?.Type : null;
             var delegationAccType =
                 queueRoles
-                    .Where(c => c.QueueType == DelegationAcceptanceQueueType.Delegation)
+                    .Where(c => c.QueueType == DelegationAcceptanceQueueType.Delegations)
                     .Where(c => !c.Done)
                     .OrderBy(c => c.Order)
                     .FirstOrDefault();
             var nextdelegationAccType = delegationAccType != null ? queueRoles
-                .Where(c => c.QueueType == DelegationAcceptanceQueueType.Delegation)
+                .Where(c => c.QueueType == DelegationAcceptanceQueueType.Delegations)
                 .Where(c => !c.Done)
                 .Where(c => c.Id != delegationAccType.Id)
                 .OrderBy(c => c.Order)
@@ -247,7 +247,7 @@ namespace Infrastructure.Repositories
                             // SignOnly first step in either queue overrides this below. The
                             // delegation-queue check runs last, so a SignOnly delegation step wins
                             // and the record goes straight to Accepted.
-                            delegation.Status = DelegationStatus.AcceptedDelegation;
+                            delegation.Status = DelegationStatus.WorkTimeAcceptance;
                             if (workTimeAccType != null)
                             {
                                 if (workTimeAccType.Type == ApplicationAcceptanceType.Self)
@@ -265,7 +265,7 @@ namespace Infrastructure.Repositories
                             // An approver is only resolved when none was set before. If the
                             // work-time stage finds nobody, the code falls through to the
                             // delegation stage handled just after.
-                            if (delegation.Status == DelegationStatus.AcceptedDelegation && delegation.AcceptancePersonId == null && !delegation.AcceptanceRoleId.HasValue)
+                            if (delegation.Status == DelegationStatus.WorkTimeAcceptance && delegation.AcceptancePersonId == null && !delegation.AcceptanceRoleId.HasValue)
                             {
                                 var delNext = await NextWorkTimeAccType();
                                 delegation.AcceptancePersonId = delNext?.UserId;
@@ -390,7 +390,7 @@ namespace Infrastructure.Repositories
                             });
                         }
                         break;
-                    case DelegationStatus.AcceptedDelegation:
+                    case DelegationStatus.WorkTimeAcceptance:
                         {
                             var delNext = await NextWorkTimeAccType();
                             delegation.AcceptancePersonId = delNext?.UserId;
@@ -452,9 +452,9 @@ namespace Infrastructure.Repositories
                             }
                         }
                         break;
-                    case DelegationStatus.ReturnedDelegation:
+                    case DelegationStatus.ReturnedWorkTime:
                         {
-                            delegation.Status = DelegationStatus.AcceptedDelegation;
+                            delegation.Status = DelegationStatus.WorkTimeAcceptance;
                             delegation.Histories.Add(new AcceptanceDelegationHistory()
                             {
                                 Status = delegation.Status,
@@ -464,10 +464,10 @@ namespace Infrastructure.Repositories
                             });
                         }
                         break;
-                    // Statuses from ToAccount to Canceled take no workflow action here. This
+                    // Statuses from BookkeepingVerification to Canceled take no workflow action here. This
                     // relies on those enum values being contiguous. Any other value not handled
                     // above throws.
-                    case >= DelegationStatus.ToAccount and <= DelegationStatus.Canceled:
+                    case >= DelegationStatus.BookkeepingVerification and <= DelegationStatus.Canceled:
                         break;
                     default: throw new ArgumentOutOfRangeException();
                 }
@@ -490,10 +490,10 @@ namespace Infrastructure.Repositories
                 case DelegationStatus.Returned:
                     delegation.AddDomainEvent(new DelegationReturnedEvent(delegation, delegation.Note));
                     break;
-                case DelegationStatus.AcceptedDelegation:
+                case DelegationStatus.WorkTimeAcceptance:
                     delegation.AddDomainEvent(new DelegationWaitedForAcceptEvent(delegation, delegation.AcceptancePersonId, delegation.AcceptanceRoleId));
                     break;
-                case DelegationStatus.ReturnedDelegation:
+                case DelegationStatus.ReturnedWorkTime:
                     delegation.AddDomainEvent(new DelegationReturnedEvent(delegation, delegation.Note));
                     break;
                 case DelegationStatus.Rejected:
@@ -695,16 +695,16 @@ namespace Infrastructure.Repositories
             // the same maximum. Any other format keeps nextNo at 0.
             switch (model.DelegationFormatNumber)
             {
-                case DelegationFormatNumber.Year:
+                case DelegationFormatNumber.NRYYYY:
                     nextNo = await this.context.Delegations
-                                 .Where(c => c.DelegationYear == delegationYear && c.DelegationFormatNumber == DelegationFormatNumber.Year)
+                                 .Where(c => c.DelegationYear == delegationYear && c.DelegationFormatNumber == DelegationFormatNumber.NRYYYY)
                                  .Select(d => d.DelegationNumber)
                                  .OrderByDescending(o => o)
                                  .FirstOrDefaultAsync();
                     break;
-                case DelegationFormatNumber.Month:
+                case DelegationFormatNumber.NRMMYYYY:
                     nextNo = await this.context.Delegations
-                                 .Where(c => c.DelegationMonth == delegationMonth && c.DelegationYear == delegationYear && c.DelegationFormatNumber == DelegationFormatNumber.Month)
+                                 .Where(c => c.DelegationMonth == delegationMonth && c.DelegationYear == delegationYear && c.DelegationFormatNumber == DelegationFormatNumber.NRMMYYYY)
                                  .Select(d => d.DelegationNumber)
                                  .OrderByDescending(o => o)
                                  .FirstOrDefaultAsync();
@@ -756,7 +756,7 @@ namespace Infrastructure.Repositories
                 delegation.DelegationAcceptanceQueues.Add(new DelegationAcceptanceQueue
                 {
                     Order = q.Order,
-                    QueueType = DelegationAcceptanceQueueType.Delegation,
+                    QueueType = DelegationAcceptanceQueueType.Delegations,
                     Type = q.Type
                 });
             });

@@ -99,7 +99,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
             .Where(dinner => dinner.LastModifiedDate > limitDate)
             .ToList();
         // Returns before loading the configuration or calling the ERP when nothing is pending.
-        if (!dinners.Any(dinner => dinner.Status == DinnerStatus.Updated ||dinner.Status == DinnerStatus.Error))
+        if (!dinners.Any(dinner => dinner.Status == DinnerStatus.New ||dinner.Status == DinnerStatus.EprDeliveredUnsuccessfully))
         {
             return;
         }
@@ -123,7 +123,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
         {
             // Only Updated and Error records are sent, so Error records are retried on each export
             // until they succeed.
-            List<DinnerCacheModel> userDinners = dinners.Where(dinner => dinner.Status == DinnerStatus.Updated || dinner.Status == DinnerStatus.Error)
+            List<DinnerCacheModel> userDinners = dinners.Where(dinner => dinner.Status == DinnerStatus.New || dinner.Status == DinnerStatus.EprDeliveredUnsuccessfully)
                 .Where(c => c.UserId == userId).ToList();
             ApplicationUser? user = repositoryWrapper.User.FindFromCache(userId);
             int? ePracownikId = user?.ForeignIds?.FirstOrDefault(c => c.CompanyId == companyId)?.ForeignId;
@@ -135,7 +135,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 foreach (DinnerCacheModel dinner in userDinners)
                 {
                     dinner.Update();
-                    dinner.Status = DinnerStatus.Saved;
+                    dinner.Status = DinnerStatus.New;
                 }
                 continue;
             }
@@ -161,7 +161,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
         }
         // wysłanie
         Company company = await context.Companies.FirstAsync(c => c.Id == companyId);
-        List<HRDataResponse>? response = await erpService.PostErpValue(company, toSend, HRComponentsValuesEndpoints.HrComponentsValues);
+        List<HRDataResponse>? response = await erpService.PostErpValue(company, toSend, HRComponentsValuesEndpoints.HRComponentsValues);
         // aktualizacja zapisów w pamięci podręcznej
         if (response != null)
         {
@@ -171,7 +171,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 // dinner id as its first argument. First throws if a response carries an id not in
                 // the filtered list.
                 DinnerCacheModel cr2 = dinners.First(c => c.Id == value.EPracownikId);
-                cr2.Status = value.Status == true ? DinnerStatus.Exported : DinnerStatus.Error;
+                cr2.Status = value.Status == true ? DinnerStatus.ErpDeliveredSuccessfully : DinnerStatus.EprDeliveredUnsuccessfully;
                 cr2.Update();
             }
             // Only records flagged by Update() are written back, and the commit happens only when
@@ -208,7 +208,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 });
             }
 
-            return await Import(DinnerOrigin.Excel, configuration, models, companyId, startDate);
+            return await Import(DinnerOrigin.ExcelImport, configuration, models, companyId, startDate);
         }
         catch (Exception e)
         {
@@ -259,7 +259,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                         User = user
                     });
                 }
-                return await Import(DinnerOrigin.Sql, configuration, importModels, companyId, startDate);
+                return await Import(DinnerOrigin.SqlImport, configuration, importModels, companyId, startDate);
             }
         }
         catch (Exception e)
@@ -308,7 +308,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 Subsidy = model.Subsidy,
                 Supplement = model.Supplement,
                 Origin = origin,
-                Status = configuration.ExportEnabled() ? DinnerStatus.Updated : DinnerStatus.Saved,
+                Status = configuration.ExportEnabled() ? DinnerStatus.New : DinnerStatus.New,
                 CreatedDate = modifiedDate,
                 LastModifiedDate = modifiedDate,
                 DateTime = startDate
@@ -354,7 +354,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 existingDinner.Update();
                 existingDinner.Supplement = res.Supplement;
                 existingDinner.Subsidy = res.Subsidy;
-                existingDinner.Status = configuration.ExportEnabled() ? DinnerStatus.Updated : DinnerStatus.Saved;
+                existingDinner.Status = configuration.ExportEnabled() ? DinnerStatus.New : DinnerStatus.New;
                 model.Successfully = true;
                 model.Message = successMessage;
                 continue;

@@ -209,7 +209,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
         // up; values already Succeed or marked Failure by an ERP reply are not retried here.
         var userHrComponentValues = (await _context.HrComponentUserValue
                 .Where(c =>
-                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.SendingFailure) &&
+                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.PostError) &&
                     c.HrComponentUser.HrComponentModel.CompanyId == company.Id)
                 .Where(c => c.HrComponentUser.ApplicationUser.ForeignIds.Any())
                 .Include(c => c.HrComponentDictionaryValue)
@@ -380,7 +380,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                     {
                         if (valueResponse.Status)
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Succeed;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.NothingToSend;
                             _logger.LogInformation(
                                 "[{companyName}] The value for {componentName} was sent to ERP",
                                 company.Name, valueResponse.ComponentName);
@@ -394,7 +394,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                         }
                         else
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Failure;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.PostError;
                             value.ErpErrorMessage = valueResponse.Error;
                             _logger.LogError(
                                 "[{companyName}] Error while sending value for {componentName} to ERP. Reason: {error}. Stack trace: {stackMessage}",
@@ -432,7 +432,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                     {
                         if (valueResponse.Status)
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Succeed;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.NothingToSend;
                             _logger.LogInformation(
                                 "[{companyName}] The value for {componentName} was sent to ERP",
                                 company.Name, valueResponse.ComponentName);
@@ -444,7 +444,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                         }
                         else
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Failure;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.PostError;
                             value.ErpErrorMessage = valueResponse.Error;
                             _logger.LogError(
                                 "[{companyName}] Error while sending value for {componentName} to ERP. Reason: {error}. Stack trace: {stackMessage}",

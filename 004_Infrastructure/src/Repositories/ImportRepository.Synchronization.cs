@@ -24,7 +24,7 @@ internal sealed partial class ImportRepository
         if (string.IsNullOrWhiteSpace(currentUserId))
             currentUserId = await _repository.User.GetImporterId();
 
-        await _sepLogger.Information(currentUserId, company.Id, OperationType.Begin, "The_synchronization_has_started");
+        await _sepLogger.Information(currentUserId, company.Id, OperationType.Start, "The_synchronization_has_started");
         _logger.LogInformation("Synchronization of company {CompanyId}, region {Region}, source language {Language}", company.Id, region, sourceLanguage);
 
         try

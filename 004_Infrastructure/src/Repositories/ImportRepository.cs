@@ -74,8 +74,8 @@ internal sealed partial class ImportRepository : IImportRepository
         var lastLog = _logRepository.GetLogsFromCache(companyId)
             .Where(c => c.CompanyId == companyId &&
                         c.Source == "synchronization" &&
-                        c.OperationType == OperationType.End && c.StackTrace == "The_synchronization_has_been_completed" &&
-                        (c.Status == LogStatus.Success || c.Status == LogStatus.Information))
+                        c.OperationType == OperationType.Stop && c.StackTrace == "The_synchronization_has_been_completed" &&
+                        (c.Status == LogStatus.Success || c.Status == LogStatus.Info))
             .OrderByDescending(c => c.DateTime)
             .Select(c => new { c.DateTime }).FirstOrDefault();
 
@@ -141,7 +141,7 @@ internal sealed partial class ImportRepository : IImportRepository
         if (showLog)
         {
             await this._sepLogger.Information(userIdFromToken,
-                         guidCompanyId, OperationType.Begin, stackTrace);
+                         guidCompanyId, OperationType.Start, stackTrace);
         }
 
         Stopwatch watch = new Stopwatch();
@@ -297,7 +297,7 @@ internal sealed partial class ImportRepository : IImportRepository
             else
             {
                 await this._sepLogger.Information(userIdFromToken,
-                                guidCompanyId, OperationType.End, stackTrace);
+                                guidCompanyId, OperationType.Stop, stackTrace);
             }
         }
         

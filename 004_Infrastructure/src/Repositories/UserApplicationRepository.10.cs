@@ -25,7 +25,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             // never matches unless its ApplicationId is also null.
             if (workTimeConfiguration?.ChangeLocationApplicationId == application.ApplicationId)
             {
-                var location = new ApplicationUserLocation(coordinates, companyId, application.OwnerId, ApplicationUserLocationType.Application);
+                var location = new ApplicationUserLocation(coordinates, companyId, application.OwnerId, ApplicationUserLocationType.RemotePlaceToWork);
                 await _context.ApplicationUserLocations.AddAsync(location);
                 // Saves straight away, so the location is persisted by this call alone.
                 await _context.SaveChangesAsync();

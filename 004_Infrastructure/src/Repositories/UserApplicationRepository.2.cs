@@ -48,8 +48,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // other status throws.
         return hrItem.Status switch
         {
-            UserApplicationHrItemStatus.Rejected or UserApplicationHrItemStatus.Cancelled or UserApplicationHrItemStatus.Accepted => null,
-            UserApplicationHrItemStatus.Draft or UserApplicationHrItemStatus.Waiting => value,
+            UserApplicationHrItemStatus.Rejected or UserApplicationHrItemStatus.Annulled or UserApplicationHrItemStatus.Accepted => null,
+            UserApplicationHrItemStatus.New or UserApplicationHrItemStatus.InProgress => value,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -224,7 +224,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         var hrItem = await FindHrItem(id);
         // Only drafts can be rejected. Waiting or closed items throw.
-        if (hrItem.Status != UserApplicationHrItemStatus.Draft)
+        if (hrItem.Status != UserApplicationHrItemStatus.New)
             throw new Exception("Invalid HR item status");
         hrItem.Status = UserApplicationHrItemStatus.Rejected;
         await _context.SaveChangesAsync();

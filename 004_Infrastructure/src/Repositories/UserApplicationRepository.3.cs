@@ -314,14 +314,14 @@ namespace Infrastructure.Repositories
                 {
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedOwner,
+                        Type = ApplicationEmailActivityType.OwnerNew,
                         CreatedDate = DateTime.Now,
                         UserId = owner.Id
                     });
 
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedManager,
+                        Type = ApplicationEmailActivityType.AcceptanceUser,
                         CreatedDate = DateTime.Now,
                         UserId = application.AcceptanceUserId
                     });
@@ -342,7 +342,7 @@ namespace Infrastructure.Repositories
                     {
                         application.Emails.Add(new Domain.ApplicationEmailActivity()
                         {
-                            Type = ApplicationEmailActivityType.ApplicationCreatedOwner,
+                            Type = ApplicationEmailActivityType.OwnerNew,
                             CreatedDate = DateTime.Now,
                             UserId = owner.Id
                         });
@@ -375,7 +375,7 @@ namespace Infrastructure.Repositories
                 {
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedManager,
+                        Type = ApplicationEmailActivityType.AcceptanceUser,
                         CreatedDate = DateTime.Now,
                         UserId = application.AcceptanceUserId
                     });
@@ -469,7 +469,7 @@ namespace Infrastructure.Repositories
         public bool ShowBadge(Domain.UserApplications.UserApplicationHrItemStatus status, string? acceptanceUserId, int? acceptanceRoleId, string userId, UserStructure structure)
         {
             // Finished requests never show a badge.
-            if (status is Domain.UserApplications.UserApplicationHrItemStatus.Accepted or Domain.UserApplications.UserApplicationHrItemStatus.Rejected or Domain.UserApplications.UserApplicationHrItemStatus.Done)
+            if (status is Domain.UserApplications.UserApplicationHrItemStatus.Accepted or Domain.UserApplications.UserApplicationHrItemStatus.Rejected or Domain.UserApplications.UserApplicationHrItemStatus.Accepted)
                 return false;
 
             if (string.IsNullOrWhiteSpace(acceptanceUserId) && !acceptanceRoleId.HasValue)

@@ -304,7 +304,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         // The owner is told about the first step only when someone else approves it.
         if (a.AcceptanceUserId != a.OwnerId)
-            a.Emails.Add(new ApplicationEmailActivity(ApplicationEmailActivityType.FirstStepManageable, a.OwnerId));
+            a.Emails.Add(new ApplicationEmailActivity(ApplicationEmailActivityType.AcceptanceUser, a.OwnerId));
 
         SendEmails(a, definition, string.Empty, a.PeriodId.HasValue, UserApplicationEmailType.Acceptance);
 
@@ -313,7 +313,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (!string.IsNullOrWhiteSpace(a.DeputyId) && a.AcceptanceUserId != a.DeputyId)
             a.Emails.Add(new ApplicationEmailActivity
             {
-                Type = a.DeputyAccepted ? ApplicationEmailActivityType.DeputyWithAccept : ApplicationEmailActivityType.DeputyNoAccept,
+                Type = a.DeputyAccepted ? ApplicationEmailActivityType.WasAcceptedByDeputy : ApplicationEmailActivityType.AcceptanceDeputy,
                 CreatedDate = DateTime.Now,
                 UserId = a.DeputyId
             });

@@ -98,34 +98,34 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         // wins, and no match skips that person silently.
                         user = _cache.Users.FirstOrDefault(c => c.DisplayName == application.DisplayName);
                         if (user != null)
-                            AddEmailToQueue(application, note, user.Id, ApplicationEmailActivityType.StatusAccept, periodic);
+                            AddEmailToQueue(application, note, user.Id, ApplicationEmailActivityType.AcceptanceUser, periodic);
                     }
 
-                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusAccept, periodic);
+                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptanceUser, periodic);
 
                     foreach (var acceptanceHistory in application.Acceptances)
-                        AddEmailToQueue(application, note, acceptanceHistory.UserId, ApplicationEmailActivityType.StatusAccept, periodic);
+                        AddEmailToQueue(application, note, acceptanceHistory.UserId, ApplicationEmailActivityType.AcceptanceUser, periodic);
                     break;
 
                 case UserApplicationEmailType.Approval:
                     if (acceptanceType.Type == ApplicationAcceptanceType.Self)
                     {
-                        AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusAccept, periodic);
+                        AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptanceUser, periodic);
                     }
                     else if (acceptanceType.Type == ApplicationAcceptanceType.User)
                     {
                         if(!string.IsNullOrWhiteSpace(application.AcceptanceUserId))
-                            AddEmailToQueue(application, note, application.AcceptanceUserId!, ApplicationEmailActivityType.StatusAccept, periodic);
+                            AddEmailToQueue(application, note, application.AcceptanceUserId!, ApplicationEmailActivityType.AcceptanceUser, periodic);
                     }
                     else if (acceptanceType.Type == ApplicationAcceptanceType.Role)
                     {
                         if (application.AcceptanceRoleId != null)
-                            AddEmailQueueForRole(application, definition, note, application.AcceptanceRoleId.Value, ApplicationEmailActivityType.StatusAccept);
+                            AddEmailQueueForRole(application, definition, note, application.AcceptanceRoleId.Value, ApplicationEmailActivityType.AcceptanceUser);
                     }
 
                     // The owner is always told of the approval as well, in addition to the next
                     // approver.
-                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusAccept, periodic);
+                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptanceUser, periodic);
 
 
                     break;
@@ -157,7 +157,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     if (application.Status != ApplicationStatus.Zaakceptowany)
                         continue;
 
-                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusFinished, periodic);
+                    AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.OwnerEnd, periodic);
                     break;
 
                 case UserApplicationEmailType.ReplacementPersonAccept:
@@ -169,7 +169,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     if (user == null)
                         break;
 
-                    AddEmailToQueue(application, note, user.Id, ApplicationEmailActivityType.StatusFinished, periodic);
+                    AddEmailToQueue(application, note, user.Id, ApplicationEmailActivityType.OwnerEnd, periodic);
                     break;
 
                 case UserApplicationEmailType.Progress:

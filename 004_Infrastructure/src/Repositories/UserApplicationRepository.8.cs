@@ -159,7 +159,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                             // the failure path uses ExportEventError2.
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -173,7 +173,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError2,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -296,7 +296,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEvent,
+                                Type = ApplicationEmailActivityType.SentToERP,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -311,7 +311,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError2,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -442,7 +442,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     {
                         application.Emails.Add(new ApplicationEmailActivity
                         {
-                            Type = ApplicationEmailActivityType.ExportEvent,
+                            Type = ApplicationEmailActivityType.SentToERP,
                             CreatedDate = DateTime.Now,
                             UserId = userId
                         });
@@ -457,7 +457,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     {
                         application.Emails.Add(new ApplicationEmailActivity
                         {
-                            Type = ApplicationEmailActivityType.ExportEventError2,
+                            Type = ApplicationEmailActivityType.ErpError,
                             CreatedDate = DateTime.Now,
                             UserId = userId
                         });

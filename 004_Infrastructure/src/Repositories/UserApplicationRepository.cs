@@ -307,7 +307,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             return false;
 
         // The owner may edit their own item only while it is Pending and not yet in the ERP.
-        if (item is { Status: UserApplicationHrItemStatus.Pending, ErpStatus: ErpStatus.Brak } && item.UserId == userId)
+        if (item is { Status: UserApplicationHrItemStatus.InProgress, ErpStatus: ErpStatus.Brak } && item.UserId == userId)
             return true;
 
         // allowEmptyValues is true here so an empty value or a request not yet accepted does not
@@ -339,7 +339,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Zaakceptowany)
             return false;
         
-        if (item.Status != UserApplicationHrItemStatus.Pending && item.Status != UserApplicationHrItemStatus.Queued)
+        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.Queued)
             return false;
         
         if (currentUser.InRole(companyId, _cache, nameof(ERoles.AllowForceAcceptanceHrItemsAssignedAndSubordinates)))
@@ -421,7 +421,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (item.UserId == userId && item.AcceptanceUserId != userId)
             return false;
         
-        if (item.Status != UserApplicationHrItemStatus.Pending && item.Status != UserApplicationHrItemStatus.Queued)
+        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.Queued)
             return false;
         
         switch (item.AcceptanceQueue.GetAcceptanceType().Type)

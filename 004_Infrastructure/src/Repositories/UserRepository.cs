@@ -176,7 +176,7 @@ internal sealed class UserRepository : IUserRepository
             // calendar-day calculations; for other calculation types they add nothing.
             if(value is null || value.ScheduleWorkHoursTicks == 0)
             {
-                if(calculationType == ApplicationCalculationType.CalendarDays)
+                if(calculationType == ApplicationCalculationType.CalendarDay)
                 {
                     balance += 1;
                 }

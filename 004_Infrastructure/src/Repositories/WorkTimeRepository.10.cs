@@ -94,7 +94,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             // no overtime is computed.
             if (existing.Entrance is not null && existing.Exit is null &&
                 existing.TimeType is WorkTimeType.RemoteWork or WorkTimeType.WorkingTime
-                    or WorkTimeType.BusinessTrip or WorkTimeType.Training)
+                    or WorkTimeType.Delegation or WorkTimeType.Training)
             {
                 return null;
             }

@@ -92,7 +92,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 Destination = data.Key,
                 Comment = emailArgs.Subject,
                 Module = NotificationModule.Edo,
-                Status = NotificationStatus.Added,
+                Status = NotificationStatus.New,
                 Provider = NotificationProvider.Email,
                 ContentContent = emailArgs.Body,
                 ContentTitle = emailArgs.Subject,

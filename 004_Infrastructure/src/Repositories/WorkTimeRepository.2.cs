@@ -135,7 +135,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 bool isOutOfHours = IsTimeSurelyOutOfWorkingHours(wt.Entrance, wt.Exit) || IsTimeSurelyOutOfWorkingHours(wt.Entrance);
                 // Plain work that falls out of hours, on a day where a private-exit end exists, is
                 // treated as private opportunity.
-                if (isOutOfHours && privateExitEndDate.HasValue && wt.Type == (int)WorkTimeType.Work)
+                if (isOutOfHours && privateExitEndDate.HasValue && wt.Type == (int)WorkTimeType.Default)
                 {
                     wtType = WorkTimeType.InPrivateOpportunity;
                 }

@@ -70,7 +70,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             // Unlike the entrance variant, there is no StartDate check, so an entry starting after
             // closeDate can still be closed with an end before its start.
             Expression<Func<WorkTime, bool>> predicate = wt =>
-                wt.TimeType == WorkTimeType.Work &&
+                wt.TimeType == WorkTimeType.Default &&
                 wt.UserId == userId &&
                 wt.Day.Date == closeDate.Date &&
                 wt.EndDate == null &&
@@ -99,7 +99,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         {
             // Same rules as closing work, restricted to break entries.
             Expression<Func<WorkTime, bool>> predicate = wt =>
-                wt.TimeType == WorkTimeType.Break &&
+                wt.TimeType == WorkTimeType.BreakHour &&
                 wt.UserId == userId &&
                 wt.Day.Date == closeDate.Date &&
                 wt.EndDate == null &&

@@ -124,7 +124,7 @@ internal sealed partial class WorkTimeRepository
 
             if (!roundingsCache.TryGetValue(roundingCacheKey, out var roundingSettings))
             {
-                roundingSettings = await _roundingOptionsProvider.GetOptionsAsync(companyId, userCard.UserId, time, row.Exit ? ScheduleRoundingType.End : ScheduleRoundingType.Start);
+                roundingSettings = await _roundingOptionsProvider.GetOptionsAsync(companyId, userCard.UserId, time, row.Exit ? ScheduleRoundingType.Exit : ScheduleRoundingType.Entrance);
                 roundingsCache[roundingCacheKey] = roundingSettings;
             }
 
@@ -492,10 +492,10 @@ internal sealed partial class WorkTimeRepository
                             StartDate = workTimeSpanAddedBeforeCurrentItem.EndDate,
                             UserId = workTimeSpanAddedBeforeCurrentItem.UserId,
                             LastModified = DateTime.Now,
-                            TimeType = row.BreakHour ? WorkTimeType.Break
-                                : row.BusinessExit ? WorkTimeType.Business
-                                : row.PrivateExit ? WorkTimeType.Private
-                                : WorkTimeType.Special
+                            TimeType = row.BreakHour ? WorkTimeType.BreakHour
+                                : row.BusinessExit ? WorkTimeType.BusinessExit
+                                : row.PrivateExit ? WorkTimeType.PrivateExit
+                                : WorkTimeType.SpecialExit
                         });
                     }
                 }
@@ -590,10 +590,10 @@ internal sealed partial class WorkTimeRepository
                     CardId = x.CardId,
                     DateTime = x.DateTime,
                     Type = x.Exit
-                        ? x.BreakHour ? WorkTimeTicketType.ExitBreak
-                        : x.BusinessExit ? WorkTimeTicketType.ExitBusiness
-                        : x.PrivateExit ? WorkTimeTicketType.ExitPrivate
-                        : x.SpecialExit ? WorkTimeTicketType.ExitSpecial
+                        ? x.BreakHour ? WorkTimeTicketType.Break
+                        : x.BusinessExit ? WorkTimeTicketType.BusinessExit
+                        : x.PrivateExit ? WorkTimeTicketType.PrivateExit
+                        : x.SpecialExit ? WorkTimeTicketType.SpecialExit
                         : WorkTimeTicketType.Exit
                         : WorkTimeTicketType.Entrance
                 })
@@ -652,13 +652,13 @@ internal sealed partial class WorkTimeRepository
         Task CloseOpenWorkTimesOnEntrance(string userId, DateTime closeDate)
             => autoCloseOnEntrance ? CloseOpen(userId, closeDate, null) : Task.CompletedTask;
 
-        Task CloseBreakHour(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Break);
+        Task CloseBreakHour(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.BreakHour);
 
-        Task CloseBusinessExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Business);
+        Task CloseBusinessExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.BusinessExit);
 
-        Task ClosePrivateExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Private);
+        Task ClosePrivateExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.PrivateExit);
 
-        Task CloseSpecialExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.Special);
+        Task CloseSpecialExit(string userId, DateTime closeDate) => CloseOpen(userId, closeDate, WorkTimeType.SpecialExit);
     }
 
     /// <summary>

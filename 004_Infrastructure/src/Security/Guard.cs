@@ -130,7 +130,7 @@ internal sealed class Guard : IGuard
 
             case GuardType.Sms:
             case GuardType.Email:
-            case GuardType.Both:
+            case GuardType.EmailSms:
             case GuardType.BothWithoutFallback:
                 await ActivateToken(code, userId);
                 break;
@@ -211,7 +211,7 @@ internal sealed class Guard : IGuard
                     throw new GuardInvalidUserEmailException();
                 break;
 
-            case GuardType.Both:
+            case GuardType.EmailSms:
 
                 if (applicationUser.Email is not null)
                 {

@@ -87,7 +87,7 @@ internal sealed class ApplicationNotificationService(
 
             // A template addresses exactly one target; each branch below adds zero or more
             // notifications for it.
-            if (applicationNotification.Target == ApplicationNotificationTarget.ApplicationUser)
+            if (applicationNotification.Target == ApplicationNotificationTarget.User)
             {
                 string? providerValue = null;
 
@@ -97,7 +97,7 @@ internal sealed class ApplicationNotificationService(
                 // templates.
                 switch (applicationNotification.Provider)
                 {
-                    case NotificationProvider.Smpt:
+                    case NotificationProvider.Email:
                         providerValue = applicantEmail;
                         break;
                     case NotificationProvider.Sms:
@@ -126,7 +126,7 @@ internal sealed class ApplicationNotificationService(
             // The manager is looked up again for every manager-targeted template. A missing
             // manager id, or a manager with no membership row in this company, silently skips the
             // notification.
-            if (applicationNotification.Target == ApplicationNotificationTarget.ManagerUser)
+            if (applicationNotification.Target == ApplicationNotificationTarget.Manager)
             {
                 var (managerEmail, managerPhone, _, managerFullName) = await GetUserData(applicantManagerId, companyId, cancellationToken);
 
@@ -136,7 +136,7 @@ internal sealed class ApplicationNotificationService(
 
                     switch (applicationNotification.Provider)
                     {
-                        case NotificationProvider.Smpt:
+                        case NotificationProvider.Email:
                             providerValue = managerEmail;
                             break;
                         case NotificationProvider.Sms:
@@ -165,7 +165,7 @@ internal sealed class ApplicationNotificationService(
 
             // When both a role and a person id are given, the role wins and the person id is
             // ignored.
-            if (applicationNotification.Target == ApplicationNotificationTarget.NextAcceptanceUser)
+            if (applicationNotification.Target == ApplicationNotificationTarget.NextAcceptancePerson)
             {
                 // Gdy rola jest podana – szukamy osoby z tą rolą w danej firmie.
                 if (nextAcceptanceRoleId.HasValue)
@@ -184,7 +184,7 @@ internal sealed class ApplicationNotificationService(
 
                         switch (applicationNotification.Provider)
                         {
-                            case NotificationProvider.Smpt:
+                            case NotificationProvider.Email:
                                 providerValue = user.Email;
                                 break;
                             case NotificationProvider.Sms:
@@ -223,7 +223,7 @@ internal sealed class ApplicationNotificationService(
 
                         switch (applicationNotification.Provider)
                         {
-                            case NotificationProvider.Smpt:
+                            case NotificationProvider.Email:
                                 providerValue = personEmail;
                                 break;
                             case NotificationProvider.Sms:

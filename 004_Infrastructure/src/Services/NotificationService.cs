@@ -275,7 +275,7 @@ namespace Infrastructure.Services
                     }
                     break;
                 // SMS first, then e-mail only when the SMS returns false.
-                case TwoFactorAuthenticationType.SmsOrEmail:
+                case TwoFactorAuthenticationType.SmsEmail:
                     if (await SendSms(companyId, userId, sms, contact.PhoneNumber))
                     {
                         response.Successfully = true;
@@ -295,7 +295,7 @@ namespace Infrastructure.Services
                     }
                     break;
                 // E-mail first, then SMS only when the e-mail returns false.
-                case TwoFactorAuthenticationType.EmailOrSms:
+                case TwoFactorAuthenticationType.EmailSms:
                     if (await SendTwoFactorEmail(company, contact.Email, token, language))
                     {
                         response.Successfully = true;

@@ -28,7 +28,7 @@ internal sealed class UserTimeEventService(
                 x.CompanyId == companyId
                 && x.UserId == userId
                 && x.TimeType != WorkTimeType.Timesheet
-                && x.TimeType != WorkTimeType.Remote
+                && x.TimeType != WorkTimeType.RemoteWork
                 && x.Date.ToDateOnly() >= start.ToDateOnly() && x.Date.ToDateOnly() <= end.ToDateOnly()
             )
             .ToArray();

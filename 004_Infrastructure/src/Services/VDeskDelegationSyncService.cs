@@ -213,7 +213,7 @@ namespace Infrastructure.Services
                 .Include(x => x.UserApplication)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
                     && allExternalIds.Contains(x.ExternalId)
                 )
                 .ToDictionaryAsync(x => x.ExternalId, cancellationToken);
@@ -351,7 +351,7 @@ namespace Infrastructure.Services
                     {
                         CompanyId = companyId,
                         UserApplicationId = result.Id,
-                        SourceSystem = ExternalSourceSystem.VDesk,
+                        SourceSystem = ExternalSourceSystem.VDeskDelegation,
                         ExternalId = extId,
                         LastSeenAt = sync,
                     },
@@ -418,7 +418,7 @@ namespace Infrastructure.Services
                         .ThenInclude(x => x.Destination)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
                     && externalIds.Contains(x.ExternalId)
                     && x.UserApplication.Status != ApplicationStatus.Odrzucony
                     && x.UserApplication.Status != ApplicationStatus.Anulowany
@@ -598,7 +598,7 @@ namespace Infrastructure.Services
                 .UserApplicationExternalReferences.Include(x => x.UserApplication)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
                     && x.UserApplication.Status != ApplicationStatus.Odrzucony
                     && x.UserApplication.Status != ApplicationStatus.Anulowany
                     && x.UserApplication.EndDate >= from

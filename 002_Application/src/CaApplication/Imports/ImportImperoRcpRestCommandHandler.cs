@@ -133,7 +133,7 @@ public sealed class ImportImperoRcpRestCommandHandler(
     {
         var requestConfigurationId = request.ConfigurationId;
         var lastSynchronization = await context.WorkTimeBackground
-            .FirstOrDefaultAsync(c => c.Module == RcpModule.ImperoRest &&
+            .FirstOrDefaultAsync(c => c.Module == RcpModule.Impero &&
                                       c.CompanyId == request.CompanyId &&
                                       c.ConfigurationId == requestConfigurationId, 
                 cancellationToken);

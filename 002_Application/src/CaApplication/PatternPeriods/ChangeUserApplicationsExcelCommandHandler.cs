@@ -292,7 +292,7 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                         {
                             var applicationOwner = cache.FindUser(userId);
                             var logText = $"Błąd importu wniosku;{application.Name};{applicationOwner?.DisplayName};{startDate:yyyy-MM-dd}-{endDate:yyyy-MM-dd};";
-                            sepLogger.Error(myId, companyId, logText, "Import wniosków", OperationType.Add);
+                            sepLogger.Error(myId, companyId, logText, "Import wniosków", OperationType.Create);
                             logger.LogError(ex, "Error while importing user application from excel");
                             AddErrorIssue(report, "server_processing_error", "Wystąpił błąd podczas tworzenia wniosku",
                                 item.RcpCardNumber, calendarEvent.Day,
@@ -398,7 +398,7 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                         {
                             var applicationOwner = cache.FindUser(userId);
                             var logText = $"Błąd importu wniosku;{application.Name};{applicationOwner?.DisplayName};{startDate:yyyy-MM-dd}-{lastDay:yyyy-MM-dd};";
-                            sepLogger.Error(myId, companyId, logText, "Import wniosków", OperationType.Add);
+                            sepLogger.Error(myId, companyId, logText, "Import wniosków", OperationType.Create);
                             logger.LogError(ex, "Error while importing user application from excel");
                             AddErrorIssue(report, "server_processing_error", "Wystąpił błąd podczas tworzenia wniosku",
                                 item.RcpCardNumber, calendarEvent.Day,

@@ -59,7 +59,7 @@ public sealed class PeriodApplicationModel
         
         // Weekly with no days chosen repeats on the start's weekday. GetNextWeekDate needs at
         // least one day, or its search never ends.
-        if (FrequencyType == FreqType.Weekly && DaysOfWeek.Count == 0)
+        if (FrequencyType == FreqType.Week && DaysOfWeek.Count == 0)
         {
             DaysOfWeek.Add(_periodStart.DayOfWeek);
         }
@@ -75,7 +75,7 @@ public sealed class PeriodApplicationModel
         _periodStart = startDate;
         _absolutePeriodEnd = absoluteEnd ?? _periodStart.AddYears(5);
         
-        if (FrequencyType == FreqType.Weekly && DaysOfWeek.Count == 0)
+        if (FrequencyType == FreqType.Week && DaysOfWeek.Count == 0)
         {
             DaysOfWeek.Add(_periodStart.DayOfWeek);
         }
@@ -163,12 +163,12 @@ public sealed class PeriodApplicationModel
     {
         return FrequencyType switch
         {
-            FreqType.Daily => true,
-            FreqType.Weekly => DaysOfWeek.Contains(date.DayOfWeek),
-            FreqType.Monthly when FrequencyMonthType == FreqMonthType.Month => date.Day == _periodStart.Day,
-            FreqType.Monthly when FrequencyMonthType == FreqMonthType.DayOfTheWeek => 
+            FreqType.Day => true,
+            FreqType.Week => DaysOfWeek.Contains(date.DayOfWeek),
+            FreqType.Month when FrequencyMonthType == FreqMonthType.Month => date.Day == _periodStart.Day,
+            FreqType.Month when FrequencyMonthType == FreqMonthType.DayOfWeek => 
                 date.DayOfWeek == _periodStart.DayOfWeek && GetWeekOfMonth(date) == GetWeekOfMonth(_periodStart),
-            FreqType.Yearly => date.Month == _periodStart.Month && date.Day == _periodStart.Day,
+            FreqType.Year => date.Month == _periodStart.Month && date.Day == _periodStart.Day,
             _ => false
         };
     }
@@ -177,10 +177,10 @@ public sealed class PeriodApplicationModel
     {
         return FrequencyType switch
         {
-            FreqType.Daily => date.AddDays(Frequency),
-            FreqType.Weekly => GetNextWeekDate(date),
-            FreqType.Monthly => date.AddMonths(Frequency),
-            FreqType.Yearly => date.AddYears(Frequency),
+            FreqType.Day => date.AddDays(Frequency),
+            FreqType.Week => GetNextWeekDate(date),
+            FreqType.Month => date.AddMonths(Frequency),
+            FreqType.Year => date.AddYears(Frequency),
             _ => date
         };
     }

@@ -41,7 +41,7 @@ public class ScheduleHoursModel
         // unchanged.
         if (workTimeTicks > TimeSpan.Zero && workTimeTicks < fullTimeSpan)
         {
-            Belongs = ScheduleBelongs.Partially;
+            Belongs = ScheduleBelongs.Partly;
             return;
         }
 
@@ -54,7 +54,7 @@ public class ScheduleHoursModel
 
         if (workTimeTicks == TimeSpan.Zero)
         {
-            Belongs = ScheduleBelongs.None;
+            Belongs = ScheduleBelongs.Zero;
         }
     }
 }

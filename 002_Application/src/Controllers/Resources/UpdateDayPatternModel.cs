@@ -77,7 +77,7 @@ namespace Application.Controllers.Resources
                 // Equal span and work time means the whole span counts; a span longer than the
                 // work time marks only the work part.
                 if (workHours == workTimeTicks)
-                    belongToMode = ScheduleBelongs.All;
+                    belongToMode = ScheduleBelongs.Full;
                 else if (workTimeTicks < workHours)
                     belongToMode = ScheduleBelongs.WorkTime;
                 else if (workTimeTicks == 0)

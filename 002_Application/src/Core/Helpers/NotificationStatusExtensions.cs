@@ -33,7 +33,7 @@ namespace Application.Core.Helpers
                     "ua" => "Новий",
                     _ => throw new ArgumentOutOfRangeException(nameof(language), language, null)
                 },
-                NotificationStatus.Error => language switch
+                NotificationStatus.Failed => language switch
                 {
                     "pl" => "Błąd",
                     "de" => "Fehler",

@@ -13,16 +13,16 @@ public static class ScheduleRoundingTypeMapper
     {
         return type switch
         {
-            "po zaokrąglaj do najbliższej granicy" => WorkTimeRounding.AfterRoundToNearest,
-            "po zaokrąglaj do przodu" => WorkTimeRounding.AfterRoundUp,
-            "po zaokrąglaj do tyłu" => WorkTimeRounding.AfterRoundDown,
-            "przed zaokrąglaj do najbliższej granicy" => WorkTimeRounding.BeforeRoundToNearest,
-            "przed zaokrąglaj do przodu" => WorkTimeRounding.BeforeRoundUp,
-            "przed zaokrąglaj do tyłu" => WorkTimeRounding.BeforeRoundDown,
-            "zaokrąglaj do najbliższej granicy" => WorkTimeRounding.RoundToNearest,
-            "zaokrąglaj do przodu" => WorkTimeRounding.RoundUp,
-            "zaokrąglaj do tyłu" => WorkTimeRounding.RoundDown,
-            _ => WorkTimeRounding.Off
+            "po zaokrąglaj do najbliższej granicy" => WorkTimeRounding.AfterRound,
+            "po zaokrąglaj do przodu" => WorkTimeRounding.AfterRoundForward,
+            "po zaokrąglaj do tyłu" => WorkTimeRounding.AfterRoundBackward,
+            "przed zaokrąglaj do najbliższej granicy" => WorkTimeRounding.BeforeRound,
+            "przed zaokrąglaj do przodu" => WorkTimeRounding.BeforeRoundForward,
+            "przed zaokrąglaj do tyłu" => WorkTimeRounding.BeforeRoundBackward,
+            "zaokrąglaj do najbliższej granicy" => WorkTimeRounding.Round,
+            "zaokrąglaj do przodu" => WorkTimeRounding.RoundForward,
+            "zaokrąglaj do tyłu" => WorkTimeRounding.RoundBackward,
+            _ => WorkTimeRounding.None
         };
     }
 }

@@ -59,7 +59,7 @@ public class ScheduleRoundingUserOptionsRange
                     {
                         var typeMapped = ScheduleRoundingTypeMapper.MapRoundingType(typeValue);
 
-                        if (typeMapped != WorkTimeRounding.Off)
+                        if (typeMapped != WorkTimeRounding.None)
                         {
                             roundingOptions.Add(new ScheduleRoundingUserOptions
                             {

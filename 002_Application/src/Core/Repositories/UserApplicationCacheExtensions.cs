@@ -164,7 +164,7 @@ public static class UserApplicationCacheExtensions
                                 ? values.FirstOrDefault()
                                 : values.ElementAtOrDefault(index);
                         // Once a component is synchronized, later components are not checked.
-                        if (status == ErpSynchronizationStatus.Synchronized)
+                        if (status == ErpSynchronizationStatus.NothingToSend)
                         {
                             break;
                         }
@@ -172,7 +172,7 @@ public static class UserApplicationCacheExtensions
                         // An external error sticks: later components cannot overwrite it. Any
                         // other status is replaced by the next component's value, so the last
                         // checked component decides.
-                        if (status != ErpSynchronizationStatus.ExternalError)
+                        if (status != ErpSynchronizationStatus.PostError)
                         {
                             status = hrComponentUserValue?.ErpStatus;
                         }
@@ -224,7 +224,7 @@ public static class UserApplicationCacheExtensions
                 (userId != null && userApplication.OwnerId == userId) ||
                 (userId != null && !onlyMy && userApplication.DeputyId == userId) ||
                 (hierarchiesIds.Contains(userApplication.OwnerId) &&
-                 definition.DefaultVisibility == ApplicationDefaultVisibility.Visible) ||
+                 definition.DefaultVisibility == ApplicationDefaultVisibility.Permitted) ||
                 (canAccept && userApplication.AcceptanceRoleId.HasValue &&
                  roleIds.Contains(userApplication.AcceptanceRoleId.Value)) ||
                 userApplication.Acceptances.Any(acc => acc.UserId == userId) ||

@@ -925,7 +925,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Description = "Raport obecności w pracy",
                 Type = ReportType.Standard,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.WorkPresenceList,
+                Origin = ReportOrigin.AttendanceList,
                 CompanyId = company.Id
             };
 
@@ -936,7 +936,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Description = "Raport rozliczenia czasu pracy",
                 Type = ReportType.Standard,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.WorkTimeSettlements,
+                Origin = ReportOrigin.WorkTimeSchedule,
                 CompanyId = company.Id
             };
             context.Reports.Add(report1);
@@ -957,7 +957,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Description = "Delegacje pracowników z wyszczególnieniem przejechanych kilometrów",
                 Type = ReportType.Standard,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.AttendedDistanceDelegation,
+                Origin = ReportOrigin.Delegation,
                 CompanyId = company.Id
             };
             context.Reports.Add(report);
@@ -977,7 +977,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Description = "Procentowy udział czasu pracy w miesiącu",
                 Type = ReportType.Standard,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.AttendedWorkTimeAllocation,
+                Origin = ReportOrigin.WorkTimeAllocation,
                 CompanyId = company.Id
             };
             context.Reports.Add(report);

@@ -85,7 +85,7 @@ internal static class PatternPeriodTimeDefinitionResolver
                 OnlyWorkTime = false,
                 Break = x.IsBreak,
                 WorkTimeTicks = x.WorkTime.Ticks,
-                BelongsToWorkTime = ScheduleBelongs.Outside
+                BelongsToWorkTime = ScheduleBelongs.Zero
             })
             .ToList();
 

@@ -57,8 +57,8 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
             // Determine action based on current status
             switch (currentSyncStatus)
             {
-                case Synchronization.Successful:
-                case Synchronization.Warnings:
+                case Synchronization.Success:
+                case Synchronization.Warning:
                     _logger.LogInformation("Current synchronization status is successful/warning for company {CompanyId}", companyId);
 
                     // Check if this is recovery after failure
@@ -72,7 +72,7 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
                         }
                     }
 
-                    var statusText = currentSyncStatus == Synchronization.Successful ? "successful" : "has warnings";
+                    var statusText = currentSyncStatus == Synchronization.Success ? "successful" : "has warnings";
                     return SyncHandlerResult.Success($"Current synchronization status is {statusText}. Last sync: {lastSyncDate:yyyy-MM-dd HH:mm:ss}");
 
                 // InProgress is the only status this handler treats as a failed import. It is the
@@ -123,17 +123,17 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
         return await _context.Notifications
             .AsNoTracking()
             .Where(n => n.CompanyId == companyId)
-            .Where(n => n.Module == NotificationModule.ErpModule)
+            .Where(n => n.Module == NotificationModule.Synchronization)
             .Where(n => n.Provider == NotificationProvider.Email)
-            .Where(n => n.Comment == EventNotificationType.SynchronizationError.ToString())
+            .Where(n => n.Comment == EventNotificationType.SyncError.ToString())
             .Where(n => n.Created >= cutoffDate)
-            .Where(n => n.Status == NotificationStatus.Sent)
+            .Where(n => n.Status == NotificationStatus.Successful)
             .AnyAsync();
     }
 
     private async Task SendSynchronizationFailureNotification(Guid companyId, DateTime? lastSyncDate)
     {
-        await SendSynchronizationNotification(companyId, EventNotificationType.SynchronizationError, 
+        await SendSynchronizationNotification(companyId, EventNotificationType.SyncError, 
             (content) => content
                 .Replace("{ERROR_TIME}", lastSyncDate?.ToString("yyyy-MM-dd HH:mm:ss") ?? "Unknown")
                 .Replace("{ERROR_MESSAGE}", "Błąd synchronizacji")
@@ -142,7 +142,7 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
 
     private async Task SendSynchronizationRecoveryNotification(Guid companyId, DateTime? lastSyncDate)
     {
-        await SendSynchronizationNotification(companyId, EventNotificationType.SynchronizationSuccess, 
+        await SendSynchronizationNotification(companyId, EventNotificationType.SyncSuccess, 
             (content) => content
                 .Replace("{SUCCESS_TIME}", lastSyncDate?.ToString("yyyy-MM-dd HH:mm:ss") ?? "Unknown")
                 .Replace("{COMPANY_ID}", companyId.ToString()));
@@ -280,12 +280,12 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
 
         return await _context.Notifications
             .Where(n => n.CompanyId == companyId)
-            .Where(n => n.Module == NotificationModule.ErpModule)
+            .Where(n => n.Module == NotificationModule.Synchronization)
             .Where(n => n.Provider == NotificationProvider.Email)
             .Where(n => n.Destination == destination)
             .Where(n => n.Comment == notificationType.ToString())
             .Where(n => n.Created >= cutoffTime)
-            .Where(n => n.Status == NotificationStatus.Sent)
+            .Where(n => n.Status == NotificationStatus.Successful)
             .AnyAsync();
     }
 
@@ -312,14 +312,14 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
                 importerUser?.Id,
                 companyId,
                 subject,
-                $"Synchronization {(notificationType == EventNotificationType.SynchronizationError ? "Error" : "Recovery")} Notification",
+                $"Synchronization {(notificationType == EventNotificationType.SyncError ? "Error" : "Recovery")} Notification",
                 content,
-                NotificationModule.ErpModule,
+                NotificationModule.Synchronization,
                 NotificationProvider.Email,
                 destination)
             {
                 Comment = notificationType.ToString(),
-                Status = success ? NotificationStatus.Sent : NotificationStatus.Failed
+                Status = success ? NotificationStatus.Successful : NotificationStatus.Failed
             };
 
             _context.Notifications.Add(notification);
@@ -344,16 +344,16 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
     {
         // Check if we've already sent a failure notification in the last 8 hours
         var cutoffTime = DateTime.UtcNow.AddHours(-8);
-        var failureComment = EventNotificationType.SynchronizationError.ToString();
+        var failureComment = EventNotificationType.SyncError.ToString();
         
         return !await _context.Notifications
             .AsNoTracking()
             .Where(n => n.CompanyId == companyId)
-            .Where(n => n.Module == NotificationModule.ErpModule)
+            .Where(n => n.Module == NotificationModule.Synchronization)
             .Where(n => n.Provider == NotificationProvider.Email)
             .Where(n => n.Comment == failureComment)
             .Where(n => n.Created >= cutoffTime)
-            .Where(n => n.Status == NotificationStatus.Sent)
+            .Where(n => n.Status == NotificationStatus.Successful)
             .AnyAsync();
     }
 
@@ -365,16 +365,16 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
     {
         // Check if we've already sent a recovery notification in the last 24 hours
         var cutoffTime = DateTime.UtcNow.AddHours(-24);
-        var recoveryComment = EventNotificationType.SynchronizationSuccess.ToString();
+        var recoveryComment = EventNotificationType.SyncSuccess.ToString();
         
         return !await _context.Notifications
             .AsNoTracking()
             .Where(n => n.CompanyId == companyId)
-            .Where(n => n.Module == NotificationModule.ErpModule)
+            .Where(n => n.Module == NotificationModule.Synchronization)
             .Where(n => n.Provider == NotificationProvider.Email)
             .Where(n => n.Comment == recoveryComment)
             .Where(n => n.Created >= cutoffTime)
-            .Where(n => n.Status == NotificationStatus.Sent)
+            .Where(n => n.Status == NotificationStatus.Successful)
             .AnyAsync();
     }
 }

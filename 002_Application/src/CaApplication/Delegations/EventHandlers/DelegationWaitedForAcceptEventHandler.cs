@@ -28,7 +28,7 @@ public class DelegationWaitedForAcceptEventHandler : INotificationHandler<Delega
         // A trip without a user application gets no notification; the event is only logged.
         if (userApplication == null)
             return;
-        await _service.CreateNotification(userApplication, ApplicationNotificationAction.WaitingForAccept,
+        await _service.CreateNotification(userApplication, ApplicationNotificationAction.UserAcceptanceRequired,
             ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
             null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }

@@ -91,7 +91,7 @@ public sealed class HrComponentVirtualEventHandler :
         
         switch (notification.CommandType)
         {
-            case UserApplicationHrValueCommandType.Added:
+            case UserApplicationHrValueCommandType.AddNew:
             {
                 // Only virtual models built on the attribute this value belongs to are affected.
                 var virtualModelsToCalculate = realComponentUser.HrComponentModel.VirtualModels
@@ -148,7 +148,7 @@ public sealed class HrComponentVirtualEventHandler :
             }
             // Only Value and dictionary reference are copied here; dates are handled by the
             // previous-changing event.
-            case UserApplicationHrValueCommandType.Updated:
+            case UserApplicationHrValueCommandType.UpdateOld:
                 foreach (var virtualValue in notification.UserValue.VirtualValues)
                 {
                     var virtualUserValue = (HrComponentUserValue)virtualValue;
@@ -158,7 +158,7 @@ public sealed class HrComponentVirtualEventHandler :
 
                 break;
             
-            case UserApplicationHrValueCommandType.Removed:
+            case UserApplicationHrValueCommandType.RemoveOld:
                 _context.HrComponentUserValue.RemoveRange(notification.UserValue.VirtualValues);
                 break;
                 
@@ -198,18 +198,18 @@ public sealed class HrComponentVirtualEventHandler :
             {
                 // Adding a new base value only closes the previous period, so just EndDate is
                 // copied.
-                case UserApplicationHrValueCommandType.Added:
+                case UserApplicationHrValueCommandType.AddNew:
                     virtualValue.EndDate = notification.BaseValue.EndDate;
                     break;
                 
-                case UserApplicationHrValueCommandType.Updated:
+                case UserApplicationHrValueCommandType.UpdateOld:
                     virtualValue.EndDate = notification.BaseValue.EndDate;
                     virtualValue.StartDate = notification.BaseValue.StartDate;
                     virtualValue.Value = notification.BaseValue.Value;
                     virtualValue.HrComponentDictionaryValueId = notification.BaseValue.HrComponentDictionaryValueId;
                     break;
                 
-                case UserApplicationHrValueCommandType.Removed:
+                case UserApplicationHrValueCommandType.RemoveOld:
                     _context.HrComponentUserValue.Remove(virtualValue);
                     break;
                 

@@ -308,7 +308,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
             if (hrComponentValueFromDb != null)
             {
                 hrComponentValueFromDb.Value = value;
-                hrComponentValueFromDb.ErpStatus = ErpSynchronizationStatus.ReadyToSync;
+                hrComponentValueFromDb.ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp;
                 hrComponentValueFromDb.ErpEndpoint = HRComponentsValuesEndpoints.HRComponentUser;
                 // The end date is rewritten too, so a row found through the "end <= given end"
                 // match is stretched to the current effective end.
@@ -326,7 +326,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
                 EndDate = effDate,
                 Value = value,
                 HrComponentUserId = hrComponentUserFromDb.Id,
-                ErpStatus = ErpSynchronizationStatus.ReadyToSync,
+                ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp,
                 ErpEndpoint = HRComponentsValuesEndpoints.HRComponentUser
             });
         }

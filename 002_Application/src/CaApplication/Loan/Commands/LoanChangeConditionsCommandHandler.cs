@@ -51,7 +51,7 @@ public sealed class LoanChangeConditionsCommandHandler(
             }
 
             // Owners can change terms only while the loan is still Created.
-            if (isOwner && loan.Status != LoanStatus.Created)
+            if (isOwner && loan.Status != LoanStatus.Registered)
             {
                 return Result.Failure("Changing the terms is not allowed for the application owner after it has been forwarded to the decision stage or cancelled", HttpStatusCode.BadRequest);
             }
@@ -76,7 +76,7 @@ public sealed class LoanChangeConditionsCommandHandler(
             // The permitted-change model is accepted only for loans in Decision, Cancelled,
             // AcceptancePending or Payed.
             if (request.Model is LoanPermittedDto
-                && !(loan.Status is LoanStatus.Decision or LoanStatus.Cancelled or LoanStatus.AcceptancePending or LoanStatus.Payed))
+                && !(loan.Status is LoanStatus.Decision or LoanStatus.Cancelled or LoanStatus.Acceptation or LoanStatus.Payed))
             {
                 return Result.Failure(
                     "Changing conditions only allowed with decision, acceptation and payed status",

@@ -58,7 +58,7 @@ public sealed class LoanGroupActionCommandHandler(
             // and the errors returned.
             switch (request)
             {
-                case { Action: LoanGroupAction.Acceptation }:
+                case { Action: LoanGroupAction.Accept }:
                     foreach (var loan in loans)
                     {
                         // One timestamp, given or current, applies to the whole batch; each loan
@@ -70,7 +70,7 @@ public sealed class LoanGroupActionCommandHandler(
                         }
                     }
                     break;
-                case { Action: LoanGroupAction.Payment }:
+                case { Action: LoanGroupAction.Payout }:
                     foreach (var loan in loans)
                     {
                         var result = loan.ConfirmPayment(request.ConfirmationDateTimeForGroupOperations ?? dateTime.Now);

@@ -64,14 +64,14 @@ public class LoanReportView : LoanView
     /// apart from "nothing settled"; e.g. 3 instalments with 1 settled gives 1 and 2.
     /// </summary>
     public int? SettledInstallments => Installments.Count > 0
-        ? Installments.Count(x => x.Status == InstallmentStatus.Settled)
+        ? Installments.Count(x => x.Status == InstallmentStatus.Payed)
         : null;
 
     /// <summary>
     /// Counts every status other than Settled, so expired instalments are included here too.
     /// </summary>
     public int? UnsettledInstallments => Installments.Count > 0
-        ? Installments.Count(x => x.Status != InstallmentStatus.Settled)
+        ? Installments.Count(x => x.Status != InstallmentStatus.Payed)
         : null;
     
     /// <summary>

@@ -171,8 +171,8 @@ internal sealed class PreviewNewsImportCommandHandler : ICommandHandler<PreviewN
         var response = new NewsImportPreviewResponse(
             importMetadata.Title,
             importMetadata.ContentTemplate,
-            NewsType.Informacyjny,
-            NewsPriority.Normalny,
+            NewsType.News,
+            NewsPriority.Normal,
             null,
             null,
             null,
@@ -191,7 +191,7 @@ internal sealed class PreviewNewsImportCommandHandler : ICommandHandler<PreviewN
     /// Preview returned on failure, with a default title, the "{{link}}" template and no users.
     /// </summary>
     private static NewsImportPreviewResponse CreateEmptyPreview(ImportReportModel report) =>
-        new("Import aktualności", "{{link}}", NewsType.Informacyjny, NewsPriority.Normalny, null, null, null, null, string.Empty, new List<NewsImportPersonalizationPreviewRow>(), report);
+        new("Import aktualności", "{{link}}", NewsType.News, NewsPriority.Normal, null, null, null, null, string.Empty, new List<NewsImportPersonalizationPreviewRow>(), report);
 
     private static List<ParsedNewsRow> ParseRows(
         ImportReportModel report,

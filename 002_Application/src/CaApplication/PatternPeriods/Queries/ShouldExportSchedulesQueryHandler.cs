@@ -38,7 +38,7 @@ public sealed class ShouldExportSchedulesQueryHandler : IRequestHandler<ShouldEx
         // Days with no schedule event name never count.
         var exportSchedules = await context.CalendarDays.AnyAsync(x => x.CompanyId == companyId.Value
                                                                        && x.ScheduleEventName != null
-                                                                       && x.SynchronizationStatus == ErpSynchronizationStatus.ReadyToReconcile
+                                                                       && x.SynchronizationStatus == ErpSynchronizationStatus.NeedToBePostedToErp
                                                                        && x.Day.Date >= startDate.ToDateTime(TimeOnly.MinValue)
                                                                        && x.Day.Date <= endDate.ToDateTime(TimeOnly.MinValue), cancellationToken);
 

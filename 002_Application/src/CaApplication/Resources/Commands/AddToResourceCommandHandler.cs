@@ -61,7 +61,7 @@ public sealed class AddToResourceCommandHandler : ICommand<AddToResourceCommand>
             if (!command.IsApplicationOperation())
             {
                 var canCreateOperation =
-                    await _resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.Addition, companyId, resource,
+                    await _resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.Add, companyId, resource,
                         cancellationToken);
                 if (!canCreateOperation)
                 {
@@ -81,7 +81,7 @@ public sealed class AddToResourceCommandHandler : ICommand<AddToResourceCommand>
 
             // The event is raised before saving so it is dispatched with the same SaveChanges that
             // persists the new amount.
-            resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.Addition, resource));
+            resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.Add, resource));
 
             await _context.SaveChangesAsync(cancellationToken);
             await transaction.CommitAsync(cancellationToken);

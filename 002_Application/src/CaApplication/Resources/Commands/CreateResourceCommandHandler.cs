@@ -122,7 +122,7 @@ public sealed class CreateResourceCommandHandler : ICommandHandler<CreateResourc
             {
                 // The event is added before saving so it goes out with the insert and carries the
                 // new resource.
-                resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.Created, resource));
+                resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.Create, resource));
 
                 await _context.SaveChangesAsync(cancellationToken);
             }

@@ -46,7 +46,7 @@ public sealed class RemoveIrreclaimableResourceCommandHandler(IResourceService r
             // a direct request.
             if (!command.IsApplicationOperation())
             {
-                if (!await resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.Removing, companyId,
+                if (!await resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.Remove, companyId,
                         resource, cancellationToken))
                 {
                     throw new ValidationException(

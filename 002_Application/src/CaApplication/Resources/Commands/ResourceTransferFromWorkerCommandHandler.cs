@@ -74,7 +74,7 @@ public sealed class ResourceTransferFromWorkerCommandHandler(
             // Operations that come from an application skip the direct-request permission check.
             if (!command.IsApplicationOperation())
             {
-                var canCreateUsingDirectRequest = await _resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.TakenFromUser, companyId, resource, cancellationToken);
+                var canCreateUsingDirectRequest = await _resourceService.CanCreateUsingDirectRequestAsync(ResourceOperationType.TransferFromWorker, companyId, resource, cancellationToken);
 
                 if (!canCreateUsingDirectRequest)
                 {
@@ -107,7 +107,7 @@ public sealed class ResourceTransferFromWorkerCommandHandler(
             // worker still holds of this resource.
             var totalQuantity = transfers.Sum(x => x.Quantity);
 
-            resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.TakenFromUser, resource, transfers.First(), totalQuantity));
+            resource.AddDomainEvent(new ResourceChangedEvent(ResourceOperationType.TransferFromWorker, resource, transfers.First(), totalQuantity));
 
             await _context.SaveChangesAsync(cancellationToken);
 

@@ -90,7 +90,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             if (application.DelegationId != null)
             {
-                var statuses = new List<DelegationStatus> { DelegationStatus.Approved, DelegationStatus.AcceptedByEmployer };
+                var statuses = new List<DelegationStatus> { DelegationStatus.Accepted, DelegationStatus.Accepted };
                 hasAcceptedErpDelegation = await (
                     from delegation in context.Delegations
                     where delegation.Id == application.DelegationId.Value && statuses.Contains(delegation.Status)
@@ -143,7 +143,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             if (application.DelegationId is not null)
             {
                 var delegation = await context.Delegations.FirstAsync(c => c.Id == application.DelegationId!.Value, cancellationToken);
-                delegation.Status = DelegationStatus.Removed;
+                delegation.Status = DelegationStatus.Canceled;
 
                 var trackingList = await delegationRepository.RemoveWorkTimes(delegation.Id);
                 if (trackingList.Count > 0)
@@ -160,7 +160,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             if (application.DelegationId != null)
             {
                 var delegation = delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value);
-                delegation.Status = DelegationStatus.Removed;
+                delegation.Status = DelegationStatus.Canceled;
 
                 if (deletedWorkTimeIds.Count > 0)
                     await workTimeCache.RemoveFromCacheRange(deletedWorkTimeIds, true);
@@ -220,7 +220,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = await context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId!.Value, cancellationToken);
-                    delegation.Status = DelegationStatus.Removed;
+                    delegation.Status = DelegationStatus.Canceled;
                 }
 
                 await repository.Commit();
@@ -231,7 +231,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value);
-                    delegation.Status = DelegationStatus.Removed;
+                    delegation.Status = DelegationStatus.Canceled;
                     await delegationCacheService.DelegationNotifyListeners(childCompanyId);
                 }
 

@@ -286,12 +286,12 @@ namespace Application.CaApplication.UserApplications.Commands
         {
             return resourceOperations.FirstOrDefault() switch
             {
-                CreateResourceCommand => operationType == ResourceOperationType.CreateResource,
-                EditResourceCommand => operationType == ResourceOperationType.EditResource,
-                RemoveResourceCommand => operationType == ResourceOperationType.RemoveResource,
-                AddToResourceCommand => operationType == ResourceOperationType.AddToResource,
-                ResourceTransferToWorkerCommand => operationType == ResourceOperationType.ResourceTransferToWorker,
-                ResourceTransferFromWorkerCommand => operationType == ResourceOperationType.ResourceTransferFromWorker,
+                CreateResourceCommand => operationType == ResourceOperationType.Create,
+                EditResourceCommand => operationType == ResourceOperationType.Edit,
+                RemoveResourceCommand => operationType == ResourceOperationType.Remove,
+                AddToResourceCommand => operationType == ResourceOperationType.Add,
+                ResourceTransferToWorkerCommand => operationType == ResourceOperationType.TransferToWorker,
+                ResourceTransferFromWorkerCommand => operationType == ResourceOperationType.TransferFromWorker,
                 _ => false
             };
         }
@@ -469,7 +469,7 @@ namespace Application.CaApplication.UserApplications.Commands
                 // For operations other than create, the current state of the referenced resources
                 // is serialized, so the application keeps a snapshot of them as they were when it
                 // was filed.
-                if (application.ResourceOperationType != ResourceOperationType.CreateResource)
+                if (application.ResourceOperationType != ResourceOperationType.Create)
                 {
                     var resourceIds = new List<int>();
 
@@ -493,7 +493,7 @@ namespace Application.CaApplication.UserApplications.Commands
                     userApplication.ResourceSnapshot = JsonSerializer.Serialize(data);
                 }
                 
-                if (application.ResourceBlockingMode == ResourceBlockingMode.BlockAtCreation)
+                if (application.ResourceBlockingMode == ResourceBlockingMode.AfterApplicationCreation)
                 {
                     var transferCommands = userApplication.ResourceOperations
                         .Where(x =>  x is IResourceTransferCommand).ToList();

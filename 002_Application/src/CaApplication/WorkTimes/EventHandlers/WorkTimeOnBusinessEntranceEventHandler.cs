@@ -34,7 +34,7 @@ public class WorkTimeOnBusinessEntranceEventHandler : INotificationHandler<WorkT
       CompanyId = wt.CompanyId,
       Origin = wt.Origin,
       Day = wt.Day,
-      TimeType = WorkTimeType.Work,
+      TimeType = WorkTimeType.Default,
       StartDate = wt.EndDate,
       EndDate = null,
       StartLatitude = wt.StartLatitude,

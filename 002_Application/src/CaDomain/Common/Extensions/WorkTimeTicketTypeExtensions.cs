@@ -13,7 +13,7 @@ public static class WorkTimeTicketTypeExtensions
         {
             WorkTimeTicketType.Entrance => "Entrance",
             WorkTimeTicketType.Exit => "Exit",
-            WorkTimeTicketType.Pause => "Przerwa",
+            WorkTimeTicketType.Break => "Przerwa",
             WorkTimeTicketType.BusinessExit => "Wyjście służbowe",
             WorkTimeTicketType.PrivateExit => "Wyjście prywatne",
             WorkTimeTicketType.SpecialExit => "Wyjście specjalne",

@@ -290,15 +290,15 @@ namespace Application.Core.Repositories.Calendar
             {
                 case WorkTimeType.WorkTime:
                     return "Praca";
-                case WorkTimeType.BreakTime:
+                case WorkTimeType.BreakHour:
                     return "Przerwa";
                 case WorkTimeType.ServiceTime:
                     return "Wyjście służbowe";
-                case WorkTimeType.PrivateTime:
+                case WorkTimeType.PrivateExit:
                     return "Wyjście prywatne";
                 case WorkTimeType.SpecialLeave:
                     return "Wyjście specjalne";
-                case WorkTimeType.BusinessTrip:
+                case WorkTimeType.Delegation:
                     return "Delegacja";
                 case WorkTimeType.WorkInOffice:
                     return "Praca";

@@ -28,7 +28,7 @@ public class DinnerConfigurationDto
 	/// </summary>
 	public bool SqlEnabled()
 	{
-		return ImportType == DinnerImportType.SQL && !string.IsNullOrWhiteSpace(Query) && !string.IsNullOrWhiteSpace(ConnectionString);
+		return ImportType == DinnerImportType.Sql && !string.IsNullOrWhiteSpace(Query) && !string.IsNullOrWhiteSpace(ConnectionString);
 	}
 
 	public bool ExcelEnabled()

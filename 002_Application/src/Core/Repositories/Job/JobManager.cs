@@ -432,46 +432,46 @@ namespace Application.Core.Repositories.Job
                 case JobSource.OpenedWorkTimesEmailReminder:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunOpenedWorkTimesEmailReminderTask(job.CompanyId));
                     break;
-                case JobSource.WorkTimeScheduleExportTask:
+                case JobSource.ExportWorkTimeSchedule:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunWorkTimeScheduleExportTask(job.CompanyId));
                     break;
-                case JobSource.SendEmailPasswordTask:
+                case JobSource.Mailing:
                     BackgroundJobClientExtensions.Enqueue(cud, () => SendMailsTask(job.CompanyId));
                     break;
-                case JobSource.SynchronizationTasks:
+                case JobSource.FullSynchronization:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunSynchronizationTask(job.CompanyId));
                     break;
-                case JobSource.ApplicationExportTask:
+                case JobSource.ExportApplication:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunApplicationExportTask(job.CompanyId));
                     break;
-                case JobSource.SettlementHrItemsExport:
+                case JobSource.ExportSettlementHrItems:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunSettlementHrItemsExportTask(job.CompanyId));
                     break;
                 case JobSource.GenerateDefaultWorkTimes:
                     BackgroundJobClientExtensions.Enqueue(cud, () => GenerateDefaultWorkTimes(job.CompanyId));
                     break;
-                case JobSource.HrDataExportTask:
+                case JobSource.ExportHrData:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunHrDataExportTask(job.CompanyId));
                     break;
-                case JobSource.DinnersExportTask:
+                case JobSource.ExportDinners:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunDinnerExportTask(job.CompanyId));
                     break;
-                case JobSource.ExportScheduleTask:
+                case JobSource.ExportSchedules:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunExportScheduleTask(job.CompanyId));
                     break;
-                case JobSource.ExportNightHours:
+                case JobSource.ExportWorkTimeNightHours:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunExportNightHoursTask(job.CompanyId));
                     break;
-                case JobSource.CalculateOvertimes:
+                case JobSource.CalculateOvertimeHours:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunCalculateOvertimesTask(job.CompanyId));
                     break;
-                case JobSource.WorkTimeImportTask:
+                case JobSource.ImportWorkTime:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunWorkTimeImport(job.CompanyId));
                     break;
-                case JobSource.NoEntranceWorkTimesEmailReminder:
+                case JobSource.NoEntranceEmailReminder:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunNoEntranceWorkTimesEmailReminderTask(job.CompanyId));
                     break;
-                case JobSource.HrComponentValidity:
+                case JobSource.SendHrComponentNotifications:
                     BackgroundJobClientExtensions.Enqueue(cud, () => SendHrComponentNotifications(job.CompanyId));
                     break;
                 case JobSource.ExportRcp:
@@ -483,10 +483,10 @@ namespace Application.Core.Repositories.Job
                 case JobSource.UniKdExport:
                     BackgroundJobClientExtensions.Enqueue(cud, () => UniKdExport(job.CompanyId, job.FilePath));
                     break;
-                case JobSource.TimeShortageOvertimeCollectsGeneration:
+                case JobSource.TimeShortageOvertimeCollectGeneration:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunTimeShortageOvertimeCollectsGeneration(job.CompanyId));
                     break;
-                case JobSource.VDeskDelegationImport:
+                case JobSource.VDeskImportDelegation:
                     BackgroundJobClientExtensions.Enqueue(cud, () => RunVDeskDelegationImportTask(job.CompanyId));
                     break;
                 case JobSource.EnovaOvertimeImport:
@@ -527,46 +527,46 @@ namespace Application.Core.Repositories.Job
                     case JobSource.OpenedWorkTimesEmailReminder:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunOpenedWorkTimesEmailReminderTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.WorkTimeScheduleExportTask:
+                    case JobSource.ExportWorkTimeSchedule:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunWorkTimeScheduleExportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.SendEmailPasswordTask:
+                    case JobSource.Mailing:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => SendMailsTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.SynchronizationTasks:
+                    case JobSource.FullSynchronization:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunSynchronizationTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.ApplicationExportTask:
+                    case JobSource.ExportApplication:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunApplicationExportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.SettlementHrItemsExport:
+                    case JobSource.ExportSettlementHrItems:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunSettlementHrItemsExportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
                     case JobSource.GenerateDefaultWorkTimes:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => GenerateDefaultWorkTimes(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.HrDataExportTask:
+                    case JobSource.ExportHrData:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunHrDataExportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.DinnersExportTask:
+                    case JobSource.ExportDinners:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunDinnerExportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.ExportScheduleTask:
+                    case JobSource.ExportSchedules:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunExportScheduleTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.ExportNightHours:
+                    case JobSource.ExportWorkTimeNightHours:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunExportNightHoursTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.CalculateOvertimes:
+                    case JobSource.CalculateOvertimeHours:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunCalculateOvertimesTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.WorkTimeImportTask:
+                    case JobSource.ImportWorkTime:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunWorkTimeImport(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.NoEntranceWorkTimesEmailReminder:
+                    case JobSource.NoEntranceEmailReminder:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunNoEntranceWorkTimesEmailReminderTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.HrComponentValidity:
+                    case JobSource.SendHrComponentNotifications:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => SendHrComponentNotifications(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
                     case JobSource.ExportRcp:
@@ -578,12 +578,12 @@ namespace Application.Core.Repositories.Job
                     case JobSource.UniKdExport:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => UniKdExport(companyId, cron.FilePath),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
-                    case JobSource.VDeskDelegationImport:
+                    case JobSource.VDeskImportDelegation:
                         global::Hangfire.RecurringJob.AddOrUpdate(cron.TaskId.ToString(),() => RunVDeskDelegationImportTask(companyId),cron.Cron,new RecurringJobOptions { TimeZone = TimeZoneInfo.Local });
                         break;
                     case JobSource.EnovaOvertimeImport:
                     case JobSource.EnovaAbsenceImport:
-                    case JobSource.TimeShortageOvertimeCollectsGeneration:
+                    case JobSource.TimeShortageOvertimeCollectGeneration:
                         break;
                 }
             });
@@ -823,7 +823,7 @@ namespace Application.Core.Repositories.Job
             // the configured generation roles in this company.
             var users = cus.GetUsersByCompany(companyId)
                 .Where(x => !x.Disabled(companyId) &&
-                (generationConfig.RcpGenerationMode == Domain.Enums.RcpGenerationMode.AllEmployees ||
+                (generationConfig.RcpGenerationMode == Domain.Enums.RcpGenerationMode.ForAll ||
                 x.GetUserRoleIds(companyId)
                     .Intersect(generationConfig.RoleIdsToFilter).Any()));
 

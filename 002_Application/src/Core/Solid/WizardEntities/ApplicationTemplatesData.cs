@@ -1939,7 +1939,7 @@ public static class ApplicationTemplatesData
                     Order = 0
                 }
             ],
-            R2EventTypeSubtype = R2EventSubType.Remotework
+            R2EventTypeSubtype = R2EventSubType.RemoteWork
         },
         ];
 

@@ -52,7 +52,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = true,
                                         Type = SalaryConfigurationRowElementType.GetValueFromErp,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -535,7 +535,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = false,
                                         Type = SalaryConfigurationRowElementType.EmployeeValue,
                                         Order = 1,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -551,7 +551,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = true,
                                         Type = SalaryConfigurationRowElementType.GetValueFromErp,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -561,7 +561,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = true,
                                         Type =  SalaryConfigurationRowElementType.GetValueFromErp,
                                         Order = 3,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -584,7 +584,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = false,
                                         Type =  SalaryConfigurationRowElementType.OrganizationValue,
                                         Order = 1,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -594,7 +594,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = false,
                                         Type =  SalaryConfigurationRowElementType.OrganizationAddress,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -610,7 +610,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = false,
                                         Type = SalaryConfigurationRowElementType.OrganizationPlace,
                                         Order = 3,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }

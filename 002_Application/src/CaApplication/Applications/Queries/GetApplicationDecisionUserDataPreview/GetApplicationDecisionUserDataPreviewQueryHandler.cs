@@ -92,8 +92,8 @@ public sealed class GetApplicationDecisionUserDataPreviewQueryHandler : IQueryHa
             var unsettledDelegationsInBillingPeriod = "";
             var currentMonthWorkedTimeSummary = "";
             if (previewConfigurations.Any(x =>
-                    x.Type is ApplicationDecisionUserDataPreviewType.AmountOfDelaysInBillingPeriod
-                              or ApplicationDecisionUserDataPreviewType.AmountOfUnexcusedAbsencesInBillingPeriod))
+                    x.Type is ApplicationDecisionUserDataPreviewType.BillingPeriodDelays
+                              or ApplicationDecisionUserDataPreviewType.BillingPeriodUnexcusedAbsences))
             {
                 (billingPeriodDelaysCount, billingPeriodUnexcusedAbsencesCount) = await SumAmountOfDelaysInBillingPeriod(
                     companyId,
@@ -101,7 +101,7 @@ public sealed class GetApplicationDecisionUserDataPreviewQueryHandler : IQueryHa
                     previousMonthDate);
             }
 
-            if (previewConfigurations.Any(x => x.Type == ApplicationDecisionUserDataPreviewType.UnsettledDelegationsInBillingPeriod))
+            if (previewConfigurations.Any(x => x.Type == ApplicationDecisionUserDataPreviewType.PreviousMonthsUnsettledDelegations))
             {
                 unsettledDelegationsInBillingPeriod = await HasPreviousMonthsUnsettledDelegations(
                     companyId,
@@ -134,17 +134,17 @@ public sealed class GetApplicationDecisionUserDataPreviewQueryHandler : IQueryHa
                             previewConfiguration.HrComponent.Id,
                             previewConfiguration.HrComponent.ParentId)
                     },
-                    ApplicationDecisionUserDataPreviewType.AmountOfDelaysInBillingPeriod => new ApplicationDecisionUserDataPreviewItem
+                    ApplicationDecisionUserDataPreviewType.BillingPeriodDelays => new ApplicationDecisionUserDataPreviewItem
                     {
                         Key = "Billing period delays",
                         Value = billingPeriodDelaysCount
                     },
-                    ApplicationDecisionUserDataPreviewType.AmountOfUnexcusedAbsencesInBillingPeriod => new ApplicationDecisionUserDataPreviewItem
+                    ApplicationDecisionUserDataPreviewType.BillingPeriodUnexcusedAbsences => new ApplicationDecisionUserDataPreviewItem
                     {
                         Key = "Billing period unexcused absences",
                         Value = billingPeriodUnexcusedAbsencesCount
                     },
-                    ApplicationDecisionUserDataPreviewType.UnsettledDelegationsInBillingPeriod => new ApplicationDecisionUserDataPreviewItem
+                    ApplicationDecisionUserDataPreviewType.PreviousMonthsUnsettledDelegations => new ApplicationDecisionUserDataPreviewItem
                     {
                         Key = "Unsettled delegations from previous months",
                         Value = unsettledDelegationsInBillingPeriod

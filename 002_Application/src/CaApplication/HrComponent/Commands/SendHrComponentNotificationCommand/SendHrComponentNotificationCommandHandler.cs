@@ -1046,7 +1046,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 		{
 			return obj.Type switch
 			{
-				DaysValueType.Day => date.AddDays(obj.Value),
+				DaysValueType.Days => date.AddDays(obj.Value),
 				DaysValueType.Week => date.AddDays(obj.Value * 7),
 				DaysValueType.Month => date.AddMonths(obj.Value),
 				_ => date
@@ -1055,7 +1055,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 
 		return obj.Type switch
 		{
-			DaysValueType.Day => date.AddDays(-obj.Value),
+			DaysValueType.Days => date.AddDays(-obj.Value),
 			DaysValueType.Week => date.AddDays(-obj.Value * 7),
 			DaysValueType.Month => date.AddMonths(-obj.Value),
 			_ => date

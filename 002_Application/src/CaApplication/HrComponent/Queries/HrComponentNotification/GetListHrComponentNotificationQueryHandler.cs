@@ -92,7 +92,7 @@ public class GetListHrComponentNotificationQueryHandler(
     private static string? GetDaysString(int value, DaysValueType type) =>
         type switch
         {
-            DaysValueType.Day => value == 1 ? $"{value} dzień" : $"{value} dni",
+            DaysValueType.Days => value == 1 ? $"{value} dzień" : $"{value} dni",
             DaysValueType.Week => $"{value} tyg.",
             DaysValueType.Month => $"{value} msc.",
             _ => null

@@ -53,7 +53,7 @@ public class CreateHrComponentValueCommandHandler(
                 
         if (hrComponent is null) throw new NotFoundException(nameof(hrComponent), request.HrComponentId);
 
-        if (hrComponent.DisallowAddNewValues && request.CommandType == UserApplicationHrValueCommandType.Add)
+        if (hrComponent.DisallowAddNewValues && request.CommandType == UserApplicationHrValueCommandType.AddNew)
         {
             throw new SepException("Adding new values is disallowed for this HR component.");
         }
@@ -181,8 +181,8 @@ public class CreateHrComponentValueCommandHandler(
             }
 
             // Remove and Edit act only on the existing row; only Add writes a new row.
-            if (request.CommandType == UserApplicationHrValueCommandType.Remove 
-                || request.CommandType == UserApplicationHrValueCommandType.Edit)
+            if (request.CommandType == UserApplicationHrValueCommandType.RemoveOld 
+                || request.CommandType == UserApplicationHrValueCommandType.UpdateOld)
             {
                 return;
             }
@@ -201,7 +201,7 @@ public class CreateHrComponentValueCommandHandler(
                 ParentId = hrComponent.Type == HrComponentType.Group ? hrComponent.Id : null,
                 Guid = request.Guid ?? guidParam,
                 ValueIndex = request.Guid is null ? 0 : request.ValueIndex + 1,
-                ErpStatus = hasErpId ? ErpSynchronizationStatus.AwaitingSync : ErpSynchronizationStatus.NotApplicable,
+                ErpStatus = hasErpId ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                 OperationType = newOperationType
             };
 
@@ -249,13 +249,13 @@ public class CreateHrComponentValueCommandHandler(
 
         switch (commandType)
         {
-            case UserApplicationHrValueCommandType.Remove:
+            case UserApplicationHrValueCommandType.RemoveOld:
                 _context.HrComponentUserValue.Remove(value);
                 break;
-            case UserApplicationHrValueCommandType.Edit:
+            case UserApplicationHrValueCommandType.UpdateOld:
                 value.ErpStatus = hasErpId 
-                    ? ErpSynchronizationStatus.AwaitingSync 
-                    : ErpSynchronizationStatus.NotApplicable;
+                    ? ErpSynchronizationStatus.NeedToBePostedToErp 
+                    : ErpSynchronizationStatus.NothingToSend;
                 // Editing changes the value in place without touching dates and marks it for sync
                 // again.
                 return AssignValue(hrComponentModel, value, elementValue);

@@ -42,7 +42,7 @@ namespace Application.CaApplication.Notifications.Commands.SendNotifications
                 // save inside the loop; the final save after the loop persists them.
                 if (string.IsNullOrEmpty(notification.Destination))
                 {
-                    notification.Status = NotificationStatus.Error;
+                    notification.Status = NotificationStatus.Failed;
                     notification.Comment = "Empty destination";
                     continue;
                 }
@@ -50,14 +50,14 @@ namespace Application.CaApplication.Notifications.Commands.SendNotifications
                 // Covers a missing content record as well as a blank title or body.
                 if (string.IsNullOrWhiteSpace(notification.Content?.Title) || string.IsNullOrWhiteSpace(notification.Content.Content))
                 {
-                    notification.Status = NotificationStatus.Error;
+                    notification.Status = NotificationStatus.Failed;
                     notification.Comment = "Empty content or title";
                     continue;
                 }
 
                 switch (notification.Provider)
                 {
-                    case NotificationProvider.InApp:
+                    case NotificationProvider.Push:
                         throw new NotImplementedException();
                     case NotificationProvider.Email:
                         // A failed send is recorded on the row instead of thrown, so the remaining
@@ -65,18 +65,18 @@ namespace Application.CaApplication.Notifications.Commands.SendNotifications
                         var result = await SendEmail(companyId, notification.Destination, notification.Content.Title, notification.Content.Content);
                         if (result.Sent)
                         {
-                            notification.Status = NotificationStatus.Sent;
+                            notification.Status = NotificationStatus.Successful;
                         }
                         else
                         {
-                            notification.Status = NotificationStatus.Error;
+                            notification.Status = NotificationStatus.Failed;
                             notification.Comment = result.ErrorText;
                         }
 
                         break;
                     case NotificationProvider.Sms:
                         throw new NotImplementedException();
-                    case NotificationProvider.Html:
+                    case NotificationProvider.None:
                         throw new NotImplementedException();
                     default:
                         throw new ArgumentOutOfRangeException();

@@ -255,7 +255,7 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                         HrComponentId = attribute.Id,
                         HrComponentParentId = item.Id,
                         ValueType = attribute.ValueType,
-                        ColumnType = ReportColumnType.Component,
+                        ColumnType = ReportColumnType.HrComponent,
                         Side = GenerateSide(attribute.Id, item.Id, CreateReportElementSide.AvailableColumns),
                         Grouped = GetItemGroup(attribute.Id, item.Id),
                         ChartValue = GetItemChartValue(attribute.Id, item.Id),
@@ -273,7 +273,7 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                     Name = item.Name,
                     HrComponentId = item.Id,
                     ValueType = item.ValueType,
-                    ColumnType = ReportColumnType.Component,
+                    ColumnType = ReportColumnType.HrComponent,
                     Side = GenerateSide(item.Id, null, CreateReportElementSide.AvailableColumns),
                     Grouped = GetItemGroup(item.Id, null),
                     ChartValue = GetItemChartValue(item.Id, null),
@@ -341,8 +341,8 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                     Name = "Tabela",
                     Icon = "table",
                     Origin = ReportOrigin.Custom,
-                    Type = ReportType.Table,
-                    Selected = preselectedType == ReportType.Table && preselectedOrigin == ReportOrigin.Custom,
+                    Type = ReportType.DxTable,
+                    Selected = preselectedType == ReportType.DxTable && preselectedOrigin == ReportOrigin.Custom,
                     Features =
                     [
                         columnFeature
@@ -353,8 +353,8 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                     Name = "Tabela przestawna",
                     Icon = "pivot_table_chart",
                     Origin = ReportOrigin.Custom,
-                    Type = ReportType.PivotTable,
-                    Selected = preselectedType == ReportType.PivotTable && preselectedOrigin == ReportOrigin.Custom,
+                    Type = ReportType.DxPivotGrid,
+                    Selected = preselectedType == ReportType.DxPivotGrid && preselectedOrigin == ReportOrigin.Custom,
                     Features =
                     [
                         columnFeature,
@@ -398,9 +398,9 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                 {
                     Name = "Alokacja czasu pracy",
                     Icon = "event",
-                    Origin = ReportOrigin.Allocation,
+                    Origin = ReportOrigin.WorkTimeAllocation,
                     Type = ReportType.Predefined,
-                    Selected = preselectedType == ReportType.Predefined && preselectedOrigin == ReportOrigin.Allocation,
+                    Selected = preselectedType == ReportType.Predefined && preselectedOrigin == ReportOrigin.WorkTimeAllocation,
                 },
                 new CreateReportTabItem
                 {

@@ -33,8 +33,8 @@ public class GetAccessibleUsersQueryHandler : IRequestHandler<GetAccessibleUsers
         var userCreated = _userCache.FindUser(_currentUserService.UserId);
         var companyId = _currentUserService.CompanyId!.Value;
         var best = ReportAccessRoleType.Default;
-        bool skipDisabled = userFilter == UserFilterType.Active;
-        bool skipActive = userFilter == UserFilterType.Unactive;
+        bool skipDisabled = userFilter == UserFilterType.OnlyActive;
+        bool skipActive = userFilter == UserFilterType.OnlyArchived;
         foreach (var role in roleAccesses)
         {
             var roleVal = Convert.ToInt32(role.AccessRoleType);
@@ -47,11 +47,11 @@ public class GetAccessibleUsersQueryHandler : IRequestHandler<GetAccessibleUsers
 
         // The user named "admin" gets Administrator regardless of role assignments.
         if (userCreated.UserName == "admin")
-            best = ReportAccessRoleType.Administrator;
+            best = ReportAccessRoleType.AllUsers;
         // Active keeps only users not disabled in this company, Unactive keeps only disabled ones,
         // and any other filter keeps both.
         var companyUsers = _userCache.GetUsersByCompany(companyId, false).Where(x => !skipDisabled || !x.Disabled(companyId)).Where(x => !skipActive || x.Disabled(companyId)).ToList();
-        if (best == ReportAccessRoleType.Administrator)
+        if (best == ReportAccessRoleType.AllUsers)
             return companyUsers;
         var users = new List<ApplicationUser>();
         List<int> userGroupsIds = new();

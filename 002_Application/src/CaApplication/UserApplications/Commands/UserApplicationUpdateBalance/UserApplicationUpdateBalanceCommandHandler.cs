@@ -218,7 +218,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
                 var newValue = balanceArray - (plus ? balance : (balance * -1));
                 hrValues.Value = newValue.ToString(CultureInfo.InvariantCulture);
                 hrValues.AddDomainEvent(new HrComponentValueUpdatedEvent(hrValues.HrComponentUser, hrValues,
-                    UserApplicationHrValueCommandType.Update));
+                    UserApplicationHrValueCommandType.UpdateOld));
                 // A usage record is kept only when the balance was taken from, or when the type
                 // adds to the balance, so a later reversal can read back the exact amount.
                 if (plus ||applicationDefinition.AddToVacationBalance)

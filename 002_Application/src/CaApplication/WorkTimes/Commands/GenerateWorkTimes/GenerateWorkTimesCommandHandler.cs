@@ -92,7 +92,7 @@ public class GenerateWorkTimesCommandHandler : IRequestHandler<GenerateWorkTimes
                 UserId = request.UserId,
                 StartDate = cd.ScheduleStart!.Value,
                 EndDate = cd.ScheduleEnd!.Value,
-                TimeType = company?.DefaultWorkTimeType ?? WorkTimeType.Work,
+                TimeType = company?.DefaultWorkTimeType ?? WorkTimeType.Default,
                 Origin = Domain.WorkTimes.WorkTimeOrigin.System
             })
             .ToList();

@@ -92,7 +92,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
         {
             switch (configuration.Type)
             {
-                case WorkTimeImportType.FormatParadox:
+                case WorkTimeImportType.Paradox:
                     if (string.IsNullOrWhiteSpace(configuration.FilePath))
                     {
                         _logger.LogError("Paradox format file path is empty");
@@ -111,7 +111,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.EnableTicketLogs,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.WaspRcp:
+                case WorkTimeImportType.Wasp:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("Wasp RCP connection string is empty");
@@ -124,7 +124,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.EnableTicketLogs,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.UniKdRcp:
+                case WorkTimeImportType.UniKd:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("UniKd connection string is empty");
@@ -137,10 +137,10 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.AllowEmptyEntrance,
                         configuration.EnableTicketLogs,
                         false,
-                        RcpModule.ProtegaGTRcp,
+                        RcpModule.Protege,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.UnicardMsSqlRcp:
+                case WorkTimeImportType.UnicardSql:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("Wasp RCP connection string is empty");
@@ -185,7 +185,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.AllowEmptyEntrance,                        
                         configuration.EnableTicketLogs);
                 break;
-                case WorkTimeImportType.ProtegaRcp:
+                case WorkTimeImportType.Protege:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("Protege RCP connection string is empty");
@@ -226,7 +226,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.AllowEmptyEntrance,                        
                         configuration.EnableTicketLogs);
                     break;
-                case WorkTimeImportType.LorvomexFormat:
+                case WorkTimeImportType.Lorvomex:
                     if (string.IsNullOrWhiteSpace(configuration.FilePath))
                     {
                         // The product name comes from ErpSystemSettings, so the log text follows
@@ -269,7 +269,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.AllowEmptyEntrance,                        
                         configuration.EnableTicketLogs);
                     break;
-                case WorkTimeImportType.SkalmexRcp:
+                case WorkTimeImportType.Skalmex:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("Skalmex RCP connection string is empty");
@@ -306,7 +306,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                     // id are not passed.
                     await _sender.Send(new ImportGraffitiRcpCommand(configuration.ConnectionString, companyId), cancellationToken);
                     break;
-                case WorkTimeImportType.QueryConfiguration:
+                case WorkTimeImportType.Query:
                     // Both the connection string and the SQL are required. IsNullOrEmpty lets
                     // whitespace-only values through, unlike the other cases.
                     if (string.IsNullOrEmpty(configuration.ConnectionString) || string.IsNullOrEmpty(configuration.Sql))
@@ -322,7 +322,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.EnableTicketLogs,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.RTams:
+                case WorkTimeImportType.RTAMS:
                     if (string.IsNullOrWhiteSpace(configuration.ConnectionString))
                     {
                         _logger.LogError("RAMS/TAMS connection string is empty");
@@ -335,7 +335,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.EnableTicketLogs,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.RcpImperoRest:
+                case WorkTimeImportType.Impero:
                     // Only the base url is required. Login, password and audience are passed even
                     // when null or empty.
                     if (string.IsNullOrWhiteSpace(configuration.BaseUrl))
@@ -354,7 +354,7 @@ public class RunWorkTimeImportCommandHandler : IRequestHandler<RunWorkTimeImport
                         configuration.Audience,
                         configuration.Id);
                     break;
-                case WorkTimeImportType.RcpR2PSqlDb:
+                case WorkTimeImportType.R2P:
                     // No configuration check runs for R2P; ConnectionString is sent as is, even
                     // when null or empty.
                     await _sender.Send(new ImportR2PRcpCommand(configuration.ConnectionString, companyId), cancellationToken);

@@ -74,7 +74,7 @@ public class DelegationAcceptanceAccessCommandHandler : IRequestHandler<Delegati
         // in acceptance or edited-by-person status, or its application is retired.
         if (delegation is null
             || (delegation.AcceptancePersonId is null && delegation.AcceptanceRoleId is null)
-            || ((delegation.Status != DelegationStatus.AcceptanceProcedure && delegation.Status != DelegationStatus.EditedByPerson) || (delegation.UserApplicationStatus == ApplicationStatus.Anulowany || delegation.UserApplicationStatus == ApplicationStatus.Anulowany)))
+            || ((delegation.Status != DelegationStatus.WaitingForAccept && delegation.Status != DelegationStatus.EditedByPerson) || (delegation.UserApplicationStatus == ApplicationStatus.Anulowany || delegation.UserApplicationStatus == ApplicationStatus.Anulowany)))
         {
             return false;
         }
