@@ -92,7 +92,7 @@ namespace Application.Core.Repositories.Calendar
         /// Left out of the JSON when null.
         /// </summary>
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
-        public Loan Loan { get; set; }
+        public Domain.Loan Loan { get; set; }
         
 
         /// <summary>

@@ -29,28 +29,8 @@ namespace Application.Core.Repositories.Calendar
         /// across. Any new UserApplication member has to be mapped or ignored here.
         /// </summary>
         [MapperIgnoreSource(nameof(UserApplication.Id))]
-        [MapperIgnoreSource(nameof(UserApplication.ApplicationGuid))]
-        [MapperIgnoreSource(nameof(UserApplication.Events))]
-        [MapperIgnoreSource(nameof(UserApplication.Absences))]
         [MapperIgnoreSource(nameof(UserApplication.Company))]
         [MapperIgnoreSource(nameof(UserApplication.CompanyId))]
-        [MapperIgnoreSource(nameof(UserApplication.User))]
-        [MapperIgnoreSource(nameof(UserApplication.UserId))]
-        [MapperIgnoreSource(nameof(UserApplication.IsPatent))]
-        [MapperIgnoreSource(nameof(UserApplication.CreatedDate))]
-        [MapperIgnoreSource(nameof(UserApplication.MoveDescription))]
-        [MapperIgnoreSource(nameof(UserApplication.UpdatedDate))]
-        [MapperIgnoreSource(nameof(UserApplication.ApplicationType))]
-        [MapperIgnoreSource(nameof(UserApplication.UrlParams))]
-        [MapperIgnoreSource(nameof(UserApplication.Deleted))]
-        [MapperIgnoreSource(nameof(UserApplication.DateFrom))]
-        [MapperIgnoreSource(nameof(UserApplication.DateTo))]
-        [MapperIgnoreSource(nameof(UserApplication.DateFromStr))]
-        [MapperIgnoreSource(nameof(UserApplication.DateToStr))]
-        [MapperIgnoreSource(nameof(UserApplication.DateFromStr2))]
-        [MapperIgnoreSource(nameof(UserApplication.DateToStr2))]
-        [MapperIgnoreSource(nameof(UserApplication.EventsDeleted))]
-        [MapperIgnoreSource(nameof(UserApplication.WorkTimeChangeApplications))]
         public static partial WorkTimeChangeApplicationCacheModel ToCacheModel(this UserApplication domain);
 
         /// <summary>

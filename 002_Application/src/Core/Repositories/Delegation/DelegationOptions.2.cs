@@ -8,7 +8,7 @@ namespace Application.Core.Repositories.Delegation;
 /// Input for creating a delegation, pairing numbered amounts and optional references with the trip
 /// items and the application update.
 /// </summary>
-public class DelegationOptions
+public partial class DelegationOptions
 {
     public int? UserApplicationId { get; set; }
     public string NTripDetails { get; set; }
@@ -58,7 +58,7 @@ public class DelegationOptions
     public int ApplicationSettingsId { get; set; }
 }
 
-public class DelegationUpdateWorkTimesResult
+public partial class DelegationUpdateWorkTimesResult
 {
     public bool WorkTimesWasCreated { get; set; }
     public bool WorkTimesWasUpdated { get; set; }

@@ -9,7 +9,7 @@ namespace Application.Core.Repositories.Delegation;
 /// JSON.
 /// </summary>
 [JsonObject(ItemNullValueHandling = NullValueHandling.Ignore)]
-public class DelegationOptions
+public partial class DelegationOptions
 {
     public DelegationExchangeRateCalculateMethod DelegationExchangeRateCalculateMethod { get; set; }
 

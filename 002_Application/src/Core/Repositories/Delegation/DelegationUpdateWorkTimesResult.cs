@@ -6,7 +6,7 @@ namespace Application.Core.Repositories.Delegation;
 /// <summary>
 /// Both lists start empty, never null, so callers can add to them directly.
 /// </summary>
-public class DelegationUpdateWorkTimesResult
+public partial class DelegationUpdateWorkTimesResult
 {
     public List<WorkTime> Updated { get; set; } = new();
 

@@ -85,6 +85,8 @@ public static partial class HrComponentCacheModelMapper
     /// Returns null only when the input is null.
     /// </summary>
     [return: NotNullIfNotNull(nameof(hrComponentModel))]
+    [MapDerivedType<HrComponentVirtualModel, HrComponentVirtualCacheModel>]
+    [MapDerivedType<HrComponentModel, HrComponentCacheModel>]
     public static partial IHrComponentCacheModel ToCacheModel(this IHrComponentModel hrComponentModel);
 
     /// <summary>
