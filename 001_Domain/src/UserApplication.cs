@@ -1,6 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using Domain.Abstractions;
+using Domain.BonusWorkflow;
 using Domain.Common;
+using Domain.Enums;
+using Domain.Helpers;
 using Domain.Overtimes;
 using Domain.UserApplications;
 
@@ -31,12 +34,20 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public Guid? Guid { get; set; }
     public Guid? PeriodId { get; set; }
     public int? WorkTimeId { get; set; }
+    public WorkTime? WorkTime { get; set; }
+    public DateTime? Day { get; set; }
+    public int? ConversationId { get; set; }
+    public string? ResourceSnapshot { get; set; }
+    public bool CreatedInErp { get; set; }
+    public R2HrEventInstanceType? R2InstanceType { get; set; }
 
     public bool TermsAccepted { get; set; }
     public string? DisplayName { get; set; }
     public string? Substantiation { get; set; }
     public int? CalendarDays { get; set; }
     public double? TimeTotalHours { get; set; }
+    public int? WorkDays { get; set; }
+    public double? PlannedWorkDays { get; set; }
 
     public double? Latitude { get; set; }
     public double? Longitude { get; set; }
@@ -66,10 +77,22 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ApplicationUserDeputy? ApplicationUserDeputy { get; set; }
 
     public ICollection<IResourceOperation> ResourceOperations { get; set; } = new List<IResourceOperation>();
+    public bool? ResourceBlocked { get; set; }
 
+    public UserApplicationOvertimeBalance? ApplicationOvertimeBalance { get; set; }
+    public BonusWorkflowData? BonusWorkflowData { get; set; }
+    public UserApplicationAcceptedBonusData? AcceptedBonus { get; set; }
+
+    public ICollection<UserApplicationAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationAcceptanceQueue>();
+    public ICollection<ApplicationEmailActivity> Emails { get; set; } = new List<ApplicationEmailActivity>();
+    public ICollection<UserApplicationDeputyGroup> DeputyGroups { get; set; } = new List<UserApplicationDeputyGroup>();
+    public ICollection<UserApplicationUsedBalance> UsedBalances { get; set; } = new List<UserApplicationUsedBalance>();
+    public ICollection<ApplicationPrintTerm> TermsAcceptedContents { get; set; } = new List<ApplicationPrintTerm>();
+    public ICollection<UserApplicationDelegationAdvancePayment> DelegationAdvancePayments { get; set; } = new List<UserApplicationDelegationAdvancePayment>();
+    public ICollection<UserApplicationDelegationAdvancePayment> DelegationAdvancePaymentAcceptances { get; set; } = new List<UserApplicationDelegationAdvancePayment>();
     public ICollection<AcceptanceHistory> Acceptances { get; set; } = new List<AcceptanceHistory>();
     public ICollection<Settlement> Settlements { get; set; } = new List<Settlement>();
-    public ICollection<Overtime> Overtimes { get; set; } = new List<Overtime>();
+    public ICollection<OvertimeCollect> Overtimes { get; set; } = new List<OvertimeCollect>();
     public ICollection<UserApplicationHrItem> HrItems { get; set; } = new List<UserApplicationHrItem>();
     public ICollection<UserApplicationHrValue> HrValues { get; set; } = new List<UserApplicationHrValue>();
     public ICollection<UserApplicationAttachment> Attachments { get; set; } = new List<UserApplicationAttachment>();
@@ -77,4 +100,44 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ICollection<UserApplicationChild> Children { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationChild> Parents { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationOvertimeCollect> UserApplicationOvertimeCollects { get; set; } = new List<UserApplicationOvertimeCollect>();
+
+    public bool Accepted() => Status == ApplicationStatus.Zaakceptowany;
+
+    /// <summary>
+    /// Sent to the ERP, or read back from it.
+    /// </summary>
+    public bool Erp() => ErpStatus is ErpStatus.Wyslany or ErpStatus.PobranyZErp;
+
+    /// <summary>
+    /// Once the acceptance path is finished nobody is the current acceptor.
+    /// </summary>
+    public void ClearAcceptance()
+    {
+        AcceptanceUserId = null;
+        AcceptanceRoleId = null;
+    }
+
+    /// <summary>
+    /// The place given on the request, or null when it has none.
+    /// </summary>
+    public Coordinates? GetCoordinates() =>
+        Latitude.HasValue && Longitude.HasValue ? new Coordinates(Latitude.Value, Longitude.Value, 0) : null;
+
+    /// <summary>
+    /// Sets the times of day ("HH:mm") on the start and end dates; without both times the request
+    /// has none.
+    /// </summary>
+    public void SetTime(string? timeStart, string? timeEnd)
+    {
+        var start = timeStart.TryToTimeSpan();
+        var end = timeEnd.TryToTimeSpan();
+        if (start is null || end is null)
+        {
+            StartTime = null;
+            EndTime = null;
+            return;
+        }
+        StartTime = StartDate.SetTimeSpan(start.Value);
+        EndTime = EndDate.SetTimeSpan(end.Value);
+    }
 }

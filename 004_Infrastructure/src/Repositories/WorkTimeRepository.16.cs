@@ -25,7 +25,6 @@ using AutoMapper;
 using Hangfire;
 using MediatR;
 using Microsoft.IdentityModel.Tokens;
-using Persistence.Extensions;
 using Application.Controllers.WorkTimes;
 using Application.Core.ConfigurationProviders;
 using Application.Core.Extensions.ExcelConfigProviders;
@@ -50,8 +49,6 @@ using Application.DescriptionConfigurations.Contracts;
 using Application.Services.Resolvers;
 using Application.Services.Storage;
 using Domain.Limitations;
-using ePracownik.Translate.TemplateTranslate;
-using Persistence.Extensions.Repository;
 using QueryableExtension = Application.Core.Extensions.QueryableExtension;
 using Application.Resources;
 using Domain.Groups;
@@ -169,7 +166,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
     }
 
-    public async Task SendWorkTimesMailReminder(Guid companyId)
+    public async Task OpenedWorkTimesReminder(Guid companyId)
     {
         var configuration = await GetOpenedWorkTimesMailReminderConfiguration(companyId);
 
@@ -321,7 +318,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
             // One call covers all recipients. mailData maps each address to every overdue entry it
             // should hear about, so a manager of several workers gets them in one list.
-            await SendWorkTimeReminders(mailData, companyId);
+            await SendReminders(companyId, mailData);
 
             void AddToMailData(string email, WorkTimeReminderModel model)
             {

@@ -1,6 +1,5 @@
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
-using Domain.Entities;
 using Domain.Helpers;
 using System.Linq;
 
@@ -74,7 +73,7 @@ public class TableQueryResult
                 Core.Models.Enums.GroupBy.Week or Core.Models.Enums.GroupBy.Month => Array.SelectMany(x => x.Schedules)
         .GroupBy(x => new
         {
-            ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime()?.Day,
+            ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime().Day,
             x.AdditionalColumnIndex,
             x.HideTop,
             x.IntVal

@@ -1,8 +1,6 @@
 using System.Net;
 using Application.Abstractions;
-using Application.Caching;
 using Application.Core.Container;
-using Application.Core.Extensions;
 using Application.CaApplication.News.Queries.Attachments;
 using Application.CaWebAPI.Resources;
 using Domain.Common;
@@ -80,7 +78,7 @@ public sealed class GetNewsByIdQueryHandler(
                 }))
             .FirstOrDefaultAsync(cancellationToken);
 
-        if (newsResponse == null || (!currentUserService.IsNewsEditor() && newsResponse.Status != NewsStatus.PUBLISHED))
+        if (newsResponse == null || (!currentUserService.IsNewsEditor() && newsResponse.Status != NewsStatus.Published))
         {
             return Result<NewsByIdResponse>.Failure(["News not found"], HttpStatusCode.NotFound);
         }

@@ -10,12 +10,11 @@ using Application.Signalr;
 using Domain;
 using Domain.Common;
 using Domain.Helpers;
-using Domain.Helpers.StaticTranslations;
+using static Domain.Helpers.StaticTranslations;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System.Net;
-using static Application.Core.Models.Dto.PatternPeriodChangesForUserModel;
 
 namespace Application.CaApplication.PatternPeriods.Commands
 {

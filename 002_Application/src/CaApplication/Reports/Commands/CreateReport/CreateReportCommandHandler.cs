@@ -1,6 +1,8 @@
 using MediatR;
 using Application.Abstractions;
 using AutoMapper;
+using Application.CaApplication.Mappings;
+using Domain;
 
 namespace Application.CaApplication.Reports.Commands.CreateReport;
 

@@ -2,6 +2,10 @@ using Application.CaApplication.Reports.Commands.CreateReport;
 using Application.Abstractions;
 using AutoMapper;
 using MediatR;
+using Application.CaApplication.Mappings;
+using Application.CaApplication.Common.Exceptions;
+using Microsoft.EntityFrameworkCore;
+using Domain;
 
 namespace Application.CaApplication.Reports.Commands.UpdateReport;
 
