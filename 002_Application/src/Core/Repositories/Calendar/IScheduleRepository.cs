@@ -1,4 +1,5 @@
 using Application.Controllers.Resources;
+using Application.Core.Models;
 using Application.Core.Models.Dto;
 using Domain;
 using Domain.Abstractions;

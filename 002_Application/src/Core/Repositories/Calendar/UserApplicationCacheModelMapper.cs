@@ -61,7 +61,15 @@ public static partial class UserApplicationCacheModelMapper
     [MapProperty(nameof(UserApplication.HrItems), nameof(UserApplicationCacheModel.HrItems),
         Use = nameof(MapHrItems))]
     [MapProperty(nameof(UserApplication.Overtimes), nameof(UserApplicationCacheModel.Overtimes), Use = nameof(MapOvertimes))]
+    [MapperIgnoreSource(nameof(UserApplication.DomainEvents))]
+    [MapperIgnoreTarget(nameof(UserApplicationCacheModel.DomainEvents))]
     public static partial UserApplicationCacheModel ToCacheModel(this UserApplication userApplication);
+
+    /// <summary>
+    /// The loan is kept by reference: it has no parameterless constructor to clone it through.
+    /// </summary>
+    [UserMapping(Default = true)]
+    private static Loan? KeepLoan(Loan? loan) => loan;
 
     /// <summary>
     /// Mapperly emits a LINQ Select expression for this method, so the helper methods used by

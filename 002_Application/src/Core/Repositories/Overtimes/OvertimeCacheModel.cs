@@ -343,6 +343,10 @@ namespace Application.Core.Repositories.Overtimes
             return tooltip.ToString();
         }
 
+        (string hourInformation, string monthInformation, string amountInformation, string dayRangeInformation, string timeRangeInformation) IOvertimeReport.GetDescription(
+            string language, ErpSystemSettings erpSystemSettings, bool convertToShortcut, bool allowEmptyValues) =>
+            GetDescription(language, erpSystemSettings, convertToShortcut, allowEmptyValues);
+
         public (string value, string color, string gradient, string overtimeReceived, string overtimeLeft) GetDescription(
             string language, ErpSystemSettings erpSystemSettings, bool convertToShortcut = true, bool allowEmptyValues = true)
         {
