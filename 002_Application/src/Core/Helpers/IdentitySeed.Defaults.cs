@@ -1,5 +1,7 @@
 using Application.Abstractions;
+using Application.Core.Authorization;
 using Domain;
+using Domain.Helpers;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 
@@ -43,11 +45,28 @@ public static partial class IdentitySeed
     }
 
     /// <summary>
-    /// Creates the company's importer, administrator, worker and manager roles, or brings them in
-    /// step with the permission list when they exist.
+    /// Creates the company's importer, administrator, worker and manager roles (or brings them in
+    /// step with the permission list), then gives the company's permission panel one entry for each
+    /// system permission it lacks. No grouping of permissions is defined, so every entry is a main
+    /// one.
     /// </summary>
-    public static Task SeedOrderedPermissions(RoleManager<IdentityRole> roleManager, IAppDbContext context, Company company, ErpSystemSettings setting)
+    public static async Task SeedOrderedPermissions(RoleManager<IdentityRole> roleManager, IAppDbContext context, Company company, ErpSystemSettings setting)
     {
-        return CreateBasicRoles(context, company);
+        await CreateBasicRoles(context, company);
+
+        var names = AuthRoles.AllRoles.Values.Select(c => c.Name.FirstCharToLower().ToUpperInvariant()).ToHashSet();
+        var roles = await context.Roles.Where(c => c.NormalizedName != null).ToListAsync();
+        var existing = (await context.OrderedPermissions
+                .Where(c => c.CompanyId == company.Id)
+                .Select(c => c.IdentityRoleId)
+                .ToListAsync())
+            .ToHashSet();
+
+        foreach (var role in roles.Where(c => names.Contains(c.NormalizedName!) && !existing.Contains(c.Id)))
+        {
+            await context.OrderedPermissions.AddAsync(new OrderedPermission(company, role.Name!, role, isMain: true));
+        }
+
+        await context.SaveChangesAsync();
     }
 }

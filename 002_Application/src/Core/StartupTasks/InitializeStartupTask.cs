@@ -595,7 +595,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
         var watch = new Stopwatch();
         watch.Start();
 
-        var users = await repository.GetAllAsync(cancellationToken: cancellationToken);
+        var users = await repository.GetAllAsync(token: cancellationToken);
 
         watch.Stop();
         logger.LogInformation(

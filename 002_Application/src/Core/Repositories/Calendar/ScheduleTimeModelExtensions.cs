@@ -1,3 +1,4 @@
+using System.Data;
 using Domain.Abstractions;
 
 namespace Application.Core.Repositories.Calendar;

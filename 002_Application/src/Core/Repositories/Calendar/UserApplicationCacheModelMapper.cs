@@ -69,7 +69,7 @@ public static partial class UserApplicationCacheModelMapper
     /// The loan is kept by reference: it has no parameterless constructor to clone it through.
     /// </summary>
     [UserMapping(Default = true)]
-    private static Loan? KeepLoan(Loan? loan) => loan;
+    private static Domain.Loan? KeepLoan(Domain.Loan? loan) => loan;
 
     /// <summary>
     /// Mapperly emits a LINQ Select expression for this method, so the helper methods used by
