@@ -538,7 +538,7 @@ public class TranslationEntityHandler : IDisposable
         var context = GetOrCreateContext();
         var translateValues = await context.HrComponents.AsNoTracking()
             .Where(m => m.Id == hrComponentModelId)
-            .Select(m => m.TranslateValues)
+            .Select(m => (bool?)m.TranslateValues)
             .FirstOrDefaultAsync();
 
         // A missing model gives null, which is not cached, so the caller treats the flag as

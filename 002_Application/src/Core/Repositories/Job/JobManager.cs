@@ -960,7 +960,7 @@ namespace Application.Core.Repositories.Job
                     // Acceptance runs in the name of the "importer" user with every role of the
                     // definition's company, so the role path does not block the automatic
                     // acceptance.
-                    await cub.Acceptance(applicationFromDb, definition, acceptance.Id, "Przekroczenie czasu akceptacji", roleIds, global: true);
+                    await cub.Acceptance(applicationFromDb, definition, acceptance.Id, "Przekroczenie czasu akceptacji", roleIds, force: true);
                     await ctx.SaveChangesAsync();
 
                     // When acceptance ends in Rejected, the rejection e-mail type is sent; every
@@ -1263,7 +1263,7 @@ namespace Application.Core.Repositories.Job
                             // The returned ids are folded into intervals to build one predicate,
                             // so a long list of ids becomes a few range conditions instead of one
                             // term per id.
-                            var predicate = workTimeIds.CreateIntervals().BuildPredicate<Domain.WorkTime, int>(w => w.Id);
+                            var predicate = workTimeIds.CreateIntervals(1).BuildPredicate<Domain.WorkTime, int>(w => w.Id);
 
                             // ExecuteUpdateAsync writes straight to the database and bypasses the
                             // change tracker, so the work time cache is reloaded with the same

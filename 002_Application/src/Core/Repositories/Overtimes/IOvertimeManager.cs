@@ -82,7 +82,7 @@ public interface IOvertimeManager
     /// <summary>
     /// remove is passed with the seed start date.
     /// </summary>
-    Task<bool> SeedAsync(Guid companyId, DateTime startDate, bool remove);
+    Task<bool> SeedAsync(Guid companyId, DateTime startDate, bool remove = false);
 
     List<OvertimeSummaryCacheModel> GetOvertimes(string userId, Guid companyId);
 
