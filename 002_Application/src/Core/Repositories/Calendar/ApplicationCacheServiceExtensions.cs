@@ -1,4 +1,5 @@
 using Domain;
+using Domain.Enums;
 
 namespace Application.Core.Repositories.Calendar;
 

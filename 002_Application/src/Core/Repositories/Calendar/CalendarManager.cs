@@ -1,3 +1,5 @@
+using Domain.Helpers;
+
 namespace Application.Core.Repositories.Calendar;
 
 public static class CalendarManager
