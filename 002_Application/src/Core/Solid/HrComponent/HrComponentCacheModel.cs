@@ -76,6 +76,11 @@ public class HrComponentCacheModel : IHrComponentCacheModel
     /// </summary>
     public IEnumerable<HrComponentRoleCacheModel> GetRoles(ApplicationRoleHrComponentModelSource src) =>
         Roles.Where(r => r.Source == src);
+
+    /// <summary>
+    /// The roles that grant access to the component's data.
+    /// </summary>
+    public IEnumerable<HrComponentRoleCacheModel> GetRoles() => GetRoles(ApplicationRoleHrComponentModelSource.Default);
 }
 
 [Mapper]
