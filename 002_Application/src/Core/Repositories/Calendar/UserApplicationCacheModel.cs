@@ -21,6 +21,12 @@ namespace Application.Core.Repositories.Calendar
     public class UserApplicationCacheModel : UserApplicationCore, IDates, IUserTimeEvent, IInterval<DateTime>
     {
         public int DefinitionNameSortOrder { get; set; }
+
+        /// <summary>
+        /// The owner of the application, as code that filters by user reads it.
+        /// </summary>
+        [JsonIgnore]
+        public string UserId => OwnerId;
         public string DefinitionName { get; set; }
         public Guid CompanyId { get; set; }
         public bool TermsAccepted { get; set; }
