@@ -57,7 +57,7 @@ public static partial class UserApplicationCacheModelMapper
     [MapProperty(nameof(UserApplication.LastModifiedBy), nameof(UserApplicationCacheModel.LastModifiedBy))]
     [MapProperty(nameof(UserApplication.UserApplicationToCancelId), nameof(UserApplicationCacheModel.UserApplicationToCancelId))]
     [MapProperty(nameof(UserApplication.UserApplicationToCancelAllForPeriod), nameof(UserApplicationCacheModel.UserApplicationToCancelAllForPeriod))]
-    [MapProperty(nameof(UserApplication.Loan), nameof(UserApplicationCacheModel.Loan))]
+    [MapProperty(nameof(UserApplication.Loan), nameof(UserApplicationCacheModel.Loan), Use = nameof(KeepLoan))]
     [MapProperty(nameof(UserApplication.HrItems), nameof(UserApplicationCacheModel.HrItems),
         Use = nameof(MapHrItems))]
     [MapProperty(nameof(UserApplication.Overtimes), nameof(UserApplicationCacheModel.Overtimes), Use = nameof(MapOvertimes))]
@@ -68,7 +68,6 @@ public static partial class UserApplicationCacheModelMapper
     /// <summary>
     /// The loan is kept by reference: it has no parameterless constructor to clone it through.
     /// </summary>
-    [UserMapping(Default = true)]
     private static Domain.Loan? KeepLoan(Domain.Loan? loan) => loan;
 
     /// <summary>
