@@ -196,7 +196,7 @@ public static partial class IdentitySeed
                 {
                     c.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser()
                     {
-                        UserId = powerUsser.Id
+                        ApplicationUserId = powerUsser.Id
                     });
                 });
 
@@ -259,7 +259,7 @@ public static partial class IdentitySeed
                 {
                     c.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser()
                     {
-                        UserId = importerUser.Id
+                        ApplicationUserId = importerUser.Id
                     });
                 });
 
@@ -281,7 +281,7 @@ public static partial class IdentitySeed
             {
                 c.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser()
                 {
-                    UserId = userExists.Id
+                    ApplicationUserId = userExists.Id
                 });
             });
             await _context!.SaveChangesAsync();

@@ -99,17 +99,13 @@ public static partial class OvertimeMapper
         => source.GetOvertimeFromDays();
 
     /// <summary>
-    /// Navigation properties and distribution details are ignored so the cached model does not pull
+    /// Navigation properties are ignored so the cached model does not pull
     /// in related entities; any new source member must be mapped or ignored here.
     /// </summary>
     [MapProperty(nameof(Domain.Overtime.Destinations), nameof(OvertimeCacheModel.Destinations))]
     [MapProperty(nameof(Domain.Overtime.Collected), nameof(OvertimeCacheModel.Collected))]
     [MapperIgnoreSource(nameof(Overtime.Company))]
     [MapperIgnoreSource(nameof(Overtime.User))]
-    [MapperIgnoreSource(nameof(Overtime.CollectedOvertimeHours))]
-    [MapperIgnoreSource(nameof(Overtime.Source))]
-    [MapperIgnoreSource(nameof(Overtime.DetailedMinutesDistribution))]
-    [MapperIgnoreSource(nameof(Domain.Abstractions.OvertimeUnit.LockedForExportAt))]
     public static partial OvertimeCacheModel? ToOverTimeCacheModel(this Overtime source);
 
     /// <summary>
