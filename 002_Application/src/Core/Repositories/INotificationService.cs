@@ -39,12 +39,3 @@ public enum NotificationResponseType
     Sms,
     Email
 }
-
-/// <summary>
-/// Whether a notification went out, and over which channel.
-/// </summary>
-public class NotificationResponse
-{
-    public bool Successfully { get; set; }
-    public NotificationResponseType Type { get; set; }
-}

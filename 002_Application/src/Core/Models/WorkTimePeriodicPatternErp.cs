@@ -1,0 +1,6 @@
+namespace Application.Core.Models;
+
+public class WorkTimePeriodicPatternErp(string epGuId) : WorkTimeDayPatternErp(epGuId)
+{
+    public int Offset { get; set; }
+}
