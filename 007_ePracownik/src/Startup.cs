@@ -10,7 +10,6 @@ using Application.Core.Repositories.Blacklist;
 using Application.Core.Solid.Cache;
 using Application.Core.StartupTasks;
 using Domain;
-using Domain.Common;
 using FluentValidation;
 using Hangfire;
 using Hangfire.PostgreSql;
@@ -72,6 +71,7 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
             typeof(OptionsConfigurationServiceCollectionExtensions).GetMethod(nameof(OptionsConfigurationServiceCollectionExtensions.Configure), [typeof(IServiceCollection), typeof(IConfiguration)])!
                 .MakeGenericMethod(rcp).Invoke(null, [services, Configuration.GetSection(rcp.Name)]);
 
+        ApplicationConfiguration.Load(Configuration);
         var keys = new SymmetricSecurityKey(Encoding.ASCII.GetBytes(ApplicationConfiguration.SecretKey));
         var jwt = Configuration.GetSection(nameof(JwtIssuerOptions));
         services.Configure<JwtIssuerOptions>(options =>
@@ -84,7 +84,8 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
         services.AddHttpContextAccessor();
         services.AddHttpClient();
         var brokerHost = Configuration[$"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.BrokerHost)}"];
-        services.AddHttpClient("broker-fcm", client => client.BaseAddress = new Uri(brokerHost!));
+        var brokerScheme = Configuration.GetValue<bool>($"{nameof(BackgroundTaskOptions)}:{nameof(BackgroundTaskOptions.InternalBrokerTest)}") ? "http" : "https";
+        services.AddHttpClient<IGeocodingBrokerClient, GeocodingBrokerClient>(client => client.BaseAddress = new Uri($"{brokerScheme}://{brokerHost}"));
 
         services.AddIdentity<ApplicationUser, IdentityRole>()
             .AddEntityFrameworkStores<AppDbContext>()
