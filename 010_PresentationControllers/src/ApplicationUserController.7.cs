@@ -89,7 +89,7 @@ namespace Presentation.Controllers
                 valueParentId = parentId;
             }
 
-            if (component.Type == HrComponentType.Group)
+            if (component.Type == HrComponentType.GroupedElement)
             {
                 var listGroup = new List<object>();
 

@@ -43,7 +43,7 @@ public partial class SalaryController : CoreController
         // pass. Any failed check leaves the caller looking at their own data rather than being
         // refused.
         var userId = UserId;
-        if (filter.Type == SalaryConfigurationType.Payslip)
+        if (filter.Type == SalaryConfigurationType.Payroll)
         {
             if (!CanSalaryPayslip())
             {

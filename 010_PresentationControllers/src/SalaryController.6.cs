@@ -26,7 +26,7 @@ public partial class SalaryController : CoreController
         await _guard.EnsureHasAccess(Module.Payroll, UserId, GuidCompanyId);
 
         var userId = UserId;
-        if (filter.Type == SalaryConfigurationType.Payslip)
+        if (filter.Type == SalaryConfigurationType.Payroll)
         {
             if (!CanSalaryPayslip())
                 return Forbid();

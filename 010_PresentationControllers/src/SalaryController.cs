@@ -116,7 +116,7 @@ namespace Presentation.Controllers
             List<PayrollValueCacheModel> payrolls, out double? payrollValue)
         {
             payrollValue = null;
-            if (elementType == SalaryConfigurationRowElementType.HumanResourcesElement)
+            if (elementType == SalaryConfigurationRowElementType.Element)
             {
                 //Pobranie wartoh́ci
                 var value = user.GetElementValueByHrElementId(companyId, dateTime, hrComponentId,

@@ -37,7 +37,7 @@ namespace Infrastructure.Managers
 
             crf.Map(dto, wizard.Company);
             // Records SecurityData as the wizard's step when the company changes are saved.
-            wizard.Updated(Domain.Enums.WizardStep.SecurityData);
+            wizard.Updated(Domain.Enums.WizardStep.Step4Security);
 
             // Password rules are stored apart from the company, so they are loaded by CompanyId
             // and mapped on their own.
@@ -67,7 +67,7 @@ namespace Infrastructure.Managers
             ThrowIfWizardIsNull(wizard);
 
             WizardDbConfigurationMapper.ApplyUpdate(wizard.Company, dto);
-            wizard.Updated(Domain.Enums.WizardStep.DbConfiguration);
+            wizard.Updated(Domain.Enums.WizardStep.Step5DbConfiguration);
 
             // A blank or whitespace password leaves the stored one unchanged, so the form can be
             // saved without re-entering secrets.

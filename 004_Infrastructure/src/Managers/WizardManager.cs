@@ -265,7 +265,7 @@ namespace Infrastructure.Managers
 
             // Marks the company synchronization step as done. The wizard's own Updated method
             // decides what that changes.
-            wizard.Updated(WizardStep.CompaniesSynchro);
+            wizard.Updated(WizardStep.Step6Synchronization);
 
             await appDbContext.SaveChangesAsync();
         }
@@ -314,7 +314,7 @@ namespace Infrastructure.Managers
             // The licence is stored first. If storing it throws, the step is not marked and
             // nothing is saved.
             await cmpRep.UploadLicense(file, wizard.CompanyId, userId);
-            wizard!.Updated(WizardStep.License);
+            wizard!.Updated(WizardStep.Step2License);
             await appDbContext.SaveChangesAsync();
         }
 
@@ -808,7 +808,7 @@ namespace Infrastructure.Managers
             // it wrote.
             mapper.Map(dto, wizard!.Company);
 
-            wizard.Updated(WizardStep.EmailsSmtp);
+            wizard.Updated(WizardStep.Step3Smtp);
             // The old mail variant always uses password authentication, whatever method was sent.
             if (wizard.Company.ServiceOldMailVariant)
             {

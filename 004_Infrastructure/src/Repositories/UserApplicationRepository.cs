@@ -118,7 +118,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 && c.AcceptanceUserId == null
                 && c.AcceptanceRoleId == null
                 && c.EventErpStatus == ErpStatus.OczekiwanieNaWysylke
-                && (c.Status == UserApplicationHrItemStatus.Accepted || c.Status == UserApplicationHrItemStatus.Ready))
+                && (c.Status == UserApplicationHrItemStatus.Accepted || c.Status == UserApplicationHrItemStatus.Accepted))
             .Include(c => c.UserApplication)
             .ToListAsync();
 
@@ -339,7 +339,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (!allowEmptyValues && userApplication.Status != ApplicationStatus.Zaakceptowany)
             return false;
         
-        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.Queued)
+        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.InProgress)
             return false;
         
         if (currentUser.InRole(companyId, _cache, nameof(ERoles.AllowForceAcceptanceHrItemsAssignedAndSubordinates)))
@@ -421,7 +421,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (item.UserId == userId && item.AcceptanceUserId != userId)
             return false;
         
-        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.Queued)
+        if (item.Status != UserApplicationHrItemStatus.InProgress && item.Status != UserApplicationHrItemStatus.InProgress)
             return false;
         
         switch (item.AcceptanceQueue.GetAcceptanceType().Type)
@@ -559,7 +559,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (definition.HrElementDefinitionId == null)
             return;
 
-        if (item.Status != UserApplicationHrItemStatus.Ready)
+        if (item.Status != UserApplicationHrItemStatus.Accepted)
             return;
 
         item.EventErpStatus = ErpStatus.OczekiwanieNaWysylke;
@@ -585,8 +585,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             // Status must be set before the history entry and before HrItemPostApplication, since
             // both read it.
             item.Status = nextQueue == null 
-                ? rejectIfNextQueue ? UserApplicationHrItemStatus.Rejected : UserApplicationHrItemStatus.Ready
-                : UserApplicationHrItemStatus.Queued;
+                ? rejectIfNextQueue ? UserApplicationHrItemStatus.Rejected : UserApplicationHrItemStatus.Accepted
+                : UserApplicationHrItemStatus.InProgress;
 
             item.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory
             {
@@ -601,7 +601,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             // element definition.
             HrItemPostApplication(item, definition);
 
-            if (item.Status == UserApplicationHrItemStatus.Ready)
+            if (item.Status == UserApplicationHrItemStatus.Accepted)
             {
                 // Calendar-type items also get ErpStatus set, separately from EventErpStatus, so
                 // both the event and the item itself can be sent.
@@ -663,7 +663,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             case ApplicationAcceptanceType.Self:
                 item.AcceptanceRoleId = null;
                 item.AcceptanceUserId = item.UserId;
-                item.Status = UserApplicationHrItemStatus.Queued;
+                item.Status = UserApplicationHrItemStatus.InProgress;
                 
                 item.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory
                 {
@@ -688,7 +688,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     return;
                 }
                 
-                item.Status = UserApplicationHrItemStatus.Queued;
+                item.Status = UserApplicationHrItemStatus.InProgress;
                 item.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory
                 {
                     DateTime = DateTime.Now,
@@ -711,7 +711,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     return;
                 }
                 
-                item.Status = UserApplicationHrItemStatus.Queued;
+                item.Status = UserApplicationHrItemStatus.InProgress;
                 item.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory
                 {
                     DateTime = DateTime.Now,

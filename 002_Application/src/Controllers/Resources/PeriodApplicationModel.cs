@@ -165,7 +165,7 @@ public sealed class PeriodApplicationModel
         {
             FreqType.Day => true,
             FreqType.Week => DaysOfWeek.Contains(date.DayOfWeek),
-            FreqType.Month when FrequencyMonthType == FreqMonthType.Month => date.Day == _periodStart.Day,
+            FreqType.Month when FrequencyMonthType == FreqMonthType.DayOfMonth => date.Day == _periodStart.Day,
             FreqType.Month when FrequencyMonthType == FreqMonthType.DayOfWeek => 
                 date.DayOfWeek == _periodStart.DayOfWeek && GetWeekOfMonth(date) == GetWeekOfMonth(_periodStart),
             FreqType.Year => date.Month == _periodStart.Month && date.Day == _periodStart.Day,

@@ -903,7 +903,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Date = application.StartDate,
                 Status = application.DelegationAdvancePaymentRejected
                     ? UserApplicationDelegationAdvancePaymentStatus.Canceled
-                    :UserApplicationDelegationAdvancePaymentStatus.Confirmed
+                    :UserApplicationDelegationAdvancePaymentStatus.Accepted
             });
         }
         await context.SaveChangesAsync();

@@ -30,7 +30,7 @@ public class DelegationAcceptedEventHandler : INotificationHandler<DelegationAcc
         if (userApplication == null)
             return;
         await _service.CreateNotification(userApplication, ApplicationNotificationAction.Accepted,
-            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
             null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }
 }

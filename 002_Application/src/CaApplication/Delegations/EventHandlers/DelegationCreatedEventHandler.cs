@@ -35,7 +35,7 @@ public class DelegationCreatedEventHandler : INotificationHandler<DelegationCrea
         }
 
         await _service.CreateNotification(userApplication, ApplicationNotificationAction.Created,
-            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
             null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }
 

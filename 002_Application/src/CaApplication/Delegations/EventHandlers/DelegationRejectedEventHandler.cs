@@ -51,7 +51,7 @@ public class DelegationRejectedEventHandler : INotificationHandler<DelegationRej
             application.Status = ApplicationStatus.Odrzucony;
 
             await _service.CreateNotification(application, ApplicationNotificationAction.Rejected,
-                ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+                ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
                 null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
             // The status change is saved before the cache reload, so the cache reads the rejected
             // state.

@@ -32,7 +32,7 @@ public class DelegationReturnedEventHandler : INotificationHandler<DelegationRet
             return;
 
         await _service.CreateNotification(userApplication, ApplicationNotificationAction.Returned,
-            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
             notification.Note, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }
 }

@@ -29,7 +29,7 @@ public class DelegationWaitedForAcceptEventHandler : INotificationHandler<Delega
         if (userApplication == null)
             return;
         await _service.CreateNotification(userApplication, ApplicationNotificationAction.UserAcceptanceRequired,
-            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+            ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
             null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }
 }

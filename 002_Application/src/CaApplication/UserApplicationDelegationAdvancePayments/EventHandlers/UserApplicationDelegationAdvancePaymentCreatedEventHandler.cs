@@ -53,7 +53,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
             {
                 throw new NotFoundException("userApplication", applicationId);
             }
-            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.Submitted;
+            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.New;
             userApplication.DelegationAdvancePaymentAcceptances.Add(notification.AdvancePayment);
         }
         else
@@ -77,7 +77,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
                 src.EndDate,
                 src.StartTime, src.EndTime, (int)ApplicationStatus.Nowy);
             
-            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.Submitted;
+            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.New;
             createdApplication.DelegationAdvancePaymentAcceptances.Add(notification.AdvancePayment);
             _context.UserApplications.Add(createdApplication);
             await _context.SaveChangesAsync(cancellationToken);

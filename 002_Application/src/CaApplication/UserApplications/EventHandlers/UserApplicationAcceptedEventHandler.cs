@@ -299,12 +299,12 @@ namespace Application.CaApplication.UserApplications.EventHandlers
             // is next saved.
             foreach (var delegation in delegations)
             {
-                delegation.Status = UserApplicationDelegationAdvancePaymentStatus.Completed;
+                delegation.Status = UserApplicationDelegationAdvancePaymentStatus.Accepted;
                 // Each completion adds a changelog entry copying the payment's current amount,
                 // date and exchange office.
                 delegation.Changelogs.Add(new()
                 {
-                    Status = UserApplicationDelegationAdvancePaymentStatus.Completed,
+                    Status = UserApplicationDelegationAdvancePaymentStatus.Accepted,
                     DelegationAdvancePayment = delegation.DelegationAdvancePayment,
                     Date = delegation.Date,
                     CurrencyRateExchangeOffice = delegation.CurrencyRateExchangeOffice

@@ -33,7 +33,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Pasek płacowy za %month% %year%",
                 SubTitle = "Grupowanie: %grouping% %period%",
                 Order = 1,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn(1)
@@ -50,7 +50,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8322,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 2,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -60,7 +60,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8490,
                                         ParentErpId = 8489,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 3,
                                         CalculateType = CalculateType.Sum,
                                         Flex = null
@@ -70,7 +70,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8337,
                                         ParentErpId = 8489,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 4,
                                         CalculateType = CalculateType.Sum,
                                         Flex =null
@@ -86,7 +86,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 13375,
                                         ParentErpId = 13351,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 1,
                                         CalculateType = CalculateType.Sum,
                                         Flex = null
@@ -96,7 +96,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 13333,
                                         ParentErpId = 13323,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 2,
                                         CalculateType = CalculateType.Sum,
                                         Flex = null
@@ -119,7 +119,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8353,
                                         ParentErpId = 8352,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 1,
                                         CalculateType = CalculateType.Sum,
                                         Flex = null
@@ -135,7 +135,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8355,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 1,
                                         CalculateType = CalculateType.Sum,
                                         Flex = null
@@ -432,7 +432,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Składniki wynagrodzenia",
                 SubTitle = "Naliczone wartości pobrane z systemu ERP",
                 Order = 2,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn()
@@ -473,7 +473,7 @@ namespace Application.Core.Solid.WizardEntities
                                     Order = (short)index,
                                     CalculateType = el.Item4,
                                     HideZeroValues = el.Item3,
-                                    Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                    Type = SalaryConfigurationRowElementType.Element,
                                 }).ToList()
                             }
                         }
@@ -516,7 +516,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Pasek płacowy za %month% %year%",
                 SubTitle = "Grupowanie: %grouping% %period%",
                 Order = 1,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn(1)
@@ -533,7 +533,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -20,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type = SalaryConfigurationRowElementType.EmployeeValue,
+                                        Type = SalaryConfigurationRowElementType.DisplayName,
                                         Order = 1,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -549,7 +549,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8322,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 2,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -559,7 +559,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8337,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 3,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -582,7 +582,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -100,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type =  SalaryConfigurationRowElementType.OrganizationValue,
+                                        Type =  SalaryConfigurationRowElementType.CompanyName,
                                         Order = 1,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -592,7 +592,7 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -101,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type =  SalaryConfigurationRowElementType.OrganizationAddress,
+                                        Type =  SalaryConfigurationRowElementType.CompanyAddress,
                                         Order = 2,
                                         CalculateType = CalculateType.Never,
                                         Flex = null
@@ -806,7 +806,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Składniki wynagrodzenia",
                 SubTitle = "Naliczone wartości pobrane z systemu ERP",
                 Order = 2,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn()
@@ -847,7 +847,7 @@ namespace Application.Core.Solid.WizardEntities
                                     Order = (short)index,
                                     CalculateType = el.Item4,
                                     HideZeroValues = el.Item3,
-                                    Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                    Type = SalaryConfigurationRowElementType.Element,
                                 }).ToList()
                             }
                         }

@@ -12,7 +12,7 @@ public class WizardDto
 
     public string Name { get; set; } = null!;
 
-    public WizardStep Step { get; set; } = WizardStep.Initial;
+    public WizardStep Step { get; set; } = WizardStep.Step1InitialData;
 
     public UnixTimestamp CreatedDate { get; set; }
 

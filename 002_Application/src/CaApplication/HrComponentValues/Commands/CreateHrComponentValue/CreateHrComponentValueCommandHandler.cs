@@ -78,7 +78,7 @@ public class CreateHrComponentValueCommandHandler(
         
         // Virtual models are skipped here; they are handled through the domain event raised for
         // components that have them.
-        if (hrComponent.Type == HrComponentType.Group)
+        if (hrComponent.Type == HrComponentType.GroupedElement)
         {
             foreach (var subElement in hrComponent.Attributes.Where(x => x.Attribute is not HrComponentVirtualModel))
             {
@@ -198,7 +198,7 @@ public class CreateHrComponentValueCommandHandler(
                 DataIndex = request.DataIndex,
                 StartDate = startDate,
                 EndDate = endDate,
-                ParentId = hrComponent.Type == HrComponentType.Group ? hrComponent.Id : null,
+                ParentId = hrComponent.Type == HrComponentType.GroupedElement ? hrComponent.Id : null,
                 Guid = request.Guid ?? guidParam,
                 ValueIndex = request.Guid is null ? 0 : request.ValueIndex + 1,
                 ErpStatus = hasErpId ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,

@@ -31,7 +31,7 @@ public class CreateUserApplicationDelegationAdvancePaymentCommandHandler : IRequ
             CurrencyRateExchangeOffice = request.CurrencyRateId is not null ? null : request.CurrencyMid,
             CountryId = request.CountryId,
             UserApplicationId = request.UserApplicationId,
-            Status = UserApplicationDelegationAdvancePaymentStatus.Pending
+            Status = UserApplicationDelegationAdvancePaymentStatus.New
         };
 
         // The event is raised before saving, so its handlers see the entity whose Id is only

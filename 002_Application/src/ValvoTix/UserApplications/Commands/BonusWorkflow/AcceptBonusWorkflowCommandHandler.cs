@@ -88,11 +88,11 @@ public sealed class AcceptBonusWorkflowCommandHandler : ICommandHandler<AcceptBo
 
             switch (workflow.CurrentWorkflowLevel)
             {
-                case Domain.BonusWorkflow.BonusWorkflowLevel.FirstSignature:
+                case Domain.BonusWorkflow.BonusWorkflowLevel.FirstLevel:
                     line.SetFirstLevelBonusPercent(update.BonusPercent, update.Comment);
                     break;
 
-                case Domain.BonusWorkflow.BonusWorkflowLevel.SecondSignature:
+                case Domain.BonusWorkflow.BonusWorkflowLevel.SecondLevel:
                     line.SetSecondLevelBonusPercent(update.BonusPercent, update.Comment);
                     break;
 

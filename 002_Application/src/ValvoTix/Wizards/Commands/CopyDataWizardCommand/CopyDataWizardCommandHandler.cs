@@ -497,7 +497,7 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
                     // the source. Roles recorded under a parent are kept.
                     mappedElement.Roles = mappedElement.Roles.Where(c => c.ParentId > 0).ToList();
 
-                    if (mappedElement.Type == HrComponentType.Group)
+                    if (mappedElement.Type == HrComponentType.GroupedElement)
                     {
                         foreach (var srcAtt in sourceElementHrComponent.HrComponentModel.Attributes)
                         {
