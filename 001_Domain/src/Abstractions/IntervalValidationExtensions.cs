@@ -20,6 +20,23 @@ public static class IntervalValidationExtensions
         => IntervalsOverlap(a, b.GetInterval());
 
     /// <summary>
+    /// True when any two of the intervals overlap.
+    /// </summary>
+    public static bool IsIntervalsOverlapping<T>(this IEnumerable<IInterval<T>> items) where T : IComparable<T>
+    {
+        var intervals = items.Select(x => x.GetInterval()).ToList();
+        for (var i = 1; i < intervals.Count; i++)
+        {
+            for (var j = 0; j < i; j++)
+            {
+                if (intervals[j].IntervalsOverlap(intervals[i]))
+                    return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
     /// True when inner lies wholly within outer, ends included.
     /// </summary>
     public static bool IntervalContains<T>(Interval<T> outer, Interval<T> inner) where T : IComparable<T>

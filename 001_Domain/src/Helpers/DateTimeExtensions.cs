@@ -1,5 +1,6 @@
 using System.Globalization;
 using Domain.Common;
+using Domain.Enums;
 
 namespace Domain.Helpers;
 
@@ -105,6 +106,21 @@ public static class DateTimeExtensions
     public static string MinutesToTime(this short minutes) => TimeSpan.FromMinutes(minutes).ToShortTime();
 
     /// <summary>
+    /// An "H:mm" text (hours not wrapped at 24, optionally negative) as minutes; empty is 0.
+    /// </summary>
+    public static int TimeToMinutes(this string? time)
+    {
+        if (string.IsNullOrWhiteSpace(time))
+            return 0;
+        var text = time.Trim();
+        var negative = text.StartsWith('-');
+        var parts = text.TrimStart('-').Split(':');
+        var minutes = int.Parse(parts[0], CultureInfo.InvariantCulture) * 60
+                      + (parts.Length > 1 ? int.Parse(parts[1], CultureInfo.InvariantCulture) : 0);
+        return negative ? -minutes : minutes;
+    }
+
+    /// <summary>
     /// An elapsed time in milliseconds as "H:mm:ss.fff".
     /// </summary>
     public static string MillisecondsToTime(this long milliseconds) => ((UnixTimestamp)milliseconds).MillisecondsToTime();
@@ -146,6 +162,25 @@ public static class DateTimeExtensions
     /// </summary>
     public static bool BetweenNoEquals(this DateTime? date, DateTime start, DateTime end)
         => date.HasValue && date.Value > start && date.Value < end;
+
+    public static bool BetweenNoEquals(this DateTime date, DateTime start, DateTime end)
+        => date > start && date < end;
+
+    /// <summary>
+    /// True when the date lies between start and end, both included.
+    /// </summary>
+    public static bool Between(this DateTime date, DateTime start, DateTime end) => date >= start && date <= end;
+
+    /// <summary>
+    /// The date moved back by the days, weeks or months of a notification send point.
+    /// </summary>
+    public static DateTime GetCalculatedDateTime(this DateTime date, HrComponentNotificationDaysToSend daysToSend)
+        => daysToSend.Type switch
+        {
+            DaysValueType.Week => date.AddDays(-7 * daysToSend.Value),
+            DaysValueType.Month => date.AddMonths(-daysToSend.Value),
+            _ => date.AddDays(-daysToSend.Value)
+        };
 
     /// <summary>
     /// Every day from start to end, both included.
