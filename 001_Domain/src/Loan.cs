@@ -213,7 +213,7 @@ public class Loan : IBaseAuditableEntity
     /// <summary>
     /// Cancel loan.
     /// </summary>
-    public void Cancel()
+    public Result Cancel()
     {
         // Any other status is left as it is, with no error; cancelling drops the whole schedule.
         switch (Status)
@@ -226,7 +226,41 @@ public class Loan : IBaseAuditableEntity
                 _installments.Clear();
                 break;
         }
+        return Result.Success();
     }
+
+    /// <summary>
+    /// Group acceptance of a loan waiting for acceptation, dated with the given time when it has no application date.
+    /// </summary>
+    public Result ConfirmAcceptation(DateTime date)
+    {
+        if (Status != LoanStatus.Acceptation)
+            return Result.Failure("Loan status must be acceptation");
+        try
+        {
+            ApplicationDate ??= date.ToDateOnly();
+            MakeDecision(true);
+        }
+        catch (InvalidOperationException e)
+        {
+            return Result.Failure(e.Message);
+        }
+        return Result.Success();
+    }
+
+    /// <summary>
+    /// Group payout of an accepted loan on the given date.
+    /// </summary>
+    public Result ConfirmPayment(DateTime date)
+    {
+        if (Status != LoanStatus.Accepted)
+            return Result.Failure("Loan status must be accepted");
+        Status = LoanStatus.Payed;
+        PayoutDate = date.ToDateOnly();
+        return Result.Success();
+    }
+
+    public bool UserApplicationOwnerId(string? ownerId) => UserApplication.OwnerId == ownerId;
     
     /// <summary>
     /// Make decision.
