@@ -256,7 +256,7 @@ namespace Presentation.Controllers
             {
                 case ApplicationAcceptanceType.Superuser:
                     return false;
-                case ApplicationAcceptanceType.User:
+                case ApplicationAcceptanceType.Structure:
                     {
                         if (application.AcceptanceUserId == userId)
                         {

@@ -7,5 +7,6 @@ public enum ReportType
 {
     None,
     DxPivotGrid,
-    DxTable
+    DxTable,
+    Predefined
 }

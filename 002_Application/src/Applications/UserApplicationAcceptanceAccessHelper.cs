@@ -61,7 +61,7 @@ public static class UserApplicationAcceptanceAccessHelper
       case ApplicationAcceptanceType.ForDeputy:
         // Zastępca właśnie musi zaakceptować wniosek
         return application.AcceptanceUserId == userId;
-      case ApplicationAcceptanceType.ForUser:
+      case ApplicationAcceptanceType.Structure:
         // Zastępca stał się osobą zaakceptującą
         if (application.AcceptanceUserId == userId & canApplicationAccceptForceAdvanced) { return true; }
         // Wnioskodawca nie może zaakceptować podania
@@ -217,7 +217,7 @@ public static class UserApplicationAcceptanceAccessHelper
       case ApplicationAcceptanceType.ForDeputy:
         // Zastępka nie może zaakceptować wniosku
         return false;
-      case ApplicationAcceptanceType.ForUser:
+      case ApplicationAcceptanceType.Structure:
         if (application.AcceptanceUserId == userId) { return true; }
 
                 // Cross-group checks run before the owner check, so a cross-group manager passes

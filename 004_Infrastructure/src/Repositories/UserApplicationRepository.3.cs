@@ -305,7 +305,7 @@ namespace Infrastructure.Repositories
                 }
             }
 
-            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.User)
+            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure)
             {
                 application.AcceptanceUserId = GetUserManager(owner.Id, companyId);
                 application.AcceptanceRoleId = null;
@@ -327,7 +327,7 @@ namespace Infrastructure.Repositories
                     });
                 }
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Dictionary)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Role)
             {
                 // Only the first role in the acceptance path that belongs to this company is used;
                 // if none matches, both acceptance ids stay unset and the request has no approver.

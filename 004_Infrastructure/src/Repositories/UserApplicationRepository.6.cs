@@ -112,7 +112,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     {
                         AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptanceUser, periodic);
                     }
-                    else if (acceptanceType.Type == ApplicationAcceptanceType.User)
+                    else if (acceptanceType.Type == ApplicationAcceptanceType.Structure)
                     {
                         if(!string.IsNullOrWhiteSpace(application.AcceptanceUserId))
                             AddEmailToQueue(application, note, application.AcceptanceUserId!, ApplicationEmailActivityType.AcceptanceUser, periodic);
@@ -135,7 +135,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     {
                         AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.AcceptRequest, periodic);
                     }
-                    else if (acceptanceType.Type == ApplicationAcceptanceType.User)
+                    else if (acceptanceType.Type == ApplicationAcceptanceType.Structure)
                     {
                         // With no user or role to ask, no acceptance request goes out.
                         if (string.IsNullOrWhiteSpace(application.AcceptanceUserId))
@@ -181,7 +181,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         {
                             AddEmailToQueue(application, note, application.OwnerId, ApplicationEmailActivityType.StatusProgress, periodic);
                         }
-                        else if (acceptanceType.Type == ApplicationAcceptanceType.User)
+                        else if (acceptanceType.Type == ApplicationAcceptanceType.Structure)
                         {
                             if(!string.IsNullOrWhiteSpace(application.AcceptanceUserId))
                                 AddEmailToQueue(application, note, application.AcceptanceUserId!, ApplicationEmailActivityType.StatusProgress, periodic);
@@ -337,7 +337,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .Where(c => c.ErpStatus == ErpStatus.OczekiwanieNaWysylke || c.ErpStatus == ErpStatus.BladWyslania)
             .Where(c => c.Status == ApplicationStatus.Zaakceptowany).ToListAsync();
 
-        settlements.ForEach(settlement => { settlement.ErpStatus = ErpStatus.ReadyToExport; });
+        settlements.ForEach(settlement => { settlement.ErpStatus = ErpStatus.OczekiwanieNaWysylke; });
     }
 
     /// <summary>

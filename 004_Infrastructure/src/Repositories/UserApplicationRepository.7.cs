@@ -242,7 +242,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // Only definitions tied to an HR event enter the payroll export flow that
                     // GetApplicationsForExport lists.
-                    application.ErpStatus = ErpStatus.GeneratePaymentRegister;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
 
                 application.AddDomainEvent(new UserApplicationAcceptedEvent(application));
@@ -480,7 +480,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Sorted oldest first by Created, so exports run in creation order.
         return _userApplicationCache.Where(c => c.CompanyId == companyId)
             .Where(app =>
-            app.ErpStatus is ErpStatus.GeneratePaymentRegister
+            app.ErpStatus is ErpStatus.OczekiwanieNaWysylke
             or ErpStatus.PaymentRegisterOk or ErpStatus.GeneratedMasiveImportXlsx).OrderBy(c => c.Created);
     }
 }

@@ -169,7 +169,7 @@ public sealed class ImportImperoRcpRestCommandHandler(
             // created and filled in after the login.
             lastSynchronization = new()
             {
-                Module = RcpModule.ImperoRest,
+                Module = RcpModule.Impero,
                 CompanyId = request.CompanyId,
                 LastModified = DateTime.Now,
                 ConfigurationId = requestConfigurationId

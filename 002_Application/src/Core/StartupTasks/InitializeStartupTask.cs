@@ -923,7 +923,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Lista obecności",
                 Description = "Raport obecności w pracy",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
                 Origin = ReportOrigin.AttendanceList,
                 CompanyId = company.Id
@@ -934,7 +934,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Rozliczenia czasu pracy",
                 Description = "Raport rozliczenia czasu pracy",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
                 Origin = ReportOrigin.WorkTimeSchedule,
                 CompanyId = company.Id
@@ -955,7 +955,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Delegacje - kilometrówka",
                 Description = "Delegacje pracowników z wyszczególnieniem przejechanych kilometrów",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
                 Origin = ReportOrigin.Delegation,
                 CompanyId = company.Id
@@ -975,7 +975,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Alokacja czasu pracy",
                 Description = "Procentowy udział czasu pracy w miesiącu",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
                 Origin = ReportOrigin.WorkTimeAllocation,
                 CompanyId = company.Id

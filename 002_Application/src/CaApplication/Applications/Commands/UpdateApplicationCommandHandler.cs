@@ -92,7 +92,7 @@ public sealed class UpdateApplicationCommandHandler : ICommandHandler<UpdateAppl
             application.AcceptanceQueue.Add(new ApplicationAcceptanceQueue
             {
                 Order = 0,
-                Type = ApplicationAcceptanceType.User
+                Type = ApplicationAcceptanceType.Structure
             });
         }
 

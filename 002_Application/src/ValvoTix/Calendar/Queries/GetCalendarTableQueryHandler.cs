@@ -871,17 +871,17 @@ public partial class GetCalendarTableQueryHandler(
 
                             switch (applicationStatus)
                             {
-                                case ApplicationStatus.Draft:
+                                case ApplicationStatus.Nowy:
                                 case ApplicationStatus.Initial:
                                 case ApplicationStatus.WaitingForApproval:
                                     applicationStatusColor = Constants.Borders.GetBorder("#FFFFFF", "1px");
                                     break;
-                                case ApplicationStatus.Accepted:
+                                case ApplicationStatus.Zaakceptowany:
                                     applicationStatusColor = Constants.Borders.GetBorder("#90EE90", "1px");
                                     break;
                                 // Rejected and cancelled applications get a salmon border and
                                 // crossed-out text.
-                                case ApplicationStatus.Rejected or ApplicationStatus.Cancelled:
+                                case ApplicationStatus.Odrzucony or ApplicationStatus.Anulowany:
                                     hasApplicationBorder = true;
                                     applicationStatusColor = Constants.Borders.GetBorder("#ffa07a", "1px");
                                     break;
@@ -1022,7 +1022,7 @@ public partial class GetCalendarTableQueryHandler(
                             }
 
                             // Rejected and cancelled applications are not added to any time sum.
-                            if (application.Status != ApplicationStatus.Rejected && application.Status != ApplicationStatus.Cancelled)
+                            if (application.Status != ApplicationStatus.Odrzucony && application.Status != ApplicationStatus.Anulowany)
                             {
                                 var workTime = application.GetWorkTime(dayTime);
 
