@@ -110,6 +110,11 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     public bool Erp() => ErpStatus is ErpStatus.Wyslany or ErpStatus.PobranyZErp;
 
     /// <summary>
+    /// Dates can still be moved while the request is neither rejected nor cancelled.
+    /// </summary>
+    public bool AllowChangeDates() => Status is not (ApplicationStatus.Odrzucony or ApplicationStatus.Anulowany);
+
+    /// <summary>
     /// Once the acceptance path is finished nobody is the current acceptor.
     /// </summary>
     public void ClearAcceptance()
