@@ -1,3 +1,4 @@
+using Domain.Abstractions;
 using Domain.Enums;
 
 namespace Domain.SalaryConfigurations;
@@ -5,7 +6,7 @@ namespace Domain.SalaryConfigurations;
 /// <summary>
 /// One element of a salary view row: an HR component value or a nested element.
 /// </summary>
-public class SalaryConfigurationRowElement
+public class SalaryConfigurationRowElement : IOrdered
 {
     public int Id { get; set; }
     public SalaryConfigurationRowElementType Type { get; set; }
@@ -15,7 +16,7 @@ public class SalaryConfigurationRowElement
     public short? Flex { get; set; }
 
     public int? HrComponentId { get; set; }
-    public HrComponentModel? HrComponentModel { get; set; }
+    public HrComponentModel? HrComponent { get; set; }
 
     public int? ParentId { get; set; }
     public SalaryConfigurationRowElement? Parent { get; set; }

@@ -76,6 +76,11 @@ public class HrComponentCacheModel : IHrComponentCacheModel
     /// </summary>
     public IEnumerable<HrComponentRoleCacheModel> GetRoles(ApplicationRoleHrComponentModelSource src) =>
         Roles.Where(r => r.Source == src);
+
+    /// <summary>
+    /// The roles that grant access to the component's data.
+    /// </summary>
+    public IEnumerable<HrComponentRoleCacheModel> GetRoles() => GetRoles(ApplicationRoleHrComponentModelSource.Default);
 }
 
 [Mapper]
@@ -85,6 +90,8 @@ public static partial class HrComponentCacheModelMapper
     /// Returns null only when the input is null.
     /// </summary>
     [return: NotNullIfNotNull(nameof(hrComponentModel))]
+    [MapDerivedType<HrComponentVirtualModel, HrComponentVirtualCacheModel>]
+    [MapDerivedType<HrComponentModel, HrComponentCacheModel>]
     public static partial IHrComponentCacheModel ToCacheModel(this IHrComponentModel hrComponentModel);
 
     /// <summary>
