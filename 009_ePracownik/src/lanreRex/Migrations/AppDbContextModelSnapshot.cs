@@ -3554,7 +3554,7 @@ namespace ePracownik.Migrations
                     b.Property<int>("EmailAuthMethod")
                         .HasColumnType("int");
 
-                    b.Property<int?>("EmailConfig")
+                    b.Property<int>("EmailConfig")
                         .HasColumnType("int");
 
                     b.Property<string>("EmailOAuthAddress")
@@ -3665,7 +3665,7 @@ namespace ePracownik.Migrations
                     b.Property<int>("LoginAdConfig")
                         .HasColumnType("int");
 
-                    b.Property<int?>("LoginConfig")
+                    b.Property<int>("LoginConfig")
                         .HasColumnType("int");
 
                     b.Property<string>("LoginDomain")
@@ -4540,11 +4540,17 @@ namespace ePracownik.Migrations
                     b.Property<decimal>("AbroadAccommodationExpensesCardPayValue")
                         .HasColumnType("decimal(18,2)");
 
+                    b.Property<int>("AbroadBreakfastCount")
+                        .HasColumnType("int");
+
                     b.Property<DateTime?>("AbroadDateEnd")
                         .HasColumnType("datetime2");
 
                     b.Property<DateTime?>("AbroadDateStart")
                         .HasColumnType("datetime2");
+
+                    b.Property<int>("AbroadDinnerCount")
+                        .HasColumnType("int");
 
                     b.Property<bool>("AbroadLocalTransportExpensesCardPay")
                         .HasColumnType("bit");
@@ -4552,13 +4558,22 @@ namespace ePracownik.Migrations
                     b.Property<decimal>("AbroadLocalTransportExpensesCardPayValue")
                         .HasColumnType("decimal(18,2)");
 
+                    b.Property<int>("AbroadSupperCount")
+                        .HasColumnType("int");
+
                     b.Property<TimeSpan?>("AbroadTimeEnd")
                         .HasColumnType("time");
 
                     b.Property<TimeSpan?>("AbroadTimeStart")
                         .HasColumnType("time");
 
+                    b.Property<int>("AbroadTravelTimeMode")
+                        .HasColumnType("int");
+
                     b.Property<int>("AccommodationDays")
+                        .HasColumnType("int");
+
+                    b.Property<int>("AccommodationDaysAbroad")
                         .HasColumnType("int");
 
                     b.Property<decimal>("AccommodationExpenses")
@@ -4566,6 +4581,9 @@ namespace ePracownik.Migrations
 
                     b.Property<decimal>("AccommodationExpensesAbroad")
                         .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("AccommodationExpensesAbroadSelectedCurrency")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<bool>("AccommodationExpensesCardPay")
                         .HasColumnType("bit");
@@ -4587,6 +4605,9 @@ namespace ePracownik.Migrations
 
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
+
+                    b.Property<int?>("CountryId")
+                        .HasColumnType("int");
 
                     b.Property<DateTime>("CreatedAt")
                         .HasColumnType("datetime2");
@@ -4612,6 +4633,9 @@ namespace ePracownik.Migrations
                     b.Property<string>("Goal")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<int>("HospitalStay")
+                        .HasColumnType("int");
+
                     b.Property<int>("KmCarBigger")
                         .HasColumnType("int");
 
@@ -4627,6 +4651,12 @@ namespace ePracownik.Migrations
                     b.Property<decimal>("LocalTransportExpenses")
                         .HasColumnType("decimal(18,2)");
 
+                    b.Property<decimal>("LocalTransportExpensesAbroad")
+                        .HasColumnType("decimal(18,2)");
+
+                    b.Property<string>("LocalTransportExpensesAbroadSelectedCurrency")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<bool>("LocalTransportExpensesCardPay")
                         .HasColumnType("bit");
 
@@ -4636,14 +4666,23 @@ namespace ePracownik.Migrations
                     b.Property<int>("LocalTransportLumpSumDays")
                         .HasColumnType("int");
 
+                    b.Property<int>("LocalTransportLumpSumDaysAbroad")
+                        .HasColumnType("int");
+
                     b.Property<DateTime?>("ModifiedAt")
                         .HasColumnType("datetime2");
 
                     b.Property<string>("Name")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<int?>("ProjectDictionaryValueId")
+                        .HasColumnType("int");
+
                     b.Property<string>("Reason")
                         .HasColumnType("nvarchar(max)");
+
+                    b.Property<bool>("ReturnInNightHours")
+                        .HasColumnType("bit");
 
                     b.Property<int>("SupperCount")
                         .HasColumnType("int");
@@ -4663,12 +4702,20 @@ namespace ePracownik.Migrations
                     b.Property<TimeSpan>("TimeStart")
                         .HasColumnType("time");
 
+                    b.Property<bool>("ToPlaceOfResidence")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("Transit")
+                        .HasColumnType("bit");
+
                     b.Property<string>("TypeOfTransport")
                         .HasColumnType("nvarchar(max)");
 
                     b.HasKey("Id");
 
                     b.HasIndex("DelegationId");
+
+                    b.HasIndex("ProjectDictionaryValueId");
 
                     b.ToTable("DelegationTrips");
                 });
@@ -4739,6 +4786,12 @@ namespace ePracownik.Migrations
 
                     b.Property<DateTime>("EndDate")
                         .HasColumnType("datetime2");
+
+                    b.Property<TimeSpan>("Entrance")
+                        .HasColumnType("time");
+
+                    b.Property<TimeSpan>("Exit")
+                        .HasColumnType("time");
 
                     b.Property<DateTime>("StartDate")
                         .HasColumnType("datetime2");
@@ -8116,9 +8169,6 @@ namespace ePracownik.Migrations
                     b.Property<int?>("HrComponentId")
                         .HasColumnType("int");
 
-                    b.Property<int?>("HrComponentModelId")
-                        .HasColumnType("int");
-
                     b.Property<short>("Order")
                         .HasColumnType("smallint");
 
@@ -8133,7 +8183,7 @@ namespace ePracownik.Migrations
 
                     b.HasKey("Id");
 
-                    b.HasIndex("HrComponentModelId");
+                    b.HasIndex("HrComponentId");
 
                     b.HasIndex("ParentId");
 
@@ -8728,6 +8778,8 @@ namespace ePracownik.Migrations
 
                     b.HasKey("Id");
 
+                    b.HasIndex("AcceptanceRoleId");
+
                     b.HasIndex("AcceptanceUserId");
 
                     b.HasIndex("ApplicationId");
@@ -8924,8 +8976,8 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ApplicationLineId")
                         .HasColumnType("int");
 
-                    b.Property<string>("ApplicationUserId")
-                        .HasColumnType("nvarchar(max)");
+                    b.Property<Guid>("ApplicationUserId")
+                        .HasColumnType("uniqueidentifier");
 
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
@@ -8945,11 +8997,11 @@ namespace ePracownik.Migrations
                     b.Property<int>("Type")
                         .HasColumnType("int");
 
-                    b.Property<bool?>("ValueBool")
-                        .HasColumnType("bit");
+                    b.Property<int>("ValueBool")
+                        .HasColumnType("int");
 
-                    b.Property<string>("ValueString")
-                        .HasColumnType("nvarchar(max)");
+                    b.Property<int>("ValueString")
+                        .HasColumnType("int");
 
                     b.HasKey("Id");
 
@@ -12574,7 +12626,13 @@ namespace ePracownik.Migrations
                         .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
+                    b.HasOne("Domain.HrComponentDictionaryValue", "ProjectDictionaryValue")
+                        .WithMany()
+                        .HasForeignKey("ProjectDictionaryValueId");
+
                     b.Navigation("Delegation");
+
+                    b.Navigation("ProjectDictionaryValue");
                 });
 
             modelBuilder.Entity("Domain.Delegations.DelegationTripOther", b =>
@@ -13815,9 +13873,9 @@ namespace ePracownik.Migrations
 
             modelBuilder.Entity("Domain.SalaryConfigurations.SalaryConfigurationRowElement", b =>
                 {
-                    b.HasOne("Domain.HrComponentModel", "HrComponentModel")
+                    b.HasOne("Domain.HrComponentModel", "HrComponent")
                         .WithMany()
-                        .HasForeignKey("HrComponentModelId");
+                        .HasForeignKey("HrComponentId");
 
                     b.HasOne("Domain.SalaryConfigurations.SalaryConfigurationRowElement", "Parent")
                         .WithMany()
@@ -13829,7 +13887,7 @@ namespace ePracownik.Migrations
                         .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
-                    b.Navigation("HrComponentModel");
+                    b.Navigation("HrComponent");
 
                     b.Navigation("Parent");
 
@@ -14004,6 +14062,10 @@ namespace ePracownik.Migrations
 
             modelBuilder.Entity("Domain.UserApplication", b =>
                 {
+                    b.HasOne("Domain.ApplicationRole", "AcceptanceRole")
+                        .WithMany()
+                        .HasForeignKey("AcceptanceRoleId");
+
                     b.HasOne("Domain.ApplicationUser", "AcceptanceUser")
                         .WithMany("AcceptanceApplications")
                         .HasForeignKey("AcceptanceUserId")
@@ -14043,6 +14105,8 @@ namespace ePracownik.Migrations
                     b.HasOne("Domain.WorkTime", "WorkTime")
                         .WithMany("Applications")
                         .HasForeignKey("WorkTimeId");
+
+                    b.Navigation("AcceptanceRole");
 
                     b.Navigation("AcceptanceUser");
 
