@@ -9,5 +9,6 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
 public sealed record ImportSchedulesCommand(
     Guid CompanyId,
     UserWorkScheduleImportModel[] UserWorkSchedules,
-    bool IsInnerChange = false)
+    bool IsInnerChange = false,
+    bool ShouldCheckUserAndRcpAccounts = false)
     : ICommand, ISecureLoggingBehaviour;
