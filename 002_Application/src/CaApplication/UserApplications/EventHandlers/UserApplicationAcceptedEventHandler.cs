@@ -59,7 +59,7 @@ namespace Application.CaApplication.UserApplications.EventHandlers
 
             // Loaded once and shared by both overtime steps; null means the company has no
             // overtime configuration and both steps return early.
-            var overtimeConfig = await overtimeManager.TryGetOvertimeConfig(notification.UserApplication.CompanyId!.Value);
+            var overtimeConfig = await overtimeManager.TryGetOvertimeConfig(notification.UserApplication.CompanyId);
 
             try
             {
@@ -215,7 +215,7 @@ namespace Application.CaApplication.UserApplications.EventHandlers
         private async Task CalculateUserApplicationOvertimeBalance(UserApplicationAcceptedEvent notification, CompanyOvertimeConfiguration? overtimeConfiguration, CancellationToken cancellationToken)
         {
             var calculationEnabled = await dbContext.WorkTimeConfigurations.AnyAsync(x =>
-                       x.CompanyId == notification.UserApplication.CompanyId!.Value &&
+                       x.CompanyId == notification.UserApplication.CompanyId &&
                        x.OvertimeApplicationId == notification.UserApplication.ApplicationId && x.OvertimeApplicationSwitch, cancellationToken);
 
 
@@ -493,7 +493,7 @@ namespace Application.CaApplication.UserApplications.EventHandlers
                     // caught and logged by Handle.
                     await hub.SendToastAsync(new ToastNotificationTargeted
                     {
-                        CompanyId = notification.UserApplication.CompanyId!.Value,
+                        CompanyId = notification.UserApplication.CompanyId,
                         Type = ToastNotificationType.Error,
                         TranslationKey = ToastKeys.PublishHrValuesAreNotAllowed,
                         Recipients =
