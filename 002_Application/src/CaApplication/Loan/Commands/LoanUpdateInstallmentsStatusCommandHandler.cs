@@ -1,5 +1,6 @@
 using Domain.Abstractions;
 using Domain.Common;
+using Domain.Enums;
 using Domain.Helpers;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;

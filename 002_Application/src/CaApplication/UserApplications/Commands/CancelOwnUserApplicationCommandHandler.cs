@@ -17,6 +17,7 @@ using Application.Core.Solid.ResourceFeedbacks;
 using Application.Core.Solid.Validation;
 using Application.Core.Solid.Validation.ExceptionValidation;
 using Application.Signalr;
+using Domain;
 using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;

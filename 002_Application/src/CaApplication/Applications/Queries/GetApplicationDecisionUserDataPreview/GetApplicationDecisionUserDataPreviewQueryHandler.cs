@@ -8,6 +8,7 @@ using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;
 using Domain.ComplexTypes;
+using Domain.Enums;
 using Domain.Helpers;
 using Domain.TempAbstractions.Messaging;
 using Domain.Common;

@@ -4,6 +4,7 @@ using FluentValidation;
 using Application.Abstractions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using Domain;
 using Domain.UserApplicationDelegationAdvancePayments;
 
 namespace Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.UpdateUserApplicationDelegationAdvancePayment;
