@@ -1,4 +1,5 @@
 using Application.Abstractions;
+using Application.Applications;
 using Application.CaApplication.Common.Exceptions;
 using Application.Core;
 using Application.Core.Repositories;
@@ -20,6 +21,10 @@ public class ApproveUserApplicationCommandHandler(ICurrentUserService currentUse
         var application = await repository.UserApplication.Find(request.UserApplicationId)
             ?? throw new NotFoundException(nameof(UserApplication), request.UserApplicationId);
         var definition = repository.UserApplication.ApplicationCache.GetCache().First(c => c.Id == application.ApplicationId);
+
+        if (!UserApplicationAcceptanceAccessHelper.AcceptApplicationAccess(application, definition, userId, currentUserService.CanApplicationAccept(), companyId, cache, repository))
+            throw new ForbiddenAccessException();
+
         var userRoleIds = cache.Find(userId).GetUserRoleIds(companyId).ToList();
 
         await repository.UserApplication.Acceptance(application, definition, userId, request.Note, userRoleIds);

@@ -1,27 +1,29 @@
-using Application.Abstractions;
+using System.Net;
 using Application.CaApplication.Common.Exceptions;
-using Application.Core;
-using Application.Core.Repositories;
-using Domain;
+using Application.Controllers.ViewModels;
 using MediatR;
 
 namespace Application.CaApplication.UserApplications.Commands.CancelUserApplication;
 
 /// <summary>
-/// Cancels the application as the signed-in user.
+/// Cancels through the own-cancel flow, which checks the cancel rights and undoes what the
+/// application booked (overtime, delegation work times, cache).
 /// </summary>
-public class CancelUserApplicationCommandHandler(ICurrentUserService currentUserService, IRepositoryWrapper repository)
-    : IRequestHandler<CancelUserApplicationCommand>
+public class CancelUserApplicationCommandHandler(ISender sender) : IRequestHandler<CancelUserApplicationCommand>
 {
     public async Task Handle(CancelUserApplicationCommand request, CancellationToken cancellationToken)
     {
-        var userId = currentUserService.GetUserIdOrThrow();
-        var application = await repository.UserApplication.Find(request.UserApplicationId)
-            ?? throw new NotFoundException(nameof(UserApplication), request.UserApplicationId);
+        var result = await sender.Send(new CancelOwnUserApplicationCommand(request.UserApplicationId,
+            new ApplicationChangeStatusViewModel { Note = request.Note }), cancellationToken);
 
-        await repository.UserApplication.Cancel(application, userId, request.Note);
-        var definition = repository.UserApplication.ApplicationCache.GetCache().First(c => c.Id == application.ApplicationId);
-        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Canceled);
-        await repository.Commit();
+        if (result.Failed)
+        {
+            throw result.HttpStatusCode switch
+            {
+                HttpStatusCode.NotFound => new NotFoundException(string.Join(", ", result.Errors)),
+                HttpStatusCode.Forbidden => new ForbiddenAccessException(),
+                _ => new InvalidOperationException(string.Join(", ", result.Errors)),
+            };
+        }
     }
 }

@@ -18,9 +18,12 @@ public class RequestUserApplicationCancelCommandHandler(ISender sender) : IReque
 
         if (result.Failed)
         {
-            if (result.HttpStatusCode == HttpStatusCode.NotFound)
-                throw new NotFoundException(string.Join(", ", result.Errors));
-            throw new ForbiddenAccessException();
+            throw result.HttpStatusCode switch
+            {
+                HttpStatusCode.NotFound => new NotFoundException(string.Join(", ", result.Errors)),
+                HttpStatusCode.Forbidden => new ForbiddenAccessException(),
+                _ => new InvalidOperationException(string.Join(", ", result.Errors)),
+            };
         }
     }
 }
