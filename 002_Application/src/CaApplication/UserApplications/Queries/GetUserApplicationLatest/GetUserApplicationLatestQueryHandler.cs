@@ -1,6 +1,7 @@
 using Application.Abstractions;
 using Application.CaApplication.Common.Exceptions;
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationDetails;
+using Application.Core;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
@@ -9,17 +10,20 @@ namespace Application.CaApplication.UserApplications.Queries.GetUserApplicationL
 /// <summary>
 /// The owner's earlier applications of the same definition, newest first.
 /// </summary>
-public class GetUserApplicationLatestQueryHandler(ICurrentUserService currentUserService, IAppDbContext context)
+public class GetUserApplicationLatestQueryHandler(ICurrentUserService currentUserService, IAppDbContext context, IRepositoryWrapper repository)
     : IRequestHandler<GetUserApplicationLatestQuery, List<UserApplicationViewModel>>
 {
     public async Task<List<UserApplicationViewModel>> Handle(GetUserApplicationLatestQuery request, CancellationToken cancellationToken)
     {
-        var companyId = currentUserService.GetCompanyIdOrThrow();
+        var (companyId, userId) = currentUserService.GetCompanyAndUserIdOrThrow();
         var application = await context.UserApplications
             .Where(a => a.Id == request.UserApplicationId && a.CompanyId == companyId)
             .Select(a => new { a.OwnerId, a.ApplicationId, a.StartDate })
             .FirstOrDefaultAsync(cancellationToken)
             ?? throw new NotFoundException(nameof(Domain.UserApplication), request.UserApplicationId);
+
+        if (!repository.UserApplication.UserApplicationAccess(userId, companyId, request.UserApplicationId))
+            throw new ForbiddenAccessException();
 
         return await context.UserApplications
             .Where(a => a.CompanyId == companyId && a.OwnerId == application.OwnerId && a.ApplicationId == application.ApplicationId
