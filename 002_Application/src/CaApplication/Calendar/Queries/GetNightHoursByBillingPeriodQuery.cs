@@ -6,6 +6,7 @@ using Domain.TempAbstractions.Messaging;
 using Application.Abstractions;
 using Application.Core;
 using Domain.Common;
+using Domain.Helpers;
 
 namespace Application.CaApplication.Calendar.Queries;
 
