@@ -54,10 +54,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
              userApplication.Status == ApplicationStatus.Approved) &&
             userApplication.PlannedWorkDays != null)
         {
-            // The request's own company takes precedence over the current user's company, and the
-            // handler fails if neither is known.
-            var companyId = userApplication.CompanyId ?? _currentUserService.CompanyId ??
-                throw new SepException("CompanyId not found");
+            var companyId = userApplication.CompanyId;
             var config = await _context.CompanyOvertimeConfigurations.Select(x=>new
             {
                 x.CompanyId ,
@@ -160,7 +157,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
         if (hrValues != null && !string.IsNullOrWhiteSpace(hrValues.Value))
         {
             var decimalHours = default(TimeSpan);
-            if (hrValues.Value.TryParseDecimalHours(ref decimalHours))
+            if (hrValues.Value.TryParseDecimalHours(out decimalHours))
             {
                 var balanceArray = decimalHours.TotalHours;
                 // Converts the planned amount only when the request unit (hours or days) differs
