@@ -1089,7 +1089,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
         foreach (var guid in guids)
         {
             var userApps = userApplications.Where(c => c.Guid == guid).ToList();
-            var companies = userApps.Select(c => c.CompanyId!.Value).ToList();
+            var companies = userApps.Select(c => c.CompanyId).ToList();
             foreach (var company in companies)
             {
                 var componentValues = userApps.Where(c => c.CompanyId == company).ToList();
@@ -1254,7 +1254,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             // A balance whose application has no company stops the whole repair.
             ArgumentNullException.ThrowIfNull(companyId);
             balance.WorkNorm = userRepository
-                .GetWorkScheme(companyId.Value, ownerId, balance.UserApplication.StartDate.ToDateOnly()).DailyNorm
+                .GetWorkScheme(companyId, ownerId, balance.UserApplication.StartDate.ToDateOnly()).DailyNorm
                 .ToTimeSpan();
         }
     }

@@ -1,5 +1,6 @@
 using Domain.Abstractions;
 using Domain.Enums;
+using Domain.Helpers;
 
 namespace Application.Core.Repositories.Calendar;
 

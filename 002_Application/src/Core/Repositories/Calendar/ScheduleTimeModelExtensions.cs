@@ -1,5 +1,6 @@
 using System.Data;
 using Domain.Abstractions;
+using Domain.Helpers;
 
 namespace Application.Core.Repositories.Calendar;
 

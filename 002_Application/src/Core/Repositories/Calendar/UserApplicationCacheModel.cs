@@ -254,7 +254,7 @@ namespace Application.Core.Repositories.Calendar
 
                   .ForMember(destination => destination.StartTimeShortcut, opt => opt.MapFrom(src => src.GetStartTimeString()))
                   .ForMember(destination => destination.EndTimeShortcut, opt => opt.MapFrom(src => src.GetEndTimeString()))
-                  .ForMember(destination => destination.CompanyId, opt => opt.MapFrom(src => src.CompanyId.Value))
+                  .ForMember(destination => destination.CompanyId, opt => opt.MapFrom(src => src.CompanyId))
                   .ForMember(destination => destination.DefinitionName, opt => opt.MapFrom(src => src.Application.Name))
                   .ForMember(destination => destination.OwnerName, opt => opt.MapFrom(src => src.Owner.DisplayName))
                   .ForMember(src => src.PeriodId, opt => opt.MapFrom(src => src.PeriodId))

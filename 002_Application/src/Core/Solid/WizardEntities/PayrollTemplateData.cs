@@ -435,7 +435,7 @@ namespace Application.Core.Solid.WizardEntities
                 Type = SalaryConfigurationType.SalaryPayCheck,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
-                    new PayrollTemplateColumn()
+                    new PayrollTemplateColumn(0)
                     {
                         Rows = new List<PayrollTemplateRow>(6)
                         {
@@ -464,7 +464,7 @@ namespace Application.Core.Solid.WizardEntities
                                 Elements = additional.Select((id,index)=> new PayrollTemplateElement(id,(short)index,true))
                                 .ToList()
                             },
-                            new PayrollTemplateRow("BasicTable","Informacje i parametry")
+                            new PayrollTemplateRow("BasicTable","Informacje i parametry",6)
                             {
                                 Elements =  informacjeIParametry.Select((el,index) => new PayrollTemplateElement()
                                 {
@@ -809,7 +809,7 @@ namespace Application.Core.Solid.WizardEntities
                 Type = SalaryConfigurationType.SalaryPayCheck,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
-                    new PayrollTemplateColumn()
+                    new PayrollTemplateColumn(0)
                     {
                         Rows = new List<PayrollTemplateRow>(6)
                         {
@@ -838,7 +838,7 @@ namespace Application.Core.Solid.WizardEntities
                                 Elements = additional.Select((id,index)=> new PayrollTemplateElement(id,(short)index,true))
                                 .ToList()
                             },
-                            new PayrollTemplateRow("BasicTable","Informacje i parametry")
+                            new PayrollTemplateRow("BasicTable","Informacje i parametry",6)
                             {
                                 Elements =  informacjeIParametry.Select((el,index) => new PayrollTemplateElement()
                                 {
