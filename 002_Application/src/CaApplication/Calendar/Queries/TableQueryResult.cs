@@ -44,13 +44,13 @@ public class TableQueryResult
     {
         if (_yearSort is not null && _groupBy is not null && _columnViewType is not null)
         {
-            // Week rows sorted by day of week group by each schedule's position in its row, so the
-            // same weekday slot lines up across users; extra columns get a null index and group by
-            // AdditionalColumnIndex alone. Other week and month layouts group by day of month of
-            // the column timestamp.
+            // A billing period groups by column. Year rows sorted by day of week group by each
+            // schedule's position in its row, so the same weekday slot lines up across rows; extra
+            // columns get a null index and group by AdditionalColumnIndex alone. Other year and
+            // month layouts group by day of month of the column timestamp.
             var groups = _groupBy switch
             {
-                Core.Models.Enums.GroupBy.Day => Array.SelectMany(x => x.Schedules).GroupBy(x
+                Core.Models.Enums.GroupBy.BillingPeriod => Array.SelectMany(x => x.Schedules).GroupBy(x
                     => new
                     {
                         x.ColumnIndex,
@@ -58,7 +58,7 @@ public class TableQueryResult
                         x.HideTop,
                         x.IntVal
                     }),
-                Core.Models.Enums.GroupBy.Week when _yearSort == YearSort.ByDayOfWeek => Array.SelectMany(x
+                Core.Models.Enums.GroupBy.Year when _yearSort == YearSort.ByDayOfWeek => Array.SelectMany(x
                     => x.Schedules
                                .Select((schedule, index) => new { schedule, index }))
                 .GroupBy(x => new
@@ -70,7 +70,7 @@ public class TableQueryResult
                     HideTop = (bool?)false,
                     x.schedule.IntVal
                 }, x => x.schedule),
-                Core.Models.Enums.GroupBy.Week or Core.Models.Enums.GroupBy.Month => Array.SelectMany(x => x.Schedules)
+                Core.Models.Enums.GroupBy.Year or Core.Models.Enums.GroupBy.Month => Array.SelectMany(x => x.Schedules)
         .GroupBy(x => new
         {
             ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime().Day,

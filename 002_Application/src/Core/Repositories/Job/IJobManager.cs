@@ -28,6 +28,12 @@ public interface IJobManager
     /// sourceLanguage defaults to "pl"; exportSchedulesFirst defaults to null.
     /// </summary>
     void EnqueueFullSynchronization(Guid companyId, string userId, SynchronizationRegion region = SynchronizationRegion.All, string sourceLanguage = "pl", bool? exportSchedulesFirst = null);
+    /// <summary>
+    /// The full synchronization of a wizard's company, queued once per wizard; null when none is queued.
+    /// </summary>
+    Task<SyncJob> GetSyncJob(int wizardId);
+    Task WizardSyncJob(int wizardId);
+    void DeleteSyncJob(int wizardId);
 
     /// <remarks>
     /// Do not return <see cref="Result"/>. hangfire needs argument to decode job.

@@ -206,6 +206,67 @@ namespace Application.Core.Repositories.Job
             );
         }
 
+        private static string WizardSyncJobKey(int wizardId) => $"wizard-sync:{wizardId}";
+
+        public Task<SyncJob> GetSyncJob(int wizardId)
+        {
+            using var connection = JobStorage.Current.GetConnection();
+            var entries = connection.GetAllEntriesFromHash(WizardSyncJobKey(wizardId));
+            if (entries is null || !entries.TryGetValue("JobId", out var jobId))
+            {
+                return Task.FromResult<SyncJob>(null);
+            }
+
+            var jobData = connection.GetJobData(jobId);
+            if (jobData is null)
+            {
+                return Task.FromResult<SyncJob>(null);
+            }
+
+            // Hangfire state names
+            var state = jobData.State switch
+            {
+                "Failed" => JobStates.Faulted,
+                "Succeeded" => JobStates.Succeeded,
+                "Processing" => JobStates.Processing,
+                "Deleted" => JobStates.Deleted,
+                _ => JobStates.Enqueued
+            };
+
+            return Task.FromResult(new SyncJob(jobId, state));
+        }
+
+        public async Task WizardSyncJob(int wizardId)
+        {
+            var wizard = await ctx.Wizards.FindAsync(wizardId);
+            if (wizard is null)
+            {
+                return;
+            }
+
+            var companyId = wizard.CompanyId;
+            var userId = cuv.UserId;
+            var jobId = cud.Enqueue(() => RunFullSynchronization(companyId, userId, SynchronizationRegion.All, "pl", null));
+
+            using var connection = JobStorage.Current.GetConnection();
+            connection.SetRangeInHash(WizardSyncJobKey(wizardId), new[] { new KeyValuePair<string, string>("JobId", jobId) });
+        }
+
+        public void DeleteSyncJob(int wizardId)
+        {
+            using var connection = JobStorage.Current.GetConnection();
+            var key = WizardSyncJobKey(wizardId);
+            var entries = connection.GetAllEntriesFromHash(key);
+            if (entries is not null && entries.TryGetValue("JobId", out var jobId))
+            {
+                cud.Delete(jobId);
+            }
+
+            using var transaction = connection.CreateWriteTransaction();
+            transaction.RemoveHash(key);
+            transaction.Commit();
+        }
+
         public void EnqueueScheduleUpdate(Guid companyId, bool innerChange = false)
         {
             BackgroundJob.Enqueue(

@@ -10,4 +10,6 @@ public class WizardSynchronizationDto
     /// Error detail kept with the sync status and operation type.
     /// </summary>
     public string StackTrace { get; set; }
+    public string BackgroundJobId { get; set; }
+    public bool IsRequired { get; set; }
 }
