@@ -755,13 +755,8 @@ public partial class MappingProfile : Profile
                 e => e.ApplicationUserCompany,
                 opt => opt.Ignore());
 
-        // Moved here from MappingProfile.2.cs and MappingProfile.3.cs, whose other maps repeat
-        // this profile.
-        CreateMap<ContactValues, string>().ConvertUsing(System.Convert.ToString);
-
-        CreateMap<ApplicationUser, AdministrationUserResource>()
-            .ForMember(dest => dest.FullNameFormatted,
-                opt => opt.MapFrom(src => src.LastName + " " + src.FirstName));
+        // Moved here from MappingProfile.3.cs, whose other maps repeat this profile.
+        CreateMap<ApplicationUser, AdministrationUserResource>();
 
         CreateMap<CreateApplicationUserResource, ApplicationUserCompany>();
 
