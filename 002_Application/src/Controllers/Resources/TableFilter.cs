@@ -41,6 +41,9 @@ public class TableFilter
     public bool HideScheduleLegend { get; set; }
     public bool HideApplicationLegend { get; set; }
     public bool FilterNoWorkTimeEvent { get; set; }
+    public bool HideAdditionalColumns { get; set; }
+    public bool IncorrectDataBlinking { get; set; }
+    public bool RcpErrorsBlinking { get; set; }
 
     /// <summary>
     /// Lists the client sent as null become empty, so an absent list filters nothing.

@@ -25,5 +25,10 @@ namespace Application.Controllers.Resources
         public string MonthName { get; set; }
         public string MonthNumber { get; set; }
         public List<TableScheduleItem> Schedules { get; set; }
+
+        /// <summary>
+        /// A row is valid while every one of its cells is.
+        /// </summary>
+        public bool Valid => Schedules.All(x => x.Valid);
     }
 }

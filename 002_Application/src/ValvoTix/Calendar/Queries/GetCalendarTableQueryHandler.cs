@@ -29,6 +29,7 @@ using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
+using StringBuilderPools = Domain.StringBuilderPools;
 using static Domain.Helpers.StaticTranslations;
 
 namespace Application.CaApplication.Calendar.Queries;
@@ -77,11 +78,11 @@ public partial class GetCalendarTableQueryHandler(
 
         if (canManageCalendarTableConfiguration)
         {
-            structureIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Select(x => x.Id).ToList();
+            structureIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Select(x => x.Id).ToList();
         }
         else
         {
-            structureIds = structure.GetUserIds(includeDelegatedUsers: true, includeEmployeesIds: true);
+            structureIds = structure.GetUserIds(onlyLowerLevel: false);
         }
 
         //Jezeli u¿ytkownik nie bedzie mia³ struktury to musi chociaz zobaczyc siebie w tabli
@@ -110,8 +111,8 @@ public partial class GetCalendarTableQueryHandler(
             .Select(x => x.Id)
             .ToArray();
 
-        var allEmployeesIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Select(x => x.Id);
-        var userSelfIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Where(x => x.Id == user.Id).Select(x => x.Id);
+        var allEmployeesIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Select(x => x.Id);
+        var userSelfIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Where(x => x.Id == user.Id).Select(x => x.Id);
 
         // Rows come from the whole company, only the viewer, or the viewer's structure, depending
         // on the grouping.
@@ -326,7 +327,7 @@ public partial class GetCalendarTableQueryHandler(
 
         var allowedApplicationUserIds = useAllTree
             ? structureIds
-            : structure.GetUserIds(includeDelegatedUsers: true, includeEmployeesIds: true);
+            : structure.GetUserIds(onlyLowerLevel: false);
 
         var allUserApplications = _userApplicationCacheService.GetCache(x => x);
 
@@ -630,7 +631,7 @@ public partial class GetCalendarTableQueryHandler(
                                 scheduleItem.TopTooltip += Environment.NewLine + $"{calendarDay.Day:yyyy-MM-dd}";
                             }
 
-                            scheduleItem.Top = dayTime?.ToShortTime(true);
+                            scheduleItem.Top = dayTime?.ToShortTime();
                         }
                     }
 
@@ -2017,7 +2018,7 @@ public partial class GetCalendarTableQueryHandler(
                 EndDate = filterEndDate.ToUnixTimestamp(),
                 ItemsCount = count,
                 Array = items,
-                Columns = columns.Select(c => new ColumnViewModel { Caption = c.Item1, DataField = c.Item2 }).ToList(),
+                Columns = columns.Select(c => new ColumnViewModel(c.Item1, c.Item2)).ToList(),
                 SelectedUser = filter.MonthViewInsteadOfUsers() ? userDetails : null
             };
 
@@ -2036,10 +2037,72 @@ public partial class GetCalendarTableQueryHandler(
         {
             if (isDeputy)
             {
-                return filter.MonthViewInsteadOfUsers() ? _userStructureBuilder.BuildDetails(userId) : _applicationUserRepo.FindUser(userId).ToDetails();
+                return filter.MonthViewInsteadOfUsers() ? _userStructureBuilder.User.GetUserDetails(userId, companyId) : _userStructureBuilder.User.GetUserDetails(userId, companyId);
             }
 
-            return useAllTree ? _applicationUserRepo.FindUser(userId).ToDetails() : _userStructureBuilder.BuildDetails(userId);
+            return useAllTree ? _userStructureBuilder.User.GetUserDetails(userId, companyId) : _userStructureBuilder.User.GetUserDetails(userId, companyId);
         }
+    }
+
+    /// <summary>
+    /// Adds up the aggregated daily balance for each day from 'from' up to but not including 'to'.
+    /// If from is on or after to, the result is zero.
+    /// </summary>
+    private static TimeSpan SumForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeBalance, TimeSpan> selector)
+    {
+        var total = TimeSpan.Zero;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            var balance = report.FindBalances(d).ToAggregate(d);
+            total += selector(balance);
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Integer version of SumForRange with the same half-open day range.
+    /// </summary>
+    private static int SumIntForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeBalance, int> selector)
+    {
+        var total = 0;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            var balance = report.FindBalances(d).ToAggregate(d);
+            total += selector(balance);
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Adds up the selected value of every collect entry found for each day in the half-open range
+    /// from 'from' to 'to'.
+    /// </summary>
+    private static TimeSpan SumCollectsForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeCollect, TimeSpan> selector)
+    {
+        var total = TimeSpan.Zero;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            foreach (var collect in report.FindCollects(d))
+            {
+                total += selector(collect);
+            }
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Integer version of SumCollectsForRange with the same half-open day range.
+    /// </summary>
+    private static int SumCollectsIntForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeCollect, int> selector)
+    {
+        var total = 0;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            foreach (var collect in report.FindCollects(d))
+            {
+                total += selector(collect);
+            }
+        }
+        return total;
     }
 }
