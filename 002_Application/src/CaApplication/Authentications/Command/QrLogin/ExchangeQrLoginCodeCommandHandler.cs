@@ -9,6 +9,7 @@ using Domain.Common;
 using Domain.TempAbstractions.Messaging;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
+using Domain.ApplicationModel;
 
 namespace Application.CaApplication.Authentications.Command.QrLogin;
 
@@ -90,9 +91,10 @@ internal sealed class ExchangeQrLoginCodeCommandHandler
             entry.CompanyId.ToString(),
             "ePracownik",
             new List<ApplicationRoleShort>(),
-            isTwoFactorEnabled);
+            isTwoFactorEnabled,
+            false);
 
-        var token = await Tokens.GenerateToken(claimIdentity, _jwtFactory);
+        var token = await _jwtFactory.GenerateEncodedToken(claimIdentity);
 
         _logger.LogInformation("QR login exchange succeeded for {UserId} in company {CompanyId}", entry.UserId, entry.CompanyId);
 
