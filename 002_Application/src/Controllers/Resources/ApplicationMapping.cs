@@ -238,6 +238,7 @@ public static partial class ApplicationMapping
     [MapProperty(nameof(ApplicationResource.OnlyInitialAcceptationRoles), nameof(Domain.Application.OnlyInitialAcceptationRoles), Use = nameof(MapOnlyInitialAcceptationRoles))]
     [MapProperty(nameof(ApplicationResource.RoleCreationPermits), nameof(Domain.Application.RoleCreationPermits), Use = nameof(MapApplicationRoleCreationPermit))]
     [MapProperty(nameof(ApplicationResource.RoleCreationRestrictions), nameof(Domain.Application.RoleCreationRestrictions), Use = nameof(MapApplicationRoleCreationRestriction))]
+    [MapperIgnoreTarget(nameof(Domain.Application.ResourcesSkippingApplicationRequirement))]
     public static partial void ApplyUpdate([MappingTarget] this Domain.Application target, ApplicationResource source);
 
     /// <summary>

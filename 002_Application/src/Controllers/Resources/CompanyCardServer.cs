@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
+using Domain;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;

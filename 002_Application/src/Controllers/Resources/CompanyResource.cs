@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using AutoMapper;
 using Domain;
 using Domain.Common;
+using Domain.Enums;
 using Domain.Helpers;
 using Newtonsoft.Json;
 
