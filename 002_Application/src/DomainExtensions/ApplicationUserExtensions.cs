@@ -387,7 +387,7 @@ public static class ApplicationUserExtensions
 		foreach (var group in groupedSchemes)
 		{
 			var scheme = group.Key;
-			var users  = group.Select(x => new Application.CaApplication.Resources.DTO.UserIdName(x.Id, x.DisplayName));
+			var users  = group.Select(x => new global::Application.CaApplication.Resources.DTO.UserIdName(x.Id, x.DisplayName));
 			yield return new(scheme, users);
 		}
 	}

@@ -214,7 +214,7 @@ public sealed class PeriodApplicationModel
     /// <summary>
     /// Specific day of week on which the period starts 
     /// </summary>
-    public HashSet<WeekDay> DaysOfWeek { get; init; } = new();
+    public HashSet<DayOfWeek> DaysOfWeek { get; init; } = new();
     
     /// <summary>
     /// List of dates that shouldn't be included in the period

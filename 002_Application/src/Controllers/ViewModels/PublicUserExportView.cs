@@ -19,7 +19,7 @@ public class PublicUserExportView
         Email = user.GetEmail(companyId);
         Pesel = user.Pesel;
         // With no card model the card id is an empty string rather than null.
-        CardId = cardModelId != null ? user.TryGetHrValue(companyId, cardModelId) : string.Empty;
+        CardId = cardModelId != null ? user.TryGetHrValue(companyId, cardModelId, null) : string.Empty;
         // Null when the user has no foreign id for this company.
         ForeignId = user.ForeignIds.FirstOrDefault(x => x.CompanyId == companyId)?.ForeignId;
         ManagerId = user.GetCompanyRef(companyId)?.ManagerId;

@@ -127,7 +127,7 @@ internal sealed class ChangeSchedulesExcelCommandHandler : ICommandHandler<Chang
         // Empty card numbers are left out of the lookup, so those rows can never resolve to a user
         // and are reported as unauthorized.
         var cardsIds = model.Where(c => !string.IsNullOrEmpty(c.RcpCardNumber)).Select(c => c.RcpCardNumber!).Distinct().ToList();
-        var usersCards = await _scheduleRepository.GetUsersCards(cardsIds, HrElements.UserCardElementName(), companyId, DateTime.Today);
+        var usersCards = await _scheduleRepository.GetUsersCards(cardsIds, Constants.HrElements.UserCardElementName(), companyId, DateTime.Today);
         var isAppAdmin = _currentUserService.CanApplicationAdminView();
 
         var user = _cache.FindUser(myId);
@@ -296,8 +296,7 @@ internal sealed class ChangeSchedulesExcelCommandHandler : ICommandHandler<Chang
         var importRequest = BuildImportRequest(preparedImport.ValidEntriesByForeignId);
         var importResult = await _sender.Send(new ImportSchedulesCommand(
                 companyId,
-                importRequest,
-                ShouldCheckUserAndRcpAccounts: true),
+                importRequest),
             cancellationToken);
         if (!importResult.Succeeded)
         {
