@@ -12,7 +12,7 @@ namespace Domain;
 /// <summary>
 /// A request filed by a user for one request type (Application).
 /// </summary>
-public class UserApplication : UserApplicationCore, IBaseAuditableEntity
+public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAcceptanceUserRolePair
 {
     public Application Application { get; set; }
 
@@ -23,6 +23,7 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity
     public ApplicationUser? Deputy { get; set; }
 
     public int? AcceptanceRoleId { get; set; }
+    public ApplicationRole? AcceptanceRole { get; set; }
     public string? AcceptanceUserId { get; set; }
     public ApplicationUser? AcceptanceUser { get; set; }
     public string? AcceptanceStep { get; set; }

@@ -21,6 +21,11 @@ public static class DateTimeExtensions
     public static string? ToShortTime(this TimeSpan? time) => time?.ToShortTime();
 
     /// <summary>
+    /// A number of hours as "H:mm".
+    /// </summary>
+    public static string ToShortTime(this double hours) => TimeSpan.FromHours(hours).ToShortTime();
+
+    /// <summary>
     /// The time of day as "HH:mm"; null stays null.
     /// </summary>
     public static string? ToShortTime(this DateTime? date) => date?.ToString("HH:mm");
@@ -43,6 +48,13 @@ public static class DateTimeExtensions
     /// </summary>
     public static long ToUnixTimestamp(this DateTime date) => new DateTimeOffset(date).ToUnixTimeMilliseconds();
 
+    public static long? ToUnixTimestamp(this DateTime? date) => date?.ToUnixTimestamp();
+
+    /// <summary>
+    /// Midnight (local time) of the date as a Unix timestamp.
+    /// </summary>
+    public static long ToUnixTimestamp(this DateOnly date) => date.ToDateTime(TimeOnly.MinValue).ToUnixTimestamp();
+
     /// <summary>
     /// True when the time lies within the range, ends included.
     /// </summary>
@@ -63,6 +75,12 @@ public static class DateTimeExtensions
         => DateTime.TryParseExact(value, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
 
     public static DateTime? ToDateTime(this string? value, string format) => TryParse(value, format);
+
+    /// <summary>
+    /// Reads a date in any standard form; unreadable text gives null.
+    /// </summary>
+    public static DateTime? ToDateTime(this string? value)
+        => DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
 
     public static DateTime? ToDateTime(this UnixTimestamp? timestamp) => timestamp?.ToDateTime();
 
@@ -89,6 +107,8 @@ public static class DateTimeExtensions
     /// <summary>
     /// An elapsed time in milliseconds as "H:mm:ss.fff".
     /// </summary>
+    public static string MillisecondsToTime(this long milliseconds) => ((UnixTimestamp)milliseconds).MillisecondsToTime();
+
     public static string MillisecondsToTime(this UnixTimestamp milliseconds)
     {
         var time = TimeSpan.FromMilliseconds(milliseconds.Value);
