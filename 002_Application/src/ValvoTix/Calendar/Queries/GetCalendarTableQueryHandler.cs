@@ -72,7 +72,7 @@ public partial class GetCalendarTableQueryHandler(
         var structure = _userStructureBuilder.User.BuildUserStructure(companyId, user, true, true, !filter.ShowDisabled);
 
         var colors = await _companyService.GetCompanyRcpColors(companyId);
-        var rcpColors = colors.ToDictionary(x => x.Type, x => x.Color);
+        var rcpColors = colors.ToDictionary(x => x.WorkTimeType, x => x.Color);
 
         List<string> structureIds;
 
@@ -106,7 +106,7 @@ public partial class GetCalendarTableQueryHandler(
         }
 
         var usersFromDepartmentIds = _applicationUserRepo
-            .GetUsersByCompany(companyId)
+            .GetShortUsers(companyId)
             .Where(x => x.UserHasPermission("260B1"))
             .Select(x => x.Id)
             .ToArray();
@@ -132,9 +132,9 @@ public partial class GetCalendarTableQueryHandler(
                 .Select(x => new
                 {
                     x.Id,
-                    x.GroupId
+                    GroupId = x.GetDepartmentId()
                 })
-                .Where(x => filter.GroupIds.Contains(x.GroupId))
+                .Where(x => x.GroupId.HasValue && filter.GroupIds.Contains(x.GroupId.Value))
                 .Select(x => x.Id)
                 .ToList();
 
@@ -237,7 +237,7 @@ public partial class GetCalendarTableQueryHandler(
         if (hasSelectedSchedules)
         {
             var scheduleIds = calendarCache.Where(x => (x.ScheduleDayName is not null && filter.FilteredSchedules.Contains(x.ScheduleDayName)) || (x.ScheduleEventName is not null && filter.FilteredSchedules.Contains(x.ScheduleEventName)))
-                .Select(x => x.OwnerId)
+                .Select(x => x.UserId)
                 .Distinct()
                 .ToList();
 
@@ -377,8 +377,8 @@ public partial class GetCalendarTableQueryHandler(
 
         // Only work times whose time type has a translation key in the collected set are kept.
         var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeType.GetTranslationKey()) &&
-                                                                    x.OwnerId != null &&
-                                                                    userIds.Contains(x.OwnerId)).ToArray();
+                                                                    x.UserId != null &&
+                                                                    userIds.Contains(x.UserId)).ToArray();
 
         var items = new List<TableItem>();
         var sb = StringBuilderPools.StringBuilderPool.Acquire();
@@ -450,7 +450,7 @@ public partial class GetCalendarTableQueryHandler(
                 var scheme = filteredUser.GetScheme(companyId, filterStartDate);
 
                 var userCalendarDays = calendarCache
-                    .Where(x => x.OwnerId == filteredUser.Id)
+                    .Where(x => x.UserId == filteredUser.Id)
                     .ToList();
 
                 // sbHideTop is the same builder as sb.Builder, so clearing here also resets the
@@ -500,11 +500,11 @@ public partial class GetCalendarTableQueryHandler(
                 var markTimeRed = true;
 
                 var userWorkTimesCache = workTimes
-                    .Where(x => x.OwnerId == filteredUser.Id)
+                    .Where(x => x.UserId == filteredUser.Id)
                     .ToArray();
 
                 var userApplicationCache = allUserApplications
-                    .Where(x => x.InvolvedId == filteredUser.Id)
+                    .Where(x => x.OwnerId == filteredUser.Id)
                     .OrderBy(x => x.StartDate)
                     .ToArray();
 
