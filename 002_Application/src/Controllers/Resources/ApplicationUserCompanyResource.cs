@@ -1,3 +1,5 @@
+using Domain.Common;
+using Domain.Enums;
 using Newtonsoft.Json;
 
 namespace Application.Controllers.Resources
@@ -18,5 +20,25 @@ namespace Application.Controllers.Resources
         public string Email { get; set; }
 
         public bool Disabled { get; set; }
+
+        public string CompanySymbol { get; set; }
+
+        public string CompanyName { get; set; }
+
+        public string CompanyTimezone { get; set; }
+
+        public ImportStatus? ImportStatus { get; set; }
+
+        public bool CompanyIsActive { get; set; }
+
+        public bool UseErp { get; set; }
+
+        public GuardType GuardType { get; set; }
+
+        public bool GuardForCloudModuleEnabled { get; set; }
+
+        public bool GuardForPayrollModuleEnabled { get; set; }
+
+        public string LogoLink { get; set; }
     }
 }

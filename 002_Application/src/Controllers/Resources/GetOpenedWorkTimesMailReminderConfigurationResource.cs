@@ -15,6 +15,18 @@ namespace Application.Controllers.Resources
 
         public List<int> RoleIds { get; set; }
 
+        public int Id { get; set; }
+
+        public bool SendMailToUserWhenEntranceDepartmentManager { get; set; }
+
+        public bool SendMailToUserWhenEntranceReferenceManager { get; set; }
+
+        public bool SendMailToUserWhenEntranceLocationManager { get; set; }
+
+        public bool SendMailToUserWhenEntranceCompanyManager { get; set; }
+
+        public List<int> SendMailToUserRoles { get; set; } = new();
+
         public GetOpenedWorkTimesMailReminderConfigurationResource()
         {
             // An empty role list means no roles are set, rather than null.
