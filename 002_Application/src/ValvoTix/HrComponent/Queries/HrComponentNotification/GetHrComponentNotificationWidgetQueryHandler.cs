@@ -27,11 +27,11 @@ public class GetHrComponentNotificationWidgetQueryHandler : IRequestHandler<GetH
         var userRoleIds = _context.ApplicationRoleApplicationUser.Where(u => u.ApplicationUserId == _currentUserService.UserId).Select(x => x.ApplicationRoleId);
         // A notification counts as active when its start is on or before today and its end is
         // either absent or today or later. A row without a start date is never listed.
-        var query = _context.HrComponentNotification.Where(e => e.NotificationStartDate.HasValue && e.NotificationStartDate <= DateTime.Today)
+        var query = _context.HrComponentNotifications.Where(e => e.NotificationStartDate.HasValue && e.NotificationStartDate <= DateTime.Today)
                                                     .Where(e => e.NotificationEndDate == null || (e.NotificationEndDate.HasValue && e.NotificationEndDate >= DateTime.Today)).OrderByDescending(x => x.NotificationStartDate).AsSingleQuery().AsQueryable();
-        // The user must share at least one enabled role link with the notification. A user with no
-        // roles always gets an empty list.
-        query = query.Where(x => x.HrComponentNotificationApplicationRoles.Any(y => y.IsEnabled && userRoleIds.Contains(y.ApplicationRoleId)));
+        // The user must share at least one role with the notification. A user with no roles always
+        // gets an empty list.
+        query = query.Where(x => x.Roles.Any(y => userRoleIds.Contains(y.RoleId)));
         // The projection runs in the database, and the descending start-date order set earlier
         // carries through to the list.
         var result = await query.Select(HrComponentNotificationWidgetBriefExtensions.ProjectToHrComponentNotificationWidgetBrief())
