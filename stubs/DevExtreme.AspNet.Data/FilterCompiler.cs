@@ -192,6 +192,10 @@ internal static class FilterCompiler
             return TimeSpan.Parse(text, culture);
         if (type == typeof(bool) && text is not null)
             return bool.Parse(text);
+        // A value type that is built from a number (such as a timestamp in milliseconds).
+        var fromLong = type.GetMethod("op_Implicit", new[] { typeof(long) });
+        if (fromLong is not null && fromLong.ReturnType == type)
+            return fromLong.Invoke(null, new object[] { Convert.ToInt64(value, culture) });
         return Convert.ChangeType(value, type, culture);
     }
 }
