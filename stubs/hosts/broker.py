@@ -54,8 +54,9 @@ def route(req):
         body = req.json() or {}
         question = body.get("question") or body.get("Question") or ""
         keep("ask", body)
-        return 200, {"Answer": f"No documentation block answers: {question}", "PickedBlocks": [], "IsKnowledgeGap": True,
-                     "RollingSummary": question, "LastTurns": [question]}
+        answer = f"No documentation block answers: {question}"
+        return 200, {"Answer": answer, "PickedBlocks": [], "IsKnowledgeGap": True,
+                     "RollingSummary": question, "LastTurns": [{"Question": question, "Answer": answer}]}
     if req.path == "/api/translate":
         return 200, {"translatedText": _translate(req.query.get("text", ""), req.query.get("targetLanguage", ""))}
     if req.path == "/api/translate/batch":
