@@ -97,8 +97,8 @@ public class DelegationWorkTimeResource : IInterval<DateTime>
     public Interval<DateTime> GetInterval()
     {
         var startDate = StartDate.ToDateOnly();
-        var endTime = EndTime.ToTimeOnly("HH:mm");
-        var startTime = StartTime.ToTimeOnly("HH:mm");
+        var endTime = EndTime.ToTimeOnly();
+        var startTime = StartTime.ToTimeOnly();
 
         // An end time at or before the start time is taken as crossing midnight, e.g. 22:00 to
         // 06:00 on the 5th ends at 06:00 on the 6th. Equal times give a full 24 hours.
