@@ -1,6 +1,5 @@
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.WorkTimesEntities;
 
 namespace Infrastructure.DataProviders;
 

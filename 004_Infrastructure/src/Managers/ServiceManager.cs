@@ -1,4 +1,3 @@
-using Application.Core.Common.Services;
 using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -9,7 +8,6 @@ using Application.Core.Solid.Cache;
 using Application.Helpers;
 using Application.Core;
 using Domain;
-using Domain.BackgroundTasks;
 using Domain.Common;
 using Domain.Dto;
 using Domain.Enums;

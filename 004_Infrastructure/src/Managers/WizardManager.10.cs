@@ -1,5 +1,4 @@
 using Application.Controllers.Resources;
-using Application.Core.DbContexts;
 using Application.Core.Solid.WizardEntities;
 using AutoMapper;
 using Domain;

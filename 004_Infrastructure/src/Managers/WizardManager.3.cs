@@ -3,21 +3,12 @@ using Domain.Enums;
 using Application.Core.Solid.WizardEntities;
 using Application.Controllers.Resources;
 using Microsoft.EntityFrameworkCore;
-using Application.Controllers.Resources.Payroll;
 using System.Threading.Channels;
 using lanreRex.Translate;
-using Domain.HRManagers.PermissionModel;
 using Hangfire;
 using DevExtreme.AspNet.Data.ResponseModel;
-using Application.Core.Services.DataCache.SubconributeModels;
-using Application.Controllers.Resources.Investment;
-using Application.Core.InstantNotification;
-using Application.Core.Services.StandardEmployeeTreeTag;
 using Application.Core.Solid;
-using Application.Controllers.Resources.JobTitle;
-using Application.Core.Services.DataGeneratorService;
 using Domain.SalaryConfigurations;
-using Application.Controllers.Resources.Files;
 
 namespace Infrastructure.Managers;
 

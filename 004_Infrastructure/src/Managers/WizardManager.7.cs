@@ -1,5 +1,4 @@
 using Application.Core.Solid.WizardEntities;
-using Application.Interface;
 using AutoMapper;
 using Domain;
 using Microsoft.EntityFrameworkCore;

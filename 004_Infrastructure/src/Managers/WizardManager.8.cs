@@ -2,7 +2,6 @@ using Application.Core.Solid.WizardEntities;
 using Application.Core.Solid;
 using Application.Core;
 using Application.CaApplication.Imports.Dto;
-using Application.CaApplication.Imports.Interface;
 using Microsoft.EntityFrameworkCore;
 using MediatR;
 using Domain;

@@ -2,11 +2,9 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.CoreExtensions;
 using Application.Core;
-using Application.Core.Builders.PayrollModel;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Models;
-using Application.Core.IErpTestService;
 using Application.Core.Repositories.File;
 using Application.Core.Repositories.Job;
 using Application.Core.Solid.WizardEntities;
@@ -16,7 +14,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.ApplicationModel;
 using Domain.Enums;
-using Infrastructure.Repositories.Payroll;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
@@ -25,11 +22,7 @@ using System.Threading.Tasks;
 using User = Domain.ApplicationUser;
 using UpdateEventTypeValueHelper = Infrastructure.Managers.UpdateEventTypeValueHelper;
 using ModelElement = Domain.Model;
-using Application.ExcelExport;
-using Infrastructure.Repositories.Payroll.Abstractions;
 using Microsoft.AspNetCore.Mvc;
-using Domain.PayrollModel;
-using Application.Core.Providers;
 
 namespace Infrastructure.Managers
 {

@@ -8,8 +8,6 @@ using Application.Core.Exceptions;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Dto.Request;
-using Application.Core.Models.Dto.Response;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;

@@ -1,6 +1,5 @@
 using Application.Core.Models;
 using Domain.Common;
-using Domain.HrComponentModels;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 

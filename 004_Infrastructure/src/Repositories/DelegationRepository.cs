@@ -17,7 +17,6 @@ using Domain.Helpers;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
 using ApplicationCore = Domain.Abstractions.ApplicationCore;
-using Application.Core.Repositories.Model;
 using Application.Core;
 
 namespace Infrastructure.Repositories

@@ -5,7 +5,6 @@ using Application.Core;
 using Application.Core.Container;
 using Application.Core.Repositories.Dinner;
 using Application.Core.Solid.Cache;
-using Application.Core.SqlModels;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;

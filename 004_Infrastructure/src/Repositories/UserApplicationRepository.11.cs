@@ -3,7 +3,6 @@ using Application.Core;
 using Application.Core.Models;
 using Domain;
 using Domain.Common;
-using Domain.Exceptions;
 using Domain.Helpers;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;

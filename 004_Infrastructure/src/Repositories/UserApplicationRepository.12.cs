@@ -1,29 +1,13 @@
 using System.Linq.Expressions;
-using Application.Controllers.Dto;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Models;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Services.Hr;
-using Application.Core.Solid.Services.UserApplicationServices.Models;
-using Application.Exceptions;
 using Domain;
 using Domain.Abstractions;
-using Domain.App;
-using Domain.Ats;
-using Domain.Applications;
-using Domain.Attendance;
-using Domain.Calendar;
-using Domain.Config;
 using Domain.Enums;
-using Domain.Filters;
 using Domain.Hr;
-using Domain.Homepage;
-using Domain.Hr.Erp;
-using Domain.Interfaces;
-using Domain.Responses;
-using Domain.Users.Calendar;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
 using IUserApplicationService = Application.Core.IUserApplicationService;
@@ -35,7 +19,6 @@ using IAuthenticationService = Application.Auth.IAuthenticationService;
 using JobOfferCategory = Domain.Recruiter.Applications.JobOfferCategory;
 using JobOfferVacancyProperty = Domain.Recruiter.JobOfferVacancyProperty;
 using UserSchedulesHour = Domain.UserSchedulesHour;
-using Domain.HumanResources.Instructions;
 
 namespace Infrastructure.Repositories;
 

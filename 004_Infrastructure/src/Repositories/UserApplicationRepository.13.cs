@@ -5,10 +5,8 @@ using Application.Core.Solid;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.Helpers;
 using Domain;
-using Domain.Calendars;
 using Domain.Common;
 using Domain.Enums;
-using Domain.Events;
 using Domain.Hr;
 using Microsoft.EntityFrameworkCore;
 

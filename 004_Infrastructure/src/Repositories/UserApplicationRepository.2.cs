@@ -6,7 +6,6 @@ using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Options;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Dto;

@@ -6,7 +6,6 @@ using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Settlement;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Cache.UserApplications;
 using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;

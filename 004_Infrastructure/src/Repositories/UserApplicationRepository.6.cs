@@ -1,15 +1,12 @@
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.HrAccessItem;
 using Application.Core.Repositories;
 using Application.DomainExtensions;
-using Application.Hr;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Common;
 using Domain.Enums;
-using Domain.Synchronization;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using System;

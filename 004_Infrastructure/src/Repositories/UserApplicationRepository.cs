@@ -10,7 +10,6 @@ using Application.Core.Container;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.Calendar.Models;
 using Application.Core.Repositories.Settlement;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;

@@ -2,9 +2,7 @@ using Application.Controllers.Resources;
 using Application.Core.Helpers.Exceptions;
 using Application.Core.Repositories.Calendar;
 using Domain;
-using Domain.ApplicationUsers;
 using Domain.Helpers;
-using Domain.Stats;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
 

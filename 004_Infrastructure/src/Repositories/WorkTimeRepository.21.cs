@@ -1,5 +1,4 @@
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.Common;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;

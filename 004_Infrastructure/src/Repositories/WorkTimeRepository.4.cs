@@ -12,7 +12,6 @@ using AutoMapper;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Settings;
 using Domain.WorkTimes;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;

@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 using Application.Core.Helpers;
-using Application.Core.Providers;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.Users;
 using AutoMapper;
 using DevExtreme.AspNet.Data;
 using Domain;

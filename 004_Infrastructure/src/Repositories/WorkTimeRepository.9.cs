@@ -1,16 +1,8 @@
 using Application.Abstractions;
-using Application.Common.Configuration.GlobalSettings;
-using Application.Common.Escriptors;
-using Application.Common.Exceptions;
-using Application.Common.Tools;
 using Application.Core;
-using Application.Core.Caches;
 using Application.Core.Exceptions;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.UserApplication;
-using Application.Core.Services.SendEmail;
-using Application.Core.Services.WorkTimes;
 using Domain;
 using Domain.Abstractions;
 using lanreRex.Translate;

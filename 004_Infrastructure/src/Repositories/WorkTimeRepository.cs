@@ -20,8 +20,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Models;
-using Domain.WorkSchedules;
 using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

@@ -6,12 +6,10 @@ using Application.Core.Solid.Cache;
 using Application.Core.Solid.WorkTimeSchedule;
 using Application.DomainExtensions;
 using Domain;
-using Domain.Api.Models.EPracownik;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
 using Domain.Hr;
-using Domain.Settings;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
@@ -23,7 +21,6 @@ using System.Collections;
 using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Controllers.ViewModels;
-using Application.Core.Solid.Cache.Containers;
 
 namespace Infrastructure.Repositories;
 

@@ -1,6 +1,5 @@
 using Application.Abstractions;
 using Application.CaApplication.Common.Interfaces;
-using Application.CaApplication.Notifications.Services;
 using Application.Core.Container;
 using Domain;
 using Domain.Enums;
