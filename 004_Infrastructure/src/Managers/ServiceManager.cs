@@ -1,3 +1,4 @@
+using Domain.WorkTimes;
 using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -12,6 +13,7 @@ using Domain.Common;
 using Domain.Dto;
 using Domain.Enums;
 using Domain.Helpers;
+using static Domain.Helpers.StaticTranslations;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

@@ -21,7 +21,6 @@ using Microsoft.Extensions.Options;
 using System.Threading.Tasks;
 using User = Domain.ApplicationUser;
 using UpdateEventTypeValueHelper = Infrastructure.Managers.UpdateEventTypeValueHelper;
-using ModelElement = Domain.Model;
 using Microsoft.AspNetCore.Mvc;
 
 namespace Infrastructure.Managers

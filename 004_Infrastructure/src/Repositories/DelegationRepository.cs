@@ -1,3 +1,4 @@
+using Application.Controllers;
 using Domain.Abstractions;
 using System;
 using System.Collections.Generic;
@@ -16,7 +17,6 @@ using Domain.Enums;
 using Domain.Helpers;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
-using ApplicationCore = Domain.Abstractions.ApplicationCore;
 using Application.Core;
 
 namespace Infrastructure.Repositories

@@ -1,3 +1,4 @@
+using Domain.Common;
 using System.Linq.Expressions;
 using Application.Controllers.Resources;
 using Application.Core;
@@ -10,15 +11,8 @@ using Domain.Enums;
 using Domain.Hr;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
-using IUserApplicationService = Application.Core.IUserApplicationService;
-using CobaltId = Domain.CobaltId;
 using Company = Domain.Company;
-using EventSource = Domain.Integrations.Google.EventSource;
 using File = Domain.File;
-using IAuthenticationService = Application.Auth.IAuthenticationService;
-using JobOfferCategory = Domain.Recruiter.Applications.JobOfferCategory;
-using JobOfferVacancyProperty = Domain.Recruiter.JobOfferVacancyProperty;
-using UserSchedulesHour = Domain.UserSchedulesHour;
 
 namespace Infrastructure.Repositories;
 

@@ -1,3 +1,5 @@
+using Domain.Enums;
+using Domain.Abstractions;
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Authorization;

@@ -1,3 +1,4 @@
+using Domain.ApplicationModel;
 using System.Diagnostics.CodeAnalysis;
 using Application;
 using Application.Abstractions;

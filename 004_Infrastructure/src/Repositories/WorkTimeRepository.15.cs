@@ -13,7 +13,6 @@ using lanreRex.Translate;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
-using WorkTimeWeltelixParam = Domain.WeltelixHotels.Query.WorkTimeWeltelixParam;
 
 
 namespace Infrastructure.Repositories;

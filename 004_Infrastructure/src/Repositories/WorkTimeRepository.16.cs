@@ -20,7 +20,6 @@ using Application.Core.Extensions.ExcelConfigProviders;
 using Application.Core.Solid.UserEntities;
 using Hangfire.States;
 using Microsoft.EntityFrameworkCore.Storage;
-using QueryableExtension = Application.Core.Extensions.QueryableExtension;
 using Hangfire.Common;
 using Application.Extensions.SqlQuery;
 
