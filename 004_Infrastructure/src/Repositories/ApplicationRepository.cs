@@ -6,6 +6,7 @@ using Application.Core.Container;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
+using Application.DomainExtensions;
 using Domain;
 using Domain.Common;
 using Microsoft.EntityFrameworkCore;

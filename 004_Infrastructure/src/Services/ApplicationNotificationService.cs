@@ -28,7 +28,7 @@ internal sealed class ApplicationNotificationService(
         // the loaded templates out of the change tracker, since they are only read.
         var applicationNotifications = await context.ApplicationNotifications
             .Include(x => x.Content)
-            .Where(x => x.ApplicationId == userApplication.ApplicationId && x.Action == (int)action && x.Source == (int)source)
+            .Where(x => x.ApplicationId == userApplication.ApplicationId && x.Action == action && x.Source == source)
             .AsNoTracking()
             .ToListAsync(cancellationToken);
 

@@ -2,6 +2,7 @@ using Application.Core.Configuration;
 using Application.CaInfrastructure.Services.File;
 
 using HtmlAgilityPack;
+using Microsoft.AspNetCore.Html;
 
 using System;
 using System.Collections.Generic;

@@ -12,7 +12,6 @@ using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
 using static Domain.Helpers.Constants;
-using Domain.Helpers.TwilioResponse;
 using Domain.StringBuilderPools;
 using Domain.Twilio;
 using Microsoft.EntityFrameworkCore;
