@@ -2,6 +2,8 @@ using Application.Controllers.Resources;
 using Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 using Application.CaApplication.Reports.Queries.GetReportData;
 using Application.Core.Models.Dto;
+using Application.Core.Repositories.Calendar;
+using Application.DomainExtensions;
 using Domain;
 using Domain.CalendarConfigurations;
 using Domain.Enums;
