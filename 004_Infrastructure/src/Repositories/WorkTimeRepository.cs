@@ -421,6 +421,31 @@ namespace Infrastructure.Repositories
             return new DatesCompareModel(startDate, endDate);
         }
 
+        private WorkTimeConfiguration? GetWorkTimesConfiguration(Guid companyId)
+        {
+            return _context.WorkTimeConfigurations.AsNoTracking().FirstOrDefault(c => c.CompanyId == companyId);
+        }
+
+        /// <summary>
+        /// The remote-work request types that the company's configuration switches on.
+        /// </summary>
+        private List<int> GetApplicationsAcceptanceIdsToReject(WorkTimeCacheModel workTime)
+        {
+            var configuration = GetWorkTimesConfiguration(workTime.CompanyId);
+            if (configuration is null) { return new List<int>(); }
+
+            var ids = new List<int>();
+            if (configuration.WorkTimeRemoteAcceptanceApplicationSwitch && configuration.WorkTimeRemoteAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemoteAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemoteOccasionalAcceptanceApplicationSwitch && configuration.WorkTimeRemoteOccasionalAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemoteOccasionalAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemotePresenceAcceptanceApplicationSwitch && configuration.WorkTimeRemotePresenceAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemotePresenceAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationSwitch && configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationId.Value);
+            return ids;
+        }
+
         private async Task<bool> ToleranceValid(WorkTimeCacheModel workTime, int scheduleTimeTolerance)
         {
             var currentDate = _dateTime.Now;
