@@ -847,7 +847,7 @@ namespace Infrastructure.Managers
                         UseDefaultCredentials = c.Company.ServiceUseDefaultCredentials,
                         OldMailVariant = c.Company.ServiceOldMailVariant,
                         Domain = c.Company.Domain,
-                        EmailConfig = c.Company.EmailConfig.GetValueOrDefault(),
+                        EmailConfig = c.Company.EmailConfig,
                         EmailSenderName = c.Company.EmailSenderName
                     }
                 ).FirstOrDefaultAsync() ?? throw new WizardNotFoundException();
@@ -871,7 +871,7 @@ namespace Infrastructure.Managers
                 },
                 UserAccount = new CompanyCardUserAccount
                 {
-                    LoginConfig = wizard.Company.LoginConfig.GetValueOrDefault(),
+                    LoginConfig = wizard.Company.LoginConfig,
                     LoginDomain = wizard.Company.LoginDomain,
                     LoginAdConfig = wizard.Company.LoginAdConfig,
                     LoginPrefix = wizard.Company.LoginPrefix,

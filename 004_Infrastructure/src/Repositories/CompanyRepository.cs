@@ -292,8 +292,8 @@ internal sealed class CompanyRepository : ICompanyRepository
         user.LastName = source.LastName;
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
-        userCompany.UserName = source.GenerateUserName(company.LoginConfig.GetValueOrDefault(), company.LoginPrefix, company.LoginSufix, users, user.Id);
-        userCompany.Email = source.GenerateEmail(company.EmailConfig.GetValueOrDefault(), company.Domain);
+        userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
+        userCompany.Email = source.GenerateEmail(company.EmailConfig, company.Domain);
         userCompany.PhoneNumber = source.Phone;
         userCompany.Disabled = source.Blocked;
     }
