@@ -5,6 +5,7 @@ using Application.Core.Container;
 using Application.Core.Email;
 using Domain;
 using Domain.Enums;
+using Domain.Helpers;
 using Domain.WorkTimes;
 using MailKit.Net.Smtp;
 using MailKit.Security;
@@ -141,8 +142,8 @@ internal sealed class EmailService : IEmailService
             foreach (var notification in companyNotifications.Where(n => !string.IsNullOrWhiteSpace(n.ApplicationUser.GetEmail(n.CompanyId))))
             {
                 args.To = notification.ApplicationUser.GetEmail(notification.CompanyId);
-                args.Subject = notification.NotificationType == NotificationType.AccountCreated ? "Utworzono konto" : "Zmiana hasła";
-                args.Body = $"Login: {notification.ApplicationUser.ApplicationUserCompany.First(c => c.CompanyId == notification.CompanyId).UserName}<br/>Hasło: {notification.DecryptPassword()}<br/><a href=\"{GetCallbackUrl()}\">{GetCallbackUrl()}</a>";
+                args.Subject = notification.NotificationType == NotificationType.AccountCreated ? Constants.Strings.Gmail.Subject.AccountCreated() : Constants.Strings.Gmail.Subject.PasswordChanged();
+                args.Body = $"{Constants.Strings.Gmail.Body.YourLogin()} {notification.ApplicationUser.ApplicationUserCompany.First(c => c.CompanyId == notification.CompanyId).UserName}<br/>Hasło: {notification.DecryptPassword()}<br/><a href=\"{GetCallbackUrl()}\">{GetCallbackUrl()}</a>";
                 var (sent, _) = await Post(args);
                 if (sent)
                     notification.Deleted = true;
