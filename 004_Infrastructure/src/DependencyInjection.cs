@@ -153,7 +153,6 @@ public static class DependencyInjection
         // Services.
         services.AddScoped<IAcceptanceService, AcceptanceService>();
         services.AddScoped<Application.Applications.Services.IApplicationTypeMarkService, ApplicationTypeMarkService>();
-        services.AddScoped<Application.CaApplication.UserApplications.Deputies.IUserApplicationDeputyPolicy, UserApplicationDeputyPolicy>();
         services.AddScoped<IAccessService, AccessService>();
         services.AddScoped<IApplicationNotificationService, ApplicationNotificationService>();
         services.AddScoped<IBonusWorkflowPermissionService, BonusWorkflowPermissionService>();
