@@ -89,7 +89,7 @@ internal sealed class CompanyRepository : ICompanyRepository
         var companyId = new Guid(id);
         var query = _context.Companies.AsQueryable();
         if (includeRelations)
-            query = query.Include(c => c.Users).Include(c => c.Licenses).Include(c => c.Addresses);
+            query = query.Include(c => c.ApplicationUserCompany).Include(c => c.Licenses).Include(c => c.Addresses);
         return query.FirstOrDefaultAsync(c => c.Id == companyId);
     }
 
