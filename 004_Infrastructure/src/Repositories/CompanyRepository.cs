@@ -89,7 +89,7 @@ internal sealed class CompanyRepository : ICompanyRepository
         var companyId = new Guid(id);
         var query = _context.Companies.AsQueryable();
         if (includeRelations)
-            query = query.Include(c => c.Users).Include(c => c.Licenses).Include(c => c.Addresses);
+            query = query.Include(c => c.ApplicationUserCompany).Include(c => c.Licenses).Include(c => c.Addresses);
         return query.FirstOrDefaultAsync(c => c.Id == companyId);
     }
 
@@ -293,7 +293,7 @@ internal sealed class CompanyRepository : ICompanyRepository
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
-        userCompany.Email = source.GenerateEmail(company.EmailConfig.GetValueOrDefault(), company.Domain);
+        userCompany.Email = source.GenerateEmail(company.EmailConfig, company.Domain);
         userCompany.PhoneNumber = source.Phone;
         userCompany.Disabled = source.Blocked;
     }
