@@ -18,6 +18,7 @@ using Domain;
 using Domain.CalendarConfigurations;
 using Domain.Enums;
 using Domain.Helpers;
+using static Domain.Helpers.Constants;
 using Hangfire;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
