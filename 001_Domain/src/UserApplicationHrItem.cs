@@ -1,3 +1,4 @@
+using Domain.Abstractions;
 using Domain.Common;
 using Domain.UserApplications;
 
@@ -6,7 +7,7 @@ namespace Domain;
 /// <summary>
 /// One HR item filed with a request, with its own acceptance and ERP state.
 /// </summary>
-public class UserApplicationHrItem
+public class UserApplicationHrItem : IAcceptanceUserRolePair
 {
     public int Id { get; set; }
     public int? GroupId { get; set; }
@@ -30,6 +31,16 @@ public class UserApplicationHrItem
 
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }
+
+    public UserApplicationHrItem()
+    {
+    }
+
+    public UserApplicationHrItem(Guid companyId, int? groupId) : this()
+    {
+        CompanyId = companyId;
+        GroupId = groupId;
+    }
 
     public ICollection<UserApplicationHrItemAcceptanceQueue> AcceptanceQueue { get; set; } = new List<UserApplicationHrItemAcceptanceQueue>();
     public ICollection<UserApplicationHrItemAcceptanceHistory> Acceptances { get; set; } = new List<UserApplicationHrItemAcceptanceHistory>();
