@@ -57,11 +57,18 @@ public static partial class UserApplicationCacheModelMapper
     [MapProperty(nameof(UserApplication.LastModifiedBy), nameof(UserApplicationCacheModel.LastModifiedBy))]
     [MapProperty(nameof(UserApplication.UserApplicationToCancelId), nameof(UserApplicationCacheModel.UserApplicationToCancelId))]
     [MapProperty(nameof(UserApplication.UserApplicationToCancelAllForPeriod), nameof(UserApplicationCacheModel.UserApplicationToCancelAllForPeriod))]
-    [MapProperty(nameof(UserApplication.Loan), nameof(UserApplicationCacheModel.Loan))]
+    [MapProperty(nameof(UserApplication.Loan), nameof(UserApplicationCacheModel.Loan), Use = nameof(KeepLoan))]
     [MapProperty(nameof(UserApplication.HrItems), nameof(UserApplicationCacheModel.HrItems),
         Use = nameof(MapHrItems))]
     [MapProperty(nameof(UserApplication.Overtimes), nameof(UserApplicationCacheModel.Overtimes), Use = nameof(MapOvertimes))]
+    [MapperIgnoreSource(nameof(UserApplication.DomainEvents))]
+    [MapperIgnoreTarget(nameof(UserApplicationCacheModel.DomainEvents))]
     public static partial UserApplicationCacheModel ToCacheModel(this UserApplication userApplication);
+
+    /// <summary>
+    /// The loan is kept by reference: it has no parameterless constructor to clone it through.
+    /// </summary>
+    private static Domain.Loan? KeepLoan(Domain.Loan? loan) => loan;
 
     /// <summary>
     /// Mapperly emits a LINQ Select expression for this method, so the helper methods used by
