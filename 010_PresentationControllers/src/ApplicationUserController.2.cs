@@ -177,14 +177,14 @@ public partial class ApplicationUserController:CoreController
                     ParentId = component!.Id,
                     Guid = guid,
                     ValueIndex = 0,
-                    ErpStatus = erpImportModule ? ErpSynchronizationStatus.UpToImport : ErpSynchronizationStatus.Synchronized,
+                    ErpStatus = erpImportModule ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                     OperationType = operationType
                 };
                 
                 var userAttribute = applicationUser.HrComponentContactUsers.FirstOrDefault(hr =>
                     hr.HrComponentModelId == att.AttributeId && hr.ApplicationUserId == model.UserId);
                 
-                if (att.Attribute.ValueType == ComponentValueType.Dictionary)
+                if (att.Attribute.ValueType == ComponentValueType.Slownik)
                 {
                     if (att.Attribute.HrComponentDictionary == null)
                     {
@@ -306,11 +306,11 @@ public partial class ApplicationUserController:CoreController
                 Value = value?.Value ?? "",
                 Guid = guid,
                 ValueIndex = 0,
-                ErpStatus = erpImportModule ? ErpSynchronizationStatus.UpToImport : ErpSynchronizationStatus.Synchronized,
+                ErpStatus = erpImportModule ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                 OperationType = operationType
             };
                         
-            if (component.ValueType == ComponentValueType.Dictionary)
+            if (component.ValueType == ComponentValueType.Slownik)
             {
                 if (component.HrComponentDictionary == null)
                 {

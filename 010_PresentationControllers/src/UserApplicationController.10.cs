@@ -135,7 +135,7 @@ public partial class UserApplicationController : CoreController
         {
             // ERP-pending and ERP-selected requests are skipped silently, so they stay uncancelled
             // even in a periodic batch.
-            if (application.Status is ApplicationStatus.erp_pending or ApplicationStatus.erp_selected)
+            if (application.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Zaakceptowany)
             {
                 continue;
             }
@@ -154,7 +154,7 @@ public partial class UserApplicationController : CoreController
             {
                 // The flag is true when the linked trip has already been adopted, even though its
                 // name suggests a pending state. CancelAccess receives it as one of its inputs.
-                List<DelegationStatus> statuses = [DelegationStatus.adopted_erp, DelegationStatus.adopted];
+                List<DelegationStatus> statuses = [DelegationStatus.ErpDeliveredSuccessfully, DelegationStatus.Accepted];
                 delegationIsWaitingForAccept = await _context.Delegations.AnyAsync(c => c.Id == application.DelegationId.Value && statuses.Contains(c.Status));
             }
 
@@ -219,7 +219,7 @@ public partial class UserApplicationController : CoreController
             if (application.DelegationId != null)
             {
                 var delegation = await _context.Delegations.FirstAsync(c => c.Id == application.DelegationId.Value);
-                delegation.Status = DelegationStatus.aborted;
+                delegation.Status = DelegationStatus.Canceled;
                 var workTimes = await _delegationRepository.RemoveWorkTimes(delegation.Id);
                 if (workTimes.Count > 0)
                 {
@@ -241,7 +241,7 @@ public partial class UserApplicationController : CoreController
             {
                 // The in-memory delegation is updated by hand to mirror the database change. First
                 // throws if the trip is not cached.
-                _delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value).Status = DelegationStatus.aborted;
+                _delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value).Status = DelegationStatus.Canceled;
                 if (delegationWorkTimes.Count > 0)
                 {
                     await _workTimeCache.RemoveFromCacheRange(delegationWorkTimes, removeDependent: true);
@@ -309,13 +309,13 @@ public partial class UserApplicationController : CoreController
                 childApplication.Status = application.Status;
                 // A selected child moves back to pending. Any other ERP state becomes dependent on
                 // the parent.
-                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.selected
-                    ? ErpStatus.pending : ErpStatus.dependent_on_parent;
+                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.OczekiwanieNaWysylke
+                    ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.dependent_on_parent;
 
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = await _context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId.Value);
-                    delegation.Status = DelegationStatus.aborted;
+                    delegation.Status = DelegationStatus.Canceled;
                 }
 
                 // The child is committed before its balance update so the command sees the new
@@ -330,7 +330,7 @@ public partial class UserApplicationController : CoreController
                 var delegationId = childApplication.DelegationId;
                 if (delegationId != null)
                 {
-                    _delegationCacheService.Delegations.First(c => c.Id == delegationId.Value).Status = DelegationStatus.aborted;
+                    _delegationCacheService.Delegations.First(c => c.Id == delegationId.Value).Status = DelegationStatus.Canceled;
                     await _delegationCacheService.DelegationNotifyListeners(category2);
                 }
 

@@ -82,7 +82,7 @@ namespace Presentation.Controllers
 
             foreach (var item in applications)
             {
-                if (item.Status is ApplicationStatus.Finished or ApplicationStatus.Rejected or ApplicationStatus.Canceled)
+                if (item.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Odrzucony or ApplicationStatus.Anulowany)
                 {
                     continue;
                 }
@@ -103,7 +103,7 @@ namespace Presentation.Controllers
                 if (item.DelegationId is not null)
                 {
                     var delegation = await _context.Delegations.FirstAsync(c => c.Id == item.DelegationId.Value);
-                    delegation.Status = DelegationStatus.NotUsed;
+                    delegation.Status = DelegationStatus.Canceled;
                     var removed = await _delegationRepository.RemoveWorkTimes(delegation.Id);
                     if (removed.Count > 0)
                     {
@@ -115,7 +115,7 @@ namespace Presentation.Controllers
 
                 if (item.DelegationId is not null)
                 {
-                    _delegationCacheService.Delegations.First(c => c.Id == item.DelegationId.Value).Status = DelegationStatus.NotUsed;
+                    _delegationCacheService.Delegations.First(c => c.Id == item.DelegationId.Value).Status = DelegationStatus.Canceled;
                     if (removedWorkTimeIds.Count > 0)
                     {
                         await _workTimeCache.RemoveFromCacheRange(removedWorkTimeIds, true);
@@ -167,21 +167,21 @@ namespace Presentation.Controllers
                     childApplication.Status = item.Status;
                     if (childApplication.ErpStatus is ErpStatus.ForInactivation)
                     {
-                        childApplication.ErpStatus = ErpStatus.Inactivated;
+                        childApplication.ErpStatus = ErpStatus.UsunieteZErp;
                     }
                     else
                     {
-                        childApplication.ErpStatus = ErpStatus.None;
+                        childApplication.ErpStatus = ErpStatus.Brak;
                     }
                     if (childApplication.DelegationId is not null)
                     {
                         var delegation = await _context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId.Value);
-                        delegation.Status = DelegationStatus.NotUsed;
+                        delegation.Status = DelegationStatus.Canceled;
                     }
                     await _repository.Commit();
                     if (childApplication.DelegationId is not null)
                     {
-                        _delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value).Status = DelegationStatus.NotUsed;
+                        _delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value).Status = DelegationStatus.Canceled;
                         await _delegationCacheService.DelegationNotifyListeners(childCompanyId);
                     }
 
@@ -245,7 +245,7 @@ namespace Presentation.Controllers
                 return false;
             }
 
-            if (!(application.Status is ApplicationStatus.EndStepWaiting or ApplicationStatus.ToAccept or ApplicationStatus.Accepted))
+            if (!(application.Status is ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Nowy or ApplicationStatus.Zaakceptowany))
             {
                 return false;
             }
@@ -256,7 +256,7 @@ namespace Presentation.Controllers
             {
                 case ApplicationAcceptanceType.Superuser:
                     return false;
-                case ApplicationAcceptanceType.User:
+                case ApplicationAcceptanceType.Structure:
                     {
                         if (application.AcceptanceUserId == userId)
                         {
@@ -314,7 +314,7 @@ namespace Presentation.Controllers
 
                         break;
                     }
-                case ApplicationAcceptanceType.Hr:
+                case ApplicationAcceptanceType.Role:
                     {
                         if (application.AcceptanceRoleId != null)
                         {

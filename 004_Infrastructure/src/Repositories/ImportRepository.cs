@@ -74,8 +74,8 @@ internal sealed partial class ImportRepository : IImportRepository
         var lastLog = _logRepository.GetLogsFromCache(companyId)
             .Where(c => c.CompanyId == companyId &&
                         c.Source == "synchronization" &&
-                        c.OperationType == OperationType.End && c.StackTrace == "The_synchronization_has_been_completed" &&
-                        (c.Status == LogStatus.Success || c.Status == LogStatus.Information))
+                        c.OperationType == OperationType.Stop && c.StackTrace == "The_synchronization_has_been_completed" &&
+                        (c.Status == LogStatus.Success || c.Status == LogStatus.Info))
             .OrderByDescending(c => c.DateTime)
             .Select(c => new { c.DateTime }).FirstOrDefault();
 
@@ -141,7 +141,7 @@ internal sealed partial class ImportRepository : IImportRepository
         if (showLog)
         {
             await this._sepLogger.Information(userIdFromToken,
-                         guidCompanyId, OperationType.Begin, stackTrace);
+                         guidCompanyId, OperationType.Start, stackTrace);
         }
 
         Stopwatch watch = new Stopwatch();
@@ -297,7 +297,7 @@ internal sealed partial class ImportRepository : IImportRepository
             else
             {
                 await this._sepLogger.Information(userIdFromToken,
-                                guidCompanyId, OperationType.End, stackTrace);
+                                guidCompanyId, OperationType.Stop, stackTrace);
             }
         }
         
@@ -690,7 +690,7 @@ internal sealed partial class ImportRepository : IImportRepository
     {
         // A dictionary-typed model without a dictionary gets one named after the model, so that
         // new values can be collected into it.
-        if (userComponent.HrComponentModel.ValueType == ComponentValueType.Dictionary && userComponent.HrComponentModel.HrComponentDictionary == null)
+        if (userComponent.HrComponentModel.ValueType == ComponentValueType.Slownik && userComponent.HrComponentModel.HrComponentDictionary == null)
         {
             userComponent.HrComponentModel.HrComponentDictionary = new HrComponentDictionary(userComponent.HrComponentModel.Name);
         }
@@ -748,7 +748,7 @@ internal sealed partial class ImportRepository : IImportRepository
                 ValueIndex = hasValueIndex ? value : 0,
                 HrComponentUser = userComponent
             };
-            if (userComponent.HrComponentModel.ValueType == ComponentValueType.Dictionary && !string.IsNullOrWhiteSpace(component.Value))
+            if (userComponent.HrComponentModel.ValueType == ComponentValueType.Slownik && !string.IsNullOrWhiteSpace(component.Value))
             {
                 // Matching ignores case, so "Abc" and "abc" share one dictionary value. The first
                 // text seen, trimmed, is the one stored.

@@ -251,7 +251,7 @@ namespace Infrastructure.Repositories
             var application = new Domain.UserApplication()
             {
                 OwnerId = owner.Id,
-                Status = ApplicationStatus.None,
+                Status = ApplicationStatus.Nowy,
                 ApplicationId = definitionId,
                 StartTime = startTime,
                 EndTime = endTime,
@@ -288,7 +288,7 @@ namespace Infrastructure.Repositories
             // When the owner is also the current user and the first step is a Manager step, that
             // step is marked done so nobody approves their own request; if it was the only step,
             // the request becomes Done and is accepted at once.
-            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Manager && _currentUserService.UserId == owner.Id)
+            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure && _currentUserService.UserId == owner.Id)
             {
                 if (application.AcceptanceQueue.Count > 1)
                 {
@@ -301,11 +301,11 @@ namespace Infrastructure.Repositories
                 else
                 {
                     acceptanceType.Done = true;
-                    acceptanceType.Type = Domain.ApplicationAcceptanceType.Done;
+                    acceptanceType.Type = Domain.ApplicationAcceptanceType.None;
                 }
             }
 
-            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.User)
+            if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure)
             {
                 application.AcceptanceUserId = GetUserManager(owner.Id, companyId);
                 application.AcceptanceRoleId = null;
@@ -314,20 +314,20 @@ namespace Infrastructure.Repositories
                 {
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedOwner,
+                        Type = ApplicationEmailActivityType.OwnerNew,
                         CreatedDate = DateTime.Now,
                         UserId = owner.Id
                     });
 
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedManager,
+                        Type = ApplicationEmailActivityType.AcceptanceUser,
                         CreatedDate = DateTime.Now,
                         UserId = application.AcceptanceUserId
                     });
                 }
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Dictionary)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Role)
             {
                 // Only the first role in the acceptance path that belongs to this company is used;
                 // if none matches, both acceptance ids stay unset and the request has no approver.
@@ -342,31 +342,31 @@ namespace Infrastructure.Repositories
                     {
                         application.Emails.Add(new Domain.ApplicationEmailActivity()
                         {
-                            Type = ApplicationEmailActivityType.ApplicationCreatedOwner,
+                            Type = ApplicationEmailActivityType.OwnerNew,
                             CreatedDate = DateTime.Now,
                             UserId = owner.Id
                         });
                     }
                 }
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Done)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.None)
             {
-                application.Status = ApplicationStatus.Accepted;
+                application.Status = ApplicationStatus.Zaakceptowany;
 
                 // Only definitions linked to an HR event are queued for the payroll system on
                 // automatic acceptance.
                 if (definition.HrEventDefinitionId.HasValue)
-                    application.ErpStatus = ErpStatus.ReadyToSend;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
 
                 application.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory()
                 {
                     DateTime = DateTime.Now,
                     UserId = owner.Id,
-                    Status = ApplicationStatus.Accepted,
+                    Status = ApplicationStatus.Zaakceptowany,
                     Note = string.Empty
                 });
             }
-            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Manager)
+            else if (acceptanceType.Type == Domain.ApplicationAcceptanceType.Structure)
             {
                 application.AcceptanceUserId = owner.Id;
                 application.AcceptanceRoleId = null;
@@ -375,7 +375,7 @@ namespace Infrastructure.Repositories
                 {
                     application.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        Type = ApplicationEmailActivityType.ApplicationCreatedManager,
+                        Type = ApplicationEmailActivityType.AcceptanceUser,
                         CreatedDate = DateTime.Now,
                         UserId = application.AcceptanceUserId
                     });
@@ -384,7 +384,7 @@ namespace Infrastructure.Repositories
 
             // The accepted event is raised only when acceptance happened during creation, which is
             // the Done branch.
-            if (application.Status == ApplicationStatus.Accepted)
+            if (application.Status == ApplicationStatus.Zaakceptowany)
                 application.AddDomainEvent(new UserApplicationAcceptedEvent(application));
 
             return application;
@@ -445,14 +445,14 @@ namespace Infrastructure.Repositories
             // are left unchanged.
             var readyToSendIds = _userApplicationCache.GetCache()
                 .Where(c => ids.Contains(c.Id))
-                .Where(c => c.ErpStatus == ErpStatus.SuccessSend)
+                .Where(c => c.ErpStatus == ErpStatus.Wyslany)
                 .Select(c => c.Id)
                 .ToList();
 
             var now = DateTime.Now;
 
             foreach (var id in readyToSendIds)
-                AttachErpStatus(id, ErpStatus.ReadyToSend, now);
+                AttachErpStatus(id, ErpStatus.OczekiwanieNaWysylke, now);
 
             // Resolved blocked requests go to the withdrawal queue instead of being resent, and
             // all touched rows share one timestamp.
@@ -463,13 +463,13 @@ namespace Infrastructure.Repositories
                 .ToList();
 
             foreach (var id in blockedResolvedIds)
-                AttachErpStatus(id, ErpStatus.WithdrawalQueue, now);
+                AttachErpStatus(id, ErpStatus.OczekiwanieNaUsuniecie, now);
         }
 
         public bool ShowBadge(Domain.UserApplications.UserApplicationHrItemStatus status, string? acceptanceUserId, int? acceptanceRoleId, string userId, UserStructure structure)
         {
             // Finished requests never show a badge.
-            if (status is Domain.UserApplications.UserApplicationHrItemStatus.Accepted or Domain.UserApplications.UserApplicationHrItemStatus.Rejected or Domain.UserApplications.UserApplicationHrItemStatus.Done)
+            if (status is Domain.UserApplications.UserApplicationHrItemStatus.Accepted or Domain.UserApplications.UserApplicationHrItemStatus.Rejected or Domain.UserApplications.UserApplicationHrItemStatus.Accepted)
                 return false;
 
             if (string.IsNullOrWhiteSpace(acceptanceUserId) && !acceptanceRoleId.HasValue)
@@ -495,7 +495,7 @@ namespace Infrastructure.Repositories
 
         private bool ShowBadge(UserApplicationCacheModel application, string userId, UserStructure structure)
         {
-            if (application.Status is ApplicationStatus.Accepted or ApplicationStatus.Rejected or ApplicationStatus.Done)
+            if (application.Status is ApplicationStatus.Zaakceptowany or ApplicationStatus.Odrzucony or ApplicationStatus.Zaakceptowany)
                 return false;
 
             // While a named deputy has not yet accepted, only that deputy sees the badge and the

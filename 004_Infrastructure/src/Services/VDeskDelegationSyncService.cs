@@ -213,7 +213,7 @@ namespace Infrastructure.Services
                 .Include(x => x.UserApplication)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
                     && allExternalIds.Contains(x.ExternalId)
                 )
                 .ToDictionaryAsync(x => x.ExternalId, cancellationToken);
@@ -226,8 +226,8 @@ namespace Infrastructure.Services
             var processedExternalIds = new HashSet<string>(
                 existingRefs
                     .Where(x =>
-                        x.Value.UserApplication.Status != ApplicationStatus.Rejected
-                        && x.Value.UserApplication.Status != ApplicationStatus.Canceled
+                        x.Value.UserApplication.Status != ApplicationStatus.Odrzucony
+                        && x.Value.UserApplication.Status != ApplicationStatus.Anulowany
                     )
                     .Select(x => x.Key)
             );
@@ -238,8 +238,8 @@ namespace Infrastructure.Services
                 // A live request only gets its LastSeenAt refreshed here. Date changes for it are
                 // handled by UpdateDelegationDates.
                 if (existingRefs.TryGetValue(extId, out var existingRef)
-                    && existingRef.UserApplication.Status != ApplicationStatus.Rejected
-                    && existingRef.UserApplication.Status != ApplicationStatus.Canceled
+                    && existingRef.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && existingRef.UserApplication.Status != ApplicationStatus.Anulowany
                 )
                 {
                     existingRef.LastSeenAt = sync;
@@ -351,7 +351,7 @@ namespace Infrastructure.Services
                     {
                         CompanyId = companyId,
                         UserApplicationId = result.Id,
-                        SourceSystem = ExternalSourceSystem.VDesk,
+                        SourceSystem = ExternalSourceSystem.VDeskDelegation,
                         ExternalId = extId,
                         LastSeenAt = sync,
                     },
@@ -418,10 +418,10 @@ namespace Infrastructure.Services
                         .ThenInclude(x => x.Destination)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
                     && externalIds.Contains(x.ExternalId)
-                    && x.UserApplication.Status != ApplicationStatus.Rejected
-                    && x.UserApplication.Status != ApplicationStatus.Canceled
+                    && x.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && x.UserApplication.Status != ApplicationStatus.Anulowany
                 )
                 .ToListAsync(cancellationToken);
 
@@ -485,9 +485,9 @@ namespace Infrastructure.Services
 
                 // A request already sent to the ERP is marked for re-sending after the correction.
                 // Other ERP states are left as they are.
-                if (application.ErpStatus == ErpStatus.Send)
+                if (application.ErpStatus == ErpStatus.Wyslany)
                 {
-                    application.ErpStatus = ErpStatus.WaitingAfterCorrection;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
 
                 application.Acceptances.Add(
@@ -598,9 +598,9 @@ namespace Infrastructure.Services
                 .UserApplicationExternalReferences.Include(x => x.UserApplication)
                 .Where(x =>
                     x.CompanyId == companyId
-                    && x.SourceSystem == ExternalSourceSystem.VDesk
-                    && x.UserApplication.Status != ApplicationStatus.Rejected
-                    && x.UserApplication.Status != ApplicationStatus.Canceled
+                    && x.SourceSystem == ExternalSourceSystem.VDeskDelegation
+                    && x.UserApplication.Status != ApplicationStatus.Odrzucony
+                    && x.UserApplication.Status != ApplicationStatus.Anulowany
                     && x.UserApplication.EndDate >= from
                     && x.UserApplication.StartDate <= to
                     && !openExternalIds.Contains(x.ExternalId)

@@ -75,7 +75,7 @@ public static class UserApplicationCacheExtensions
         // payroll statuses stay.
         if (!canShowRemovedFromErp)
         {
-            list = list.Where(c => c.ErpStatus != ErpStatus.TemporaryRemoved);
+            list = list.Where(c => c.ErpStatus != ErpStatus.UsunieteZErp);
         }
 
         return list;
@@ -118,9 +118,9 @@ public static class UserApplicationCacheExtensions
 
                 // Only accepted requests look up payroll values; any other status ends as without
                 // synchronization.
-                if (userApplication.Status == ApplicationStatus.Accepted)
+                if (userApplication.Status == ApplicationStatus.Zaakceptowany)
                 {
-                    var acceptanceHistory = userApplication.Acceptances.FirstOrDefault(u => u.Status == ApplicationStatus.Accepted);
+                    var acceptanceHistory = userApplication.Acceptances.FirstOrDefault(u => u.Status == ApplicationStatus.Zaakceptowany);
                     var acceptanceDate = acceptanceHistory?.DateTime.Date;
 
                     const int defaultIndex = -1;
@@ -134,9 +134,9 @@ public static class UserApplicationCacheExtensions
                         // without an acceptance date.
                         index = Array.FindIndex(userApplicationTemp.Where(x =>
                                     x.OwnerId == user.Id &&
-                                    x.Status == ApplicationStatus.Accepted &&
+                                    x.Status == ApplicationStatus.Zaakceptowany &&
                                     x.StartDate == userApplication.StartDate && x.ApplicationId == userApplication.ApplicationId &&
-                                    x.Acceptances.Any(a => a.Status == ApplicationStatus.Accepted && a.DateTime.Date == acceptanceDate.Value))
+                                    x.Acceptances.Any(a => a.Status == ApplicationStatus.Zaakceptowany && a.DateTime.Date == acceptanceDate.Value))
                                 .OrderBy(x => x.GetAcceptedStatusDateTime())
                                 .ToArray(),
                             item => item.Id == userApplication.Id);
@@ -164,7 +164,7 @@ public static class UserApplicationCacheExtensions
                                 ? values.FirstOrDefault()
                                 : values.ElementAtOrDefault(index);
                         // Once a component is synchronized, later components are not checked.
-                        if (status == ErpSynchronizationStatus.Synchronized)
+                        if (status == ErpSynchronizationStatus.NothingToSend)
                         {
                             break;
                         }
@@ -172,7 +172,7 @@ public static class UserApplicationCacheExtensions
                         // An external error sticks: later components cannot overwrite it. Any
                         // other status is replaced by the next component's value, so the last
                         // checked component decides.
-                        if (status != ErpSynchronizationStatus.ExternalError)
+                        if (status != ErpSynchronizationStatus.PostError)
                         {
                             status = hrComponentUserValue?.ErpStatus;
                         }
@@ -224,7 +224,7 @@ public static class UserApplicationCacheExtensions
                 (userId != null && userApplication.OwnerId == userId) ||
                 (userId != null && !onlyMy && userApplication.DeputyId == userId) ||
                 (hierarchiesIds.Contains(userApplication.OwnerId) &&
-                 definition.DefaultVisibility == ApplicationDefaultVisibility.Visible) ||
+                 definition.DefaultVisibility == ApplicationDefaultVisibility.Permitted) ||
                 (canAccept && userApplication.AcceptanceRoleId.HasValue &&
                  roleIds.Contains(userApplication.AcceptanceRoleId.Value)) ||
                 userApplication.Acceptances.Any(acc => acc.UserId == userId) ||

@@ -28,8 +28,8 @@ public class DelegationWaitedForAcceptEventHandler : INotificationHandler<Delega
         // A trip without a user application gets no notification; the event is only logged.
         if (userApplication == null)
             return;
-        await _service.CreateNotification(userApplication, ApplicationNotificationAction.WaitingForAccept,
-            ApplicationNotificationSource.User, NotificationModule.Delegation, cancellationToken,
+        await _service.CreateNotification(userApplication, ApplicationNotificationAction.UserAcceptanceRequired,
+            ApplicationNotificationSource.Delegation, NotificationModule.Delegation, cancellationToken,
             null, notification.Delegation.AcceptancePersonId, notification.Delegation.AcceptanceRoleId);
     }
 }

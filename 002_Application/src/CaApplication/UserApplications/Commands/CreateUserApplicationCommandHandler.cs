@@ -286,12 +286,12 @@ namespace Application.CaApplication.UserApplications.Commands
         {
             return resourceOperations.FirstOrDefault() switch
             {
-                CreateResourceCommand => operationType == ResourceOperationType.CreateResource,
-                EditResourceCommand => operationType == ResourceOperationType.EditResource,
-                RemoveResourceCommand => operationType == ResourceOperationType.RemoveResource,
-                AddToResourceCommand => operationType == ResourceOperationType.AddToResource,
-                ResourceTransferToWorkerCommand => operationType == ResourceOperationType.ResourceTransferToWorker,
-                ResourceTransferFromWorkerCommand => operationType == ResourceOperationType.ResourceTransferFromWorker,
+                CreateResourceCommand => operationType == ResourceOperationType.Create,
+                EditResourceCommand => operationType == ResourceOperationType.Edit,
+                RemoveResourceCommand => operationType == ResourceOperationType.Remove,
+                AddToResourceCommand => operationType == ResourceOperationType.Add,
+                ResourceTransferToWorkerCommand => operationType == ResourceOperationType.TransferToWorker,
+                ResourceTransferFromWorkerCommand => operationType == ResourceOperationType.TransferFromWorker,
                 _ => false
             };
         }
@@ -469,7 +469,7 @@ namespace Application.CaApplication.UserApplications.Commands
                 // For operations other than create, the current state of the referenced resources
                 // is serialized, so the application keeps a snapshot of them as they were when it
                 // was filed.
-                if (application.ResourceOperationType != ResourceOperationType.CreateResource)
+                if (application.ResourceOperationType != ResourceOperationType.Create)
                 {
                     var resourceIds = new List<int>();
 
@@ -493,7 +493,7 @@ namespace Application.CaApplication.UserApplications.Commands
                     userApplication.ResourceSnapshot = JsonSerializer.Serialize(data);
                 }
                 
-                if (application.ResourceBlockingMode == ResourceBlockingMode.BlockAtCreation)
+                if (application.ResourceBlockingMode == ResourceBlockingMode.AfterApplicationCreation)
                 {
                     var transferCommands = userApplication.ResourceOperations
                         .Where(x =>  x is IResourceTransferCommand).ToList();
@@ -611,7 +611,7 @@ namespace Application.CaApplication.UserApplications.Commands
             
             // If acceptance setup left the application already accepted, the accepted event is
             // raised before the commit so it is dispatched with the save.
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 userApplication.AddDomainEvent(new UserApplicationAcceptedEvent(userApplication));
             }
@@ -656,7 +656,7 @@ namespace Application.CaApplication.UserApplications.Commands
             }
             
             // delete temporary attachments
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 // Removable attachments that came from a definition are temporary and are deleted
                 // once the application is accepted.
@@ -696,7 +696,7 @@ namespace Application.CaApplication.UserApplications.Commands
             // Balance, deputy and acceptor cache refresh, and overtime recalculation happen only
             // for applications that are accepted at creation. Applications that are still pending
             // skip all of this.
-            if (userApplication.Status == ApplicationStatus.Accepted)
+            if (userApplication.Status == ApplicationStatus.Zaakceptowany)
             {
                 // update balances
                 await _sender.Send(new UserApplicationUpdateBalanceCommand(userApplication.Id));
@@ -953,7 +953,7 @@ namespace Application.CaApplication.UserApplications.Commands
             if (applicationConfig == null)
                 throw new NoNullAllowedException(nameof(applicationConfig));
             
-            if (applicationConfig.DateType == ApplicationDateType.Time && applicationConfig.TimeRequired)
+            if (applicationConfig.DateType == ApplicationDateType.OneDay && applicationConfig.TimeRequired)
             {
                 if (string.IsNullOrWhiteSpace(startTime) || string.IsNullOrWhiteSpace(endTime))
                 {

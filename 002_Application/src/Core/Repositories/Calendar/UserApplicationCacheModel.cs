@@ -155,7 +155,7 @@ namespace Application.Core.Repositories.Calendar
 
         public void Reject(string note = null, bool remove = false)
         {
-            Status = ApplicationStatus.Rejected;
+            Status = ApplicationStatus.Odrzucony;
             // A request already Sent or SentToAccept is flagged ToDelete in the ERP status;
             // anything else goes back to Start, and only then can remove drop the cache entry.
             if(ErpStatus == ErpStatus.SentToAccept || ErpStatus == ErpStatus.Sent)
@@ -191,7 +191,7 @@ namespace Application.Core.Repositories.Calendar
         {
             // Takes the first Accepted entry in collection order, not the latest; null when none
             // exists.
-            return Acceptances.FirstOrDefault(x => x.Status == ApplicationStatus.Accepted)?.DateTime;
+            return Acceptances.FirstOrDefault(x => x.Status == ApplicationStatus.Zaakceptowany)?.DateTime;
         }
 
         public void UpdateEndTime(DateTime? endTime)
@@ -254,7 +254,7 @@ namespace Application.Core.Repositories.Calendar
 
                   .ForMember(destination => destination.StartTimeShortcut, opt => opt.MapFrom(src => src.GetStartTimeString()))
                   .ForMember(destination => destination.EndTimeShortcut, opt => opt.MapFrom(src => src.GetEndTimeString()))
-                  .ForMember(destination => destination.CompanyId, opt => opt.MapFrom(src => src.CompanyId.Value))
+                  .ForMember(destination => destination.CompanyId, opt => opt.MapFrom(src => src.CompanyId))
                   .ForMember(destination => destination.DefinitionName, opt => opt.MapFrom(src => src.Application.Name))
                   .ForMember(destination => destination.OwnerName, opt => opt.MapFrom(src => src.Owner.DisplayName))
                   .ForMember(src => src.PeriodId, opt => opt.MapFrom(src => src.PeriodId))

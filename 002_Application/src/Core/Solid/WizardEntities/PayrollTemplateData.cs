@@ -33,7 +33,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Pasek płacowy za %month% %year%",
                 SubTitle = "Grupowanie: %grouping% %period%",
                 Order = 1,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn(1)
@@ -50,9 +50,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8322,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -60,9 +60,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8490,
                                         ParentErpId = 8489,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 3,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -70,9 +70,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8337,
                                         ParentErpId = 8489,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 4,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex =null
                                     }
                                 }
@@ -86,9 +86,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 13375,
                                         ParentErpId = 13351,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 1,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -96,9 +96,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 13333,
                                         ParentErpId = 13323,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 2,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex = null
                                     }
                                 }
@@ -119,9 +119,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8353,
                                         ParentErpId = 8352,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 1,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex = null
                                     }
                                 }
@@ -135,9 +135,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8355,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 1,
-                                        CalculateType = CalculateType.Currency,
+                                        CalculateType = CalculateType.Sum,
                                         Flex = null
                                     }
                                 }
@@ -286,53 +286,53 @@ namespace Application.Core.Solid.WizardEntities
             List<(int, int?, bool, CalculateType)> informacjeIParametry = new List<(int, int?, bool, CalculateType)>
                     (47)
             {
-                    (12110, null, true, CalculateType.Currency),
-                    (13166, null, true, CalculateType.Currency),
-                    (12120, null, true, CalculateType.Currency),
-                    (13167, null, true, CalculateType.Currency),
-                    (12130, null, true, CalculateType.Currency),
-                    (13168, null, true, CalculateType.Currency),
-                    (14922, null, true, CalculateType.Currency),
-                    (8527, 8489, true, CalculateType.Currency),
-                    (13750, null, true, CalculateType.Currency),
-                    (13436, null, true, CalculateType.Currency),
-                    (15064, null, true, CalculateType.Currency),
-                    (13438, null, true, CalculateType.Currency),
-                    (15065, null, true, CalculateType.Currency),
-                    (13968, null, true, CalculateType.Currency),
-                    (15078, null, true, CalculateType.Currency),
-                    (13709, null, true, CalculateType.Currency),
-                    (13757, null, true, CalculateType.Currency),
-                    (14597, null, true, CalculateType.Currency),
-                    (13054, null, true, CalculateType.Currency),
-                    (13004, null, true, CalculateType.Currency),
-                    (13049, null, true, CalculateType.Currency),
-                    (13050, null, true, CalculateType.Currency),
-                    (15440, null, true, CalculateType.Currency),
-                    (2041, null, true, CalculateType.Currency),
-                    (13446, null, true, CalculateType.Currency),
-                    (8528, 8489, true, CalculateType.Currency),
-                    (15078, null, true, CalculateType.Currency),
-                    (13709, null, true, CalculateType.Currency),
-                    (13616, null, true, CalculateType.Currency),
-                    (13442, null, true, CalculateType.Currency),
-                    (16104, null, true, CalculateType.Currency),
-                    (16102, null, true, CalculateType.Currency),
-                    (13968, null, true, CalculateType.Currency),
-                    (13969, null, true, CalculateType.Currency),
-                    (13961, null, true, CalculateType.Currency),
-                    (14599, null, true, CalculateType.Currency),
-                    (13757, null, true, CalculateType.Currency),
-                    (16103, null, true, CalculateType.Currency),
-                    (2041, null, true, CalculateType.Currency),
-                    (16092, null, true, CalculateType.Currency),
-                    (13867, null, true, CalculateType.Currency),
-                    (13916, null, true, CalculateType.Currency),
-                    (13915, null, true, CalculateType.Currency),
-                    (13139, null, false, CalculateType.Decimal),
-                    (13465, 8489, true, CalculateType.Currency),
-                    (13112, null, true, CalculateType.Currency),
-                    (8251, null, true, CalculateType.Currency)
+                    (12110, null, true, CalculateType.Sum),
+                    (13166, null, true, CalculateType.Sum),
+                    (12120, null, true, CalculateType.Sum),
+                    (13167, null, true, CalculateType.Sum),
+                    (12130, null, true, CalculateType.Sum),
+                    (13168, null, true, CalculateType.Sum),
+                    (14922, null, true, CalculateType.Sum),
+                    (8527, 8489, true, CalculateType.Sum),
+                    (13750, null, true, CalculateType.Sum),
+                    (13436, null, true, CalculateType.Sum),
+                    (15064, null, true, CalculateType.Sum),
+                    (13438, null, true, CalculateType.Sum),
+                    (15065, null, true, CalculateType.Sum),
+                    (13968, null, true, CalculateType.Sum),
+                    (15078, null, true, CalculateType.Sum),
+                    (13709, null, true, CalculateType.Sum),
+                    (13757, null, true, CalculateType.Sum),
+                    (14597, null, true, CalculateType.Sum),
+                    (13054, null, true, CalculateType.Sum),
+                    (13004, null, true, CalculateType.Sum),
+                    (13049, null, true, CalculateType.Sum),
+                    (13050, null, true, CalculateType.Sum),
+                    (15440, null, true, CalculateType.Sum),
+                    (2041, null, true, CalculateType.Sum),
+                    (13446, null, true, CalculateType.Sum),
+                    (8528, 8489, true, CalculateType.Sum),
+                    (15078, null, true, CalculateType.Sum),
+                    (13709, null, true, CalculateType.Sum),
+                    (13616, null, true, CalculateType.Sum),
+                    (13442, null, true, CalculateType.Sum),
+                    (16104, null, true, CalculateType.Sum),
+                    (16102, null, true, CalculateType.Sum),
+                    (13968, null, true, CalculateType.Sum),
+                    (13969, null, true, CalculateType.Sum),
+                    (13961, null, true, CalculateType.Sum),
+                    (14599, null, true, CalculateType.Sum),
+                    (13757, null, true, CalculateType.Sum),
+                    (16103, null, true, CalculateType.Sum),
+                    (2041, null, true, CalculateType.Sum),
+                    (16092, null, true, CalculateType.Sum),
+                    (13867, null, true, CalculateType.Sum),
+                    (13916, null, true, CalculateType.Sum),
+                    (13915, null, true, CalculateType.Sum),
+                    (13139, null, false, CalculateType.Sum),
+                    (13465, 8489, true, CalculateType.Sum),
+                    (13112, null, true, CalculateType.Sum),
+                    (8251, null, true, CalculateType.Sum)
             };
 
             List<int> naliczenia = new List<int>(53)
@@ -432,10 +432,10 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Składniki wynagrodzenia",
                 SubTitle = "Naliczone wartości pobrane z systemu ERP",
                 Order = 2,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
-                    new PayrollTemplateColumn()
+                    new PayrollTemplateColumn(0)
                     {
                         Rows = new List<PayrollTemplateRow>(6)
                         {
@@ -464,7 +464,7 @@ namespace Application.Core.Solid.WizardEntities
                                 Elements = additional.Select((id,index)=> new PayrollTemplateElement(id,(short)index,true))
                                 .ToList()
                             },
-                            new PayrollTemplateRow("BasicTable","Informacje i parametry")
+                            new PayrollTemplateRow("BasicTable","Informacje i parametry",6)
                             {
                                 Elements =  informacjeIParametry.Select((el,index) => new PayrollTemplateElement()
                                 {
@@ -473,7 +473,7 @@ namespace Application.Core.Solid.WizardEntities
                                     Order = (short)index,
                                     CalculateType = el.Item4,
                                     HideZeroValues = el.Item3,
-                                    Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                    Type = SalaryConfigurationRowElementType.Element,
                                 }).ToList()
                             }
                         }
@@ -516,7 +516,7 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Pasek płacowy za %month% %year%",
                 SubTitle = "Grupowanie: %grouping% %period%",
                 Order = 1,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
                     new PayrollTemplateColumn(1)
@@ -533,9 +533,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -20,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type = SalaryConfigurationRowElementType.EmployeeValue,
+                                        Type = SalaryConfigurationRowElementType.DisplayName,
                                         Order = 1,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -549,9 +549,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8322,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type = SalaryConfigurationRowElementType.Element,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -559,9 +559,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = 8337,
                                         ParentErpId = null,
                                         HideZeroValues = true,
-                                        Type =  SalaryConfigurationRowElementType.GetValueFromErp,
+                                        Type =  SalaryConfigurationRowElementType.Element,
                                         Order = 3,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -582,9 +582,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -100,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type =  SalaryConfigurationRowElementType.OrganizationValue,
+                                        Type =  SalaryConfigurationRowElementType.CompanyName,
                                         Order = 1,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     },
                                     new PayrollTemplateElement()
@@ -592,9 +592,9 @@ namespace Application.Core.Solid.WizardEntities
                                         ErpId = -101,
                                         ParentErpId = null,
                                         HideZeroValues = false,
-                                        Type =  SalaryConfigurationRowElementType.OrganizationAddress,
+                                        Type =  SalaryConfigurationRowElementType.CompanyAddress,
                                         Order = 2,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -610,7 +610,7 @@ namespace Application.Core.Solid.WizardEntities
                                         HideZeroValues = false,
                                         Type = SalaryConfigurationRowElementType.OrganizationPlace,
                                         Order = 3,
-                                        CalculateType = CalculateType.Text,
+                                        CalculateType = CalculateType.Never,
                                         Flex = null
                                     }
                                 }
@@ -699,35 +699,35 @@ namespace Application.Core.Solid.WizardEntities
             List<(int, int?, bool, CalculateType)> informacjeIParametry = new List<(int, int?, bool, CalculateType)>
                     (29)
             {
-                    (150003, null, true, CalculateType.Currency),
-                    (150155, null, true, CalculateType.Currency),
-                    (150157, null, true, CalculateType.Currency),
-                    (150156, null, true, CalculateType.Currency),
-                    (150154, null, true, CalculateType.Currency),
-                    (150153, null, true, CalculateType.Currency),
-                    (100021, null, true, CalculateType.Currency),
-                    (100022, null, true, CalculateType.Currency),
-                    (150169, null, true, CalculateType.Currency),
-                    (150017, null, true, CalculateType.Currency),
-                    (150007, null, true, CalculateType.Currency),
-                    (150229, null, true, CalculateType.Currency),
-                    (150258, null, true, CalculateType.Currency),
-                    (150220, null, true, CalculateType.Currency),
-                    (150008, null, true, CalculateType.Currency),
-                    (150271, null, true, CalculateType.Currency),
-                    (150005, null, true, CalculateType.Currency),
-                    (150006, null, true, CalculateType.Currency),
-                    (150225, null, true, CalculateType.Currency),
-                    (150132, null, true, CalculateType.Currency),
-                    (150004, null, true, CalculateType.Currency),
-                    (150254, null, true, CalculateType.Currency),
-                    (150267, null, true, CalculateType.Currency),
-                    (150109, null, true, CalculateType.Currency),
-                    (150238, null, true, CalculateType.Currency),
-                    (150138, null, true, CalculateType.Currency),
-                    (150096, null, true, CalculateType.Currency),
-                    (150093, null, true, CalculateType.Currency),
-                    (150117, null, true, CalculateType.Currency)
+                    (150003, null, true, CalculateType.Sum),
+                    (150155, null, true, CalculateType.Sum),
+                    (150157, null, true, CalculateType.Sum),
+                    (150156, null, true, CalculateType.Sum),
+                    (150154, null, true, CalculateType.Sum),
+                    (150153, null, true, CalculateType.Sum),
+                    (100021, null, true, CalculateType.Sum),
+                    (100022, null, true, CalculateType.Sum),
+                    (150169, null, true, CalculateType.Sum),
+                    (150017, null, true, CalculateType.Sum),
+                    (150007, null, true, CalculateType.Sum),
+                    (150229, null, true, CalculateType.Sum),
+                    (150258, null, true, CalculateType.Sum),
+                    (150220, null, true, CalculateType.Sum),
+                    (150008, null, true, CalculateType.Sum),
+                    (150271, null, true, CalculateType.Sum),
+                    (150005, null, true, CalculateType.Sum),
+                    (150006, null, true, CalculateType.Sum),
+                    (150225, null, true, CalculateType.Sum),
+                    (150132, null, true, CalculateType.Sum),
+                    (150004, null, true, CalculateType.Sum),
+                    (150254, null, true, CalculateType.Sum),
+                    (150267, null, true, CalculateType.Sum),
+                    (150109, null, true, CalculateType.Sum),
+                    (150238, null, true, CalculateType.Sum),
+                    (150138, null, true, CalculateType.Sum),
+                    (150096, null, true, CalculateType.Sum),
+                    (150093, null, true, CalculateType.Sum),
+                    (150117, null, true, CalculateType.Sum)
             };
 
             List<int> naliczenia = new List<int>(18)
@@ -806,10 +806,10 @@ namespace Application.Core.Solid.WizardEntities
                 Title = "Składniki wynagrodzenia",
                 SubTitle = "Naliczone wartości pobrane z systemu ERP",
                 Order = 2,
-                Type = SalaryConfigurationType.SalaryPayCheck,
+                Type = SalaryConfigurationType.Payroll,
                 Columns = new List<PayrollTemplateColumn>(2)
                 {
-                    new PayrollTemplateColumn()
+                    new PayrollTemplateColumn(0)
                     {
                         Rows = new List<PayrollTemplateRow>(6)
                         {
@@ -838,7 +838,7 @@ namespace Application.Core.Solid.WizardEntities
                                 Elements = additional.Select((id,index)=> new PayrollTemplateElement(id,(short)index,true))
                                 .ToList()
                             },
-                            new PayrollTemplateRow("BasicTable","Informacje i parametry")
+                            new PayrollTemplateRow("BasicTable","Informacje i parametry",6)
                             {
                                 Elements =  informacjeIParametry.Select((el,index) => new PayrollTemplateElement()
                                 {
@@ -847,7 +847,7 @@ namespace Application.Core.Solid.WizardEntities
                                     Order = (short)index,
                                     CalculateType = el.Item4,
                                     HideZeroValues = el.Item3,
-                                    Type = SalaryConfigurationRowElementType.GetValueFromErp,
+                                    Type = SalaryConfigurationRowElementType.Element,
                                 }).ToList()
                             }
                         }

@@ -50,14 +50,11 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
             throw new NotFoundException(nameof(UserApplication), request.UserApplicationId);
         }
 
-        if ((userApplication.Status == ApplicationStatus.Pending ||
-             userApplication.Status == ApplicationStatus.Approved) &&
+        if ((userApplication.Status == ApplicationStatus.Nowy ||
+             userApplication.Status == ApplicationStatus.Zaakceptowany) &&
             userApplication.PlannedWorkDays != null)
         {
-            // The request's own company takes precedence over the current user's company, and the
-            // handler fails if neither is known.
-            var companyId = userApplication.CompanyId ?? _currentUserService.CompanyId ??
-                throw new SepException("CompanyId not found");
+            var companyId = userApplication.CompanyId;
             var config = await _context.CompanyOvertimeConfigurations.Select(x=>new
             {
                 x.CompanyId ,
@@ -67,7 +64,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
             }).FirstOrDefaultAsync(c=>c.CompanyId==companyId, cancellationToken);
             // Approved requests take from the balances. Pending requests use the opposite
             // direction.
-            var isPermission = userApplication.Status == ApplicationStatus.Approved;
+            var isPermission = userApplication.Status == ApplicationStatus.Zaakceptowany;
             var day = userApplication.StartDate;
             var inHours = userApplication.StartTime != null;
             
@@ -160,7 +157,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
         if (hrValues != null && !string.IsNullOrWhiteSpace(hrValues.Value))
         {
             var decimalHours = default(TimeSpan);
-            if (hrValues.Value.TryParseDecimalHours(ref decimalHours))
+            if (hrValues.Value.TryParseDecimalHours(out decimalHours))
             {
                 var balanceArray = decimalHours.TotalHours;
                 // Converts the planned amount only when the request unit (hours or days) differs
@@ -218,7 +215,7 @@ public class UserApplicationUpdateBalanceCommandHandler : IRequestHandler<UserAp
                 var newValue = balanceArray - (plus ? balance : (balance * -1));
                 hrValues.Value = newValue.ToString(CultureInfo.InvariantCulture);
                 hrValues.AddDomainEvent(new HrComponentValueUpdatedEvent(hrValues.HrComponentUser, hrValues,
-                    UserApplicationHrValueCommandType.Update));
+                    UserApplicationHrValueCommandType.UpdateOld));
                 // A usage record is kept only when the balance was taken from, or when the type
                 // adds to the balance, so a later reversal can read back the exact amount.
                 if (plus ||applicationDefinition.AddToVacationBalance)
