@@ -54,6 +54,20 @@ public static class CollectionExtensions
     public static IEnumerable<T[]> Batch<T>(this IEnumerable<T> items, int size) => items.Chunk(size);
 
     /// <summary>
+    /// The value under the key; when there is none, the given value is added under it and returned.
+    /// </summary>
+    public static TValue GetOrAdd<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key, TValue value) where TKey : notnull
+    {
+        if (!dictionary.TryGetValue(key, out var existing))
+        {
+            existing = value;
+            dictionary.Add(key, existing);
+        }
+
+        return existing;
+    }
+
+    /// <summary>
     /// The smallest and largest value; false when there are none.
     /// </summary>
     public static bool TryMinMax<T>(this IEnumerable<T> items, out (T Min, T Max) result) where T : IComparable<T>

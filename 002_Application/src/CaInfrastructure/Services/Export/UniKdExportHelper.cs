@@ -33,6 +33,13 @@ public static class UniKdExportHelper
         return null;
     }
 
+    /// <summary>
+    /// The date of a text such as "2024-05-01", "2024-05-01T00:00:00" or "01.05.2024"; null when it
+    /// holds no date.
+    /// </summary>
+    private static DateOnly? ToDateOnly(this string raw)
+        => DateTime.TryParse(raw, CultureInfo.GetCultureInfo("pl-PL"), DateTimeStyles.None, out var date) ? DateOnly.FromDateTime(date) : null;
+
     public static bool TryParseContractDate(string raw, out DateOnly result)
     {
         DateOnly? parsed = raw?.ToDateOnly();

@@ -266,7 +266,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                 }
                 finally
                 {
-                    bulkCopy?.Dispose();
+                    ((IDisposable)bulkCopy)?.Dispose();
                 }
             }
             else
