@@ -17,7 +17,7 @@ public class Company
     [Required, StringLength(254)]
     public string Name { get; set; }
     public string Shortcut { get; set; }
-    public string Timezone { get; set; }
+    public string Timezone { get; set; } = string.Empty;
     public bool IsActive { get; set; }
     public string? Domain { get; set; }
     public string? LogoLink { get; set; }
