@@ -512,7 +512,7 @@ public static class StaticTranslations
     /// "e-Pracownik" with the configured short name. The settings argument is dereferenced without
     /// a check, so it must not be null.
     /// </summary>
-    public static string Translate(this Keys key, ErpSystemSettings erpSystemSettings, string language = "pl")
+    public static string Translate(Keys key, ErpSystemSettings erpSystemSettings, string language = "pl")
     {
         // A null language falls back to "pl", and lowercasing lets "EN" or "De" match the cases
         // below. Any other code, including "uk", ends at the Polish default.

@@ -1200,7 +1200,7 @@ public partial class GetCalendarTableQueryHandler(
                                     if (collects.Count > 0)
                                     {
                                         var collectInfo = collects[0].GetDescription(filter.Language, _erpSystemSettings, true, true);
-                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeFromWorkDays));
+                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeCollectedFromUserApplication));
 
                                         // Collected time and its colour fill the cell only when
                                         // the balance did not already set them.
@@ -1518,21 +1518,21 @@ public partial class GetCalendarTableQueryHandler(
                             case Keys.OvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromWorkDays).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromWorkDays.ToShortTime();
                                 break;
 
                             case Keys.OvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHoliday).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHolidayUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromHoliday.ToShortTime();
                                 break;
 
                             case Keys.DaysToCollect:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else
@@ -1574,21 +1574,21 @@ public partial class GetCalendarTableQueryHandler(
                             case Keys.ReceivedOvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromWorkDays).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromWorkDays.ToShortTime();
                                 break;
 
                             case Keys.ReceivedOvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromHoliday).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.HolidayTimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromHoliday.ToShortTime();
                                 break;
 
                             case Keys.ReceivedDays:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysCollectedFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else
