@@ -117,7 +117,7 @@ internal sealed partial class CalendarRepository
             if (!userDetails.IsWorkTimeValidationEnabled && hasNoActivity)
                 continue;
 
-            var type = AttendanceType.Missing;
+            var type = AttendanceType.Absent;
             var description = string.Empty;
             // Both builders come from a pool and go back in finally, so an exception while
             // building a row cannot leak them.
@@ -142,7 +142,7 @@ internal sealed partial class CalendarRepository
                     // Out needs every clock-in closed, with its exit already in the past. One open
                     // entry or one future exit makes the user Present.
                     if (workTimes.All(x => x.Entrance.HasValue && x.Exit.HasValue && x.Exit.Value < now))
-                        type = AttendanceType.Out;
+                        type = AttendanceType.AfterWork;
                     else
                         type = AttendanceType.Present;
 
@@ -152,7 +152,7 @@ internal sealed partial class CalendarRepository
                     // away on private time.
                     if (lastWorkTime.TimeType == WorkTimeType.PrivateExit)
                     {
-                        type = AttendanceType.OutPrivate;
+                        type = AttendanceType.PrivateExit;
                         description = "W trakcie wyjścia pryw.";
                     }
 
@@ -162,7 +162,7 @@ internal sealed partial class CalendarRepository
                         type = AttendanceType.BeforeWork;
                 }
 
-                if (type == AttendanceType.Missing)
+                if (type == AttendanceType.Absent)
                 {
                     var eventName = string.Empty;
                     // An application without hours covers the whole day and wins over any hourly
@@ -170,7 +170,7 @@ internal sealed partial class CalendarRepository
                     var fullDayApplication = userApplications.FirstOrDefault(c => c.HasTime() is false);
                     if (fullDayApplication is not null)
                     {
-                        type = AttendanceType.ApplicationFullDay;
+                        type = AttendanceType.PlannedAbsent;
                         eventName = allApplications.FirstOrDefault(c => c.Id == fullDayApplication.ApplicationId)?.Name;
                     }
                     else
@@ -188,14 +188,14 @@ internal sealed partial class CalendarRepository
                         // applied gives ApplicationFullDay. A zero or missing schedule never does.
                         if (calendarDay?.ScheduleWorkHoursTicks is > 0 &&
                             calendarDay.ScheduleWorkHoursTicks <= calculation)
-                            type = AttendanceType.ApplicationFullDay;
+                            type = AttendanceType.PlannedAbsent;
                     }
 
-                    if (type == AttendanceType.Missing && calendarDay?.ScheduleStart is not null)
+                    if (type == AttendanceType.Absent && calendarDay?.ScheduleStart is not null)
                         if (DateTime.Now < calendarDay?.ScheduleStart)
                             type = AttendanceType.BeforeWork;
 
-                    if (string.IsNullOrWhiteSpace(description) && type == AttendanceType.ApplicationFullDay)
+                    if (string.IsNullOrWhiteSpace(description) && type == AttendanceType.PlannedAbsent)
                         description = structureIds.Contains(id) ? eventName : "Nieob. planowana";
                 }
 
@@ -244,11 +244,11 @@ internal sealed partial class CalendarRepository
         var result = new GetAttendanceListResponse(attendanceList.OrderBy(c => c.Type)
                 .ThenBy(c => c.User.DisplayName)
                 .Take(resultLimit), attendanceList.Count(c => c.Type == AttendanceType.Present),
-            attendanceList.Count(c => c.Type == AttendanceType.Out),
-            attendanceList.Count(c => c.Type == AttendanceType.ApplicationFullDay),
-            attendanceList.Count(c => c.Type == AttendanceType.Missing),
+            attendanceList.Count(c => c.Type == AttendanceType.AfterWork),
+            attendanceList.Count(c => c.Type == AttendanceType.PlannedAbsent),
+            attendanceList.Count(c => c.Type == AttendanceType.Absent),
             attendanceList.Count(c => c.Type == AttendanceType.BeforeWork),
-            attendanceList.Count(c => c.Type == AttendanceType.OutPrivate),
+            attendanceList.Count(c => c.Type == AttendanceType.PrivateExit),
             report.Id, columnsConfig);
         return result;
     }

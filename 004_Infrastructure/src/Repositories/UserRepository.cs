@@ -548,7 +548,7 @@ internal sealed class UserRepository : IUserRepository
                 {
                     foreach (var id in users.GetUserRolesIds(userId))
                     {
-                        userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Standard));
+                        userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Base));
                     }
                 }
 
@@ -556,7 +556,7 @@ internal sealed class UserRepository : IUserRepository
                 {
                     foreach (var groupId in users.GetUserGroupIds(userId))
                     {
-                        userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Standard));
+                        userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Base));
                     }
                 }
             }
@@ -595,14 +595,14 @@ internal sealed class UserRepository : IUserRepository
 
             foreach (var id in users.GetUserRolesIds(deputyUserId, true))
             {
-                userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Deputy, hideHrData));
+                userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Replacement, hideHrData));
             }
 
             if (includeStructureGroups)
             {
                 foreach (var groupId in FilterGroupsByDeputyGroupIds(users.GetUserGroupIds(deputyUserId), deputyGroupIds))
                 {
-                    userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Deputy, hideHrData));
+                    userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Replacement, hideHrData));
                 }
             }
 
@@ -620,7 +620,7 @@ internal sealed class UserRepository : IUserRepository
                 {
                     foreach (var id in users.GetUserRolesIds(deputyUserId, true))
                     {
-                        userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Deputy, hideHrData));
+                        userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Replacement, hideHrData));
                     }
                 }
 
@@ -628,7 +628,7 @@ internal sealed class UserRepository : IUserRepository
                 {
                     foreach (var groupId in FilterGroupsByDeputyGroupIds(users.GetUserGroupIds(deputyUserSubId), deputyGroupIds))
                     {
-                        userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Deputy, hideHrData));
+                        userStructure.StructureGroups.AddSafety(new UserStructureOriginValue(groupId, UserStructureOrigin.Replacement, hideHrData));
                     }
                 }
             }

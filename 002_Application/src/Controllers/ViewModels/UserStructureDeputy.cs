@@ -10,5 +10,5 @@ public record UserStructureDeputy(string UserId, bool HideHrData, IReadOnlyColle
 public record struct UserStructureOriginValue(
     int Value,
     UserStructureOrigin Origin,
-    bool HideHrData
+    bool HideHrData = false
 );

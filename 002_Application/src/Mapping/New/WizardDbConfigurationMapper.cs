@@ -27,7 +27,7 @@ public static partial class WizardDbConfigurationMapper
         nameof(Company.HrDataRestrictStartDate),
         Use = nameof(MapUnixTimestamp))]
     public static partial void ApplyUpdate(
-        this Company target, WizardDbConfigurationDto source);
+        [MappingTarget] this Company target, WizardDbConfigurationDto source);
 
     /// <summary>
     /// Helper named in the MapProperty Use settings above; it is not a general mapping method.

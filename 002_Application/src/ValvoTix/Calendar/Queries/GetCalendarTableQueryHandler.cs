@@ -376,7 +376,7 @@ public partial class GetCalendarTableQueryHandler(
         var nightHoursConfiguration = await _nightHoursCacheService.GetNightHoursConfiguration(companyId, cancellationToken);
 
         // Only work times whose time type has a translation key in the collected set are kept.
-        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeType.GetTranslationKey()) &&
+        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeTypeTranslate()) &&
                                                                     x.UserId != null &&
                                                                     userIds.Contains(x.UserId)).ToArray();
 
