@@ -90,10 +90,10 @@ namespace Presentation.Controllers
                 Id = c.Id,
 
                 DefinitionId = c.PatternPeriodId,
-                DefinitionName = definitions.FirstOrDefault(d => d.Id == c.PatternPeriodId).Name,
+                Name = definitions.FirstOrDefault(d => d.Id == c.PatternPeriodId).Name,
 
                 UserId = c.UserId,
-                UserName = users.FirstOrDefault(u => u.Id == c.UserId)?.DisplayName ?? "-",
+                DisplayName = users.FirstOrDefault(u => u.Id == c.UserId)?.DisplayName ?? "-",
 
                 StartDate = c.StartDate.ToUnixTimestamp(),
                 EndDate = c.EndDate?.ToUnixTimestamp(),

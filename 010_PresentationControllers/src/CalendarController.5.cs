@@ -337,7 +337,7 @@ public partial class CalendarController : CoreController
 
 		var conflicts = new List<PatternPeriodConflictResponse>();
 
-		foreach (string userId in model.UsersIds)
+		foreach (string userId in model.UserIds)
 		{
 			ApplicationUserStructureDto user = _cache.GetUser(userId);
 			if (!current.CanEdit(user))

@@ -448,8 +448,8 @@ namespace Presentation.Controllers
                 var createCommand = new CreateWorkTimeCommand
                 {
                     Day = entrance.Day,
-                    Latitude = model.Latitude,
-                    Longitude = model.Longitude,
+                    Latitude = model.Coordinates?.Latitude,
+                    Longitude = model.Coordinates?.Longitude,
                     Origin = WorkTimeOrigin.Calendar,
                     TimeType = model.Type,
                     UserId = entrance.UserId,

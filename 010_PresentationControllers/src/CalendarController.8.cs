@@ -43,8 +43,8 @@ namespace Presentation.Controllers
         [HttpPost]
         public async Task<IActionResult> GetPatternPeriodConflict([FromBody] PatternPeriodConflictResource model)
         {
-            DateTime startDate = model.DateFrom;
-            DateTime endDate = model.DateTo;
+            DateTime startDate = model.StartDate.ToDateTime();
+            DateTime endDate = model.EndDate.ToDateTime();
             Guid companyId = GuidCompanyId;
             var query = _context.PatternPeriodApplicationUsers
                 .Include(i => i.User)

@@ -82,7 +82,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     /// </summary>
     public async Task<WorkTime> ExitSmart(Guid companyId, string userId, ExitSmartModel model)
     {
-        await EnsureUserLocationValidated(userId, companyId, model.Coordinates?.Latitude, model.Coordinates?.Longitude);
+        await EnsureUserLocationValidated(userId, companyId, model.Latitude, model.Longitude);
         // Seconds are dropped so the stored time, the tolerance check and the history all use the
         // same minute value.
         var now = DateTime.Now.TruncateSeconds();
@@ -139,8 +139,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         // Coordinates are written after rounding and history and are null when the client sent
         // none.
-        workTime.EndLatitude = model.Coordinates?.Latitude;
-        workTime.EndLongitude = model.Coordinates?.Longitude;
+        workTime.EndLatitude = model.Latitude;
+        workTime.EndLongitude = model.Longitude;
 
         return workTime;
     }

@@ -11,6 +11,9 @@ public class PatternPeriodConflictResource
     public UnixTimestamp   StartDate { get; set; }
     public UnixTimestamp   EndDate   { get; set; }
     public List<string>    UserIds   { get; set; } = [];
+    public int?            PatternId { get; set; }
+    public string          Name      { get; set; }
+    public string          LastName  { get; set; }
 }
 
 /// <summary>
@@ -20,6 +23,9 @@ public class PatternPeriodConflictResource
 public class PatternPeriodConflictResponse
 {
     public System.Guid      Guid          { get; set; }
+    public int                Id            { get; set; }
+    public int                DefinitionId  { get; set; }
+    public string             UserId        { get; set; }
     public UnixTimestamp      StartDate     { get; set; }
     public UnixTimestamp?     CreatedDate   { get; set; }
     public UnixTimestamp?     EndDate       { get; set; }
