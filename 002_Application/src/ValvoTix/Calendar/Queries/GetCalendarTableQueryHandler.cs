@@ -644,7 +644,7 @@ public partial class GetCalendarTableQueryHandler(
                     }
 
                     var userWorkTimes = userWorkTimesCache
-                        .Where(wt => wt.Day == currentDate)
+                        .Where(wt => wt.Date == currentDate)
                         .ToList();
 
                     var minEntrance = userWorkTimes
