@@ -13,6 +13,7 @@ using Application.Commands;
 using Application.Commands.ErpUsers;
 using Application.Constants;
 using Application.Core.Extensions;
+using Application.Extensions;
 using Application.Core.Helpers;
 using Application.Logging;
 using Application.Queries.ErpUsers;
@@ -52,7 +53,7 @@ public partial class ApplicationUserController : CoreController
     {
         var companyId = GuidCompanyId;
 
-        resource.TrimAllStringProperties();
+        resource.TrimAllStringsInObject(resource.GetType());
 
         if (!ModelState.IsValid)
             return BadRequest(ModelState.GetMessage());

@@ -375,7 +375,7 @@ namespace Presentation.Controllers
                             TimeEnd = application.EndTime.ToShortTime(),
                             TimeStart = application.StartTime.ToShortTime(),
                             Id = application.Id,
-                            Type = PresenceViewModelType.UserApplication
+                            Type = PresenceViewModelType.Application
                         });
                     });
             }

@@ -27,11 +27,11 @@ namespace Presentation.Controllers
             GetUserOvertimeBalanceQueryType? queryType = companyOvertimeConfiguration switch
             {
                 { HourCollectApplicationId: var id } when applicationId == id =>
-                    GetUserOvertimeBalanceQueryType.Hour,
+                    GetUserOvertimeBalanceQueryType.WorkHour,
                 { HolidayHourCollectApplicationId: var id } when applicationId == id =>
                     GetUserOvertimeBalanceQueryType.HolidayHour,
                 { DayCollectApplicationId: var id } when applicationId == id =>
-                    GetUserOvertimeBalanceQueryType.Day,
+                    GetUserOvertimeBalanceQueryType.FullDay,
                 _ => null
             };
 

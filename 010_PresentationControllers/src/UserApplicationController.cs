@@ -470,8 +470,8 @@ namespace Presentation.Controllers
             bool needCommit;
             if (updateModel.Value != null || updateModel.DefaultValue != null)
                 needCommit = await _userApplicationRepository.UpdateHrValue(id, updateModel.Value, updateModel.DefaultValue, false, UserId);
-            else if (updateModel.Comment != null)
-                needCommit = _userApplicationRepository.UpdateHrComment(id, updateModel.Comment);
+            else if (updateModel.Comments != null)
+                needCommit = _userApplicationRepository.UpdateHrComment(id, updateModel.Comments);
             else
                 return BadRequest();
 

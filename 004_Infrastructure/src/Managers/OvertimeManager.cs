@@ -171,9 +171,9 @@ internal sealed class OvertimeManager : IOvertimeManager
         var totalBalanceFromHolidays = totalFromHoliday - receivedFromHoliday;
         var totalBalanceFromDays = totalDays - receivedDays;
 
-        var userWorkTimeOvertimeBalance = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.Balance));
-        var userHolidayHourOvertimeBalance = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.BalanceWeekend));
-        var daysToCollect = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.DaysToCollect));
+        var userWorkTimeOvertimeBalance = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.WorkHour));
+        var userHolidayHourOvertimeBalance = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.HolidayHour));
+        var daysToCollect = await _sender.Send(new GetUserOvertimeBalanceQuery(user.Id, dateFromParam.ToString("yyyy-MM-dd"), GetUserOvertimeBalanceQueryType.FullDay));
 
         calendar.Data = new GetOvertimeMonthViewMonthParams
         {

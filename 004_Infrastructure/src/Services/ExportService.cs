@@ -97,7 +97,7 @@ internal sealed class ExportService : IExportService
 
                 if (internalStatus == UniKdExportStatus.Skip) continue;
 
-                var isLeaving = internalStatus == UniKdExportStatus.Leaving;
+                var isLeaving = internalStatus == UniKdExportStatus.TerminatedYesterday;
                 // An employee who is leaving is read as of yesterday, because values starting
                 // today may already reflect the departure. Everyone else is read as of today.
                 var lastDayDate = isLeaving ? DateTime.Today.AddDays(-1) : DateTime.Today;

@@ -14,7 +14,8 @@ public class UserApplicationHrItemUpdateModel
         // Maps only Value and Comments onto an existing item, leaving every other entity property
         // as the map finds it.
         mappingProfile
-            .CreateMap<UserApplicationHrItemUpdateModel, UserApplicationHrItem>();
+            .CreateMap<UserApplicationHrItemUpdateModel, UserApplicationHrItem>()
+            .ForMember(d => d.DefaultValue, o => o.Ignore());
     }
 
     /// <summary>
@@ -26,4 +27,6 @@ public class UserApplicationHrItemUpdateModel
     public string Value { get; set; }
     [StringLength(4000)]
     public string Comments { get; set; }
+    [StringLength(4000)]
+    public string DefaultValue { get; set; }
 }

@@ -32,6 +32,7 @@ public class CreateHrComponentValueViewModel
 public class HrComponentValuePair
 {
     public int Id { get; set; }
+    public string Key { get; set; }
     public string Value { get; set; }
 
     public HrComponentValuePair()

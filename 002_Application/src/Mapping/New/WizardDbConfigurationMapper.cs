@@ -30,6 +30,14 @@ public static partial class WizardDbConfigurationMapper
         [MappingTarget] this Company target, WizardDbConfigurationDto source);
 
     /// <summary>
+    /// The company's settings as the wizard shows them, the reverse of ApplyUpdate.
+    /// </summary>
+    [MapProperty(nameof(Company.IntegratorType), nameof(WizardDbConfigurationDto.Integrator))]
+    public static partial WizardDbConfigurationDto MapFromDomain(Company source);
+
+    private static UnixTimestamp? MapDateTime(DateTime? date) => date?.ToUnixTimestamp();
+
+    /// <summary>
     /// Helper named in the MapProperty Use settings above; it is not a general mapping method.
     /// </summary>
     private static DateTime? MapUnixTimestamp(UnixTimestamp? timestamp)
