@@ -403,7 +403,7 @@ namespace Presentation.Controllers
 
             var guidCompanyId = new Guid(companyId);
             string userId = GetUserIdFromClaims();
-            PasswordConfigResource securityConfig = await _securityRepository.GetPasswordConfigAsync(guidCompanyId);
+            PasswordConfig securityConfig = await _securityRepository.GetPasswordConfigAsync(guidCompanyId);
             int passwordLength = Math.Max(securityConfig.LengthOfPassword, 8);
             List<ApplicationUser> updatedUsers = new List<ApplicationUser>();
             List<Log> logs = new List<Log>();
@@ -504,7 +504,7 @@ namespace Presentation.Controllers
                 return Unauthorized();
             }
 
-            PasswordConfigResource securityConfig = await _securityRepository.GetPasswordConfigAsync(guidCompanyId);
+            PasswordConfig securityConfig = await _securityRepository.GetPasswordConfigAsync(guidCompanyId);
             int passwordLength = Math.Max(securityConfig.LengthOfPassword, 8);
             var password = Constants.RandomString(passwordLength);
 

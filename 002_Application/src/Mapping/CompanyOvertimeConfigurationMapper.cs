@@ -4,6 +4,7 @@ namespace Application.Mapping
     using Application.Core.Repositories.Overtimes;
     using Domain;
     using Domain.Common;
+    using Domain.Helpers;
     using Riok.Mapperly.Abstractions;
 
     [Mapper]
@@ -23,6 +24,13 @@ namespace Application.Mapping
         [MapProperty(nameof(UpdateOvertimeConfigurationModel.TypeOfBillingPeriodParentId), nameof(CompanyOvertimeConfiguration.TypeOfBillingPeriodParentId))]
         [MapProperty(nameof(UpdateOvertimeConfigurationModel.OvertimeTolerance), nameof(CompanyOvertimeConfiguration.OvertimeTolerance))]
         public static partial void ApplyUpdate([MappingTarget] this CompanyOvertimeConfiguration target, UpdateOvertimeConfigurationModel source);
+
+        /// <summary>
+        /// The stored configuration in the form that ApplyUpdate takes, for the settings page.
+        /// </summary>
+        public static partial UpdateOvertimeConfigurationModel ToModel(CompanyOvertimeConfiguration source);
+
+        private static UnixTimestamp? MapDateTime(DateTime? date) => date?.ToUnixTimestamp();
 
         /// <summary>
         /// The conversion relies entirely on UnixTimestamp.ToDateTime, so the time zone and kind of

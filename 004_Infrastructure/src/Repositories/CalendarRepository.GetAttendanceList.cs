@@ -211,7 +211,7 @@ internal sealed partial class CalendarRepository
                     calendarDay?.GetScheduleHours(),
                     sbTime.ToString(),
                     sbTimeOriginal.ToString(),
-                    hr: user?.TryGetHrValue(context.companyId,
+                    workPlace: user?.TryGetHrValue(context.companyId,
                         elmResult.ElementId, elmResult.ElementParentId)));
             }
             finally
