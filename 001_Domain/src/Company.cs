@@ -254,6 +254,12 @@ public class Company
     public void ClearOAuth2Store() => OAuth2Store = null;
 
     /// <summary>
+    /// Links a user to the company under the user's own login and email.
+    /// </summary>
+    public void AddUser(ApplicationUser user) =>
+        ApplicationUserCompany.Add(new ApplicationUserCompany(user.UserName, user.Email, null, false, user));
+
+    /// <summary>
     /// A null or empty value clears the stored password.
     /// </summary>
     private static (byte[]?, byte[]?, byte[]?) Encrypt(string? value)

@@ -103,12 +103,15 @@ public static class Constants
         /// </summary>
         public static class Gmail
         {
+            public static string Hi(string language = "pl") => Text(language, "Witaj", "Hi");
+
             public static class Subject
             {
                 public static string AccountCreated(string language = "pl") => Text(language, "Utworzono konto", "Your account has been created");
                 public static string PasswordChanged(string language = "pl") => Text(language, "Zmiana hasła", "Password change");
                 public static string PasswordRestored(string language = "pl") => Text(language, "Przywrócono hasło", "Your password has been restored");
                 public static string TwoFactorAuthentication(string language = "pl") => Text(language, "Kod weryfikacyjny", "Verification code");
+                public static string PasswordReset(string language, string productName) => Text(language, $"Ustawienie hasła w {productName}", $"Set your {productName} password");
             }
 
             public static class Header
