@@ -172,7 +172,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         var rcp = new CalendarTableConfiguration
         {
             CompanyId = companyId, Lp = 1, Shortcut = "RCP", Description = "Przepracowanych godzin (RCP)",
-            BackgroundColor = "#e6f2ff", BottomValue = CalendarTableConfigurationType.WorkTime,
+            BackgroundColor = "#e6f2ff", BottomValue = CalendarTableConfigurationType.WorkTimeSum,
             TopValue = CalendarTableConfigurationType.None,
         };
 
@@ -180,7 +180,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         {
             CompanyId = companyId,
             Lp = 2, Shortcut = "U", Description = "Urlopy (U)", BackgroundColor = "#e6f2ff",
-            BottomValue = CalendarTableConfigurationType.WorkoutSecondApplication,
+            BottomValue = CalendarTableConfigurationType.SelectedApplicationsSum,
             TopValue = CalendarTableConfigurationType.None,
         };
 
@@ -215,7 +215,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         var ch = new CalendarTableConfiguration
         {
             CompanyId = companyId, Lp = 3, Shortcut = "Ch", Description = "Choroby (Ch)", BackgroundColor = "#e6f2ff",
-            BottomValue = CalendarTableConfigurationType.WorkoutSecondApplication,
+            BottomValue = CalendarTableConfigurationType.SelectedApplicationsSum,
             TopValue = CalendarTableConfigurationType.None,
         };
         application = await _context.Applications.FirstOrDefaultAsync(c =>
@@ -229,7 +229,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         var rg = new CalendarTableConfiguration
         {
             CompanyId = companyId, Lp = 4, Shortcut = "RG", Description = "Razem zarejestrowanych godzin (RCP + U + Ch)",
-            BackgroundColor = "#add8e6", BottomValue = CalendarTableConfigurationType.WorkedTimeAndAllWorkouts,
+            BackgroundColor = "#add8e6", BottomValue = CalendarTableConfigurationType.SelectedColumnsSum,
             TopValue = CalendarTableConfigurationType.None
         };
 
@@ -242,7 +242,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         var dp = new CalendarTableConfiguration
         {
             CompanyId = companyId, Lp = 5, Shortcut = "DP", Description = "Do przepracowania godzin (N - U - Ch)",
-            BackgroundColor = "#add8e6", BottomValue = CalendarTableConfigurationType.UnlockedTime,
+            BackgroundColor = "#add8e6", BottomValue = CalendarTableConfigurationType.ScheduleSumMinusSelectedColumns,
             TopValue = CalendarTableConfigurationType.None,
         };
         dp.SubConfigurations.Add(new CalendarTableConfigurationRef { SubConfiguration = u });
@@ -251,7 +251,7 @@ internal sealed partial class CalendarRepository : ICalendarRepository
         var n = new CalendarTableConfiguration
         {
             CompanyId = companyId, Lp = 6, Shortcut = "N", Description = "Norma pracy (N)",
-            BackgroundColor = "#e6f2ff", BottomValue = CalendarTableConfigurationType.Norm,
+            BackgroundColor = "#e6f2ff", BottomValue = CalendarTableConfigurationType.WorkingTimeNorm,
             TopValue = CalendarTableConfigurationType.WorkTimeNotNegative
         };
 

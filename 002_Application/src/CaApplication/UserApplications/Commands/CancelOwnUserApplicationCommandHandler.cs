@@ -371,7 +371,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 {
                     if (application.AcceptanceUserId == userId && acceptForTheLastPerson)
                         return true;
@@ -487,7 +487,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 if (application.AcceptanceUserId == userId)
                     return true;
 

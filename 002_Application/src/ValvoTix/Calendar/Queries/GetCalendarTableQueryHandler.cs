@@ -1639,21 +1639,21 @@ public partial class GetCalendarTableQueryHandler(
 
                     switch (column.BottomValue)
                     {
-                        case CalendarTableConfigurationType.ScheduleWorkTime:
+                        case CalendarTableConfigurationType.ScheduleSum:
                             columnValue = userHandHistory.GetScheduleWorkTimeSum(columnFilteredHash);
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasWorkTimeConflicted:
                             columnValue = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash);
                             break;
-                        case CalendarTableConfigurationType.ApplicationAcceptNonConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasNoWorkTimeConflicted:
                             columnValue = userHandHistory.GetNonConflictedApplicationsHoursSum(columnFilteredHash);
                             break;
                         case CalendarTableConfigurationType.AllApplications:
                             columnValue = userHandHistory.GetAllApplicationsHoursSum(columnFilteredHash);
                             break;
 
-                        case CalendarTableConfigurationType.WorkTimeOvertimeTime:
+                        case CalendarTableConfigurationType.Overtime:
                             columnValue = userHandHistory.GetOvertimeSum(columnFilteredHash);
                             break;
 
@@ -1674,7 +1674,7 @@ public partial class GetCalendarTableQueryHandler(
                             columnValue = overtimeBalance;
                             break;
 
-                        case CalendarTableConfigurationType.NightHours:
+                        case CalendarTableConfigurationType.NightHoursFromSchedule:
                             columnValue = userHandHistory.GetNightHoursSum(columnFilteredHash);
                             break;
 
@@ -1718,8 +1718,8 @@ public partial class GetCalendarTableQueryHandler(
                     horizontalScheduleVertical.Top = column.TopValue switch
                     {
                         CalendarTableConfigurationType.None => null,
-                        CalendarTableConfigurationType.ScheduleWorkTime => scheduleWorkTimeSum.ToShortTime(),
-                        CalendarTableConfigurationType.CurrentMonth => userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat(),
+                        CalendarTableConfigurationType.ScheduleSum => scheduleWorkTimeSum.ToShortTime(),
+                        CalendarTableConfigurationType.WorkingTimeNormCurrentMonth => userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat(),
                         _ => null
                     };
 
@@ -1738,13 +1738,13 @@ public partial class GetCalendarTableQueryHandler(
                             columnValues.TryAdd(column.Id, TimeSpan.FromTicks(plannedTicks));
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationRemoteWorkUserWorkTime:
+                        case CalendarTableConfigurationType.WorkTimeSumRemoteWork:
                             var remoteWorkTime = userHandHistory.GetUserRemoteWorkTimeSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, remoteWorkTime);
                             bottomValue = remoteWorkTime.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationUserWorkTime:
+                        case CalendarTableConfigurationType.WorkTimeSum:
                             var userWorkTimeSum = userHandHistory.GetUserWorkTimeSum(columnFilteredHash)
                                 .Add(userHandHistory.GetDecreaseTimeBalanceSum(columnFilteredHash));
                             bottomValue = userWorkTimeSum.ToShortTime();
@@ -1773,12 +1773,12 @@ public partial class GetCalendarTableQueryHandler(
 
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTime:
+                        case CalendarTableConfigurationType.ScheduleSum:
                             bottomValue = scheduleWorkTimeSum.ToShortTime();
                             columnValues.TryAdd(column.Id, scheduleWorkTimeSum);
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTimeMinusConfigurations:
+                        case CalendarTableConfigurationType.ScheduleSumMinusSelectedColumns:
                             calculatedValue = scheduleWorkTimeSum;
 
                             foreach (var subConfigurationId in column.SubConfigurationIds)
@@ -1793,7 +1793,7 @@ public partial class GetCalendarTableQueryHandler(
                             columnValues.TryAdd(column.Id, calculatedValue);
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTimeMinusApplications:
+                        case CalendarTableConfigurationType.ScheduleSumMinusSelectedApplications:
                             calculatedValue = scheduleWorkTimeSum;
 
                             foreach (var subApplicationId in column.SubApplicationIds)
@@ -1808,7 +1808,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ConfigurationsSum:
+                        case CalendarTableConfigurationType.SelectedColumnsSum:
                             calculatedValue = TimeSpan.Zero;
 
                             foreach (var subConfigurationId in column.SubConfigurationIds)
@@ -1823,13 +1823,13 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasWorkTimeConflicted:
                             var conflictedSum = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash);
                             bottomValue = conflictedSum.ToShortTime();
                             columnValues.TryAdd(column.Id, conflictedSum);
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptNonConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasNoWorkTimeConflicted:
                             var nonConflictedSum = userHandHistory.GetNonConflictedApplicationsHoursSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, nonConflictedSum);
                             bottomValue = nonConflictedSum.ToShortTime();
@@ -1841,7 +1841,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = allApplicationsSum.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.WorkTimeOvertimeTime:
+                        case CalendarTableConfigurationType.Overtime:
                             var overtime = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash)
                                 .Add(userHandHistory.GetUserWorkTimeSum(columnFilteredHash).Add(userHandHistory.GetDecreaseTimeBalanceSum(columnFilteredHash))) - scheduleWorkTimeSum;
                             var overtimeSum = userHandHistory.GetOvertimeSum(columnFilteredHash);
@@ -1860,13 +1860,13 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = overtimeBalance.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.NightHours:
+                        case CalendarTableConfigurationType.NightHoursFromSchedule:
                             var nightHoursSum = userHandHistory.GetNightHoursSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, nightHoursSum);
                             bottomValue = nightHoursSum.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationTypes:
+                        case CalendarTableConfigurationType.SelectedApplicationsSum:
                             calculatedValue = TimeSpan.Zero;
 
                             foreach (var subApplicationId in column.SubApplicationIds)
@@ -1881,7 +1881,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.Diff:
+                        case CalendarTableConfigurationType.SelectedColumnsSubtraction:
                             calculatedValue = TimeSpan.Zero;
 
                             if (column.SubtractionId is null || column.SubtractFromId is null)
