@@ -57,7 +57,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     public async Task PostErpSettlement(Guid companyId)
     {
         var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.Zaakceptowany
-                                                                                                                       && item.ErpStatus == ErpStatus.Empty).Where(c => c.CompanyId == companyId).ToListAsync();
+                                                                                                                       && item.ErpStatus == ErpStatus.Brak).Where(c => c.CompanyId == companyId).ToListAsync();
         if (userApplicationHrItems.Count == 0)
         {
             return;
@@ -148,11 +148,11 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
                     if (value.Status)
                     {
-                        response.ErpStatus = ErpStatus.Success;
+                        response.ErpStatus = ErpStatus.Wyslany;
                     }
                     else
                     {
-                        response.ErpStatus = ErpStatus.Error;
+                        response.ErpStatus = ErpStatus.BladWyslania;
                     }
                 }
 
@@ -160,9 +160,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // For this integrator an item that got no reply is counted as rejected, so it
                     // is not sent again on the next run.
-                    foreach (var item in userApplicationHrItems.Where(item => item.ErpStatus == ErpStatus.Empty))
+                    foreach (var item in userApplicationHrItems.Where(item => item.ErpStatus == ErpStatus.Brak))
                     {
-                        item.ErpStatus = ErpStatus.Error;
+                        item.ErpStatus = ErpStatus.BladWyslania;
                     }
                 }
             }

@@ -215,11 +215,11 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             if (nextQueue == null)
             {
                 // On the last queue, rejectIfNextQueue turns a normal finish into RejectAndFinish.
-                application.Status = rejectIfNextQueue ? ApplicationStatus.RejectAndFinish : ApplicationStatus.Finished;
+                application.Status = rejectIfNextQueue ? ApplicationStatus.Odrzucony : ApplicationStatus.Zaakceptowany;
             }
             else
             {
-                application.Status = ApplicationStatus.InProgress;
+                application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
             }
 
             application.Acceptances.Add(new AcceptanceHistory
@@ -234,7 +234,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
             lastActionQueue.Done = true;
 
-            if (application.Status == ApplicationStatus.Finished)
+            if (application.Status == ApplicationStatus.Zaakceptowany)
             {
                 if (definition.HrEventDefinitionId != null)
                 {
@@ -259,7 +259,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             }
 
             // Ostatnia kolejka
-            if (application.Status == ApplicationStatus.RejectAndFinish)
+            if (application.Status == ApplicationStatus.Odrzucony)
             {
                 application.ClearAcceptance();
                 return lastAcceptanceType;
@@ -305,7 +305,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             case ApplicationAcceptanceType.Self:
                 application.AcceptanceRoleId = null;
                 application.AcceptanceUserId = application.OwnerId;
-                application.Status = ApplicationStatus.InProgress;
+                application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
                 application.Acceptances.Add(new AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
@@ -329,7 +329,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         rejectIfNextQueue);
                 }
 
-                application.Status = ApplicationStatus.InProgress;
+                application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
                 application.Acceptances.Add(new AcceptanceHistory
                 {
                     DateTime = DateTime.Now,
@@ -350,7 +350,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     return await Acceptance(application, definition, acceptancePerson, note, userRoleIds, true, rejectIfNextQueue, true);
                 }
 
-                application.Status = ApplicationStatus.InProgress;
+                application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
                 application.Acceptances.Add(new AcceptanceHistory
                 {
                     DateTime = DateTime.Now,

@@ -433,7 +433,7 @@ public partial class GetCalendarTableQueryHandler(
 
             // Overtime comes from one of two sources: application-based reports when the company
             // configuration says UserApplication, otherwise the stored total balance per user.
-            var useUserApplicationOvertime = overtimeConfiguration is not null && overtimeConfiguration.CalculationType == OvertimeCalculationType.UserApplication;
+            var useUserApplicationOvertime = overtimeConfiguration is not null && overtimeConfiguration.CalculationType == OvertimeCalculationType.UserApplications;
 
             if (useUserApplicationOvertime)
             {
@@ -873,8 +873,8 @@ public partial class GetCalendarTableQueryHandler(
                             switch (applicationStatus)
                             {
                                 case ApplicationStatus.Nowy:
-                                case ApplicationStatus.Initial:
-                                case ApplicationStatus.WaitingForApproval:
+                                case ApplicationStatus.AkceptacjaZastepcy:
+                                case ApplicationStatus.AkceptacjaPrzelozonego:
                                     applicationStatusColor = Constants.Borders.GetBorder("#FFFFFF", "1px");
                                     break;
                                 case ApplicationStatus.Zaakceptowany:

@@ -254,7 +254,7 @@ public sealed class GetApplicationDecisionUserDataPreviewQueryHandler : IQueryHa
             .Where(x => x.OwnerId == userId)
             .Where(x => x.DelegationId != null)
             .Where(x => x.StartDate < firstDayOfCurrentMonth)
-            .Where(x => x.Status != ApplicationStatus.Odrzucony && x.Status != ApplicationStatus.Anulowany && x.Status != ApplicationStatus.Deleted)
+            .Where(x => x.Status != ApplicationStatus.Odrzucony && x.Status != ApplicationStatus.Anulowany && x.Status != ApplicationStatus.Anulowany)
             .AnyAsync(cancellationToken);
 
         // The answer is returned as the Polish words shown here, unlike the English keys.
