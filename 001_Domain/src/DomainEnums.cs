@@ -18,7 +18,21 @@ namespace Domain
         Structure = 0,
         Role = 1,
         None = 2,
-        Self = 3
+        Self = 3,
+        ForDeputy = 4,
+        UserAndRole = 5,
+        ErpAccept = 6,
+        EpVerification = 7,
+        Indywidualna = 8,
+        RoleOrLeader = 9,
+        Holidays = 10,
+        Substitute = 11,
+        ConfirmAndSend = 12,
+        AcceptAndSend = 13,
+        ListedMultipleRole = 14,
+        Superuser = 15,
+        Complex = 16,
+        Vacation = 17,
     }
 
     /// <summary>
@@ -32,13 +46,18 @@ namespace Domain
         Create = 3,
         Update = 4,
         Delete = 5,
+        LicenseAccountDeactivation = 6,
+        LicenseAccountActivation = 7,
+        Synchronization = 8,
+        Import = 9,
     }
 
     public enum ApplicationDefaultVisibility
     {
         Structure = 0,
         Permitted = 1,
-        Owner = 2
+        Owner = 2,
+        HideAlways = 3,
     }
 
     public enum ApplicationDeputyAccess
@@ -46,7 +65,9 @@ namespace Domain
         Default = 0,
         DefaultPlusUsersFromMyDepartment = 1,
         DefaultPlusUsersFromMyDepartmentAndAllWorkersOnTheSameLevel = 2,
-        AllUsers = 3
+        AllUsers = 3,
+        BY_GROUPS = 4,
+        BY_HIERARCHY = 5,
     }
 
     public enum ApplicationCalculationType
@@ -63,6 +84,22 @@ namespace Domain
         Element,
         GroupedElement,
         Attribute,
+        SimpleElement,
+        ChildComponent,
+        DateType,
+        Virtual,
+        EmbededFields,
+        Calculated,
+        Spot,
+        PersonalData,
+        MutltiValue,
+        SingleValue,
+        ComplexObject,
+        BaseSalaryUop,
+        BaseSalaryMandatoryContract,
+        ElementCounterGroup,
+        Logical,
+        Operation,
     }
 
     public enum LogStatus
@@ -71,6 +108,8 @@ namespace Domain
         Info = 1,
         Warning = 2,
         Error = 3,
+        True = 4,
+        False = 5,
     }
 
     public enum NoteFieldOptions
@@ -84,6 +123,7 @@ namespace Domain
         Normal = 0,
         OneDay = 1,
         None = 2,
+        Reason = 3,
     }
 
     public enum ApplicationFieldAccess
@@ -110,7 +150,8 @@ namespace Domain
         BillingPeriodDelays = 1,
         BillingPeriodUnexcusedAbsences = 2,
         PreviousMonthsUnsettledDelegations = 3,
-        CurrentMonthWorkedTimeSummary = 4
+        CurrentMonthWorkedTimeSummary = 4,
+        None = 5,
     }
 
     public enum DelegationAcceptanceQueueType
@@ -150,7 +191,78 @@ namespace Domain
         PresenceByDayNorm = 12,
         SpecialExit = 13,
         PresenceRemoteWorkByDayNorm = 14,
-        PresenceRemoteWorkOccasionalByDayNorm = 15
+        PresenceRemoteWorkOccasionalByDayNorm = 15,
+        Wolne = 16,
+        Wypadek = 17,
+        Przesunięty = 18,
+        E = 19,
+        OP = 20,
+        EO = 21,
+        JJ = 22,
+        ON = 23,
+        UW = 24,
+        UC = 25,
+        UM = 26,
+        UR = 27,
+        UŻ = 28,
+        UO = 29,
+        UD = 30,
+        UN = 31,
+        UK = 32,
+        NP = 33,
+        SŚ = 34,
+        WorkTime = 35,
+        ServiceTime = 36,
+        SpecialLeave = 37,
+        WorkInOffice = 38,
+        WorkExcused = 39,
+        RemoteWorkExcused = 40,
+        RemoteWorkOccasionalExcused = 41,
+        HybridWorkExcused = 42,
+        WorkPerNormExcused = 43,
+        RemoteWorkPerNormExcused = 44,
+        RemoteWorkOccasionalPerNormExcused = 45,
+        NieobecneWykonywanePracy = 46,
+        Office = 47,
+        HomeOffice = 48,
+        OnSite = 49,
+        OnJobDelegation = 50,
+        OnJobDelegationHomeOffice = 51,
+        OnBusinessTrip = 52,
+        OnBusinessTripHomeOffice = 53,
+        OvertimeOrLongerWork = 54,
+        ProfessionalDevelopment = 55,
+        OnDelegationByEmployer = 56,
+        OnDelegationByEmployerHomeOffice = 57,
+        OnCallDuty = 58,
+        WorkingTime = 59,
+        Training = 60,
+        Job = 61,
+        None = 62,
+        InPrivateOpportunity = 63,
+        DelegationTimeStart = 64,
+        DelegationTimeEnd = 65,
+        WorkFromOutside = 66,
+        AcceptedLateness = 67,
+        AcceptedOvertime = 68,
+        Punch = 69,
+        InProgramOpportunity = 70,
+        OutOfHoursWorkWithReason = 71,
+        ExitBeforeEnd = 72,
+        EntrancePrivateExit = 73,
+        Absence = 74,
+        BusinessEntrance = 75,
+        WorkFromHome = 76,
+        OccasionalWorkFromHome = 77,
+        WorkingRemotely = 78,
+        OccasionalWorkingRemotely = 79,
+        SickLeave = 80,
+        SickLeaveOnDemand = 81,
+        Timesheet = 82,
+        NormalWork = 83,
+        HourlyScheduleDrinkCoffee = 84,
+        HourlyScheduleSmoking = 85,
+        HourlyScheduleBreak = 86,
     }
 
 
@@ -158,6 +270,8 @@ namespace Domain
     {
         Default = 0,
         Terms = 1,
+        MultipleConfirmation = 2,
+        Accepted = 3,
     }
 
     /// <summary>
@@ -177,6 +291,11 @@ namespace Domain
         RemovedFromErp = 9,
         AttachmentUploaded = 10,
         ErpError = 11,
+        DuplicateDns = 12,
+        DuplicateSad = 13,
+        AcceptRequest = 14,
+        StatusProgress = 15,
+        OwnerDelegateStatus = 16,
     }
 
     public enum ApplicationHrItemType
@@ -185,12 +304,19 @@ namespace Domain
         HrItem = 1,
         EmployeePersonalQuestionnaire = 2,
         CandidatePersonalQuestionnaire = 3,
+        Settlement = 4,
+        IndependentAu = 5,
+        Each = 6,
+        Hours = 7,
+        Calendar = 8,
+        Number = 9,
     }
 
     public enum NotificationType
     {
         AccountCreated = 0,
         PasswordChanged = 1,
+        PopUpWeb = 2,
     }
 
     public enum UserApplicationEmailTokenType
@@ -203,6 +329,8 @@ namespace Domain
         RejectDeputy = 5,
         Cancel = 6,
         Details = 7,
+        ConfirmApplicationLine = 8,
+        ConfirmMultilevelApplicationLine = 9,
     }
 
     /// <summary>
@@ -256,6 +384,7 @@ namespace Domain
         /// Selects the source of the generated password. Zero selects Pesel.
         /// </summary>
         Pesel = 0,
-        Guid = 1
+        Guid = 1,
+        Standard = 2,
     }
 }

@@ -266,7 +266,7 @@ public partial class CalendarController : CoreController
                     if (!string.IsNullOrWhiteSpace(allWorkHours))
                         allWorkHours += "; ";
 
-                    var isRemoteWork = workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.OccasionalRemoteWork;
+                    var isRemoteWork = workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.RemoteWorkOccasional;
                     if (isRemoteWork)
                     {
                         if (!string.IsNullOrWhiteSpace(remoteWorkHours))

@@ -6,5 +6,11 @@ namespace Domain.ApplicationModel;
 public enum ApplicationRoleHrComponentModelSource
 {
     Default,
-    WorkTimeSchedule
+    WorkTimeSchedule,
+    UserRoles,
+    WorkTimeScheduleConfiguration,
+    SchedulerAccessRole,
+    HrComponent,
+    ALL,
+    Employee,
 }

@@ -10,5 +10,13 @@ public enum ApplicationAccessDefaultBehaviour
     Structure,
     Group,
     User,
-    Locked
+    Locked,
+    None,
+    RequireExplicitAccess,
+    OwnerRules,
+    MarkedNegativeOrPositiveRules,
+    OwnerOnly,
+    JustRules,
+    Deny,
+    Allow,
 }

@@ -7,5 +7,10 @@ public enum BonusWorkflowPath
 {
     BoardOnly = 1,
     FirstLevelThenBoard = 2,
-    FirstLevelSecondLevelThenBoard = 3
+    FirstLevelSecondLevelThenBoard = 3,
+    BoardMember = 4,
+    BoardMemberGather = 5,
+    BoardMemberGatherProtokolant = 6,
+    FirstLevelOnly = 7,
+    SecondLevelAfterFirst = 8,
 }

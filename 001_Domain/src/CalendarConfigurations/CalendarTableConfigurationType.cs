@@ -21,5 +21,9 @@ public enum CalendarTableConfigurationType
     OvertimeFromWorkDays=13,
     NightHoursFromSchedule =14,
     WorkingTimeNorm=15,
-    WorkingTimeNormCurrentMonth=16
+    WorkingTimeNormCurrentMonth=16,
+    OvertimeBalance = 17,
+    MonthlyPlan = 18,
+    WorkTimeNotNegative = 19,
+    Borders = 20,
 }

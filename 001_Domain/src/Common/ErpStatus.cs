@@ -13,5 +13,15 @@ public enum ErpStatus
     OczekiwanieNaUsuniecie,
     UsunieteZErp,
     Resend,
-    Modified
+    Modified,
+    SentToAccept,
+    Sent,
+    ToDelete,
+    Start,
+    PartiallyExported,
+    BlockedResolved,
+    Skipped,
+    PaymentRegisterOk,
+    GeneratedMasiveImportXlsx,
+    dependent_on_parent,
 }

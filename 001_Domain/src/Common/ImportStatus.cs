@@ -7,5 +7,10 @@ public enum ImportStatus
 {
     Success,
     Warning,
-    Error
+    Error,
+    MustBeImported,
+    ChangesDetected,
+    InProgress,
+    Stop,
+    Waiting,
 }

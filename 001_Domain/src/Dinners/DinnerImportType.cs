@@ -6,5 +6,6 @@ namespace Domain.Dinners;
 public enum DinnerImportType
 {
     Sql,
-    Excel
+    Excel,
+    Default,
 }

@@ -10,5 +10,10 @@ public enum ApplicationStatus
     AkceptacjaPrzelozonego = 2,
     Zaakceptowany = 3,
     Anulowany = 4,
-    Odrzucony = 5
+    Odrzucony = 5,
+    Error = 6,
+    PendingCancel = 7,
+    WaitingOwner = 8,
+    WaitingForAverageDelegation = 9,
+    WaitingSendAgain = 10,
 }

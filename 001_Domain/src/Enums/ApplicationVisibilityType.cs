@@ -6,5 +6,9 @@ namespace Domain.Enums;
 public enum ApplicationVisibilityType
 {
     FullSecure,
-    CreationRestrict
+    CreationRestrict,
+    View,
+    Execute,
+    None,
+    Create,
 }

@@ -10,5 +10,7 @@ public enum CalculateType
     Average,
     Max,
     Min,
-    Never
+    Never,
+    Actually,
+    Last,
 }

@@ -6,5 +6,9 @@ namespace Domain.Enums;
 public enum ErpDistribution
 {
     Lorvomex = 0,
-    Graffiti = 1
+    Graffiti = 1,
+    Gt = 2,
+    Host = 3,
+    Standard = 4,
+    New = 5,
 }

@@ -9,5 +9,7 @@ public enum GuardType
     Sms,
     Email,
     EmailSms,
-    SmsEmail
+    SmsEmail,
+    BothWithoutFallback,
+    None,
 }

@@ -6,5 +6,12 @@ namespace Domain.Enums;
 public enum HRComponentsValuesEndpoints
 {
     HRComponentsValuesAPI,
-    HRComponentsValues
+    HRComponentsValues,
+    HRComponentUser,
+    Values,
+    NightHours,
+    Normal,
+    Simplified,
+    PutHRDataMainComponentValue,
+    WorkTime,
 }

@@ -7,5 +7,11 @@ public enum HrDataOperationType
 {
     wartosc,
     dana,
-    daneDoNaliczen
+    daneDoNaliczen,
+    Insert,
+    Delete,
+    Set,
+    None,
+    Update,
+    Create,
 }

@@ -6,5 +6,22 @@ namespace Domain.Enums;
 public enum IntegratorType
 {
     Default,
-    LorvomexR2P
+    LorvomexR2P,
+    ExternalErp,
+    UseR2Api,
+    InsERT,
+    Lorvomex,
+    SOL,
+    BAS,
+    Medfile,
+    Standard,
+    Rejestracja2Przyjazd,
+    Otorepetytor,
+    Rekrutacyjny,
+    Broker,
+    Optima,
+    Apiexpert,
+    Handlowy,
+    Erp,
+    Enova,
 }

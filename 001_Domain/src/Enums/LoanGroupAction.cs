@@ -8,5 +8,6 @@ public enum LoanGroupAction
     Accept,
     Reject,
     ToDecision,
-    Payout
+    Payout,
+    Cancel,
 }

@@ -8,5 +8,6 @@ public enum NewsStatus
     Draft = 0,
     Planned = 1,
     Published = 2,
-    AfterPublishing = 3
+    AfterPublishing = 3,
+    Archived = 4,
 }

@@ -6,5 +6,6 @@ namespace Domain.Enums;
 public enum NightHoursExportType
 {
     Monthly,
-    Daily
+    Daily,
+    Summary,
 }

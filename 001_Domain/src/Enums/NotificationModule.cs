@@ -9,5 +9,6 @@ public enum NotificationModule
     Application,
     Delegation,
     WorkTime,
-    Synchronization
+    Synchronization,
+    Edo,
 }

@@ -8,5 +8,7 @@ public enum NotificationProvider
     None,
     Email,
     Sms,
-    Push
+    Push,
+    Dlg,
+    All,
 }

@@ -5,5 +5,6 @@ namespace Domain.Enums;
 /// </summary>
 public enum OAuth2Region
 {
-    Mailing
+    Mailing,
+    Azure,
 }

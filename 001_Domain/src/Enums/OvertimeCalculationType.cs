@@ -6,5 +6,14 @@ namespace Domain.Enums;
 public enum OvertimeCalculationType
 {
     Default,
-    UserApplications
+    UserApplications,
+    Disabled,
+    OnTheFly,
+    ManagerCollectsApplications,
+    DayHourHoliday,
+    Percent,
+    Accumulated,
+    BalanceBased,
+    Monthly,
+    DbCalculation,
 }

@@ -16,5 +16,6 @@ public enum PeriodClosureLength
     M9,
     M10,
     M11,
-    M12
+    M12,
+    Off,
 }

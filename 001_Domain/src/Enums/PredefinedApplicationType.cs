@@ -8,5 +8,10 @@ public enum PredefinedApplicationType
     SzW,
     D50,
     D100,
-    Uw
+    Uw,
+    VacationApplication,
+    HolidayLeave,
+    R2Arduous,
+    R2OnCall50,
+    R2OnCall100,
 }

@@ -12,5 +12,7 @@ public enum R2ActiveUsersImportType
     AgreementUoS = 16,
     AgreementUoPa = 32,
     AgreementW = 64,
-    AgreementS = 128
+    AgreementS = 128,
+    Wizard = 256,
+    Gratyfikant1Www = 512,
 }

@@ -19,5 +19,9 @@ public enum RcpModule
     RcpMaster=11,
     Query=12,
     Impero=13,
-    R2P=14
+    R2P=14,
+    Rcp_1 = 15,
+    Rcp_2 = 16,
+    Rcp_3 = 17,
+    Rcp6262 = 18,
 }

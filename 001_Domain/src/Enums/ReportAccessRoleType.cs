@@ -8,5 +8,7 @@ public enum ReportAccessRoleType
     Default,
     DefaultPlusUsersFromMyDepartment,
     DefaultPlusUsersFromMyDepartmentAndAllWorkersOnTheSameLevel,
-    AllUsers
+    AllUsers,
+    Creator,
+    Group,
 }

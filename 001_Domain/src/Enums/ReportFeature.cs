@@ -7,5 +7,7 @@ public enum ReportFeature
 {
     None,
     DxPieChart,
-    DxChart
+    DxChart,
+    Column,
+    Sum,
 }

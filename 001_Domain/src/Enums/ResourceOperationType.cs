@@ -10,5 +10,6 @@ public enum ResourceOperationType
     Remove,
     TransferToWorker,
     TransferFromWorker,
-    Edit
+    Edit,
+    Outcome,
 }

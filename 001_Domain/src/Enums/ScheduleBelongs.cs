@@ -7,5 +7,10 @@ public enum ScheduleBelongs
 {
     Zero,
     Partly,
-    Full
+    Full,
+    NotWorkTime,
+    WorkTime,
+    Attribution,
+    Absence,
+    WorkSchedule,
 }

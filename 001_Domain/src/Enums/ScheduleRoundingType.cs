@@ -6,5 +6,7 @@ namespace Domain.Enums;
 public enum ScheduleRoundingType
 {
     Entrance = 0,
-    Exit = 1
+    Exit = 1,
+    Rounding = 2,
+    Rap = 3,
 }

@@ -8,5 +8,7 @@ public enum UserApplicationDelegationAdvancePaymentStatus
     None,
     New,
     Rejected,
-    Accepted
+    Accepted,
+    Canceled,
+    Settled,
 }

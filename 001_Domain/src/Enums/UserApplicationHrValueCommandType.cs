@@ -7,5 +7,8 @@ public enum UserApplicationHrValueCommandType
 {
     AddNew,
     UpdateOld,
-    RemoveOld
+    RemoveOld,
+    Default,
+    None,
+    Import,
 }

@@ -12,5 +12,6 @@ public enum WizardStep
     Step5DbConfiguration = 4,
     Step6Synchronization = 5,
     Step7Modules = 6,
-    Completed = 999
+    Completed = 999,
+    General = 1000,
 }

@@ -20,5 +20,6 @@ public enum WorkTimeImportType
     Query,
     RTAMS,
     Impero,
-    R2P
+    R2P,
+    IntegriumOfferSyncApi,
 }

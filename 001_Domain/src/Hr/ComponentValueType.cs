@@ -22,5 +22,7 @@ public enum ComponentValueType
     Rating,
     Checkbox,
     PostalCode,
-    MedicalExam
+    MedicalExam,
+    File = 256,
+    Graphic = 257,
 }

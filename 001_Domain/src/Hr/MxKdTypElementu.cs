@@ -14,4 +14,6 @@ public enum MxKdTypElementu
     MxKdAtrybutKadrowyZgrupowany = 6,
     MxKdElementKadrowyZgrupowany = 7,
     MxKdElementKadrowyWidok = 8,
+    Text = 9,
+    Wybor = 10,
 }

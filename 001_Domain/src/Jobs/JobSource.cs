@@ -34,5 +34,7 @@ public enum JobSource
     CacheUpdate = 23,
     HolidayGenerator = 24,
     LimitsGenerator = 25,
-    Ready = 26
+    Ready = 26,
+    EnovaOvertimeImport = 27,
+    EnovaAbsenceImport = 28,
 }

@@ -7,5 +7,12 @@ public enum SalaryConfigurationRowElementType
     DisplayName,
     CompanyName,
     CompanyNip,
-    CompanyAddress
+    CompanyAddress,
+    OrganizationPlace,
+    Payroll,
+    STRING,
+    RATE,
+    TEXT,
+    VALUE,
+    Date,
 }

@@ -3,5 +3,7 @@ namespace Domain.SalaryConfigurations;
 public enum SalaryConfigurationType
 {
     Payroll,
-    PayrollCard
+    PayrollCard,
+    Adjust,
+    Custom,
 }

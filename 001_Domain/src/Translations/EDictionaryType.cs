@@ -8,5 +8,6 @@ public enum EDictionaryType
     HrComponentContactGroup,
     HrElementDescription,
     HrElementValue,
-    AutoTranslate
+    AutoTranslate,
+    HrProcesses,
 }

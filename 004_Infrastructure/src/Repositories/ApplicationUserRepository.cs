@@ -864,7 +864,7 @@ internal sealed class ApplicationUserRepository(
             {WorkTimeType.ProfessionalDevelopment, permissions.Contains("32t8")},
             {WorkTimeType.OnDelegationByEmployer, permissions.Contains("32t9")},
             {WorkTimeType.OnDelegationByEmployerHomeOffice, permissions.Contains("32t12")},
-            {WorkTimeType.OccasionalRemoteWork, permissions.Contains("32t14")},
+            {WorkTimeType.RemoteWorkOccasional, permissions.Contains("32t14")},
             {WorkTimeType.OnCallDuty, permissions.Contains("32t15")}
         };
 

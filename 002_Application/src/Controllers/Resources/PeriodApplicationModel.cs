@@ -114,12 +114,12 @@ public sealed class PeriodApplicationModel
             throw new InvalidOperationException("Period start must be set before generating periodical dates.");
         }
 
-        if (PeriodEndType == PeriodEndType.ByOccurrences && EndAfterOccurrence <= 0)
+        if (PeriodEndType == PeriodEndType.AfterOccurrences && EndAfterOccurrence <= 0)
         {
             throw new InvalidOperationException("Number of occurrences must be greater then 0 before generating periodical dates.");
         }
 
-        if (PeriodEndType == PeriodEndType.EndDate && EndOnValue < _periodStart)
+        if (PeriodEndType == PeriodEndType.Date && EndOnValue < _periodStart)
         {
             throw new InvalidOperationException("Period start must be greater or equal then end date before generating periodical dates.");
         }
@@ -128,8 +128,8 @@ public sealed class PeriodApplicationModel
         var occurrenceCount = 0;
         // EndOnValue is inclusive. The five-year or explicit cap still applies when EndOnValue
         // lies further out.
-        var hasEndDate = PeriodEndType == PeriodEndType.EndDate && EndOnValue != default;
-        var hasOccurrenceLimit = PeriodEndType == PeriodEndType.ByOccurrences && EndAfterOccurrence > 0;
+        var hasEndDate = PeriodEndType == PeriodEndType.Date && EndOnValue != default;
+        var hasOccurrenceLimit = PeriodEndType == PeriodEndType.AfterOccurrences && EndAfterOccurrence > 0;
         
         // making sure that we don't have an infinite loop
         while (currentDate <= _absolutePeriodEnd)

@@ -731,7 +731,7 @@ public partial class GetCalendarTableQueryHandler(
 
                             userHandHistory.AddUserWorkTime(calendarDay?.ScheduleHash, time);
 
-                            if (workTime.TimeType == WorkTimeType.Zdalnie || workTime.TimeType == WorkTimeType.NieobecneWykonywanePracy)
+                            if (workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.NieobecneWykonywanePracy)
                             {
                                 userHandHistory.AddUserRemoteWorkTime(calendarDay?.ScheduleHash, time);
                             }
