@@ -8,7 +8,7 @@ namespace Domain;
 /// Stored copy of a component value at the time it was taken; StartDate is a UnixTimestamp while
 /// EndDate is a raw long.
 /// </summary>
-public class ApplicationHrItemDefaultValueSnapshot : BaseEntity, IMapFrom<ComponentValue<int>>
+public class ApplicationHrItemDefaultValueSnapshot : BaseAuditableEntity, IMapFrom<ComponentValue<int>>
 {
     public int Key { get; set; }
     public string Value { get; set; }

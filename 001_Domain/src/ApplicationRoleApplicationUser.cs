@@ -9,4 +9,10 @@ public class ApplicationRoleApplicationUser
     public ApplicationRole ApplicationRole { get; set; }
     public string ApplicationUserId { get; set; }
     public ApplicationUser ApplicationUser { get; set; }
+
+    public string? ConfirmedBy { get; set; }
+    public bool SelectedAll { get; set; }
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public Guid? CompanyId => ApplicationRole?.CompanyId;
 }

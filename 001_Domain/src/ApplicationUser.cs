@@ -366,4 +366,41 @@ public class ApplicationUser : IdentityUser, IPasswordValidation, IComparable<Ap
     public IEnumerable<ApplicationRole> GetRoles(Guid? companyId = null) =>
         ApplicationRoleApplicationUser.Select(x => x.ApplicationRole)
             .Where(x => x.CompanyId == companyId || !companyId.HasValue);
+
+    public DateTime? ContractBeginAt { get; set; }
+    public DateTime? ContractEndAt { get; set; }
+    public string? ImagePath { get; set; }
+    public string? MobilePhoneNumber { get; set; }
+    public string? SupervisorIdentityUserId { get; set; }
+    public bool IsPosition { get; set; }
+
+    public string GetNameLastName() => $"{FirstName} {LastName}".Trim();
+
+    /// <summary>
+    /// A new password: the user's PESEL, a new Guid, or a random standard one.
+    /// </summary>
+    public string GeneratePassword(PasswordGenerationType type) => type switch
+    {
+        PasswordGenerationType.Pesel => Pesel,
+        PasswordGenerationType.Guid => System.Guid.NewGuid().ToString(),
+        _ => Convert.ToBase64String(System.Security.Cryptography.RandomNumberGenerator.GetBytes(12))
+    };
+
+    /// <summary>
+    /// A password is refused when it contains any of the user's personal data (IPasswordValidation);
+    /// the names of the fields it contains are given back.
+    /// </summary>
+    public bool PasswordIsValid(string password, out List<string> validationCollisions)
+    {
+        validationCollisions = new List<string>();
+        var data = new (string Name, string? Value)[]
+        {
+            (nameof(FirstName), FirstName), (nameof(LastName), LastName), (nameof(Email), Email),
+            (nameof(PhoneNumber), PhoneNumber), (nameof(Pesel), Pesel)
+        };
+        foreach (var (name, value) in data)
+            if (!string.IsNullOrWhiteSpace(value) && password?.Contains(value, StringComparison.OrdinalIgnoreCase) == true)
+                validationCollisions.Add(name);
+        return validationCollisions.Count == 0;
+    }
 }

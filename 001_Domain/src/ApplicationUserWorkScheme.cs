@@ -75,5 +75,6 @@ namespace Domain
             return dateEdited.AddMonths((int)billingPeriod * -1);
         }
 
+        public int WeeklyRestDaySize { get; set; }
     }
 }

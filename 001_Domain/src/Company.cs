@@ -10,7 +10,7 @@ namespace Domain;
 /// <summary>
 /// A company served by this installation, with its settings and the collections that belong to it.
 /// </summary>
-public class Company
+public class Company : Abstractions.IEntity
 {
     public Guid Id { get; set; }
 
@@ -272,4 +272,24 @@ public class Company
 
     private static string? Decrypt(byte[]? cipher, byte[]? key, byte[]? iv) =>
         cipher is null || key is null || iv is null ? null : Crypto.Aes.Decrypt(cipher, key, iv);
+
+    public string? LicenseFileName { get; set; }
+    public int ViewVersion { get; set; }
+    public TimeSpan? CloseBusinessEntrancesAfter { get; set; }
+
+    /// <summary>
+    /// Body of the request that asks the R2P service for the company's work time pattern definitions.
+    /// </summary>
+    public object GetRequestBodyWorkTimePatternsDefinitions(string apiKey) => new { apiKey, companyId = Id };
+
+    private readonly List<Abstractions.BaseEvent> _domainEvents = new();
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public IReadOnlyCollection<Abstractions.BaseEvent> DomainEvents => _domainEvents.AsReadOnly();
+
+    public void AddDomainEvent(Abstractions.BaseEvent domainEvent) => _domainEvents.Add(domainEvent);
+
+    public void RemoveDomainEvent(Abstractions.BaseEvent domainEvent) => _domainEvents.Remove(domainEvent);
+
+    public void ClearDomainEvents() => _domainEvents.Clear();
 }

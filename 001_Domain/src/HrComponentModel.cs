@@ -128,4 +128,9 @@ public class HrComponentModel : BaseEntity, IHrComponentModel
     {
         return !ElementId.HasValue;
     }
+
+    public string? AdPath { get; set; }
+    public int? ModelId { get; set; }
+    public short Order { get; set; }
+    public int? ParentId { get; set; }
 }

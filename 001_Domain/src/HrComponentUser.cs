@@ -43,4 +43,7 @@ public class HrComponentUser : BaseEntity
                 }
     };
     }
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public int? ValueParentId => Values.FirstOrDefault()?.ParentId;
 }

@@ -23,4 +23,8 @@ public class HrEventDefinition
     public R2HrEventType R2EventType { get; set; }
 
     public ICollection<HrEventDefinitionConflict> Conflicts { get; set; } = new List<HrEventDefinitionConflict>();
+
+    public bool Disabled { get; set; }
+    public bool History { get; set; }
+    public bool? WizardVisible { get; set; }
 }

@@ -57,4 +57,8 @@ public class PayrollValue
     {
         LastModifiedDate = DateTime.Now;
     }
+
+    public int? CompanyStructureId { get; set; }
+    public int Month { get; set; }
+    public int Year { get; set; }
 }

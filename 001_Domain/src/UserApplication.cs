@@ -146,4 +146,38 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
         StartTime = StartDate.SetTimeSpan(start.Value);
         EndTime = EndDate.SetTimeSpan(end.Value);
     }
+
+    public string? SP_Result { get; set; }
+    public List<int> ReplacementForIds { get; set; } = [];
+    public ICollection<UserApplicationHrItemChangeHistory> UserApplicationHrItemChangeHistories { get; set; } = new List<UserApplicationHrItemChangeHistory>();
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public int CategoryId => Application?.CategoryId ?? 0;
+
+    /// <summary>
+    /// The last step of the queue, for notices sent after the chain has moved on.
+    /// </summary>
+    public UserApplicationAcceptanceQueue? GetLastAcceptanceType() =>
+        AcceptanceQueue.OrderBy(q => q.Order).LastOrDefault();
+
+    /// <summary>
+    /// Rebuilds the queue from the steps of the request type, in their order, none done.
+    /// </summary>
+    public void SetAcceptanceQueue(ApplicationBase definition)
+    {
+        AcceptanceQueue.Clear();
+        foreach (var step in definition.AcceptanceQueue.OrderBy(q => q.Order))
+            AcceptanceQueue.Add(new UserApplicationAcceptanceQueue { Application = this, Type = step.Type, Order = step.Order });
+    }
+
+    /// <summary>
+    /// An attachment's file name carries the attachment definition id before the first '_' and the
+    /// description after it; the extension is dropped.
+    /// </summary>
+    public (string DefinitionId, string Description) ParseAttachmentName(string fileName)
+    {
+        var name = Path.GetFileNameWithoutExtension(fileName ?? string.Empty);
+        var i = name.IndexOf('_');
+        return i < 0 ? (string.Empty, name) : (name[..i], name[(i + 1)..]);
+    }
 }

@@ -11,4 +11,6 @@ public class UserApplicationHrItemAcceptanceHistory : AcceptanceHistoryModel
 
     public int UserApplicationHrItemId { get; set; }
     public UserApplicationHrItem UserApplicationHrItem { get; set; }
+
+    public string? GetDisplayName() => User?.DisplayName;
 }

@@ -18,4 +18,6 @@ public class UserApplicationHrValueAttachment
 
     public int UserApplicationId { get; set; }
     public UserApplication UserApplication { get; set; }
+
+    public string? CreatedBy { get; set; }
 }

@@ -39,4 +39,6 @@ public class Wizard
 		var step = Step;
 		Step = ++step;
 	}
+
+    public string? StructureJson { get; set; }
 }

@@ -107,4 +107,12 @@ public class WorkTimeConfiguration
         NoEntryToleranceRoles = new List<WorkTimeConfigurationNoEntryRole>();
         OpenedWorkTimesReminderRoles = new List<WorkTimeConfigurationOpenedWorkTimesMailReminderRole>();
     }
+
+    public int RejectRemoteWorkTimesApplicationTolerance { get; set; }
+    public bool SendMailToUserWhenEntranceCompanyManager { get; set; }
+    public bool SendMailToUserWhenEntranceDepartmentManager { get; set; }
+    public bool SendMailToUserWhenEntranceLocationManager { get; set; }
+    public bool SendMailToUserWhenEntranceReferenceManager { get; set; }
+    public ICollection<WorkTimeConfigurationSendMailToUserRole> SendMailToUserRoles { get; set; }
+    public ICollection<WorkTimeConfigurationBreakReminderRole> BreakReminderRoles { get; set; }
 }

@@ -249,7 +249,7 @@ public partial class ApplicationUserController:CoreController
                         if (!startDate.HasValue)
                         {
                             var toClose = userAttribute.Values
-                                .Where(v => v.IndexGuid == indexGuid)
+                                .Where(v => v.Guid == indexGuid)
                                 .Where(u => u.EndDate == null)
                                 .Where(v => v.Id > 0).ToList();
                             if (toClose.Count > 0)
@@ -264,7 +264,7 @@ public partial class ApplicationUserController:CoreController
                         else
                         {
                             foreach (var item in userAttribute.Values
-                                         .Where(v => v.IndexGuid == indexGuid)
+                                         .Where(v => v.Guid == indexGuid)
                                          .Where(u => u.EndDate == null)
                                          .Where(v => v.Id > 0)
                                          .Where(v=>v.StartDate <= startDate.Value))
@@ -274,7 +274,7 @@ public partial class ApplicationUserController:CoreController
                         }
 
                         var maxIndex = userAttribute.Values
-                            .Where(v => v.IndexGuid == indexGuid && v.Value != null)
+                            .Where(v => v.Guid == indexGuid && v.Value != null)
                             .Select(v => v.ValueIndex).DefaultIfEmpty(0).Max();
                         userValue.Guid = indexGuid;
                         userValue.ValueIndex = maxIndex + 1;
@@ -387,7 +387,7 @@ public partial class ApplicationUserController:CoreController
                         var toClose = attribute.Values
                             .Where(u => u.EndDate == null)
                             .Where(v => v.Id > 0)
-                            .Where(v=>v.IndexGuid == indexGuid)
+                            .Where(v=>v.Guid == indexGuid)
                             .ToList();
                         if (toClose.Count > 0)
                         {
@@ -404,7 +404,7 @@ public partial class ApplicationUserController:CoreController
                         foreach (var item in attribute.Values
                                      .Where(u => u.EndDate == null)
                                      .Where(v => v.Id > 0)
-                                     .Where(v=>v.IndexGuid == indexGuid)
+                                     .Where(v=>v.Guid == indexGuid)
                                      .Where(v=>v.StartDate <= startDate.Value))
                         {
                             item.EndDate = startDate.Value.AddDays(-1);
@@ -412,7 +412,7 @@ public partial class ApplicationUserController:CoreController
                     }
 
                     var maxIndex = attribute.Values
-                        .Where(v => v.IndexGuid == indexGuid).Where(v=>v.Value!=null)
+                        .Where(v => v.Guid == indexGuid).Where(v=>v.Value!=null)
                         .Select(v => v.ValueIndex).DefaultIfEmpty(0).Max();
                     userValue.Guid = indexGuid;
                     userValue.ValueIndex = maxIndex + 1;

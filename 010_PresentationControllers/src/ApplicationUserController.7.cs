@@ -130,7 +130,7 @@ namespace Presentation.Controllers
 
             var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Contains(c.Role)));
 
-            var element = owner.HrComponentContactUsers.FirstOrDefault(c => c.HrComponent.Id == componentId && c.ParentComponentId == valueParentId);
+            var element = owner.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModel.Id == componentId && c.ValueParentId == valueParentId);
 
             if (element == null)
             {

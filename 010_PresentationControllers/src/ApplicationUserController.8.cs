@@ -90,7 +90,7 @@ namespace Presentation.Controllers
 
                 var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
 
-                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId);
+                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModelId == componentId && c.ValueParentId == valueParentId);
                 var valuesSkip = false;
 
                 if (valuesInCurrentComponents != null
@@ -154,7 +154,7 @@ namespace Presentation.Controllers
 
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentId) && c.ValueParentId == valueParentId)
+                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
                     ComponentId = c.HrComponentId,
@@ -275,7 +275,7 @@ namespace Presentation.Controllers
                 var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
 
 
-                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();
+                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();
                 bool valuesSkip = false;
 
                 if (valuesInCurrentComponents != null
@@ -339,7 +339,7 @@ namespace Presentation.Controllers
             }
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentId) && c.ValueParentId == valueParentId)
+                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
                     ComponentId = c.HrComponentId,
@@ -416,7 +416,7 @@ namespace Presentation.Controllers
             var applicationUser = await _applicationUserRepository.FindByIdAsync(id);
             var requestByUser = _cache.Find(UserId)!;
 
-            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentId == componentId && c.ValueParentId == null).FirstOrDefault();
+            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == null).FirstOrDefault();
 
             if (myHrComponentUser == null)
             {

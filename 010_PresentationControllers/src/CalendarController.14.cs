@@ -98,7 +98,7 @@ namespace Presentation.Controllers
                 StartDate = c.StartDate.ToUnixTimestamp(),
                 EndDate = c.EndDate?.ToUnixTimestamp(),
 
-                CreatedDate = c.CreatedAtDate.ToUnixTimestamp(),
+                CreatedDate = c.CreatedDate.ToUnixTimestamp(),
                 CreatedBy = c.CreatedBy == null ? null : users.FirstOrDefault(u => u.Id == c.CreatedBy)?.DisplayName ?? "-",
             }).ToList();
 

@@ -216,7 +216,7 @@ public partial class CalendarController : CoreController
                     dayApplications = dayApplications.RemoveNotAccepted();
                 var applications = dayApplications.ToList();
 
-                var calendarDay = calendarDays.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Date == i);
+                var calendarDay = calendarDays.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Day == i);
                 var isDayOff = false;
                 if (calendarDay != null)
                 {
@@ -226,7 +226,7 @@ public partial class CalendarController : CoreController
                     isDayOff = calendarDay.ScheduleIsDayOff && !calendarDay.ScheduleShowOnAdditional && !calendarDay.ScheduleIsSunday;
                     // The holiday and Sunday flags are merged into the shared calendar day object,
                     // so later reads in this iteration see the combined values.
-                    calendarDay.ScheduleIsHoliday = calendarDay.ScheduleIsHoliday || userHolidays.Any(c => c.Date == i);
+                    calendarDay.ScheduleIsHoliday = calendarDay.ScheduleIsHoliday || userHolidays.Any(c => c.Day == i);
                     calendarDay.ScheduleIsSunday = calendarDay.ScheduleIsSunday || i.DayOfWeek == DayOfWeek.Sunday;
                 }
 

@@ -374,7 +374,7 @@ namespace Presentation.Controllers
                 {
                     userIds.AddRange(
                         _context.Users
-                        .Where(c => (c.Name + " " + c.LastName).Contains(userName) || (c.LastName + " " + c.Name).Contains(userName) || c.UserName.Contains(userName))
+                        .Where(c => (c.FirstName + " " + c.LastName).Contains(userName) || (c.LastName + " " + c.FirstName).Contains(userName) || c.UserName.Contains(userName))
                         .Select(c => c.Id));
                 }
             }

@@ -525,7 +525,7 @@ public partial class CalendarController : CoreController
                                            .Select(c => new TableConfigurationResourceGet
                                            {
                                                Id = c.Id,
-                                               Name = c.Name,
+                                               Name = c.Description,
                                                Columns = c.Columns,
                                                Shortcut = c.Shortcut,
                                                ShowOnPrint = c.ShowOnPrint,
@@ -553,7 +553,7 @@ public partial class CalendarController : CoreController
                                           .Select(c => new TableConfigurationResourceGet
                                           {
                                               Id = c.Id,
-                                              Name = c.Name,
+                                              Name = c.Description,
                                               Columns = c.Columns,
                                               Shortcut = c.Shortcut,
                                               ShowOnPrint = c.ShowOnPrint,

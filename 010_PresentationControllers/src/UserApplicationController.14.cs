@@ -1501,7 +1501,7 @@ namespace Presentation.Controllers
 
                 // With a role assigned, the caller qualifies only by holding that exact role in
                 // the requested company.
-                var userRoles = cs.FindUser(userId).GetRoleIds(userDesiredCompany);
+                var userRoles = cs.FindUser(userId).GetUserRoleIds(userDesiredCompany);
                 return userRoles.Any(item => item == acceptanceRoleId); // wyszukuje czy rola z akceptacji jest rola wystawiającego
             }
 

@@ -521,7 +521,7 @@ public partial class UserApplicationController : CoreController
         var application = await _context.UserApplications
             .AsSplitQuery()
             .Include(x => x.Owner)
-            .Include(x => x.Delegations)
+            .Include(x => x.Delegation)
             .Include(x => x.Application)
             .ThenInclude(x => x.Steps)
             .Include(x => x.Application)

@@ -109,7 +109,7 @@ public partial class UserApplicationController : CoreController
 
 			// First throws if the definition is missing from the cache, so the cache must hold
 			// every definition referenced by an application.
-			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.ApplicationDefinition.Id);
+			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.Application.Id);
 			ApplicationBase? definition = GetAcceptationApplicationDefinition(a, applicationDefinition);
 			// Access is checked per application, so a series can stop with Forbid part way through
 			// after earlier entries were already committed.

@@ -44,6 +44,10 @@ public class CalendarTableConfiguration
     public ICollection<CalendarTableConfigurationRef> SubConfigurations { get; set; } = new List<CalendarTableConfigurationRef>();
     public ICollection<CalendarTableConfigurationRef> Configurations { get; set; } = new List<CalendarTableConfigurationRef>();
     public ICollection<CalendarTableConfigurationApplication> SubApplications { get; set; } = new List<CalendarTableConfigurationApplication>();
+
+    public string? Columns { get; set; }
+    public string? Filter { get; set; }
+    public bool ShowOnPrint { get; set; }
 }
 public class CalendarTableConfigurationApplication
 {

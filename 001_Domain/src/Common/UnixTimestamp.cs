@@ -256,4 +256,9 @@ public readonly struct UnixTimestamp : IConvertible, IMinMaxValue<UnixTimestamp>
     public bool Equals(UnixTimestamp other)
         => EqualityComparer<long>.Default.Equals(value, other.value) && 
            EqualityComparer<RangeType>.Default.Equals(type, other.type);
+
+    /// <summary>
+    /// The timestamp as a UTC date and time, independent of the server's time zone.
+    /// </summary>
+    public DateTime AsUtc => DateTimeOffset.FromUnixTimeMilliseconds(Value).UtcDateTime;
 }

@@ -16,4 +16,6 @@ public class SalaryConfigurationSection : IOrdered
     public Company Company { get; set; }
 
     public ICollection<SalaryConfigurationColumn> Columns { get; set; } = new List<SalaryConfigurationColumn>();
+
+    public bool CanDelete { get; set; }
 }

@@ -113,6 +113,7 @@ public class ApplicationHrItemDto
 
 	public IList<string> RatingDescription { get; set; } = new List<string>();
 
+    public int Id { get; set; }
 }
 
 /// <summary>

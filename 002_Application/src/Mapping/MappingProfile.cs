@@ -568,10 +568,10 @@ public partial class MappingProfile : Profile
                 e => e.Password,
                 opt => opt.Ignore())
             .ForMember(
-                e => e.PasswordErp,
+                e => e.ErpPassword,
                 opt => opt.Ignore())
             .ForMember(
-                e => e.ServicePassword,
+                e => e.ServiceHashPassword,
                 opt => opt.Ignore())
             .ForMember(
                 e => e.ContactHrElementsCaptionFromPrint, opt => opt.Ignore())

@@ -319,7 +319,7 @@ internal sealed class NightHoursManager : INightHoursManager
             // Each result row is matched back through its EPracownikId to the eId it was posted
             // under. An id that was never posted would throw here, because the dictionary indexer
             // has no fallback.
-            foreach (var nightHoursProperty in postModel[r.EPracownikId])
+            foreach (var nightHoursProperty in postModel[r.LanreRexId])
             {
                 foreach (var wt in nightHoursProperty.WorkTimes)
                 {

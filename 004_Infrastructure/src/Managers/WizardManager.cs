@@ -99,7 +99,7 @@ namespace Infrastructure.Managers
                 await appDbContext
                     .Wizards
                     .Include(wz => wz.Company)
-                    .ThenInclude(c => c.Users)
+                    .ThenInclude(c => c.ApplicationUserCompany)
                     .ThenInclude(u => u.ApplicationUserRoles)
                     .ThenInclude(ur => ur.Role)
                     .Include(wz => wz.Company)
@@ -131,7 +131,7 @@ namespace Infrastructure.Managers
         public async Task<List<WizardStructureGroupUserDto>> GetWorkersWhoCanJoinGroup(int wizardId)
         {
             var wizard = await appDbContext.Wizards.Include(w => w.Company)
-                    .ThenInclude(c => c.Users)
+                    .ThenInclude(c => c.ApplicationUserCompany)
                     .ThenInclude(u => u.ApplicationUserRoles)
                     .ThenInclude(ur => ur.Role)
                     .FirstOrDefaultAsync(w => w.Id == wizardId);

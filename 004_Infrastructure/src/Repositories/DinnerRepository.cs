@@ -169,7 +169,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 // Responses are matched back by dinner id, because each HRData is built with the
                 // dinner id as its first argument. First throws if a response carries an id not in
                 // the filtered list.
-                DinnerCacheModel cr2 = dinners.First(c => c.Id == value.EPracownikId);
+                DinnerCacheModel cr2 = dinners.First(c => c.Id == value.LanreRexId);
                 cr2.Status = value.Status == true ? DinnerStatus.ErpDeliveredSuccessfully : DinnerStatus.EprDeliveredUnsuccessfully;
                 cr2.Update();
             }

@@ -372,7 +372,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                 {
                     // Normal replies are matched back by value Id, which is what was sent as the
                     // id for this endpoint.
-                    var valueResponse = erpResponse.FirstOrDefault(c => c.EPracownikId == value.Id);
+                    var valueResponse = erpResponse.FirstOrDefault(c => c.LanreRexId == value.Id);
 
                     if (valueResponse is not null)
                     {
@@ -425,7 +425,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                         continue;
                     }
                     
-                    var valueResponse = erpResponse.FirstOrDefault(c => c.EPracownikId == epId);
+                    var valueResponse = erpResponse.FirstOrDefault(c => c.LanreRexId == epId);
                     if (valueResponse is not null)
                     {
                         if (valueResponse.Status)

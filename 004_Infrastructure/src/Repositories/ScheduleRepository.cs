@@ -231,7 +231,7 @@ namespace Infrastructure.Repositories
             {
                 ScheduleEditDayTolerance = c.ScheduleEditDayTolerance,
                 ScheduleEditNotEarlierThanTheCurrentMonth = c.ScheduleEditNotEarlierThanTheCurrentMonth,
-                ScheduleEditRoles = c.Roles.Where(r => r.Area == ScheduleOptionRole.Areas.Schedule).Select(r => r.ApplicationRoleId).ToList()
+                ScheduleEditRoles = c.Roles.Where(r => r.Area == ScheduleOptionRoleArea.ScheduleEdit).Select(r => r.ApplicationRoleId).ToList()
             }).FirstOrDefaultAsync();
 
             if (option == null)
@@ -271,7 +271,7 @@ namespace Infrastructure.Repositories
             var option = await _context.ScheduleOptions.AsNoTracking().Include(x => x.OptionsForward).ThenInclude(x => x.Roles).Where(c => c.CompanyId == companyId).Select(c => new ScheduleEditOptionBoth(
                 c.ScheduleEditDayTolerance,
                 c.ScheduleEditNotEarlierThanTheCurrentMonth,
-                c.Roles.Where(r => r.Area == ScheduleOptionRole.Areas.Schedule).Select(r => r.ApplicationRoleId).ToList(),
+                c.Roles.Where(r => r.Area == ScheduleOptionRoleArea.ScheduleEdit).Select(r => r.ApplicationRoleId).ToList(),
                 c.OptionsForward.ToList())).FirstOrDefaultAsync();
 
             if (option == null)

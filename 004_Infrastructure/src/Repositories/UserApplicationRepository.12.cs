@@ -131,7 +131,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // The lookup covers all items of the company, not only those of the current
                     // application.
-                    var response = userApplicationHrItems.FirstOrDefault(c => c.Id == value.EPracownikId);
+                    var response = userApplicationHrItems.FirstOrDefault(c => c.Id == value.LanreRexId);
                     // For this integrator the response may hold ids that match no item here, so
                     // those entries are ignored rather than treated as an error.
                     if (company.IntegratorType == IntegratorType.Handlowy && response == null)

@@ -72,7 +72,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // Replies are matched back by item id; an unmatched reply throws except for
                     // Lorvomex integrators.
-                    var hrItem = hrItems.FirstOrDefault(c => c.Id == value.EPracownikId);
+                    var hrItem = hrItems.FirstOrDefault(c => c.Id == value.LanreRexId);
                     if (hrItem == null)
                     {
                         if(company.IntegratorType != IntegratorType.Lorvomex) throw new Exception("HrItem is null");

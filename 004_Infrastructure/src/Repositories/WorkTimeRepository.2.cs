@@ -500,13 +500,13 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
     private async Task<bool> ValidatedWorkTimeRemoteAcceptanceApplication(UserApplicationCacheModel userApplication)
         => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Definition!.WorkTimeApplication)
+        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Application!.WorkTimeApplication)
         .Where(ap => ap.Definition!.ApplicationCategory!.Id == RemoteAcceptanceCategory)
         .ToArrayAsync()).Any();
 
     private async Task<bool> ValidatedWorkTimeRemoteOccasionalAcceptanceApplication(UserApplicationCacheModel userApplication)
         => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Definition!.WorkTimeApplication)
+        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Application!.WorkTimeApplication)
         .Where(ap => ap.Definition!.ApplicationCategory!.Id == RemoteOccasionalAcceptanceCategory)
         .ToArrayAsync()).Any();
 

@@ -257,7 +257,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
         // Export reports failure when no posted row was accepted, even if rows were sent; statuses
         // and update dates are then left as they are.
-        if (responses.Where(c => c.Status).Select(c => c.EPracownikId).ToList().Count == 0)
+        if (responses.Where(c => c.Status).Select(c => c.LanreRexId).ToList().Count == 0)
         {
             return false;
         }
@@ -272,7 +272,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
             {
                 // First throws when a response carries an id that is not among the loaded
                 // schedules; ids must come back unchanged from the ERP.
-                schedules2.First(c => c.Id == value.EPracownikId).ErpStatus = ErpStatus.Wyslany;
+                schedules2.First(c => c.Id == value.LanreRexId).ErpStatus = ErpStatus.Wyslany;
             }
         }
 

@@ -83,10 +83,10 @@ public static partial class ApplicationHrItemSnapshotMapper
     /// <summary>
     /// Audit fields stay on the snapshot and are not exposed in the transfer form.
     /// </summary>
-    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.CreatedAt))]
-    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.UpdatedAt))]
+    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.Created))]
+    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.LastModified))]
     [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.CreatedBy))]
-    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.UpdatedBy))]
+    [MapperIgnoreSource(nameof(ApplicationHrItemDefaultValueSnapshot.LastModifiedBy))]
     private static partial ComponentValue<int> MapToComponentValueOfInt32(ApplicationHrItemDefaultValueSnapshot source);
 
     private static partial List<ComponentValue<int>> MapToListOfComponentValue(ICollection<ApplicationHrItemDefaultValueSnapshot> source);

@@ -85,7 +85,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
                 // grouped by owner, so each user is processed once.
                 var balances = await context.UserApplicationOvertimeBalances.AsNoTracking()
                     .Include(x => x.UserApplication)
-                    .ThenInclude(x => x.Collects)
+                    .ThenInclude(x => x.UserApplicationOvertimeCollects)
                     .ThenInclude(x => x.CollectingUserApplication).Where(x => x.UserApplication.CompanyId == companyId && x.UserApplication.StartDate >= DateTime.Today.AddYears(-1).AddMonths(-1))
                     .GroupBy(x => x.UserApplication.OwnerId).ToListAsync(cancellationToken: cancellationToken);
                 var hrComponentsToExport = GetHrComponentsToExport(overtimeExportConfig).ToArray();
@@ -179,7 +179,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
         }
         var balances = await context.UserApplicationOvertimeBalances.AsNoTracking()
             .Include(x => x.UserApplication)
-            .ThenInclude(x => x.Collects)
+            .ThenInclude(x => x.UserApplicationOvertimeCollects)
             .ThenInclude(x => x.CollectingUserApplication).Where(x => x.UserApplication.CompanyId == companyId && x.UserApplication.StartDate >= DateTime.Today.AddYears(-1).AddMonths(-1))
             .GroupBy(x => x.UserApplication.OwnerId).ToListAsync(cancellationToken: cancellationToken);
         // Unlike per-period mode, unset components are allowed here and simply filtered out.

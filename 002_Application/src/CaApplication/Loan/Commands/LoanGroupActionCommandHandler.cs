@@ -64,9 +64,9 @@ public sealed class LoanGroupActionCommandHandler(
                         // One timestamp, given or current, applies to the whole batch; each loan
                         // is checked on its own.
                         var result = loan.ConfirmAcceptation(request.ConfirmationDateTimeForGroupOperations ?? dateTime.Now);
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;
@@ -74,9 +74,9 @@ public sealed class LoanGroupActionCommandHandler(
                     foreach (var loan in loans)
                     {
                         var result = loan.ConfirmPayment(request.ConfirmationDateTimeForGroupOperations ?? dateTime.Now);
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;
@@ -84,9 +84,9 @@ public sealed class LoanGroupActionCommandHandler(
                     foreach (var loan in loans)
                     {
                         var result = loan.Cancel();
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;

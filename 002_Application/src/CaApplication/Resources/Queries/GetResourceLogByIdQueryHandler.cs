@@ -22,9 +22,9 @@ public sealed class GetResourceLogByIdQueryHandler(IAppDbContext context, ICurre
             {
                 x.Id,
                 x.OperationType,
-                x.CreatedAt,
-                CurrentUserName = x.CurrentUser.Name,
-                TargetUserName = x.TargetUser.Name,
+                x.OperationDate,
+                CurrentUserName = x.Creator.Name,
+                TargetUserName = x.Owner.Name,
                 x.Quantity,
                 ResourceId = x.Resource.Id,
                 ResourceName = x.Resource.Type.Name,

@@ -1518,21 +1518,21 @@ public partial class GetCalendarTableQueryHandler(
                             case Keys.OvertimeOvertimeSummaryTotalEarned:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromWorkDays).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromWorkDays.ToShortTime();
                                 break;
 
                             case Keys.OvertimeOvertimeSummaryHolidayEarned:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHoliday).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHolidayUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromHoliday.ToShortTime();
                                 break;
 
                             case Keys.OvertimeOvertimeSummaryTotalEarnedDays:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else
@@ -1574,21 +1574,21 @@ public partial class GetCalendarTableQueryHandler(
                             case Keys.OvertimeOvertimeSummaryTotalWorkTimeUsed:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromWorkDays).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromWorkDays.ToShortTime();
                                 break;
 
                             case Keys.OvertimeOvertimeSummaryTotalHolidayTimeUsed:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromHoliday).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.HolidayTimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromHoliday.ToShortTime();
                                 break;
 
                             case Keys.OvertimeOvertimeSummaryTotalUsedDays:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysCollectedFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else

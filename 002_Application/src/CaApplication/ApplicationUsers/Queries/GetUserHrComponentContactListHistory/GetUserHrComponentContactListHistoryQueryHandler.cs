@@ -75,14 +75,14 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
         };
 
         List<HrComponentUserValueResource> MapValues(IEnumerable<HrComponentUserValue> values) =>
-            mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(values.Where(v => v.ValueParentId == valueParentId).OrderBy(v => v.StartDate).ToList());
+            mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(values.Where(v => v.ParentId == valueParentId).OrderBy(v => v.StartDate).ToList());
 
         if (component.Type != HrComponentType.ChildComponent)
         {
             if (!requestUserRoles.HasPermissionsToTheAttributeValue(component))
                 return Result<List<HistoryHrComponentValue>>.Failure(Array.Empty<string>(), HttpStatusCode.Forbidden);
 
-            var current = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentId == request.ComponentId && c.ValueParentId == valueParentId);
+            var current = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModelId == request.ComponentId && c.ValueParentId == valueParentId);
             var history = Describe(component);
 
             if (current != null && !(hideOthers && !component.SkipRoles))
@@ -99,7 +99,7 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
 
         var componentCache = cacheManager.HrComponentCache.GetCache();
         var userValues = applicationUser.HrComponentContactUsers
-            .Where(c => attributeIds.Contains(c.HrComponentId) && c.ValueParentId == valueParentId)
+            .Where(c => attributeIds.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
             .ToList();
 
         if (userValues.Count == 0)
