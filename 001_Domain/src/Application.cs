@@ -80,4 +80,10 @@ public class Application : ApplicationBase
     public string? EmailHtmlDeputyAccepted { get; set; }
     public bool EmailHtmlDeputyAcceptedDisabled { get; set; }
     public string? SmsDeputyAcceptedMessage { get; set; }
+
+    /// <summary>
+    /// Whether the user holds, in the company, one of the roles allowed to take the action.
+    /// </summary>
+    public static bool CheckAction(ApplicationUser user, IEnumerable<int> roleIds, Guid companyId) =>
+        user != null && roleIds != null && user.GetUserRoleIds(companyId).Any(roleIds.Contains);
 }

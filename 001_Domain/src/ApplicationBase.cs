@@ -757,4 +757,22 @@ public class ApplicationBase : IBaseEntity, IEntity, IOrdered
         // Access is granted only when the category belongs to the same company.
         return Category.CompanyId != companyId;
     }
+
+    public int? CalendarWorkingTimeNormElementId { get; set; }
+    public int? CalendarWorkingTimeNormParentId { get; set; }
+    public int? OvertimeBalanceAccountId { get; set; }
+    public int? OvertimeBalanceAccountParentId { get; set; }
+    public bool WorkTimeApplication { get; set; }
+    public bool Disabled { get; set; }
+    public bool AllowImage { get; set; }
+    public string? AllowedFileExtensions { get; set; }
+    public int? FileSizeLimit { get; set; }
+
+    /// <summary>
+    /// Roles whose holders may act on every advance (loan) of this request type, not only their own.
+    /// </summary>
+    public List<int> AdvancesActionRoles { get; set; } = [];
+
+    [NotMapped]
+    public bool Active => !Disabled;
 }

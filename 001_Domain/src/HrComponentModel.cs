@@ -133,4 +133,10 @@ public class HrComponentModel : BaseEntity, IHrComponentModel
     public int? ModelId { get; set; }
     public short Order { get; set; }
     public int? ParentId { get; set; }
+
+    public string? Phone { get; set; }
+    public string? Email { get; set; }
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public string FullPath => Name;
 }

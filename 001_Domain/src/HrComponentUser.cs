@@ -46,4 +46,23 @@ public class HrComponentUser : BaseEntity
 
     [System.ComponentModel.DataAnnotations.Schema.NotMapped]
     public int? ValueParentId => Values.FirstOrDefault()?.ParentId;
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public string? HrComponentName => HrComponentModel?.Name;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public int? HrComponentElementId => HrComponentModel?.ElementId;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public int? HrComponentDictionaryId => HrComponentModel?.HrComponentDictionaryId;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public Hr.ComponentValueType? ValueType => HrComponentModel?.ValueType;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public bool Currency => HrComponentModel?.Currency ?? false;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public bool Procent => HrComponentModel?.Procent ?? false;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public bool PresentHoursAndMinutes => HrComponentModel?.PresentHoursAndMinutes ?? false;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public string? DecimalPipe => HrComponentModel?.DecimalPipe;
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public bool DecimalSeparatorSpace => HrComponentModel?.DecimalSeparatorSpace ?? false;
 }

@@ -115,4 +115,5 @@ public class WorkTimeConfiguration
     public bool SendMailToUserWhenEntranceReferenceManager { get; set; }
     public ICollection<WorkTimeConfigurationSendMailToUserRole> SendMailToUserRoles { get; set; }
     public ICollection<WorkTimeConfigurationBreakReminderRole> BreakReminderRoles { get; set; }
+    public ICollection<WorkTimeConfigurationBreakReminderMailRole> BreakReminderMailRoles { get; set; }
 }

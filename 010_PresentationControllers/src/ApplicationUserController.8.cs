@@ -135,7 +135,7 @@ namespace Presentation.Controllers
                     ValueType = component.ValueType,
                     ElementId = component.ElementId,
                     HrComponentDictionaryId = component.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
                 };
 
                 var valuesAsArray = new List<HistoryHrComponentValue>()
@@ -157,7 +157,7 @@ namespace Presentation.Controllers
                 .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
-                    ComponentId = c.HrComponentId,
+                    ComponentId = c.HrComponentModelId,
                     ComponentName = c.HrComponentName,
                     CurrencyProcent = c.Currency,
                     Procent = c.Procent,
@@ -167,8 +167,8 @@ namespace Presentation.Controllers
                     ValueType = c.ValueType,
                     ElementId = c.HrComponentElementId,
                     DictionaryId = c.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
-                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().SkipRoles,
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().SkipRoles,
                 })
                 .ToList();
 
@@ -320,7 +320,7 @@ namespace Presentation.Controllers
                     ValueType = component.ValueType,
                     ElementId = component.ElementId,
                     HrComponentDictionaryId = component.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
                 };
 
                 var valuesAsArray = new List<HistoryHrComponentValue>()
@@ -342,7 +342,7 @@ namespace Presentation.Controllers
                 .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
-                    ComponentId = c.HrComponentId,
+                    ComponentId = c.HrComponentModelId,
                     ComponentName = c.HrComponentName,
                     CurrencyProcent = c.Currency,
                     Procent = c.Procent,
@@ -352,9 +352,9 @@ namespace Presentation.Controllers
                     ValueType = c.ValueType,
                     ElementId = c.HrComponentElementId,
                     DictionaryId = c.HrComponentDictionaryId ?? 0,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
-                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().SkipRoles,
-                    Attribute = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().ElementId,
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().SkipRoles,
+                    Attribute = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().ElementId,
                 })
                 .ToList();
 

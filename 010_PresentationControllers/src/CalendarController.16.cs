@@ -290,7 +290,7 @@ public partial class CalendarController : CoreController
                 }
 
                 var applicationsWithWorkTime = applications
-                    .Where(c => definitions.Any(d => d.Id == c.ApplicationId && d.IsWorkTime))
+                    .Where(c => definitions.Any(d => d.Id == c.ApplicationId && d.WorkTimeApplication))
                     .ToList();
 
                 var sumOfWorkHoursFromApplications = TimeSpan.Zero;

@@ -90,7 +90,7 @@ namespace Presentation.Controllers
             var payrollValues = await _context.PayrollValues
                 .Where(c => c.CompanyStructureId == filter.CompanyStructureId
                             && c.Month == 0 && c.Year == 0
-                            && c.Value != null && c.ElementId == filter.ElementId)
+                            && c.Value != null && c.ComponentModelId == filter.ElementId)
                 .Select(c => new 
                 {
                     StartDate = c.StartDate ?? DateTime.MinValue,
@@ -187,7 +187,7 @@ namespace Presentation.Controllers
                             ColumnWidth = e.Flex,
                             Order = e.Order,
                             Id = e.Id,
-                            Title = e.HrComponent != null ? e.HrComponent.Title : string.Empty,
+                            Title = e.HrComponent != null ? e.HrComponent.Name : string.Empty,
                             ElementId = e.HrComponentId,
                             FullPath = e.HrComponent != null ? e.HrComponent.FullPath : string.Empty,
                             ParentId = e.ParentId,
@@ -368,7 +368,7 @@ namespace Presentation.Controllers
                                 ColumnWidth = e.Flex,
                                 Order = e.Order,
                                 Id = e.Id,
-                                Title = e.HrComponent != null ? e.HrComponent.Title : string.Empty,
+                                Title = e.HrComponent != null ? e.HrComponent.Name : string.Empty,
                                 ElementId = e.HrComponentId,
                                 FullPath = e.HrComponent != null ? e.HrComponent.FullPath : string.Empty,
                                 ParentId = e.ParentId,

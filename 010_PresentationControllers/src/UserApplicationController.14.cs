@@ -1448,7 +1448,7 @@ namespace Presentation.Controllers
         {
             // Without any configured admissions no one can accept through this path, so an empty
             // or null list returns false before the acceptance queue is read.
-            if (definition.ApplicationAdmissions is not {Count: > 0})
+            if (definition.AcceptanceRolePath is not {Count: > 0})
             {
                 return false;
             }
@@ -1479,7 +1479,7 @@ namespace Presentation.Controllers
                 // For listed-role steps the role currently expected in the application must be one
                 // of the definition's admissions. Other steps fall to the structure and role
                 // checks below.
-                if (definition.ApplicationAdmissions?.Any(x => x.RoleId == acceptanceRoleId) != true)
+                if (definition.AcceptanceRolePath?.Any(x => x.RoleId == acceptanceRoleId) != true)
                     return false;
 
             }

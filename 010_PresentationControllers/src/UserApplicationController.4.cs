@@ -40,7 +40,7 @@ public partial class UserApplicationController : CoreController
             .Include(x => x.Settlements)
             .Include(x => x.Owner)
             .Include(x => x.Application)
-            .ThenInclude(x => x.ParentGroup)
+            .ThenInclude(x => x.Category)
             .Where(a => a.Id == id).FirstAsync();
         
         if(application.Status == ApplicationStatus.Nowy)
@@ -537,7 +537,7 @@ public partial class UserApplicationController : CoreController
             .Where(a => a.Id == id).FirstAsync();
 
         var oldestAccepted = await _context.UserApplications
-            .Where(c => c.Application.CompanyId == companyGuid &&
+            .Where(c => c.Application.Category.CompanyId == companyGuid &&
                         c.ApplicationId == application.ApplicationId && (c.Status == ApplicationStatus.Nowy ||
                                                                          c.Status == ApplicationStatus
                                                                              .WaitingForAverageDelegation ||

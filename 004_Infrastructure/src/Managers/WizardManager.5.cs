@@ -186,7 +186,7 @@ internal sealed partial class WizardManager : IWizardManager
 
         var hrContacts = (await _context.HrComponents
             .Where(c => c.AdPath != null && c.CompanyId == wizard.CompanyId)
-            .Select(c => new { c.ElementName, c.AdPath, c.Phone, c.Email })
+            .Select(c => new { c.Name, c.AdPath, c.Phone, c.Email })
             .ToListAsync())
             .Select(c => new
             {

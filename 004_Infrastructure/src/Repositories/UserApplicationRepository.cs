@@ -160,7 +160,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var item = await _context.UserApplicationHrItems
             .Include(item => item.UserApplication)
             .ThenInclude(userApplication => userApplication.UserApplicationHrItemChangeHistories
-                .Where(changeHistory => changeHistory.HrItemId == id))
+                .Where(changeHistory => changeHistory.UserApplicationHrItemId == id))
             .Where(item => item.Id == id)
             .Select(item => new
             {

@@ -34,7 +34,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             if (configuration.AbsenceApplicationId is null || configuration.AbsenceApplicationSwitch == false)
                 continue;
 
-            List<int> conflictedDefinitionIds = _applicationCache.GetCache().Where(a => a.CompanyId == configuration.CompanyId).Where(a => a.GetType() != typeof(AbsenceApplication)).Select(c => c.Id).ToList();
+            List<int> conflictedDefinitionIds = _applicationCache.GetCache().Where(a => a.Category.CompanyId == configuration.CompanyId).Where(a => a.GetType() != typeof(AbsenceApplication)).Select(c => c.Id).ToList();
 
             // With immediate generation on, today is included; the tolerance check below still
             // holds it back until the shift has ended.

@@ -42,7 +42,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 				continue;
 
 			var conflictedDefinitionIds = _applicationCache.GetCache()
-				.Where(c => c.CompanyId == configuration.CompanyId && c.IsActive)
+				.Where(c => c.Category.CompanyId == configuration.CompanyId && c.Active)
 				.Where(c => c.Id != configuration.EarlyExitApplicationId)
 				.Where(c => c.WorkTimeConflict)
 				.Select(c => c.Id)

@@ -120,10 +120,10 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
 
         return Result.Success(userValues.Select(c =>
         {
-            var skipRoles = componentCache.First(cc => cc.Id == c.HrComponentId).SkipRoles;
+            var skipRoles = componentCache.First(cc => cc.Id == c.HrComponentModelId).SkipRoles;
             return new HistoryHrComponentValue
             {
-                Id = c.HrComponentId,
+                Id = c.HrComponentModelId,
                 Name = c.HrComponentName,
                 Currency = c.Currency,
                 Procent = c.Procent,
