@@ -203,4 +203,61 @@ public class WorkTime : BaseAuditableEntity
         return diff.TotalHours;
     }
 
+    public Guid Guid { get; set; }
+    public int? ApplicationId { get; set; }
+    public int WorkTimeTypeId { get; set; }
+    public bool IsAccepted { get; set; }
+    public bool NeedsApproval { get; set; }
+    public bool IncomingRequest { get; set; }
+    public bool IsAbsenceCountedInWorkday { get; set; }
+    public int? IncomeAttendanceType { get; set; }
+    public TimeSpan? Duration { get; set; }
+    public TimeSpan? DurationWork { get; set; }
+    public decimal? DurationWorkValue { get; set; }
+    public long? PlannedDurationWorkTick { get; set; }
+    public DateTime? ExportDate { get; set; }
+    public string? ExportNumber { get; set; }
+    public int? ExportType { get; set; }
+    public string? Address { get; set; }
+    public int? DepartmentId { get; set; }
+    public string? Ticket { get; set; }
+    public string? SendReminderToUserId { get; set; }
+    public string? RelatedApplicationWorkRange { get; set; }
+    public int? ComponentId { get; set; }
+    public int? EventId { get; set; }
+    public bool RoundingDate { get; set; }
+
+    [NotMapped]
+    public int Type => (int)TimeType;
+
+    public enum WorkTimeStatus
+    {
+        Workday,
+        DayOff,
+        Holiday
+    }
+
+    /// <summary>
+    /// A day is a holiday when it is in the given list, a day off on Saturday and Sunday, otherwise a
+    /// workday.
+    /// </summary>
+    public static WorkTimeStatus CalculateWorkStatus(string guid, int workTimeTypeId, int year, int month, int day, IEnumerable<DateTime> holidays)
+    {
+        var date = new DateTime(year, month, day);
+        if (holidays?.Any(h => h.Date == date) == true)
+            return WorkTimeStatus.Holiday;
+        return date.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday ? WorkTimeStatus.DayOff : WorkTimeStatus.Workday;
+    }
+
+    /// <summary>
+    /// Ends an open entry at the given time, with the exit position where one is known.
+    /// </summary>
+    public void Close(DateTime endDate, double? latitude, double? longitude)
+    {
+        EndDate = endDate;
+        EndLatitude = latitude;
+        EndLongitude = longitude;
+    }
+
+    public string ToJson() => System.Text.Json.JsonSerializer.Serialize(ToShortModel());
 }

@@ -26,4 +26,11 @@ public static class WorkTimeTypeExtensions
         or WorkTimeType.RemoteWorkOccasional
         or WorkTimeType.PresenceRemoteWork
         or WorkTimeType.PresenceRemoteWorkOccasional;
+
+    public static bool IsOneOf(this WorkTimeType type, params WorkTimeType[] types) => types.Contains(type);
+
+    /// <summary>
+    /// The type's name, which is also the key its translation is looked up by.
+    /// </summary>
+    public static string GetTranslationKey(this WorkTimeType type) => WorkTime.GetTypeName(type);
 }
