@@ -180,4 +180,7 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
         var i = name.IndexOf('_');
         return i < 0 ? (string.Empty, name) : (name[..i], name[(i + 1)..]);
     }
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public bool UseSettlements => Application?.UseSettlements ?? false;
 }

@@ -60,4 +60,6 @@ public class UserApplicationHrItem : IAcceptanceUserRolePair
     /// </summary>
     public void AddChangeHistory(string? valueBefore, string? userId) =>
         ChangeHistories.Add(new UserApplicationHrItemChangeHistory { OldValue = valueBefore, NewValue = Value, UserId = userId });
+
+    public DateTime? LastModifiedDate { get; set; }
 }

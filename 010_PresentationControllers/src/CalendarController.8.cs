@@ -153,27 +153,27 @@ namespace Presentation.Controllers
 
             if (commandTimeWork.Id > 0) // edit
             {
-                if (workTimeBefore.EntranceTime != workTime.EntranceTime)
+                if (workTimeBefore.Entrance != workTime.Entrance)
                 {
-                    history.EntranceBefore = workTimeBefore.EntranceTime;
-                    history.EntranceAfter = workTime.EntranceTime;
+                    history.EntranceBefore = workTimeBefore.Entrance;
+                    history.EntranceAfter = workTime.Entrance;
                 }
 
-                if (workTimeBefore.ExitTime != workTime.ExitTime)
+                if (workTimeBefore.Exit != workTime.Exit)
                 {
-                    history.ExitBefore = workTimeBefore.ExitTime;
-                    history.ExitAfter = workTime.ExitTime;
+                    history.ExitBefore = workTimeBefore.Exit;
+                    history.ExitAfter = workTime.Exit;
                 }
             }
             else // added
             {
                 history.EntranceBefore = TimeOnly.MinValue;
-                history.EntranceAfter = workTime.EntranceTime;
-                history.OriginalEntrance = workTime.EntranceTime;
+                history.EntranceAfter = workTime.Entrance;
+                history.OriginalEntrance = workTime.Entrance;
 
                 history.ExitBefore = TimeOnly.MaxValue;
-                history.ExitAfter = workTime.ExitTime;
-                history.OriginalExit = workTime.ExitTime;
+                history.ExitAfter = workTime.Exit;
+                history.OriginalExit = workTime.Exit;
             }
 
             await _context.WorkTimeChangedHistories.AddAsync(history);

@@ -544,7 +544,7 @@ public partial class UserApplicationController : CoreController
                                                                          c.Status ==
                                                                          ApplicationStatus.WaitingSendAgain))
             .OrderBy(x => x.Status == ApplicationStatus.WaitingSendAgain ? 1 : 2)
-            .ThenBy(c => c.CreatedAt)
+            .ThenBy(c => c.Created)
             .FirstOrDefaultAsync();
 
         var act = BuildActions(application);

@@ -276,4 +276,9 @@ public static class DateTimeExtensions
         lastDay = day;
         return skipped;
     }
+
+    /// <summary>
+    /// Ticks as the short "H:mm" text of ToShortTime.
+    /// </summary>
+    public static string TicksToTimeFormat(this long ticks) => TimeSpan.FromTicks(ticks).ToShortTime();
 }

@@ -172,7 +172,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     .OrderByDescending(acceptance => acceptance.DateTime)
                     .Select(acceptance => acceptance.DateTime)
                     .FirstOrDefault(),
-                User = item.UserApplication.User.FirstName + " " + item.UserApplication.User.LastName,
+                User = item.UserApplication.Owner.FirstName + " " + item.UserApplication.Owner.LastName,
                 item.UserApplication.UserApplicationHrItemChangeHistories,
             })
             .FirstOrDefaultAsync();
