@@ -6,9 +6,7 @@ using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayN
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
 using Application.CaApplication.ApplicationUsers.Commands.RefreshAdLogins;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserCompany;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentAttributes;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentContactListHistory;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentContactListHistoryFromSettlementHrItem;
 using Domain;
 using Domain.Enums;
 using Domain.Hr;

@@ -15,20 +15,11 @@ using Application.Core.Mediator.Handlers.Common;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.CaApplication.ApplicationUsers.Commands;
-using Application.CaApplication.ApplicationUsers.Queries.GetAvailableUsers;
-using Application.CaApplication.ApplicationUsers.Queries.GetAvailableUsersInTaskGroup;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserById;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserPhoto;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserWithApplicationRoles;
-using Application.CaApplication.ApplicationUsers.Queries.GetUsersByUnixTime;
-using Application.CaApplication.ApplicationUsers.Queries.GetUsersByViewUser;
 using Application.CaApplication.HrComponent.Queries.HrComponentNotification;
-using Application.CaApplication.HrComponent.Queries.HrComponentNotification.Swagger;
 using Application.CaApplication.HrComponentValues.Queries;
 using Application.Controllers.Request;
 using Application.Core.Container;
@@ -52,7 +43,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using ContactElementsDto = Application.CaApplication.HrComponentValues.DTO.ContactElementsDto;
 
 namespace Presentation.Controllers
 {

@@ -1,7 +1,6 @@
 using Application;
 using Application.Abstractions;
 using Application.Api.Events;
-using Application.CaApplication.WorkTimes.MergeWorkTimes;
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimesToMerge;
 using Application.Controllers.Resources;
 using Application.Core.Models.Enova;

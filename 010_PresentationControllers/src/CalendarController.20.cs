@@ -4,7 +4,6 @@ using Application.Controllers.Resources;
 using Application.Core.Container;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.CaApplication.WorkTimes.Queries.GetWorkhoursLimits;
 using Application.Extensions;
 using Application.Security;
 using Application.Service;

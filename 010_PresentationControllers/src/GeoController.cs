@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using MediatR;
-using Application.CaApplication.Authentications;
 using Application.CaApplication.Broker;
 
 namespace Presentation.Controllers

@@ -23,7 +23,6 @@ using Microsoft.Extensions.Logging;
 using Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronization;
 using Application.CaApplication.Public.Queries.ExportUserHrData;
 using Application.CaApplication.UserApplications.Commands;
-using Application.CaApplication.WorkTimes.Commands.ImportWorkTime;
 using Application.CaApplication.WorkTimes.Queries.ExportRcp;
 using Application.Core.Models.Dto;
 using Application.Core.Models;

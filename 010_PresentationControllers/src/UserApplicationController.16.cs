@@ -11,8 +11,6 @@ using Application.Core.Repositories.Settlement;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.Cqrs.CreateCommand;
 using Application.Core.Solid.Generic.EntityFramework;
-using Application.CaApplication.Ocr;
-using Application.CaApplication.OcrRawData;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.DomainExtensions;
 using Application.SecurityModule;

@@ -1,7 +1,6 @@
 using Application.Abstractions;
 using Application.CaApplication.ApplicationRoles.Queries.FindRole;
 using Application.CaApplication.UserApplications.Commands;
-using Application.CaApplication.UserApplications.Queries.IsDelegationEnabled;
 using Application.Controllers.Resources;
 using Application.Controllers.Services;
 using Application.Controllers.ViewModels;

@@ -48,7 +48,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using System.Security.Cryptography;
-using Application.CaApplication.UserApplications;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.Core.Constants;
 using Application.CQRS.UserApplications.Commands.ChildUserApplications.CreateChildUserApplicationCalendarChanges;

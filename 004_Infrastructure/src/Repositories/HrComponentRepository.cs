@@ -9,7 +9,6 @@ using Application.Core.Repositories;
 using Application.Core.Repositories.Hr;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.HrComponent;
-using Application.CaApplication.HrComponent;
 using Application.CaApplication.HrComponent.Dto;
 using Application.CaApplication.Common.Exceptions;
 using Application.DomainExtensions;
