@@ -85,7 +85,7 @@ public sealed class LoanChangeConditionsCommandHandler(
             
             loan.ChangeConditions(request.Model);
             // Nothing is saved unless every check above passed.
-            await unitOfWork.CompleteAsync(loan.UserApplicationId);
+            await unitOfWork.CompleteAsync(loan.UserApplicationId, CacheType.Loans);
             return Result.Success();
         }
         catch (ArgumentNullException ex)

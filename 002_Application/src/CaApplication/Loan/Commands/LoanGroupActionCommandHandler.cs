@@ -6,7 +6,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Common;
 using Domain.Dto;
-using Domain.Entities;
 using Domain.Enums;
 using Domain.TempAbstractions.Messaging;
 using MediatR;
@@ -64,9 +63,9 @@ public sealed class LoanGroupActionCommandHandler(
                         // One timestamp, given or current, applies to the whole batch; each loan
                         // is checked on its own.
                         var result = loan.ConfirmAcceptation(request.ConfirmationDateTimeForGroupOperations ?? dateTime.Now);
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;
@@ -74,9 +73,9 @@ public sealed class LoanGroupActionCommandHandler(
                     foreach (var loan in loans)
                     {
                         var result = loan.ConfirmPayment(request.ConfirmationDateTimeForGroupOperations ?? dateTime.Now);
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;
@@ -84,9 +83,9 @@ public sealed class LoanGroupActionCommandHandler(
                     foreach (var loan in loans)
                     {
                         var result = loan.Cancel();
-                        if (!result.IsSuccess)
+                        if (!result.Succeeded)
                         {
-                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.Error));
+                            errors.Add(new LoanGroupActionErrorItem(loan.UserApplicationId, result.FirstError));
                         }
                     }
                     break;
@@ -94,14 +93,14 @@ public sealed class LoanGroupActionCommandHandler(
             
             // Loans that failed are still passed to the save; a failure on one loan does not stop
             // the others.
-            await unitOfWork.CompleteAsync(loans.Select(x => x.UserApplicationId));
+            await unitOfWork.CompleteAsync(loans.Select(x => x.UserApplicationId), CacheType.Loans);
             // A success result may still hold a list of per-loan errors.
-            return errors;
+            return Result.Success(errors);
         }
         catch (Exception ex)
         {
             logger.LogError(ex, ex.Message);
-            return Result.Failure<List<LoanGroupActionErrorItem>>("Something went wrong");
+            return Result.Failure("Something went wrong");
         }
     }
 

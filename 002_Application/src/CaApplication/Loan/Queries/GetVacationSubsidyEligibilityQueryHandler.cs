@@ -3,7 +3,6 @@ using Application.Abstractions;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Employees;
 using Domain.Enums;
 using Microsoft.EntityFrameworkCore;
 using Domain.TempAbstractions.Messaging;

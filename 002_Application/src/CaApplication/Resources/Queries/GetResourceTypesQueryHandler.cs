@@ -2,7 +2,6 @@ using Application.Abstractions;
 using Application.CaWebAPI.Resources;
 using Domain.Common;
 using Domain.Dto;
-using Domain.Exceptions;
 using Domain.TempAbstractions.Messaging;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

@@ -7,7 +7,6 @@ using Application.CaApplication.UserApplicationDelegationAdvancePayments.Command
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.Dictionaries;
 using Application.Core.Exceptions;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -130,7 +129,7 @@ namespace Application.CaApplication.UserApplications.Commands
             // must be resolved fresh for each request.
             _hrItemProposals.AddRange(request.Model.HrItemProposals);            
             
-            var result = Result.Failure();
+            var result = Result.Failure(Array.Empty<string>());
             var resource = request.Model;            
             if (!string.IsNullOrEmpty(_currentUserService.UserId))
             {
@@ -232,7 +231,7 @@ namespace Application.CaApplication.UserApplications.Commands
                             var id = await CreateUserApplicationWithChildren(resource, application, periodId);
                             if (id > 0)
                             {
-                                results.Add(new AfterCreateUserApplication(id, startAndEndDate));
+                                results.Add(new AfterCreateUserApplication(id, startAndEndDate, null));
                             }
                         }
                         catch (Exception ex)
@@ -263,7 +262,7 @@ namespace Application.CaApplication.UserApplications.Commands
                 // date. The date is not shifted, even if CreateUserApplication moved the stored
                 // dates back one day.
                 var createdUserApplicationId = await CreateUserApplicationWithChildren(resource, application);
-                return Result.Success<List<AfterCreateUserApplication>>([new AfterCreateUserApplication(createdUserApplicationId, DateOnly.FromDateTime(startDate))]);
+                return Result.Success<List<AfterCreateUserApplication>>([new AfterCreateUserApplication(createdUserApplicationId, DateOnly.FromDateTime(startDate), null)]);
             }
             catch (Exception e)
             {
@@ -524,19 +523,19 @@ namespace Application.CaApplication.UserApplications.Commands
                 // for the start date. The delegation date uses the server's local DateTime.Today,
                 // not the injected clock.
                 var options = new DelegationOptions(
-                    DelegationDate: DateTime.Today.ToString("yyyy-MM-dd"),
-                    TotalCost: (decimal)totalCost,
-                    Diet: application.GetDelegationDiet(userApplication.StartDate),
-                    AmountCar: kmAmount?.DelegationKmCarBiggerAmount ?? 1.15m,
-                    AmountCarSmaller: kmAmount?.DelegationKmCarSmallerAmount ?? 0.89m,
-                    AmountMoped: kmAmount?.DelegationKmMopedAmount ?? 0.42m,
-                    AmountMotorcycle: kmAmount?.DelegationKmMotorcycleAmount ?? 0.69m,
-                    BankAccount: model.DelegationBankAccount,
-                    DelegationExchangeRateCalculateMethod: application.DelegationExchangeRateCalculateMethod,
-                    DietCurrencySource: application.DelegationDietCurrencySource,
-                    CostCurrencySource: application.OtherCostCurrencySource,
-                    CanEditOrdinalNumber: application.HideAccounting,
-                    DelegationFormatNumber: application.DelegationFormatNumber);
+                    delegationSettlementDate: DateTime.Today.ToString("yyyy-MM-dd"),
+                    totalCost: (decimal)totalCost,
+                    diet: application.GetDelegationDiet(userApplication.StartDate),
+                    kmCarBigger: kmAmount?.DelegationKmCarBiggerAmount ?? 1.15m,
+                    kmCarSmaller: kmAmount?.DelegationKmCarSmallerAmount ?? 0.89m,
+                    kmMopedAmount: kmAmount?.DelegationKmMopedAmount ?? 0.42m,
+                    kmMotorcycleAmount: kmAmount?.DelegationKmMotorcycleAmount ?? 0.69m,
+                    bankAccount: model.DelegationBankAccount,
+                    delegationExchangeRateCalculateMethod: application.DelegationExchangeRateCalculateMethod,
+                    delegationDietCurrencySource: application.DelegationDietCurrencySource,
+                    otherCostCurrencySource: application.OtherCostCurrencySource,
+                    hideAccounting: application.HideAccounting,
+                    delegationFormatNumber: application.DelegationFormatNumber);
 
                 // The delegation is created before the application has been saved, so
                 // userApplication.Id may still be its default value here. The link is made through
@@ -764,8 +763,8 @@ namespace Application.CaApplication.UserApplications.Commands
                 date.Year,
                 date.Month,
                 workflowPath,
-                gather3BoardLevels: true,
-                allowBonusAcceptanceFinalizationByHr: application.BonusConfiguration?.AllowBonusAcceptanceFinalizationByHr ?? false);
+                requiresBoardApproval: true,
+                canBeApprovedByHrInsteadOfBoard: application.BonusConfiguration?.AllowBonusAcceptanceFinalizationByHr ?? false);
 
             foreach (var line in model.BonusWorkflowLines)
             {
@@ -817,8 +816,8 @@ namespace Application.CaApplication.UserApplications.Commands
                 .GetElementValues(
                     elementParent.Id.Value,
                     elementParent.ParentId,
-                    _dateTime,
-                    onlyActive: true)
+                    _cacheManager,
+                    _dateTime.Now)
                 .FirstOrDefault()?.Value;
 
             if (string.IsNullOrWhiteSpace(rawValue))

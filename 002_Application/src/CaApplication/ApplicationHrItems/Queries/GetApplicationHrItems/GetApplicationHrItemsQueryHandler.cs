@@ -13,6 +13,7 @@ using Application.Core.Solid.Cache;
 using Application.DomainExtensions;
 using Application.Mapping.New;
 using Domain;
+using Domain.ApplicationModel;
 using Domain.Enums;
 using Domain.Hr;
 using Domain.ToRemove;
@@ -233,7 +234,7 @@ public class GetApplicationHrItemsQueryHandler
             if (component.Type == HrComponentType.SimpleElement)
             {
                 dto.DefaultValues = requestUser
-                    .GetElementValues(component.Id, controlManager: _cacheManager)
+                    .GetElementValues(component.Id, null, _cacheManager)
                     .OrderBy(x => x.Guid)
                     .ToList();
 
@@ -284,7 +285,7 @@ public class GetApplicationHrItemsQueryHandler
                         ParentId = component.Id,
                         RatingDescription = childrenComponent.RatingDescriptions.Select(x => x.Description).ToList(),
                         DefaultValues = requestUser
-                            .GetElementValues(childrenComponent.Id, component.Id, controlManager: _cacheManager)
+                            .GetElementValues(childrenComponent.Id, component.Id, _cacheManager)
                             .OrderBy(x => x.Guid)
                             .ToList(),
                         SetDefaultValue = hrItemAttribute.SetDefaultValue
@@ -466,7 +467,7 @@ public class GetApplicationHrItemsQueryHandler
         {
             x.Id,
             x.SkipRoles,
-            RoleIds = x.Roles.Where(r => r.Source == DataSource.ApplicationRoleHrComponentModel)
+            RoleIds = x.Roles.Where(r => r.Source == ApplicationRoleHrComponentModelSource.Default)
                 .Where(r => r.ParentId == 0 || r.ParentId == hrComponentParentId).Select(r => r.ApplicationRoleId)
                 .ToList()
         }).FirstOrDefaultAsync(x => x.Id == hrComponentId, cancellationToken);

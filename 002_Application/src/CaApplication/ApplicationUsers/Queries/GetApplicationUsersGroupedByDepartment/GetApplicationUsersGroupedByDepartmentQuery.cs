@@ -6,7 +6,6 @@ using Application.DomainExtensions;
 using Domain.Helpers;
 using MediatR;
 using Application.Controllers.Resources;
-using Domain.Models;
 using Application.Core;
 
 namespace Application.CaApplication.ApplicationUsers.Queries.GetApplicationUsersGroupedByDepartment;

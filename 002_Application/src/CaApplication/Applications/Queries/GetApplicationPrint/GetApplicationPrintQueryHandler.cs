@@ -263,7 +263,7 @@ namespace Application.CaApplication.Applications.Queries.GetApplicationPrint
                         }
                         else if (useStartDateOnly && userHrElementId != null)
                         {
-                            var hrValues = userApplicationOwner.GetElementValues(userHrElementId.Value, metaId, cacheManager, isSingleValue: true);
+                            var hrValues = userApplicationOwner.GetElementValues(userHrElementId.Value, metaId, cacheManager);
 
                             string value = hrValues.FirstOrDefault()?.StartDate.ToDateTime()?.ToString("yyyy-MM-dd");
                             if (!string.IsNullOrEmpty(value) || useEmptyIfNotFound)
@@ -274,7 +274,7 @@ namespace Application.CaApplication.Applications.Queries.GetApplicationPrint
                         }
                         else if (useEndDateOnly && userHrElementId != null)
                         {
-                            var hrValues = userApplicationOwner.GetElementValues(userHrElementId.Value, metaId, cacheManager, isSingleValue: true);
+                            var hrValues = userApplicationOwner.GetElementValues(userHrElementId.Value, metaId, cacheManager);
 
                             string value = hrValues.FirstOrDefault()?.EndDate.ToDateTime()?.ToString("yyyy-MM-dd");
                             if (!string.IsNullOrEmpty(value) || useEmptyIfNotFound)

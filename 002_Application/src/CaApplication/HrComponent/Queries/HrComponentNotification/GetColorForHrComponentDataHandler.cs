@@ -5,7 +5,6 @@ using Application.Core.Container;
 using Application.Core.Service;
 using Domain;
 using Domain.Helpers;
-using Domain.Records;
 using Domain.ToRemove;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

@@ -3,7 +3,6 @@ using Application.Abstractions;
 using Application.CaApplication.WorkTimeScheduleConfigurations.Commands.CreateWorkTimeScheduleConfiguration;
 using Domain.ApplicationModel;
 using Domain.Helpers;
-using Domain.WorkTimes.Enum;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
@@ -43,7 +42,7 @@ public class GetWorkTimeScheduleConfigurationQueryHandler(IAppDbContext context,
                     ValueType = el.Element.ValueType,
                     DefaultValueElementId = el.DefaultValueElementId,
                     DefaultValueParentId = el.DefaultValueParentId,
-                    Roles = el.Element.Roles.Where(r => r.Source == ApplicationRoleHrComponentSource.Requester).Select(r => new WorkTimeScheduleConfigurationRoleBrief
+                    Roles = el.Element.Roles.Where(r => r.Source == ApplicationRoleHrComponentModelSource.Requester).Select(r => new WorkTimeScheduleConfigurationRoleBrief
                     {
                         Id = r.ApplicationRoleId,
                         Source = r.Source
