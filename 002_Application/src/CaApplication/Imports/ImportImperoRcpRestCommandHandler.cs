@@ -66,7 +66,7 @@ public sealed class ImportImperoRcpRestCommandHandler(
             // GroupJoin keeps every employee, including those with no events, who contribute no
             // rows. Matching ignores case, so "ab1" and "AB1" pair up.
             var joined = employees.GroupJoin(rcp,
-                user => user.TryGetHrValue(companyId, userRegistrationNumberElementId.Value),
+                user => user.TryGetHrValue(companyId, userRegistrationNumberElementId.Value, null),
                 emp => emp.Key,
                 (user, rcpGroup) => new
                 {

@@ -24,7 +24,7 @@ public sealed class RemovingIrreclaimableResourceEventHandler : INotificationHan
         logger.LogInformation("Removing irreclaimable resource");
 
         var command = notification.Command;
-        var transferCommand = new ResourceTransferFromWorkerCommand(command.ResourceId, command.UserId, command.Quantity, withApplication: true);
+        var transferCommand = new ResourceTransferFromWorkerCommand(command.ResourceId, command.UserId, command.Quantity);
         transferCommand.AsApplicationOperation();
         // The transfer back must run first. If it fails, the exception stops the handler before
         // the item is written off.

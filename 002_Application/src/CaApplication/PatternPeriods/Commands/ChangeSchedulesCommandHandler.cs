@@ -263,8 +263,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                         date,
                         userId,
                         _cache.FindUser(userId)?.DisplayName,
-                        companyId,
-                        recalculateTotalTime: true);
+                        companyId);
                 }
             }
         }
@@ -369,12 +368,13 @@ namespace Application.CaApplication.PatternPeriods.Commands
                             .GetValueOrDefault(date, DefaultPatternPriorityDate).Priority) : DefaultPatternPriorityDate.Priority;
 
                     patternPeriodApplicationUsers.Add(new PatternPeriodApplicationUser(
+                        offset: 0,
                         priority: priority + 1,
-                        applicationDate: date,
+                        day: date,
                         userId: userId,
-                        requestedBy: requestedBy,
+                        createdBy: requestedBy,
                         patternPeriod: patternPeriod,
-                        hasERPId: hasERPId));
+                        userHasErpId: hasERPId));
                 }
             }
 

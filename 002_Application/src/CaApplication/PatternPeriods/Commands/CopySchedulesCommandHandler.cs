@@ -227,5 +227,5 @@ public sealed class CopySchedulesCommandHandler: IRequestHandler<CopySchedulesCo
     /// fresh instance is built on every access.
     /// </summary>
     private static PatternPeriodPriorityDate DefaultPatternPriorityDate
-        => new(1000, -1, DateTime.MinValue, 0);
+        => new(1000, -1, DateTime.MinValue, 0, null);
 }

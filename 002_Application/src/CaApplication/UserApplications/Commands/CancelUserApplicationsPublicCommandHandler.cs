@@ -97,9 +97,8 @@ namespace Application.CaApplication.UserApplications.Commands
 
                     var cancelResult = await userApplicationRepository.Cancel(
                         application: application,
-                        currentLoginUser: userLogin,
-                        context: null,
-                        isSaveChanges: false);
+                        acceptancePerson: userLogin,
+                        note: null);
 
                     if (cancelResult)
                     {
@@ -110,10 +109,10 @@ namespace Application.CaApplication.UserApplications.Commands
                     // gets a cancellation e-mail but no balance update.
                     userApplicationRepository.SendEmails(
                         application: application,
-                        applicationRecord: applicationRecord,
-                        context: null,
-                        isSaveChanges: false,
-                        emailTypes: new[] { UserApplicationEmailType.Canceled });
+                        definition: applicationRecord,
+                        note: null,
+                        periodic: false,
+                        types: new[] { UserApplicationEmailType.Canceled });
                 }
 
                 // A single save commits every cancellation and queued e-mail together and

@@ -140,7 +140,7 @@ public class GetApplicationUsersGroupedByDepartmentQueryHandler : IRequestHandle
         var ignoreGroupIdFilter = filterGroupIds.Count == 0;
 
         var shortUsers = _userCache
-            .GetShortUsers(companyId, users, includeHierarchy: true)
+            .GetShortUsers(companyId, users)
             .Select(u => new
                          {
                              u.Id,

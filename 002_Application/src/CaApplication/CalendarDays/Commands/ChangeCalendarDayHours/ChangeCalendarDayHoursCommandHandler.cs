@@ -239,8 +239,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                     day.Value,
                     userFromCache.Id,
                     userFromCache.DisplayName!,
-                    companyId,
-                    requestData: false
+                    companyId
                 );
                 await _unitOfWork.CompleteAsync();
 

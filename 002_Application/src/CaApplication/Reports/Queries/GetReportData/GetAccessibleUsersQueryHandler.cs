@@ -61,10 +61,9 @@ public class GetAccessibleUsersQueryHandler : IRequestHandler<GetAccessibleUsers
         {
             (userGroupsIds, usersFromGroups) = await GetStructuredByGroupIds(userCreated, companyId);
         }
-        // The structure is built with skipActive fixed to true, so the Unactive filter is not
-        // passed through here; the result is only ever intersected with companyUsers, which
-        // already applies the requested filter.
-        var structure = _repository.User.BuildUserStructure(companyId, userCreated, skipDisabled: skipDisabled, skipActive: true);
+        // The Unactive filter is not passed through here; the result is only ever intersected
+        // with companyUsers, which already applies the requested filter.
+        var structure = _repository.User.BuildUserStructure(companyId, userCreated, skipDisabled: skipDisabled);
         switch (best)
         {
             case ReportAccessRoleType.Default:

@@ -65,7 +65,7 @@ namespace Application.CaApplication.Reports.Queries.GetReportList
         {
             var user = _cache.FindUser(userId);
             var userGroupIds = user.GetUserGroupIds(companyId).ToHashSet();
-            var userRoleIds = user.GetUserRoleIds(companyId, onlyStandardRoles: false).ToHashSet();
+            var userRoleIds = user.GetUserRoleIds(companyId).ToHashSet();
             foreach (var report in reports)
             {
                 // Materialised to an array so the empty check and the intersection do not

@@ -41,11 +41,7 @@ public class WorkTimeTicketAppendCommandHandler : IRequestHandler<WorkTimeTicket
                     DeviceName = request.DeviceName?.Trim()
                 }
             },
-            _currentUserService.CompanyId!.Value,
-            addSurcharges: true,
-            addRequests: false,
-            previewResult: false,
-            asBackgroundTask: true
+            _currentUserService.CompanyId!.Value
         );
     }
 }

@@ -50,7 +50,7 @@ public class GetWorkTimeTicketsByUserIdCommandHandler : IRequestHandler<GetWorkT
         var user = _userCache.Find(request.UserId);
         // The card number is read as of the given day, so a card reassigned later still finds that
         // day's punches.
-        var cardId = user.TryGetHrValue(day, userCardHrModel.Id);
+        var cardId = user.TryGetHrValue(day, userCardHrModel.Id, null, null);
 
         // A worker with no card on that day has no punches to list.
         if (string.IsNullOrWhiteSpace(cardId))
