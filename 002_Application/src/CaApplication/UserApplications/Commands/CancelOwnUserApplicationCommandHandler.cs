@@ -4,18 +4,12 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.Container.ContainerData;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Delegation;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Command;
-using Application.Core.Solid.Query;
-using Application.Core.Solid.ResourceFeedbacks;
-using Application.Core.Solid.Validation;
-using Application.Core.Solid.Validation.ExceptionValidation;
 using Application.Signalr;
 using Domain;
 using Domain.Abstractions;
@@ -37,7 +31,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         var today = DateTime.Today;
 
         var model = request.Model;
-        var mainApplication = await repository.UserApplication.Find(request.Id, includeLazyLoading: true);
+        var mainApplication = await repository.UserApplication.Find(request.Id, includeRelations: true);
 
         if (mainApplication is null)
             return Result.Failure("Application not found", System.Net.HttpStatusCode.NotFound);
