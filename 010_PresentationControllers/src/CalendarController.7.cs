@@ -157,7 +157,7 @@ namespace Presentation.Controllers
                         case LocationValidationStatus.CoordinatesRequired:
                             result.Issues.Add(new RcpValidationIssue { Code = "COORDINATES_REQUIRED" });
                             break;
-                        case LocationValidationStatus.CoordinatesOutsideTheRange:
+                        case LocationValidationStatus.NotAllowed:
                             result.Issues.Add(new RcpValidationIssue { Code = "LOCATION_NOT_ALLOWED" });
                             break;
                     }

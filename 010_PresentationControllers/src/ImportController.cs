@@ -49,7 +49,7 @@ public class ImportController : CoreController
             return BadRequest();
         }
 
-        _jobManager.EnqueueUserSynchronization(CompanyId, UserId, ReloadType.CustomValues, args.UserIds);
+        _jobManager.EnqueueUserSynchronization(CompanyId, UserId, ReloadType.ChangesOnly, args.UserIds);
         return Ok();
     }
 

@@ -102,7 +102,7 @@ public partial class UserApplicationController : CoreController
         // request in it is cancelled.
         if (userApplications.Any(x => x.ApplicationOvertimeBalance != null && (x.ApplicationOvertimeBalance.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received())))
         {
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationBalance, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationBalance, Type = ToastNotificationType.Error });
             
             return BadRequest("Can't cancel overtime user application that already collect time or payed");
         }
@@ -126,7 +126,7 @@ public partial class UserApplicationController : CoreController
                 continue;
             }
             
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationOvertimeCollectWhenBillingPeriodClosedKey, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationOvertimeCollectWhenBillingPeriodClosedKey, Type = ToastNotificationType.Error });
     
             return BadRequest("Can't cancel overtime collect if billing period is closed");
         }
@@ -209,7 +209,7 @@ public partial class UserApplicationController : CoreController
             var canCancel =
                 await _repository.UserApplication.Cancel(application, UserId, model.Note, fromEmail);
 
-            _repository.UserApplication.SendEmails(application, category, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Cancelled);
+            _repository.UserApplication.SendEmails(application, category, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Delegates);
 
             var overtimeConfig = await _overtimeManager.TryGetOvertimeConfig(companyId);
 
@@ -335,7 +335,7 @@ public partial class UserApplicationController : CoreController
                 }
 
                 await _userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, _context, !ignoreSignalR);
-                _repository.UserApplication.SendEmails(childApplication, appCategory, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Cancelled);
+                _repository.UserApplication.SendEmails(childApplication, appCategory, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await _repository.Commit();
 

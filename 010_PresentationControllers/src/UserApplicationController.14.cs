@@ -955,7 +955,7 @@ namespace Presentation.Controllers
 
             // Resend is offered only when at least one HR value failed to synchronize and the
             // caller holds the given role.
-            model.ShowResendHrValues = model.HrValues.Any(x => x.Status == ErpSynchronizationStatusView.Failed)
+            model.ShowResendHrValues = model.HrValues.Any(x => x.Status == ErpSynchronizationStatusView.PostError)
                 && user.InRole(companyId, _cache, "69", true);
 
             // Collective number input applies only in range mode with exactly one number-type HR

@@ -266,7 +266,7 @@ namespace Presentation.Controllers
 
                 _repository.UserApplication.RejectDeputy(application, UserId, model.Note, fromEmail);
                 _repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(userApplication.PeriodId),
-                    new[] { UserApplicationEmailType.DeputyRejected, UserApplicationEmailType.Rejected });
+                    new[] { UserApplicationEmailType.Delegates });
                 // Each application is committed on its own before its cache entry is reloaded, so
                 // the cache reads the saved status.
                 await _repository.Commit();
@@ -320,7 +320,7 @@ namespace Presentation.Controllers
 
             await _repository.UserApplication.DeputyAcceptance(application, UserId, model.Note, fromEmail);
             _repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(application.PeriodId),
-                new[] { UserApplicationEmailType.DeputyAccepted });
+                new[] { UserApplicationEmailType.WaitingAccept });
         }
 
         [Authorize(Policy = "55")]

@@ -96,7 +96,7 @@ namespace Presentation.Controllers
 
                 await _repository.UserApplication.Reject(item, UserId, model.Note, fromEmail);
 
-                _repository.UserApplication.SendEmails(item, definition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.ApplicationRejected);
+                _repository.UserApplication.SendEmails(item, definition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.Delegates);
 
                 List<int> removedWorkTimeIds = new();
 
@@ -186,7 +186,7 @@ namespace Presentation.Controllers
                     }
 
                     await _userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, _context, !ignoreSignalR);
-                    _repository.UserApplication.SendEmails(childApplication, definition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.ApplicationRejected);
+                    _repository.UserApplication.SendEmails(childApplication, definition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.Delegates);
                     await _repository.Commit();
 
                     user = await _applicationUserRepository.FindByIdAsync(childApplication.OwnerId, true);

@@ -163,7 +163,7 @@ public partial class UserApplicationController : CoreController
 			await AcceptDeputy(a, definition, model, fromEmail);
 
 			await _repository.UserApplication.Acceptance(a, definition, UserId, model.Note, userRoleIds, SkipBalanceUpdate: false, false, false, fromEmail);
-			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingForAcceptance);
+			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingAccept);
 
 			// The overtime config is read before the commit and reused after it for the live
 			// update.

@@ -162,10 +162,10 @@ namespace Presentation.Controllers
                 {
                     case ApplicationAcceptanceType.Complex:
                     case ApplicationAcceptanceType.Simple:
-                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Notify);
+                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Progress);
                         break;
                     case ApplicationAcceptanceType.Vacation:
-                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.VacationAccept, UserApplicationEmailType.Notify);
+                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.ReplacementPersonAccept, UserApplicationEmailType.Progress);
                         break;
                 }
 
@@ -249,7 +249,7 @@ namespace Presentation.Controllers
 
                     // Children always get the standard Accept e-mail, even when the parent was
                     // accepted as a vacation.
-                    _repository.UserApplication.SendEmails(childApplication, childAppBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Notify);
+                    _repository.UserApplication.SendEmails(childApplication, childAppBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Progress);
                     await _repository.Commit();
 
                     var ownerChild = await _applicationUserRepository.FindByIdAsync(childApplication.OwnerId);

@@ -216,9 +216,9 @@ public class ValuesController : CoreController
     [HttpGet("importHrValues")]
     public async Task<IActionResult> ImportHrValues()
     {
-        // Runs the import inline for the whole company with ReloadType.AllData, so the request
+        // Runs the import inline for the whole company with ReloadType.All, so the request
         // stays open until it finishes.
-        await _importRepository.ImportHrValues(CompanyId, UserId, ReloadType.AllData, false, null, true);
+        await _importRepository.ImportHrValues(CompanyId, UserId, ReloadType.All, false, null, true);
         return Ok();
     }
 

@@ -14,9 +14,9 @@ internal sealed class ExportedNightHoursCacheService
 {
     public ExportedNightHoursCacheService(ILogger<ExportedNightHoursCacheService> logger) : base(logger)
     {
-        // SelectOnly makes the base class use GetQuerySelectOnly, so no MapToCacheModel override
+        // SelectQuery makes the base class use GetQuerySelectOnly, so no MapToCacheModel override
         // is needed.
-        CacheQueryType = CacheQueryType.SelectOnly;
+        CacheQueryType = CacheQueryType.SelectQuery;
     }
 
     protected override string GetCacheName() => nameof(ExportedNightHoursCacheService);

@@ -20,7 +20,7 @@ internal sealed class HrComponentCacheService : CacheService<HrComponentModel, H
 {
     public HrComponentCacheService(ILogger<HrComponentCacheService> logger) : base(logger)
     {
-        CacheQueryType = CacheQueryType.Spreadsheet;
+        CacheQueryType = CacheQueryType.IncludeAll;
     }
 
     protected override HrComponentCacheModel MapToCacheModel(HrComponentModel domain)

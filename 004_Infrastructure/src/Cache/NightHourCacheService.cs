@@ -37,7 +37,7 @@ internal sealed class NightHourCacheService : CacheService<WorkTimeCacheModel, N
         ICache userCache,
         ISignalRService signalRService) : base(logger)
     {
-        CacheQueryType = CacheQueryType.Custom;
+        CacheQueryType = CacheQueryType.None;
         _workTimeCache = workTimeCache;
         _configurationCache = configurationCache;
         _exportedHoursCache = exportedHoursCache;

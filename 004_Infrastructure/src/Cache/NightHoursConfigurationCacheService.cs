@@ -18,7 +18,7 @@ internal sealed class NightHoursConfigurationCacheService : CacheService<Company
 {
     public NightHoursConfigurationCacheService(ILogger<NightHoursConfigurationCacheService> logger) : base(logger)
     {
-        CacheQueryType = CacheQueryType.SelectOnly;
+        CacheQueryType = CacheQueryType.SelectQuery;
     }
 
     protected override IQueryable<NightHoursConfigurationCacheModel> GetQuerySelectOnly(IQueryable<Company> query)

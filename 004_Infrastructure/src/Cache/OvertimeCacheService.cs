@@ -21,7 +21,7 @@ internal sealed class OvertimeCacheService
         : base(logger)
     {
         _hub = hub;
-        CacheQueryType = CacheQueryType.Any;
+        CacheQueryType = CacheQueryType.IncludeAll;
     }
 
     protected override string GetCacheName() => "OvertimeCacheService";

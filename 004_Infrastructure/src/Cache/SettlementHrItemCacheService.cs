@@ -26,7 +26,7 @@ internal sealed class SettlementHrItemCacheService
         _hub = hub;
         // Select-only mode builds cache models by projection in the database instead of loading
         // domain entities.
-        CacheQueryType = CacheQueryType.SelectOnly;
+        CacheQueryType = CacheQueryType.SelectQuery;
     }
 
     protected override string GetCacheName() => "SettlementHrItemCacheService";

@@ -20,7 +20,7 @@ internal sealed class UserApplicationCacheService
         : base(logger)
     {
         _signalRService = signalRService;
-        CacheQueryType = CacheQueryType.SelectOnly;
+        CacheQueryType = CacheQueryType.SelectQuery;
     }
 
     public override async Task RemoveDeleted()

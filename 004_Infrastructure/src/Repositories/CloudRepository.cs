@@ -247,7 +247,7 @@ internal sealed class CloudRepository : ICloudRepository
 
             switch (file.DeclarationType)
             {
-                case DeclarationType.PIT11:
+                case DeclarationType.pit11:
                     {
                         fileUserResource = ParsePIT11(file, companyId, createdBy, out log);
                         break;
@@ -257,7 +257,7 @@ internal sealed class CloudRepository : ICloudRepository
                         fileUserResource = ParseRMUA(file, companyId, createdBy, out log);
                         break;
                     }
-                case DeclarationType.Paski:
+                case DeclarationType.Pasek:
                     {
                         // The "Paski" prefix format is tried first; the fixed-offset format in
                         // ParsePaski is the fallback, and its success clears the log left by the
@@ -303,9 +303,9 @@ internal sealed class CloudRepository : ICloudRepository
                 continue;
             }
 
-            // For DeclarationType.All the file is assigned to every chosen user instead of being
+            // For DeclarationType.AnyFile the file is assigned to every chosen user instead of being
             // matched by name; one key is added per user, each carrying that user's Id.
-            if (file.DeclarationType == DeclarationType.All)
+            if (file.DeclarationType == DeclarationType.AnyFile)
             {
                 foreach (var id in userIds)
                 {

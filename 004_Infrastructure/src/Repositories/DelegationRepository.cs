@@ -197,7 +197,7 @@ namespace Infrastructure.Repositories
                     return await GetNextStep(
                         options.WorkTimeAcceptanceRolePath,
                         nextWorkTimeAccType!.Value,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
                 else
                 {
@@ -208,7 +208,7 @@ namespace Infrastructure.Repositories
 
                     return await GetNextStep(options.WorkTimeAcceptanceRolePath,
                                                                         workTimeAccType.Type,
-                                                                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                                                                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
             }
 
@@ -220,7 +220,7 @@ namespace Infrastructure.Repositories
                     // null.
                     return await GetNextStep(options.DelegationAcceptanceRolePath,
                         nextdelegationAccType!.Value,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace Infrastructure.Repositories
 
                     return await GetNextStep(options.DelegationAcceptanceRolePath,
                         delegationAccType.Type,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
             }
 

@@ -257,10 +257,9 @@ internal sealed partial class ImportRepository : IImportRepository
             }
         }
 
-        // With None, the whole company's users are reloaded into the cache. With All, only updated
-        // users are refreshed and optionally pushed to listeners. Other reload types touch no
-        // cache.
-        if (reloadType == Application.Core.Repositories.ReloadType.None)
+        // With All, the whole company's users are reloaded into the cache. With ChangesOnly, only
+        // updated users are refreshed and optionally pushed to listeners.
+        if (reloadType == Application.Core.Repositories.ReloadType.All)
         {
             if (updatedUsersIds.Count > 0)
             {
@@ -268,7 +267,7 @@ internal sealed partial class ImportRepository : IImportRepository
                 this._cache.UpdateUsers(users);
             }
         }
-        else if (reloadType == Application.Core.Repositories.ReloadType.All)
+        else if (reloadType == Application.Core.Repositories.ReloadType.ChangesOnly)
         {
             var module = await _companyRepository.GetInfoStructureAndContacModule(companyId);
             if (updatedUsersIds.Count > 0)

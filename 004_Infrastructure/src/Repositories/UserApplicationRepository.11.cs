@@ -55,7 +55,7 @@ namespace Infrastructure.Repositories
                     continue;
                 }
 
-                var type = HrEventType.Event;
+                var type = HrEventType.zdarzenieDzienne;
                 var startDate = e.StartDate.Date;
                 var endDate = e.EndDate.Date;
 

@@ -306,7 +306,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (a.AcceptanceUserId != a.OwnerId)
             a.Emails.Add(new ApplicationEmailActivity(ApplicationEmailActivityType.FirstStepManageable, a.OwnerId));
 
-        SendEmails(a, definition, string.Empty, a.PeriodId.HasValue, UserApplicationEmailType.Acceptance);
+        SendEmails(a, definition, string.Empty, a.PeriodId.HasValue, UserApplicationEmailType.WaitingAccept);
 
         // The deputy is notified unless they are also the approver; the type records whether the
         // deputy accepted.

@@ -209,14 +209,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             foreach (var application in applications)
             {
                 _logger.LogInformation($"[HrItemExportApplications] Export application:" + application);
-                var eventType = HrEventType.Date;
+                var eventType = HrEventType.zdarzenieDzienne;
                 var start = application.StartDate.Date;
                 var finish = application.EndDate.Date;
                 // Timed requests are sent as Hour events with exact start and end. Otherwise whole
                 // dates are sent, truncated to midnight.
                 if (application.HasTime())
                 {
-                    eventType = HrEventType.Hour;
+                    eventType = HrEventType.zdarzenieGodzinowe;
                     start = application.GetStartTime()!.Value;
                     finish = application.GetEndTime()!.Value;
                 }
@@ -355,12 +355,12 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         foreach (var application in applications)
         {
             _logger.LogInformation($"[ExportApplications] Export application:" + application);
-            var eventType = HrEventType.Date;
+            var eventType = HrEventType.zdarzenieDzienne;
             var start = application.StartDate.Date;
             var finish = application.EndDate.Date;
             if (application.HasTime())
             {
-                eventType = HrEventType.Hour;
+                eventType = HrEventType.zdarzenieGodzinowe;
                 start = application.GetStartTime()!.Value;
                 finish = application.GetEndTime()!.Value;
             }

@@ -488,7 +488,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             }
         }
 
-        return LocationValidationStatus.LocationNotAllowed;
+        return LocationValidationStatus.NotAllowed;
     }
 
     public async Task EnsureUserLocationValidated(string userId, Guid companyId, double? latitude, double? longitude)
@@ -498,8 +498,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         {
             case LocationValidationStatus.CoordinatesRequired:
                 throw new CoordinatesAreRequiredException(userId);
-            case LocationValidationStatus.LocationNotAllowed:
-                // The Value reads here are safe because LocationNotAllowed is returned only after
+            case LocationValidationStatus.NotAllowed:
+                // The Value reads here are safe because NotAllowed is returned only after
                 // both coordinates were confirmed present.
                 throw new LocationNotAllowedException(new Coordinates(latitude.Value, longitude.Value), userId);
         }

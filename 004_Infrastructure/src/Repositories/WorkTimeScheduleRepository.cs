@@ -97,7 +97,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
         // Only work days whose scheduled time exactly fills the clocked time and that still wait
         // for the ERP are exported; the company filter repeats the one in the query.
-        var workTimeIdsToExport = (from WorkTimeScheduleSettlementDxModel c in data where c.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported where c.ErpStatus == ErpStatus.QueuedOrRetrying where c.CompanyId == companyId select c.WorkTimeId).ToList();
+        var workTimeIdsToExport = (from WorkTimeScheduleSettlementDxModel c in data where c.Status == WorkTimeScheduleSettlementDxModelStatus.Valid where c.ErpStatus == ErpStatus.QueuedOrRetrying where c.CompanyId == companyId select c.WorkTimeId).ToList();
 
         if (workTimeIdsToExport.Count == 0)
         {
@@ -500,7 +500,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
                     // zero.
                     if (timeOfWork == left)
                     {
-                        model.Status = WorkTimeScheduleSettlementDxModelStatus.OnlyShowClockedTime;
+                        model.Status = WorkTimeScheduleSettlementDxModelStatus.New;
                     }
                     else if (left.Value > TimeSpan.Zero)
                     {
@@ -508,17 +508,17 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
                     }
                     else if (left.Value == TimeSpan.Zero)
                     {
-                        model.Status = WorkTimeScheduleSettlementDxModelStatus.CanBeExported;
+                        model.Status = WorkTimeScheduleSettlementDxModelStatus.Valid;
                     }
                     else
                     {
-                        model.Status = WorkTimeScheduleSettlementDxModelStatus.CanNotBeExported;
+                        model.Status = WorkTimeScheduleSettlementDxModelStatus.Invalid;
                     }
                 }
 
                 // ErpStatus is set only for exportable days; Completed needs every schedule of the
                 // day to be completed.
-                if (model.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported)
+                if (model.Status == WorkTimeScheduleSettlementDxModelStatus.Valid)
                 {
                     model.ErpStatus = gr.All(sch => sch.ErpStatus == ErpStatus.Completed) ? ErpStatus.Completed : ErpStatus.QueuedOrRetrying;
                 }
@@ -548,7 +548,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
             if (dupirc.Count >= 2)
             {
-                foreach (var dupic in dupirc.Where(d => d.Status == WorkTimeScheduleSettlementDxModelStatus.CanBeExported))
+                foreach (var dupic in dupirc.Where(d => d.Status == WorkTimeScheduleSettlementDxModelStatus.Valid))
                 {
                     dupic.ErpStatus = ErpStatus.QueuedOrRetrying;
                 }
@@ -590,7 +590,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
                 WorkTimeId = workTime.Id,
                 Group = department,
                 User = user.DisplayName,
-                Status = WorkTimeScheduleSettlementDxModelStatus.OnlyShowClockedTime,
+                Status = WorkTimeScheduleSettlementDxModelStatus.New,
                 Left = workTime.GetTime().ToShortTime(),
             });
         }

@@ -56,11 +56,11 @@ internal sealed class AcceptanceService : IAcceptanceService
 
 		// Each source maps to its own set of approval role names; any other source leaves the list
 		// empty, so no manager qualifies.
-		if(source == AcceptanceSource.Auta)
+		if(source == AcceptanceSource.Applications)
 		{
 			perms.AddRange([AuthRoles.FindRoleName("65", true), AuthRoles.FindRoleName("66", true), AuthRoles.FindRoleName("67", true)]);
 		}
-		if(source == AcceptanceSource.ÇadanieRekrutacyjne)
+		if(source == AcceptanceSource.Delegations)
 		{
 			perms.AddRange([AuthRoles.FindRoleName("21", true), AuthRoles.FindRoleName("21a", true)]);
 		}

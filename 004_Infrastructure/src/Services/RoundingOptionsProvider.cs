@@ -58,7 +58,7 @@ internal sealed class RoundingOptionsProvider : IRoundingOptionsProvider
         // caller from here.
         if (rcpOptions != null)
         {
-            return new RoundingOptionsResolutionResult(rcpOptions, RoundingOptionsSource.UserRcp);
+            return new RoundingOptionsResolutionResult(rcpOptions, RoundingOptionsSource.User);
         }
 
         var hrOptions = await _hrRoundingRepository.GetUserRoundingOptions(companyId, userId, dateTime, type, hrElementId);
@@ -67,19 +67,19 @@ internal sealed class RoundingOptionsProvider : IRoundingOptionsProvider
         // moves on to company options.
         if (hrOptions is { Count: > 0 })
         {
-            return new RoundingOptionsResolutionResult(hrOptions, RoundingOptionsSource.HrRanges);
+            return new RoundingOptionsResolutionResult(hrOptions, RoundingOptionsSource.Hr);
         }
 
         var companyOptions = await GetCompanyOptionsAsync(companyId, type);
 
         if (companyOptions is { Count: > 0 })
         {
-            return new RoundingOptionsResolutionResult(companyOptions, RoundingOptionsSource.CompanyOptions);
+            return new RoundingOptionsResolutionResult(companyOptions, RoundingOptionsSource.Company);
         }
 
-        // An empty list with source Default lets callers tell "nothing configured" apart from an
+        // An empty list with source None lets callers tell "nothing configured" apart from an
         // explicitly configured source.
-        return new RoundingOptionsResolutionResult([], RoundingOptionsSource.Default);
+        return new RoundingOptionsResolutionResult([], RoundingOptionsSource.None);
     }
 
     /// <summary>
@@ -104,7 +104,7 @@ internal sealed class RoundingOptionsProvider : IRoundingOptionsProvider
             // halves always share one source.
             var rcpEntrance = GetRcpOptions(rcpSettings, ScheduleRoundingType.Entrance) ?? [];
             var rcpExit = GetRcpOptions(rcpSettings, ScheduleRoundingType.Exit) ?? [];
-            return new RoundingOptionsPairResolutionResult(rcpEntrance, rcpExit, RoundingOptionsSource.UserRcp);
+            return new RoundingOptionsPairResolutionResult(rcpEntrance, rcpExit, RoundingOptionsSource.User);
         }
 
         var hrEntrance = await _hrRoundingRepository.GetUserRoundingOptions(companyId,
@@ -121,7 +121,7 @@ internal sealed class RoundingOptionsProvider : IRoundingOptionsProvider
         // of taking company options.
         if (hrEntrance.Count > 0 || hrExit.Count > 0)
         {
-            return new RoundingOptionsPairResolutionResult(hrEntrance, hrExit, RoundingOptionsSource.HrRanges);
+            return new RoundingOptionsPairResolutionResult(hrEntrance, hrExit, RoundingOptionsSource.Hr);
         }
 
         var companyEntrance = await GetCompanyOptionsAsync(companyId, ScheduleRoundingType.Entrance) ?? [];
@@ -129,10 +129,10 @@ internal sealed class RoundingOptionsProvider : IRoundingOptionsProvider
 
         if (companyEntrance.Count > 0 || companyExit.Count > 0)
         {
-            return new RoundingOptionsPairResolutionResult(companyEntrance, companyExit, RoundingOptionsSource.CompanyOptions);
+            return new RoundingOptionsPairResolutionResult(companyEntrance, companyExit, RoundingOptionsSource.Company);
         }
 
-        return new RoundingOptionsPairResolutionResult([], [], RoundingOptionsSource.Default);
+        return new RoundingOptionsPairResolutionResult([], [], RoundingOptionsSource.None);
     }
 
     /// <summary>

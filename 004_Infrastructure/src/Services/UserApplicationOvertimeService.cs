@@ -1103,7 +1103,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                 summary.GroupName ??= user.GetDepartment(companyId);
                 summary.DisplayName ??= user.DisplayName;
                 
-                summary.ExportStatus = OvertimeExportStatus.NotChecked;
+                summary.ExportStatus = OvertimeExportStatus.None;
             }
         }
 

@@ -11,5 +11,12 @@ public enum UserApplicationEmailType
     DeputyRejected,
     Rejected,
     Canceled,
-    AcceptedSendToUserWhoCreateApplication
+    AcceptedSendToUserWhoCreateApplication,
+    Delegates,
+    ReplacementPerson,
+    Approval,
+    WaitingAccept,
+    Accept,
+    ReplacementPersonAccept,
+    Progress
 }

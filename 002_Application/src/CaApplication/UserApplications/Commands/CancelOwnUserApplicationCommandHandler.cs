@@ -134,7 +134,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             var isCollectedTime = cancelResult;
 
-            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
             var overtimeConfig = await overtimeManager.TryGetOvertimeConfig(companyId);
 
@@ -236,7 +236,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 }
 
                 await userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, context, !request.IgnoreSignalR, cancellationToken);
-                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await repository.Commit();
                 user = await applicationUserRepository.FindByIdAsync(childApplication.OwnerId, true);

@@ -113,7 +113,7 @@ namespace Application.CaApplication.UserApplications.Commands
                         applicationRecord: applicationRecord,
                         context: null,
                         isSaveChanges: false,
-                        emailTypes: new[] { UserApplicationEmailType.Canceled });
+                        emailTypes: new[] { UserApplicationEmailType.Delegates });
                 }
 
                 // A single save commits every cancellation and queued e-mail together and

@@ -1029,7 +1029,7 @@ namespace Application.Core.Repositories.Job
                     if (applicationFromDb.Status == ApplicationStatus.Rejected)
                         cug.UserApplication.SendEmails(applicationFromDb, definition, "Przekroczenie czasu akceptacji",
                             application.PeriodId != null,
-                            UserApplicationEmailType.Rejected);
+                            UserApplicationEmailType.Delegates);
                     else
                         cug.UserApplication.SendEmails(applicationFromDb, definition, "Przekroczenie czasu akceptacji",
                             application.PeriodId != null,

@@ -23,7 +23,7 @@ public class ApproveUserApplicationCommandHandler(ICurrentUserService currentUse
         var userRoleIds = cache.Find(userId).GetUserRoleIds(companyId).ToList();
 
         await repository.UserApplication.Acceptance(application, definition, userId, request.Note, userRoleIds);
-        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.NextAcceptancePerson);
+        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.WaitingAccept);
         await repository.Commit();
     }
 }

@@ -21,7 +21,7 @@ public class CancelUserApplicationCommandHandler(ICurrentUserService currentUser
 
         await repository.UserApplication.Cancel(application, userId, request.Note);
         var definition = repository.UserApplication.ApplicationCache.GetCache().First(c => c.Id == application.ApplicationId);
-        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Canceled);
+        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Delegates);
         await repository.Commit();
     }
 }

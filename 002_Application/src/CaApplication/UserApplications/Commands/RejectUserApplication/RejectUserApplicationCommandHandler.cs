@@ -21,7 +21,7 @@ public class RejectUserApplicationCommandHandler(ICurrentUserService currentUser
         var definition = repository.UserApplication.ApplicationCache.GetCache().First(c => c.Id == application.ApplicationId);
 
         await repository.UserApplication.Reject(application, userId, request.Note);
-        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Rejected);
+        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Delegates);
         await repository.Commit();
     }
 }
