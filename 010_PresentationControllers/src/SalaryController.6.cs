@@ -23,10 +23,10 @@ public partial class SalaryController : CoreController
     [HttpGet("[action]")]
     public async Task<IActionResult> GetPayslipList(PayslipFilter filter)
     {
-        await _guard.EnsureHasAccess(Module.Salary, UserId, GuidCompanyId);
+        await _guard.EnsureHasAccess(Module.Payroll, UserId, GuidCompanyId);
 
         var userId = UserId;
-        if (filter.Type == SalaryConfigurationType.Payslip)
+        if (filter.Type == SalaryConfigurationType.Payroll)
         {
             if (!CanSalaryPayslip())
                 return Forbid();

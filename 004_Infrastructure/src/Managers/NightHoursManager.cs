@@ -5,21 +5,17 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.DataService;
 using Application.Core.Exceptions;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.NightHours;
 using Application.DomainExtensions;
 using Domain;
-using Domain.ApplicationUsers.Repository;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
 using static Domain.Helpers.Constants;
 using Domain.Hr;
-using Domain.HrDefinition;
-using Domain.Logs;
 using Domain.WorkTimes;
 using Microsoft.EntityFrameworkCore;
 
@@ -163,7 +159,7 @@ internal sealed class NightHoursManager : INightHoursManager
         foreach (var t in nightWorkTimes)
         {
             // Queuing only changes the status. The actual posting happens in Export.
-            t.UpdateNightHours(ErpStatus.EnqueueExport);
+            t.UpdateNightHours(ErpStatus.OczekiwanieNaWysylke);
             _cacheManager.WorkTimeCache.UpdateEntity(t, _context);
         }
 
@@ -174,7 +170,7 @@ internal sealed class NightHoursManager : INightHoursManager
     public async Task Export(Guid companyId)
     {
         var workTimesToExport = _cacheManager.WorkTimeCache.GetCache()
-            .Where(c => c.NightExportStatus == ErpStatus.EnqueueExport)
+            .Where(c => c.NightExportStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToList();
 
@@ -341,12 +337,12 @@ internal sealed class NightHoursManager : INightHoursManager
                             ExportedDateEnd = r.Finish!.Value,
                         };
 
-                        workTime.UpdateNightHours(ErpStatus.Export);
+                        workTime.UpdateNightHours(ErpStatus.OczekiwanieNaWysylke);
                         nightExports.Add(export);
                     }
                     else
                     {
-                        workTime.UpdateNightHours(ErpStatus.Error);
+                        workTime.UpdateNightHours(ErpStatus.BladWyslania);
                     }
 
                     _cacheManager.WorkTimeCache.UpdateEntity(workTime, _context);
@@ -383,7 +379,7 @@ internal sealed class NightHoursManager : INightHoursManager
     private ErpStatus MapStatus(NightHourCacheModel model)
     {
         // A queued record shows as queued, whatever was exported before.
-        if (model.ErpStatus == ErpStatus.EnqueueExport)
+        if (model.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
         {
             return model.ErpStatus;
         }
@@ -391,7 +387,7 @@ internal sealed class NightHoursManager : INightHoursManager
         // Not exported yet
         if (model.LastExportedHours.Count == 0)
         {
-            return ErpStatus.None;
+            return ErpStatus.Brak;
         }
 
         // The exact double comparison means any difference in exported versus total hours reports

@@ -1,21 +1,15 @@
 using Application;
 using Application.Abstractions;
-using Application.Core.DomainHandlerUtils;
-using Application.Core.Emails;
 using Application.Core.Helpers;
 using Application.Core.Helpers.Abstract;
 using Application.Core.Helpers.Exceptions;
 using Application.Core.Helpers.Exceptions.AppException;
 using Application.Core.Solid.WizardEntities;
 using Application.DomainExtensions;
-using Application.Integrators.Gpw;
 using Application.Mapping.New;
 using AutoMapper;
 using Domain;
-using Domain.Exceptions.Base;
 using Domain.Helpers;
-using Domain.Services.Translate;
-using Domain.Translate.Global;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -37,7 +31,7 @@ namespace Infrastructure.Managers
 
             crf.Map(dto, wizard.Company);
             // Records SecurityData as the wizard's step when the company changes are saved.
-            wizard.Updated(Domain.Enums.WizardStep.SecurityData);
+            wizard.Updated(Domain.Enums.WizardStep.Step4Security);
 
             // Password rules are stored apart from the company, so they are loaded by CompanyId
             // and mapped on their own.
@@ -67,7 +61,7 @@ namespace Infrastructure.Managers
             ThrowIfWizardIsNull(wizard);
 
             WizardDbConfigurationMapper.ApplyUpdate(wizard.Company, dto);
-            wizard.Updated(Domain.Enums.WizardStep.DbConfiguration);
+            wizard.Updated(Domain.Enums.WizardStep.Step5DbConfiguration);
 
             // A blank or whitespace password leaves the stored one unchanged, so the form can be
             // saved without re-entering secrets.

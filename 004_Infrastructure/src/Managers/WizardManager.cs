@@ -2,11 +2,9 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.CoreExtensions;
 using Application.Core;
-using Application.Core.Builders.PayrollModel;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Models;
-using Application.Core.IErpTestService;
 using Application.Core.Repositories.File;
 using Application.Core.Repositories.Job;
 using Application.Core.Solid.WizardEntities;
@@ -16,7 +14,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.ApplicationModel;
 using Domain.Enums;
-using Infrastructure.Repositories.Payroll;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
@@ -24,12 +21,7 @@ using Microsoft.Extensions.Options;
 using System.Threading.Tasks;
 using User = Domain.ApplicationUser;
 using UpdateEventTypeValueHelper = Infrastructure.Managers.UpdateEventTypeValueHelper;
-using ModelElement = Domain.Model;
-using Application.ExcelExport;
-using Infrastructure.Repositories.Payroll.Abstractions;
 using Microsoft.AspNetCore.Mvc;
-using Domain.PayrollModel;
-using Application.Core.Providers;
 
 namespace Infrastructure.Managers
 {
@@ -265,7 +257,7 @@ namespace Infrastructure.Managers
 
             // Marks the company synchronization step as done. The wizard's own Updated method
             // decides what that changes.
-            wizard.Updated(WizardStep.CompaniesSynchro);
+            wizard.Updated(WizardStep.Step6Synchronization);
 
             await appDbContext.SaveChangesAsync();
         }
@@ -314,7 +306,7 @@ namespace Infrastructure.Managers
             // The licence is stored first. If storing it throws, the step is not marked and
             // nothing is saved.
             await cmpRep.UploadLicense(file, wizard.CompanyId, userId);
-            wizard!.Updated(WizardStep.License);
+            wizard!.Updated(WizardStep.Step2License);
             await appDbContext.SaveChangesAsync();
         }
 
@@ -808,11 +800,11 @@ namespace Infrastructure.Managers
             // it wrote.
             mapper.Map(dto, wizard!.Company);
 
-            wizard.Updated(WizardStep.EmailsSmtp);
+            wizard.Updated(WizardStep.Step3Smtp);
             // The old mail variant always uses password authentication, whatever method was sent.
             if (wizard.Company.ServiceOldMailVariant)
             {
-                wizard.Company.EmailAuthMethod = EmailAuthMethod.Password;
+                wizard.Company.EmailAuthMethod = EmailAuthMethod.UsernameAndPassword;
             }
 
             // A blank password or secret keeps the stored one. GetSmtpData sends them back empty,

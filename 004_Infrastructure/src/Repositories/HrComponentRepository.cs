@@ -6,7 +6,6 @@ using Application.Core;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories;
-using Application.Core.Repositories.ApplicationRole;
 using Application.Core.Repositories.Hr;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.HrComponent;
@@ -19,7 +18,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.ApplicationModel;
 using Domain.Common;
-using Domain.Enum;
 using Domain.Enums;
 using Domain.Helpers;
 using Domain.HrComponents;
@@ -209,7 +207,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
         // up; values already Succeed or marked Failure by an ERP reply are not retried here.
         var userHrComponentValues = (await _context.HrComponentUserValue
                 .Where(c =>
-                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.SendingFailure) &&
+                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.PostError) &&
                     c.HrComponentUser.HrComponentModel.CompanyId == company.Id)
                 .Where(c => c.HrComponentUser.ApplicationUser.ForeignIds.Any())
                 .Include(c => c.HrComponentDictionaryValue)
@@ -380,7 +378,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                     {
                         if (valueResponse.Status)
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Succeed;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.NothingToSend;
                             _logger.LogInformation(
                                 "[{companyName}] The value for {componentName} was sent to ERP",
                                 company.Name, valueResponse.ComponentName);
@@ -394,7 +392,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                         }
                         else
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Failure;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.PostError;
                             value.ErpErrorMessage = valueResponse.Error;
                             _logger.LogError(
                                 "[{companyName}] Error while sending value for {componentName} to ERP. Reason: {error}. Stack trace: {stackMessage}",
@@ -432,7 +430,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                     {
                         if (valueResponse.Status)
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Succeed;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.NothingToSend;
                             _logger.LogInformation(
                                 "[{companyName}] The value for {componentName} was sent to ERP",
                                 company.Name, valueResponse.ComponentName);
@@ -444,7 +442,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                         }
                         else
                         {
-                            value.ErpStatus = Domain.ErpSynchronizationStatus.Failure;
+                            value.ErpStatus = Domain.ErpSynchronizationStatus.PostError;
                             value.ErpErrorMessage = valueResponse.Error;
                             _logger.LogError(
                                 "[{companyName}] Error while sending value for {componentName} to ERP. Reason: {error}. Stack trace: {stackMessage}",

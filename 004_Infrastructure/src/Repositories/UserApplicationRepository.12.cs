@@ -1,41 +1,18 @@
+using Domain.Common;
 using System.Linq.Expressions;
-using Application.Controllers.Dto;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Models;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Services.Hr;
-using Application.Core.Solid.Services.UserApplicationServices.Models;
-using Application.Exceptions;
 using Domain;
 using Domain.Abstractions;
-using Domain.App;
-using Domain.Ats;
-using Domain.Applications;
-using Domain.Attendance;
-using Domain.Calendar;
-using Domain.Config;
 using Domain.Enums;
-using Domain.Filters;
 using Domain.Hr;
-using Domain.Homepage;
-using Domain.Hr.Erp;
-using Domain.Interfaces;
-using Domain.Responses;
-using Domain.Users.Calendar;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
-using IUserApplicationService = Application.Core.IUserApplicationService;
-using CobaltId = Domain.CobaltId;
 using Company = Domain.Company;
-using EventSource = Domain.Integrations.Google.EventSource;
 using File = Domain.File;
-using IAuthenticationService = Application.Auth.IAuthenticationService;
-using JobOfferCategory = Domain.Recruiter.Applications.JobOfferCategory;
-using JobOfferVacancyProperty = Domain.Recruiter.JobOfferVacancyProperty;
-using UserSchedulesHour = Domain.UserSchedulesHour;
-using Domain.HumanResources.Instructions;
 
 namespace Infrastructure.Repositories;
 
@@ -79,7 +56,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task PostErpSettlement(Guid companyId)
     {
-        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.FullyApproved
+        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.Zaakceptowany
                                                                                                                        && item.ErpStatus == ErpStatus.Empty).Where(c => c.CompanyId == companyId).ToListAsync();
         if (userApplicationHrItems.Count == 0)
         {

@@ -5,10 +5,8 @@ using Application.Core.Solid;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.Helpers;
 using Domain;
-using Domain.Calendars;
 using Domain.Common;
 using Domain.Enums;
-using Domain.Events;
 using Domain.Hr;
 using Microsoft.EntityFrameworkCore;
 
@@ -22,7 +20,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task GetApprovedHrDataFromErp(Guid companyId)
     {
-        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == ApplicationStatus.WaitForSettlement || item.Status == ApplicationStatus.InProgress) && item.ErpStatus == ErpStatus.WaitForHrSynchronization)
+        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == ApplicationStatus.Zaakceptowany || item.Status == ApplicationStatus.AkceptacjaPrzelozonego) && item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToListAsync();
         var header = hrItems.Select(c => c.UserApplicationId).ToList();
@@ -81,7 +79,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
 
                     else if (value.Status)
-                        hrItem.ErpStatus = ErpStatus.Send;
+                        hrItem.ErpStatus = ErpStatus.Wyslany;
                 }
         }
 

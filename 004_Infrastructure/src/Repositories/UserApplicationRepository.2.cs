@@ -6,7 +6,6 @@ using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Options;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Dto;
@@ -48,8 +47,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // other status throws.
         return hrItem.Status switch
         {
-            UserApplicationHrItemStatus.Rejected or UserApplicationHrItemStatus.Cancelled or UserApplicationHrItemStatus.Accepted => null,
-            UserApplicationHrItemStatus.Draft or UserApplicationHrItemStatus.Waiting => value,
+            UserApplicationHrItemStatus.Rejected or UserApplicationHrItemStatus.Annulled or UserApplicationHrItemStatus.Accepted => null,
+            UserApplicationHrItemStatus.New or UserApplicationHrItemStatus.InProgress => value,
             _ => throw new ArgumentOutOfRangeException()
         };
     }
@@ -182,7 +181,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var acceptanceQueue = AcceptanceHelper.GetAcceptanceType<UserApplicationHrItemAcceptanceQueue>(hrItem.AcceptanceQueue);
         switch (acceptanceQueue.Type)
         {
-            case ApplicationAcceptanceType.Direct:
+            case ApplicationAcceptanceType.Structure:
                 {
                     hrItem.AcceptanceUserId = GetUserManager(hrItem.UserId, hrItem.CompanyId);
                     // If the requester is the item user's manager, the item goes one level up, to
@@ -208,7 +207,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 // once, since no approval step follows.
                 if (definition.HrItems.Count > 0 && definition.ApplicationHrItemType == ApplicationHrItemType.Hours)
                 {
-                    hrItem.ErpStatus = ErpStatus.Success;
+                    hrItem.ErpStatus = ErpStatus.Wyslany;
                 }
 
                 hrItem.Acceptances.Add(new UserApplicationHrItemAcceptanceHistory { DateTime = DateTime.Now, UserId = hrItem.UserId, Status = UserApplicationHrItemStatus.Accepted, Note = string.Empty });
@@ -224,7 +223,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         var hrItem = await FindHrItem(id);
         // Only drafts can be rejected. Waiting or closed items throw.
-        if (hrItem.Status != UserApplicationHrItemStatus.Draft)
+        if (hrItem.Status != UserApplicationHrItemStatus.New)
             throw new Exception("Invalid HR item status");
         hrItem.Status = UserApplicationHrItemStatus.Rejected;
         await _context.SaveChangesAsync();

@@ -2,7 +2,6 @@ using Application;
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.Dto.UserApplication;
 using Application.Core.Exceptions;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
@@ -12,7 +11,6 @@ using Domain;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Responses;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Application.Core.Solid.CalendarDayEntities;
@@ -304,7 +302,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         // The owner is told about the first step only when someone else approves it.
         if (a.AcceptanceUserId != a.OwnerId)
-            a.Emails.Add(new ApplicationEmailActivity(ApplicationEmailActivityType.FirstStepManageable, a.OwnerId));
+            a.Emails.Add(new ApplicationEmailActivity(ApplicationEmailActivityType.AcceptanceUser, a.OwnerId));
 
         SendEmails(a, definition, string.Empty, a.PeriodId.HasValue, UserApplicationEmailType.WaitingAccept);
 
@@ -313,7 +311,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (!string.IsNullOrWhiteSpace(a.DeputyId) && a.AcceptanceUserId != a.DeputyId)
             a.Emails.Add(new ApplicationEmailActivity
             {
-                Type = a.DeputyAccepted ? ApplicationEmailActivityType.DeputyWithAccept : ApplicationEmailActivityType.DeputyNoAccept,
+                Type = a.DeputyAccepted ? ApplicationEmailActivityType.WasAcceptedByDeputy : ApplicationEmailActivityType.AcceptanceDeputy,
                 CreatedDate = DateTime.Now,
                 UserId = a.DeputyId
             });
@@ -358,7 +356,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         switch (queue.Type)
         {
-            case ApplicationAcceptanceType.DepartmentManager:
+            case ApplicationAcceptanceType.Structure:
                 a.AcceptanceUserId = GetUserManager(a.OwnerId, definition.Category.CompanyId);
 
                 // With no manager found, an owner who has people in their own structure approves
@@ -374,7 +372,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 }
 
                 break;
-            case ApplicationAcceptanceType.RoleAccept:
+            case ApplicationAcceptanceType.Role:
                 var permitRole = definition.GetAcceptanceRolePath()
                     .FirstOrDefault(c => c.Role.CompanyId == definition.Category.CompanyId);
 
@@ -392,9 +390,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     // With no HR items the request is accepted at once; it waits for ERP only when
                     // an HR event definition exists, and the history records the initiating user,
                     // which may be null.
-                    a.Status = ApplicationStatus.Accepted;
-                    if (definition.HrEventDefinitionId != null) a.ErpStatus = ErpStatus.WaitingForErp;
-                    a.Acceptances.Add(new AcceptanceHistory { DateTime = DateTime.Now, UserId = initUserId, Status = ApplicationStatus.Accepted, Note = string.Empty, FromEmail = false});
+                    a.Status = ApplicationStatus.Zaakceptowany;
+                    if (definition.HrEventDefinitionId != null) a.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
+                    a.Acceptances.Add(new AcceptanceHistory { DateTime = DateTime.Now, UserId = initUserId, Status = ApplicationStatus.Zaakceptowany, Note = string.Empty, FromEmail = false});
                 }
 
                 break;

@@ -1,18 +1,16 @@
+using Domain.Enums;
+using Domain.Abstractions;
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.UserApplications.GetAssignmentList;
-using Application.Core.Repositories.UserApplications.GetList;
-using Application.Core.Repositories.UserApplications.GetList.Args;
 using Application.Core.Solid.Cache;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.ApplicationModel;
 using Domain.Common;
 using Domain.Extensions;
-using Domain.Frontend;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using System.Data;
@@ -242,7 +240,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // Only definitions tied to an HR event enter the payroll export flow that
                     // GetApplicationsForExport lists.
-                    application.ErpStatus = ErpStatus.GeneratePaymentRegister;
+                    application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
                 }
 
                 application.AddDomainEvent(new UserApplicationAcceptedEvent(application));
@@ -276,12 +274,12 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
             switch (nextQueue.Type)
             {
-                case ApplicationAcceptanceType.Owner:
+                case ApplicationAcceptanceType.Self:
                     application.AcceptanceUserId = application.OwnerId;
                     application.AcceptanceRoleId = null;
                     break;
 
-                case ApplicationAcceptanceType.Manager:
+                case ApplicationAcceptanceType.Structure:
                     application.AcceptanceUserId = GetUserManager(application.OwnerId, companyId);
                     application.AcceptanceRoleId = null;
                     break;
@@ -304,7 +302,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         switch (lastActionQueue.Type)
         {
-            case ApplicationAcceptanceType.Owner:
+            case ApplicationAcceptanceType.Self:
                 application.AcceptanceRoleId = null;
                 application.AcceptanceUserId = application.OwnerId;
                 application.Status = ApplicationStatus.InProgress;
@@ -317,7 +315,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 });
                 break;
 
-            case ApplicationAcceptanceType.Manager:
+            case ApplicationAcceptanceType.Structure:
                 application.AcceptanceRoleId = null;
                 // Walks one level up from the current approver, not from the owner, so each
                 // manager approval hands the request to the next manager with acceptance rights.
@@ -480,7 +478,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Sorted oldest first by Created, so exports run in creation order.
         return _userApplicationCache.Where(c => c.CompanyId == companyId)
             .Where(app =>
-            app.ErpStatus is ErpStatus.GeneratePaymentRegister
+            app.ErpStatus is ErpStatus.OczekiwanieNaWysylke
             or ErpStatus.PaymentRegisterOk or ErpStatus.GeneratedMasiveImportXlsx).OrderBy(c => c.Created);
     }
 }

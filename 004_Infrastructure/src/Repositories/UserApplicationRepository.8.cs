@@ -3,44 +3,25 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Authorization;
-using Application.Core.Cron;
 using Application.Core.Exceptions;
 using Application.Core.Extensions;
 using Application.Core.Models;
-using Application.Core.Notifications;
-using Application.Core.Po.Aggregations;
-using Application.Core.Repositories.Approval;
-using Application.Core.Repositories.Attachments;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.Dialog;
 using Application.Core.Repositories.Dto;
-using Application.Core.Repositories.Emails;
-using Application.Core.Repositories.Pagination;
-using Application.Core.Repositories.Sms;
 using Application.Core.Services;
-using Application.Core.Services.Events;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Cache.Item;
-using Application.Core.Solid.Services.Pipelines.Report.Calculations;
 using Application.DomainExtensions;
 using AutoMapper;
 using AutoMapper.Internal;
 using Broker.Messages;
 using Domain;
 using Domain.Abstractions;
-using Domain.Approval.Branches;
-using Domain.Approval.Models;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Extensions;
 using Domain.Helpers;
-using Domain.One;
 using Domain.UserApplications;
 using Domain.ValueObjects;
-using Domain.ValueObjects.SpecificDate;
-using Domain.WfMasterPages;
-using Domain.WfMasterPages.Snippet;
-using Domain.WfMasterPages.Snippet.FieldGroups;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Query;
@@ -70,10 +51,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Operator precedence groups this as (Error && Rejected) || Canceled, so every Canceled
         // application is selected whatever its ErpStatus, while Rejected ones need
         // ErpStatus.Error.
-        var applicationIdsForRemove = GetApplicationsForExport(company.Id).Where(c => c.ErpStatus == ErpStatus.RejectedBeforeImport ||
-            c.ErpStatus == ErpStatus.WaitingForRemove ||
-            (c.ErpStatus == ErpStatus.Error &&
-            c.Status == ApplicationStatus.Rejected || c.Status == ApplicationStatus.Canceled
+        var applicationIdsForRemove = GetApplicationsForExport(company.Id).Where(c => c.ErpStatus == ErpStatus.BladWyslania ||
+            c.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie ||
+            (c.ErpStatus == ErpStatus.BladWyslania &&
+            c.Status == ApplicationStatus.Odrzucony || c.Status == ApplicationStatus.Anulowany
             )
             ).Select(c => c.Id).ToList();
         if (applicationIdsForRemove.Count == 0)
@@ -95,7 +76,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             if (recipientUser == null || userErpId == null || definition.HrEventDefinition == null || !c.Guid.HasValue)
             {
                 c.LastModified = DateTime.Now;
-                c.ErpStatus = ErpStatus.Error;
+                c.ErpStatus = ErpStatus.BladWyslania;
                 continue;
             }
             _logger.LogInformation($"[ExportApplications] Remove application:{c}");
@@ -130,7 +111,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (!application.Guid.HasValue)
                 {
                     _logger.LogInformation($"[ExportApplications] Empty status:" + application);
-                    application.ErpStatus = ErpStatus.Empty;
+                    application.ErpStatus = ErpStatus.Brak;
                     continue;
                 }
                 // Responses are matched by ERP Guid. Applications without a matching entry keep
@@ -143,8 +124,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         _logger.LogInformation($"[ExportApplications] Removed from ERP:" + application);
                         // A request waiting for removal that is not rejected goes back to Waiting
                         // so the next export pass posts it again; anything else ends as Removed.
-                        application.ErpStatus = application.ErpStatus == ErpStatus.WaitingForRemove && !application.Rejected() ?
-                            ErpStatus.Waiting : ErpStatus.Removed;
+                        application.ErpStatus = application.ErpStatus == ErpStatus.OczekiwanieNaUsuniecie && !application.Rejected() ?
+                            ErpStatus.OczekiwanieNaWysylke : ErpStatus.UsunieteZErp;
                         application.ErpError = null;
                         application.Acceptances.Add(new AcceptanceHistory()
                         {
@@ -159,7 +140,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                             // the failure path uses ExportEventError2.
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -167,13 +148,13 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
                     else
                     {
-                        application.ErpStatus = ErpStatus.Error;
+                        application.ErpStatus = ErpStatus.BladWyslania;
                         application.ErpError = applicationResponse.Error;
                         foreach (var userId in userIdsToNotify)
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError2,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -232,7 +213,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (recipientUser == null || userErpId == null || applicationItem.Item.Type.Name == null)
                 {
                     application.LastModified = DateTime.Now;
-                    application.ErpStatus = ErpStatus.Error;
+                    application.ErpStatus = ErpStatus.BladWyslania;
                     if (userErpId == null)
                     {
                         application.ErpError = "Brak ERP id użytkownika.";
@@ -281,7 +262,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     
                     if (b.Status)
                     {
-                        application.ErpStatus = ErpStatus.Imported;
+                        application.ErpStatus = ErpStatus.PobranyZErp;
                         application.Guid = b.Guid;
                         application.ErpError = null;
                         _logger.LogInformation($"[ExportApplications] application exported:" + application);
@@ -296,7 +277,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEvent,
+                                Type = ApplicationEmailActivityType.SentToERP,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -305,13 +286,13 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     }
                     else
                     {
-                        application.ErpStatus = ErpStatus.Error;
+                        application.ErpStatus = ErpStatus.BladWyslania;
                         application.ErpError = b.Error;
                         foreach (var userId in userIdsToNotify)
                         {
                             application.Emails.Add(new ApplicationEmailActivity
                             {
-                                Type = ApplicationEmailActivityType.ExportEventError2,
+                                Type = ApplicationEmailActivityType.ErpError,
                                 CreatedDate = DateTime.Now,
                                 UserId = userId
                             });
@@ -333,7 +314,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     public async Task<List<UserApplication>> ExportApplicationsPost(Company company)
     {
         var applicationIdsForExport = GetApplicationsForExport(company.Id)
-            .Where(c => c.ErpStatus == ErpStatus.Waiting).Select(c => c.Id).ToList();
+            .Where(c => c.ErpStatus == ErpStatus.OczekiwanieNaWysylke).Select(c => c.Id).ToList();
         if (applicationIdsForExport.Count == 0)
         {
             return [];
@@ -373,7 +354,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             if (recipientUser == null || userErpId == null || definition.HrEventDefinition == null)
             {
                 application.LastModified = DateTime.Now;
-                application.ErpStatus = ErpStatus.Error;
+                application.ErpStatus = ErpStatus.BladWyslania;
                 if (userErpId == null)
                 {
                     application.ErpError = "Brak ERP id użytkownika.";
@@ -427,7 +408,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 application.LastModified = DateTime.Now;
                 if (b.Status)
                 {
-                    application.ErpStatus = ErpStatus.Imported;
+                    application.ErpStatus = ErpStatus.PobranyZErp;
                     application.Guid = b.Guid;
                     application.ErpError = null;
                     _logger.LogInformation($"[ExportApplications] application exported:" + application);
@@ -442,7 +423,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                     {
                         application.Emails.Add(new ApplicationEmailActivity
                         {
-                            Type = ApplicationEmailActivityType.ExportEvent,
+                            Type = ApplicationEmailActivityType.SentToERP,
                             CreatedDate = DateTime.Now,
                             UserId = userId
                         });
@@ -451,13 +432,13 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 }
                 else
                 {
-                    application.ErpStatus = ErpStatus.Error;
+                    application.ErpStatus = ErpStatus.BladWyslania;
                     application.ErpError = b.Error;
                     foreach (var userId in userIdsToNotify)
                     {
                         application.Emails.Add(new ApplicationEmailActivity
                         {
-                            Type = ApplicationEmailActivityType.ExportEventError2,
+                            Type = ApplicationEmailActivityType.ErpError,
                             CreatedDate = DateTime.Now,
                             UserId = userId
                         });
@@ -556,7 +537,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var startModData = DateTime.Now;
 
         var application = GetUserApplications(requestedUserId, companyId).FirstOrDefault(a => a.Id == applicationId);
-        if (application == null || application.Status is ApplicationStatus.Canceled or ApplicationStatus.Rejected)
+        if (application == null || application.Status is ApplicationStatus.Anulowany or ApplicationStatus.Odrzucony)
         {
             throw new SepException("Forbidden");
         }
@@ -597,7 +578,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         return _applicationCache.Where(x => x.PredefinedApplicationType != null && x.Category.CompanyId == companyId)
             .SelectMany(applicationDef =>
-                _userApplicationCache.GetCache().Where(x => x.ApplicationId == applicationDef.Id && x.HasTime() && x.Status == ApplicationStatus.Approved)
+                _userApplicationCache.GetCache().Where(x => x.ApplicationId == applicationDef.Id && x.HasTime() && x.Status == ApplicationStatus.Zaakceptowany)
                     .Select(x => new PredefinedApplicationHoursDayBrief
                     {
                         PredefinedApplicationType = (PredefinedApplicationType)applicationDef.PredefinedApplicationType,

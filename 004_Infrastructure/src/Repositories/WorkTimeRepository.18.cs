@@ -1,26 +1,19 @@
-using Application.Calendar;
 using Application.Core;
 using Application.Core.Email;
-using Application.Core.Options;
 using Application.Core.Repositories.Calendar;
 using Application.CaApplication.Notifications.Commands.CreateNotification;
 using Application.CaApplication.Notifications.Queries.IsNotificationExists;
-using Application.Events;
-using Application.Events.Queries;
-using Application.UserCompanyTimeProfile;
 using Domain;
 using Domain.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using System.Collections.Concurrent;
 using System.Reflection;
-using Application.Options;
 using Microsoft.Extensions.DependencyInjection;
 using System.Data;
 using System.Collections.Generic;
 using MediatR;
 using System.Linq;
-using Application.Security;
 using System;
 using System.Threading.Tasks;
 using Application.Core.Repositories;
@@ -92,7 +85,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 Destination = data.Key,
                 Comment = emailArgs.Subject,
                 Module = NotificationModule.Edo,
-                Status = NotificationStatus.Added,
+                Status = NotificationStatus.New,
                 Provider = NotificationProvider.Email,
                 ContentContent = emailArgs.Body,
                 ContentTitle = emailArgs.Subject,

@@ -3,12 +3,8 @@ using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Extensions.Calendar;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Resources.Cruds.Models;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Schedule.CostCenters;
-using Application.Core.Schedule.Definitions.SchedulingTasks;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Tickets;
 using Application.Core.Solid.WorkTimeSchedule;
 using AutoMapper;
 using Domain;
@@ -16,10 +12,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Constants;
 using Domain.Dto;
-using Domain.Dto.WorkTimes;
-using Domain.Employees;
 using Domain.Helpers;
-using Domain.Widgets;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Localization;
@@ -135,7 +128,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 bool isOutOfHours = IsTimeSurelyOutOfWorkingHours(wt.Entrance, wt.Exit) || IsTimeSurelyOutOfWorkingHours(wt.Entrance);
                 // Plain work that falls out of hours, on a day where a private-exit end exists, is
                 // treated as private opportunity.
-                if (isOutOfHours && privateExitEndDate.HasValue && wt.Type == (int)WorkTimeType.Work)
+                if (isOutOfHours && privateExitEndDate.HasValue && wt.Type == (int)WorkTimeType.Default)
                 {
                     wtType = WorkTimeType.InPrivateOpportunity;
                 }

@@ -20,8 +20,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Models;
-using Domain.WorkSchedules;
 using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -293,7 +291,7 @@ namespace Infrastructure.Repositories
                                                                 x.OwnerId == userId
                                                                 && (x.HasTime() && x.StartTime.Value <= startTime && x.EndTime.Value >= startTime ||
                                                                 x.StartDate <= startTime && x.EndDate.Date.AddDays(1).AddTicks(-1) >= startTime)
-                                                                && x.Status == ApplicationStatus.Accepted);
+                                                                && x.Status == ApplicationStatus.Zaakceptowany);
             // An open entry with no exit needs only its start to be covered.
             if (application is not null && !endTime.HasValue)
             {
@@ -340,7 +338,7 @@ namespace Infrastructure.Repositories
                         .GetCache()
                         .Where(c =>
                                    c.OwnerId == workTime.UserId
-                                && c.Status == ApplicationStatus.Accepted
+                                && c.Status == ApplicationStatus.Zaakceptowany
                                 && applicationIdsToReject.Contains(c.ApplicationId) /// Can only reject if application id matches
                                 && !archivedApplications.Contains(c.Id) /// Check if one user application has not already been rejected by another workTimeId
                                 && workTime.Date >= c.StartDate && workTime.Date <= c.EndDate) /// Date must be between start and end date of user application
@@ -421,6 +419,31 @@ namespace Infrastructure.Repositories
             var endDate = DateTime.Today.GetLastDayOfMonth();
 
             return new DatesCompareModel(startDate, endDate);
+        }
+
+        private WorkTimeConfiguration? GetWorkTimesConfiguration(Guid companyId)
+        {
+            return _context.WorkTimeConfigurations.AsNoTracking().FirstOrDefault(c => c.CompanyId == companyId);
+        }
+
+        /// <summary>
+        /// The remote-work request types that the company's configuration switches on.
+        /// </summary>
+        private List<int> GetApplicationsAcceptanceIdsToReject(WorkTimeCacheModel workTime)
+        {
+            var configuration = GetWorkTimesConfiguration(workTime.CompanyId);
+            if (configuration is null) { return new List<int>(); }
+
+            var ids = new List<int>();
+            if (configuration.WorkTimeRemoteAcceptanceApplicationSwitch && configuration.WorkTimeRemoteAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemoteAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemoteOccasionalAcceptanceApplicationSwitch && configuration.WorkTimeRemoteOccasionalAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemoteOccasionalAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemotePresenceAcceptanceApplicationSwitch && configuration.WorkTimeRemotePresenceAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemotePresenceAcceptanceApplicationId.Value);
+            if (configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationSwitch && configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationId.HasValue)
+                ids.Add(configuration.WorkTimeRemotePresenceOccasionalAcceptanceApplicationId.Value);
+            return ids;
         }
 
         private async Task<bool> ToleranceValid(WorkTimeCacheModel workTime, int scheduleTimeTolerance)

@@ -12,7 +12,6 @@ using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
 using static Domain.Helpers.Constants;
-using Domain.Helpers.TwilioResponse;
 using Domain.StringBuilderPools;
 using Domain.Twilio;
 using Microsoft.EntityFrameworkCore;
@@ -275,7 +274,7 @@ namespace Infrastructure.Services
                     }
                     break;
                 // SMS first, then e-mail only when the SMS returns false.
-                case TwoFactorAuthenticationType.SmsOrEmail:
+                case TwoFactorAuthenticationType.SmsEmail:
                     if (await SendSms(companyId, userId, sms, contact.PhoneNumber))
                     {
                         response.Successfully = true;
@@ -295,7 +294,7 @@ namespace Infrastructure.Services
                     }
                     break;
                 // E-mail first, then SMS only when the e-mail returns false.
-                case TwoFactorAuthenticationType.EmailOrSms:
+                case TwoFactorAuthenticationType.EmailSms:
                     if (await SendTwoFactorEmail(company, contact.Email, token, language))
                     {
                         response.Successfully = true;

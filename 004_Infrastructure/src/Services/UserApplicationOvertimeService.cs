@@ -5,33 +5,26 @@ using Application.Core;
 using Application.Core.Exceptions;
 using Application.Core.Extensions;
 using Application.Core.Helpers;
-using Application.Core.Interface;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Dto.Overtime;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;
 using Application.Core.Solid.NightHours;
-using Application.UseCases.Dto.Cache;
 using CsvHelper;
 using CsvHelper.Configuration;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Directory;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Signalr;
-using Domain.User;
 using Domain.UserApplications;
 using lanreRex.Translate;
 using MediatR;
 using System.DirectoryServices.AccountManagement;
 using System.Linq.Expressions;
 using System.Net;
-using Application.Abstractions.Service.Container;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Container;
 using Application.CaDomain;
@@ -41,18 +34,8 @@ using Domain.Overtimes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using Application.Core.Errors.Container;
-using Domain.Archive;
 using Microsoft.AspNetCore.Identity;
-using Application.Core.Errors.User;
-using Domain.Directory.ClosedEntity;
-using Domain.Massives;
-using Domain.Responsible;
-using Domain.Requests;
-using Domain.Schedule;
 using Microsoft.Extensions.Caching.Memory;
-using Domain.Managments;
-using Domain.Schedule.Turnus;
 using Application.Core.Errors;
 
 namespace Infrastructure.Services;
@@ -279,7 +262,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
             .Where(x => x.CompanyId == companyId && 
                         x.ApplicationOvertimeBalance == null && 
                         x.ApplicationId == overtimeConfig.OvertimeApplicationId.Value &&
-                        x.Status == ApplicationStatus.Accepted &&
+                        x.Status == ApplicationStatus.Zaakceptowany &&
                         x.StartDate >= previousYearDate)
             .ToListAsync(cancellationToken);
 
@@ -838,8 +821,8 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                      x.IntervalsOverlap(new Interval<DateTime>(collectModel.StartTime, collectModel.EndTime)) ||
                      x.ApplicationId == overtimeConfig.DayCollectApplicationId.Value &&
                      x.StartDate.Date == collectModel.StartTime.Date) &&
-                    x.Status != ApplicationStatus.Rejected &&
-                    x.Status != ApplicationStatus.Canceled;
+                    x.Status != ApplicationStatus.Odrzucony &&
+                    x.Status != ApplicationStatus.Anulowany;
     }
 
     /// <summary>
@@ -964,8 +947,8 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                                           collectDate < x.EndTime ||
                                           x.ApplicationId == overtimeConfig.DayCollectApplicationId.Value && 
                                           x.StartDate.Date == collectDate) &&
-                                         x.Status != ApplicationStatus.Rejected &&
-                                         x.Status != ApplicationStatus.Canceled) != null)
+                                         x.Status != ApplicationStatus.Odrzucony &&
+                                         x.Status != ApplicationStatus.Anulowany) != null)
             {
                 return Result.Failure(SomeOvertimeCollectApplicationExistInRequestedTimeRange, HttpStatusCode.BadRequest);
             }

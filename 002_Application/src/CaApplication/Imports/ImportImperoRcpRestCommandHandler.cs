@@ -133,7 +133,7 @@ public sealed class ImportImperoRcpRestCommandHandler(
     {
         var requestConfigurationId = request.ConfigurationId;
         var lastSynchronization = await context.WorkTimeBackground
-            .FirstOrDefaultAsync(c => c.Module == RcpModule.ImperoRest &&
+            .FirstOrDefaultAsync(c => c.Module == RcpModule.Impero &&
                                       c.CompanyId == request.CompanyId &&
                                       c.ConfigurationId == requestConfigurationId, 
                 cancellationToken);
@@ -169,7 +169,7 @@ public sealed class ImportImperoRcpRestCommandHandler(
             // created and filled in after the login.
             lastSynchronization = new()
             {
-                Module = RcpModule.ImperoRest,
+                Module = RcpModule.Impero,
                 CompanyId = request.CompanyId,
                 LastModified = DateTime.Now,
                 ConfigurationId = requestConfigurationId

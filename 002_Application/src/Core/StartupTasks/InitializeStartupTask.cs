@@ -341,7 +341,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             // Deputy links tied to an application that is already approved or canceled are removed
             // on every start, not only once.
             var delegationToRemove = await context.ApplicationUserDeputy.Where(c => c.ApplicationId != null &&
-                                                                                    (c.Application.Status == ApplicationStatus.Approved || c.Application.Status == ApplicationStatus.Canceled)).ToListAsync(cancellationToken);
+                                                                                    (c.Application.Status == ApplicationStatus.Zaakceptowany || c.Application.Status == ApplicationStatus.Anulowany)).ToListAsync(cancellationToken);
             if (delegationToRemove.Count > 0)
             {
                 context.RemoveRange(delegationToRemove);
@@ -903,7 +903,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Date = application.StartDate,
                 Status = application.DelegationAdvancePaymentRejected
                     ? UserApplicationDelegationAdvancePaymentStatus.Canceled
-                    :UserApplicationDelegationAdvancePaymentStatus.Confirmed
+                    :UserApplicationDelegationAdvancePaymentStatus.Accepted
             });
         }
         await context.SaveChangesAsync();
@@ -923,9 +923,9 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Lista obecności",
                 Description = "Raport obecności w pracy",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.WorkPresenceList,
+                Origin = ReportOrigin.AttendanceList,
                 CompanyId = company.Id
             };
 
@@ -934,9 +934,9 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Rozliczenia czasu pracy",
                 Description = "Raport rozliczenia czasu pracy",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.WorkTimeSettlements,
+                Origin = ReportOrigin.WorkTimeSchedule,
                 CompanyId = company.Id
             };
             context.Reports.Add(report1);
@@ -955,9 +955,9 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Delegacje - kilometrówka",
                 Description = "Delegacje pracowników z wyszczególnieniem przejechanych kilometrów",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.AttendedDistanceDelegation,
+                Origin = ReportOrigin.Delegation,
                 CompanyId = company.Id
             };
             context.Reports.Add(report);
@@ -975,9 +975,9 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
                 Category = "Czas pracy",
                 Name = "Alokacja czasu pracy",
                 Description = "Procentowy udział czasu pracy w miesiącu",
-                Type = ReportType.Standard,
+                Type = ReportType.Predefined,
                 Feature = ReportFeature.None,
-                Origin = ReportOrigin.AttendedWorkTimeAllocation,
+                Origin = ReportOrigin.WorkTimeAllocation,
                 CompanyId = company.Id
             };
             context.Reports.Add(report);
@@ -1307,13 +1307,13 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
     {
         var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
         var applications = await context.UserApplications
-            .Where(application => application.Status == ApplicationStatus.Accepted &&
-                                  application.ErpStatus == ErpStatus.None &&
+            .Where(application => application.Status == ApplicationStatus.Zaakceptowany &&
+                                  application.ErpStatus == ErpStatus.Brak &&
                                   application.Application.HrEventDefinitionId.HasValue)
             .ToListAsync(cancellationToken);
         foreach (var application in applications)
         {
-            application.ErpStatus = ErpStatus.Pending;
+            application.ErpStatus = ErpStatus.OczekiwanieNaWysylke;
         }
         await context.SaveChangesAsync(cancellationToken);
     }

@@ -45,7 +45,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
         }
         
         var srcUserApplicationId = notification.AdvancePayment.UserApplicationId;
-        var applicationId = await _context.UserApplicationDelegationAdvancePayments.Where(x => x.UserApplicationId == srcUserApplicationId && x.AcceptanceUserApplicationId.HasValue && (int)x.AcceptanceUserApplication.Status == (int)ApplicationStatus.New).Select(x => x.AcceptanceUserApplicationId).FirstOrDefaultAsync(cancellationToken);
+        var applicationId = await _context.UserApplicationDelegationAdvancePayments.Where(x => x.UserApplicationId == srcUserApplicationId && x.AcceptanceUserApplicationId.HasValue && (int)x.AcceptanceUserApplication.Status == (int)ApplicationStatus.Nowy).Select(x => x.AcceptanceUserApplicationId).FirstOrDefaultAsync(cancellationToken);
         if (applicationId.HasValue)
         {
             var userApplication = await _context.UserApplications.FirstOrDefaultAsync(x => x.Id == applicationId, cancellationToken);
@@ -53,7 +53,7 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
             {
                 throw new NotFoundException("userApplication", applicationId);
             }
-            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.Submitted;
+            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.New;
             userApplication.DelegationAdvancePaymentAcceptances.Add(notification.AdvancePayment);
         }
         else
@@ -75,9 +75,9 @@ public class UserApplicationDelegationAdvancePaymentCreatedEventHandler :
 
             var createdApplication = await _userApplicationRepository.Create(companyId.Value, src.OwnerId, src.DelegationAdvancePaymentAcceptanceApplicationId.Value, src.StartDate,
                 src.EndDate,
-                src.StartTime, src.EndTime, (int)ApplicationStatus.New);
+                src.StartTime, src.EndTime, (int)ApplicationStatus.Nowy);
             
-            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.Submitted;
+            notification.AdvancePayment.Status = UserApplicationDelegationAdvancePaymentStatus.New;
             createdApplication.DelegationAdvancePaymentAcceptances.Add(notification.AdvancePayment);
             _context.UserApplications.Add(createdApplication);
             await _context.SaveChangesAsync(cancellationToken);

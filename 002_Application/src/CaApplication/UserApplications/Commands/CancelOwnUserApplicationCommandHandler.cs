@@ -17,6 +17,7 @@ using Application.Core.Solid.ResourceFeedbacks;
 using Application.Core.Solid.Validation;
 using Application.Core.Solid.Validation.ExceptionValidation;
 using Application.Signalr;
+using Domain;
 using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
@@ -78,7 +79,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         foreach (var application in applications)
         {
-            if (application.Status is ApplicationStatus.Canceled or ApplicationStatus.Resigned)
+            if (application.Status is ApplicationStatus.Anulowany or ApplicationStatus.Anulowany)
                 continue;
 
             var definition = applicationCache.GetCache().First(c => c.Id == application.ApplicationId);
@@ -90,7 +91,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             if (application.DelegationId != null)
             {
-                var statuses = new List<DelegationStatus> { DelegationStatus.Approved, DelegationStatus.AcceptedByEmployer };
+                var statuses = new List<DelegationStatus> { DelegationStatus.Accepted, DelegationStatus.Accepted };
                 hasAcceptedErpDelegation = await (
                     from delegation in context.Delegations
                     where delegation.Id == application.DelegationId.Value && statuses.Contains(delegation.Status)
@@ -143,7 +144,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             if (application.DelegationId is not null)
             {
                 var delegation = await context.Delegations.FirstAsync(c => c.Id == application.DelegationId!.Value, cancellationToken);
-                delegation.Status = DelegationStatus.Removed;
+                delegation.Status = DelegationStatus.Canceled;
 
                 var trackingList = await delegationRepository.RemoveWorkTimes(delegation.Id);
                 if (trackingList.Count > 0)
@@ -160,7 +161,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             if (application.DelegationId != null)
             {
                 var delegation = delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value);
-                delegation.Status = DelegationStatus.Removed;
+                delegation.Status = DelegationStatus.Canceled;
 
                 if (deletedWorkTimeIds.Count > 0)
                     await workTimeCache.RemoveFromCacheRange(deletedWorkTimeIds, true);
@@ -215,12 +216,12 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
                 childApplication.DeputyAccepted = application.DeputyAccepted;
                 childApplication.Status = application.Status;
-                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.Sent ? ErpStatus.Waiting : ErpStatus.None;
+                childApplication.ErpStatus = childApplication.ErpStatus == ErpStatus.Wyslany ? ErpStatus.OczekiwanieNaWysylke : ErpStatus.Brak;
 
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = await context.Delegations.FirstAsync(c => c.Id == childApplication.DelegationId!.Value, cancellationToken);
-                    delegation.Status = DelegationStatus.Removed;
+                    delegation.Status = DelegationStatus.Canceled;
                 }
 
                 await repository.Commit();
@@ -231,7 +232,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 if (childApplication.DelegationId != null)
                 {
                     var delegation = delegationCacheService.Delegations.First(c => c.Id == childApplication.DelegationId.Value);
-                    delegation.Status = DelegationStatus.Removed;
+                    delegation.Status = DelegationStatus.Canceled;
                     await delegationCacheService.DelegationNotifyListeners(childCompanyId);
                 }
 
@@ -279,17 +280,17 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         if (application.OwnerId == userId)
         {
-            if(application.Status is ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted)
+            if(application.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany)
                 return true;
 
             var notFinalStatus = application.Status is not
-                (ApplicationStatus.Canceled or ApplicationStatus.Resigned);
+                (ApplicationStatus.Anulowany or ApplicationStatus.Anulowany);
 
             if (applicationStarted && notFinalStatus && canApplicationCancelAccepted)
                 return true;
         }
 
-        if (((applicationStarted && canApplicationCancelAccepted) || isAdmin || canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Finalized)
+        if (((applicationStarted && canApplicationCancelAccepted) || isAdmin || canApplicationCancelAcceptedAll) && application.Status == ApplicationStatus.Zaakceptowany)
             return true;
 
         return false;
@@ -300,7 +301,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.UseSettlements)
             return true;
 
-        var isStatusAny = application.Status is ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted;
+        var isStatusAny = application.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany;
 
         var deputyRequirementNotSet = !(!string.IsNullOrWhiteSpace(application.DeputyId) &
                                       isStatusAny);
@@ -328,7 +329,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (string.IsNullOrWhiteSpace(application.DeputyId))
             return false;
 
-        if (application.Status != ApplicationStatus.Created)
+        if (application.Status != ApplicationStatus.Nowy)
             return false;
 
         if (canApplicationAcceptDeputyAdmin)
@@ -348,7 +349,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.UseSettlements)
             return false;
 
-        if(application.Status is not (ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted))
+        if(application.Status is not (ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany))
             return false;
 
         if (canApplicationAcceptForceAdmin)
@@ -478,7 +479,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         if (definition.DeputyAcceptanceRequired && !string.IsNullOrEmpty(application.DeputyId) && !application.DeputyAccepted)
             return false;
 
-        if (application.Status is not (ApplicationStatus.Created or ApplicationStatus.PartiallyAccepted or ApplicationStatus.Accepted))
+        if (application.Status is not (ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Zaakceptowany))
             return false;
 
         var acceptanceType = application.AcceptanceQueue.GetAcceptanceType()

@@ -29,6 +29,7 @@ using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
+using StringBuilderPools = Domain.StringBuilderPools;
 using static Domain.Helpers.StaticTranslations;
 
 namespace Application.CaApplication.Calendar.Queries;
@@ -71,17 +72,17 @@ public partial class GetCalendarTableQueryHandler(
         var structure = _userStructureBuilder.User.BuildUserStructure(companyId, user, true, true, !filter.ShowDisabled);
 
         var colors = await _companyService.GetCompanyRcpColors(companyId);
-        var rcpColors = colors.ToDictionary(x => x.Type, x => x.Color);
+        var rcpColors = colors.ToDictionary(x => x.WorkTimeType, x => x.Color);
 
         List<string> structureIds;
 
         if (canManageCalendarTableConfiguration)
         {
-            structureIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Select(x => x.Id).ToList();
+            structureIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Select(x => x.Id).ToList();
         }
         else
         {
-            structureIds = structure.GetUserIds(includeDelegatedUsers: true, includeEmployeesIds: true);
+            structureIds = structure.GetUserIds(onlyLowerLevel: false);
         }
 
         //Jezeli u¿ytkownik nie bedzie mia³ struktury to musi chociaz zobaczyc siebie w tabli
@@ -105,13 +106,13 @@ public partial class GetCalendarTableQueryHandler(
         }
 
         var usersFromDepartmentIds = _applicationUserRepo
-            .GetUsersByCompany(companyId)
+            .GetShortUsers(companyId)
             .Where(x => x.UserHasPermission("260B1"))
             .Select(x => x.Id)
             .ToArray();
 
-        var allEmployeesIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Select(x => x.Id);
-        var userSelfIds = _applicationUserRepo.GetShortUsers(companyId, includeDisabled: !filter.ShowDisabled).Where(x => x.Id == user.Id).Select(x => x.Id);
+        var allEmployeesIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Select(x => x.Id);
+        var userSelfIds = _applicationUserRepo.GetShortUsers(companyId, skipDisabled: !filter.ShowDisabled).Where(x => x.Id == user.Id).Select(x => x.Id);
 
         // Rows come from the whole company, only the viewer, or the viewer's structure, depending
         // on the grouping.
@@ -131,9 +132,9 @@ public partial class GetCalendarTableQueryHandler(
                 .Select(x => new
                 {
                     x.Id,
-                    x.GroupId
+                    GroupId = x.GetDepartmentId()
                 })
-                .Where(x => filter.GroupIds.Contains(x.GroupId))
+                .Where(x => x.GroupId.HasValue && filter.GroupIds.Contains(x.GroupId.Value))
                 .Select(x => x.Id)
                 .ToList();
 
@@ -236,7 +237,7 @@ public partial class GetCalendarTableQueryHandler(
         if (hasSelectedSchedules)
         {
             var scheduleIds = calendarCache.Where(x => (x.ScheduleDayName is not null && filter.FilteredSchedules.Contains(x.ScheduleDayName)) || (x.ScheduleEventName is not null && filter.FilteredSchedules.Contains(x.ScheduleEventName)))
-                .Select(x => x.OwnerId)
+                .Select(x => x.UserId)
                 .Distinct()
                 .ToList();
 
@@ -326,7 +327,7 @@ public partial class GetCalendarTableQueryHandler(
 
         var allowedApplicationUserIds = useAllTree
             ? structureIds
-            : structure.GetUserIds(includeDelegatedUsers: true, includeEmployeesIds: true);
+            : structure.GetUserIds(onlyLowerLevel: false);
 
         var allUserApplications = _userApplicationCacheService.GetCache(x => x);
 
@@ -376,8 +377,8 @@ public partial class GetCalendarTableQueryHandler(
 
         // Only work times whose time type has a translation key in the collected set are kept.
         var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeType.GetTranslationKey()) &&
-                                                                    x.OwnerId != null &&
-                                                                    userIds.Contains(x.OwnerId)).ToArray();
+                                                                    x.UserId != null &&
+                                                                    userIds.Contains(x.UserId)).ToArray();
 
         var items = new List<TableItem>();
         var sb = StringBuilderPools.StringBuilderPool.Acquire();
@@ -449,7 +450,7 @@ public partial class GetCalendarTableQueryHandler(
                 var scheme = filteredUser.GetScheme(companyId, filterStartDate);
 
                 var userCalendarDays = calendarCache
-                    .Where(x => x.OwnerId == filteredUser.Id)
+                    .Where(x => x.UserId == filteredUser.Id)
                     .ToList();
 
                 // sbHideTop is the same builder as sb.Builder, so clearing here also resets the
@@ -499,11 +500,11 @@ public partial class GetCalendarTableQueryHandler(
                 var markTimeRed = true;
 
                 var userWorkTimesCache = workTimes
-                    .Where(x => x.OwnerId == filteredUser.Id)
+                    .Where(x => x.UserId == filteredUser.Id)
                     .ToArray();
 
                 var userApplicationCache = allUserApplications
-                    .Where(x => x.InvolvedId == filteredUser.Id)
+                    .Where(x => x.OwnerId == filteredUser.Id)
                     .OrderBy(x => x.StartDate)
                     .ToArray();
 
@@ -630,7 +631,7 @@ public partial class GetCalendarTableQueryHandler(
                                 scheduleItem.TopTooltip += Environment.NewLine + $"{calendarDay.Day:yyyy-MM-dd}";
                             }
 
-                            scheduleItem.Top = dayTime?.ToShortTime(true);
+                            scheduleItem.Top = dayTime?.ToShortTime();
                         }
                     }
 
@@ -871,17 +872,17 @@ public partial class GetCalendarTableQueryHandler(
 
                             switch (applicationStatus)
                             {
-                                case ApplicationStatus.Draft:
+                                case ApplicationStatus.Nowy:
                                 case ApplicationStatus.Initial:
                                 case ApplicationStatus.WaitingForApproval:
                                     applicationStatusColor = Constants.Borders.GetBorder("#FFFFFF", "1px");
                                     break;
-                                case ApplicationStatus.Accepted:
+                                case ApplicationStatus.Zaakceptowany:
                                     applicationStatusColor = Constants.Borders.GetBorder("#90EE90", "1px");
                                     break;
                                 // Rejected and cancelled applications get a salmon border and
                                 // crossed-out text.
-                                case ApplicationStatus.Rejected or ApplicationStatus.Cancelled:
+                                case ApplicationStatus.Odrzucony or ApplicationStatus.Anulowany:
                                     hasApplicationBorder = true;
                                     applicationStatusColor = Constants.Borders.GetBorder("#ffa07a", "1px");
                                     break;
@@ -1022,7 +1023,7 @@ public partial class GetCalendarTableQueryHandler(
                             }
 
                             // Rejected and cancelled applications are not added to any time sum.
-                            if (application.Status != ApplicationStatus.Rejected && application.Status != ApplicationStatus.Cancelled)
+                            if (application.Status != ApplicationStatus.Odrzucony && application.Status != ApplicationStatus.Anulowany)
                             {
                                 var workTime = application.GetWorkTime(dayTime);
 
@@ -2017,7 +2018,7 @@ public partial class GetCalendarTableQueryHandler(
                 EndDate = filterEndDate.ToUnixTimestamp(),
                 ItemsCount = count,
                 Array = items,
-                Columns = columns.Select(c => new ColumnViewModel { Caption = c.Item1, DataField = c.Item2 }).ToList(),
+                Columns = columns.Select(c => new ColumnViewModel(c.Item1, c.Item2)).ToList(),
                 SelectedUser = filter.MonthViewInsteadOfUsers() ? userDetails : null
             };
 
@@ -2036,10 +2037,72 @@ public partial class GetCalendarTableQueryHandler(
         {
             if (isDeputy)
             {
-                return filter.MonthViewInsteadOfUsers() ? _userStructureBuilder.BuildDetails(userId) : _applicationUserRepo.FindUser(userId).ToDetails();
+                return filter.MonthViewInsteadOfUsers() ? _userStructureBuilder.User.GetUserDetails(userId, companyId) : _userStructureBuilder.User.GetUserDetails(userId, companyId);
             }
 
-            return useAllTree ? _applicationUserRepo.FindUser(userId).ToDetails() : _userStructureBuilder.BuildDetails(userId);
+            return useAllTree ? _userStructureBuilder.User.GetUserDetails(userId, companyId) : _userStructureBuilder.User.GetUserDetails(userId, companyId);
         }
+    }
+
+    /// <summary>
+    /// Adds up the aggregated daily balance for each day from 'from' up to but not including 'to'.
+    /// If from is on or after to, the result is zero.
+    /// </summary>
+    private static TimeSpan SumForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeBalance, TimeSpan> selector)
+    {
+        var total = TimeSpan.Zero;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            var balance = report.FindBalances(d).ToAggregate(d);
+            total += selector(balance);
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Integer version of SumForRange with the same half-open day range.
+    /// </summary>
+    private static int SumIntForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeBalance, int> selector)
+    {
+        var total = 0;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            var balance = report.FindBalances(d).ToAggregate(d);
+            total += selector(balance);
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Adds up the selected value of every collect entry found for each day in the half-open range
+    /// from 'from' to 'to'.
+    /// </summary>
+    private static TimeSpan SumCollectsForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeCollect, TimeSpan> selector)
+    {
+        var total = TimeSpan.Zero;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            foreach (var collect in report.FindCollects(d))
+            {
+                total += selector(collect);
+            }
+        }
+        return total;
+    }
+
+    /// <summary>
+    /// Integer version of SumCollectsForRange with the same half-open day range.
+    /// </summary>
+    private static int SumCollectsIntForRange(UserApplicationOvertimePeriodBriefExtended report, DateOnly from, DateOnly to, Func<UserApplicationOvertimeCollect, int> selector)
+    {
+        var total = 0;
+        for (DateOnly d = from; d < to; d = d.AddDays(1))
+        {
+            foreach (var collect in report.FindCollects(d))
+            {
+                total += selector(collect);
+            }
+        }
+        return total;
     }
 }

@@ -53,7 +53,7 @@ public class CreateHrComponentValueCommandHandler(
                 
         if (hrComponent is null) throw new NotFoundException(nameof(hrComponent), request.HrComponentId);
 
-        if (hrComponent.DisallowAddNewValues && request.CommandType == UserApplicationHrValueCommandType.Add)
+        if (hrComponent.DisallowAddNewValues && request.CommandType == UserApplicationHrValueCommandType.AddNew)
         {
             throw new SepException("Adding new values is disallowed for this HR component.");
         }
@@ -78,7 +78,7 @@ public class CreateHrComponentValueCommandHandler(
         
         // Virtual models are skipped here; they are handled through the domain event raised for
         // components that have them.
-        if (hrComponent.Type == HrComponentType.Group)
+        if (hrComponent.Type == HrComponentType.GroupedElement)
         {
             foreach (var subElement in hrComponent.Attributes.Where(x => x.Attribute is not HrComponentVirtualModel))
             {
@@ -181,8 +181,8 @@ public class CreateHrComponentValueCommandHandler(
             }
 
             // Remove and Edit act only on the existing row; only Add writes a new row.
-            if (request.CommandType == UserApplicationHrValueCommandType.Remove 
-                || request.CommandType == UserApplicationHrValueCommandType.Edit)
+            if (request.CommandType == UserApplicationHrValueCommandType.RemoveOld 
+                || request.CommandType == UserApplicationHrValueCommandType.UpdateOld)
             {
                 return;
             }
@@ -198,14 +198,14 @@ public class CreateHrComponentValueCommandHandler(
                 DataIndex = request.DataIndex,
                 StartDate = startDate,
                 EndDate = endDate,
-                ParentId = hrComponent.Type == HrComponentType.Group ? hrComponent.Id : null,
+                ParentId = hrComponent.Type == HrComponentType.GroupedElement ? hrComponent.Id : null,
                 Guid = request.Guid ?? guidParam,
                 ValueIndex = request.Guid is null ? 0 : request.ValueIndex + 1,
-                ErpStatus = hasErpId ? ErpSynchronizationStatus.AwaitingSync : ErpSynchronizationStatus.NotApplicable,
+                ErpStatus = hasErpId ? ErpSynchronizationStatus.NeedToBePostedToErp : ErpSynchronizationStatus.NothingToSend,
                 OperationType = newOperationType
             };
 
-            if (hrComponentModel.ValueType == ComponentValueType.Dictionary)
+            if (hrComponentModel.ValueType == ComponentValueType.Slownik)
             {
                 AddDictionaryValue(hrComponentModel, hrValue, out var tempReloadDictionaries);
                 if (tempReloadDictionaries)
@@ -249,13 +249,13 @@ public class CreateHrComponentValueCommandHandler(
 
         switch (commandType)
         {
-            case UserApplicationHrValueCommandType.Remove:
+            case UserApplicationHrValueCommandType.RemoveOld:
                 _context.HrComponentUserValue.Remove(value);
                 break;
-            case UserApplicationHrValueCommandType.Edit:
+            case UserApplicationHrValueCommandType.UpdateOld:
                 value.ErpStatus = hasErpId 
-                    ? ErpSynchronizationStatus.AwaitingSync 
-                    : ErpSynchronizationStatus.NotApplicable;
+                    ? ErpSynchronizationStatus.NeedToBePostedToErp 
+                    : ErpSynchronizationStatus.NothingToSend;
                 // Editing changes the value in place without touching dates and marks it for sync
                 // again.
                 return AssignValue(hrComponentModel, value, elementValue);
@@ -290,7 +290,7 @@ public class CreateHrComponentValueCommandHandler(
         // it onto a dictionary entry.
         value.Value = elementValue;
 
-        if (hrComponentModel.ValueType != ComponentValueType.Dictionary ||
+        if (hrComponentModel.ValueType != ComponentValueType.Slownik ||
             string.IsNullOrWhiteSpace(elementValue))
         {
             value.HrComponentDictionaryValue = null;

@@ -52,7 +52,7 @@ public class GetRangeAcceptanceActionDialogDataQueryHandler :
                 .Where(d => delegationIds.Contains(d.Id)
                        && d.CompanyId == companyId
                        && d.UserApplication.Status.Equals(ApplicationStatus.PendingCancel)
-                       && (d.Status.Equals(DelegationStatus.PartiallyAccepted) || d.Status.Equals(DelegationStatus.Created)))
+                       && (d.Status.Equals(DelegationStatus.InProgress) || d.Status.Equals(DelegationStatus.New)))
                 .Select(d => new ActionBrief
                 {
                     Id = d.Id,
@@ -88,15 +88,15 @@ public class GetRangeAcceptanceActionDialogDataQueryHandler :
             {
                 // Accept, final accept and reject exclude finished, cancelled and pending-cancel
                 // requests.
-                userApplications = userApplications.Where(x => x.Status != ApplicationStatus.Finished && x.Status != ApplicationStatus.Cancelled && x.Status != ApplicationStatus.PendingCancel);
+                userApplications = userApplications.Where(x => x.Status != ApplicationStatus.Zaakceptowany && x.Status != ApplicationStatus.Anulowany && x.Status != ApplicationStatus.PendingCancel);
             }
 
             if (request.Action == GetRangeAcceptanceActionDialogDataAction.Cancel)
             {
                 // Cancel still allows pending-cancel requests, unlike the other actions.
                 userApplications = userApplications
-                    .Where(x => x.Status != ApplicationStatus.Finished)
-                    .Where(x => x.Status != ApplicationStatus.Cancelled);
+                    .Where(x => x.Status != ApplicationStatus.Zaakceptowany)
+                    .Where(x => x.Status != ApplicationStatus.Anulowany);
             }
 
             // Unlike trip rows, these rows leave Id unset.
