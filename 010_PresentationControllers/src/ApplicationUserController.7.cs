@@ -128,7 +128,7 @@ namespace Presentation.Controllers
 
             var hrComponent = _cacheManager.HrComponentCache.GetCache().First(c => c.Id == componentId);
 
-            var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Contains(c.Role)));
+            var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Contains(c.ApplicationRoleId)));
 
             var element = owner.HrComponentContactUsers.FirstOrDefault(c => c.HrComponent.Id == componentId && c.ParentComponentId == valueParentId);
 

@@ -88,7 +88,7 @@ namespace Presentation.Controllers
                     return Forbid();
                 }
 
-                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
+                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.ApplicationRoleId));
 
                 var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId);
                 var valuesSkip = false;
@@ -272,7 +272,7 @@ namespace Presentation.Controllers
                     return Forbid();
                 }
 
-                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
+                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.ApplicationRoleId));
 
 
                 var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();

@@ -140,7 +140,7 @@ public partial class CalendarController : CoreController
         }
 
         var nightHours = _cacheManager.NightHours.GetCache()
-            .Where(c => ids.Contains(c.UserId) && c.Date >= startDate && c.Date < endDate)
+            .Where(c => ids.Contains(c.Key.UserId) && c.Key.Day >= startDate && c.Key.Day < endDate)
             .ToList();
 
         var hrNumberSettings = await _context.Companies
@@ -376,7 +376,7 @@ public partial class CalendarController : CoreController
                 var isHoliday = calendarDay?.ScheduleIsHoliday == true || (calendarDay?.ScheduleIsSunday ?? false);
                 var isAdditional = calendarDay != null && calendarDay.ScheduleIsDayOff && calendarDay.ScheduleShowOnAdditional && !isHoliday;
                 var onlyWorkTime = calendarDay != null && calendarDay.ScheduleOnlyWorkTime;
-                var nightHour = nightHours.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Date == i);
+                var nightHour = nightHours.FirstOrDefault(c => c.Key.UserId == filteredUser.Id && c.Key.Day == i);
                 var scheduleWorkTime = calendarDay?.ScheduleWorkHoursTicks.TicksToTimeSpan();
 
                 sumWorkedOfHours = Math.Round(sumWorkedOfHours, 2);

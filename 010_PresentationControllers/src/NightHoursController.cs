@@ -41,7 +41,7 @@ namespace Presentation.Controllers
         {
             // Default sorting is by Day, with Id as the key. The other flags are passed to
             // DxSettings as they stand.
-            DxSettings.DxFillLoadOptions(loadOptions, false, nameof(NightHourCacheModel.Day), true, nameof(NightHourDxModel.Id));
+            DxSettings.DxFillLoadOptions(loadOptions, false, nameof(NightHourDxModel.Day), true, nameof(NightHourDxModel.Id));
 
             // The rows are loaded from the cache and scoped to the current user and company before
             // DevExtreme filters and pages them.

@@ -240,12 +240,12 @@ public partial class SalaryController : CoreController
         // the month's periods and the non-table components.
         var payslipValues = _payrollCache.GetCache()
             .Where(c => c.UserId == user.Id && periodIds.Contains(c.PeriodId))
-            .Where(c => elementIds.Contains(c.HrComponentId))
+            .Where(c => elementIds.Contains(c.ComponentModelId))
             .ToList();
 
         var dataSourceValues = _payrollCache.GetCache()
             .Where(c => c.UserId == user.Id && dataSourcePeriodIds.Contains(c.PeriodId))
-            .Where(c => dataSourceElementIdsIds.Contains(c.HrComponentId))
+            .Where(c => dataSourceElementIdsIds.Contains(c.ComponentModelId))
             .ToList();
 
         foreach (var section in db)

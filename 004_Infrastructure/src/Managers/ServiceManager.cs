@@ -124,7 +124,7 @@ internal sealed class ServiceManager : IServiceManager
             if (overTimeConfig is not {CalculationType: OvertimeCalculationType.DayHourHoliday} || overTimeConfig.DayCollectApplicationId is null ||
             overTimeConfig.HourCollectApplicationId is null || overTimeConfig.HolidayHourCollectApplicationId is null)
             {
-                await _hubService.SendToastAsync(new()
+                await _hubService.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
@@ -197,7 +197,7 @@ internal sealed class ServiceManager : IServiceManager
 
             if (isDayGroupError)
             {
-                await _hubService.SendToastAsync(new()
+                await _hubService.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
@@ -207,7 +207,7 @@ internal sealed class ServiceManager : IServiceManager
             }
             else
             {
-                await _hubService.SendToastAsync(new()
+                await _hubService.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
@@ -219,7 +219,7 @@ internal sealed class ServiceManager : IServiceManager
         catch (Exception e)
         {
             _logger.LogError(e, e.Message);
-            await _hubService.SendToastAsync(new()
+            await _hubService.SendToastAsync(new ToastNotificationTargeted
             {
                 CompanyId = companyId,
                 Recipients = new(1){userId},

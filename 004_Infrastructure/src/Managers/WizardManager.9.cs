@@ -135,7 +135,7 @@ namespace Infrastructure.Managers
                         .Select(r => new ApplicationAcceptanceRolePath
                         {
                             Order = r.Order, 
-                            RoleId = roles.Find(p => p.Name.Equals(r.Name))?.Id ?? 0
+                            RoleId = roles.Find(p => p.Name.Equals(r.RoleName))?.Id ?? 0
                         })
                         .ToList();
                 }

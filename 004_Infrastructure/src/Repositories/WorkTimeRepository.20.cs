@@ -80,10 +80,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 					// Finds an earlier non-rejected early-exit request for this user and day so it
 					// can be replaced or kept.
 					var createdBefore = _userApplicationCache.GetCache()
-						.Where(c => c.UserId == userId && conflictedDefinitionIds.Contains(c.UserApplicationDefinitionId))
+						.Where(c => c.UserId == userId && conflictedDefinitionIds.Contains(c.ApplicationId))
 						.Where(c => c.StartDate == day)
 						.RemoveRejected()
-						.FirstOrDefault(c => c.UserApplicationDefinitionId == configuration.EarlyExitApplicationId);
+						.FirstOrDefault(c => c.ApplicationId == configuration.EarlyExitApplicationId);
 
 					var targetTimes = workTimes
 						.Where(c => c.UserId == userId)

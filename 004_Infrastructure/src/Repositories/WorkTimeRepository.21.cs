@@ -19,7 +19,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         // First throws InvalidOperationException when the cached work times hold no record with
         // this id, so a stale cache fails loudly rather than reporting an overlap.
-        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
         // Notifications and mail are turned off because this rebuild is only compared and must not
         // reach users; the stored request's id is passed as the parent.
@@ -44,7 +44,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         if (userApplication?.WorkTimeId is null)
             throw new NoNullAllowedException();
 
-        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
         var result = await CreateLatenessApplication(
             workTime: workTime,
@@ -64,7 +64,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         if (userApplication?.WorkTimeId is null)
             throw new NoNullAllowedException();
 
-        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
         // Unlike the other checks, overtime also forces the stored request's company so the
         // rebuilt request is produced for that company.
@@ -87,7 +87,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         if (userApplication?.WorkTimeId is null)
             throw new NoNullAllowedException();
 
-        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.SysWorkTimeId == userApplication.WorkTimeId).ToDomain();
+        var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
         var result = await TryCreatePrivateExitApplication(
             workTime: workTime,

@@ -25,7 +25,7 @@ internal sealed class HtmlImageService(IFileService fileService, ILogger<HtmlIma
     /// Image URLs are this prefix plus the stored relative path; old and new HTML are matched
     /// against the same prefix.
     /// </summary>
-    private readonly string _apiPath = configuration.Value.LanreRexApiPath + "api/image/";
+    private readonly string _apiPath = configuration.Value.EPracownikApiPath + "api/image/";
 
     public async Task<HtmlString> HandleImageProcessing(HtmlString newHtml, HtmlString oldHtml, System.Guid companyId, CancellationToken ct)
     {

@@ -74,7 +74,7 @@ public sealed class EditResourceCommandHandler(
 				{
 					// The toast warns the caller that locked fields were left unchanged; it does
 					// not fail the request.
-					await hubService.SendToastAsync(new()
+					await hubService.SendToastAsync(new ToastNotificationTargeted
 					{
 						CompanyId = companyId,
 						Recipients = [loggedInUserId],

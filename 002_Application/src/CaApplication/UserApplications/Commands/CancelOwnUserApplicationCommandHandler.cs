@@ -48,7 +48,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         if (applications.Where(x => x.ApplicationOvertimeBalance != null).Any(x => x.ApplicationOvertimeBalance!.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received()))
         {
-            await appHub.SendToastAsync(new()
+            await appHub.SendToastAsync(new ToastNotificationTargeted
             {
                 CompanyId = companyId,
                 Recipients = [userId],
@@ -65,7 +65,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             if (range is (var periodStart, var periodEnd) && !(periodStart <= application.StartDate.ToDateOnly() && periodEnd > application.StartDate.ToDateOnly()))
             {
-                await appHub.SendToastAsync(new()
+                await appHub.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = [userId],

@@ -5,6 +5,8 @@ namespace Application.Core.Solid.WizardEntities;
 /// </summary>
 public class TemplateResource
 {
+    public int Id { get; set; }
+
     public string Name { get; set; }
 
     public List<int> ChildrenIds { get; set; }
