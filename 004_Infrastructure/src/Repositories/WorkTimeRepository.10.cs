@@ -45,7 +45,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         // Open entries with no exit count as overlapping only when they start strictly inside this
         // entry.
         var workTimesThatOverlap =
-            _workTimeCache.Where(x => x.EmployeeId == workTime.UserId &&
+            _workTimeCache.Where(x => x.UserId == workTime.UserId &&
                                       ((x.Entrance < workTime.EndDate && x.Exit > workTime.StartDate) ||
                                        (x.Exit is null && x.Entrance < workTime.EndDate &&
                                         x.Entrance > workTime.StartDate))

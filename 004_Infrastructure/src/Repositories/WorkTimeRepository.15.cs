@@ -61,7 +61,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         _workTimeCache.GetCache().Where(x => x.UserId == userId && from <= x.Date.Date.ToDateOnly()
             && x.Date.Date.ToDateOnly() <= to).ToArray();
         var userApplicationCache = _userApplicationCache.GetCache().Where(x =>
-            x.UserId == userId && x.Date.ToDateOnly() >= from && x.Date.ToDateOnly() <= to).ToArray();
+            x.UserId == userId && x.StartDate.ToDateOnly() >= from && x.StartDate.ToDateOnly() <= to).ToArray();
         var applicationsDefinitionIds = userApplicationCache.DistinctBy(x => x.ApplicationId).Select(x => x.ApplicationId);
         var applicationDefinitions = _applicationCache.GetCache().Where(x => x.Active).ToDictionary(x => x.Id);
         // Drops requests whose definition is inactive or missing, so every request used below has

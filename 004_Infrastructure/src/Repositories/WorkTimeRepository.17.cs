@@ -96,6 +96,6 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         // Deletions go first, and only entries flagged ToDelete are removed.
         _cacheManager.UserApplicationCache.DeleteEntityRange(applications.Where(c => c.ToDelete), _context);
-        _cacheManager.UserApplicationCache.UpdateEntityRange(applications.Where(c => c.ModifiedDate >= modifiedDate), _context);
+        _cacheManager.UserApplicationCache.UpdateEntityRange(applications.Where(c => c.LastModified >= modifiedDate), _context);
     }
 }

@@ -26,8 +26,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         var filteredWorkTimervations = _workTimeCache
             .Where(c => c.TimeType == WorkTimeType.BusinessEntrance)
             .Where(c => c.Exit == null)
-            .Where(c => c.Day >= limitDate)
-            .Where(c => c.Day < today)
+            .Where(c => c.Date >= limitDate)
+            .Where(c => c.Date < today)
             .ToList();
 
         // Returning early avoids the database reads and the save when there is nothing to close.
