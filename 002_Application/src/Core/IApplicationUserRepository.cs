@@ -19,6 +19,11 @@ namespace Application.Core
     public interface IApplicationUserRepository
     {
         Task<ApplicationUser> FindByIdAsync(string id, bool includeRelations = true);
+        /// <summary>
+        /// The user with its company role links loaded.
+        /// </summary>
+        Task<ApplicationUser> FindByIdWithRolesAsync(string id);
+        void Update(ApplicationUser user);
         Task<List<ApplicationUser>> GetAllAsync(Guid? companyId = null, List<string> ids = null, CancellationToken token = default, bool asNoTracking = false);
         Task<ApplicationUser> FindImportUser();
         Task<ApplicationUser> FindByLoginAsync(string login);

@@ -12,6 +12,10 @@ namespace Application.Core
     {
         Task<bool> PasswordLifeTimeValid(ApplicationUser user);
         /// <summary>
+        /// Whether two-factor sign-in applies to the user with this login.
+        /// </summary>
+        Task<bool> TwoFactorEnabled(string userName);
+        /// <summary>
         /// The string returned describes the outcome of checking the password against the company
         /// rules.
         /// </summary>
