@@ -1,5 +1,5 @@
 using Domain.WorkTimes;
-using Application.Core.Extensions;
+using Application.Core.Errors;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
@@ -158,7 +158,7 @@ internal sealed class ServiceManager : IServiceManager
                         var result = await _userApplicationOvertimeService.CollectOvertimeDayAsync(companyId,
                             new ApplicationOvertimeCollectDayDto(application.OwnerId,
                                 application.StartDate.ToDateOnly()), true, cancellationToken);
-                        if (result.Failed && result.FirstError == OvertimeErrors.InsufficientBalance)
+                        if (result.Failed && result.FirstError == UserApplicationOvertimeErrors.TheBalanceIsTooSmallToCollectThisAmountForOvertime)
                         {
                             isDayGroupError = true;
                             // This break leaves only the current group, and the day loop holds a
@@ -184,7 +184,7 @@ internal sealed class ServiceManager : IServiceManager
                         var result = await _userApplicationOvertimeService.CollectOvertimeAsync(companyId,
                             new ApplicationOvertimeCollectTimeDto(application.OwnerId,
                                 application.StartTime.Value, application.EndTime.Value), true, cancellationToken);
-                        if (result.Failed && result.FirstError == OvertimeErrors.InsufficientBalance)
+                        if (result.Failed && result.FirstError == UserApplicationOvertimeErrors.TheBalanceIsTooSmallToCollectThisAmountForOvertime)
                         {
                             // The same flag records a shortfall in the hour group, so both groups
                             // produce the single insufficient-balance warning.
