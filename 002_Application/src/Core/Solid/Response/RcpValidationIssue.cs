@@ -1,0 +1,6 @@
+namespace Application.Core.Solid.Response;
+
+public class RcpValidationIssue
+{
+    public string Code { get; set; }
+}
