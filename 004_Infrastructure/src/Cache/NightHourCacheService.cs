@@ -92,7 +92,7 @@ internal sealed class NightHourCacheService : CacheService<WorkTimeCacheModel, N
             return;
         }
 
-        await Load();
+        await Load(null);
 
         var watch = new Stopwatch();
         watch.Start();

@@ -20,7 +20,7 @@ public sealed class ReloadCacheContactAndUsersCommandHandler(
         // Caches are rebuilt before clients are told to reload, so clients that refresh read the
         // new data.
         await companyRepository.ReloadStructureAndContactModuleCache(companyIdString);
-        var activeAccounts = await userRepository.GetAllAsync(request.CompanyId, cancellationToken: cancellationToken);
+        var activeAccounts = await userRepository.GetAllAsync(request.CompanyId, token: cancellationToken);
 
         // Replaces the cached users with the accounts just loaded for this company.
         cache.UpdateUsers(activeAccounts);

@@ -264,7 +264,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                         userId,
                         _cache.FindUser(userId)?.DisplayName,
                         companyId,
-                        recalculateTotalTime: true);
+                        innerChange: true);
                 }
             }
         }

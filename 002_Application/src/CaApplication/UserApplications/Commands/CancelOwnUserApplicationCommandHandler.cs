@@ -37,7 +37,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         var today = DateTime.Today;
 
         var model = request.Model;
-        var mainApplication = await repository.UserApplication.Find(request.Id, includeLazyLoading: true);
+        var mainApplication = await repository.UserApplication.Find(request.Id, includeRelations: true);
 
         if (mainApplication is null)
             return Result.Failure("Application not found", System.Net.HttpStatusCode.NotFound);

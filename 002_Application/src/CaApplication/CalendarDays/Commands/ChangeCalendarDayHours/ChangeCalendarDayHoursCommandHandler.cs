@@ -240,7 +240,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                     userFromCache.Id,
                     userFromCache.DisplayName!,
                     companyId,
-                    requestData: false
+                    innerChange: false
                 );
                 await _unitOfWork.CompleteAsync();
 

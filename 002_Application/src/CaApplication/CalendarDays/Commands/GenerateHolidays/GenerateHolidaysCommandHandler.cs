@@ -103,8 +103,8 @@ namespace Application.CaApplication.CalendarDays.Commands.GenerateHolidays
             foreach (var holiday in holidays)
             {
                 await _calendarDayService.UpdateSchedules(_scheduleRepository, _userCache, request.UserIds,
-                    fromDate: holiday,
-                    toDate: holiday,
+                    startDate: holiday,
+                    endDate: holiday,
                     companyId: companyId,
                     true);
             }

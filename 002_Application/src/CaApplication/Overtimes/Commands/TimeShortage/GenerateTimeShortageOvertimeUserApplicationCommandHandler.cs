@@ -158,7 +158,7 @@ public sealed class GenerateTimeShortageOvertimeUserApplicationCommandHandler :
 
             var result = await _overtimeService.CollectOvertimeAsync(companyId, new ApplicationOvertimeCollectTimeDto(
                 user.Id, gap.Start, gap.Start + collectDuration),
-                canModify: true,
+                asOwner: true,
                 cancellationToken);
 
             if (result.Failed)
