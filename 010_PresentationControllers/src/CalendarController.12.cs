@@ -41,7 +41,7 @@ namespace Presentation.Controllers
                     GuidCompanyId,
                     userId,
                     entranceTime,
-                    workTimeType: model.Type);
+                    endTime: null, timeType: model.Type);
                 if (!hasAcceptedApplication)
                     return BadRequest("No accepted application with the selected working time");
             }

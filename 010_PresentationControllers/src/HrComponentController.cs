@@ -240,7 +240,7 @@ namespace Presentation.Controllers
         [HttpGet]
         public async Task<ICollection<HrComponentModelResource>> GetAllHrComponents()
         {
-            return await _hr.GetAllComponents(GuidCompanyId);
+            return await _hr.GetAllComponents(GuidCompanyId, false);
         }
 
         [Authorize]

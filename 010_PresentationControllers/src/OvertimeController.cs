@@ -226,7 +226,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -234,7 +234,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeDayAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectDayDto(userId, date.ToDateOnly()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -252,7 +252,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -260,7 +260,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectTimeDto(userId, startDate.ToDateTime(), endDate.ToDateTime()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -285,7 +285,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -317,7 +317,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }

@@ -633,14 +633,14 @@ namespace Presentation.Controllers
             if (balanceForTheNextYearInvalid)
                 vacationBalance = null;
 
-            var deputy = _repository.User.GetUserDetails(application.DeputyId);
+            var deputy = _repository.User.GetUserDetails(application.DeputyId, GuidCompanyId);
 
             var deputyGroupNames = await this.GetDeputyGroupNames(
                 application.DeputyGroups.Select(g => g.GroupId).ToList(), 
                 companyId);
 
-            var owner = _repository.User.GetUserDetails(application.OwnerId);
-            var acceptanceUser = _repository.User.GetUserDetails(application.AcceptanceUserId);
+            var owner = _repository.User.GetUserDetails(application.OwnerId, GuidCompanyId);
+            var acceptanceUser = _repository.User.GetUserDetails(application.AcceptanceUserId, GuidCompanyId);
             var historyUsers = new List<AcceptanceHistoryUser>();
                         
             // Histories are added newest first. The final sort below re-orders them after
@@ -649,7 +649,7 @@ namespace Presentation.Controllers
             {
                 // A history entry whose user cannot be resolved is shown under the configured
                 // product name, since such entries come from the system itself.
-                var historyUser = _repository.User.GetUserDetails(history.UserId)?? new UserDetails { DisplayName = _erpSystemSettings.ProductName };
+                var historyUser = _repository.User.GetUserDetails(history.UserId, GuidCompanyId)?? new UserDetails { DisplayName = _erpSystemSettings.ProductName };
                 var acceptanceRoleName = string.Empty;
 
                 if (history.RoleId != null)
@@ -1105,7 +1105,7 @@ namespace Presentation.Controllers
                 {
                     // Settlement histories are merged into the same list as application histories,
                     // tagged by delegation status rather than application status.
-                    var user2 = _repository.User.GetUserDetails(history.UserId) ?? new UserDetails { DisplayName = "System" };
+                    var user2 = _repository.User.GetUserDetails(history.UserId, GuidCompanyId) ?? new UserDetails { DisplayName = "System" };
                     var acceptanceRoleName = string.Empty;
 
                     if (history.RoleId != null)
@@ -1148,7 +1148,7 @@ namespace Presentation.Controllers
                 // when they resolve.
                 if (application.Accepted() && !string.IsNullOrWhiteSpace(savedDelegation.AcceptancePersonId))
                 {
-                    var acceptancePerson = _repository.User.GetUserDetails(savedDelegation.AcceptancePersonId);
+                    var acceptancePerson = _repository.User.GetUserDetails(savedDelegation.AcceptancePersonId, GuidCompanyId);
                     if (acceptancePerson is not null)
                         model.DelegationAcceptancePerson = acceptancePerson;
                 }

@@ -380,7 +380,7 @@ public class ValuesController : CoreController
             // database is cleared; if an earlier step throws, none of these run.
             await _groupManager.Load();
 
-            var users = await _userRepository.GetAllAsync(cancellationToken: cancellationToken, dontTrackIt: true);
+            var users = await _userRepository.GetAllAsync(token: cancellationToken, asNoTracking: true);
             _cache.SetUsers(users);
 
             await _hubService.ReloadAllData(companyIdString);

@@ -26,7 +26,7 @@ public interface IDelegationRepository
     /// <summary>
     /// force and note go with the status change.
     /// </summary>
-    Task SetNextStatus(int delegationId, string userId, Guid companyId, bool force, string note);
+    Task SetNextStatus(int delegationId, string userId, Guid companyId, bool force = false, string note = null);
     
     /// <summary>
     /// Result flags report whether work times were created or updated, with the details in Output.
