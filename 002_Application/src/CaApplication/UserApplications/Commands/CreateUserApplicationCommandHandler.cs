@@ -524,19 +524,19 @@ namespace Application.CaApplication.UserApplications.Commands
                 // for the start date. The delegation date uses the server's local DateTime.Today,
                 // not the injected clock.
                 var options = new DelegationOptions(
-                    DelegationDate: DateTime.Today.ToString("yyyy-MM-dd"),
-                    TotalCost: (decimal)totalCost,
-                    Diet: application.GetDelegationDiet(userApplication.StartDate),
-                    AmountCar: kmAmount?.DelegationKmCarBiggerAmount ?? 1.15m,
-                    AmountCarSmaller: kmAmount?.DelegationKmCarSmallerAmount ?? 0.89m,
-                    AmountMoped: kmAmount?.DelegationKmMopedAmount ?? 0.42m,
-                    AmountMotorcycle: kmAmount?.DelegationKmMotorcycleAmount ?? 0.69m,
-                    BankAccount: model.DelegationBankAccount,
-                    DelegationExchangeRateCalculateMethod: application.DelegationExchangeRateCalculateMethod,
-                    DietCurrencySource: application.DelegationDietCurrencySource,
-                    CostCurrencySource: application.OtherCostCurrencySource,
-                    CanEditOrdinalNumber: application.HideAccounting,
-                    DelegationFormatNumber: application.DelegationFormatNumber);
+                    delegationSettlementDate: DateTime.Today.ToString("yyyy-MM-dd"),
+                    totalCost: (decimal)totalCost,
+                    diet: application.GetDelegationDiet(userApplication.StartDate),
+                    kmCarBigger: kmAmount?.DelegationKmCarBiggerAmount ?? 1.15m,
+                    kmCarSmaller: kmAmount?.DelegationKmCarSmallerAmount ?? 0.89m,
+                    kmMopedAmount: kmAmount?.DelegationKmMopedAmount ?? 0.42m,
+                    kmMotorcycleAmount: kmAmount?.DelegationKmMotorcycleAmount ?? 0.69m,
+                    bankAccount: model.DelegationBankAccount,
+                    delegationExchangeRateCalculateMethod: application.DelegationExchangeRateCalculateMethod,
+                    delegationDietCurrencySource: application.DelegationDietCurrencySource,
+                    otherCostCurrencySource: application.OtherCostCurrencySource,
+                    hideAccounting: application.HideAccounting,
+                    delegationFormatNumber: application.DelegationFormatNumber);
 
                 // The delegation is created before the application has been saved, so
                 // userApplication.Id may still be its default value here. The link is made through
