@@ -215,9 +215,9 @@ public class ValuesController : CoreController
     [HttpGet("importHrValues")]
     public async Task<IActionResult> ImportHrValues()
     {
-        // Runs the import inline for the whole company with ReloadType.AllData, so the request
+        // Runs the import inline for the whole company with ReloadType.All, so the request
         // stays open until it finishes.
-        await _importRepository.ImportHrValues(CompanyId, UserId, ReloadType.AllData, false, null, true);
+        await _importRepository.ImportHrValues(CompanyId, UserId, ReloadType.All, false, null, true);
         return Ok();
     }
 
@@ -379,7 +379,7 @@ public class ValuesController : CoreController
             // database is cleared; if an earlier step throws, none of these run.
             await _groupManager.Load();
 
-            var users = await _userRepository.GetAllAsync(cancellationToken: cancellationToken, dontTrackIt: true);
+            var users = await _userRepository.GetAllAsync(token: cancellationToken, asNoTracking: true);
             _cache.SetUsers(users);
 
             await _hubService.ReloadAllData(companyIdString);
