@@ -27,7 +27,15 @@ public static partial class WizardDbConfigurationMapper
         nameof(Company.HrDataRestrictStartDate),
         Use = nameof(MapUnixTimestamp))]
     public static partial void ApplyUpdate(
-        this Company target, WizardDbConfigurationDto source);
+        [MappingTarget] this Company target, WizardDbConfigurationDto source);
+
+    /// <summary>
+    /// The company's settings as the wizard shows them, the reverse of ApplyUpdate.
+    /// </summary>
+    [MapProperty(nameof(Company.IntegratorType), nameof(WizardDbConfigurationDto.Integrator))]
+    public static partial WizardDbConfigurationDto MapFromDomain(Company source);
+
+    private static UnixTimestamp? MapDateTime(DateTime? date) => date?.ToUnixTimestamp();
 
     /// <summary>
     /// Helper named in the MapProperty Use settings above; it is not a general mapping method.
