@@ -88,9 +88,9 @@ namespace Presentation.Controllers
                     return Forbid();
                 }
 
-                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
+                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.ApplicationRoleId));
 
-                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId);
+                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModelId == componentId && c.ValueParentId == valueParentId);
                 var valuesSkip = false;
 
                 if (valuesInCurrentComponents != null
@@ -135,7 +135,7 @@ namespace Presentation.Controllers
                     ValueType = component.ValueType,
                     ElementId = component.ElementId,
                     HrComponentDictionaryId = component.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
                 };
 
                 var valuesAsArray = new List<HistoryHrComponentValue>()
@@ -154,10 +154,10 @@ namespace Presentation.Controllers
 
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentId) && c.ValueParentId == valueParentId)
+                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
-                    ComponentId = c.HrComponentId,
+                    ComponentId = c.HrComponentModelId,
                     ComponentName = c.HrComponentName,
                     CurrencyProcent = c.Currency,
                     Procent = c.Procent,
@@ -167,8 +167,8 @@ namespace Presentation.Controllers
                     ValueType = c.ValueType,
                     ElementId = c.HrComponentElementId,
                     DictionaryId = c.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
-                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().SkipRoles,
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().SkipRoles,
                 })
                 .ToList();
 
@@ -272,10 +272,10 @@ namespace Presentation.Controllers
                     return Forbid();
                 }
 
-                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.Id));
+                var canShowValues = component.SkipRoles || component.GetRoles(ApplicationRoleHrComponentModelSource.ALL).Any(c => requestUserRoles.Select(c => c.Id).Contains(c.ApplicationRoleId));
 
 
-                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();
+                var valuesInCurrentComponents = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();
                 bool valuesSkip = false;
 
                 if (valuesInCurrentComponents != null
@@ -320,7 +320,7 @@ namespace Presentation.Controllers
                     ValueType = component.ValueType,
                     ElementId = component.ElementId,
                     HrComponentDictionaryId = component.HrComponentDictionaryId,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(valuesInCurrentComponents.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
                 };
 
                 var valuesAsArray = new List<HistoryHrComponentValue>()
@@ -339,10 +339,10 @@ namespace Presentation.Controllers
             }
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentId) && c.ValueParentId == valueParentId)
+                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
-                    ComponentId = c.HrComponentId,
+                    ComponentId = c.HrComponentModelId,
                     ComponentName = c.HrComponentName,
                     CurrencyProcent = c.Currency,
                     Procent = c.Procent,
@@ -352,9 +352,9 @@ namespace Presentation.Controllers
                     ValueType = c.ValueType,
                     ElementId = c.HrComponentElementId,
                     DictionaryId = c.HrComponentDictionaryId ?? 0,
-                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ValueParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
-                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().SkipRoles,
-                    Attribute = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentId).First().ElementId,
+                    Values = _mapper.Map<List<HrComponentUserValue>, List<HrComponentUserValueResource>>(c.Values.Where(c => c.ParentId == valueParentId).OrderBy(c => c.StartDate).ToList()),
+                    SkipRoles = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().SkipRoles,
+                    Attribute = _cacheManager.HrComponentCache.GetCache().Where(cc => cc.Id == c.HrComponentModelId).First().ElementId,
                 })
                 .ToList();
 
@@ -416,7 +416,7 @@ namespace Presentation.Controllers
             var applicationUser = await _applicationUserRepository.FindByIdAsync(id);
             var requestByUser = _cache.Find(UserId)!;
 
-            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentId == componentId && c.ValueParentId == null).FirstOrDefault();
+            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == null).FirstOrDefault();
 
             if (myHrComponentUser == null)
             {

@@ -11,10 +11,6 @@ using Application.Core.Solid.Specification;
 using Application.CaApplication.PatternPeriods.Commands;
 using Application.CaApplication.PatternPeriods.Queries;
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimes;
-using Application.CaApplication.WorkTimes.Queries.GetWorkTimesSum;
-using Application.CaApplication.WorkTimeSchedules.Commands.UpdateDefaultWorktimeType;
-using Application.CaApplication.WorkTimeSchedules.Queries.Dto;
-using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedule;
 using Application.DataAccess;
 using Application.DomainExtensions;
 using Application.Features;
@@ -35,7 +31,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using System.Globalization;
 using System.Security.Claims;
-using Application.CaApplication.WorkTimes.Commands.CalculateUserWorkTimeDay;
 using Application.Controllers.Resources;
 using Application.Core.Repositories;
 using Application.CaApplication.WorkTimes.Commands.CreateWorkTime;
@@ -157,7 +152,7 @@ namespace Presentation.Controllers
                         case LocationValidationStatus.CoordinatesRequired:
                             result.Issues.Add(new RcpValidationIssue { Code = "COORDINATES_REQUIRED" });
                             break;
-                        case LocationValidationStatus.CoordinatesOutsideTheRange:
+                        case LocationValidationStatus.NotAllowed:
                             result.Issues.Add(new RcpValidationIssue { Code = "LOCATION_NOT_ALLOWED" });
                             break;
                     }

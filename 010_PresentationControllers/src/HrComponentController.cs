@@ -28,7 +28,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using AutoMapper;
 using Application.CaApplication.HrComponent.Commands;
-using Application.CaApplication.HrComponent.Queries.HrComponentDictionary;
 using Domain.Helpers;
 
 namespace Presentation.Controllers
@@ -240,7 +239,7 @@ namespace Presentation.Controllers
         [HttpGet]
         public async Task<ICollection<HrComponentModelResource>> GetAllHrComponents()
         {
-            return await _hr.GetAllComponents(GuidCompanyId);
+            return await _hr.GetAllComponents(GuidCompanyId, false);
         }
 
         [Authorize]

@@ -1,7 +1,6 @@
 using Application.Abstractions;
 using Application.CaApplication.ApplicationRoles.Queries.FindRole;
 using Application.CaApplication.UserApplications.Commands;
-using Application.CaApplication.UserApplications.Queries.IsDelegationEnabled;
 using Application.Controllers.Resources;
 using Application.Controllers.Services;
 using Application.Controllers.ViewModels;
@@ -40,7 +39,7 @@ public partial class UserApplicationController : CoreController
             .Include(x => x.Settlements)
             .Include(x => x.Owner)
             .Include(x => x.Application)
-            .ThenInclude(x => x.ParentGroup)
+            .ThenInclude(x => x.Category)
             .Where(a => a.Id == id).FirstAsync();
         
         if(application.Status == ApplicationStatus.Nowy)
@@ -521,7 +520,7 @@ public partial class UserApplicationController : CoreController
         var application = await _context.UserApplications
             .AsSplitQuery()
             .Include(x => x.Owner)
-            .Include(x => x.Delegations)
+            .Include(x => x.Delegation)
             .Include(x => x.Application)
             .ThenInclude(x => x.Steps)
             .Include(x => x.Application)
@@ -537,14 +536,14 @@ public partial class UserApplicationController : CoreController
             .Where(a => a.Id == id).FirstAsync();
 
         var oldestAccepted = await _context.UserApplications
-            .Where(c => c.Application.CompanyId == companyGuid &&
+            .Where(c => c.Application.Category.CompanyId == companyGuid &&
                         c.ApplicationId == application.ApplicationId && (c.Status == ApplicationStatus.Nowy ||
                                                                          c.Status == ApplicationStatus
                                                                              .WaitingForAverageDelegation ||
                                                                          c.Status ==
                                                                          ApplicationStatus.WaitingSendAgain))
             .OrderBy(x => x.Status == ApplicationStatus.WaitingSendAgain ? 1 : 2)
-            .ThenBy(c => c.CreatedAt)
+            .ThenBy(c => c.Created)
             .FirstOrDefaultAsync();
 
         var act = BuildActions(application);

@@ -48,7 +48,6 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using System.Security.Cryptography;
-using Application.CaApplication.UserApplications;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.Core.Constants;
 using Application.CQRS.UserApplications.Commands.ChildUserApplications.CreateChildUserApplicationCalendarChanges;
@@ -109,7 +108,7 @@ public partial class UserApplicationController : CoreController
 
 			// First throws if the definition is missing from the cache, so the cache must hold
 			// every definition referenced by an application.
-			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.ApplicationDefinition.Id);
+			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.Application.Id);
 			ApplicationBase? definition = GetAcceptationApplicationDefinition(a, applicationDefinition);
 			// Access is checked per application, so a series can stop with Forbid part way through
 			// after earlier entries were already committed.
@@ -163,7 +162,7 @@ public partial class UserApplicationController : CoreController
 			await AcceptDeputy(a, definition, model, fromEmail);
 
 			await _repository.UserApplication.Acceptance(a, definition, UserId, model.Note, userRoleIds, SkipBalanceUpdate: false, false, false, fromEmail);
-			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingForAcceptance);
+			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingAccept);
 
 			// The overtime config is read before the commit and reused after it for the live
 			// update.

@@ -6,7 +6,6 @@ using Application.DomainExtensions;
 using Domain.Helpers;
 using MediatR;
 using Application.Controllers.Resources;
-using Domain.Models;
 using Application.Core;
 
 namespace Application.CaApplication.ApplicationUsers.Queries.GetApplicationUsersGroupedByDepartment;
@@ -141,7 +140,7 @@ public class GetApplicationUsersGroupedByDepartmentQueryHandler : IRequestHandle
         var ignoreGroupIdFilter = filterGroupIds.Count == 0;
 
         var shortUsers = _userCache
-            .GetShortUsers(companyId, users, includeHierarchy: true)
+            .GetShortUsers(companyId, users)
             .Select(u => new
                          {
                              u.Id,
