@@ -12,6 +12,7 @@ using AutoMapper;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
+using Domain.Helpers;
 using Domain.WorkTimes;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
