@@ -1,6 +1,5 @@
 using System.Globalization;
 using Application.Abstractions;
-using Application.Abstractions.Constants;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;

@@ -15,7 +15,6 @@ using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

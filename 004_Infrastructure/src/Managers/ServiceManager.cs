@@ -1,5 +1,4 @@
 using Domain.WorkTimes;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Models.Dto;

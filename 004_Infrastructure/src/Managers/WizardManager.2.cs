@@ -1,9 +1,7 @@
 using Application;
 using Application.Abstractions;
 using Application.Core.Helpers;
-using Application.Core.Helpers.Abstract;
 using Application.Core.Helpers.Exceptions;
-using Application.Core.Helpers.Exceptions.AppException;
 using Application.Core.Solid.WizardEntities;
 using Application.DomainExtensions;
 using Application.Mapping.New;

@@ -1,4 +1,3 @@
-using Application.Constants.RegexPatterns;
 using Domain.Enums;
 using Application.Core.Solid.WizardEntities;
 using Application.Controllers.Resources;

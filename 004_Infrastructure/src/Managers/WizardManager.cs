@@ -1,6 +1,5 @@
 using Application.Abstractions;
 using Application.Controllers.Resources;
-using Application.CoreExtensions;
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Exceptions;

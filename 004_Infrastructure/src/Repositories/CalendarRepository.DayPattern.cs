@@ -3,7 +3,6 @@ using Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 using Application.Core.Models.Dto;
 using Domain;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.EntityFrameworkCore;

@@ -7,7 +7,6 @@ using Application.Core.Models.Dto;
 using Domain;
 using Domain.CalendarConfigurations;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using MediatR;
 using Application.Core;

@@ -10,7 +10,6 @@ using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.ApplicationModel;
 using Domain.Common;
-using Domain.Extensions;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using System.Data;

@@ -1,7 +1,6 @@
 using System.IO.Compression;
 using Application;
 using Application.Abstractions;
-using Application.Application.Helpers;
 using Application.CaApplication.UserApplications.Commands;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
@@ -11,7 +10,6 @@ using Application.Core.Helpers;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.CSOZ.Helpers;
 using Application.DomainExtensions;
 using AutoMapper;
 using AutoMapper.Configuration.Annotations;

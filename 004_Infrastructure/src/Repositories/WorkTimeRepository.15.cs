@@ -5,8 +5,6 @@ using Application.Core.Repositories.Calendar;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
-using Domain.Extensions;
-using Domain.Extensions.QueryExtensions;
 using Domain.Helpers;
 using Domain.WorkTimes;
 using lanreRex.Translate;

@@ -11,17 +11,14 @@ using Microsoft.EntityFrameworkCore;
 using Persistence;
 using System.Linq.Expressions;
 using Application.Core.Models;
-using Application.Core.Extensions;
 using AutoMapper;
 using Hangfire;
 using MediatR;
 using Microsoft.IdentityModel.Tokens;
-using Application.Core.Extensions.ExcelConfigProviders;
 using Application.Core.Solid.UserEntities;
 using Hangfire.States;
 using Microsoft.EntityFrameworkCore.Storage;
 using Hangfire.Common;
-using Application.Extensions.SqlQuery;
 
 namespace Infrastructure.Repositories;
 

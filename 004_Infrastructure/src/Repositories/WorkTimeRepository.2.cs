@@ -1,7 +1,6 @@
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
-using Application.Core.Extensions.Calendar;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
@@ -10,7 +9,6 @@ using AutoMapper;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Constants;
 using Domain.Dto;
 using Domain.Helpers;
 using Microsoft.EntityFrameworkCore;

@@ -1,9 +1,7 @@
 using System.Security.Claims;
 using Application.Abstractions;
 using Application.Core;
-using Application.Core.Constants;
 using Application.Core.Container;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;

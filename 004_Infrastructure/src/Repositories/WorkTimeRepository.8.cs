@@ -5,7 +5,6 @@ using AutoMapper;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using Microsoft.EntityFrameworkCore;
 

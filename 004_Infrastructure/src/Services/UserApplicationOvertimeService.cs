@@ -3,7 +3,6 @@ using AutoMapper.QueryableExtensions;
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Exceptions;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
