@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Mvc;
 using Domain;
 using System.Security.Claims;
 using System;
-using Application.Core.ExtensionMethods;
 using Microsoft.AspNetCore.Authorization;
 using Application.Signalr;
 using Application.Controllers.ViewModels;

@@ -1,22 +1,11 @@
 using System.Reflection.Metadata;
 using Application;
-using Application.CaApplication.Helpers;
 using Application.CaApplication.WorkTimes.Commands.GenerateWorkTimes;
-using Application.CaApplication.WorkTimes.Queries.GetReservedWorkTimesDay;
-using Application.CaApplication.WorkTimeSchedules.Commands.CreateWorkTimeSchedule;
-using Application.CaApplication.WorkTimeSchedules.Commands.GenerateWorkTimeRecords;
-using Application.CaApplication.WorkTimeSchedules.Commands.RemoveWorkTimeSchedule;
 using Application.CaApplication.WorkTimeSchedules.Commands.UpdateWorkTimeSchedule;
-using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeScheduleDays;
-using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedules;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Application.CaApplication.WorkTimes.Commands.PerformWorkTime;
-using Application.CaApplication.WorkTimes.Queries.GetWorkTimeByDate;
-using Application.CaWebAPI.Audit;
 using Application.CaWebAPI.Resources;
-using Application.Controllers.WorkTimes.Resources;
 using Domain.Helpers;
 
 namespace Presentation.Controllers;
