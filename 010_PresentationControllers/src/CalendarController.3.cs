@@ -2,7 +2,6 @@ using Application.Abstractions;
 using Application.Core;
 using Application.Core.Attributes;
 using Application.Core.Solid.Cache;
-using Application.Exceptions;
 using Application.Helpers;
 using Application.Signalr;
 using AutoMapper;

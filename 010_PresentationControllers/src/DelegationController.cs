@@ -6,7 +6,6 @@ using Domain.Delegations;
 using DevExtreme.AspNet.Data;
 using Application.Abstractions;
 using Application.CaApplication.Delegations.Commands.AcceptDelegation;
-using Application.CaApplication.Delegations.Commands.CreateDelegation;
 using Application.CaApplication.Delegations.Commands.RejectDelegation;
 using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.CreateUserApplicationDelegationAdvancePayment;
 using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.RejectUserApplicationDelegationAdvancePayment;

@@ -28,7 +28,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using AutoMapper;
 using Application.CaApplication.HrComponent.Commands;
-using Application.CaApplication.HrComponent.Queries.HrComponentDictionary;
 using Domain.Helpers;
 
 namespace Presentation.Controllers

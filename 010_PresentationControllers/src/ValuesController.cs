@@ -21,7 +21,6 @@ using Microsoft.EntityFrameworkCore.Query;
 using System.Linq.Expressions;
 using Application.Abstractions;
 using Application.Core.Repositories.Calendar;
-using Application.CaApplication.Applications.Obligations.Commands.CreateOvertimeApplication;
 using Application.CaApplication.PatternPeriods;
 using Application.CaApplication.Shared.Commands.SharedRemoveWizardApplicationDuplicates;
 using Application.CaApplication.WorkTimes.Commands.RecalculateRoundsWorkTime;
