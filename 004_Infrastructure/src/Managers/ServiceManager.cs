@@ -1,4 +1,4 @@
-using Application.Core.Common.Services;
+using Domain.WorkTimes;
 using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -9,11 +9,11 @@ using Application.Core.Solid.Cache;
 using Application.Helpers;
 using Application.Core;
 using Domain;
-using Domain.BackgroundTasks;
 using Domain.Common;
 using Domain.Dto;
 using Domain.Enums;
 using Domain.Helpers;
+using static Domain.Helpers.StaticTranslations;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;

@@ -1,25 +1,18 @@
 using Application.Controllers.Resources;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories;
-using Application.Core.Repositories.Caches;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Services.Calendar;
-using Application.Exceptions;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
-using Domain.DTO;
 using Domain.Extensions;
 using Domain.Extensions.QueryExtensions;
 using Domain.Helpers;
-using Domain.SearchModels;
-using Domain.Templates;
 using Domain.WorkTimes;
 using lanreRex.Translate;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
-using WorkTimeWeltelixParam = Domain.WeltelixHotels.Query.WorkTimeWeltelixParam;
 
 
 namespace Infrastructure.Repositories;

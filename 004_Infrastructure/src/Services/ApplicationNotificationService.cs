@@ -1,6 +1,5 @@
 using Application.Abstractions;
 using Application.CaApplication.Common.Interfaces;
-using Application.CaApplication.Notifications.Services;
 using Application.Core.Container;
 using Domain;
 using Domain.Enums;
@@ -29,7 +28,7 @@ internal sealed class ApplicationNotificationService(
         // the loaded templates out of the change tracker, since they are only read.
         var applicationNotifications = await context.ApplicationNotifications
             .Include(x => x.Content)
-            .Where(x => x.ApplicationId == userApplication.ApplicationId && x.Action == (int)action && x.Source == (int)source)
+            .Where(x => x.ApplicationId == userApplication.ApplicationId && x.Action == action && x.Source == source)
             .AsNoTracking()
             .ToListAsync(cancellationToken);
 
