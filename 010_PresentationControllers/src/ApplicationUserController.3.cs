@@ -14,7 +14,10 @@ using Application.Core;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
+<<<<<<< HEAD
 using Application.CaApplication.ApplicationUsers.Commands;
+=======
+>>>>>>> main
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;
@@ -360,7 +363,7 @@ namespace Presentation.Controllers
                             TimeEnd = application.EndTime.ToShortTime(),
                             TimeStart = application.StartTime.ToShortTime(),
                             Id = application.Id,
-                            Type = PresenceViewModelType.UserApplication
+                            Type = PresenceViewModelType.Application
                         });
                     });
             }

@@ -140,7 +140,7 @@ public partial class CalendarController : CoreController
         }
 
         var nightHours = _cacheManager.NightHours.GetCache()
-            .Where(c => ids.Contains(c.UserId) && c.Date >= startDate && c.Date < endDate)
+            .Where(c => ids.Contains(c.Key.UserId) && c.Key.Day >= startDate && c.Key.Day < endDate)
             .ToList();
 
         var hrNumberSettings = await _context.Companies
@@ -216,7 +216,7 @@ public partial class CalendarController : CoreController
                     dayApplications = dayApplications.RemoveNotAccepted();
                 var applications = dayApplications.ToList();
 
-                var calendarDay = calendarDays.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Date == i);
+                var calendarDay = calendarDays.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Day == i);
                 var isDayOff = false;
                 if (calendarDay != null)
                 {
@@ -226,7 +226,7 @@ public partial class CalendarController : CoreController
                     isDayOff = calendarDay.ScheduleIsDayOff && !calendarDay.ScheduleShowOnAdditional && !calendarDay.ScheduleIsSunday;
                     // The holiday and Sunday flags are merged into the shared calendar day object,
                     // so later reads in this iteration see the combined values.
-                    calendarDay.ScheduleIsHoliday = calendarDay.ScheduleIsHoliday || userHolidays.Any(c => c.Date == i);
+                    calendarDay.ScheduleIsHoliday = calendarDay.ScheduleIsHoliday || userHolidays.Any(c => c.Day == i);
                     calendarDay.ScheduleIsSunday = calendarDay.ScheduleIsSunday || i.DayOfWeek == DayOfWeek.Sunday;
                 }
 
@@ -266,7 +266,7 @@ public partial class CalendarController : CoreController
                     if (!string.IsNullOrWhiteSpace(allWorkHours))
                         allWorkHours += "; ";
 
-                    var isRemoteWork = workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.OccasionalRemoteWork;
+                    var isRemoteWork = workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.RemoteWorkOccasional;
                     if (isRemoteWork)
                     {
                         if (!string.IsNullOrWhiteSpace(remoteWorkHours))
@@ -290,7 +290,7 @@ public partial class CalendarController : CoreController
                 }
 
                 var applicationsWithWorkTime = applications
-                    .Where(c => definitions.Any(d => d.Id == c.ApplicationId && d.IsWorkTime))
+                    .Where(c => definitions.Any(d => d.Id == c.ApplicationId && d.WorkTimeApplication))
                     .ToList();
 
                 var sumOfWorkHoursFromApplications = TimeSpan.Zero;
@@ -376,7 +376,7 @@ public partial class CalendarController : CoreController
                 var isHoliday = calendarDay?.ScheduleIsHoliday == true || (calendarDay?.ScheduleIsSunday ?? false);
                 var isAdditional = calendarDay != null && calendarDay.ScheduleIsDayOff && calendarDay.ScheduleShowOnAdditional && !isHoliday;
                 var onlyWorkTime = calendarDay != null && calendarDay.ScheduleOnlyWorkTime;
-                var nightHour = nightHours.FirstOrDefault(c => c.UserId == filteredUser.Id && c.Date == i);
+                var nightHour = nightHours.FirstOrDefault(c => c.Key.UserId == filteredUser.Id && c.Key.Day == i);
                 var scheduleWorkTime = calendarDay?.ScheduleWorkHoursTicks.TicksToTimeSpan();
 
                 sumWorkedOfHours = Math.Round(sumWorkedOfHours, 2);

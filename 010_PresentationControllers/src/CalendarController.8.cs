@@ -43,8 +43,8 @@ namespace Presentation.Controllers
         [HttpPost]
         public async Task<IActionResult> GetPatternPeriodConflict([FromBody] PatternPeriodConflictResource model)
         {
-            DateTime startDate = model.DateFrom;
-            DateTime endDate = model.DateTo;
+            DateTime startDate = model.StartDate.ToDateTime();
+            DateTime endDate = model.EndDate.ToDateTime();
             Guid companyId = GuidCompanyId;
             var query = _context.PatternPeriodApplicationUsers
                 .Include(i => i.User)
@@ -153,27 +153,27 @@ namespace Presentation.Controllers
 
             if (commandTimeWork.Id > 0) // edit
             {
-                if (workTimeBefore.EntranceTime != workTime.EntranceTime)
+                if (workTimeBefore.Entrance != workTime.Entrance)
                 {
-                    history.EntranceBefore = workTimeBefore.EntranceTime;
-                    history.EntranceAfter = workTime.EntranceTime;
+                    history.EntranceBefore = workTimeBefore.Entrance;
+                    history.EntranceAfter = workTime.Entrance;
                 }
 
-                if (workTimeBefore.ExitTime != workTime.ExitTime)
+                if (workTimeBefore.Exit != workTime.Exit)
                 {
-                    history.ExitBefore = workTimeBefore.ExitTime;
-                    history.ExitAfter = workTime.ExitTime;
+                    history.ExitBefore = workTimeBefore.Exit;
+                    history.ExitAfter = workTime.Exit;
                 }
             }
             else // added
             {
                 history.EntranceBefore = TimeOnly.MinValue;
-                history.EntranceAfter = workTime.EntranceTime;
-                history.OriginalEntrance = workTime.EntranceTime;
+                history.EntranceAfter = workTime.Entrance;
+                history.OriginalEntrance = workTime.Entrance;
 
                 history.ExitBefore = TimeOnly.MaxValue;
-                history.ExitAfter = workTime.ExitTime;
-                history.OriginalExit = workTime.ExitTime;
+                history.ExitAfter = workTime.Exit;
+                history.OriginalExit = workTime.Exit;
             }
 
             await _context.WorkTimeChangedHistories.AddAsync(history);
@@ -374,7 +374,7 @@ namespace Presentation.Controllers
                 {
                     userIds.AddRange(
                         _context.Users
-                        .Where(c => (c.Name + " " + c.LastName).Contains(userName) || (c.LastName + " " + c.Name).Contains(userName) || c.UserName.Contains(userName))
+                        .Where(c => (c.FirstName + " " + c.LastName).Contains(userName) || (c.LastName + " " + c.FirstName).Contains(userName) || c.UserName.Contains(userName))
                         .Select(c => c.Id));
                 }
             }
@@ -391,12 +391,12 @@ namespace Presentation.Controllers
                     {
                         ApplicationId = c.ApplicationId,
                         Date = c.Date,
-                        DateExit = c.DateExit,
+                        DateExit = c.EndDate,
                         Guid = c.Guid,
                         Id = c.Id,
                         IsAccepted = c.IsAccepted,
                         CompanyId = c.CompanyId,
-                        CreatedDate = c.CreatedDate,
+                        CreatedDate = c.Created,
                         CreatedBy = c.CreatedBy,
                         DurationWork = c.DurationWork,
                         DurationWorkValue = c.DurationWorkValue,
@@ -406,15 +406,15 @@ namespace Presentation.Controllers
                         IncomingRequest = c.IncomingRequest,
                         IsAbsenceCountedInWorkday = c.IsAbsenceCountedInWorkday,
                         IncomeAttendanceType = c.IncomeAttendanceType,
-                        LastUpdateBy = c.LastUpdateBy,
-                        LastUpdateDate = c.LastUpdateDate,
+                        LastUpdateBy = c.LastModifiedBy,
+                        LastUpdateDate = c.LastModified,
                         NeedsApproval = c.NeedsApproval,
                         PlannedDurationWorkTick = c.PlannedDurationWorkTick,
                         UserId = c.UserId,
-                        EntranceDateTime = c.EntranceDateTime,
-                        ExitDateTime = c.ExitDateTime,
-                        EntranceTime = c.EntranceTime,
-                        ExitTime = c.ExitTime,
+                        EntranceDateTime = c.StartDate,
+                        ExitDateTime = c.EndDate,
+                        EntranceTime = c.Entrance,
+                        ExitTime = c.Exit,
                         Duration = c.Duration,
                         Status = (int)WorkTime.CalculateWorkStatus(c.Guid.ToString(), c.WorkTimeTypeId, c.Date.Year, c.Date.Month, c.Date.Day, holidays),
                         WorkTimeTypeId = c.WorkTimeTypeId

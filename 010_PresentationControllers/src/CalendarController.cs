@@ -10,7 +10,6 @@ using Application.Controllers.Resources;
 using Application.CaApplication.CalendarConfigurations.Queries;
 using Application.CaApplication.CalendarConfigurations.Commands;
 using Application.CaApplication.CalendarConfigurations;
-using Application.CaApplication.Calendar.Commands;
 using Application.CaApplication.Calendar.Queries;
 using Application.Core;
 using Application.Core.Container;
@@ -24,8 +23,6 @@ using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;
 using Application.Core.Extensions;
 using Application.Core.Models.Dto;
-using Application.CaApplication.Overtimes;
-using Application.CaApplication.Overtimes.Commands;
 using Domain;
 using Domain.Common;
 using Domain.Helpers;
@@ -525,7 +522,7 @@ public partial class CalendarController : CoreController
                                            .Select(c => new TableConfigurationResourceGet
                                            {
                                                Id = c.Id,
-                                               Name = c.Name,
+                                               Name = c.Description,
                                                Columns = c.Columns,
                                                Shortcut = c.Shortcut,
                                                ShowOnPrint = c.ShowOnPrint,
@@ -553,7 +550,7 @@ public partial class CalendarController : CoreController
                                           .Select(c => new TableConfigurationResourceGet
                                           {
                                               Id = c.Id,
-                                              Name = c.Name,
+                                              Name = c.Description,
                                               Columns = c.Columns,
                                               Shortcut = c.Shortcut,
                                               ShowOnPrint = c.ShowOnPrint,

@@ -239,7 +239,7 @@ namespace Presentation.Controllers
         [HttpGet]
         public async Task<ICollection<HrComponentModelResource>> GetAllHrComponents()
         {
-            return await _hr.GetAllComponents(GuidCompanyId);
+            return await _hr.GetAllComponents(GuidCompanyId, false);
         }
 
         [Authorize]

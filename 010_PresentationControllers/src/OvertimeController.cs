@@ -219,7 +219,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -227,7 +227,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeDayAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectDayDto(userId, date.ToDateOnly()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -245,7 +245,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -253,7 +253,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectTimeDto(userId, startDate.ToDateTime(), endDate.ToDateTime()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -278,7 +278,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -310,7 +310,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }

@@ -6,110 +6,31 @@ using Application.Controllers.Resources;
 using Application.CaApplication.ApplicationHideAccountingRoles.Queries.GetApplicationHideAccountingRoles;
 using Application.CaApplication.ApplicationHrItems.Queries.GetApplicationHrItems;
 using Application.CaApplication.ApplicationRoles.Queries.FindRole;
-using Application.CaApplication.Applications.Commands.CreateUserApplication;
-using Application.CaApplication.Applications.Commands.DeleteUserApplication;
-using Application.CaApplication.Applications.Commands.EditUserApplication;
-using Application.CaApplication.Applications.Commands.RequestForCancel;
-using Application.CaApplication.Applications.Commands.UpdateTermsAccepted;
-using Application.CaApplication.Applications.Queries.GetApplicationLimitCounter;
 using Application.CaApplication.Applications.Queries.GetApplicationPrint;
-using Application.CaApplication.Applications.Queries.GetUserApplicationForEdit;
-using Application.CaApplication.Applications.Queries.GetUserApplicationsForExport;
-using Application.CaApplication.ApplicationHrAttachments.Queries.GetApplicationHrAttachments;
 using Application.CaApplication.Countries.Queries.GetCountryById;
 using Application.CaApplication.Resources.DTO;
-using Application.CaApplication.ApplicationTerms.Queries.GetApplicationTerms;
-using Application.CaApplication.Contollers;
-using Application.CaApplication.CurrencyRates.Queries.GetCurrencyRatesForUser;
-using Application.CaApplication.Images.Queries.GetImageByUserApplicationOwner;
-using Application.CaApplication.Images.Queries.GetNoImage;
-using Application.CaApplication.Loan.Commands.SendDsaProposal;
-using Application.CaApplication.Loan.Commands.SendOverduePaymentEmail;
 using Application.CaApplication.Loan.Dto;
-using Application.CaApplication.Settlements.Queries.GetSettlementHrData;
-using Application.CaApplication.Settlements.Queries.GetSettlementHrDataInput;
-using Application.CaApplication.Settlements.Queries.GetSettlementHrItems;
-using Application.CaApplication.Settlements.Queries.GetSettlementHrValueAttachments;
-using Application.CaApplication.UserApplicationAcceptHistories.Models;
-using Application.CaApplication.UserApplicationAcceptHistories.Queries.GetFinalAcceptHistoryForApplication;
-using Application.CaApplication.UserApplicationAcceptHistories.Queries.GetUserApplicationAcceptHistory;
-using Application.CaApplication.UserApplicationAttachments.Queries.GetUserApplicationAttachment;
-using Application.CaApplication.UserApplicationAttachments.Queries.GetUserApplicationAttachmentInfo;
-using Application.CaApplication.UserApplicationBenefitLimits.Queries.GetLastUserApplicationBenefitLimit;
-using Application.CaApplication.UserApplicationCurrencyRates.Commands.CreateUserApplicationCurrencyRate;
-using Application.CaApplication.UserApplicationCurrencyRates.Commands.UpdateUserApplicationCurrencyRate;
-using Application.CaApplication.UserApplicationCurrencyRates.Queries.GetUserApplicationCurrencyRate;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.AcceptUserApplicationDelegationAdvancePaymentAcceptance;
 using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.CreateUserApplicationDelegationAdvancePayment;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.CreateUserApplicationDelegationAdvancePaymentAcceptance;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.DeleteUserApplicationDelegationAdvancePayment;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.DeleteUserApplicationDelegationAdvancePaymentAcceptance;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Commands.RejectUserApplicationDelegationAdvancePaymentAcceptance;
-using Application.CaApplication.UserApplicationDelegationAdvancePayments.Queries.GetUserApplicationDelegationAdvancePayment;
-using Application.CaApplication.UserApplicationDelegationExpenses.Queries.GetUserApplicationDelegationExpense;
-using Application.CaApplication.UserApplicationDelegationExpenses.Queries.GetUserApplicationDelegationExpensesForGrid;
-using Application.CaApplication.UserApplicationDeputies.Queries.GetUserApplicationDeputiesForGrid;
-using Application.CaApplication.UserApplicationDeputyGroups.Queries.GetUserApplicationDeputyGroupsForGrid;
-using Application.CaApplication.UserApplicationDeputyHoliday.Queries.GetUserApplicationDeputyHolidaysForGrid;
-using Application.CaApplication.UserApplicationForecasts.Models.Queries.GetUserApplicationForecats;
-using Application.CaApplication.UserApplicationHrValueAttachments.Commands.DeleteUserApllicationHrValueAttachment;
 using Application.CaApplication.UserApplicationHrValues.Queries.GetUserApplicationHrValues;
-using Application.CaApplication.UserApplicationProposalReplies.Queries.GetExistingUserApplicationProposalReply;
-using Application.CaApplication.UserApplicationProposals.Models.Queries.GetUserApplicationProposalForResult;
-using Application.CaApplication.UserApplicationSettlementAdvancePayments.Queries.GetUserApplicationSettlementAdvancePayment;
-using Application.CaApplication.UserApplicationSettlementAdvancePayments.Queries.GetUserApplicationSettlementAdvancePaymentForGrid;
-using Application.CaApplication.UserApplicationSettlementAdvancePayments.Queries.GetUserApplicationSettlementAdvancePaymentHistoryForGrid;
-using Application.CaApplication.UserApplicationSettlementInvoices.Queries.GetUserApplicationSettlementInvoice;
-using Application.CaApplication.UserApplicationSettlementInvoices.Queries.GetUserApplicationSettlementInvoicesForGrid;
-using Application.CaApplication.UserApplicationTerms.Queries.GetUserApplicationTermResults;
-using Application.CaApplication.UserApplicationForecasts.Queries.GetUserApplicationForcastHistory;
-using Application.CaApplication.Wip.Queries.GetWipByUserAndDay;
-using Application.CaApplication.UserApplicationTerms.Queries.GetUserApplicationTerms;
-using Application.CaApplication.UserApplicationWorkflows.Queries.GetUserApplicationActiveWorkflowsForBrowser;
-using Application.CaApplication.UserApplicationWorkflows.Queries.GetUserApplicationWorkflowsForGrid;
-using Application.CaApplication.UserApplicationWorkflows.Queries.GetUserApplicationWorkflowsForWidget;
-using Application.CaApplication.UserApplicationsHolidays.Queries.GetUserApplicationHolidays;
-using Application.CaApplication.UserApplicationsHolidays.Queries.GetUserApplicationHolidaysForGrid;
-using Application.CaApplication.UserApplicationsHolidays.Queries.GetUserApplicationHolidaysSummaryForGrid;
-using Application.CaApplication.UserApplicationsHolidays.Queries.GetUserApplicationHolidaysToAcceptForGrid;
-using Application.CaApplication.UserApplicationSettlementHistory.Queries.GetUserApplicationSettlementHistory;
-using Application.CaApplication.UserApplicationSettlementHistory.Queries.GetUserApplicationSettlementHistoryForExport;
-using Application.CaApplication.UserApplicationSettlementItems.Queries.GetSettlementItemsForCreator;
-using Application.CaApplication.UserApplicationSettlementItems.Queries.GetUserApplicationSettlementItemResults;
-using Application.CaApplication.UserApplicationSettlementItems.Queries.GetUserApplicationSettlementItemResultsForBalance;
-using Application.CaApplication.UserApplicationSettlementMileages.Queries.GetSettlementMileageResults;
-using Application.CaApplication.UserApplicationSettlements.Queries.GetUserApplicationSettlementResults;
-using Application.CaApplication.UserApplications.Queries.ExistsCorrectUserApplication;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationForCancel;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationsForBrowser;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationsForGrid;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationsForWidgetDeclared;
 using Application.Core;
 using Application.Core.Helpers;
 using Application.Core.Models.Collections;
-using Application.CaApplication.UserApplicationCancelStatuses.Queries.GetUserApplicationCancelStatuses;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories;
 using Application.Core.Repositories.CompanyCalendars;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Repositories.Wips;
-using Application.CaApplication.Applications.Queries.HasErpApplicationHrItems;
 using Application.Helpers;
 using Application.Mapping.New;
 using Application.Validators;
 using Domain.ApplicationForecasts;
 using Domain.CompanyCalendars;
 using Domain.Enums;
-using Application.CaApplication.Images.Queries.FindImages;
 using Application.Core.Interfaces;
 using Application.Controllers.ViewModels;
 using Application.Core.FileTypes;
 using Application.Core.FileSignature;
 using Application.Core.Repositories.Delegation;
-using Application.CaApplication.Applications.Queries.GetApplicationsForPrint;
-using Application.CaApplication.UserApplicationAttachments.Queries.GetUserApplicationAttachmentJson;
-using Application.CaApplication.UserApplicationSettlementCancelRejectComments.Queries.GetUserApplicationSettlementCancelRejectComments;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationCounterColumns;
 using DevExtreme.AspNet.Data.ResponseModel;
 using Domain.UserApplications;
 using MediatR;
@@ -126,8 +47,6 @@ using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Microsoft.AspNetCore.Identity;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationForEdit;
-using Application.CaApplication.Applications.Queries.HasCompletedAcceptanceAndHrAttachments;
 using Application.Controllers.ViewModels.Workflows;
 using Domain.Helpers;
 using Hangfire;
@@ -140,8 +59,6 @@ using Newtonsoft.Json;
 using System.Security.Claims;
 using Application.CaApplication.UserApplicationHrValueAttachments.Queries.GetUserApplicationHrValueAttachments;
 using Domain.Common;
-using Application.CaApplication.Contollers.Commands.UploadAttachment;
-using Application.CaApplication.FcmDevice;
 using Domain.ToRemove;
 using Domain.Settlements;
 using Domain.ApplicationForecastTemplates;
@@ -150,41 +67,19 @@ using Application.Core.ErpApi.ExpensesInvoice;
 using Application.Core.ErpApi;
 using Domain.Proposals;
 using Domain.WorkSchedule;
-using Application.CaApplication.UserApplicationSettlementReports.Queries.GetUserApplicationSettlementReportListForDetails;
-using Application.CaApplication.UserApplicationSubstantiations.Commands.CreateUserApplicationSubstantiation;
-using Application.CaApplication.UserApplicationSubstantiations.Commands.DeleteUserApplicationSubstantiation;
-using Application.CaApplication.UserApplicationSubstantiations.Commands.EditUserApplicationSubstantiation;
-using Application.CaApplication.UserApplicationSubstantiations.Queries.GetForApplication;
-using Application.CaApplication.Workflows.Queries.GetUserWorkflowsForGrid;
 using Application.Core.Repositories.UserApplications;
 using Application.CaApplication.UserApplicationDelegationAdvancePayments.Queries.GetUserApplicationDelegationAdvancePayments;
 using Domain.ApplicationCare.Enums;
-using Application.CaApplication.HrConnections.Queries.GetSenderConnections;
-using Application.CaApplication.MpksConnections.Queries.GetMpkConnections;
-using Application.CaApplication.Wip.Queries.GetWipByUserAndDayAvailableForApp;
 using Domain.Sickness;
 using Domain.Solrinia;
 using Domain.Engineering.Enums;
 using Domain.Engineering;
 using Domain.AccommodationRequest;
 using Domain.AccommodationRequest.Enums;
-using Application.CaApplication.Loan.Queries.GetUserApplicationAgentLoanDetails.Dto;
-using Application.CaApplication.Loan.Dto.ApplicationTransition;
-using Application.CaApplication.Applications.Queries.GetAccommodationRequestData;
-using Application.CaApplication.UserApplications.Queries.AutoPopulateAccommodationRequest;
 using Domain.Accounting.Enums;
 using Domain.Accounting.Resources;
-using Application.CaApplication.Accounting.Commands.CreateUserApplicationAccountingInput;
-using Application.CaApplication.Accounting.Commands.DeleteUserApplicationAccountingInput;
-using Application.CaApplication.Accounting.Commands.ProceedUserApplicationAccountingInput;
 using Application.Core.Repositories.Accounting;
-using Application.CaApplication.UserApplicationHrValueAttachments.Queries.GetUserApplicationHrValueAttachment;
 using Application.Core.Repositories.Resources;
-using Application.CaApplication.Loan.Commands.AcceptLoanAcceptance;
-using Application.CaApplication.Loan.Commands.CreateLoanAcceptance;
-using Application.CaApplication.Loan.Commands.DeleteLoanAcceptance;
-using Application.CaApplication.Loan.Commands.RejectLoanAcceptance;
-using Application.CaApplication.Resources.Queries.GetResourceSearchForApplication;
 
 namespace Presentation.Controllers
 {
@@ -633,14 +528,14 @@ namespace Presentation.Controllers
             if (balanceForTheNextYearInvalid)
                 vacationBalance = null;
 
-            var deputy = _repository.User.GetUserDetails(application.DeputyId);
+            var deputy = _repository.User.GetUserDetails(application.DeputyId, GuidCompanyId);
 
             var deputyGroupNames = await this.GetDeputyGroupNames(
                 application.DeputyGroups.Select(g => g.GroupId).ToList(), 
                 companyId);
 
-            var owner = _repository.User.GetUserDetails(application.OwnerId);
-            var acceptanceUser = _repository.User.GetUserDetails(application.AcceptanceUserId);
+            var owner = _repository.User.GetUserDetails(application.OwnerId, GuidCompanyId);
+            var acceptanceUser = _repository.User.GetUserDetails(application.AcceptanceUserId, GuidCompanyId);
             var historyUsers = new List<AcceptanceHistoryUser>();
                         
             // Histories are added newest first. The final sort below re-orders them after
@@ -649,7 +544,7 @@ namespace Presentation.Controllers
             {
                 // A history entry whose user cannot be resolved is shown under the configured
                 // product name, since such entries come from the system itself.
-                var historyUser = _repository.User.GetUserDetails(history.UserId)?? new UserDetails { DisplayName = _erpSystemSettings.ProductName };
+                var historyUser = _repository.User.GetUserDetails(history.UserId, GuidCompanyId)?? new UserDetails { DisplayName = _erpSystemSettings.ProductName };
                 var acceptanceRoleName = string.Empty;
 
                 if (history.RoleId != null)
@@ -955,7 +850,7 @@ namespace Presentation.Controllers
 
             // Resend is offered only when at least one HR value failed to synchronize and the
             // caller holds the given role.
-            model.ShowResendHrValues = model.HrValues.Any(x => x.Status == ErpSynchronizationStatusView.Failed)
+            model.ShowResendHrValues = model.HrValues.Any(x => x.Status == ErpSynchronizationStatusView.PostError)
                 && user.InRole(companyId, _cache, "69", true);
 
             // Collective number input applies only in range mode with exactly one number-type HR
@@ -1105,7 +1000,7 @@ namespace Presentation.Controllers
                 {
                     // Settlement histories are merged into the same list as application histories,
                     // tagged by delegation status rather than application status.
-                    var user2 = _repository.User.GetUserDetails(history.UserId) ?? new UserDetails { DisplayName = "System" };
+                    var user2 = _repository.User.GetUserDetails(history.UserId, GuidCompanyId) ?? new UserDetails { DisplayName = "System" };
                     var acceptanceRoleName = string.Empty;
 
                     if (history.RoleId != null)
@@ -1148,7 +1043,7 @@ namespace Presentation.Controllers
                 // when they resolve.
                 if (application.Accepted() && !string.IsNullOrWhiteSpace(savedDelegation.AcceptancePersonId))
                 {
-                    var acceptancePerson = _repository.User.GetUserDetails(savedDelegation.AcceptancePersonId);
+                    var acceptancePerson = _repository.User.GetUserDetails(savedDelegation.AcceptancePersonId, GuidCompanyId);
                     if (acceptancePerson is not null)
                         model.DelegationAcceptancePerson = acceptancePerson;
                 }
@@ -1448,7 +1343,7 @@ namespace Presentation.Controllers
         {
             // Without any configured admissions no one can accept through this path, so an empty
             // or null list returns false before the acceptance queue is read.
-            if (definition.ApplicationAdmissions is not {Count: > 0})
+            if (definition.AcceptanceRolePath is not {Count: > 0})
             {
                 return false;
             }
@@ -1479,7 +1374,7 @@ namespace Presentation.Controllers
                 // For listed-role steps the role currently expected in the application must be one
                 // of the definition's admissions. Other steps fall to the structure and role
                 // checks below.
-                if (definition.ApplicationAdmissions?.Any(x => x.RoleId == acceptanceRoleId) != true)
+                if (definition.AcceptanceRolePath?.Any(x => x.RoleId == acceptanceRoleId) != true)
                     return false;
 
             }
@@ -1501,7 +1396,7 @@ namespace Presentation.Controllers
 
                 // With a role assigned, the caller qualifies only by holding that exact role in
                 // the requested company.
-                var userRoles = cs.FindUser(userId).GetRoleIds(userDesiredCompany);
+                var userRoles = cs.FindUser(userId).GetUserRoleIds(userDesiredCompany);
                 return userRoles.Any(item => item == acceptanceRoleId); // wyszukuje czy rola z akceptacji jest rola wystawiającego
             }
 

@@ -1,40 +1,15 @@
 using System.Security.Claims;
 using Application;
 using Application.Abstractions;
-using Application.Abstractions.CompanyStructure;
-using Application.Abstractions.CompanyStructure.Structure;
-using Application.Auth.Attributes;
-using Application.Auth.Requirements;
-using Application.Caching;
-using Application.Constants.DomainConstants;
-using Application.Constants.Providers;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
-using Application.Core.Clock;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.CQRS.Calendar.Queries.GetCalendarChanges;
-using Application.CQRS.Delegations.Commands.DeleteDelegationMessage;
-using Application.CQRS.Delegations.Queries.GetCountDelegationMessages;
-using Application.CQRS.Delegations.Queries.GetPersonGraph;
-using Application.CQRS.Delegations.Queries.GetPersonStructureManagers;
-using Application.CQRS.EditApplication.Commands;
-using Application.CQRS.UserApplications.Commands.DeleteUserApplicationAttachment;
-using Application.CQRS.UserApplications.Commands.GetUserApplicationAttachmentLocal;
-using Application.CQRS.UserApplications.Commands.SaveUserApplicationAttachmentLocal;
-using Application.CQRS.UserApplications.Commands.UpdateVacationBalance;
-using Application.CQRS.UserApplications.Queries.ApplicationIsInPeriod;
-using Application.CQRS.UserApplications.Queries.GetPersonOvertime;
-using Application.CQRS.UserApplications.Queries.UserCalendar;
-using Application.CQRS.UserHolidaysAn.Commands;
 using Application.DomainExtensions;
-using Application.Exceptions;
 using Application.Extensions;
-using Application.Global;
 using Application.Helpers;
-using Application.UnitOfWork;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using Domain;
@@ -48,23 +23,9 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using System.Security.Cryptography;
-using Application.CaApplication.UserApplications;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
-using Application.Core.Constants;
-using Application.CQRS.UserApplications.Commands.ChildUserApplications.CreateChildUserApplicationCalendarChanges;
-using Application.Excel.Models;
-using Application.Excel.Services;
 using Application.Core.Repositories.Delegation;
-using Application.CQRS.CompanyEdit.Commands.Calendar.LastUpdateDateTime.Send;
-using Application.CQRS.CompanyEdit.Queries.Roles.GetById;
-using Application.Exceptions.CalendarExceptions;
-using Application.Helpers.Time;
-using Application.SignalR;
-using Application.Validators;
 using DevExtreme.AspNet.Data;
-using Domain.Delegations.Calendar;
-using Domain.Exceptions;
-using Domain.Models;
 using FluentValidation;
 using Microsoft.AspNetCore.RateLimiting;
 using Microsoft.AspNetCore.SignalR;
@@ -109,7 +70,7 @@ public partial class UserApplicationController : CoreController
 
 			// First throws if the definition is missing from the cache, so the cache must hold
 			// every definition referenced by an application.
-			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.ApplicationDefinition.Id);
+			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.Application.Id);
 			ApplicationBase? definition = GetAcceptationApplicationDefinition(a, applicationDefinition);
 			// Access is checked per application, so a series can stop with Forbid part way through
 			// after earlier entries were already committed.
@@ -163,7 +124,7 @@ public partial class UserApplicationController : CoreController
 			await AcceptDeputy(a, definition, model, fromEmail);
 
 			await _repository.UserApplication.Acceptance(a, definition, UserId, model.Note, userRoleIds, SkipBalanceUpdate: false, false, false, fromEmail);
-			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingForAcceptance);
+			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingAccept);
 
 			// The overtime config is read before the commit and reused after it for the live
 			// update.

@@ -37,7 +37,7 @@ internal sealed class NightHourCacheService : CacheService<WorkTimeCacheModel, N
         ICache userCache,
         ISignalRService signalRService) : base(logger)
     {
-        CacheQueryType = CacheQueryType.Custom;
+        CacheQueryType = CacheQueryType.None;
         _workTimeCache = workTimeCache;
         _configurationCache = configurationCache;
         _exportedHoursCache = exportedHoursCache;
@@ -92,7 +92,7 @@ internal sealed class NightHourCacheService : CacheService<WorkTimeCacheModel, N
             return;
         }
 
-        await Load();
+        await Load(null);
 
         var watch = new Stopwatch();
         watch.Start();

@@ -196,7 +196,7 @@ namespace Infrastructure.Repositories
                     return await GetNextStep(
                         options.WorkTimeAcceptanceRolePath,
                         nextWorkTimeAccType!.Value,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
                 else
                 {
@@ -207,7 +207,7 @@ namespace Infrastructure.Repositories
 
                     return await GetNextStep(options.WorkTimeAcceptanceRolePath,
                                                                         workTimeAccType.Type,
-                                                                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                                                                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
             }
 
@@ -219,7 +219,7 @@ namespace Infrastructure.Repositories
                     // null.
                     return await GetNextStep(options.DelegationAcceptanceRolePath,
                         nextdelegationAccType!.Value,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace Infrastructure.Repositories
 
                     return await GetNextStep(options.DelegationAcceptanceRolePath,
                         delegationAccType.Type,
-                        Application.Core.Repositories.AcceptanceSource.FromDelegation);
+                        Application.Core.Repositories.AcceptanceSource.Delegations);
                 }
             }
 

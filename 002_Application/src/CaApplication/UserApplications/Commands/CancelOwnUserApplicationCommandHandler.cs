@@ -4,18 +4,12 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Container;
-using Application.Core.Container.ContainerData;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Delegation;
 using Application.Core.Repositories.Overtimes;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Command;
-using Application.Core.Solid.Query;
-using Application.Core.Solid.ResourceFeedbacks;
-using Application.Core.Solid.Validation;
-using Application.Core.Solid.Validation.ExceptionValidation;
 using Application.Signalr;
 using Domain;
 using Domain.Abstractions;
@@ -37,7 +31,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
         var today = DateTime.Today;
 
         var model = request.Model;
-        var mainApplication = await repository.UserApplication.Find(request.Id, includeLazyLoading: true);
+        var mainApplication = await repository.UserApplication.Find(request.Id, includeRelations: true);
 
         if (mainApplication is null)
             return Result.Failure("Application not found", System.Net.HttpStatusCode.NotFound);
@@ -48,7 +42,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         if (applications.Where(x => x.ApplicationOvertimeBalance != null).Any(x => x.ApplicationOvertimeBalance!.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received()))
         {
-            await appHub.SendToastAsync(new()
+            await appHub.SendToastAsync(new ToastNotificationTargeted
             {
                 CompanyId = companyId,
                 Recipients = [userId],
@@ -65,7 +59,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             if (range is (var periodStart, var periodEnd) && !(periodStart <= application.StartDate.ToDateOnly() && periodEnd > application.StartDate.ToDateOnly()))
             {
-                await appHub.SendToastAsync(new()
+                await appHub.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = [userId],
@@ -135,7 +129,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             var isCollectedTime = cancelResult;
 
-            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
             var overtimeConfig = await overtimeManager.TryGetOvertimeConfig(companyId);
 
@@ -237,7 +231,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 }
 
                 await userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, context, !request.IgnoreSignalR, cancellationToken);
-                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await repository.Commit();
                 user = await applicationUserRepository.FindByIdAsync(childApplication.OwnerId, true);
@@ -371,7 +365,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 {
                     if (application.AcceptanceUserId == userId && acceptForTheLastPerson)
                         return true;
@@ -487,7 +481,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 if (application.AcceptanceUserId == userId)
                     return true;
 

@@ -376,7 +376,7 @@ public partial class GetCalendarTableQueryHandler(
         var nightHoursConfiguration = await _nightHoursCacheService.GetNightHoursConfiguration(companyId, cancellationToken);
 
         // Only work times whose time type has a translation key in the collected set are kept.
-        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeType.GetTranslationKey()) &&
+        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeTypeTranslate()) &&
                                                                     x.UserId != null &&
                                                                     userIds.Contains(x.UserId)).ToArray();
 
@@ -433,7 +433,7 @@ public partial class GetCalendarTableQueryHandler(
 
             // Overtime comes from one of two sources: application-based reports when the company
             // configuration says UserApplication, otherwise the stored total balance per user.
-            var useUserApplicationOvertime = overtimeConfiguration is not null && overtimeConfiguration.CalculationType == OvertimeCalculationType.UserApplication;
+            var useUserApplicationOvertime = overtimeConfiguration is not null && overtimeConfiguration.CalculationType == OvertimeCalculationType.UserApplications;
 
             if (useUserApplicationOvertime)
             {
@@ -644,7 +644,7 @@ public partial class GetCalendarTableQueryHandler(
                     }
 
                     var userWorkTimes = userWorkTimesCache
-                        .Where(wt => wt.Day == currentDate)
+                        .Where(wt => wt.Date == currentDate)
                         .ToList();
 
                     var minEntrance = userWorkTimes
@@ -731,7 +731,7 @@ public partial class GetCalendarTableQueryHandler(
 
                             userHandHistory.AddUserWorkTime(calendarDay?.ScheduleHash, time);
 
-                            if (workTime.TimeType == WorkTimeType.Zdalnie || workTime.TimeType == WorkTimeType.NieobecneWykonywanePracy)
+                            if (workTime.TimeType == WorkTimeType.RemoteWork || workTime.TimeType == WorkTimeType.NieobecneWykonywanePracy)
                             {
                                 userHandHistory.AddUserRemoteWorkTime(calendarDay?.ScheduleHash, time);
                             }
@@ -873,8 +873,8 @@ public partial class GetCalendarTableQueryHandler(
                             switch (applicationStatus)
                             {
                                 case ApplicationStatus.Nowy:
-                                case ApplicationStatus.Initial:
-                                case ApplicationStatus.WaitingForApproval:
+                                case ApplicationStatus.AkceptacjaZastepcy:
+                                case ApplicationStatus.AkceptacjaPrzelozonego:
                                     applicationStatusColor = Constants.Borders.GetBorder("#FFFFFF", "1px");
                                     break;
                                 case ApplicationStatus.Zaakceptowany:
@@ -1200,7 +1200,7 @@ public partial class GetCalendarTableQueryHandler(
                                     if (collects.Count > 0)
                                     {
                                         var collectInfo = collects[0].GetDescription(filter.Language, _erpSystemSettings, true, true);
-                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeFromWorkDays));
+                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeCollectedFromUserApplication));
 
                                         // Collected time and its colour fill the cell only when
                                         // the balance did not already set them.
@@ -1346,9 +1346,9 @@ public partial class GetCalendarTableQueryHandler(
 
                         switch (source.Item1)
                         {
-                            case Keys.Hours_To_Work_Planned:
+                            case Keys.PatternPeriodTotalHoursToWorkPeriod:
 
-                                horizontalSchedule.TopTooltip = Keys.Hours_To_Work.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.TopTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipTop.Translate(_erpSystemSettings, request.Filter.Language);
                                 horizontalSchedule.Top = userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat();
                                 horizontalSchedule.Bottom = userScheme.CurrentHoursToWorkTicks.TicksToTimeFormat();
 
@@ -1356,15 +1356,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 if (userScheme.PlannedHoursToWorkTicks == userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_Execution_Plan.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipBottom.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicks < userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked_Overtime.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsGreater.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicks > userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsSmaller.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
 
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#90EE90" : "#FF9800";
@@ -1378,9 +1378,9 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.Hours_To_Work_Month:
+                            case Keys.PatternPeriodTotalHoursToWorkMonth:
 
-                                horizontalSchedule.TopTooltip = Keys.Hours_To_Work.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.TopTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipTop.Translate(_erpSystemSettings, request.Filter.Language);
                                 horizontalSchedule.Top = userScheme.PlannedHoursToWorkTicksFromMonth.TicksToTimeFormat();
                                 horizontalSchedule.Bottom = userScheme.CurrentHoursToWorkTicksFromMonth.TicksToTimeFormat();
 
@@ -1388,15 +1388,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 if (userScheme.PlannedHoursToWorkTicksFromMonth == userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_Execution_Plan.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipBottom.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicksFromMonth < userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked_Overtime.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsGreater.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicksFromMonth > userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsSmaller.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
 
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#90EE90" : "#FF9800";
@@ -1408,7 +1408,7 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.WorkTime_To_Catch_Up:
+                            case Keys.PatternPeriodLeftHours:
 
                                 horizontalSchedule.HideTop = true;
 
@@ -1422,11 +1422,11 @@ public partial class GetCalendarTableQueryHandler(
                                 horizontalSchedule.Bottom = valueOvertimeToWork.TicksToTimeFormat();
                                 horizontalSchedule.Valid = valueOvertimeToWork == 0;
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#E6F2FF" : "#ADD8E6";
-                                horizontalSchedule.BottomTooltip = Keys.WorkTime_To_Catch_Up.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodLeftHours.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 break;
 
-                            case Keys.WorkTime_To_Be_Worked_off:
+                            case Keys.PatternPeriodHoursOverTheLimit:
 
                                 horizontalSchedule.HideTop = true;
 
@@ -1445,14 +1445,14 @@ public partial class GetCalendarTableQueryHandler(
                                 horizontalSchedule.Valid = valueOvertimeToWork2 == 0;
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#E6F2FF" : "#ADD8E6";
 
-                                horizontalSchedule.BottomTooltip = Keys.WorkTime_To_Be_Worked_off.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodHoursOverTheLimit.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 break;
-                            case Keys.Network_Workday_Hours:
+                            case Keys.PatternPeriodHolidays:
 
                                 horizontalSchedule.HideTop = true;
                                 horizontalSchedule.Bottom = userScheme.Holidays.ToString();
-                                horizontalSchedule.BottomTooltip = Keys.Network_Workday_Hours.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodHolidays.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 horizontalSchedule.BackgroundColor = "#E6F2FF";
 
@@ -1507,32 +1507,32 @@ public partial class GetCalendarTableQueryHandler(
 
                         switch (source.Item1)
                         {
-                            case Keys.OvertimeEmploymentWorkTime:
+                            case Keys.WorkingTimeStandard:
                                 overtimeSchedule.Bottom = userHandHistory.GetScheduleWorkTimeSum(null).ToShortTime();
                                 break;
 
-                            case Keys.OvertimeWorkTime:
+                            case Keys.HoursWorked:
                                 overtimeSchedule.Bottom = userHandHistory.GetUserWorkTimeSum(null).ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalEarned:
+                            case Keys.OvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromWorkDays).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromWorkDays.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryHolidayEarned:
+                            case Keys.OvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHoliday).ToShortTime()
+                                        ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHolidayUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromHoliday.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalEarnedDays:
+                            case Keys.DaysToCollect:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else
@@ -1542,14 +1542,14 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingOvertime:
+                            case Keys.BalanceOvertimeFromWorkedDays:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 overtimeSchedule.Bottom = useUserApplicationOvertime
                                     ? snapshotOvertimeBalance?.TimeFromUserApplication.ToShortTime() ?? TimeSpan.Zero.ToShortTime()
                                     : userOvertimeBalance!.OvertimeToCollectByWorker.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingHolidayOvertime:
+                            case Keys.BalanceOvertimeFromHolidays:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
@@ -1557,7 +1557,7 @@ public partial class GetCalendarTableQueryHandler(
                                         : userOvertimeBalance!.WeekendHourBalance.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingDays:
+                            case Keys.BalanceDaysToCollect:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 if (useUserApplicationOvertime)
                                 {
@@ -1571,24 +1571,24 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalWorkTimeUsed:
+                            case Keys.ReceivedOvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromWorkDays).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromWorkDays.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalHolidayTimeUsed:
+                            case Keys.ReceivedOvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
-                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeFromHoliday).ToShortTime()
+                                        ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.HolidayTimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromHoliday.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalUsedDays:
+                            case Keys.ReceivedDays:
                                 if (useUserApplicationOvertime)
                                 {
-                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysFromWorkDays).ToString();
+                                    overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysCollectedFromUserApplication).ToString();
                                     overtimeSchedule.IntVal = true;
                                 }
                                 else
@@ -1598,15 +1598,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalExpiredTime:
+                            case Keys.TransferredFromWorkedDays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.WorkedHoursTransferredHistory.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalHolidayExpiredTime:
+                            case Keys.TransferredFromHolidays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.HolidayHoursTransferredHistory.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalExpiredDays:
+                            case Keys.TransferredDays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.DaysTransferredHistory.ToString(CultureInfo.InvariantCulture);
                                 break;
 
@@ -1639,21 +1639,21 @@ public partial class GetCalendarTableQueryHandler(
 
                     switch (column.BottomValue)
                     {
-                        case CalendarTableConfigurationType.ScheduleWorkTime:
+                        case CalendarTableConfigurationType.ScheduleSum:
                             columnValue = userHandHistory.GetScheduleWorkTimeSum(columnFilteredHash);
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasWorkTimeConflicted:
                             columnValue = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash);
                             break;
-                        case CalendarTableConfigurationType.ApplicationAcceptNonConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasNoWorkTimeConflicted:
                             columnValue = userHandHistory.GetNonConflictedApplicationsHoursSum(columnFilteredHash);
                             break;
                         case CalendarTableConfigurationType.AllApplications:
                             columnValue = userHandHistory.GetAllApplicationsHoursSum(columnFilteredHash);
                             break;
 
-                        case CalendarTableConfigurationType.WorkTimeOvertimeTime:
+                        case CalendarTableConfigurationType.Overtime:
                             columnValue = userHandHistory.GetOvertimeSum(columnFilteredHash);
                             break;
 
@@ -1674,7 +1674,7 @@ public partial class GetCalendarTableQueryHandler(
                             columnValue = overtimeBalance;
                             break;
 
-                        case CalendarTableConfigurationType.NightHours:
+                        case CalendarTableConfigurationType.NightHoursFromSchedule:
                             columnValue = userHandHistory.GetNightHoursSum(columnFilteredHash);
                             break;
 
@@ -1718,8 +1718,8 @@ public partial class GetCalendarTableQueryHandler(
                     horizontalScheduleVertical.Top = column.TopValue switch
                     {
                         CalendarTableConfigurationType.None => null,
-                        CalendarTableConfigurationType.ScheduleWorkTime => scheduleWorkTimeSum.ToShortTime(),
-                        CalendarTableConfigurationType.CurrentMonth => userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat(),
+                        CalendarTableConfigurationType.ScheduleSum => scheduleWorkTimeSum.ToShortTime(),
+                        CalendarTableConfigurationType.WorkingTimeNormCurrentMonth => userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat(),
                         _ => null
                     };
 
@@ -1738,13 +1738,13 @@ public partial class GetCalendarTableQueryHandler(
                             columnValues.TryAdd(column.Id, TimeSpan.FromTicks(plannedTicks));
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationRemoteWorkUserWorkTime:
+                        case CalendarTableConfigurationType.WorkTimeSumRemoteWork:
                             var remoteWorkTime = userHandHistory.GetUserRemoteWorkTimeSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, remoteWorkTime);
                             bottomValue = remoteWorkTime.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationUserWorkTime:
+                        case CalendarTableConfigurationType.WorkTimeSum:
                             var userWorkTimeSum = userHandHistory.GetUserWorkTimeSum(columnFilteredHash)
                                 .Add(userHandHistory.GetDecreaseTimeBalanceSum(columnFilteredHash));
                             bottomValue = userWorkTimeSum.ToShortTime();
@@ -1773,12 +1773,12 @@ public partial class GetCalendarTableQueryHandler(
 
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTime:
+                        case CalendarTableConfigurationType.ScheduleSum:
                             bottomValue = scheduleWorkTimeSum.ToShortTime();
                             columnValues.TryAdd(column.Id, scheduleWorkTimeSum);
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTimeMinusConfigurations:
+                        case CalendarTableConfigurationType.ScheduleSumMinusSelectedColumns:
                             calculatedValue = scheduleWorkTimeSum;
 
                             foreach (var subConfigurationId in column.SubConfigurationIds)
@@ -1793,7 +1793,7 @@ public partial class GetCalendarTableQueryHandler(
                             columnValues.TryAdd(column.Id, calculatedValue);
                             break;
 
-                        case CalendarTableConfigurationType.ScheduleWorkTimeMinusApplications:
+                        case CalendarTableConfigurationType.ScheduleSumMinusSelectedApplications:
                             calculatedValue = scheduleWorkTimeSum;
 
                             foreach (var subApplicationId in column.SubApplicationIds)
@@ -1808,7 +1808,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ConfigurationsSum:
+                        case CalendarTableConfigurationType.SelectedColumnsSum:
                             calculatedValue = TimeSpan.Zero;
 
                             foreach (var subConfigurationId in column.SubConfigurationIds)
@@ -1823,13 +1823,13 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasWorkTimeConflicted:
                             var conflictedSum = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash);
                             bottomValue = conflictedSum.ToShortTime();
                             columnValues.TryAdd(column.Id, conflictedSum);
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationAcceptNonConflictingWithWorkTime:
+                        case CalendarTableConfigurationType.ApplicationsWhichHasNoWorkTimeConflicted:
                             var nonConflictedSum = userHandHistory.GetNonConflictedApplicationsHoursSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, nonConflictedSum);
                             bottomValue = nonConflictedSum.ToShortTime();
@@ -1841,7 +1841,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = allApplicationsSum.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.WorkTimeOvertimeTime:
+                        case CalendarTableConfigurationType.Overtime:
                             var overtime = userHandHistory.GetConflictedApplicationsHoursSum(columnFilteredHash)
                                 .Add(userHandHistory.GetUserWorkTimeSum(columnFilteredHash).Add(userHandHistory.GetDecreaseTimeBalanceSum(columnFilteredHash))) - scheduleWorkTimeSum;
                             var overtimeSum = userHandHistory.GetOvertimeSum(columnFilteredHash);
@@ -1860,13 +1860,13 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = overtimeBalance.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.NightHours:
+                        case CalendarTableConfigurationType.NightHoursFromSchedule:
                             var nightHoursSum = userHandHistory.GetNightHoursSum(columnFilteredHash);
                             columnValues.TryAdd(column.Id, nightHoursSum);
                             bottomValue = nightHoursSum.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.ApplicationTypes:
+                        case CalendarTableConfigurationType.SelectedApplicationsSum:
                             calculatedValue = TimeSpan.Zero;
 
                             foreach (var subApplicationId in column.SubApplicationIds)
@@ -1881,7 +1881,7 @@ public partial class GetCalendarTableQueryHandler(
                             bottomValue = calculatedValue.ToShortTime();
                             break;
 
-                        case CalendarTableConfigurationType.Diff:
+                        case CalendarTableConfigurationType.SelectedColumnsSubtraction:
                             calculatedValue = TimeSpan.Zero;
 
                             if (column.SubtractionId is null || column.SubtractFromId is null)
