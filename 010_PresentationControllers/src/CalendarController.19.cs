@@ -1,24 +1,16 @@
 using Application;
 using Application.Abstractions;
+<<<<<<< HEAD
+=======
 using Application.Api.Events;
+>>>>>>> main
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimesToMerge;
 using Application.Controllers.Resources;
-using Application.Core.Models.Enova;
-using Application.Core.Models.ProgramSettings;
-using Application.Core.Models.ProgramSettings.Beamer;
 using Application.Extensions;
-using Application.Services.Enova;
-using Application.Services.Enova.Models;
-using Application.Services.ExternalPunch;
-using Application.Services.logowanie.Services;
 using Domain;
 using Domain.Common;
-using Domain.Common.ValueObjects;
-using Domain.Constants;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
-using Domain.Interfaces.Settings;
 using Domain.StringBuilderPools;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.ResponseModel;

@@ -9,17 +9,10 @@ using Domain.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using Application.Core.Repositories.Settlements;
 using Microsoft.AspNetCore.SignalR;
 using MediatR;
-using Application.Features.TimeEmployee.Commands;
 using Application.Core.Repositories;
-using Application.Core.Repositories.Accountancy;
-using Application.Core.Repositories.Exchanges;
 using Application.Core.Repositories.Payroll;
-using Domain.AccountancyCarTax;
-using Domain.Enums.VatRegisters;
-using Domain.Exchanges;
 
 namespace Presentation.Controllers;
 
