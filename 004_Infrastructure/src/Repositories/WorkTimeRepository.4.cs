@@ -1,9 +1,7 @@
 using System.Security.Claims;
 using Application.Abstractions;
 using Application.Core;
-using Application.Core.Constants;
 using Application.Core.Container;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
@@ -12,6 +10,7 @@ using AutoMapper;
 using Domain;
 using Domain.Abstractions;
 using Domain.Common;
+using Domain.Helpers;
 using Domain.WorkTimes;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
