@@ -480,7 +480,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .Select(c => new ApplicationEmailQueueResource
             {
                 Id = c.Id,
-                ActivityType = ConvertToApplicationEmailActivity(c),
+                Type = ConvertToApplicationEmailActivity(c),
                 Created = c.CreatedDate,
                 Status = c.LastError == null ? c.SendOnUtc == null ?
                 ApplicationEmailActivityStatus.InQueue :

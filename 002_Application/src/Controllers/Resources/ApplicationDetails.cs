@@ -283,6 +283,15 @@ public class ApplicationEmailQueueResource
     public string ApplicationName { get; set; }
     public DateTime? SentDate { get; set; }
     public ApplicationEmailActivityType Type { get; set; }
+    public ApplicationEmailActivityStatus Status { get; set; }
+    public int ApplicationId { get; set; }
+    public string UserId { get; set; }
+    public string UserName { get; set; }
+    public string Email { get; set; }
+    public string CreatedUserId { get; set; }
+    public string CreatedUserName { get; set; }
+    public string CreatedUserEmail { get; set; }
+    public string Error { get; set; }
 }
 
 public class ApplicationNotificationResource
