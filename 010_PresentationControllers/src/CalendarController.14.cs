@@ -87,7 +87,7 @@ namespace Presentation.Controllers
             // is recorded.
             var result = user.Select(c => new PatternPeriodConflictResponse
             {
-                Id = c.Id,
+                Guid = c.Guid,
 
                 DefinitionId = c.PatternPeriodId,
                 Name = definitions.FirstOrDefault(d => d.Id == c.PatternPeriodId).Name,

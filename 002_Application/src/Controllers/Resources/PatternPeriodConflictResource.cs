@@ -23,7 +23,6 @@ public class PatternPeriodConflictResource
 public class PatternPeriodConflictResponse
 {
     public System.Guid      Guid          { get; set; }
-    public int                Id            { get; set; }
     public int                DefinitionId  { get; set; }
     public string             UserId        { get; set; }
     public UnixTimestamp      StartDate     { get; set; }
