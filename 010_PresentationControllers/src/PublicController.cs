@@ -1,5 +1,3 @@
-using Application.Controllers.Extensions;
-using Application.Controllers.Mappings;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
@@ -15,7 +13,6 @@ using Application.Core.Repositories.Odata.OdataWorkTime;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.HrComponent;
 using Application.Signalr;
-using Application.Signalr.Hubs;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;

@@ -1,10 +1,5 @@
 using System.Security.Claims;
 using Application;
-using Application.Constants.Application;
-using Application.Constants.Permission;
-using Application.Constants.RegexPatterns;
-using Application.Constants.Session;
-using Application.Constants.Settings;
 using Application.Core.Helpers;
 using Application.Core.Models.Common;
 using Application.Core.Models.CustomValidationAttributes.Examples;
@@ -22,10 +17,7 @@ using Application.Core.Repositories;
 using Application.Core.Repositories.Attachment;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Services.CqrsMediatRValidator;
-using Application.Data;
 using Application.Extensions;
-using Application.Repositories.User.UserApplication;
-using Application.Routing;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using DevExtreme.AspNet.Data;
@@ -40,15 +32,11 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Options;
 using System.Net.Mail;
 using System.Threading.Tasks;
-using Application.Authorization.Context;
-using Application.Authorization.Policies;
 using Application.Core.Models.Responses.UserApplication.Export;
 using Application.Core.Queries.User.UserApplication.SignalR;
 using Application.Core.Services.Work;
 using Application.Helpers;
 using Application.Mapping.New;
-using Application.Services.Cqrs.AttachmentDefinition.Models;
-using Application.Services.Cqrs.AttachmentDefinition.Queries;
 
 namespace Presentation.Controllers
 {

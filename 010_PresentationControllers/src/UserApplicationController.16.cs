@@ -13,8 +13,6 @@ using Application.Core.Solid.Cqrs.CreateCommand;
 using Application.Core.Solid.Generic.EntityFramework;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
 using Application.DomainExtensions;
-using Application.SecurityModule;
-using Application.WorkTimes.Dto;
 using Domain;
 using Domain.Abstractions;
 using Domain.Audits;

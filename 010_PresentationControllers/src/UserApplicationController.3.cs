@@ -1,7 +1,6 @@
 using Application;
 using Application.Abstractions;
 using Application.Applications;
-using Application.Calendar;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Container;
@@ -15,8 +14,6 @@ using Application.Core.Solid.ModelBuilders;
 using Application.DevExtreme;
 using Application.Extensions;
 using Application.Signalr;
-using Application.EmailTemplates.Models;
-using Application.UserApplicationFilters;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Application.Core.Repositories.Calendar;

@@ -17,7 +17,6 @@ using System.Text.Json;
 using Domain.Enums;
 using Domain.Helpers;
 using Microsoft.EntityFrameworkCore;
-using Application.Versions;
 
 using Application.CaApplication.Mappings;
 using Application.CaApplication.News.Queries;
