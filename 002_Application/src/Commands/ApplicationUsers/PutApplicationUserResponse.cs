@@ -1,0 +1,5 @@
+namespace Application.Commands.ApplicationUsers;
+
+public sealed class PutApplicationUserResponse
+{
+}

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.Commands.ApplicationUsers;
+
+public sealed record PutPracownikPersonalDataCommand : IRequest<PutApplicationUserPesonalData>;

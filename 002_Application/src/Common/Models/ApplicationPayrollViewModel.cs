@@ -1,0 +1,5 @@
+namespace Application.Common.Models;
+
+public sealed class ApplicationPayrollViewModel
+{
+}
