@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.BaseModels;
+
+public sealed record GetAccommodationRequestByIdForEditQuery(int Id, string UserId, Guid CompanyId) : IRequest<StepResult<object>>;

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.BaseModels;
+
+public sealed record GetAccommodationTerminChangeRequestForEditQuery(int Id, string UserId) : IRequest<StepResult<object>>;

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Application.BaseModels;
+
+public sealed record HasAccessToApplicationDefinitionQuery(int Id, string UserId, Guid CompanyId) : IRequest<bool>;

@@ -1,0 +1,6 @@
+namespace Application.BaseModels.Resources;
+
+public class AccommodationRequestAdminResource
+{
+    public int Id { get; set; }
+}

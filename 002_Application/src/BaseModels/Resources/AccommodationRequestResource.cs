@@ -1,0 +1,6 @@
+namespace Application.BaseModels.Resources;
+
+public class AccommodationRequestResource
+{
+    public int Id { get; set; }
+}

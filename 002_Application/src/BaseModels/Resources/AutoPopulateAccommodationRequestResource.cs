@@ -1,0 +1,5 @@
+namespace Application.BaseModels.Resources;
+
+public class AutoPopulateAccommodationRequestResource
+{
+}
