@@ -47,7 +47,6 @@ using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 using Microsoft.AspNetCore.Identity;
-using Application.Controllers.ViewModels.Workflows;
 using Domain.Helpers;
 using Hangfire;
 using System.Text.Json;

@@ -1,0 +1,3 @@
+namespace Application.CaWebAPI.Resources;
+
+public sealed record AdditionalResourceDto(int? Id, string Name);

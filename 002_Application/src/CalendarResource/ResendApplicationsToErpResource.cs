@@ -1,0 +1,6 @@
+namespace Application.CalendarResource;
+
+public class ResendApplicationsToErpResource
+{
+    public List<int> Ids { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Application.Controllers.Resources;
+
+public class CreateDelegationTripItemResource
+{
+}

@@ -1,0 +1,5 @@
+namespace Application.Validators;
+
+public class ApplicationDataValidationResult
+{
+}
