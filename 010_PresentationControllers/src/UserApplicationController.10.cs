@@ -102,7 +102,7 @@ public partial class UserApplicationController : CoreController
         // request in it is cancelled.
         if (userApplications.Any(x => x.ApplicationOvertimeBalance != null && (x.ApplicationOvertimeBalance.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received())))
         {
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationBalance, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByOvertime, Type = ToastNotificationType.error });
             
             return BadRequest("Can't cancel overtime user application that already collect time or payed");
         }
@@ -126,7 +126,7 @@ public partial class UserApplicationController : CoreController
                 continue;
             }
             
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.CannotCancelApplicationOvertimeCollectWhenBillingPeriodClosedKey, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByCompletedPayroll, Type = ToastNotificationType.error });
     
             return BadRequest("Can't cancel overtime collect if billing period is closed");
         }

@@ -127,7 +127,12 @@ public static class StaticTranslations
         PayrollImportSuccess,
         PayrollImportError,
         ApplicationCancelBlockedByOvertime,
-        ApplicationCancelBlockedByCompletedPayroll
+        ApplicationCancelBlockedByCompletedPayroll,
+        ScheduleCopySuccessful,
+        ScheduleCopyPartiallySuccessful,
+        ScheduleCopyFailed,
+        ScheduleOvertimeBalanceRecalculateNeeded,
+        PublishHrValuesAreNotAllowed
     }
 
     /// <summary>
@@ -760,6 +765,46 @@ public static class StaticTranslations
                     new ToastText("Ресурсы", "Сброс паролей прошёл успешно."),
                     new ToastText("Ресурси", "Скидання паролів пройшло успішно."),
                     new ToastText("Ressourcen", "Das Zurücksetzen der Passwörter war erfolgreich."))
+            },
+            {
+                ToastKeys.ScheduleCopySuccessful,
+                (new ToastText("Kopiowanie harmonogramów", "Operacja przebiegła pomyślnie"),
+                    new ToastText("Schedule copy", "The operation was completed successfully."),
+                    new ToastText("Копирование расписаний", "Операция прошла успешно."),
+                    new ToastText("Копіювання розкладів", "Операція пройшла успішно."),
+                    new ToastText("Kopieren der Zeitpläne", "Der Vorgang wurde erfolgreich abgeschlossen."))
+            },
+            {
+                ToastKeys.ScheduleCopyPartiallySuccessful,
+                (new ToastText("Kopiowanie harmonogramów", "Harmonogramy dla niektórych dni nie zostały skopiowane."),
+                    new ToastText("Schedule copy", "Schedules for some days were not copied."),
+                    new ToastText("Копирование расписаний", "Расписания на некоторые дни не были скопированы."),
+                    new ToastText("Копіювання розкладів", "Розклади на деякі дні не були скопійовані."),
+                    new ToastText("Kopieren der Zeitpläne", "Die Zeitpläne für einige Tage wurden nicht kopiert."))
+            },
+            {
+                ToastKeys.ScheduleCopyFailed,
+                (new ToastText("Kopiowanie harmonogramów", "Kopiowanie harmonogramów nie powiodło się. Spróbuj ponownie."),
+                    new ToastText("Schedule copy", "Copying the schedules failed. Please try again."),
+                    new ToastText("Копирование расписаний", "Не удалось скопировать расписания. Попробуйте ещё раз."),
+                    new ToastText("Копіювання розкладів", "Не вдалося скопіювати розклади. Спробуйте ще раз."),
+                    new ToastText("Kopieren der Zeitpläne", "Das Kopieren der Zeitpläne ist fehlgeschlagen. Bitte versuchen Sie es erneut."))
+            },
+            {
+                ToastKeys.ScheduleOvertimeBalanceRecalculateNeeded,
+                (new ToastText("Zmiana harmonogramów", "Zmiana harmonogramu wpływa na bilans nadgodzin, który należy przeliczyć."),
+                    new ToastText("Schedule change", "The schedule change affects the overtime balance, which has to be recalculated."),
+                    new ToastText("Изменение расписаний", "Изменение расписания влияет на баланс сверхурочных, его нужно пересчитать."),
+                    new ToastText("Зміна розкладів", "Зміна розкладу впливає на баланс понаднормових, його потрібно перерахувати."),
+                    new ToastText("Änderung der Zeitpläne", "Die Änderung wirkt sich auf den Überstundensaldo aus, der neu berechnet werden muss."))
+            },
+            {
+                ToastKeys.PublishHrValuesAreNotAllowed,
+                (new ToastText("Publikacja danych kartotekowych", "Publikacja danych kartotekowych z tego wniosku nie jest dozwolona."),
+                    new ToastText("Personnel data publication", "Publishing personnel data from this request is not allowed."),
+                    new ToastText("Публикация кадровых данных", "Публикация кадровых данных из этой заявки не разрешена."),
+                    new ToastText("Публікація кадрових даних", "Публікація кадрових даних з цієї заявки не дозволена."),
+                    new ToastText("Veröffentlichung von Personaldaten", "Die Veröffentlichung von Personaldaten aus diesem Antrag ist nicht erlaubt."))
             },
         };
 

@@ -180,10 +180,10 @@ internal sealed class OvertimeManager : IOvertimeManager
             UserDetails = userDetails,
 
             ScheduleTotal = TimeSpan.FromMilliseconds(scheduleInformation.Item1).ToShortTime(),
-            ScheduleTotalTitle = StaticTranslations.Translate(StaticTranslations.Keys.ScheduleTotal, _erpSystemSettings, language),
+            ScheduleTotalTitle = StaticTranslations.Translate(StaticTranslations.Keys.WorkingTimeStandard, _erpSystemSettings, language),
 
             TotalWorkHours = TimeSpan.FromMilliseconds(scheduleInformation.Item2).ToShortTime(),
-            TotalWorkHoursTitle = StaticTranslations.Translate(StaticTranslations.Keys.TotalWorkHours, _erpSystemSettings, language),
+            TotalWorkHoursTitle = StaticTranslations.Translate(StaticTranslations.Keys.HoursWorked, _erpSystemSettings, language),
 
             TotalNightHours = TimeSpan.FromMilliseconds(_nightHoursManager.GetTotalMonthHours(user.Id, dateFromParam, companyId)).ToShortTime(),
 
@@ -197,19 +197,19 @@ internal sealed class OvertimeManager : IOvertimeManager
             BalanceDaysToCollectTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceDaysToCollect, _erpSystemSettings, language),
 
             BalanceOvertimeFromWorkedDays = TimeSpan.FromMilliseconds(totalFromWorkDays).ToShortTime(),
-            BalanceOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromWorkDays, _erpSystemSettings, language),
+            BalanceOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromWorkedDays, _erpSystemSettings, language),
 
             BalanceOvertimeFromHolidays = TimeSpan.FromMilliseconds(totalFromHoliday).ToShortTime(),
-            BalanceOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceHolidayHoursInPeriod, _erpSystemSettings, language),
+            BalanceOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceOvertimeFromHolidays, _erpSystemSettings, language),
 
             ReceivedDays = receivedDays.ToString(CultureInfo.InvariantCulture),
-            ReceivedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.CollectedDaysInPeriod, _erpSystemSettings, language),
+            ReceivedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.ReceivedDays, _erpSystemSettings, language),
 
             ReceivedOvertimeFromWorkedDays = TimeSpan.FromMilliseconds(receivedFromWorkDays).ToShortTime(),
-            ReceivedOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.CollectedWorkedTimeInPeriod, _erpSystemSettings, language),
+            ReceivedOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.ReceivedOvertimeFromWorkedDays, _erpSystemSettings, language),
 
             ReceivedOvertimeFromHolidays = TimeSpan.FromMilliseconds(receivedFromHoliday).ToShortTime(),
-            ReceivedOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.CollectedHolidayHoursInPeriod, _erpSystemSettings, language),
+            ReceivedOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.ReceivedOvertimeFromHolidays, _erpSystemSettings, language),
 
             DaysTransferred = summary.DaysTransferredHistory != 0
                 ? (summary.DaysTransferredHistory - receivedDays).ToString(CultureInfo.InvariantCulture)
@@ -224,22 +224,22 @@ internal sealed class OvertimeManager : IOvertimeManager
                 : "00:00",
 
             ToTransferDays = daysToTransfer.ToString(CultureInfo.InvariantCulture),
-            ToTransferDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.TransferedDays, _erpSystemSettings, language),
+            ToTransferDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.ToTransferDays, _erpSystemSettings, language),
 
             ToTransferOvertimeFromWorkedDays = TimeSpan.FromMilliseconds(workedHoursToTransfer).ToShortTime(),
-            ToTransferOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.NotReceivedTransferredWorkedTime, _erpSystemSettings, language),
+            ToTransferOvertimeFromWorkedDaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.WorkedHoursToTransfer, _erpSystemSettings, language),
 
             ToTransferOvertimeFromHolidays = TimeSpan.FromMilliseconds(holidayHoursToTransfer).ToShortTime(),
-            ToTransferOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.NotReceivedTransferredHolidayHours, _erpSystemSettings, language),
+            ToTransferOvertimeFromHolidaysTitle = StaticTranslations.Translate(StaticTranslations.Keys.HolidayHoursToTransfer, _erpSystemSettings, language),
 
             WeekendHourBalance = TimeSpan.FromHours(userHolidayHourOvertimeBalance.Balance).ToShortTime(),
-            WeekendHourBalanceTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceHolidayHoursInPeriod, _erpSystemSettings, language),
+            WeekendHourBalanceTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceOvertimeFromHolidays, _erpSystemSettings, language),
 
             DaysToCollect = daysToCollect.Balance,
             DaysToCollectTitle = StaticTranslations.Translate(StaticTranslations.Keys.BalanceDaysToCollect, _erpSystemSettings, language),
 
             OvertimeToCollectByWorker = TimeSpan.FromHours(userWorkTimeOvertimeBalance.Balance).ToShortTime(),
-            OvertimeToCollectByWorkerTitle = StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromWorkDays, _erpSystemSettings, language),
+            OvertimeToCollectByWorkerTitle = StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromWorkedDays, _erpSystemSettings, language),
             CollectDaysApplicationId = overtimeConfig?.DayCollectApplicationId,
             CollectHoursApplicationId = overtimeConfig?.HourCollectApplicationId,
             CollectHolidayHoursApplicationId = overtimeConfig?.HolidayHourCollectApplicationId

@@ -128,7 +128,7 @@ internal sealed class ServiceManager : IServiceManager
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
-                    TranslationKey = ToastKeys.WorkTime_InvalidOverTimeConfiguration_For_Recalculate,
+                    TranslationKey = ToastKeys.UAOvertimeCollectTaskConfigError,
                     Type = ToastNotificationType.Warning,
                 }, cancellationToken);
                 return;
@@ -201,7 +201,7 @@ internal sealed class ServiceManager : IServiceManager
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
-                    TranslationKey = ToastKeys.WorkTime_OvertimeBalance_Insufficient,
+                    TranslationKey = ToastKeys.UAOvertimeCollectTaskWarning,
                     Type = ToastNotificationType.Warning,
                 }, cancellationToken);
             }
@@ -211,7 +211,7 @@ internal sealed class ServiceManager : IServiceManager
                 {
                     CompanyId = companyId,
                     Recipients = new(1){userId},
-                    TranslationKey = ToastKeys.Service_ChangedOvertime,
+                    TranslationKey = ToastKeys.UAOvertimeCollectTaskSuccess,
                     Type = ToastNotificationType.Success,
                 }, cancellationToken);
             }
@@ -223,7 +223,7 @@ internal sealed class ServiceManager : IServiceManager
             {
                 CompanyId = companyId,
                 Recipients = new(1){userId},
-                TranslationKey = ToastKeys.WorkTime_OvertimeBalance_CollectError,
+                TranslationKey = ToastKeys.UAOvertimeCollectTaskError,
                 Type = ToastNotificationType.Info,
             }, cancellationToken);
 

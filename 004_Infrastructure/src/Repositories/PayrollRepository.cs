@@ -391,7 +391,7 @@ internal sealed class PayrollRepository : IPayrollRepository
                 {
                     CompanyId = companyId,
                     Recipients = [ currentUserId ],
-                    TranslationKey = ToastKeys.PayrollFetchingSuccess,
+                    TranslationKey = ToastKeys.PayrollImportSuccess,
                     Type = ToastNotificationType.Info
                 });
             }
@@ -411,7 +411,7 @@ internal sealed class PayrollRepository : IPayrollRepository
                 {
                     CompanyId = companyId,
                     Recipients = [ currentUserId ],
-                    TranslationKey = ToastKeys.PayrollFetchingError,
+                    TranslationKey = ToastKeys.PayrollImportError,
                     Type = ToastNotificationType.Error
                 });
             }

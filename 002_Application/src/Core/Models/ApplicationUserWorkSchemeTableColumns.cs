@@ -9,10 +9,10 @@ public static class ApplicationUserWorkSchemeTableColumns
     /// </summary>
     public static List<(StaticTranslations.Keys, string)> TableColumns =>
     [
-        (StaticTranslations.Keys.EmployeeNumber, "NO"),
-        (StaticTranslations.Keys.DisplayName, "NM"),
-        (StaticTranslations.Keys.Monday, "POZ"),
-        (StaticTranslations.Keys.Thursday, "PRZ"),
-        (StaticTranslations.Keys.Saturday, "Ś"),
+        (StaticTranslations.Keys.PatternPeriodTotalHoursToWorkPeriod, "NO"),
+        (StaticTranslations.Keys.PatternPeriodTotalHoursToWorkMonth, "NM"),
+        (StaticTranslations.Keys.PatternPeriodLeftHours, "POZ"),
+        (StaticTranslations.Keys.PatternPeriodHoursOverTheLimit, "PRZ"),
+        (StaticTranslations.Keys.PatternPeriodHolidays, "Ś"),
     ];
 }

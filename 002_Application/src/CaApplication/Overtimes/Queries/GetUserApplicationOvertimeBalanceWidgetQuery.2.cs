@@ -118,9 +118,9 @@ public class UserApplicationOvertimeBalanceWidget
     public string OvertimeToCollectByWorker { get; set; }
     public string DaysToCollect { get; set; }
 
-    public string ScheduleTotalTitle => Translate(Keys.ScheduleTotal, _systemSettings, _language);
-    public string TotalWorkHoursTitle => Translate(Keys.TotalWorkHours, _systemSettings, _language);
-    public string WeekendHourBalanceTitle => Translate(Keys.WeekendHourBalance, _systemSettings, _language);
-    public string OvertimeToCollectByWorkerTitle => Translate(Keys.OvertimeToCollectByWorker, _systemSettings, _language);
+    public string ScheduleTotalTitle => Translate(Keys.WorkingTimeStandard, _systemSettings, _language);
+    public string TotalWorkHoursTitle => Translate(Keys.HoursWorked, _systemSettings, _language);
+    public string WeekendHourBalanceTitle => Translate(Keys.BalanceOvertimeFromHolidays, _systemSettings, _language);
+    public string OvertimeToCollectByWorkerTitle => Translate(Keys.OvertimeFromWorkedDays, _systemSettings, _language);
     public string DaysToCollectTitle => Translate(Keys.DaysToCollect, _systemSettings, _language);
 }

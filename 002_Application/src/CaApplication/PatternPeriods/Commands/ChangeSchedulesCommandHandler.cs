@@ -186,7 +186,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                     {
                         CompanyId = companyId,
                         Recipients = [requestedBy],
-                        TranslationKey = ToastKeys.ChangeSchedulesSuccess,
+                        TranslationKey = ToastKeys.ChangeScheduleSuccess,
                         Type = ToastNotificationType.Success
                     },
                     cancellationToken);
@@ -206,7 +206,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                     {
                         CompanyId = companyId,
                         Recipients = [requestedBy],
-                        TranslationKey = ToastKeys.ChangeSchedulesFailure,
+                        TranslationKey = ToastKeys.ChangeScheduleError,
                         Type = ToastNotificationType.Error
                     },
                     cancellationToken);
@@ -230,7 +230,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
             {
                 CompanyId = companyId,
                 Recipients = [requestedBy],
-                TranslationKey = ToastKeys.ChangeSchedulesPartialFailure,
+                TranslationKey = ToastKeys.ChangeScheduleWarning,
                 Type = ToastNotificationType.Warning
             },
             cancellationToken);

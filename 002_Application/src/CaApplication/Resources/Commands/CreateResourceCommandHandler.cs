@@ -85,7 +85,7 @@ public sealed class CreateResourceCommandHandler : ICommandHandler<CreateResourc
                     // current fields, and only the caller gets a warning toast.
                     await _hubService.SendToastAsync(new ToastNotificationTargeted
                     {
-                        TranslationKey = StaticTranslations.ToastKeys.ResourceTypeLocked,
+                        TranslationKey = StaticTranslations.ToastKeys.ResourceWrongPasswordPassed,
                         Type = ToastNotificationType.Warning,
                         Recipients = [userId],
                         CompanyId = companyId

@@ -79,7 +79,7 @@ public sealed class EditResourceCommandHandler(
 						CompanyId = companyId,
 						Recipients = [loggedInUserId],
 						Type = ToastNotificationType.Warning,
-						TranslationKey = StaticTranslations.ToastKeys.Modal_error_lock_pass
+						TranslationKey = StaticTranslations.ToastKeys.ResourceWrongPasswordPassed
 					}, cancellationToken);
 				}
 

@@ -52,7 +52,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             {
                 CompanyId = companyId,
                 Recipients = [userId],
-                TranslationKey = StaticTranslations.ToastKeys.AllowChangesAlreadyGetPayed,
+                TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByOvertime,
                 Type = ToastNotificationType.Error
             }, cancellationToken);
 
@@ -69,7 +69,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 {
                     CompanyId = companyId,
                     Recipients = [userId],
-                    TranslationKey = StaticTranslations.ToastKeys.AllowChangesAlreadyClosed,
+                    TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByCompletedPayroll,
                     Type = ToastNotificationType.Error
                 }, cancellationToken);
 

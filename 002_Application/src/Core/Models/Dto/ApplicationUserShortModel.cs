@@ -100,7 +100,7 @@ public class ApplicationUserShortModel
         sb.AppendLine();
 
         string schema =
-            $"{StaticTranslations.Translate(StaticTranslations.Keys.Time_Plan_Norm_Hours, erpSystemSettings, language)}: {(int)scheme.BillingPeriod} ({StaticTranslations.Translate(StaticTranslations.Keys.Time_Plan_Norm_Hours_Cycle_Length, erpSystemSettings, language)})";
+            $"{StaticTranslations.Translate(StaticTranslations.Keys.WorkingTimeStandard, erpSystemSettings, language)}: {(int)scheme.BillingPeriod} ({StaticTranslations.Translate(StaticTranslations.Keys.RodzajOkresuRozliczeniowego, erpSystemSettings, language)})";
         DateTime? start = scheme.GetStartDateOfWorkSchemePeriod(month.GetFirstDayOfMonth());
         // The period spans BillingPeriod months from its start, and its last day is inclusive. For
         // example, a 3-month cycle starting on 2024-01-01 ends on 2024-03-31.
@@ -113,11 +113,11 @@ public class ApplicationUserShortModel
 
         sb.AppendLine(schema);
         sb.AppendLine(
-            $"{StaticTranslations.Translate(StaticTranslations.Keys.Time_Plan_Norm_Hours_For_Day, erpSystemSettings, language)}: {scheme.DailyNorm.MinutesToTime()}");
+            $"{StaticTranslations.Translate(StaticTranslations.Keys.NormaDobowaCzasuPracy, erpSystemSettings, language)}: {scheme.DailyNorm.MinutesToTime()}");
         sb.AppendLine(
-            $"{StaticTranslations.Translate(StaticTranslations.Keys.Time_Plan_Max_Hours_For_Day, erpSystemSettings, language)}: {scheme.DailyLimit.MinutesToTime()}");
+            $"{StaticTranslations.Translate(StaticTranslations.Keys.MaksymalnaNormaDobowaCzasuPracy, erpSystemSettings, language)}: {scheme.DailyLimit.MinutesToTime()}");
         sb.AppendLine(
-            $"{StaticTranslations.Translate(StaticTranslations.Keys.Time_Plan_Norm_Hours_For_Week, erpSystemSettings, language)}: {scheme.WeeklyNorm.MinutesToTime()}");
+            $"{StaticTranslations.Translate(StaticTranslations.Keys.SredniotygodniowaNormaCzasuPracy, erpSystemSettings, language)}: {scheme.WeeklyNorm.MinutesToTime()}");
 
         return sb.ToString();
     }

@@ -169,10 +169,10 @@ namespace Application.Core.Repositories.Overtimes
                 tooltipBuilder.Append(((DateTime)Date).ToString("yyyy-MM-dd"));
                 tooltipBuilder.AppendLine();
 
-                tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.SetSchedule, erpSystemSettings, language));
+                tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.WorkingTimeStandard, erpSystemSettings, language));
                 ApplyValue(Schedule.ToShortTime());
 
-                tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.Worked, erpSystemSettings, language));
+                tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.HoursWorked, erpSystemSettings, language));
                 ApplyValue(HoursWorked.ToShortTime());
 
                 tooltipBuilder.AppendLine();
@@ -184,14 +184,14 @@ namespace Application.Core.Repositories.Overtimes
                 if (GetOvertimeFromWorkedDays() - WorkedHoursTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.Overtime, erpSystemSettings, language));
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromWorkedDays, erpSystemSettings, language));
                     ApplyValue(GetOvertimeFromWorkedDays().ToShortTime());
                 }
 
                 if (GetOvertimeFromHolidays() - HolidayHoursTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.OvertimeInFreeDays,
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.OvertimeFromHolidays,
                         erpSystemSettings, language));
                     ApplyValue(GetOvertimeFromHolidays().ToShortTime());
                 }
@@ -199,7 +199,7 @@ namespace Application.Core.Repositories.Overtimes
                 if (GetOvertimeDays() - DaysTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.OvertimeByDayCount,
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.DaysToCollect,
                         erpSystemSettings, language));
                     ApplyValue(GetOvertimeDays().ToString(CultureInfo.InvariantCulture));
                 }
@@ -207,28 +207,28 @@ namespace Application.Core.Repositories.Overtimes
                 var night = GetNightHours();
                 if (night > 0)
                 {
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.NightTime, erpSystemSettings, language));
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.NightHours, erpSystemSettings, language));
                     ApplyValue(night.ToShortTime());
                 }
 
                 if (WorkedHoursTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.HoursTransferredInNextPeriodFromWorkedDays, erpSystemSettings, language));
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.TransferredFromWorkedDays, erpSystemSettings, language));
                     ApplyValue(WorkedHoursTransferred.ToShortTime());
                 }
 
                 if (HolidayHoursTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.HoursTransferredInNextPeriodFromFreeDays, erpSystemSettings, language));
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.TransferredFromHolidays, erpSystemSettings, language));
                     ApplyValue(HolidayHoursTransferred.ToShortTime());
                 }
 
                 if (DaysTransferred != 0)
                 {
                     hasOvertime = true;
-                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.TransferFreeDaysInNextPeriod, erpSystemSettings, language));
+                    tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.TransferredDays, erpSystemSettings, language));
                     ApplyValue(DaysTransferred.ToString(CultureInfo.InvariantCulture));
                 }
 
@@ -314,8 +314,8 @@ namespace Application.Core.Repositories.Overtimes
 
             if (showReceivedLeftBar)
             {
-                string received = StaticTranslations.Translate(StaticTranslations.Keys.Got, erpSystemSettings, language);
-                string left = StaticTranslations.Translate(StaticTranslations.Keys.ToGet, erpSystemSettings, language);
+                string received = StaticTranslations.Translate(StaticTranslations.Keys.Received, erpSystemSettings, language);
+                string left = StaticTranslations.Translate(StaticTranslations.Keys.Left, erpSystemSettings, language);
                 tooltip.Append(received + "/" + left + newLine + newLine);
             }
 
@@ -424,7 +424,7 @@ namespace Application.Core.Repositories.Overtimes
             // A collected day overrides the whole value with the "got" label in purple.
             if (DaysCollected > 0)
             {
-                value = StaticTranslations.Translate(StaticTranslations.Keys.Got, erpSystemSettings, language);
+                value = StaticTranslations.Translate(StaticTranslations.Keys.Received, erpSystemSettings, language);
                 color = "#673AB7";
             }
 
@@ -433,7 +433,7 @@ namespace Application.Core.Repositories.Overtimes
                 // Collected hours keep a non-zero overtime value and only change the colour.
                 if (overtime == 0)
                 {
-                    value = StaticTranslations.Translate(StaticTranslations.Keys.Got, erpSystemSettings, language);
+                    value = StaticTranslations.Translate(StaticTranslations.Keys.Received, erpSystemSettings, language);
                 }
 
                 color = "#673AB7";

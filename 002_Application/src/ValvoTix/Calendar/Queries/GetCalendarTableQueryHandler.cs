@@ -1346,9 +1346,9 @@ public partial class GetCalendarTableQueryHandler(
 
                         switch (source.Item1)
                         {
-                            case Keys.Hours_To_Work_Planned:
+                            case Keys.PatternPeriodTotalHoursToWorkPeriod:
 
-                                horizontalSchedule.TopTooltip = Keys.Hours_To_Work.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.TopTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipTop.Translate(_erpSystemSettings, request.Filter.Language);
                                 horizontalSchedule.Top = userScheme.PlannedHoursToWorkTicks.TicksToTimeFormat();
                                 horizontalSchedule.Bottom = userScheme.CurrentHoursToWorkTicks.TicksToTimeFormat();
 
@@ -1356,15 +1356,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 if (userScheme.PlannedHoursToWorkTicks == userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_Execution_Plan.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipBottom.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicks < userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked_Overtime.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsGreater.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicks > userScheme.CurrentHoursToWorkTicks)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsSmaller.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
 
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#90EE90" : "#FF9800";
@@ -1378,9 +1378,9 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.Hours_To_Work_Month:
+                            case Keys.PatternPeriodTotalHoursToWorkMonth:
 
-                                horizontalSchedule.TopTooltip = Keys.Hours_To_Work.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.TopTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipTop.Translate(_erpSystemSettings, request.Filter.Language);
                                 horizontalSchedule.Top = userScheme.PlannedHoursToWorkTicksFromMonth.TicksToTimeFormat();
                                 horizontalSchedule.Bottom = userScheme.CurrentHoursToWorkTicksFromMonth.TicksToTimeFormat();
 
@@ -1388,15 +1388,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 if (userScheme.PlannedHoursToWorkTicksFromMonth == userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_Execution_Plan.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.PatternPeriodTotalHoursToWorkTooltipBottom.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicksFromMonth < userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked_Overtime.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsGreater.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
                                 else if (userScheme.PlannedHoursToWorkTicksFromMonth > userScheme.CurrentHoursToWorkTicksFromMonth)
                                 {
-                                    horizontalSchedule.BottomTooltip = Keys.Hours_To_Be_Worked.Translate(_erpSystemSettings, request.Filter.Language);
+                                    horizontalSchedule.BottomTooltip = Keys.TheNumberOfHoursPlannedOnThePortalIsSmaller.Translate(_erpSystemSettings, request.Filter.Language);
                                 }
 
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#90EE90" : "#FF9800";
@@ -1408,7 +1408,7 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.WorkTime_To_Catch_Up:
+                            case Keys.PatternPeriodLeftHours:
 
                                 horizontalSchedule.HideTop = true;
 
@@ -1422,11 +1422,11 @@ public partial class GetCalendarTableQueryHandler(
                                 horizontalSchedule.Bottom = valueOvertimeToWork.TicksToTimeFormat();
                                 horizontalSchedule.Valid = valueOvertimeToWork == 0;
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#E6F2FF" : "#ADD8E6";
-                                horizontalSchedule.BottomTooltip = Keys.WorkTime_To_Catch_Up.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodLeftHours.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 break;
 
-                            case Keys.WorkTime_To_Be_Worked_off:
+                            case Keys.PatternPeriodHoursOverTheLimit:
 
                                 horizontalSchedule.HideTop = true;
 
@@ -1445,14 +1445,14 @@ public partial class GetCalendarTableQueryHandler(
                                 horizontalSchedule.Valid = valueOvertimeToWork2 == 0;
                                 horizontalSchedule.BackgroundColor = horizontalSchedule.Valid ? "#E6F2FF" : "#ADD8E6";
 
-                                horizontalSchedule.BottomTooltip = Keys.WorkTime_To_Be_Worked_off.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodHoursOverTheLimit.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 break;
-                            case Keys.Network_Workday_Hours:
+                            case Keys.PatternPeriodHolidays:
 
                                 horizontalSchedule.HideTop = true;
                                 horizontalSchedule.Bottom = userScheme.Holidays.ToString();
-                                horizontalSchedule.BottomTooltip = Keys.Network_Workday_Hours.Translate(_erpSystemSettings, request.Filter.Language);
+                                horizontalSchedule.BottomTooltip = Keys.PatternPeriodHolidays.Translate(_erpSystemSettings, request.Filter.Language);
 
                                 horizontalSchedule.BackgroundColor = "#E6F2FF";
 
@@ -1507,29 +1507,29 @@ public partial class GetCalendarTableQueryHandler(
 
                         switch (source.Item1)
                         {
-                            case Keys.OvertimeEmploymentWorkTime:
+                            case Keys.WorkingTimeStandard:
                                 overtimeSchedule.Bottom = userHandHistory.GetScheduleWorkTimeSum(null).ToShortTime();
                                 break;
 
-                            case Keys.OvertimeWorkTime:
+                            case Keys.HoursWorked:
                                 overtimeSchedule.Bottom = userHandHistory.GetUserWorkTimeSum(null).ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalEarned:
+                            case Keys.OvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
                                         ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromWorkDays.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryHolidayEarned:
+                            case Keys.OvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
                                         ? SumForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.TimeFromHolidayUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.TotalFromHoliday.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalEarnedDays:
+                            case Keys.DaysToCollect:
                                 if (useUserApplicationOvertime)
                                 {
                                     overtimeSchedule.Bottom = SumIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, b => b.DaysFromUserApplication).ToString();
@@ -1542,14 +1542,14 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingOvertime:
+                            case Keys.BalanceOvertimeFromWorkedDays:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 overtimeSchedule.Bottom = useUserApplicationOvertime
                                     ? snapshotOvertimeBalance?.TimeFromUserApplication.ToShortTime() ?? TimeSpan.Zero.ToShortTime()
                                     : userOvertimeBalance!.OvertimeToCollectByWorker.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingHolidayOvertime:
+                            case Keys.BalanceOvertimeFromHolidays:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
@@ -1557,7 +1557,7 @@ public partial class GetCalendarTableQueryHandler(
                                         : userOvertimeBalance!.WeekendHourBalance.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalIncomingDays:
+                            case Keys.BalanceDaysToCollect:
                                 overtimeSchedule.BackgroundColor = "#ADD8E6";
                                 if (useUserApplicationOvertime)
                                 {
@@ -1571,21 +1571,21 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalWorkTimeUsed:
+                            case Keys.ReceivedOvertimeFromWorkedDays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
                                         ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.TimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromWorkDays.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalHolidayTimeUsed:
+                            case Keys.ReceivedOvertimeFromHolidays:
                                 overtimeSchedule.Bottom =
                                     useUserApplicationOvertime
                                         ? SumCollectsForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, c => c.HolidayTimeCollectedFromUserApplication).ToShortTime()
                                         : userOvertimeBalance!.Total.ReceivedFromHoliday.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalUsedDays:
+                            case Keys.ReceivedDays:
                                 if (useUserApplicationOvertime)
                                 {
                                     overtimeSchedule.Bottom = SumCollectsIntForRange(extendedOvertimeBalanceDetails, overtimeStartDate, overtimeEndDate, d => d.DaysCollectedFromUserApplication).ToString();
@@ -1598,15 +1598,15 @@ public partial class GetCalendarTableQueryHandler(
 
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalExpiredTime:
+                            case Keys.TransferredFromWorkedDays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.WorkedHoursTransferredHistory.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalHolidayExpiredTime:
+                            case Keys.TransferredFromHolidays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.HolidayHoursTransferredHistory.ToShortTime();
                                 break;
 
-                            case Keys.OvertimeOvertimeSummaryTotalExpiredDays:
+                            case Keys.TransferredDays:
                                 overtimeSchedule.Bottom = useUserApplicationOvertime ? TimeSpan.Zero.ToShortTime() : userOvertimeBalance!.Summary.DaysTransferredHistory.ToString(CultureInfo.InvariantCulture);
                                 break;
 

@@ -72,8 +72,8 @@ public sealed class ResourceTypeUnlockCommandHandler : ICommandHandler<ResourceT
         // locked gives 1 != 2.
         var type = unlockedTypes == request.Model.Ids.Length ? ToastNotificationType.Success : ToastNotificationType.Warning;
         var translationKey = unlockedTypes == request.Model.Ids.Length
-            ? StaticTranslations.ToastKeys.SaveSuccess
-            : StaticTranslations.ToastKeys.PartialSaveResponded;
+            ? StaticTranslations.ToastKeys.ResourceSetUnlockSuccess
+            : StaticTranslations.ToastKeys.ResourceSetUnlockPartiallySuccess;
 
         // Only the requesting user within the company receives the toast.
         await _hubService.SendToastAsync(new ToastNotificationTargeted
