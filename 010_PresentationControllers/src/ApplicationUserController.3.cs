@@ -11,48 +11,36 @@ using Application.Controllers.ViewModels;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
-using Application.Core.Mediator.Handlers.Common;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
+<<<<<<< HEAD
 using Application.CaApplication.ApplicationUsers.Commands;
-using Application.CaApplication.ApplicationUsers.Queries.GetAvailableUsers;
-using Application.CaApplication.ApplicationUsers.Queries.GetAvailableUsersInTaskGroup;
+=======
+>>>>>>> main
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserById;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserPhoto;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
-using Application.CaApplication.ApplicationUsers.Queries.GetUserWithApplicationRoles;
-using Application.CaApplication.ApplicationUsers.Queries.GetUsersByUnixTime;
-using Application.CaApplication.ApplicationUsers.Queries.GetUsersByViewUser;
 using Application.CaApplication.HrComponent.Queries.HrComponentNotification;
-using Application.CaApplication.HrComponent.Queries.HrComponentNotification.Swagger;
 using Application.CaApplication.HrComponentValues.Queries;
-using Application.Controllers.Request;
 using Application.Core.Container;
 using Application.Core.Helpers;
-using Application.Core.Mediator.Abstractions;
 using Application.Core.Models.Dto;
-using Application.Core.Repositories.Calendar.Request;
 using Application.Core.Repositories.Group;
 using Application.Core.Services;
 using Application.DomainExtensions;
-using Application.DomainExtensions.Extensions;
 using Application.Signalr;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Broker;
 using Domain.ApplicationModel;
 using Domain.Common;
-using Domain.Extensions;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using ContactElementsDto = Application.CaApplication.HrComponentValues.DTO.ContactElementsDto;
 
 namespace Presentation.Controllers
 {
@@ -375,7 +363,7 @@ namespace Presentation.Controllers
                             TimeEnd = application.EndTime.ToShortTime(),
                             TimeStart = application.StartTime.ToShortTime(),
                             Id = application.Id,
-                            Type = PresenceViewModelType.UserApplication
+                            Type = PresenceViewModelType.Application
                         });
                     });
             }

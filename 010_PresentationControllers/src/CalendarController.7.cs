@@ -1,30 +1,18 @@
 using Application;
-using Application.Controllers.Resources.WebApp;
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-using Application.Core.Solid.Class;
 using Application.Core.Solid.Response;
-using Application.Core.Solid.Specification;
 using Application.CaApplication.PatternPeriods.Commands;
 using Application.CaApplication.PatternPeriods.Queries;
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimes;
-using Application.CaApplication.WorkTimes.Queries.GetWorkTimesSum;
-using Application.CaApplication.WorkTimeSchedules.Commands.UpdateDefaultWorktimeType;
-using Application.CaApplication.WorkTimeSchedules.Queries.Dto;
-using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedule;
-using Application.DataAccess;
 using Application.DomainExtensions;
-using Application.Features;
 using Application.Mapping.New;
 using Domain;
-using Domain.Authorization;
-using Domain.Common.Results;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Settings;
 using Domain.WorkTimes;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
@@ -35,12 +23,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using System.Globalization;
 using System.Security.Claims;
-using Application.CaApplication.WorkTimes.Commands.CalculateUserWorkTimeDay;
 using Application.Controllers.Resources;
 using Application.Core.Repositories;
 using Application.CaApplication.WorkTimes.Commands.CreateWorkTime;
 using Application.CaWebAPI.Resources;
-using Application.Service.Other;
 using Microsoft.Extensions.Logging;
 using Domain.Common;
 using Application.Core.BackgroundTasks;
@@ -157,7 +143,7 @@ namespace Presentation.Controllers
                         case LocationValidationStatus.CoordinatesRequired:
                             result.Issues.Add(new RcpValidationIssue { Code = "COORDINATES_REQUIRED" });
                             break;
-                        case LocationValidationStatus.CoordinatesOutsideTheRange:
+                        case LocationValidationStatus.NotAllowed:
                             result.Issues.Add(new RcpValidationIssue { Code = "LOCATION_NOT_ALLOWED" });
                             break;
                     }

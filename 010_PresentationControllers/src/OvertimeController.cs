@@ -1,22 +1,15 @@
-using Application.Controllers.Extensions;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Repositories.Overtimes;
 using Application.CaApplication.Overtimes.Queries;
-using Application.Core.Repositories.DailyReports;
 using Application.Core.Repositories.Job;
-using Application.Core.Repositories.Overtimes.Models.Response;
 using Application.Core.Services;
 using Newtonsoft.Json.Linq;
 using Domain.Common;
 using Domain.Helpers;
-using Domain.Models.Entities;
 using Application.Core.Helpers;
-using Application.Core.Repositories.UserConfiguration;
-using Application.Core.Repositories.UserConfiguration.Model.Response;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
-using Application.Overtimes.Queries;
 using Application.DevExtreme;
 using DevExtreme.AspNet.Data;
 using Domain.Enums;
@@ -226,7 +219,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -234,7 +227,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeDayAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectDayDto(userId, date.ToDateOnly()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -252,7 +245,7 @@ public class OvertimeController(
     {
         userId ??= UserId;
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -260,7 +253,7 @@ public class OvertimeController(
         var result = await _userApplicationOvertimeService.CollectOvertimeAsync(
             GuidCompanyId,
             new ApplicationOvertimeCollectTimeDto(userId, startDate.ToDateTime(), endDate.ToDateTime()),
-            isFillInBehalf: UserId != userId,
+            asOwner: UserId == userId,
             cancellationToken);
 
         return result.Failed
@@ -285,7 +278,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }
@@ -317,7 +310,7 @@ public class OvertimeController(
 
         var dateOnly = date?.ToDateOnly() ?? DateTime.Today.ToDateOnly();
 
-        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, initiatorUserId: UserId, skippedUserId: userId))
+        if (!_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: userId))
         {
             return Forbid();
         }

@@ -9,17 +9,10 @@ using Domain.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using Application.Core.Repositories.Settlements;
 using Microsoft.AspNetCore.SignalR;
 using MediatR;
-using Application.Features.TimeEmployee.Commands;
 using Application.Core.Repositories;
-using Application.Core.Repositories.Accountancy;
-using Application.Core.Repositories.Exchanges;
 using Application.Core.Repositories.Payroll;
-using Domain.AccountancyCarTax;
-using Domain.Enums.VatRegisters;
-using Domain.Exchanges;
 
 namespace Presentation.Controllers;
 
@@ -240,12 +233,12 @@ public partial class SalaryController : CoreController
         // the month's periods and the non-table components.
         var payslipValues = _payrollCache.GetCache()
             .Where(c => c.UserId == user.Id && periodIds.Contains(c.PeriodId))
-            .Where(c => elementIds.Contains(c.HrComponentId))
+            .Where(c => elementIds.Contains(c.ComponentModelId))
             .ToList();
 
         var dataSourceValues = _payrollCache.GetCache()
             .Where(c => c.UserId == user.Id && dataSourcePeriodIds.Contains(c.PeriodId))
-            .Where(c => dataSourceElementIdsIds.Contains(c.HrComponentId))
+            .Where(c => dataSourceElementIdsIds.Contains(c.ComponentModelId))
             .ToList();
 
         foreach (var section in db)

@@ -1,38 +1,8 @@
 using System.Linq.Expressions;
-using Application.Applications.Commands;
-using Application.Commands;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
-using Application.Controllers.ViewModels.Calendar;
-using Application.CoreApplication.UserApplicationApprovalProcesses.Commands.DeleteUserApplicationApprovalProcess;
 using Application.CaApplication.UserApplications.Commands;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
-using Application.CoreApplication.ApplicationUsers.Queries.GetDataSet;
-using Application.CaApplication.CompanyDaysOff.Commands.DeleteCompanyDaysOff;
-using Application.CaApplication.CompanyDaysOff.Queries.GetCompanyDaysOffById;
-using Application.CoreApplication.CompanyDaysOffConfigurations.Queries.GetCompanyDaysOffConfiguration;
-using Application.CoreApplication.CompanyDaysOffConfigurations.Queries.GetCompanyDaysOffConfigurationsById;
-using Application.CoreApplication.GusSynchronizations.Queries.GetGusUnions;
-using Application.CoreApplication.LockedCalendars.Commands.DeleteLockedCalendar;
-using Application.CoreApplication.LockedCalendars.Queries.GetLockedCalendarById;
-using Application.CoreApplication.PatternSchedules.Queries.GetPatternSchedule;
-using Application.CoreApplication.PatternSchedules.Queries.GetPatternSchedules;
-using Application.CaApplication.PublicHolidays.Commands.DeletePublicHoliday;
-using Application.CaApplication.PublicHolidays.Queries.GetPublicHolidayById;
-using Application.CoreApplication.RaportGenericFormats.Commands.DeleteRaportGenericFormat;
-using Application.CoreApplication.RaportGenericFormats.Queries.GetRaportGenericFormat;
-using Application.CoreApplication.RaportGenericFormats.Queries.GetRaportGenericFormats;
-using Application.CoreApplication.Raports.Commands.DeleteRaport;
-using Application.CoreApplication.Raports.Queries.GetRaport;
-using Application.CoreApplication.UserApplicationApprovalProcesses.Queries.GetUserApplicationApprovalProcess;
-using Application.CoreApplication.UserApplicationApprovalProcesses.Queries.GetUserApplicationApprovalProcessById;
-using Application.CoreApplication.UserApplicationApprovalProcesses.Queries.GetUserApplicationApprovalProcesses;
-using Application.CoreApplication.JournalEvents.Queries.GetJournalEvents;
-using Application.CaApplication.CompanyDaysOff.Queries.GetCompanyDaysOff;
-using Application.CaApplication.CompanyDaysOff.Queries.GetCompanyDaysOff.Models;
-using Application.CaApplication.UserApplications.Queries.GetAllUserApplicationErpIntegrations;
-using Application.CaApplication.UserApplications.Queries.GetUserApplicationErpIntegrations;
-using Application.CaApplication.Workers.Commands;
 using Application.Core;
 using Domain.Helpers;
 using MediatR;
@@ -40,37 +10,20 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Text.Json;
 using Application.Core.Exceptions;
-using Application.Core.Exceptions.Enums;
 using Application.Core.Helpers;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Services;
-using Application.Core.Services.ErpIntegration;
 using Application.Core.Solid.Cache;
-using Application.Handlers.Applications;
-using Application.HangFire.Jobs;
-using Application.Models.Applications;
-using Application.Models.Identity;
-using Application.Models.UserApplications;
-using Application.Models.Users;
-using Application.Queries.Applications;
-using Application.Queries.Email;
-using Application.Queries.Identity;
 using AutoMapper;
 using Domain;
 using Domain.Abstractions;
-using Domain.ApplicationOvertime;
 using Domain.Common;
-using Domain.Common.Services.UserOvertimeApplication;
-using Domain.Dtos;
-using Domain.Dtos.Request;
-using Domain.Dtos.Response;
 using Domain.Enums;
 using Domain.UserApplications;
 using Hangfire;
 using Microsoft.EntityFrameworkCore;
-using IDateTimeService = Application.Core.IDateTimeService;
 
 namespace Presentation.Controllers;
 
@@ -102,7 +55,7 @@ public partial class UserApplicationController : CoreController
         // request in it is cancelled.
         if (userApplications.Any(x => x.ApplicationOvertimeBalance != null && (x.ApplicationOvertimeBalance.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received())))
         {
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByOvertime, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByOvertime, Type = ToastNotificationType.Error });
             
             return BadRequest("Can't cancel overtime user application that already collect time or payed");
         }
@@ -126,7 +79,7 @@ public partial class UserApplicationController : CoreController
                 continue;
             }
             
-            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByCompletedPayroll, Type = ToastNotificationType.error });
+            await _appHub.SendToastAsync(new ToastNotificationTargeted { CompanyId = companyId, Recipients = [UserId], TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByCompletedPayroll, Type = ToastNotificationType.Error });
     
             return BadRequest("Can't cancel overtime collect if billing period is closed");
         }
@@ -209,7 +162,7 @@ public partial class UserApplicationController : CoreController
             var canCancel =
                 await _repository.UserApplication.Cancel(application, UserId, model.Note, fromEmail);
 
-            _repository.UserApplication.SendEmails(application, category, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Cancelled);
+            _repository.UserApplication.SendEmails(application, category, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Delegates);
 
             var overtimeConfig = await _overtimeManager.TryGetOvertimeConfig(companyId);
 
@@ -335,7 +288,7 @@ public partial class UserApplicationController : CoreController
                 }
 
                 await _userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, _context, !ignoreSignalR);
-                _repository.UserApplication.SendEmails(childApplication, appCategory, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Cancelled);
+                _repository.UserApplication.SendEmails(childApplication, appCategory, model.Note, model.AllowPeriodicActions(userApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await _repository.Commit();
 

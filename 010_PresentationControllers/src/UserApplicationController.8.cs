@@ -28,7 +28,6 @@ using Application.Core.Repositories.Applications;
 using Application.Repositories;
 using Application.Applications;
 using Application.Core.Models.Dictionary;
-using Application.CaApplication.Definitions.Queries.GetAcceptation;
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore.Internal;
 using Application.Core.Repositories.UserApplications;
@@ -42,7 +41,6 @@ using Application.Repositories.AccessGroup;
 using Application.Extensions;
 using Application.Core.Repositories.Holidays;
 using System.Linq;
-using Application.CaApplication.Applications;
 using Domain.Extensions;
 using Hangfire.States;
 using Application.Controllers.ViewModels;
@@ -162,10 +160,10 @@ namespace Presentation.Controllers
                 {
                     case ApplicationAcceptanceType.Complex:
                     case ApplicationAcceptanceType.Structure:
-                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Notify);
+                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Progress);
                         break;
                     case ApplicationAcceptanceType.Vacation:
-                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.VacationAccept, UserApplicationEmailType.Notify);
+                        _repository.UserApplication.SendEmails(application, appBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.ReplacementPersonAccept, UserApplicationEmailType.Progress);
                         break;
                 }
 
@@ -249,7 +247,7 @@ namespace Presentation.Controllers
 
                     // Children always get the standard Accept e-mail, even when the parent was
                     // accepted as a vacation.
-                    _repository.UserApplication.SendEmails(childApplication, childAppBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Notify);
+                    _repository.UserApplication.SendEmails(childApplication, childAppBase, model.Note, model.AllowPeriodicActions(requestedApplication.PeriodId), UserApplicationEmailType.Accept, UserApplicationEmailType.Progress);
                     await _repository.Commit();
 
                     var ownerChild = await _applicationUserRepository.FindByIdAsync(childApplication.OwnerId);

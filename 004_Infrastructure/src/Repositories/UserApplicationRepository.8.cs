@@ -4,7 +4,6 @@ using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Authorization;
 using Application.Core.Exceptions;
-using Application.Core.Extensions;
 using Application.Core.Models;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Dto;
@@ -18,7 +17,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using Domain.UserApplications;
 using Domain.ValueObjects;
@@ -190,14 +188,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             foreach (var application in applications)
             {
                 _logger.LogInformation($"[HrItemExportApplications] Export application:" + application);
-                var eventType = HrEventType.Date;
+                var eventType = HrEventType.zdarzenieDzienne;
                 var start = application.StartDate.Date;
                 var finish = application.EndDate.Date;
                 // Timed requests are sent as Hour events with exact start and end. Otherwise whole
                 // dates are sent, truncated to midnight.
                 if (application.HasTime())
                 {
-                    eventType = HrEventType.Hour;
+                    eventType = HrEventType.zdarzenieGodzinowe;
                     start = application.GetStartTime()!.Value;
                     finish = application.GetEndTime()!.Value;
                 }
@@ -336,12 +334,12 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         foreach (var application in applications)
         {
             _logger.LogInformation($"[ExportApplications] Export application:" + application);
-            var eventType = HrEventType.Date;
+            var eventType = HrEventType.zdarzenieDzienne;
             var start = application.StartDate.Date;
             var finish = application.EndDate.Date;
             if (application.HasTime())
             {
-                eventType = HrEventType.Hour;
+                eventType = HrEventType.zdarzenieGodzinowe;
                 start = application.GetStartTime()!.Value;
                 finish = application.GetEndTime()!.Value;
             }

@@ -376,7 +376,7 @@ public partial class GetCalendarTableQueryHandler(
         var nightHoursConfiguration = await _nightHoursCacheService.GetNightHoursConfiguration(companyId, cancellationToken);
 
         // Only work times whose time type has a translation key in the collected set are kept.
-        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeType.GetTranslationKey()) &&
+        var workTimes = _workTimeCacheService.GetCache().Where(x => dates.Contains(x.TimeTypeTranslate()) &&
                                                                     x.UserId != null &&
                                                                     userIds.Contains(x.UserId)).ToArray();
 
@@ -644,7 +644,7 @@ public partial class GetCalendarTableQueryHandler(
                     }
 
                     var userWorkTimes = userWorkTimesCache
-                        .Where(wt => wt.Day == currentDate)
+                        .Where(wt => wt.Date == currentDate)
                         .ToList();
 
                     var minEntrance = userWorkTimes
@@ -1200,7 +1200,7 @@ public partial class GetCalendarTableQueryHandler(
                                     if (collects.Count > 0)
                                     {
                                         var collectInfo = collects[0].GetDescription(filter.Language, _erpSystemSettings, true, true);
-                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeFromWorkDays));
+                                        var collectedTime = collects.Aggregate(TimeSpan.Zero, (total, collect) => total.Add(collect.TimeCollectedFromUserApplication));
 
                                         // Collected time and its colour fill the cell only when
                                         // the balance did not already set them.

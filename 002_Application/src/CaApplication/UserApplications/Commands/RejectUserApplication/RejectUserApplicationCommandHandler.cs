@@ -27,7 +27,7 @@ public class RejectUserApplicationCommandHandler(ICurrentUserService currentUser
             throw new ForbiddenAccessException();
 
         await repository.UserApplication.Reject(application, userId, request.Note);
-        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Rejected);
+        repository.UserApplication.SendEmails(application, definition, request.Note, false, UserApplicationEmailType.Delegates);
         await repository.Commit();
     }
 }
