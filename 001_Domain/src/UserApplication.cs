@@ -183,4 +183,14 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
 
     [System.ComponentModel.DataAnnotations.Schema.NotMapped]
     public bool UseSettlements => Application?.UseSettlements ?? false;
+
+    /// <summary>
+    /// Rejects the request; one already sent to the ERP is flagged for deletion there, any other goes
+    /// back to the start of the ERP flow, as the cached request does.
+    /// </summary>
+    public void Reject()
+    {
+        Status = ApplicationStatus.Odrzucony;
+        ErpStatus = ErpStatus is ErpStatus.SentToAccept or ErpStatus.Sent ? ErpStatus.ToDelete : ErpStatus.Start;
+    }
 }

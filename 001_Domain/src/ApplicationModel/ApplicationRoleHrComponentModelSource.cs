@@ -13,4 +13,5 @@ public enum ApplicationRoleHrComponentModelSource
     HrComponent,
     ALL,
     Employee,
+    Requester,
 }

@@ -192,7 +192,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             AcceptanceDate = item.AcceptanceDate != default ? item.AcceptanceDate : null,
             User = item.User,
             History = item.UserApplicationHrItemChangeHistories
-                .Where(changeHistory => changeHistory.HrItemId == id)
+                .Where(changeHistory => changeHistory.UserApplicationHrItemId == id)
                 .OrderByDescending(changeHistory => changeHistory.ChangeDate)
                 .Select(changeHistory => new UserApplicationHrItemPropertyChangeHistoryResource
                 {
