@@ -61,9 +61,10 @@ public class Loan : IBaseAuditableEntity
 
     #pragma warning disable CS8618
     /// <summary>
-    /// Used by EF Core when loading rows; new loans go through Create.
+    /// Used by EF Core when loading rows and by the cache query that projects loans; new loans go
+    /// through Create.
     /// </summary>
-    private Loan()
+    public Loan()
     {
     }
     #pragma warning restore CS8618

@@ -12,5 +12,6 @@ public enum TypeOfBenefitLoan
     WinterBenefits = 5,
     LoanForHousingPurposes = 6,
     Other = 7,
-    VacationSubsidy = 8
+    VacationSubsidy = 8,
+    ToBeReturnedPeriodically = 9
 }
