@@ -387,4 +387,23 @@ namespace Domain
         Guid = 1,
         Standard = 2,
     }
+
+    /// <summary>
+    /// Kind of a staff group; Standard is the default of every group.
+    /// </summary>
+    public enum GroupType
+    {
+        Standard = 0,
+        Predefined = 1,
+        Deputy = 2
+    }
+
+    /// <summary>
+    /// The system a user's foreign id belongs to; Erp is the default of every id.
+    /// </summary>
+    public enum ForeignIdType
+    {
+        Erp = 0,
+        SchedulerEmployee = 1
+    }
 }

@@ -69,4 +69,6 @@ public class Group : BaseEntity
             _ => throw new ArgumentOutOfRangeException()
         };
     }
+
+    public GroupType Type { get; set; }
 }

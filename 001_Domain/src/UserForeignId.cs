@@ -18,4 +18,6 @@ public class UserForeignId
 
 	public string ApplicationUserId { get; set; }
 	public ApplicationUser ApplicationUser { get; set; }
+
+	public ForeignIdType ForeignIdType { get; set; }
 }

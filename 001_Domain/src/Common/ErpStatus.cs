@@ -24,4 +24,6 @@ public enum ErpStatus
     PaymentRegisterOk,
     GeneratedMasiveImportXlsx,
     dependent_on_parent,
+    Unapproved,
+    ForInactivation,
 }

@@ -44,7 +44,7 @@ namespace Infrastructure.Repositories
                 // are withdrawn from sending; the ERP only reads sent statuses, so these must stay
                 // off its list.
                 if (e.Status is UserApplicationHrItemStatus.Rejected
-                    || e.Status is UserApplicationHrItemStatus.Canceled
+                    || e.Status is UserApplicationHrItemStatus.Annulled
                     || string.IsNullOrWhiteSpace(e.HrElementDefinitionName))
                 {
                     //z erp pobierane są tylko statusy wysłane. więc te nie powinny trafić na tą listę
