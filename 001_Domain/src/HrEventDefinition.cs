@@ -27,4 +27,9 @@ public class HrEventDefinition
     public bool Disabled { get; set; }
     public bool History { get; set; }
     public bool? WizardVisible { get; set; }
+
+    /// <summary>
+    /// A new HR element of the company for this event, tied to the ERP element by the event's ErpId.
+    /// </summary>
+    public HrComponentModel CreateHrComponentModel(Guid companyId) => new(companyId, Name) { ElementId = ErpId };
 }

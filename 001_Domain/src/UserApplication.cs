@@ -193,4 +193,13 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
         Status = ApplicationStatus.Odrzucony;
         ErpStatus = ErpStatus is ErpStatus.SentToAccept or ErpStatus.Sent ? ErpStatus.ToDelete : ErpStatus.Start;
     }
+
+    /// <summary>
+    /// Moves the end of the request to the given time; without a time the end stays.
+    /// </summary>
+    public void UpdateEndTime(DateTime? endTime)
+    {
+        if (endTime.HasValue)
+            EndTime = endTime;
+    }
 }

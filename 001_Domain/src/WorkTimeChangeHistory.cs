@@ -40,4 +40,6 @@ public class WorkTimeChangeHistory
     public WorkTimeChangeHistory() {
         CreatedDate = DateTime.Now;
     }
+
+    public Guid CompanyId { get; set; }
 }

@@ -193,7 +193,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             User = item.User,
             History = item.UserApplicationHrItemChangeHistories
                 .Where(changeHistory => changeHistory.UserApplicationHrItemId == id)
-                .OrderByDescending(changeHistory => changeHistory.ChangeDate)
+                .OrderByDescending(changeHistory => changeHistory.CreatedDate)
                 .Select(changeHistory => new UserApplicationHrItemPropertyChangeHistoryResource
                 {
                     PreviousValue = changeHistory.PreviousValue,

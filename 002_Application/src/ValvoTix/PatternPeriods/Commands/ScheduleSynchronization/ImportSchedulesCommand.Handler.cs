@@ -382,7 +382,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                     BelongsToWorkTime = ScheduleBelongs.WorkSchedule,
                     OnlyWorkTime = workSchedule.OnlyWorkTime,
                     Index = i,
-                    Day = day
+                    PatternDay = day
                 });
             }
 
