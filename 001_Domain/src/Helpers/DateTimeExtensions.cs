@@ -278,11 +278,6 @@ public static class DateTimeExtensions
     }
 
     /// <summary>
-    /// Ticks as the short "H:mm" text of ToShortTime.
-    /// </summary>
-    public static string TicksToTimeFormat(this long ticks) => TimeSpan.FromTicks(ticks).ToShortTime();
-
-    /// <summary>
     /// A millisecond Unix timestamp cut down to whole seconds, still in milliseconds.
     /// </summary>
     public static long MillisecondsUnixTimestampTruncatedToSeconds(this int milliseconds) => milliseconds / 1000 * 1000L;

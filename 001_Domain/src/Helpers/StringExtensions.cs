@@ -84,23 +84,4 @@ public static class StringExtensions
             _ => null
         };
     }
-
-    /// <summary>
-    /// Up to three upper-case initials of the words of a name, e.g. "Urlop wypoczynkowy" gives "UW".
-    /// </summary>
-    public static string GetShortcut(this string? name) =>
-        string.Concat((name ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(w => char.ToUpper(w[0])).Take(3));
-
-    /// <summary>
-    /// A "#RRGGBB" colour made lighter (factor above 0, towards white) or darker (below 0, towards
-    /// black); anything that is not such a colour is returned as it is.
-    /// </summary>
-    public static string? ChangeColorBrightness(this string? color, float factor)
-    {
-        var hex = color?.Trim().TrimStart('#');
-        if (hex is null || hex.Length != 6 || !int.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out var rgb))
-            return color;
-        int Shift(int c) => (int)Math.Round(factor < 0 ? c * (1 + factor) : c + (255 - c) * factor);
-        return $"#{Shift(rgb >> 16 & 0xFF):X2}{Shift(rgb >> 8 & 0xFF):X2}{Shift(rgb & 0xFF):X2}";
-    }
 }
