@@ -197,6 +197,10 @@ namespace ePracownik.Migrations
                     b.Property<bool>("AddToVacationBalance")
                         .HasColumnType("bit");
 
+                    b.PrimitiveCollection<string>("AdvancesActionRoles")
+                        .IsRequired()
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<bool>("AllowChangeDates")
                         .HasColumnType("bit");
 
@@ -215,6 +219,9 @@ namespace ePracownik.Migrations
                     b.Property<bool>("AllowHoursOnlyOutsideSchedules")
                         .HasColumnType("bit");
 
+                    b.Property<bool>("AllowImage")
+                        .HasColumnType("bit");
+
                     b.Property<bool>("AllowManualAddressInput")
                         .HasColumnType("bit");
 
@@ -223,6 +230,9 @@ namespace ePracownik.Migrations
 
                     b.Property<bool>("AllowToPrintAfterCreate")
                         .HasColumnType("bit");
+
+                    b.Property<string>("AllowedFileExtensions")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ApplicationFooter")
                         .HasColumnType("nvarchar(max)");
@@ -285,6 +295,12 @@ namespace ePracownik.Migrations
                         .HasColumnType("bit");
 
                     b.Property<int>("CalculationType")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("CalendarWorkingTimeNormElementId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("CalendarWorkingTimeNormParentId")
                         .HasColumnType("int");
 
                     b.Property<int?>("CancelApplicationDays")
@@ -410,6 +426,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("bit");
 
                     b.Property<bool>("DisablePrintingBeforeCreation")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("Disabled")
                         .HasColumnType("bit");
 
                     b.Property<bool>("DontIncludeOvertime")
@@ -592,6 +611,9 @@ namespace ePracownik.Migrations
                     b.Property<bool>("EnableOnlyInitialAcceptationRestriction")
                         .HasColumnType("bit");
 
+                    b.Property<int?>("FileSizeLimit")
+                        .HasColumnType("int");
+
                     b.Property<bool>("FilterNoWorkTimeEvent")
                         .HasColumnType("bit");
 
@@ -686,6 +708,12 @@ namespace ePracownik.Migrations
                         .HasColumnType("smallint");
 
                     b.Property<int>("OtherCostCurrencySource")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("OvertimeBalanceAccountId")
+                        .HasColumnType("int");
+
+                    b.Property<int?>("OvertimeBalanceAccountParentId")
                         .HasColumnType("int");
 
                     b.Property<bool>("PeriodicApplicationOnlyInWorkDays")
@@ -854,6 +882,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<bool>("ValidateApplicationOfChildcare")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("WorkTimeApplication")
                         .HasColumnType("bit");
 
                     b.Property<bool>("WorkTimeConflict")
@@ -1574,6 +1605,12 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ApplicationHrItemSnapshotId")
                         .HasColumnType("int");
 
+                    b.Property<DateTime>("Created")
+                        .HasColumnType("datetime2");
+
+                    b.Property<string>("CreatedBy")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<int?>("DataIndex")
                         .HasColumnType("int");
 
@@ -1585,6 +1622,12 @@ namespace ePracownik.Migrations
 
                     b.Property<int>("Key")
                         .HasColumnType("int");
+
+                    b.Property<DateTime?>("LastModified")
+                        .HasColumnType("datetime2");
+
+                    b.Property<string>("LastModifiedBy")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<int?>("ParentId")
                         .HasColumnType("int");
@@ -2059,6 +2102,12 @@ namespace ePracownik.Migrations
                     b.Property<string>("ApplicationUserId")
                         .HasColumnType("nvarchar(450)");
 
+                    b.Property<string>("ConfirmedBy")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<bool>("SelectedAll")
+                        .HasColumnType("bit");
+
                     b.HasKey("ApplicationRoleId", "ApplicationUserId");
 
                     b.HasIndex("ApplicationUserId");
@@ -2089,6 +2138,12 @@ namespace ePracownik.Migrations
                     b.Property<string>("ConcurrencyStamp")
                         .IsConcurrencyToken()
                         .HasColumnType("nvarchar(max)");
+
+                    b.Property<DateTime?>("ContractBeginAt")
+                        .HasColumnType("datetime2");
+
+                    b.Property<DateTime?>("ContractEndAt")
+                        .HasColumnType("datetime2");
 
                     b.Property<bool>("DisableErpUpdate")
                         .HasColumnType("bit");
@@ -2129,6 +2184,12 @@ namespace ePracownik.Migrations
                     b.Property<bool>("HasPhoto")
                         .HasColumnType("bit");
 
+                    b.Property<string>("ImagePath")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<bool>("IsPosition")
+                        .HasColumnType("bit");
+
                     b.Property<DateTime?>("LastInvitationSent")
                         .HasColumnType("datetime2");
 
@@ -2148,6 +2209,9 @@ namespace ePracownik.Migrations
 
                     b.Property<DateTimeOffset?>("LockoutEnd")
                         .HasColumnType("datetimeoffset");
+
+                    b.Property<string>("MobilePhoneNumber")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("NormalizedEmail")
                         .HasMaxLength(256)
@@ -2173,6 +2237,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("bit");
 
                     b.Property<string>("SecurityStamp")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<string>("SupervisorIdentityUserId")
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<bool>("TwoFactorEnabled")
@@ -2522,6 +2589,9 @@ namespace ePracownik.Migrations
 
                     b.Property<short>("WeeklyNorm")
                         .HasColumnType("smallint");
+
+                    b.Property<int>("WeeklyRestDaySize")
+                        .HasColumnType("int");
 
                     b.HasKey("Id");
 
@@ -3099,6 +3169,9 @@ namespace ePracownik.Migrations
                     b.Property<int>("BottomValue")
                         .HasColumnType("int");
 
+                    b.Property<string>("Columns")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
 
@@ -3106,6 +3179,9 @@ namespace ePracownik.Migrations
                         .IsRequired()
                         .HasMaxLength(255)
                         .HasColumnType("nvarchar(255)");
+
+                    b.Property<string>("Filter")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<int?>("FilterScheduleId")
                         .HasColumnType("int");
@@ -3120,6 +3196,9 @@ namespace ePracownik.Migrations
                         .IsRequired()
                         .HasMaxLength(3)
                         .HasColumnType("nvarchar(3)");
+
+                    b.Property<bool>("ShowOnPrint")
+                        .HasColumnType("bit");
 
                     b.Property<int?>("SubtractFromId")
                         .HasColumnType("int");
@@ -3506,6 +3585,9 @@ namespace ePracownik.Migrations
                     b.Property<string>("City")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<TimeSpan?>("CloseBusinessEntrancesAfter")
+                        .HasColumnType("time");
+
                     b.Property<bool>("ContactHrElementsByGroup")
                         .HasColumnType("bit");
 
@@ -3661,6 +3743,9 @@ namespace ePracownik.Migrations
 
                     b.Property<DateTime?>("LastSynchronizationScheduleDate")
                         .HasColumnType("datetime2");
+
+                    b.Property<string>("LicenseFileName")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("LoginAdConfig")
                         .HasColumnType("int");
@@ -3859,6 +3944,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<int>("VDeskSyncPastDays")
+                        .HasColumnType("int");
+
+                    b.Property<int>("ViewVersion")
                         .HasColumnType("int");
 
                     b.Property<int?>("WorkNormId")
@@ -5410,6 +5498,9 @@ namespace ePracownik.Migrations
 
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
+                    b.Property<string>("AdPath")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<bool>("AllowQuickDictElementAdd")
                         .HasColumnType("bit");
 
@@ -5442,6 +5533,9 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ElementId")
                         .HasColumnType("int");
 
+                    b.Property<string>("Email")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<string>("EndDateName")
                         .HasColumnType("nvarchar(max)");
 
@@ -5454,6 +5548,9 @@ namespace ePracownik.Migrations
                     b.Property<string>("Mode")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<int?>("ModelId")
+                        .HasColumnType("int");
+
                     b.Property<bool>("Multivalue")
                         .HasColumnType("bit");
 
@@ -5462,6 +5559,15 @@ namespace ePracownik.Migrations
 
                     b.Property<string>("Name")
                         .IsRequired()
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<short>("Order")
+                        .HasColumnType("smallint");
+
+                    b.Property<int?>("ParentId")
+                        .HasColumnType("int");
+
+                    b.Property<string>("Phone")
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<bool>("PresentHoursAndMinutes")
@@ -5834,8 +5940,14 @@ namespace ePracownik.Migrations
                     b.Property<string>("Description")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<bool>("Disabled")
+                        .HasColumnType("bit");
+
                     b.Property<int>("ErpId")
                         .HasColumnType("int");
+
+                    b.Property<bool>("History")
+                        .HasColumnType("bit");
 
                     b.Property<string>("Name")
                         .IsRequired()
@@ -5849,6 +5961,9 @@ namespace ePracownik.Migrations
                         .IsRequired()
                         .HasMaxLength(254)
                         .HasColumnType("nvarchar(254)");
+
+                    b.Property<bool?>("WizardVisible")
+                        .HasColumnType("bit");
 
                     b.HasKey("Id");
 
@@ -7425,11 +7540,17 @@ namespace ePracownik.Migrations
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
 
+                    b.Property<int?>("CompanyStructureId")
+                        .HasColumnType("int");
+
                     b.Property<int>("ComponentModelId")
                         .HasColumnType("int");
 
                     b.Property<DateTime>("LastModifiedDate")
                         .HasColumnType("datetime2");
+
+                    b.Property<int>("Month")
+                        .HasColumnType("int");
 
                     b.Property<int>("PeriodId")
                         .HasColumnType("int");
@@ -7446,6 +7567,9 @@ namespace ePracownik.Migrations
 
                     b.Property<double>("Value")
                         .HasColumnType("float");
+
+                    b.Property<int>("Year")
+                        .HasColumnType("int");
 
                     b.Property<int>("ZusPeriodDateId")
                         .HasColumnType("int");
@@ -8200,6 +8324,9 @@ namespace ePracownik.Migrations
 
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
+                    b.Property<bool>("CanDelete")
+                        .HasColumnType("bit");
+
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
 
@@ -8735,6 +8862,10 @@ namespace ePracownik.Migrations
                     b.Property<string>("RemoteWorkAddress")
                         .HasColumnType("nvarchar(max)");
 
+                    b.PrimitiveCollection<string>("ReplacementForIds")
+                        .IsRequired()
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<bool?>("ResourceBlocked")
                         .HasColumnType("bit");
 
@@ -8743,6 +8874,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ResourceSnapshot")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<string>("SP_Result")
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<DateTime>("StartDate")
@@ -9056,6 +9190,9 @@ namespace ePracownik.Migrations
                     b.Property<int?>("GroupId")
                         .HasColumnType("int");
 
+                    b.Property<DateTime?>("LastModifiedDate")
+                        .HasColumnType("datetime2");
+
                     b.Property<bool>("SettlementModule")
                         .HasColumnType("bit");
 
@@ -9170,12 +9307,17 @@ namespace ePracownik.Migrations
                     b.Property<int>("UserApplicationHrItemId")
                         .HasColumnType("int");
 
+                    b.Property<int?>("UserApplicationId")
+                        .HasColumnType("int");
+
                     b.Property<string>("UserId")
                         .HasColumnType("nvarchar(450)");
 
                     b.HasKey("Id");
 
                     b.HasIndex("UserApplicationHrItemId");
+
+                    b.HasIndex("UserApplicationId");
 
                     b.HasIndex("UserId");
 
@@ -9251,6 +9393,9 @@ namespace ePracownik.Migrations
 
                     b.Property<int?>("AttachmentDefinitionId")
                         .HasColumnType("int");
+
+                    b.Property<string>("CreatedBy")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<byte[]>("File")
                         .IsRequired()
@@ -9829,6 +9974,9 @@ namespace ePracownik.Migrations
                     b.Property<int>("Step")
                         .HasColumnType("int");
 
+                    b.Property<string>("StructureJson")
+                        .HasColumnType("nvarchar(max)");
+
                     b.HasKey("Id");
 
                     b.HasIndex("CompanyId")
@@ -9845,11 +9993,20 @@ namespace ePracownik.Migrations
 
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
+                    b.Property<string>("Address")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<int?>("ApplicationId")
+                        .HasColumnType("int");
+
                     b.Property<bool>("BusinessExit")
                         .HasColumnType("bit");
 
                     b.Property<Guid>("CompanyId")
                         .HasColumnType("uniqueidentifier");
+
+                    b.Property<int?>("ComponentId")
+                        .HasColumnType("int");
 
                     b.Property<DateTime>("Created")
                         .HasColumnType("datetime2");
@@ -9862,6 +10019,18 @@ namespace ePracownik.Migrations
 
                     b.Property<DateTime>("Day")
                         .HasColumnType("datetime2");
+
+                    b.Property<int?>("DepartmentId")
+                        .HasColumnType("int");
+
+                    b.Property<TimeSpan?>("Duration")
+                        .HasColumnType("time");
+
+                    b.Property<TimeSpan?>("DurationWork")
+                        .HasColumnType("time");
+
+                    b.Property<decimal?>("DurationWorkValue")
+                        .HasColumnType("decimal(18,2)");
 
                     b.Property<bool>("EarlyExitValidated")
                         .HasColumnType("bit");
@@ -9893,6 +10062,9 @@ namespace ePracownik.Migrations
                     b.Property<TimeSpan?>("EntranceOriginal")
                         .HasColumnType("time(0)");
 
+                    b.Property<int?>("EventId")
+                        .HasColumnType("int");
+
                     b.Property<TimeSpan?>("Exit")
                         .HasColumnType("time(0)");
 
@@ -9902,17 +10074,56 @@ namespace ePracownik.Migrations
                     b.Property<TimeSpan?>("ExitOriginal")
                         .HasColumnType("time(0)");
 
+                    b.Property<DateTime?>("ExportDate")
+                        .HasColumnType("datetime2");
+
+                    b.Property<string>("ExportNumber")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<int?>("ExportType")
+                        .HasColumnType("int");
+
+                    b.Property<Guid>("Guid")
+                        .HasColumnType("uniqueidentifier");
+
+                    b.Property<int?>("IncomeAttendanceType")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("IncomingRequest")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("IsAbsenceCountedInWorkday")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("IsAccepted")
+                        .HasColumnType("bit");
+
                     b.Property<DateTime?>("LastModified")
                         .HasColumnType("datetime2");
 
                     b.Property<string>("LastModifiedBy")
                         .HasColumnType("nvarchar(max)");
 
+                    b.Property<bool>("NeedsApproval")
+                        .HasColumnType("bit");
+
                     b.Property<int>("NightExportStatus")
                         .HasColumnType("int");
 
                     b.Property<int>("Origin")
                         .HasColumnType("int");
+
+                    b.Property<long?>("PlannedDurationWorkTick")
+                        .HasColumnType("bigint");
+
+                    b.Property<string>("RelatedApplicationWorkRange")
+                        .HasColumnType("nvarchar(max)");
+
+                    b.Property<bool>("RoundingDate")
+                        .HasColumnType("bit");
+
+                    b.Property<string>("SendReminderToUserId")
+                        .HasColumnType("nvarchar(max)");
 
                     b.Property<DateTime?>("StartDate")
                         .HasColumnType("datetime2");
@@ -9935,12 +10146,18 @@ namespace ePracownik.Migrations
                     b.Property<bool>("SynchronizedWithErp")
                         .HasColumnType("bit");
 
+                    b.Property<string>("Ticket")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<int>("TimeType")
                         .HasColumnType("int");
 
                     b.Property<string>("UserId")
                         .IsRequired()
                         .HasColumnType("nvarchar(450)");
+
+                    b.Property<int>("WorkTimeTypeId")
+                        .HasColumnType("int");
 
                     b.HasKey("Id");
 
@@ -10070,6 +10287,21 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<bool>("PrivateExitApplicationSwitch")
+                        .HasColumnType("bit");
+
+                    b.Property<int>("RejectRemoteWorkTimesApplicationTolerance")
+                        .HasColumnType("int");
+
+                    b.Property<bool>("SendMailToUserWhenEntranceCompanyManager")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("SendMailToUserWhenEntranceDepartmentManager")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("SendMailToUserWhenEntranceLocationManager")
+                        .HasColumnType("bit");
+
+                    b.Property<bool>("SendMailToUserWhenEntranceReferenceManager")
                         .HasColumnType("bit");
 
                     b.Property<int?>("WorkTimeRemoteAcceptanceApplicationId")
@@ -10397,6 +10629,58 @@ namespace ePracownik.Migrations
                     b.ToTable("DeletedWorkTimesToExport");
                 });
 
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationBreakReminderMailRole", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("int");
+
+                    SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
+
+                    b.Property<int>("ConfigurationId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("Order")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConfigurationId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("WorkTimeConfigurationBreakReminderMailRole");
+                });
+
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationBreakReminderRole", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("int");
+
+                    SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
+
+                    b.Property<int>("ConfigurationId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("Order")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConfigurationId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("WorkTimeConfigurationBreakReminderRole");
+                });
+
             modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationNoEntryRole", b =>
                 {
                     b.Property<int>("ConfigurationId")
@@ -10431,6 +10715,32 @@ namespace ePracownik.Migrations
                     b.HasIndex("RoleId");
 
                     b.ToTable("WorkTimeConfigurationOpenedWorkTimesMailReminderRole");
+                });
+
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationSendMailToUserRole", b =>
+                {
+                    b.Property<int>("Id")
+                        .ValueGeneratedOnAdd()
+                        .HasColumnType("int");
+
+                    SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
+
+                    b.Property<int>("ConfigurationId")
+                        .HasColumnType("int");
+
+                    b.Property<int>("Order")
+                        .HasColumnType("int");
+
+                    b.Property<int>("RoleId")
+                        .HasColumnType("int");
+
+                    b.HasKey("Id");
+
+                    b.HasIndex("ConfigurationId");
+
+                    b.HasIndex("RoleId");
+
+                    b.ToTable("WorkTimeConfigurationSendMailToUserRole");
                 });
 
             modelBuilder.Entity("Domain.WorkTimes.WorkTimeExportedNightHours", b =>
@@ -14286,6 +14596,10 @@ namespace ePracownik.Migrations
                         .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
+                    b.HasOne("Domain.UserApplication", null)
+                        .WithMany("UserApplicationHrItemChangeHistories")
+                        .HasForeignKey("UserApplicationId");
+
                     b.HasOne("Domain.ApplicationUser", "User")
                         .WithMany()
                         .HasForeignKey("UserId");
@@ -14667,6 +14981,44 @@ namespace ePracownik.Migrations
                         .HasForeignKey("WorkTimeConfigurationId");
                 });
 
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationBreakReminderMailRole", b =>
+                {
+                    b.HasOne("Domain.WorkTimeConfiguration", "Configuration")
+                        .WithMany("BreakReminderMailRoles")
+                        .HasForeignKey("ConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Domain.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("Configuration");
+
+                    b.Navigation("Role");
+                });
+
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationBreakReminderRole", b =>
+                {
+                    b.HasOne("Domain.WorkTimeConfiguration", "Configuration")
+                        .WithMany("BreakReminderRoles")
+                        .HasForeignKey("ConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Domain.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("Configuration");
+
+                    b.Navigation("Role");
+                });
+
             modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationNoEntryRole", b =>
                 {
                     b.HasOne("Domain.WorkTimeConfiguration", "Configuration")
@@ -14690,6 +15042,25 @@ namespace ePracownik.Migrations
                 {
                     b.HasOne("Domain.WorkTimeConfiguration", "Configuration")
                         .WithMany("OpenedWorkTimesReminderRoles")
+                        .HasForeignKey("ConfigurationId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.HasOne("Domain.ApplicationRole", "Role")
+                        .WithMany()
+                        .HasForeignKey("RoleId")
+                        .OnDelete(DeleteBehavior.Cascade)
+                        .IsRequired();
+
+                    b.Navigation("Configuration");
+
+                    b.Navigation("Role");
+                });
+
+            modelBuilder.Entity("Domain.WorkTimes.WorkTimeConfigurationSendMailToUserRole", b =>
+                {
+                    b.HasOne("Domain.WorkTimeConfiguration", "Configuration")
+                        .WithMany("SendMailToUserRoles")
                         .HasForeignKey("ConfigurationId")
                         .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
@@ -15547,6 +15918,8 @@ namespace ePracownik.Migrations
 
                     b.Navigation("UsedBalances");
 
+                    b.Navigation("UserApplicationHrItemChangeHistories");
+
                     b.Navigation("UserApplicationOvertimeCollects");
                 });
 
@@ -15582,6 +15955,10 @@ namespace ePracownik.Migrations
 
             modelBuilder.Entity("Domain.WorkTimeConfiguration", b =>
                 {
+                    b.Navigation("BreakReminderMailRoles");
+
+                    b.Navigation("BreakReminderRoles");
+
                     b.Navigation("NoEntryToleranceRoles");
 
                     b.Navigation("OpenedWorkTimesReminderRoles");
@@ -15589,6 +15966,8 @@ namespace ePracownik.Migrations
                     b.Navigation("OvertimeApplicationGroups");
 
                     b.Navigation("OvertimeApplicationRoles");
+
+                    b.Navigation("SendMailToUserRoles");
 
                     b.Navigation("ValidatorApplicationGroups");
 
