@@ -73,7 +73,7 @@ public sealed class GetUserApplicationOvertimeBalanceWidgetQueryHandler : IReque
 
         var scheduleHours = brief.TotalTimeFromUserApplication + brief.TotalTimeFromHolidayUserApplication;
         var nightHours = brief.Balances.Aggregate(TimeSpan.Zero, (current, balance) => current +
-            balance.UserApplication.StartTime!.Value.Calculate(balance.UserApplication.EndTime!.Value, nightHoursConfig.Start, nightHoursConfig.End));
+            NightHours.Calculate(balance.UserApplication.StartTime!.Value, balance.UserApplication.EndTime!.Value, nightHoursConfig.Start, nightHoursConfig.End));
 
         return new UserApplicationOvertimeBalanceWidget(settings, request.Language)
         {

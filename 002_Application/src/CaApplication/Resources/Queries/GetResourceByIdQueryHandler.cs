@@ -25,7 +25,7 @@ public sealed class GetResourceByIdQueryHandler(
         if (resourceResult.ResourceViewModel.CompanyId != companyId)
             return Result<ResourceViewModel>.Failure(["Resource not found."], HttpStatusCode.NotFound);
 
-        var userId = currentUserService.GetUserId();
+        var userId = currentUserService.UserId;
         // Without the show-all right, the user must own at least one handover record of this
         // resource to view it.
         if (!currentUserService.ShowAllResources() && !resourceResult.ResourceViewModel.UserResources.Any(x => x.OwnerId == userId))

@@ -16,6 +16,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
+using Domain.UserApplications;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.EntityFrameworkCore;
 

@@ -4,6 +4,7 @@ using Application.Core.Solid.Cache;
 using Application.Controllers;
 using Application.Controllers.Resources;
 using Domain;
+using Domain.Abstractions;
 using Domain.Enums;
 using FluentValidation;
 using Microsoft.EntityFrameworkCore;

@@ -6,4 +6,4 @@ namespace Application.CaApplication.Authentications.Command.ValidateDomainAuth;
 ///  <summary>
 ///  Komenda uwierzytelniająca użytkownika w domenie.
 ///  </summary>
-public record ValidateDomainAuthCommand(string Domain, string Username, string Password) : IRequest<(bool IsAuthenticated, string StatusCode, string ErrorMessage)>, ISecureLoggingBehaviour;
+public record ValidateDomainAuthCommand(string Domain, string Username, string Password) : IRequest<(bool IsValid, string Domain, string Username)>, ISecureLoggingBehaviour;

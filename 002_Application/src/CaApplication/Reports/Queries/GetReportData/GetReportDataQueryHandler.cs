@@ -392,7 +392,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                 {
                                     // Position is read as of the row's start date, so rows for
                                     // different periods can show different positions.
-                                    var stanowisko = user.TryGetHrValue(startDate, managerData.StanowiskoId.Value, managerData.StanowiskoParentId);
+                                    var stanowisko = user.TryGetHrValue(startDate, managerData.StanowiskoId.Value, managerData.StanowiskoParentId, null);
                                     dto.Add(column.DataField, stanowisko);
                                     actualDataHashValue += stanowisko?.GetHashCode() ?? 0;
                                 }
