@@ -128,4 +128,15 @@ public class HrComponentModel : BaseEntity, IHrComponentModel
     {
         return !ElementId.HasValue;
     }
+
+    public string? AdPath { get; set; }
+    public int? ModelId { get; set; }
+    public short Order { get; set; }
+    public int? ParentId { get; set; }
+
+    public string? Phone { get; set; }
+    public string? Email { get; set; }
+
+    [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+    public string FullPath => Name;
 }

@@ -247,7 +247,7 @@ public partial class ApplicationUserController:CoreController
                         if (!startDate.HasValue)
                         {
                             var toClose = userAttribute.Values
-                                .Where(v => v.IndexGuid == indexGuid)
+                                .Where(v => v.Guid == indexGuid)
                                 .Where(u => u.EndDate == null)
                                 .Where(v => v.Id > 0).ToList();
                             if (toClose.Count > 0)
@@ -262,7 +262,7 @@ public partial class ApplicationUserController:CoreController
                         else
                         {
                             foreach (var item in userAttribute.Values
-                                         .Where(v => v.IndexGuid == indexGuid)
+                                         .Where(v => v.Guid == indexGuid)
                                          .Where(u => u.EndDate == null)
                                          .Where(v => v.Id > 0)
                                          .Where(v=>v.StartDate <= startDate.Value))
@@ -272,7 +272,7 @@ public partial class ApplicationUserController:CoreController
                         }
 
                         var maxIndex = userAttribute.Values
-                            .Where(v => v.IndexGuid == indexGuid && v.Value != null)
+                            .Where(v => v.Guid == indexGuid && v.Value != null)
                             .Select(v => v.ValueIndex).DefaultIfEmpty(0).Max();
                         userValue.Guid = indexGuid;
                         userValue.ValueIndex = maxIndex + 1;
@@ -385,7 +385,7 @@ public partial class ApplicationUserController:CoreController
                         var toClose = attribute.Values
                             .Where(u => u.EndDate == null)
                             .Where(v => v.Id > 0)
-                            .Where(v=>v.IndexGuid == indexGuid)
+                            .Where(v=>v.Guid == indexGuid)
                             .ToList();
                         if (toClose.Count > 0)
                         {
@@ -402,7 +402,7 @@ public partial class ApplicationUserController:CoreController
                         foreach (var item in attribute.Values
                                      .Where(u => u.EndDate == null)
                                      .Where(v => v.Id > 0)
-                                     .Where(v=>v.IndexGuid == indexGuid)
+                                     .Where(v=>v.Guid == indexGuid)
                                      .Where(v=>v.StartDate <= startDate.Value))
                         {
                             item.EndDate = startDate.Value.AddDays(-1);
@@ -410,7 +410,7 @@ public partial class ApplicationUserController:CoreController
                     }
 
                     var maxIndex = attribute.Values
-                        .Where(v => v.IndexGuid == indexGuid).Where(v=>v.Value!=null)
+                        .Where(v => v.Guid == indexGuid).Where(v=>v.Value!=null)
                         .Select(v => v.ValueIndex).DefaultIfEmpty(0).Max();
                     userValue.Guid = indexGuid;
                     userValue.ValueIndex = maxIndex + 1;

@@ -522,7 +522,7 @@ public partial class CalendarController : CoreController
                                            .Select(c => new TableConfigurationResourceGet
                                            {
                                                Id = c.Id,
-                                               Name = c.Name,
+                                               Name = c.Description,
                                                Columns = c.Columns,
                                                Shortcut = c.Shortcut,
                                                ShowOnPrint = c.ShowOnPrint,
@@ -550,7 +550,7 @@ public partial class CalendarController : CoreController
                                           .Select(c => new TableConfigurationResourceGet
                                           {
                                               Id = c.Id,
-                                              Name = c.Name,
+                                              Name = c.Description,
                                               Columns = c.Columns,
                                               Shortcut = c.Shortcut,
                                               ShowOnPrint = c.ShowOnPrint,

@@ -1343,7 +1343,7 @@ namespace Presentation.Controllers
         {
             // Without any configured admissions no one can accept through this path, so an empty
             // or null list returns false before the acceptance queue is read.
-            if (definition.ApplicationAdmissions is not {Count: > 0})
+            if (definition.AcceptanceRolePath is not {Count: > 0})
             {
                 return false;
             }
@@ -1374,7 +1374,7 @@ namespace Presentation.Controllers
                 // For listed-role steps the role currently expected in the application must be one
                 // of the definition's admissions. Other steps fall to the structure and role
                 // checks below.
-                if (definition.ApplicationAdmissions?.Any(x => x.RoleId == acceptanceRoleId) != true)
+                if (definition.AcceptanceRolePath?.Any(x => x.RoleId == acceptanceRoleId) != true)
                     return false;
 
             }
@@ -1396,7 +1396,7 @@ namespace Presentation.Controllers
 
                 // With a role assigned, the caller qualifies only by holding that exact role in
                 // the requested company.
-                var userRoles = cs.FindUser(userId).GetRoleIds(userDesiredCompany);
+                var userRoles = cs.FindUser(userId).GetUserRoleIds(userDesiredCompany);
                 return userRoles.Any(item => item == acceptanceRoleId); // wyszukuje czy rola z akceptacji jest rola wystawiającego
             }
 

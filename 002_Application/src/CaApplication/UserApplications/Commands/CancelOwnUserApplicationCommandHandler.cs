@@ -366,7 +366,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 {
                     if (application.AcceptanceUserId == userId && acceptForTheLastPerson)
                         return true;
@@ -482,7 +482,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         switch (acceptanceType)
         {
-            case ApplicationAcceptanceType.User:
+            case ApplicationAcceptanceType.Structure:
                 if (application.AcceptanceUserId == userId)
                     return true;
 
