@@ -79,7 +79,7 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
 
         if (component.Type != HrComponentType.ChildComponent)
         {
-            if (!requestUserRoles.HasPermissionsToTheAttributeValue(component))
+            if (!ApplicationUserHelpers.HasPermissionsToTheAttributeValue(requestUserRoles, component))
                 return Result<List<HistoryHrComponentValue>>.Failure(Array.Empty<string>(), HttpStatusCode.Forbidden);
 
             var current = applicationUser.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModelId == request.ComponentId && c.ValueParentId == valueParentId);

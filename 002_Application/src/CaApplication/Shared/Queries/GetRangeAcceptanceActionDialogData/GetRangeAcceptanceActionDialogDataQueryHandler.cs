@@ -52,7 +52,7 @@ public class GetRangeAcceptanceActionDialogDataQueryHandler :
                 .Where(d => delegationIds.Contains(d.Id)
                        && d.CompanyId == companyId
                        && d.UserApplication.Status.Equals(ApplicationStatus.PendingCancel)
-                       && (d.Status.Equals(DelegationStatus.InProgress) || d.Status.Equals(DelegationStatus.New)))
+                       && d.Status.Equals(DelegationStatus.New))
                 .Select(d => new ActionBrief
                 {
                     Id = d.Id,

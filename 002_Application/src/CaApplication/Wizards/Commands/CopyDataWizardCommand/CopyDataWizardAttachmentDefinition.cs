@@ -85,7 +85,7 @@ public class CopyDataWizardApplicationHrItemAttribute : IMapFrom<ApplicationHrIt
 /// Carries the role by name rather than by entity, so the visibility can be matched to a role in
 /// another company; only the entity-to-wizard direction is mapped here.
 /// </summary>
-public class CopyDataWizardApplicationRoleVisibility : IMapFrom<ApplicationModel.ApplicationRoleVisibility>
+public class CopyDataWizardApplicationRoleVisibility : IMapFrom<Domain.ApplicationModel.ApplicationRoleVisibility>
 {
     public string RoleName { get; set; }
     
@@ -95,7 +95,7 @@ public class CopyDataWizardApplicationRoleVisibility : IMapFrom<ApplicationModel
     {
         // Reads ApplicationRole.Name, so the source row must have its ApplicationRole loaded or
         // the name comes out empty.
-        profile.CreateMap<ApplicationModel.ApplicationRoleVisibility, CopyDataWizardApplicationRoleVisibility>()
+        profile.CreateMap<Domain.ApplicationModel.ApplicationRoleVisibility, CopyDataWizardApplicationRoleVisibility>()
             .ForMember(d => d.RoleName, opt => opt.MapFrom(s => s.ApplicationRole.Name));
     }
 }
