@@ -11,33 +11,31 @@ using Application.Controllers.ViewModels;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
-using Application.Core.Mediator.Handlers.Common;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
+<<<<<<< HEAD
+using Application.CaApplication.ApplicationUsers.Commands;
+=======
+>>>>>>> main
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
 using Application.CaApplication.HrComponent.Queries.HrComponentNotification;
 using Application.CaApplication.HrComponentValues.Queries;
-using Application.Controllers.Request;
 using Application.Core.Container;
 using Application.Core.Helpers;
-using Application.Core.Mediator.Abstractions;
 using Application.Core.Models.Dto;
-using Application.Core.Repositories.Calendar.Request;
 using Application.Core.Repositories.Group;
 using Application.Core.Services;
 using Application.DomainExtensions;
-using Application.DomainExtensions.Extensions;
 using Application.Signalr;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Domain.Broker;
 using Domain.ApplicationModel;
 using Domain.Common;
-using Domain.Extensions;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -365,7 +363,7 @@ namespace Presentation.Controllers
                             TimeEnd = application.EndTime.ToShortTime(),
                             TimeStart = application.StartTime.ToShortTime(),
                             Id = application.Id,
-                            Type = PresenceViewModelType.UserApplication
+                            Type = PresenceViewModelType.Application
                         });
                     });
             }

@@ -1,5 +1,4 @@
 using Application.Core.Configuration;
-using Application.Core.JobBuilder;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Group;
 using Application.Core.Service;
@@ -15,30 +14,14 @@ using Application.CaApplication.EventNotifications.Queries;
 using Application.Controllers;
 using Application.Controllers.Resources;
 using Application.Core;
-using Application.Core.Client;
-using Application.Core.DTODictionaryCache.ApplicationRole;
-using Application.Core.DTODictionaryCache.ApplicationUsers;
-using Application.Core.DTODictionaryCache.Organization;
 using Application.Core.Helpers;
-using Application.Core.Models.Cache;
 using Application.Core.Models.Dto;
-using Application.Core.Models.View;
-using Application.Core.Models.ViewJson;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.OpenIdConnect;
-using Application.Core.Repositories.QueryExtensions;
-using Application.CurrentUserRequest.Queries.GetCurrentUserOperatingCompanyBillings;
-using Application.Infrastructure.Interfaces;
 using Application.Signalr;
-using Application.Utils;
-using Application.ValueResolvers;
 using AutoMapper;
-using DevExtreme.AspNet.Mvc;
 using Domain;
 using Domain.Common;
 using Domain.Dto;
-using Domain.Dto.Erp;
-using Domain.Dto.Webscok;
 using Domain.Enums;
 using Domain.Helpers;
 using Google.Apis.Auth;
@@ -60,10 +43,14 @@ using System.Data;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
+<<<<<<< HEAD
+using Domain.Abstractions;
+=======
 using Application.Core.Repositories.ApplicationUsers;
 using Application.Utils.Docs.Pdf;
 using Domain.Abstractions;
 using Application.Core.Service.Calendar;
+>>>>>>> main
 
 namespace Presentation.Controllers;
 

@@ -7,20 +7,14 @@ using Microsoft.AspNetCore.Mvc;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.CaApplication.Shared;
-using Application.Core.Extensions;
 using Application.Core.Helpers;
-using Application.Core.Services.Data;
 using Domain;
 using Domain.Abstractions;
-using Domain.Authorization;
 using Domain.Common;
 using Domain.Enums;
-using Domain.Extensions;
 using Domain.Helpers;
 using Domain.Hr;
-using Domain.Claims;
 using Microsoft.EntityFrameworkCore;
-using Application.Core.Repositories.ApplicationUser;
 using Application.Core.Repositories.Calendar;
 using Application.DomainExtensions;
 using Application.Extensions;
@@ -41,7 +35,7 @@ namespace Presentation.Controllers
                     GuidCompanyId,
                     userId,
                     entranceTime,
-                    workTimeType: model.Type);
+                    endTime: null, timeType: model.Type);
                 if (!hasAcceptedApplication)
                     return BadRequest("No accepted application with the selected working time");
             }

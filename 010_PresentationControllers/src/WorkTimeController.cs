@@ -5,9 +5,11 @@ using Application.CaApplication.WorkTimeSchedules.Commands.UpdateWorkTimeSchedul
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+<<<<<<< HEAD
+=======
 using Application.CaWebAPI.Audit;
+>>>>>>> main
 using Application.CaWebAPI.Resources;
-using Application.Controllers.WorkTimes.Resources;
 using Domain.Helpers;
 
 namespace Presentation.Controllers;

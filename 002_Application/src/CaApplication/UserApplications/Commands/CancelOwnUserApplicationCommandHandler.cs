@@ -43,7 +43,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
         if (applications.Where(x => x.ApplicationOvertimeBalance != null).Any(x => x.ApplicationOvertimeBalance!.Collected() || x.ApplicationOvertimeBalance.PartiallyPayed() || x.ApplicationOvertimeBalance.Received()))
         {
-            await appHub.SendToastAsync(new()
+            await appHub.SendToastAsync(new ToastNotificationTargeted
             {
                 CompanyId = companyId,
                 Recipients = [userId],
@@ -60,7 +60,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             if (range is (var periodStart, var periodEnd) && !(periodStart <= application.StartDate.ToDateOnly() && periodEnd > application.StartDate.ToDateOnly()))
             {
-                await appHub.SendToastAsync(new()
+                await appHub.SendToastAsync(new ToastNotificationTargeted
                 {
                     CompanyId = companyId,
                     Recipients = [userId],
@@ -130,7 +130,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
             var isCollectedTime = cancelResult;
 
-            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+            repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
             var overtimeConfig = await overtimeManager.TryGetOvertimeConfig(companyId);
 
@@ -232,7 +232,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 }
 
                 await userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, context, !request.IgnoreSignalR, cancellationToken);
-                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Canceled);
+                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await repository.Commit();
                 user = await applicationUserRepository.FindByIdAsync(childApplication.OwnerId, true);
