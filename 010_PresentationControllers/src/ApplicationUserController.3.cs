@@ -14,10 +14,6 @@ using Application.Core;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
-<<<<<<< HEAD
-using Application.CaApplication.ApplicationUsers.Commands;
-=======
->>>>>>> main
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployees;
 using Application.CaApplication.ApplicationUsers.Queries.GetBonusWorkflowEmployeesGroupedByDepartment;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;

@@ -43,14 +43,7 @@ using System.Data;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
-<<<<<<< HEAD
 using Domain.Abstractions;
-=======
-using Application.Core.Repositories.ApplicationUsers;
-using Application.Utils.Docs.Pdf;
-using Domain.Abstractions;
-using Application.Core.Service.Calendar;
->>>>>>> main
 
 namespace Presentation.Controllers;
 

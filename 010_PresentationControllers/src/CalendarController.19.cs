@@ -1,9 +1,5 @@
 using Application;
 using Application.Abstractions;
-<<<<<<< HEAD
-=======
-using Application.Api.Events;
->>>>>>> main
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimesToMerge;
 using Application.Controllers.Resources;
 using Application.Extensions;

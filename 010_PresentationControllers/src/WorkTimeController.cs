@@ -5,10 +5,6 @@ using Application.CaApplication.WorkTimeSchedules.Commands.UpdateWorkTimeSchedul
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-<<<<<<< HEAD
-=======
-using Application.CaWebAPI.Audit;
->>>>>>> main
 using Application.CaWebAPI.Resources;
 using Domain.Helpers;
 

@@ -25,14 +25,6 @@ using System.Security.Claims;
 using System.Text.Json;
 using Application.Abstractions;
 using Application.Common;
-<<<<<<< HEAD
-using Application.CaApplication.Applications.Queries;
-=======
-using Application.Controllers.Hangfire;
-using Application.CoreSettings;
-using Application.DomainExtensions.Calendar.DirectApproval;
-using Application.Services.Core;
->>>>>>> main
 using Application.CaApplication.Calendar;
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimes;
 using Application.Core.Models;
