@@ -192,8 +192,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             AcceptanceDate = item.AcceptanceDate != default ? item.AcceptanceDate : null,
             User = item.User,
             History = item.UserApplicationHrItemChangeHistories
-                .Where(changeHistory => changeHistory.HrItemId == id)
-                .OrderByDescending(changeHistory => changeHistory.ChangeDate)
+                .Where(changeHistory => changeHistory.UserApplicationHrItemId == id)
+                .OrderByDescending(changeHistory => changeHistory.CreatedDate)
                 .Select(changeHistory => new UserApplicationHrItemPropertyChangeHistoryResource
                 {
                     PreviousValue = changeHistory.PreviousValue,
