@@ -1,3 +1,0 @@
-namespace Application.CaWebAPI.Resources;
-
-public sealed record AdditionalResourceDto(int? Id, string Name);
