@@ -1,6 +1,5 @@
 using Domain.CalendarConfigurations;
 using Application.Controllers.Resources;
-using Application.Controllers.Commands;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Http.HttpResults;
 using Microsoft.AspNetCore.Mvc;

@@ -1,5 +1,4 @@
 using Application.Abstractions;
-using Application.Common.Interfaces;
 using Application.Controllers.Resources;
 using Application.Core.DXResult;
 using Application.Core.Repositories.Calendar;
@@ -7,7 +6,6 @@ using Application.Core.Services.CalendarService;
 using Application.Core.Solid.WorkTimeSchedule;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeScheduleTPI;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedulesReport;
-using Application.Services.Naliczenia;
 using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.ResponseModel;
 using MailKit.Search;
@@ -17,7 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Claims;
 using System.Threading.Tasks;
-using static Application.Services.Naliczenia.CheckSplitingSettlementState;
 
 namespace Presentation.Controllers
 {
