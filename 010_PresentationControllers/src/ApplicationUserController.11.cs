@@ -35,7 +35,7 @@ namespace Presentation.Controllers
         /// </summary>
         [HttpPost]
         [Route("AssignRemoveRoles/{userId:guid}")]
-        public async Task<IActionResult> AssignRemoveRoles(string userId, AssignRolesResource model)
+        public async Task<IActionResult> AssignRemoveRoles(string userId, UpdateUserRoleResource model)
         {
             if (!ModelState.IsValid)
                 return BadRequest(ModelState.GetMessage());

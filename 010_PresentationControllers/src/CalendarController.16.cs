@@ -20,7 +20,7 @@ namespace Presentation.Controllers;
 public partial class CalendarController : CoreController
 {
     [HttpGet("GenerateExport")]
-    public async Task<IActionResult> GenerateExport([FromQuery] CalendarFilterDto filter, CancellationToken cancellationToken )
+    public async Task<IActionResult> GenerateExport([FromQuery] Application.Controllers.Resources.CalendarFilterModel filter, CancellationToken cancellationToken )
     {
         var result = new List<WorkTimeExportModel>();
         var now = DateTime.Now;
