@@ -112,7 +112,7 @@ namespace Infrastructure.Managers
             // When the company has no Manager role, no user is excluded for a role. The manager is
             // always left out of the list.
             int? managerRoleId = appDbContext.Roles.FirstOrDefault(r => r.CompanyId == wizard.CompanyId &&
-                r.Name == Application.Controllers.Resources.Const.Role.ApplicationRoleNames.Manager)?.Id;
+                r.Name == Application.Core.Solid.WizardEntities.TemplateRoles.Manager)?.Id;
 
             return wizard!.Company.Users
                 .Where(u => (!managerRoleId.HasValue || !u.ApplicationUserRoles.Any(ur => ur.RoleId == managerRoleId)) && u.UserId != managerId)
@@ -139,7 +139,7 @@ namespace Infrastructure.Managers
 
             // Single requires exactly one Employee role per company and throws otherwise.
             var employeeRoleId = appDbContext.Roles.Single(r => r.CompanyId == wizard.CompanyId 
-                && r.Name == Application.Controllers.Resources.Const.Role.ApplicationRoleNames.Employee).Id;
+                && r.Name == Application.Core.Solid.WizardEntities.TemplateRoles.Employee).Id;
 
             return wizard!.Company.Users
                 .Where(u => u.ApplicationUserRoles.Any(ur => ur.RoleId == employeeRoleId))
