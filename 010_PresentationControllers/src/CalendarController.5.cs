@@ -346,7 +346,7 @@ public partial class CalendarController : CoreController
 			}
 
 			List<PatternPeriodConflictResponse> userConflicts = await _scheduleRepository.GetPeriodPatternConflicts(
-				model.StartDate, model.EndDate, userId, GuidCompanyId, model.PatternId);
+				model.StartDate, model.EndDate, userId, GuidCompanyId);
 
 			conflicts.AddRange(userConflicts);
 		}

@@ -1,0 +1,5 @@
+namespace Application.Core.Repositories.Delegation;
+
+public enum TransportType
+{
+}
