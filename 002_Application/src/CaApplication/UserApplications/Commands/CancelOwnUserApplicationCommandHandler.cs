@@ -16,6 +16,7 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
+using Domain.UserApplications;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.EntityFrameworkCore;
 
@@ -46,7 +47,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
             {
                 CompanyId = companyId,
                 Recipients = [userId],
-                TranslationKey = StaticTranslations.ToastKeys.AllowChangesAlreadyGetPayed,
+                TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByOvertime,
                 Type = ToastNotificationType.Error
             }, cancellationToken);
 
@@ -63,7 +64,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 {
                     CompanyId = companyId,
                     Recipients = [userId],
-                    TranslationKey = StaticTranslations.ToastKeys.AllowChangesAlreadyClosed,
+                    TranslationKey = StaticTranslations.ToastKeys.ApplicationCancelBlockedByCompletedPayroll,
                     Type = ToastNotificationType.Error
                 }, cancellationToken);
 
