@@ -10,6 +10,7 @@ using Application.Mapping;
 using Domain.Common;
 using Application.Core.Models.Enums;
 using Domain.Enums;
+using Domain.Helpers;
 using Application.CaApplication.TimeEvents;
 
 namespace Application.Core.Repositories.Calendar

@@ -66,9 +66,9 @@ public static partial class UserApplicationCacheModelMapper
     public static partial UserApplicationCacheModel ToCacheModel(this UserApplication userApplication);
 
     /// <summary>
-    /// The loan is kept by reference: it has no parameterless constructor to clone it through.
+    /// The loan is kept by reference rather than deep-cloned with the graph it reaches.
     /// </summary>
-    private static Domain.Loan? KeepLoan(Domain.Loan? loan) => loan;
+    private static Domain.Loan KeepLoan(Domain.Loan? loan) => loan!;
 
     /// <summary>
     /// Mapperly emits a LINQ Select expression for this method, so the helper methods used by
@@ -162,12 +162,12 @@ public static partial class UserApplicationCacheModelMapper
     /// whatever PlannedWorkDays holds.
     /// </summary>
     private static double? MapPlannedWorkDays(UserApplication source) 
-        => source.TimeTotalHours is null ? source.PlannedWorkDays : null;
+        => source.TimeTotalHours == null ? source.PlannedWorkDays : null;
     
     /// <summary>
     /// Same rule as MapPlannedWorkDays. WorkDays survives only for day-based requests, and
     /// consumers must treat null as "measured in hours" rather than zero days.
     /// </summary>
     private static int? MapWorkDays(UserApplication source) 
-        => source.TimeTotalHours is null ? source.WorkDays : null;
+        => source.TimeTotalHours == null ? source.WorkDays : null;
 }
