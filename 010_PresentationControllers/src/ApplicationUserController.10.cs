@@ -9,7 +9,6 @@ using Domain.Enums;
 using Domain.Extensions;
 using Domain.Helpers;
 using Hangfire;
-using Application.Core.Extensions;
 using Application.Extensions;
 using Application.Core.Helpers;
 using FluentValidation;

@@ -19,18 +19,14 @@ using MailKit.Net.Smtp;
 using MailKit;
 using MimeKit;
 using Application.Abstractions.Repositories;
-using Application.Core.Services.Infrastructure;
 using Domain.ApplicationModel;
-using Application.Core.Factory.FileFactory.Abstract;
 using System.Linq.Expressions;
 using Hangfire.Server;
 using static Hangfire.Storage.JobStorageFeatures;
 using Application.Core.Exceptions;
-using Application.Core.Exceptions.Abstractions;
 using Domain.Models.Hr;
 using Microsoft.Extensions.Logging;
 using Application.Core.Helpers;
-using Application.Core.Solid.Realtime;
 
 namespace Presentation.Controllers
 {

@@ -32,7 +32,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Domain.ModelHelpers;
 using Application.Core.Jobs;
 using Hangfire;
-using Application.Core.Services.Mapper;
 
 namespace Presentation.Controllers
 {

@@ -2,7 +2,6 @@ using Application.Abstractions;
 using Application.CaApplication.Calendar.Queries;
 using Application.CaDomain;
 using Application.Controllers.Resources;
-using Application.Core.Answers;
 using Application.CoreAuth.Queries;
 using Application.CoreAuthUser.Queries;
 using Application.CoreSystem.Helpers;

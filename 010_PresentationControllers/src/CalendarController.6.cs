@@ -12,7 +12,6 @@ namespace Presentation.Controllers
     using Application.CaApplication.WorkTimes.Commands.CreateWorkTime;
     using Application.CaApplication.WorkTimes.Commands.MergeWorkTime;
     using Application.CaApplication.PatternPeriods.Commands.ResendPatternsToErp;
-    using Application.Core.Repositories.Others.DayAssignedModule;
     using Application.DomainExtensions;
     using Domain;
     using Domain.Common;

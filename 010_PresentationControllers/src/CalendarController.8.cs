@@ -11,7 +11,6 @@ using Application.CaApplication.Shared;
 using Application.Constants;
 using Application.Controllers.Requests;
 using Application.Controllers.Resources;
-using Application.Core.Extensions;
 using Application.Core.Repositories.Calendar;
 using Application.Extensions;
 using Application.Interfaces;

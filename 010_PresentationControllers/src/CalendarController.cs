@@ -21,7 +21,6 @@ using Application.Core.Repositories.Overtimes;
 using Application.Core.Repositories;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.CalendarDayEntities;
-using Application.Core.Extensions;
 using Application.Core.Models.Dto;
 using Domain;
 using Domain.Common;

@@ -1,9 +1,3 @@
-using Application.Core.Handlers.Payroll.GetReportForSage;
-using Application.Core.Handlers.Payroll.SalaryPayslip.GetPayslipList;
-using Application.Core.Services.Payroll.PayrollValue;
-using Application.Core.Services.Payroll.PayrollValue.SetData;
-using Application.Core.Services.Payroll.PayrollValue.SetRate;
-using Application.Core.ViewModels.Payroll;
 using Application.DevExtreme;
 using Domain;
 using Domain.Commands.Users;

@@ -7,8 +7,6 @@ using Application.Abstractions;
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Helpers;
-using Application.Core.Models.Dto.HumanResources;
-using Application.Core.Models.ViewModel.HumanResources;
 using Application.Core.Repositories.Payroll;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.Guards;

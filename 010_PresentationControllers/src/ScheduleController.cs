@@ -18,7 +18,6 @@ using Application.Core.Container;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Services.ScheduleApi;
 using Application.Core.Solid.CalendarDayEntities;
 using Domain.Common;
 using Microsoft.EntityFrameworkCore;

@@ -14,22 +14,16 @@ using Application.CaApplication.UserApplicationDelegationAdvancePayments.Command
 using Application.CaApplication.UserApplicationHrValues.Queries.GetUserApplicationHrValues;
 using Application.Core;
 using Application.Core.Helpers;
-using Application.Core.Models.Collections;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories;
-using Application.Core.Repositories.CompanyCalendars;
 using Application.Core.Repositories.Overtimes;
-using Application.Core.Repositories.Wips;
 using Application.Helpers;
 using Application.Mapping.New;
 using Application.Validators;
 using Domain.ApplicationForecasts;
 using Domain.CompanyCalendars;
 using Domain.Enums;
-using Application.Core.Interfaces;
 using Application.Controllers.ViewModels;
-using Application.Core.FileTypes;
-using Application.Core.FileSignature;
 using Application.Core.Repositories.Delegation;
 using DevExtreme.AspNet.Data.ResponseModel;
 using Domain.UserApplications;
@@ -63,11 +57,8 @@ using Domain.ToRemove;
 using Domain.Settlements;
 using Domain.ApplicationForecastTemplates;
 using ePracownik_crypto;
-using Application.Core.ErpApi.ExpensesInvoice;
-using Application.Core.ErpApi;
 using Domain.Proposals;
 using Domain.WorkSchedule;
-using Application.Core.Repositories.UserApplications;
 using Application.CaApplication.UserApplicationDelegationAdvancePayments.Queries.GetUserApplicationDelegationAdvancePayments;
 using Domain.ApplicationCare.Enums;
 using Domain.Sickness;
@@ -78,8 +69,6 @@ using Domain.AccommodationRequest;
 using Domain.AccommodationRequest.Enums;
 using Domain.Accounting.Enums;
 using Domain.Accounting.Resources;
-using Application.Core.Repositories.Accounting;
-using Application.Core.Repositories.Resources;
 
 namespace Presentation.Controllers
 {

@@ -1,9 +1,7 @@
 using Application.Abstractions;
 using Application.Common.Interfaces;
 using Application.Controllers.Resources;
-using Application.Core.DXResult;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Services.CalendarService;
 using Application.Core.Solid.WorkTimeSchedule;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeScheduleTPI;
 using Application.CaApplication.WorkTimeSchedules.Queries.GetWorkTimeSchedulesReport;

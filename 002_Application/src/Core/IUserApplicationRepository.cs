@@ -75,11 +75,11 @@ public interface IUserApplicationRepository
     List<UserApplicationCacheModel> GetUserApplications(string userId, Guid companyId, bool importantOnly = false, int[] filterByDefinitionIds = null);
     List<(DateTime StartTime, DateTime EndTime)> GetHourlyWorkTimeConflictApplicationsForDay(Guid companyId, string userId, DateTime day);
     /// <summary>
-    /// The result tuple holds two separate counts, workDays and extraWorkDays. One overload loads
+    /// The result tuple holds two separate counts, calendarDays and workDays. One overload loads
     /// the calendar itself; the other works on calendar days the caller has already loaded.
     /// </summary>
-    Task<(int workDays, int extraWorkDays)> CalculateWorkDays(string userId, DateTime startDate, DateTime endDate, Guid companyId);
-    (int workDays, int extraWorkDays) CalculateWorkDays(List<CalendarDay> userCalendarDays, DateTime startDate, DateTime endDate);
+    Task<(int calendarDays, int workDays)> CalculateWorkDays(string userId, DateTime startDate, DateTime endDate, Guid companyId);
+    (int calendarDays, int workDays) CalculateWorkDays(List<CalendarDay> userCalendarDays, DateTime startDate, DateTime endDate);
     ICacheService<UserApplication, UserApplicationCacheModel> UserApplicationCache { get; }
     ICacheService<Domain.Application, ApplicationBase> ApplicationCache { get; }
     Task CreateUserLocation(UserApplication application, Guid companyId);

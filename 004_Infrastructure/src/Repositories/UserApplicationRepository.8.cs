@@ -33,7 +33,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using File = System.IO.File;
-using static Application.Core.ReportMethod;
 
 namespace Infrastructure.Repositories;
 
@@ -469,30 +468,29 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task<List<ApplicationEmailQueueResource>?> GetEmailQueue(Guid companyId)
     {
-        var activities = _context.ApplicationEmailActivities
+        var activities = _context.ApplicationEmailActivity
             .Include(c => c.User)
-            .Include(c => c.UserApplication)
+            .Include(c => c.Application)
             .ThenInclude(c => c.Owner)
-            .Include(c => c.UserApplication)
+            .Include(c => c.Application)
             .ThenInclude(c => c.Application)
             .Where(c => c.CreatedDate >
             DateTime.Now.AddMinutes(-_options.ShowEmailActivityInMinutes))
             .Select(c => new ApplicationEmailQueueResource
             {
                 Id = c.Id,
-                Type = ConvertToApplicationEmailActivity(c),
+                Type = c.Type,
                 Created = c.CreatedDate,
-                Status = c.LastError == null ? c.SendOnUtc == null ?
+                // No send error is stored with an activity, so an entry is queued until sent.
+                Status = c.WasSendDate == null ?
                 ApplicationEmailActivityStatus.InQueue :
-                ApplicationEmailActivityStatus.Send :
-                ApplicationEmailActivityStatus.Failed,
-                UserId = c.UserApplication.OwnerId,
-                UserName = c.UserApplication.Owner.FullName,
+                ApplicationEmailActivityStatus.Send,
+                UserId = c.Application.OwnerId,
+                UserName = c.Application.Owner.DisplayName,
                 CreatedUserId = c.UserId,
                 CreatedUserName = c.User.UserName!,
-                Error = c.LastError,
-                ApplicationId = c.UserApplicationId,
-                ApplicationName = c.UserApplication.Application.Name
+                ApplicationId = c.ApplicationId,
+                ApplicationName = c.Application.Application.Name
             }).OrderByDescending(c => c.Created);
 
         var activitiesList = await activities.ToListAsync();

@@ -9,4 +9,8 @@ public class LorvomexApiSettings
     public string OrderStartDate { get; set; }
     public string OrderEndDate { get; set; }
     public int MaxApplicationExportPackCount { get; set; }
+    /// <summary>
+    /// How far back, in minutes, the e-mail queue view lists activities.
+    /// </summary>
+    public int ShowEmailActivityInMinutes { get; set; }
 }
