@@ -1,6 +1,5 @@
 using Application.DevExtreme;
 using Domain;
-using Domain.Commands.Users;
 using Domain.Enums;
 using Domain.Helpers;
 using Microsoft.AspNetCore.Authorization;
