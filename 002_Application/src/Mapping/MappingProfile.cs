@@ -302,12 +302,12 @@ public partial class MappingProfile : Profile
 
         // SortIndex is -1 when the component has no contact entry, and the entry's Order
         // otherwise. Selected is true only when a contact entry exists. The user-application id
-        // takes the first contact user application, or the default when there is none.
+        // is the contact entry's, or null when there is none.
         CreateMap<HrComponentModel, HrComponentModelResource>()
             .ForMember(
                 x => x.HrComponentContactUserApplicationId,
                 opt => opt.MapFrom(src => src.HrComponentContact != null
-                    ? src.HrComponentContact.HrComponentContactUserApplications.Select(x => x.Id).FirstOrDefault()
+                    ? src.HrComponentContact.UserApplicationId
                     : default))
             .ForMember(
                 c => c.Attributes,

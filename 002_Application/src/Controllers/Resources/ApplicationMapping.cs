@@ -239,6 +239,11 @@ public static partial class ApplicationMapping
     [MapProperty(nameof(ApplicationResource.RoleCreationPermits), nameof(Domain.Application.RoleCreationPermits), Use = nameof(MapApplicationRoleCreationPermit))]
     [MapProperty(nameof(ApplicationResource.RoleCreationRestrictions), nameof(Domain.Application.RoleCreationRestrictions), Use = nameof(MapApplicationRoleCreationRestriction))]
     [MapperIgnoreTarget(nameof(Domain.Application.ResourcesSkippingApplicationRequirement))]
+    // The single kilometre rates are obsolete on the definition; the rates travel in DelegationKmAmounts.
+    [MapperIgnoreTarget("DelegationKmCarSmallerAmount")]
+    [MapperIgnoreTarget("DelegationKmCarBiggerAmount")]
+    [MapperIgnoreTarget("DelegationKmMotorcycleAmount")]
+    [MapperIgnoreTarget("DelegationKmMopedAmount")]
     public static partial void ApplyUpdate([MappingTarget] this Domain.Application target, ApplicationResource source);
 
     /// <summary>
