@@ -102,6 +102,9 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     public ICollection<UserApplicationChild> Parents { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationOvertimeCollect> UserApplicationOvertimeCollects { get; set; } = new List<UserApplicationOvertimeCollect>();
 
+    public static UserApplication Create(string ownerId, int applicationId, Guid companyId) =>
+        new() { OwnerId = ownerId, ApplicationId = applicationId, CompanyId = companyId };
+
     public bool Accepted() => Status == ApplicationStatus.Zaakceptowany;
 
     /// <summary>

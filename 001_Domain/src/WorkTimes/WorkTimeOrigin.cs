@@ -30,4 +30,6 @@ public enum WorkTimeOrigin
     PanelWeb,
     PlanAgreedInErpSystem,
     System,
+    Terminal,
+    DesktopApp,
 }

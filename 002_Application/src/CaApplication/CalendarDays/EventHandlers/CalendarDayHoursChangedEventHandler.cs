@@ -3,6 +3,7 @@ using Application.CaApplication.Common.Interfaces;
 using Application.Core;
 using Application.CaApplication.WorkTimes.Commands.RecalculateRoundsWorkTime;
 using Domain.CalendarDays;
+using Domain.WorkTimes;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
@@ -39,7 +40,7 @@ public class CalendarDayHoursChangedEventHandler : INotificationHandler<Calendar
     {
         var workTimes = await _context.WorkTimes
             .Where(x => x.CompanyId == calendarDay.CompanyId && x.Day == calendarDay.Day && x.UserId == calendarDay.UserId)
-            .Where(c => c.Origin == WorkTimeOriginType.Terminal || c.Origin == WorkTimeOriginType.DesktopApp).ToListAsync(cancellationToken);
+            .Where(c => c.Origin == WorkTimeOrigin.Terminal || c.Origin == WorkTimeOrigin.DesktopApp).ToListAsync(cancellationToken);
 
         // With no such entries there is nothing to round, so no command is sent.
         if (workTimes.Count == 0)

@@ -40,7 +40,7 @@ public class FileManagerCreatedEventHandler : INotificationHandler<FileManagerCr
         {
             // Check if SMS notification is enabled for this company
             var notificationContent = await _context.EventNotificationContents
-                .Where(enc => enc.CompanyId == fileManager.CompanyId && enc.Type == Domain.EventNotificationType.NewDocumentSmsNotification)
+                .Where(enc => enc.CompanyId == fileManager.CompanyId && enc.Type == Domain.Enums.EventNotificationType.NewDocumentNotification)
                 .Select(enc => new { enc.IsEnabled, enc.Content })
                 .FirstOrDefaultAsync(cancellationToken);
 

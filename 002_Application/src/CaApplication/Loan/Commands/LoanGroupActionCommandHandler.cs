@@ -37,14 +37,14 @@ public sealed class LoanGroupActionCommandHandler(
             var errors = missing.Select(DefaultPermissionErrorItem).ToList();
             
             // Check if user is admin
-            var application = applicationCache.Find(KnownApplicationTypes.BenefitManagement);
+            var application = applicationCache.GetCache().FirstOrDefault(x => x.UseBenefits && x.Category.CompanyId == companyId);
             var user = cache.FindUser(currentUserService.UserId);
             
             // Callers without the advances action role can act only on loans they own.
-            if (!Domain.Application.CheckAction(user, application.AdvancesActionRoles, companyId))
+            if (!Domain.Application.CheckAction(user, application?.AdvancesActionRoles, companyId))
             {
                 // If not admin own only
-                var ownId = user.ApplicationUsers.FirstOrDefault(x => x.ApplicationId == application.ApplicationId && x.CompanyId == companyId)?.ApplicationUserId;
+                var ownId = user.ApplicationUserCompany.FirstOrDefault(x => x.CompanyId == companyId)?.ApplicationUserId;
                 errors.AddRange(loans
                     .Where(loan => !loan.UserApplicationOwnerId(ownId))
                     .Select(x => DefaultPermissionErrorItem(x.UserApplicationId)));

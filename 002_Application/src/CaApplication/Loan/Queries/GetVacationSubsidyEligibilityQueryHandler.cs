@@ -60,7 +60,7 @@ public sealed class GetVacationSubsidyEligibilityQueryHandler : IQueryHandler<Ge
             .Where(x => x.CompanyId == companyId
                         && x.OwnerId == request.PotentialOwnerId
                         && vacationApplicationIds.Contains(x.ApplicationId)
-                        && (int)x.Status == (int)UserApplicationStatus.Approved
+                        && (int)x.Status == (int)ApplicationStatus.Zaakceptowany
                         && x.EndDate < today
                         && x.StartTime == null
                         && x.EndTime == null)

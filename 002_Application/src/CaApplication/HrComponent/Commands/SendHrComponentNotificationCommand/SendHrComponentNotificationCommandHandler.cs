@@ -279,7 +279,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 
 				var userApplications = context.UserApplications
 					.Where(x => x.ApplicationId == notification.ApplicationId && x.CompanyId == request.CompanyId &&
-					            x.Owner.Id == user.Id && x.Status == UserApplicationStatusType.Accepted)
+					            x.Owner.Id == user.Id && x.Status == ApplicationStatus.Zaakceptowany)
 					.AsNoTracking();
 
 				// This lookup does not depend on the user but runs once per user.

@@ -1,6 +1,7 @@
 using Application.Abstractions;
 using Application.Core.Exceptions;
 using Domain;
+using Domain.Enums;
 using Domain.Helpers;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -39,8 +40,8 @@ public class GetUserApplicationsQueryHandler : IRequestHandler<GetUserApplicatio
             query = query.Where(x => x.Application.UseDelegations == request.FilterDelegation);
         if (request.FilterIgnoreRejected == true)
         {
-            query = query.Where(x => x.Status != UserApplicationStatus.RejectedByCoor);
-            query = query.Where(x => x.Status != UserApplicationStatus.RejectedByReviewers);
+            query = query.Where(x => x.Status != ApplicationStatus.Odrzucony);
+            query = query.Where(x => x.Status != ApplicationStatus.Odrzucony);
         }
 
         return await query.Select(x => new UserApplicationBrief
