@@ -136,6 +136,10 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     /// Sets the times of day ("HH:mm") on the start and end dates; without both times the request
     /// has none.
     /// </summary>
+    public void SetStartDate(UnixTimestamp startDate) => StartDate = startDate.ToDateTime().Date;
+
+    public void SetEndDate(UnixTimestamp endDate) => EndDate = endDate.ToDateTime().Date;
+
     public void SetTime(string? timeStart, string? timeEnd)
     {
         var start = timeStart.TryToTimeSpan();

@@ -10,6 +10,8 @@ namespace Application.Controllers.Resources
         Table,
         WorkTimeReport,
         Payslip,
-        PayrollCard
+        PayrollCard,
+        RegionUp,
+        RegionDown
     }
 }

@@ -116,6 +116,7 @@ public static partial class HrComponentCacheModelMapper
     private static partial HrComponentCacheModel MapToHrComponentCacheModel(HrComponentModel source);
 
     [return: NotNullIfNotNull(nameof(source))]
+    [MapProperty(nameof(HrAttributeToElement.Attribute) + "." + nameof(HrComponentModel.ElementId), nameof(HrComponentAttributeRefCacheModel.ElementId))]
     private static partial HrComponentAttributeRefCacheModel MapToHrComponentAttributeRefCacheModel(HrAttributeToElement source);
 
     private static partial HrComponentAttributeRefCacheModel[] MapToHrComponentAttributeRefCacheModelArray(ICollection<HrAttributeToElement> source);

@@ -130,7 +130,7 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
                 PresentHoursAndMinutes = c.PresentHoursAndMinutes,
                 DecimalPipe = c.DecimalPipe,
                 DecimalSeparatorSpace = c.DecimalSeparatorSpace,
-                ValueType = c.ValueType,
+                ValueType = c.ValueType ?? default,
                 ElementId = c.HrComponentElementId,
                 HrComponentDictionaryId = c.HrComponentDictionaryId,
                 Values = !skipRoles && hideOthers ? new List<HrComponentUserValueResource>() : MapValues(c.Values),

@@ -25,7 +25,7 @@ public class GetHrComponentDictionariesQueryHandler : IRequestHandler<GetHrCompo
         // Only dictionary-valued fields that actually point at a dictionary are read; Values is
         // projected but not used below.
         var result = await _context.HrComponents
-            .Where(x => x.CompanyId == companyId && x.ValueType == Domain.Enums.HrComponentValueTypeEnum.Dictionary && x.HrComponentDictionaryId != null)
+            .Where(x => x.CompanyId == companyId && x.ValueType == Domain.Hr.ComponentValueType.Slownik && x.HrComponentDictionaryId != null)
             .Select(x => new
             {
                 x.Id,

@@ -41,7 +41,7 @@ public class GetColorForHrComponentDataHandler(IAppDbContext context, ICache cac
                 .Include(x => x.HrComponentNotificationTwo)
                 .Include(x => x.RolesToSend)
                 .Include(x => x.Roles)
-                .Where(x => x.CompanyId == request.CompanyId && x.Type == (int)NotificationType.PopUpWeb).ToArrayAsync(cancellationToken);
+                .Where(x => x.CompanyId == request.CompanyId && (int)x.Type == (int)NotificationType.PopUpWeb).ToArrayAsync(cancellationToken);
             if (notifications.Length == 0)
                 return request.Resources;
             // The request's own list is changed in place and returned, so the caller's resources
