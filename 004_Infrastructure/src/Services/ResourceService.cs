@@ -2,6 +2,8 @@ using Application.Abstractions;
 using Application.Core;
 using Application.Core.Configuration;
 using Application.CaApplication.Resources;
+using Application.CaApplication.Resources.DTO;
+using Application.CaApplication.Resources.Queries;
 using Application.CaDomain;
 using Domain;
 using Domain.Common;
@@ -18,6 +20,7 @@ internal sealed class ResourceService : IResourceService
     private readonly IAppDbContext _context;
     private readonly IMemoryCache _memoryCache;
     private readonly IUserRepository _userRepository;
+    private readonly ICurrentUserService _currentUserService;
 
     private readonly Uri _apiUriBuilder;
 
@@ -25,11 +28,13 @@ internal sealed class ResourceService : IResourceService
         IAppDbContext context,
         IMemoryCache memoryCache,
         IUserRepository userRepository,
-        IOptions<BackgroundTaskOptions> configuration)
+        IOptions<BackgroundTaskOptions> configuration,
+        ICurrentUserService currentUserService)
     {
         _context = context;
         _memoryCache = memoryCache;
         _userRepository = userRepository;
+        _currentUserService = currentUserService;
 
         _apiUriBuilder = new Uri(configuration.Value.EPracownikApiPath);
     }
@@ -152,4 +157,105 @@ internal sealed class ResourceService : IResourceService
 
         return uri.Uri;
     }
+
+    public async Task<ResourceQueryResult?> QueryAsync(GetResourceByIdQuery query, CancellationToken cancellationToken = default)
+    {
+        var resource = await _context.Resources
+            .AsNoTracking()
+            .Include(x => x.Type).ThenInclude(x => x.Group)
+            .Include(x => x.Type).ThenInclude(x => x.AdditionalResourceFields)
+            .Include(x => x.AdditionalResourceFieldValues)
+            .Include(x => x.Images)
+            .Include(x => x.Transfers).ThenInclude(x => x.Owner)
+            .Include(x => x.Transfers).ThenInclude(x => x.Transferor)
+            .FirstOrDefaultAsync(x => x.Id == query.Id, cancellationToken);
+        if (resource is null)
+            return null;
+
+        var transfers = resource.Transfers
+            .Where(x => query.OwnerId == null || x.OwnerId == query.OwnerId)
+            .ToList();
+
+        // Each Hide flag follows the field's owner and role rules for the current user.
+        var userId = _currentUserService.UserId;
+        var isOwner = resource.Transfers.Any(x => x.OwnerId == userId);
+        bool Hide(bool showToOwner, int? permittedRoleId) =>
+            HidePredefinedField(userId, resource.CompanyId, isOwner, showToOwner, permittedRoleId);
+
+        var model = new ResourceViewModelQueryResult
+        {
+            Id = resource.Id,
+            CompanyId = resource.CompanyId,
+            Type = resource.Type,
+            Name = resource.Type.Name,
+            GroupName = resource.Type.Group?.Name,
+            Details = resource.Details,
+            Quantity = resource.Quantity,
+            UniquePhysicalId = resource.UniquePhysicalId,
+            Irreclaimable = resource.Irreclaimable,
+            AllowAddingNewResources = resource.AllowAddingNewResources,
+            BaseImageId = resource.BaseImageId,
+            BaseImage = resource.BaseImageId.HasValue ? GetImageUri(resource.BaseImageId.Value).ToString() : null,
+            IsLocked = resource.Type.Locked,
+
+            Supplier = resource.Supplier,
+            ShowSupplierToOwner = resource.ShowSupplierToOwner,
+            SupplierPermittedRoleId = resource.SupplierPermittedRoleId,
+            HideSupplier = Hide(resource.ShowSupplierToOwner, resource.SupplierPermittedRoleId),
+            PurchaseDate = resource.PurchaseDate,
+            ShowPurchaseDateToOwner = resource.ShowPurchaseDateToOwner,
+            PurchaseDatePermittedRoleId = resource.PurchaseDatePermittedRoleId,
+            HidePurchaseDate = Hide(resource.ShowPurchaseDateToOwner, resource.PurchaseDatePermittedRoleId),
+            PurchaseDocumentNumber = resource.PurchaseDocumentNumber,
+            ShowPurchaseDocumentNumberToOwner = resource.ShowPurchaseDocumentToOwner,
+            PurchaseDocumentNumberPermittedRoleId = resource.PurchaseDocumentPermittedRoleId,
+            HidePurchaseDocumentNumber = Hide(resource.ShowPurchaseDocumentToOwner, resource.PurchaseDocumentPermittedRoleId),
+            InitialValue = resource.InitialValue,
+            ShowInitialValueToOwner = resource.ShowInitialValueToOwner,
+            InitialValuePermittedRoleId = resource.InitialValuePermittedRoleId,
+            HideInitialValue = Hide(resource.ShowInitialValueToOwner, resource.InitialValuePermittedRoleId),
+            AmortizationMethod = resource.AmortizationMethod,
+            ShowAmortizationMethodToOwner = resource.ShowAmortizationMethodToOwner,
+            AmortizationMethodPermittedRoleId = resource.AmortizationMethodPermittedRoleId,
+            HideAmortizationMethod = Hide(resource.ShowAmortizationMethodToOwner, resource.AmortizationMethodPermittedRoleId),
+            AnnualAmortizationRate = resource.AnnualAmortizationRate?.Value,
+            ShowAnnualAmortizationRateToOwner = resource.ShowAnnualAmortizationRateToOwner,
+            AnnualAmortizationRatePermittedRoleId = resource.AnnualAmortizationRatePermittedRoleId,
+            HideAnnualAmortizationRate = Hide(resource.ShowAnnualAmortizationRateToOwner, resource.AnnualAmortizationRatePermittedRoleId),
+            NetBookValue = resource.NetBookValue,
+            ShowNetBookValueToOwner = resource.ShowNetBookValueToOwner,
+            NetBookValuePermittedRoleId = resource.NetBookValuePermittedRoleId,
+            HideNetBookValue = Hide(resource.ShowNetBookValueToOwner, resource.NetBookValuePermittedRoleId),
+            EstimatedEndOfUse = resource.EstimatedEndOfUse,
+            ShowEstimatedEndOfUseToOwner = resource.ShowEstimatedEndOfUseToOwner,
+            EstimatedEndOfUsePermittedRoleId = resource.EstimatedEndOfUsePermittedRoleId,
+            HideEstimatedEndOfUse = Hide(resource.ShowEstimatedEndOfUseToOwner, resource.EstimatedEndOfUsePermittedRoleId),
+            TechnicalCondition = resource.TechnicalCondition,
+            ShowTechnicalConditionToOwner = resource.ShowTechnicalConditionToOwner,
+            TechnicalConditionPermittedRoleId = resource.TechnicalConditionPermittedRoleId,
+            HideTechnicalCondition = Hide(resource.ShowTechnicalConditionToOwner, resource.TechnicalConditionPermittedRoleId),
+
+            AdditionalResourceFieldValues = resource.Type.AdditionalResourceFields
+                .Select(f => new AdditionalFieldValueViewModel(f.Id, f.Name,
+                    resource.AdditionalResourceFieldValues.FirstOrDefault(v => v.FieldId == f.Id)?.Value,
+                    f.ShowToOwner, f.PermittedRoleId))
+                .ToList(),
+            Transfers = transfers
+                .Select(x => new ResourceTransferViewModel(x.Quantity, x.TransferorId, x.Transferor?.DisplayName,
+                    x.OwnerId, x.Owner?.DisplayName, x.TransferDate, x.ReturnDate))
+                .ToList(),
+            Images = resource.Images.Select(x => GetImageUri(x.Id).ToString()).ToList(),
+            UserResources = transfers
+                .Select(x => new ResourceUserViewModel { Id = x.Id, OwnerId = x.OwnerId })
+                .ToList()
+        };
+
+        return new ResourceQueryResult(model);
+    }
+
+    /// <summary>
+    /// The model stores no document for a handover record, so none counts as uploaded.
+    /// </summary>
+    public Task<bool> IsMaterialResponsibilityDocumentUploadedAsync(int userResourceId, CancellationToken cancellationToken = default) =>
+        Task.FromResult(false);
 }

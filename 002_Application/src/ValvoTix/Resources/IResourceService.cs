@@ -1,3 +1,5 @@
+using Application.CaApplication.Resources.DTO;
+using Application.CaApplication.Resources.Queries;
 using Domain;
 using Domain.Common;
 using Domain.Enums;
@@ -34,4 +36,12 @@ public interface IResourceService
     bool HidePredefinedField(string userId, Guid companyId, bool isOwner, bool showToOwner, int? permittedRoleId);
 
     public Uri GetImageUri(int imageId);
+
+    /// <summary>
+    /// The resource with its type, field values, images and handover records, or null when the id
+    /// matches none; an OwnerId limits the handover records to that owner.
+    /// </summary>
+    Task<ResourceQueryResult?> QueryAsync(GetResourceByIdQuery query, CancellationToken cancellationToken = default);
+
+    Task<bool> IsMaterialResponsibilityDocumentUploadedAsync(int userResourceId, CancellationToken cancellationToken = default);
 }

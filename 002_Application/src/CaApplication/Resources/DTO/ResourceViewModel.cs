@@ -2,6 +2,8 @@ namespace Application.CaApplication.Resources.DTO;
 
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
+using Domain;
 using Domain.Enums;
 
 /// <summary>
@@ -70,4 +72,18 @@ public class ResourceViewModel
     public IEnumerable<AdditionalFieldValueViewModel> AdditionalResourceFieldValues { get; set; } = [];
     public IEnumerable<ResourceTransferViewModel> Transfers { get; set; } = [];
     public IEnumerable<string> Images { get; set; } = [];
+
+    public Guid CompanyId { get; set; }
+
+    public string? TypeName { get; set; }
+
+    [JsonIgnore]
+    public ResourceType? Type { get; set; }
+
+    /// <summary>
+    /// Handover records of the resource, limited to one owner when the query names one.
+    /// </summary>
+    public IEnumerable<ResourceUserViewModel> UserResources { get; set; } = [];
+
+    public List<AdditionalFieldValueViewModel> TransferredAdditionalValues { get; set; } = [];
 }
