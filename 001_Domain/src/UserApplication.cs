@@ -102,6 +102,9 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     public ICollection<UserApplicationChild> Parents { get; set; } = new List<UserApplicationChild>();
     public ICollection<UserApplicationOvertimeCollect> UserApplicationOvertimeCollects { get; set; } = new List<UserApplicationOvertimeCollect>();
 
+    public static UserApplication Create(string ownerId, int applicationId, Guid companyId) =>
+        new() { OwnerId = ownerId, ApplicationId = applicationId, CompanyId = companyId };
+
     public bool Accepted() => Status == ApplicationStatus.Zaakceptowany;
 
     /// <summary>
@@ -133,6 +136,10 @@ public class UserApplication : UserApplicationCore, IBaseAuditableEntity, IAccep
     /// Sets the times of day ("HH:mm") on the start and end dates; without both times the request
     /// has none.
     /// </summary>
+    public void SetStartDate(UnixTimestamp startDate) => StartDate = startDate.ToDateTime().Date;
+
+    public void SetEndDate(UnixTimestamp endDate) => EndDate = endDate.ToDateTime().Date;
+
     public void SetTime(string? timeStart, string? timeEnd)
     {
         var start = timeStart.TryToTimeSpan();
