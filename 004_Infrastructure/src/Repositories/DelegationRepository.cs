@@ -463,10 +463,10 @@ namespace Infrastructure.Repositories
                             });
                         }
                         break;
-                    // Statuses from BookkeepingVerification to Canceled take no workflow action here. This
-                    // relies on those enum values being contiguous. Any other value not handled
-                    // above throws.
-                    case >= DelegationStatus.BookkeepingVerification and <= DelegationStatus.Canceled:
+                    // Statuses after ReturnedWorkTime up to Canceled (from the obsolete
+                    // BookkeepingVerification on) take no workflow action here. This relies on those
+                    // enum values being contiguous. Any other value not handled above throws.
+                    case > DelegationStatus.ReturnedWorkTime and <= DelegationStatus.Canceled:
                         break;
                     default: throw new ArgumentOutOfRangeException();
                 }
@@ -652,6 +652,23 @@ namespace Infrastructure.Repositories
                 attach.Type = attachment.ContentType;
                 trip.Attachments.Add(attach);
             }
+        }
+
+        /// <summary>
+        /// A project named on a trip must be a value of the request type's project (MPK) dictionary.
+        /// </summary>
+        private async Task ValidateTripProjects(ApplicationBase applicationDefinition, IEnumerable<UpdateDelegationTripResource> trips)
+        {
+            var projectIds = trips.Where(t => t.ProjectDictionaryValueId.HasValue).Select(t => t.ProjectDictionaryValueId!.Value).Distinct().ToList();
+            if (projectIds.Count == 0)
+                return;
+
+            var dictionaryId = applicationDefinition?.DelegationProjectDictionaryId;
+            var known = dictionaryId is null
+                ? 0
+                : await context.HrComponentDictionaryValue.CountAsync(v => v.HrComponentDictionaryId == dictionaryId && projectIds.Contains(v.Id));
+            if (known != projectIds.Count)
+                throw new Application.Core.Exceptions.SepException("The project of a trip is not a value of the project dictionary of the request type");
         }
 
         public async Task<Delegation> Create(DelegationOptions model, IEnumerable<UpdateDelegationTripResource> trips, int applicationDefinitionId, string userId,

@@ -25,7 +25,7 @@ internal sealed class PatternPeriodService : IPatternPeriodService
         await foreach (var pattern in _context.PatternPeriods
             .GetWholePattern()
             .AsNoTracking()
-            .Where(x => x.Hash is null)
+            .Where(x => x.Hash == null)
             .AsAsyncEnumerable()
             .WithCancellation(cancellationToken))
         {
