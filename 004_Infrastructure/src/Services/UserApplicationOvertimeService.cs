@@ -800,7 +800,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                 holidayCollectApplication.StartDate = !usePreviousSchedule ? holidayCollectApplication.StartDate : holidayCollectApplication.StartDate.AddDays(-1);
             }
             
-            await unitOfWork.CompleteAsync(now, cacheTypes: CacheType.UserApplicationCache);
+            await unitOfWork.CompleteAsync(now, CacheType.UserApplicationCache);
             return Result.Success();
         }
         catch (Exception e)
@@ -1004,7 +1004,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
             balanceToCollect.Collects.Add(
                 UserApplicationOvertimeCollect.AsDay(balanceToCollect.Id, dayCollectApplication, 1, dayOff, holiday, alwaysAsOwner || asOwner));
 
-            await unitOfWork.CompleteAsync(now, cacheTypes: CacheType.UserApplicationCache);
+            await unitOfWork.CompleteAsync(now, CacheType.UserApplicationCache);
             return Result.Success();
         }
         catch (Exception e)
