@@ -135,8 +135,9 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             
             var cache = _cacheManager.WorkTimeCache
                 .GetCache()
-                .Where(w => w.Entrance.Date >= searchDay)
-                .Where(w => w.Entrance.Date < DateTime.Today);
+                .Where(w => w.CompanyId == companyId)
+                .Where(w => w.Entrance?.Date >= searchDay)
+                .Where(w => w.Entrance?.Date < DateTime.Today);
 
             var cacheWithoutExit = cache.Where(w => !w.Exit.HasValue).ToList();
             
