@@ -26,6 +26,14 @@ internal sealed class SecurityRepository : ISecurityRepository
         _userManager = userManager;
     }
 
+    /// <summary>
+    /// Two-factor sign-in applies when any company of the user with this login requires it.
+    /// </summary>
+    public Task<bool> TwoFactorEnabled(string userName)
+        => _context.ApplicationUserCompany
+            .Where(c => c.ApplicationUser.UserName == userName)
+            .AnyAsync(c => c.Company.TwoFactorAuthentication);
+
     public async Task<bool> PasswordLifeTimeValid(ApplicationUser user)
     {
         var companyIds = user.GetCompanyIds().ToList();
@@ -137,7 +145,7 @@ internal sealed class SecurityRepository : ISecurityRepository
         // none of the companies has a config row.
         var int1 =
             await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
-                .MaxAsync(c => c.NotifyDaysBeforePasswordExpiry);
+                .MaxAsync(c => (int?)c.NotifyDaysBeforePasswordExpiry);
         return int1 ?? DefaultNotifyDaysBeforePasswordExpiry;
     }
 
@@ -151,7 +159,7 @@ internal sealed class SecurityRepository : ISecurityRepository
         var int1 =
             await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
                 .Where(c => c.PasswordLifeTime > 0)
-                .MinAsync(c => c.PasswordLifeTime);
+                .MinAsync(c => (int?)c.PasswordLifeTime);
         return int1 ?? 0;
     }
 
@@ -160,7 +168,7 @@ internal sealed class SecurityRepository : ISecurityRepository
         if (!companyIds.Any())
             return DefaultNumberOfPasswordsBack;
         var int1 = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
-            .MaxAsync(c => c.NumberOfPasswordsBack);
+            .MaxAsync(c => (int?)c.NumberOfPasswordsBack);
         return int1 ?? DefaultNumberOfPasswordsBack;
     }
 
@@ -184,7 +192,7 @@ internal sealed class SecurityRepository : ISecurityRepository
         if (!companyIds.Any())
             return DefaultLengthOfPassword;
         var int1 = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
-            .MaxAsync(c => c.LengthOfPassword);
+            .MaxAsync(c => (int?)c.LengthOfPassword);
         return int1 ?? DefaultLengthOfPassword;
     }
 
