@@ -196,9 +196,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 .OrderByDescending(changeHistory => changeHistory.CreatedDate)
                 .Select(changeHistory => new UserApplicationHrItemPropertyChangeHistoryResource
                 {
-                    PreviousValue = changeHistory.PreviousValue,
+                    PreviousValue = changeHistory.OldValue,
                     NewValue = changeHistory.NewValue,
-                    ChangeDate = changeHistory.ChangeDate
+                    ChangeDate = changeHistory.CreatedDate
                 })
                 .ToList()
         };
