@@ -280,7 +280,7 @@ public class ApplicationUser : IdentityUser, IPasswordValidation, IComparable<Ap
     /// component is found by elementId alone; values with no ParentId are used when parentElementId
     /// is null.
     /// </summary>
-    public string? GetLastElementValueByHrElementId(Guid companyId, int? elementId, int? parentElementId)
+    public string? GetLastElementValueByHrElementId(Guid companyId, int? elementId, int? parentElementId = null)
     {
         if (!elementId.HasValue && !parentElementId.HasValue) return null;
 
