@@ -33,10 +33,14 @@ public static class TimeSpanExtensions
     }
 
     /// <summary>
-    /// Rounds the TimeSpan to the nearest minute.
+    /// Rounds the TimeSpan to the nearest minute. With detectNegativeTime a negative span is rounded
+    /// by its length and keeps its sign, so -1:30:20 gives -1:30.
     /// </summary>
-    public static TimeSpan RoundToNearestMinute(this TimeSpan time, bool roundUp = true)
+    public static TimeSpan RoundToNearestMinute(this TimeSpan time, bool roundUp = true, bool detectNegativeTime = false)
     {
+        if (detectNegativeTime && time < TimeSpan.Zero)
+            return -time.Negate().RoundToNearestMinute(roundUp);
+
         // Floor drops the seconds; the branches below decide whether to add one minute back.
         var totalMinutes = (int)Math.Floor(time.TotalMinutes);
 
