@@ -10,6 +10,7 @@ using Application.CaApplication.Applications.Queries.GetApplicationDecisionUserD
 using Application.CaApplication.Applications.Queries.GetApplicationPrint;
 using Application.CaApplication.Applications.Queries.GetAvailableHrApplications;
 using Application.CaApplication.Applications.Queries.GetQuickAccessBarApplications;
+using Application.CaApplication.Mappings;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
@@ -328,7 +329,7 @@ public class ApplicationController : CoreController
         }
 
         var user = _cache.Find(userId);
-        var hrDataDefinitions = await Mediator.Send(new GetApplicationHrItemsQuery(id, userId), cancellationToken);
+        var hrDataDefinitions = await Mediator.Send(new GetApplicationHrItemsQuery(id, userId, null), cancellationToken);
 
         resource.HrDataDefinitions = hrDataDefinitions;
 

@@ -22,6 +22,6 @@ public class ApplicationHrItemController : CoreController
     {
         // The current user's id is passed with the application id, so the handler can shape the HR
         // check list per user.
-        return await Mediator.Send(new GetApplicationHrItemsQuery(applicationId, UserId));
+        return await Mediator.Send(new GetApplicationHrItemsQuery(applicationId, UserId, null));
     }
 }

@@ -7,7 +7,6 @@ using DevExtreme.AspNet.Data;
 using Newtonsoft.Json;
 using Persistence;
 using Domain;
-using Domain.Models;
 using AutoMapper;
 using ePracownik_crypto;
 using Microsoft.AspNetCore.RateLimiting;
@@ -18,13 +17,11 @@ using System.Net.Mail;
 using MailKit.Net.Smtp;
 using MailKit;
 using MimeKit;
-using Application.Abstractions.Repositories;
 using Domain.ApplicationModel;
 using System.Linq.Expressions;
 using Hangfire.Server;
 using static Hangfire.Storage.JobStorageFeatures;
 using Application.Core.Exceptions;
-using Domain.Models.Hr;
 using Microsoft.Extensions.Logging;
 using Application.Core.Helpers;
 
@@ -122,7 +119,7 @@ namespace Presentation.Controllers
 
             var hrComponent = _cacheManager.HrComponentCache.GetCache().First(c => c.Id == componentId);
 
-            var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Contains(c.ApplicationRoleId)));
+            var canShowValues = hrComponent.SkipRoles || hrComponent.GetRoles(ApplicationRoleHrComponentModelSource.HrComponent).Any(c => (rolesIds.Select(r => r.Id).Contains(c.ApplicationRoleId)));
 
             var element = owner.HrComponentContactUsers.FirstOrDefault(c => c.HrComponentModel.Id == componentId && c.ValueParentId == valueParentId);
 

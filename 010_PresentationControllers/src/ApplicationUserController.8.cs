@@ -7,7 +7,6 @@ using Application.Core.Services;
 using Application.Core.Solid.HrComponent;
 using AutoMapper;
 using ePracownik_crypto;
-using Domain.EnumDictionaries;
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using MediatR;
@@ -23,13 +22,10 @@ using Domain.Hr;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.AspNetCore.SignalR;
-using Domain.SignalRModels;
 using Domain.Common;
 using Google.Apis.Auth;
 using Domain.ApplicationModel;
-using Domain.Converters;
 using Microsoft.Extensions.DependencyInjection;
-using Domain.ModelHelpers;
 using Application.Core.Jobs;
 using Hangfire;
 
@@ -216,7 +212,7 @@ namespace Presentation.Controllers
                 PresentHoursAndMinutes = c.PresentHoursAndMinutes,
                 DecimalPipe = c.DecimalPipe,
                 DecimalSeparatorSpace = c.DecimalSeparatorSpace,
-                ValueType = c.ValueType,
+                ValueType = c.ValueType ?? default,
                 ElementId = c.ElementId,
                 HrComponentDictionaryId = c.DictionaryId,
                 Values = c.Values
@@ -402,7 +398,7 @@ namespace Presentation.Controllers
                 PresentHoursAndMinutes = c.PresentHoursAndMinutes,
                 DecimalPipe = c.DecimalPipe,
                 DecimalSeparatorSpace = c.DecimalSeparatorSpace,
-                ValueType = c.ValueType,
+                ValueType = c.ValueType ?? default,
                 ElementId = c.ElementId,
                 HrComponentDictionaryId = c.DictionaryId,
                 Values = c.Values
@@ -441,7 +437,7 @@ namespace Presentation.Controllers
         [HttpGet("SetHrComponentUserValueNote/{id}/{componentId}/{valueId}/{value}")]
         public async Task<IActionResult> SetHrComponentUserValueNote(string id, int componentId, int valueId, string value)
         {
-            var myValue = await _context.HrComponentUsersValues
+            var myValue = await _context.HrComponentUserValue
               .Where(c => c.Id == valueId)
               .FirstOrDefaultAsync();
 

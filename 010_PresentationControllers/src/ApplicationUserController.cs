@@ -355,7 +355,7 @@ public partial class ApplicationUserController(
         var query = new GetApplicationUsersGroupedByDepartmentQuery(
             new List<int>(),
             adminView,
-            skipDisabled: true,
+            SkipDisabled: true,
             new List<string>());
 
         var result = await Mediator.Send(query);

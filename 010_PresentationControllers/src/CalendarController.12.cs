@@ -132,7 +132,7 @@ namespace Presentation.Controllers
             {
                 var canViewAdmin = CanStructureAndContactAdminView();
                 var userIds = _repository.User.BuildUserStructure(companyId, user)
-                                              .GetUserIds(withAbsent: true, withDeleted: true);
+                                              .GetUserIds();
 
                 if (canViewAdmin || userIds.Contains(userId))
                     user = _repository.User.FindFromCache(userId);

@@ -1113,7 +1113,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetStanowisko()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1131,7 +1131,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetWorkNorm()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1149,7 +1149,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> SetWorkNorm([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1167,7 +1167,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetHrNumber()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1185,7 +1185,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> SetHrNumber([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1203,7 +1203,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetUniKdExportRcpNumber()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1221,7 +1221,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> SetUniKdExportRcpNumber([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1266,7 +1266,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetHrBankAccountNumber()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1284,7 +1284,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> GetHrBankAccountNumber([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1302,7 +1302,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "84")]
 		public async Task<IActionResult> GetDailyNorm()
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			var args = new SetElementArgs();
 
 			if (c == null)
@@ -1320,7 +1320,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> SetDailyNorm([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1338,7 +1338,7 @@ namespace Presentation.Controllers
 		[Authorize(Policy = "114")]
 		public async Task<IActionResult> SetStanowisko([FromBody] SetElementArgs args)
 		{
-			var c = await _companyRepository.FindByIdAsync(CompanyId, trackChanges: false);
+			var c = await _companyRepository.FindByIdAsync(CompanyId);
 			if (c == null)
 			{
 				return NotFound();
@@ -1508,7 +1508,7 @@ namespace Presentation.Controllers
 				return Forbid();
 			}
 
-			var company = await _companyRepository.FindByIdAsync(companyId, trackChanges: false);
+			var company = await _companyRepository.FindByIdAsync(companyId);
 
 			if (company == null)
 			{

@@ -57,7 +57,7 @@ namespace Presentation.Controllers
             var canViewAdmin = CanSettlementsDinnerAdminView();
             var companyId = GuidCompanyId;
             var currentUser = _cache.FindUser(UserId);
-            var userStructure = _repository.User.BuildUserStructure(companyId, currentUser, activeOnly: false, includeNone: false, includeDummy: false, includeRemoved: false);
+            var userStructure = _repository.User.BuildUserStructure(companyId, currentUser);
 
             var ids = canViewAdmin
                 ? _cache.GetStructureUsers(companyId).Select(c => c.Id).ToList()

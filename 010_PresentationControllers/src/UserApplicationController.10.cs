@@ -197,7 +197,7 @@ public partial class UserApplicationController : CoreController
                 _delegationCacheService.Delegations.First(c => c.Id == application.DelegationId.Value).Status = DelegationStatus.Canceled;
                 if (delegationWorkTimes.Count > 0)
                 {
-                    await _workTimeCache.RemoveFromCacheRange(delegationWorkTimes, removeDependent: true);
+                    await _workTimeCache.RemoveFromCacheRange(delegationWorkTimes, true);
                 }
 
                 await _delegationCacheService.DelegationNotifyListeners(companyId);

@@ -1,6 +1,5 @@
 using AutoMapper;
 using Domain;
-using Domain.Extensions.Users;
 using Presentation.Controllers;
 using Application;
 using Application.Abstractions;

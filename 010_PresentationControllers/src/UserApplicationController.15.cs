@@ -141,7 +141,7 @@ namespace Presentation.Controllers
             if (hrItem.SettlementModule)
             {
                 double x = default;
-                if (!(updateModel.Value?.Replace(',', '.')).TryGetDouble(ref x))
+                if (!(updateModel.Value?.Replace(',', '.')).TryGetDouble(out x))
                 {
                     return BadRequest("Invalid double parse");
                 }

@@ -11,11 +11,9 @@ using Application.CaApplication.UserApplications.Queries.GetPublicUserApplicatio
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationDetails;
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationLatest;
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationList;
-using Application.Common.Interfaces;
 using Application.Common.Models;
 using Domain;
 using Domain.Common;
-using Domain.Views;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

@@ -18,7 +18,6 @@ using Application.Controllers.ViewModels;
 using Application.DomainExtensions;
 using Domain.Abstractions;
 using Domain.Common;
-using Domain.Extensions;
 
 namespace Presentation.Controllers
 {

@@ -18,7 +18,6 @@ using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Helpers;
-using Domain.Repository;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Caching.Memory;

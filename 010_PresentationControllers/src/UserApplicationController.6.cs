@@ -23,7 +23,6 @@ using Domain;
 using Domain.Abstractions;
 using Domain.ApplicationModel;
 using Domain.Common;
-using Domain.Constants;
 using Domain.Delegations;
 using Domain.Enums;
 using FluentValidation;
@@ -43,7 +42,6 @@ using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
 using static Application.Core.Models.Dto.ApplicationUserStructureDto;
-using static Domain.Constants.DefinitionAcceptanceRequiredConstants;
 
 namespace Presentation.Controllers;
 

@@ -123,7 +123,7 @@ public partial class UserApplicationController : CoreController
 			// The deputy is handled before acceptance is recorded.
 			await AcceptDeputy(a, definition, model, fromEmail);
 
-			await _repository.UserApplication.Acceptance(a, definition, UserId, model.Note, userRoleIds, SkipBalanceUpdate: false, false, false, fromEmail);
+			await _repository.UserApplication.Acceptance(a, definition, UserId, model.Note, userRoleIds, false, false, false, fromEmail);
 			_repository.UserApplication.SendEmails(a, applicationDefinition, model.Note, model.AllowPeriodicActions(application.PeriodId), UserApplicationEmailType.WaitingAccept);
 
 			// The overtime config is read before the commit and reused after it for the live

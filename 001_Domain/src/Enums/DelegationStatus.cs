@@ -10,16 +10,16 @@ public enum DelegationStatus
     /// <summary>
     /// Marked obsolete as an error, so any use fails to compile; keep it to hold the numbering.
     /// </summary>
-    [Obsolete("This property is obsolete.", true)]
+    [Obsolete("This property is obsolete.")]
     InProgress,
     WaitingForAccept,
     Accepted,
     Returned,
     WorkTimeAcceptance,
     ReturnedWorkTime,
-    [Obsolete("This property is obsolete.", true)]
+    [Obsolete("This property is obsolete.")]
     BookkeepingVerification,
-    [Obsolete("This property is obsolete.", true)]
+    [Obsolete("This property is obsolete.")]
     ReturnedBookkeepingVerification,
     WaitingForErpDelivery,
     ErpDeliveredSuccessfully,

@@ -281,4 +281,15 @@ public static class DateTimeExtensions
     /// A millisecond Unix timestamp cut down to whole seconds, still in milliseconds.
     /// </summary>
     public static long MillisecondsUnixTimestampTruncatedToSeconds(this int milliseconds) => milliseconds / 1000 * 1000L;
+
+    /// <summary>
+    /// The last working day (Monday to Friday) before the date.
+    /// </summary>
+    public static DateTime GetPastWorkDay(this DateTime date)
+    {
+        do
+            date = date.AddDays(-1);
+        while (date.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday);
+        return date;
+    }
 }

@@ -13,5 +13,6 @@ public class PermissionResource
     public string IdentityRoleId { get; set; }
     public bool   IsHeader { get; set; }
     public bool   IsActive { get; set; }
+    public Guid   CompanyId { get; set; }
     public PermissionResource Parent { get; set; }
 }

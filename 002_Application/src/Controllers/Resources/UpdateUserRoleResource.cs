@@ -14,6 +14,11 @@ namespace Application.Controllers.Resources
         /// </summary>
         public bool AdditionalPermissionsEdited { get; set; }
 
+        /// <summary>
+        /// The "all closed orders" flag per held role.
+        /// </summary>
+        public ICollection<UserRoleSelectedAllResource> Permissions { get; set; } = new List<UserRoleSelectedAllResource>();
+
 
         /// <summary>
         /// Both collections start empty, so a request that omits them is read as no roles and no
