@@ -85,7 +85,7 @@ namespace Presentation.Controllers
                 await Mediator.Send(new UpdateWorkTimeScheduleCommand
                 {
                     WorkTimeId = worktimeId,
-                    WorkTimeScheduleElements = model.WorkTimeScheduleElements
+                    WorkTimeScheduleElements = model.WorkTimeScheduleElements.ToList()
                 });
             }
             return NoContent();

@@ -116,6 +116,8 @@ namespace Presentation.Controllers
             public UnixTimestamp Date { get; set; }
             public PayslipOrder Order { get; set; }
             public List<string> Periods { get; set; }
+            public int? CompanyStructureId { get; set; }
+            public int ElementId { get; set; }
 
             public PayslipFilter()
             {

@@ -100,7 +100,7 @@ public partial class SalaryController : CoreController
         // sections, columns, rows and elements in the order received. Fields from HrComponent fall
         // back to null or false when an element has no component.
         var db = await _context.SalaryConfigurationSections
-            .Where(c => c.Type == (int) filter.Type)
+            .Where(c => c.Type == filter.Type)
             .Where(c => c.CompanyId == GuidCompanyId)
             .Select(section => new
             {

@@ -5,4 +5,7 @@ namespace Application.CaApplication.News.Queries;
 /// </summary>
 public sealed record UnSeenNews(
     int News,
-    int Comments);
+    int Comments)
+{
+    public string ToJson() => System.Text.Json.JsonSerializer.Serialize(this);
+}
