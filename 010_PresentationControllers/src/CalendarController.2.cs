@@ -171,56 +171,6 @@ public partial class CalendarController : CoreController
     }
 
     [Authorize(Policy = "90")]
-    [HttpGet("configuration/workTime")]
-    public async Task<IActionResult> ConfigurationWorkTimeGet()
-    {
-        var config = await _context.CompanyWorkTimeConfigurations
-            .FirstOrDefaultAsync(c => c.CompanyId == GuidCompanyId);
-
-        if (config == null)
-        {
-            config = new CompanyWorkTimeConfiguration(GuidCompanyId);
-            await _context.CompanyWorkTimeConfigurations.AddAsync(config);
-            await _context.SaveChangesAsync();
-        }
-
-        config.SetWorkTimeValidatorIds(await _context.WorkTimeValidatorRules
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .OrderBy(v => v.Order)
-            .Select(v => v.Id)
-            .ToListAsync());
-
-        config.WorkTimeValidator = await _context.WorkTimeValidatorRules
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .OrderBy(v => v.Order)
-            .ToListAsync();
-
-        config.BreaksLatenessExcluded = await _context.BreaksLatenessExcluded
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .ToListAsync();
-
-        config.WorkTimeTstObjects = await _context.WorkTimeTstObjects
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .ToListAsync();
-
-        config.WorkTimeEmailReminders = await _context.WorkTimeEmailReminders
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .ToListAsync();
-
-        config.BreaksAutoRules = await _context.BreaksAutoRules
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .ToListAsync();
-
-        config.AbsenceApprovalRules = await _context.AbsenceApprovalRules
-            .Where(v => v.CompanyId == GuidCompanyId)
-            .ToListAsync();
-
-        var model = CompanyWorkTimeConfigurationMapper.ToModel(config);
-
-        return Ok(model);
-    }
-
-    [Authorize(Policy = "90")]
     [HttpGet("configuration/overtime/work-schemes")]
     public IActionResult GetConfigurationOvertimeWorkSchemes()
     {
@@ -239,7 +189,7 @@ public partial class CalendarController : CoreController
 
         if (application == null) return NotFound();
 
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.WorkTimeValidatorApplicationId = id;
         await _context.SaveChangesAsync();
@@ -257,7 +207,7 @@ public partial class CalendarController : CoreController
 
         if (application == null) return NotFound();
 
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.EarlyExitApplicationId = id;
         await _context.SaveChangesAsync();
@@ -270,7 +220,7 @@ public partial class CalendarController : CoreController
     public async Task<IActionResult> ConfigurationSetApplicationAbsenceTolerance(int tolerance)
     {
         var companyId = GuidCompanyId;
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.AbsenceApplicationTolerance = tolerance;
         await _context.SaveChangesAsync();
@@ -283,7 +233,7 @@ public partial class CalendarController : CoreController
     public async Task<IActionResult> ConfigurationSetApplicationOvertimeTolerance(int tolerance)
     {
         var companyId = GuidCompanyId;
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.OvertimeApplicationTolerance = tolerance;
         await _context.SaveChangesAsync();
@@ -300,7 +250,7 @@ public partial class CalendarController : CoreController
 
         if (application == null) return NotFound();
 
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.AbsenceApplicationId = id;
         await _context.SaveChangesAsync();
@@ -318,7 +268,7 @@ public partial class CalendarController : CoreController
 
         if (application == null) return NotFound();
 
-        CompanyWorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
+        WorkTimeConfiguration configuration = await GetOrCreateConfiguration(companyId);
 
         configuration.LatenessApplicationId = id;
         await _context.SaveChangesAsync();
@@ -516,7 +466,7 @@ public partial class CalendarController : CoreController
     [HttpGet("configuration/schedule/default")]
     public async Task<IActionResult> ConfigurationGetDefaultPatternPeriod()
     {
-        int patternPeriodId = await _context.CompanyBindings.Where(c => c.CompanyId == GuidCompanyId).Select(c => c.WorkTimePatternPeriodId).FirstOrDefaultAsync();
+        int patternPeriodId = await _context.Companies.Where(c => c.Id == GuidCompanyId).Select(c => c.DefaultPeriodPatterId ?? 0).FirstOrDefaultAsync();
 
         if (patternPeriodId == 0)
             return BadRequest(AppExceptionCodeMessage.Get(AppExceptionCode.NotFoundDefaultWorkTimeSchemeForCompany));

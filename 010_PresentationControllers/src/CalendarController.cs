@@ -25,7 +25,6 @@ using Application.Core.Models.Dto;
 using Domain;
 using Domain.Common;
 using Domain.Helpers;
-using Application.Services.FileStorage;
 using Application.Core.Helpers;
 using Application.Extensions;
 using Application;
@@ -376,14 +375,12 @@ public partial class CalendarController : CoreController
                         c.Shortcut,
                         c.ShowOnPrint,
                         c.Lp,
-                        Applications = (from a in _context.CalendarReportConfigurationApplications
-                                        where a.CalendarReportConfigurationId == c.Id
+                        Applications = (from a in c.Applications
                                         select new
                                         {
                                             a.ApplicationId,
                                         }).ToList(),
-                        Configurations = (from a in _context.CalendarReportConfigurationRefs
-                                          where a.CalendarReportConfigurationId == c.Id
+                        Configurations = (from a in c.SubConfigurations
                                           select new
                                           {
                                               a.SubConfigurationId,

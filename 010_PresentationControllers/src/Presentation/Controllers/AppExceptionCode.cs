@@ -1,0 +1,6 @@
+namespace Presentation.Controllers;
+
+public enum AppExceptionCode
+{
+    NotFoundDefaultWorkTimeSchemeForCompany
+}
