@@ -122,7 +122,7 @@ public partial class CalendarController : CoreController
 
         var userCardHrModel = _cacheManager.HrComponentCache.GetCache()
             .Select(c => new { c.Id, c.Name, c.CompanyId })
-            .FirstOrDefault(c => c.CompanyId == companyId && c.Name == UserCardHrComponentName);
+            .FirstOrDefault(c => c.CompanyId == companyId && c.Name == Constants.HrElements.UserCardElementName());
 
         var userCards = new List<UserWorkTimeCard>();
         if (userCardHrModel != null)
@@ -314,7 +314,9 @@ public partial class CalendarController : CoreController
                     }
 
                     sumOfWorkHoursFromApplications += applicationTime;
-                    nightHoursFromApplications += application.NightHours;
+                    nightHoursFromApplications += application.StartTime.HasValue && application.EndTime.HasValue
+                        ? NightHours.Calculate(application.StartTime.Value, application.EndTime.Value, nightHoursConfiguration.Start, nightHoursConfiguration.End)
+                        : TimeSpan.Zero;
                     sumWorkedOfHours += applicationTime.TotalHours;
                     sumWorkedOfHoursTimeSpan += applicationTime;
                 });
@@ -456,9 +458,9 @@ public partial class CalendarController : CoreController
                         item.Hours.Overtime100ToCollect = overtimeBalance.TimeFromHolidayUserApplication.TotalMinutes;
                     }
 
-                    item.Hours.SpecialEnvironmentWork = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.SpecialEnvironmentWork).Sum(x => x.Hours)).TotalMinutes;
-                    item.Hours.D50 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.D50).Sum(x => x.Hours)).TotalMinutes;
-                    item.Hours.D100 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.D100).Sum(x => x.Hours)).TotalMinutes;
+                    item.Hours.SpecialEnvironmentWork = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.SzW).Sum(x => x.Hours)).TotalMinutes;
+                    item.Hours.D50 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.D50).Sum(x => x.Hours)).TotalMinutes;
+                    item.Hours.D100 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.D100).Sum(x => x.Hours)).TotalMinutes;
 
                     item.Hours.OvertimeHistoryHoursFromBusinessDays = historyBalance.HoursFromBusinessDays.ToTimeSpan().TotalMinutes;
                     item.Hours.OvertimeHistoryHoursFromHolidays = historyBalance.HoursFromHolidays.ToTimeSpan().TotalMinutes;
@@ -532,9 +534,9 @@ public partial class CalendarController : CoreController
                         item.Hours.Overtime100ToCollect = overtimeBalance.TimeFromHolidayUserApplication.TotalHours;
                     }
 
-                    item.Hours.SpecialEnvironmentWork = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.SpecialEnvironmentWork).Sum(x => x.Hours)).TotalHours;
-                    item.Hours.D50 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.D50).Sum(x => x.Hours)).TotalHours;
-                    item.Hours.D100 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == i && x.Type == PredefinedApplicationHoursType.D100).Sum(x => x.Hours)).TotalHours;
+                    item.Hours.SpecialEnvironmentWork = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.SzW).Sum(x => x.Hours)).TotalHours;
+                    item.Hours.D50 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.D50).Sum(x => x.Hours)).TotalHours;
+                    item.Hours.D100 = TimeSpan.FromHours(predefinedHours.Where(x => x.Date == DateOnly.FromDateTime(i) && x.PredefinedApplicationType == PredefinedApplicationType.D100).Sum(x => x.Hours)).TotalHours;
 
                     item.Hours.HasStartOriginal = true;
                     if (string.IsNullOrWhiteSpace(item.Hours.StartOriginal))
@@ -597,7 +599,7 @@ public partial class CalendarController : CoreController
                         // definition matched by several columns appears only once.
                         _applicationCache.Where(c => definitionsWithHours.Contains(c.Id)).ToList().ForEach(definition =>
                         {
-                            item.Hours.Applications += (index > 0 ? ", " : string.Empty) + definition.Name;
+                            item.Hours.ActiveApplications += (index > 0 ? ", " : string.Empty) + definition.Name;
                             index++;
                         });
                     }
