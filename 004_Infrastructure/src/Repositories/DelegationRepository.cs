@@ -182,8 +182,8 @@ namespace Infrastructure.Repositories
                         rolePath,
                         userRoleIds,
                         ownerRoleIds,
-                        acceptancePersonId: delegation.AcceptancePersonId,
-                        acceptanceRoleId: delegation.AcceptanceRoleId
+                        currentAcceptanceUserId: delegation.AcceptancePersonId,
+                        currentRoleId: delegation.AcceptanceRoleId
                     ), acceptanceSource);
             }
 
