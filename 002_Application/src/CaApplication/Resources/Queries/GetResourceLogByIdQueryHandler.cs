@@ -26,29 +26,20 @@ public sealed class GetResourceLogByIdQueryHandler(IAppDbContext context, ICurre
                 CurrentUserName = x.Creator.FirstName,
                 TargetUserName = x.Owner.FirstName,
                 x.Quantity,
-                ResourceId = x.Resource.Id,
-                ResourceName = x.Resource.Type.Name,
-                GroupName = x.Resource.Type.Group.Name,
-                x.Resource.UniquePhysicalId,
-                x.Resource.Type.Responsibility,
-                x.Resource.Details,
-                x.Resource.LegalBasis,
-                ResourceQuantity = x.Resource.Quantity,
-                x.Resource.PutIntoInventoryDate,
-                x.Resource.Producer,
-                x.Resource.WarrantyExpirationDate,
-                x.Resource.LastPreventiveMaintenanceNote,
-                x.Resource.ValueAmount,
-                x.Resource.AmortizationMethod,
-                x.Resource.AmortizationPercentage,
-                x.Resource.OriginalValueNetAmount,
-                ResourceCreatedAt = x.Resource.CreatedAt,
-                x.Resource.TechnicalCondition,
-                x.Resource.WithdrawalReason,
-                AdditionalValues = x.AdditionalValues
-                    .Select(x =>
-                        new AdditionalResourceValueDto(x.GroupName.Name, x.GroupName.Description,
-                            x.Value))
+                // The log is a snapshot with no link to the resource, so the resource's data is read
+                // from the values copied at the time of the operation.
+                x.ResourceName,
+                GroupName = x.ResourceGroupName,
+                x.UniquePhysicalId,
+                Details = x.ResourceDetails,
+                ResourceQuantity = x.Quantity,
+                ValueAmount = x.NetBookValue,
+                x.AmortizationMethod,
+                AmortizationPercentage = x.AnnualAmortizationRate,
+                OriginalValueNetAmount = x.InitialValue,
+                x.TechnicalCondition,
+                x.WithdrawalReason,
+                AdditionalValues = x.AdditionalValuesComposite == null ? null : x.GetAdditionalResourceFieldValues()
             })
             .SingleOrDefaultAsync(cancellationToken);
 
