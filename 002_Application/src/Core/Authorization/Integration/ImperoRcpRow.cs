@@ -1,4 +1,5 @@
 using Application.Core.Helpers.Converters;
+using Domain.Enums;
 using System.Text.Json.Serialization;
 
 namespace Application.Core.Authorization.Integration;
@@ -41,6 +42,7 @@ public class ImperoRcpRow(
     public int? Reason { get; init; } = reason;
     public int? Direction { get; init; } = direction;
     public int? IdentifierQualifier { get; init; } = identifierQualifier;
+    [JsonConverter(typeof(EnumTextAsIntConverter<WorkTimeDirection>))]
     public int? RcpMode { get; init; } = rcpMode;
     public string IdentifierContent { get; init; } = identifierContent;
     public Guid? DeviceId { get; init; } = deviceId;
