@@ -2,6 +2,7 @@ using Application.Controllers.Resources;
 using Application.CaApplication.Reports.Queries.GetCreateReportViewModel;
 using Application.CaApplication.Reports.Queries.GetReportData;
 using Application.Core.Models.Dto;
+using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.DomainExtensions;
 using Domain;
