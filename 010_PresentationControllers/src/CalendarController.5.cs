@@ -7,12 +7,7 @@ using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Helpers;
 using Application.Core.Models.Dto;
-using Application.Core.Models.Reports;
 using Application.Core.Repositories.Calendar;
-using Application.Core.Repositories.CalendarDays;
-using Application.Core.Repositories.PatternDays;
-using Application.Core.Repositories.PatternPeriodApplicationUsers;
-using Application.Core.Repositories.PatternPeriods;
 using Application.Core.Solid.CalendarDayEntities;
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
@@ -346,7 +341,7 @@ public partial class CalendarController : CoreController
 			}
 
 			List<PatternPeriodConflictResponse> userConflicts = await _scheduleRepository.GetPeriodPatternConflicts(
-				model.StartDate, model.EndDate, userId, GuidCompanyId, model.PatternId);
+				model.StartDate, model.EndDate, userId, GuidCompanyId);
 
 			conflicts.AddRange(userConflicts);
 		}
