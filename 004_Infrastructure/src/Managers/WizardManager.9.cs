@@ -94,7 +94,7 @@ namespace Infrastructure.Managers
                         application = template.PredefinedApplicationType == null
                             ? await applications.FirstOrDefaultAsync(a => a.Name == template.Name)
                             : await applications.FirstOrDefaultAsync(a =>
-                                a.PredefinedApplicationType == (int?)template.PredefinedApplicationType.Value);
+                                a.PredefinedApplicationType == template.PredefinedApplicationType.Value);
 
                         if (application == null)
                         {

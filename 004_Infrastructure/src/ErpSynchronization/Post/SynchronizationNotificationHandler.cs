@@ -162,7 +162,7 @@ internal sealed class SynchronizationNotificationHandler : IPostSyncHandler
             // Get notification configuration from database
             var notificationContent = await _context.EventNotificationContents
                 .AsNoTracking()
-                .FirstOrDefaultAsync(x => x.Type == (int)notificationType && x.CompanyId == companyId);
+                .FirstOrDefaultAsync(x => x.Type == notificationType && x.CompanyId == companyId);
 
             if (notificationContent == null)
             {
