@@ -801,6 +801,15 @@ internal sealed class ApplicationUserRepository(
         return await context.Users.FirstOrDefaultAsync(c => c.Id == id);
     }
     
+    /// <summary>
+    /// The user with the roles, groups, deputies and company links a cached user carries.
+    /// </summary>
+    public Task<ApplicationUser> FindByIdWithRolesAsync(string id)
+        => UserReferenceNoLimit.FirstOrDefaultAsync(c => c.Id == id);
+
+    public void Update(ApplicationUser user)
+        => context.Users.Update(user);
+
     public void RemoveAdditionalPermission(AdditionalUserPermission additionalUserPermission)
     {
         context.AdditionalUserPermissions.Remove(additionalUserPermission);
