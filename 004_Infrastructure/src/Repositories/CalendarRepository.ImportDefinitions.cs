@@ -460,8 +460,8 @@ internal sealed partial class CalendarRepository
         var patternIdsToExport = await _context.PatternPeriodApplicationUser.Where(c => c.PatternPeriod.CompanyId == company.Id && c.ErpStatus == ErpStatus.Brak)
             .OrderByDescending(c => c.EndDate)
             .Take(350)
-            .Select(c => c.Guid)
             .AsNoTracking()
+            .Select(c => c.Guid)
             .ToListAsync();
         if (patternIdsToExport.Count == 0)
             return Result.Success();
