@@ -4,6 +4,7 @@ using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
 using Domain;
 using Domain.Abstractions;
+using Domain.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Repositories;
@@ -110,8 +111,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                         c.OwnerId == userId &&
                         c.StartDate == day &&
                         (c.DelegationId != null || allApplicationsForDefinitionDelegationsWithDefinedValidator.Contains(c.ApplicationId)) &&
-                        c.Status != Status.Rejected &&
-                        c.Status != Status.Revoked)
+                        c.Status != ApplicationStatus.Odrzucony &&
+                        c.Status != ApplicationStatus.Anulowany)
                     .AnyAsync();
 
                 if (userHasActiveUserApplication)
@@ -152,8 +153,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 // compares only the date part of the start.
                 var userApplicationsRequests = await _context.UserApplications
                     .Where(x =>
-                        x.Status != Status.Rejected &&
-                        x.Status != Status.Revoked &&
+                        x.Status != ApplicationStatus.Odrzucony &&
+                        x.Status != ApplicationStatus.Anulowany &&
                         x.OwnerId == userId &&
                         x.StartDate.Date == day &&
                         conflictedDefinitionIds.Contains(x.ApplicationId))
@@ -293,7 +294,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                         .Where(x =>
                             x.CompanyId == configuration.CompanyId &&
                             x.UserApplication.OwnerId == userId &&
-                            x.UserApplication.Status == Status.Accepted)
+                            x.UserApplication.Status == ApplicationStatus.Zaakceptowany)
                         .ToListAsync();
 
                     // Any accepted delegation of the user with a dated trip skips the current
@@ -315,14 +316,12 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     {
                         var newApplication = await _userApplicationRepository.Create(
                             companyId: configuration.CompanyId,
-                            userId: userId,
-                            applicationId: validatorApplicationId,
-                            submittedDate: day,
+                            ownerId: userId,
+                            definitionId: validatorApplicationId,
                             startDate: day,
+                            endDate: day,
                             startTime: startFromScheduleStart, 
-                            endTime: referenceDateTime, 
-                            decreaseTimeBalanceLimit: 0, 
-                            decreaseTimeBalance: true);
+                            endTime: referenceDateTime);
 
                          if (newApplication is not null)
                          {

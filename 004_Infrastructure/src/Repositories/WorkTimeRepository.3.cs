@@ -616,69 +616,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     /// <summary>
-    /// Builds time-off requests waiting for confirmation for gaps that active requests leave
-    /// uncovered by overlapping work records. A new request whose owner, times and status match an
-    /// existing one updates that one's timer instead of adding a duplicate.
+    /// Creates the work-time validator requests (see WorkTimeValidator).
     /// </summary>
     public async Task CreateWorkTimeValidationApplications(DateTime? startFrom = null)
-    {
-        // When no start is given, only the current moment is examined.
-        startFrom ??= DateTime.Now;
-
-        var applications = await _context.UserApplications
-            .AsNoTracking()
-            .QueryCompanyActiveUserApplicationForDateRange(
-                startFrom.Value,
-                new ApplicationRequestFilter(isClosed: false)
-                { ApplicationSubType = null }
-            ).ToListAsync();
-
-        var userIds = applications.Select(c => c.OwnerId).Distinct().ToList();
-        var workTimes = await _context.WorkTimes.GetBetweenDates(startFrom.Value, startFrom.Value)
-            .Where(c => userIds.Contains(c.UserId))
-            .ToListAsync();
-
-        var timeOffApplications = new List<UserApplication>();
-        foreach (var userApplication in applications)
-        {
-            var wt = workTimes.Where(c => c.GetDates().OverlapsWith(userApplication.GetDates())).ToList();
-            var exits = UserApplicationExtensions.GetNonWorkTimeActionHours(userApplication, wt, startFrom);
-
-            timeOffApplications.AddRange(exits.Select(exitWorktime => new UserApplicationTimeOff
-            {
-                OwnerId = userApplication.OwnerId,
-                CompanyId = userApplication.CompanyId,
-                Days = 0,
-                Status = UserApplicationStatus.WaitingConfirmation,
-                StartDate = exitWorktime.Key,
-                EndDate = exitWorktime.Value,
-                Comment = $"{exitWorktime.Key:hh\\:mm} - {exitWorktime.Value:hh\\:mm}."
-            }));
-        }
-
-        var existingApplications = await _context.UserApplications.AsNoTracking()
-            .Where(x => x.ApplicationId == ApplicationRequestSystemTypeId.RegisterTimeOff)
-            .QueryActiveDateRange(startFrom.Value)
-            .Where(x => userIds.Contains(x.OwnerId))
-            .ToListAsync();
-
-        foreach (var timeOffApplication in timeOffApplications)
-        {
-            var existing = existingApplications.FirstOrDefault(x =>
-                x.OwnerId == timeOffApplication.OwnerId &&
-                x.StartTime == timeOffApplication.StartTime &&
-                x.EndTime == timeOffApplication.EndTime &&
-                x.Status == timeOffApplication.Status);
-            if (existing != null)
-            {
-                await UpdateApplicationWorkTimer(existing.OwnerId, existing.Id,
-                    timeOffApplication.StartDate.ToUnixTimestamp(), timeOffApplication.EndDate.ToUnixTimestamp());
-                continue;
-            }
-
-            await _context.UserApplications.AddAsyncWithAuditableEntity(timeOffApplication);
-        }
-    }
+        => await WorkTimeValidator(startFrom);
 
     public async Task ValidateEarlyExitTask()
     {

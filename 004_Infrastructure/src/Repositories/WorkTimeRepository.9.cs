@@ -76,7 +76,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             workTimeFromDb.LastModified = dateNow;
             if (workTimeFromDb.StartDate.HasValue && basedOnDuration)
             {
-                var businessEntries = cache.Where(c => c.Day == workTimeFromDb.Day)
+                var businessEntries = cache.Where(c => c.Date == workTimeFromDb.Day)
                     .Where(c => c.UserId == workTimeFromDb.UserId)
                     .Where(c => c.CompanyId == workTimeFromDb.CompanyId)
                     .Where(x => x.Entrance != null)
@@ -149,45 +149,6 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         // With addContext false, the caller is responsible for adding the application to the
         // context.
-        if (addContext) await _context.UserApplications.AddAsync(userApplication);
-        return userApplication;
-    }
-
-    public async Task<UserApplication?> CreateRelatedLongAbsenceRequest(System.Guid companyId, Domain.WorkTime workTime,
-        int definitionId,
-        WorkTimeValidatorDestinationDto workTimeValidatorDestination, int? applicationIdToValidate,
-        bool trackEntry = true, bool addContext = true)
-    {
-        CalendarDay? calendarDay = await _calendarDayService.Get(workTime.Day, workTime.UserId, companyId);
-        if (calendarDay is not { ScheduleStart: not null }) return null;
-
-        if (!workTime.StartDate.HasValue) return null;
-        if (!IsFirstByDate(workTime.UserId, workTime.Day, companyId, workTime.Id)) return null;
-        var diff = workTime.StartDate.Value - calendarDay.ScheduleStart.Value;
-        if (diff.TotalMinutes < 5D) return null;
-
-        bool free = _userApplicationRepository.Any(definitionId, workTime.UserId, workTime.Day, applicationIdToValidate);
-
-        if (free) return null;
-
-        // FirstAsync throws if the company has no work time type with the Absence code.
-        int workTimeTypeId = await _context.WorkTimeTypes
-            .Where(x => x.CompanyId == companyId && x.Code == (int)WorkTimeType.Absence)
-            .Select(x => x.Id).FirstAsync();
-
-        // The creating user is resolved by the current user name; FirstAsync throws if no such
-        // user exists.
-        string currentUser = (await _context.Users.FirstAsync(x => x.UserName == _userResolverService.GetUserName()))
-            .Id;
-
-        UserApplication? userApplication = await _userApplicationRepository.Create(companyId, workTimeValidatorDestination, workTimeTypeId, workTime.UserId,
-            definitionId, workTime.Day, workTime.Day, calendarDay.ScheduleStart.Value, workTime.StartDate,
-            applicationIdToValidate ?? 0, currentUser, null, null, null);
-        if (userApplication == null) return null;
-        userApplication.WorkTimeId = workTime.Id;
-        if (trackEntry)
-            userApplication.WorkTime = workTime;
-
         if (addContext) await _context.UserApplications.AddAsync(userApplication);
         return userApplication;
     }
