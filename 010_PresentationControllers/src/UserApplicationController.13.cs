@@ -37,9 +37,9 @@ namespace Presentation.Controllers
                     c.TokenType,
                     c.Token,
                     c.Guid,
-                    c.Application.ApplicationId,
-                    c.Application.Application.Application.NoteAcceptance,
-                    c.Application.Application.Application.NoteReject
+                    c.ApplicationId,
+                    c.Application.Application.NoteAcceptance,
+                    c.Application.Application.NoteReject
                 })
                 .FirstOrDefaultAsync(c => c.Token == guid);
 
@@ -87,8 +87,8 @@ namespace Presentation.Controllers
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
                     }
 
-                    var resp = await AcceptApplication(token.ApplicationId,
-                        new ApplicationChangeStatusViewModel { Note = param.Note }, noWait: false, showError: true);
+                    var resp = await AcceptApplicationPut(token.ApplicationId,
+                        new ApplicationChangeStatusViewModel { Note = param.Note }, fromEmail: true);
 
                     if (resp is OkResult)
                     {
@@ -105,8 +105,8 @@ namespace Presentation.Controllers
                         return Ok(new { token.TokenType, ApplicationId = token.ApplicationId, Details = true });
                     }
 
-                    var resp = await AcceptApplicationFinal(token.ApplicationId,
-                        new ApplicationChangeStatusViewModel { Note = param.Note }, noWait: false, showError: true);
+                    var resp = await AcceptApplicationFinal(token.ApplicationId, false,
+                        new ApplicationChangeStatusViewModel { Note = param.Note }, fromEmail: true);
 
                     if (resp is OkResult)
                     {
@@ -126,7 +126,7 @@ namespace Presentation.Controllers
                     }
 
                     var resp = await AcceptDeputyApplication(token.ApplicationId,
-                        new ApplicationChangeStatusViewModel { Note = param.Note }, showError: true);
+                        new ApplicationChangeStatusViewModel { Note = param.Note }, fromEmail: true);
 
                     if (resp is OkResult)
                     {
@@ -144,7 +144,7 @@ namespace Presentation.Controllers
                     }
 
                     var resp = await RejectApplication(token.ApplicationId,
-                        new ApplicationChangeStatusViewModel { Note = param.Note }, noWait: false, showError: true);
+                        new ApplicationChangeStatusViewModel { Note = param.Note }, fromEmail: true);
 
                     if (resp is OkResult)
                     {
@@ -163,7 +163,7 @@ namespace Presentation.Controllers
                     }
 
                     var resp = await RejectDeputyApplication(token.ApplicationId,
-                        new ApplicationChangeStatusViewModel { Note = param.Note }, showError: true);
+                        new ApplicationChangeStatusViewModel { Note = param.Note }, fromEmail: true);
 
                     if (resp is OkResult)
                     {

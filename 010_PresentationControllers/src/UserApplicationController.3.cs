@@ -375,7 +375,7 @@ namespace Presentation.Controllers
                 // the rest; the endpoint returns Ok even if every id failed.
                 try
                 {
-                    await AcceptApplicationFinal(applicationId, new ApplicationChangeStatusViewModel { Note = model.Note }, false, false);
+                    await AcceptApplicationFinal(applicationId, false, new ApplicationChangeStatusViewModel { Note = model.Note }, false);
                 }
                 catch
                 {
@@ -398,7 +398,7 @@ namespace Presentation.Controllers
                 // the rest; the endpoint returns Ok even if every id failed.
                 try
                 {
-                    await AcceptApplication(applicationId, new ApplicationChangeStatusViewModel { Note = model.Note }, false, false);
+                    await AcceptApplicationPut(applicationId, new ApplicationChangeStatusViewModel { Note = model.Note }, false, false);
                 }
                 catch
                 {

@@ -88,7 +88,7 @@ public partial class UserApplicationController : CoreController
                     DECLARE @newId int
                     EXEC usp_CreateUserApplication
                         @application={@application.Id}, 
-                        @createdBy={@UserId.Value},
+                        @createdBy={@UserId},
                         @companyId={@GuidCompanyId},
                         @startDate={@model.StartDate.ToDateTime()}, 
                         @endDate={@model.EndDate.ToDateTime()},
@@ -121,8 +121,8 @@ public partial class UserApplicationController : CoreController
             await _context.Database.ExecuteSqlInterpolatedAsync($@"
                 exec dbo.usp_CreateOrUpdateUserApplicationAcceptances_v2
                     {result[0].Id}
-                , {GuidCompanyId.Value}
-                , {UserId.Value}
+                , {GuidCompanyId}
+                , {UserId}
                 , {ModelState}
                 , {append}");
         }

@@ -43,7 +43,7 @@ namespace Presentation.Controllers
         /// BadRequest returned partway leaves earlier requests in the series already approved.
         /// </summary>
         [HttpPost("AcceptApplication/{id}/{ignoreSignalR}")]
-        public async Task<IActionResult> AcceptApplication(Guid id, bool ignoreSignalR, ApplicationChangeStatusViewModel model, string fromEmail)
+        public async Task<IActionResult> AcceptApplicationFinal(int id, bool ignoreSignalR, ApplicationChangeStatusViewModel model, bool fromEmail)
         {
             var guidCompanyId = GuidCompanyId;
             var requestedApplication = await _repository.UserApplication.Find(id);
@@ -63,7 +63,7 @@ namespace Presentation.Controllers
                     continue;
                 // First throws if the definition is missing from the application cache, so every
                 // request must map to a cached definition.
-                var appBase = _applicationCache.GetCache().First(a => a.Definition.Id == application.DefinitionItemId);
+                var appBase = _applicationCache.GetCache().First(a => a.Id == application.ApplicationId);
 
                 // Check rights for acceptation
                 if(!UserApplicationAcceptanceAccessHelper.FinalAcceptApplicationAccess(application, appBase, GetAcceptationApplicationDefinition(application, appBase), UserId, CanApplicationAccept(), CanApplicationAcceptForceAdmin(), CanApplicationAcceptForce(), guidCompanyId, _cache, _repository))
@@ -191,7 +191,7 @@ namespace Presentation.Controllers
                         continue;
                     // Notes, balance and location for the child use the child definition's
                     // company, not the caller's.
-                    var childAppBase = _applicationCache.GetCache().First(a => a.Definition.Id == childApplication.DefinitionItemId);
+                    var childAppBase = _applicationCache.GetCache().First(a => a.Id == childApplication.ApplicationId);
 
                     var companyId = childAppBase.Category.CompanyId;
                     //kopiuj ostatni¹ notatkê, je¿eli jest
