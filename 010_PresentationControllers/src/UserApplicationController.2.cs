@@ -219,7 +219,7 @@ namespace Presentation.Controllers
         public async Task<IActionResult> GetUserOvertimeBalance(int applicationId, string userId, string day)
         {
             var dateTime = day.ToDateTime();
-            var startDate = DateTimeExtensions.TryParse(dateTime, DateTimeExtensions.DateOnlyFormat);
+            var startDate = DateTimeExtensions.TryParse(day, DateTimeExtensions.DateOnlyFormat);
             if (startDate is null)
                 return BadRequest();
 
@@ -250,7 +250,7 @@ namespace Presentation.Controllers
 
             if (application.OvertimeBalanceAccountId.HasValue && user is not null)
             {
-                balance = user.GetElementValue(companyId, dateTime,
+                balance = user.GetElementValue(companyId, startDate.Value,
                     application.OvertimeBalanceAccountId.Value,
                     application.OvertimeBalanceAccountParentId,
                     out startPeriodDate,
@@ -260,7 +260,7 @@ namespace Presentation.Controllers
             double? calendarDayPlanned = null;
             if (application.CalendarWorkingTimeNormElementId.HasValue)
             {
-                var result = await CalculateDailyNorm(dateTime, userId, application.CalendarWorkingTimeNormElementId.Value,
+                var result = await CalculateDailyNorm(startDate.Value, userId, application.CalendarWorkingTimeNormElementId.Value,
                     application.CalendarWorkingTimeNormParentId, companyId);
                 if (result.HasValue)
                     calendarDayPlanned = result.Value;
@@ -281,8 +281,8 @@ namespace Presentation.Controllers
                 endDate.ToDateTime(), GuidCompanyId);
             return Ok(new
             {
-                total = days.calculatedDays,
-                items = days.calculatedItems
+                total = days.calendarDays,
+                items = days.workDays
             });
         }
 
