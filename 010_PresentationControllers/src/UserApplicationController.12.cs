@@ -147,7 +147,7 @@ namespace Presentation.Controllers
                     ValueString = param.ValueString,
                     Type = param.Type,
                     CompanyId = param.CompanyId,
-                    Token = tk.ToString()
+                    Token = Guid.TryParse(tk.ToString(), out var tokenGuid) ? tokenGuid : Guid.Empty
                 }
                 : null;
 
@@ -157,10 +157,10 @@ namespace Presentation.Controllers
                 if (await Mediator.Send(new GetAnyUserApplicationEmailTokenQuery { Token = token }) is not
                     { } tokenResult)
                 {
-                    if (!token.Token.Contains(" "))
+                    if (!tk.ToString().Contains(" "))
                         try
                         {
-                            var jsonWebToken = new JsonWebToken(token.Token);
+                            var jsonWebToken = new JsonWebToken(tk.ToString());
 
                             data = (jsonWebToken.GetPayloadValue<UserApplicationEmailTokenType>("type"),
                                     Guid.Parse(jsonWebToken.GetPayloadValue<string>("user_app")), Guid.Parse(jsonWebToken.GetPayloadValue<string>("comp")),

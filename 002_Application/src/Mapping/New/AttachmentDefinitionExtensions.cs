@@ -5,7 +5,7 @@ namespace Application.Mapping.New;
 
 public static class AttachmentDefinitionExtensions
 {
-    public static bool HasAccess(ICollection<int> roleIds, ICollection<int> userIds,
+    public static bool HasAccess(this ICollection<int> roleIds, ICollection<int> userIds,
         string requestedUserId, string applicationOwnerId, bool hideFromDeputies)
     {
         // The owner of the application always has access, even when it is hidden from deputies.
