@@ -61,4 +61,9 @@ public class PayrollValue
     public int? CompanyStructureId { get; set; }
     public int Month { get; set; }
     public int Year { get; set; }
+    /// <summary>
+    /// Date range of a value that belongs to no month (Month and Year 0).
+    /// </summary>
+    public DateTime? StartDate { get; set; }
+    public DateTime? EndDate { get; set; }
 }

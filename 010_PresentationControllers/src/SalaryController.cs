@@ -110,7 +110,7 @@ namespace Presentation.Controllers
             "CA1854:Prefer the 'IDictionary.TryGetValue(TKey, out TValue)' method",
             Justification = "<Oczekujące>")]
         private UserHrElementValue? MapPayroll(SalaryConfigurationRowElementType elementType, int? hrComponentId,
-            int? parentId, CalculateType calculateType, ApplicationUser user, Guid companyId, DateTime dateTime,
+            int? parentId, CalculateType? calculateType, ApplicationUser user, Guid companyId, DateTime dateTime,
             List<PayrollValueCacheModel> payrolls, out double? payrollValue)
         {
             payrollValue = null;

@@ -104,7 +104,7 @@ public partial class UserApplicationController : CoreController
         // A non-zero procedure result means the procedure refused to create the row, and the code
         // is passed along in the exception message. The first row is read without a count check,
         // so an empty result set throws here before that check runs.
-        if (result[0].SP_Result != 0)
+        if (result[0].SP_Result != "0")
             throw new ApiException("Validation error during record creation. Object cannot be created: " + result[0].SP_Result);
 
         // Each tuple is one acceptance row for the acceptance procedure. Nothing is added unless a

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Application;
+using Application.Core.Configuration;
 
 namespace Presentation.Controllers;
 

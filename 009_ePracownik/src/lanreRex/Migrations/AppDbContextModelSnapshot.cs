@@ -7546,6 +7546,9 @@ namespace ePracownik.Migrations
                     b.Property<int>("ComponentModelId")
                         .HasColumnType("int");
 
+                    b.Property<DateTime?>("EndDate")
+                        .HasColumnType("datetime2");
+
                     b.Property<DateTime>("LastModifiedDate")
                         .HasColumnType("datetime2");
 
@@ -7557,6 +7560,9 @@ namespace ePracownik.Migrations
 
                     b.Property<int>("PeriodNameDictionaryId")
                         .HasColumnType("int");
+
+                    b.Property<DateTime?>("StartDate")
+                        .HasColumnType("datetime2");
 
                     b.Property<int>("TaxPeriodDateId")
                         .HasColumnType("int");
