@@ -204,14 +204,13 @@ namespace Presentation.Controllers
             int? parentId,
             Guid companyId)
         {
-            var structureElementResult =
-                await _repository.User.FindStructureElementCache(dateTime, userId, companyId);
-            var structureElementValue = structureElementResult.FirstOrDefault(c => c.ElementId == elementId);
+            var structureElementValue = _repository.User.FindFromCache(userId)
+                ?.GetElementValue(companyId, dateTime, elementId, parentId, out _, out _);
 
             if (structureElementValue is null)
                 return null;
 
-            return structureElementValue.Value.ExtractDecimalTime() ?? null;
+            return structureElementValue.ExtractDecimalTime() ?? null;
         }
 
         [Authorize]

@@ -21,6 +21,18 @@ public static class BasicExtensions
     }
 
     /// <summary>
+    /// Hours given as a number ("7,5") or as a time ("7:30"); null when the text is neither.
+    /// </summary>
+    public static double? ExtractDecimalTime(this string? value)
+    {
+        if (value.TryGetDouble(out var hours))
+            return hours;
+        return value != null && value.Contains(':') && TimeSpan.TryParse(value.Trim(), CultureInfo.InvariantCulture, out var time)
+            ? time.TotalHours
+            : null;
+    }
+
+    /// <summary>
     /// Parses a decimal written with a dot or a comma; empty or unreadable text gives 0.
     /// </summary>
     public static decimal ToDecimal(this string? value)
