@@ -13,6 +13,7 @@ public class HrComponentUserValue : BaseEntity, IDeepClonable<HrComponentUserVal
 {
     public Guid Guid { get; set; }
     public string Value { get; set; }
+    public string? Note { get; set; }
     public int ValueIndex { get; set; } = 0;
     public int DataIndex { get; set; } = 0;
 

@@ -205,8 +205,8 @@ public partial class CalendarController : CoreController
 			.Where(c => guids.Contains(c.Guid))
 			.ToListAsync();
 
-		Company company = await _repository.Company
-			.GetByIdAsync(GuidCompanyId);
+		Company company = await _context.Companies
+			.FirstOrDefaultAsync(c => c.Id == GuidCompanyId);
 
 
 		// Collect all affected users and date range

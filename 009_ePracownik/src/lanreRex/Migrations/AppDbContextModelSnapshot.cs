@@ -5884,6 +5884,9 @@ namespace ePracownik.Migrations
                     b.Property<int>("HrComponentUserId")
                         .HasColumnType("int");
 
+                    b.Property<string>("Note")
+                        .HasColumnType("nvarchar(max)");
+
                     b.Property<int>("OperationType")
                         .HasColumnType("int");
 
