@@ -84,7 +84,7 @@ namespace Presentation.Controllers
             {
                 var listGroup = new List<object>();
 
-                foreach (var att in component.Attributes.OrderBy(c => c.Lp).Where(c => !c.Deleted))
+                foreach (var att in component.Attributes.OrderBy(c => c.Lp))
                 {
 
                     var r = _cacheManager.HrComponentCache.GetCache().First(a => a.Id == att.AttributeId);
