@@ -39,42 +39,19 @@ namespace Infrastructure.Repositories;
 internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 {
     /// <summary>
-    /// Allows an exit only when a confirmed request of the same work-time type, conflicting with a
-    /// calendar event, covers the exit time within the company's tolerance; full-day absence
-    /// requests never count.
+    /// Allows an exit only when it lands within the company's tolerance roundings of the scheduled
+    /// end (see IsRoundedExit).
     /// </summary>
     public async Task<bool> CanExitSmartTolerance(Guid companyId, string userId, DateTime exitDateTime,
         WorkTimeType type)
-    {
-        var application = await _context.UserApplications
-            .AsNoTracking()
-            .TwoDaysWithCompanyByUserIdQuery(companyId, userId, exitDateTime)
-            .WhereConfirmed()
-            .ExcludeAbsenceCompletelyDayApplications()
-            .Where(c => c.WorkTimeType == type)
-            .WhereConflictCalendarEvent()
-            .HasWithinTimeTolerance(exitDateTime.TimeOfDay, companyId, _context)
-            .FirstOrDefaultAsync();
-        return application != null;
-    }
+        => await IsRoundedExit(companyId, type, exitDateTime, userId);
 
     /// <summary>
-    /// Same check as the exit variant, applied to an entrance time.
+    /// Same check as the exit variant, applied to an entrance time (see IsRoundedEntrance).
     /// </summary>
     public async Task<bool> CanEntranceSmartTolerance(Guid companyId, string userId, DateTime entranceDateTime,
         WorkTimeType type)
-    {
-        var application = await _context.UserApplications
-            .AsNoTracking()
-            .TwoDaysWithCompanyByUserIdQuery(companyId, userId, entranceDateTime)
-            .WhereConfirmed()
-            .ExcludeAbsenceCompletelyDayApplications()
-            .Where(c => c.WorkTimeType == type)
-            .WhereConflictCalendarEvent()
-            .HasWithinTimeTolerance(entranceDateTime.TimeOfDay, companyId, _context)
-            .FirstOrDefaultAsync();
-        return application != null;
-    }
+        => await IsRoundedEntrance(companyId, type, entranceDateTime, userId);
 
     /// <summary>
     /// Location is checked before anything else, so a location failure throws before tolerance is
@@ -94,11 +71,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         // Closes the latest open record of today that already has an entrance; when there is none,
         // a record is created whose entrance equals its exit.
         var workTime = await _context.WorkTimes
-            .WhereCompanyIs(companyId)
-            .WhereUserId(userId)
-            .WhereEntranceExist()
-            .WhereDay(interval)
-            .ExcludeExit()
+            .Where(c => c.CompanyId == companyId && c.UserId == userId)
+            .Where(c => c.StartDate != null && c.Day == interval && c.EndDate == null)
             .OrderByDescending(c => c.StartDate)
             .FirstOrDefaultAsync();
 
@@ -350,9 +324,9 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         if (remoteWorkUserApplication is
             { Latitude: not null, Longitude: not null } userApplication)
         {
-            var userLocationCoordinates = new Coordinates(workTime.StartLatitude.Value, workTime.StartLongitude.Value);
+            var userLocationCoordinates = new Coordinates(workTime.StartLatitude.Value, workTime.StartLongitude.Value, 0);
             var applicationLocationCoordinates =
-                new Coordinates(userApplication.Latitude.Value, userApplication.Longitude.Value);
+                new Coordinates(userApplication.Latitude.Value, userApplication.Longitude.Value, 0);
 
             // DistanceTo is multiplied by 1000 to compare metres with Accuracy; 0.05 gives 50,
             // which matches when Accuracy is 50 or more.
@@ -398,7 +372,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             .RemoveRejected()
             .RemoveAccepted()
             .HasCoordinates()
-            .Select(c => new Coordinates(c.Latitude.Value, c.Longitude.Value))
+            .Select(c => new Coordinates(c.Latitude.Value, c.Longitude.Value, 0))
             .ToList();
     }
 
@@ -420,10 +394,11 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
     public async Task<List<Coordinates>> GetAvailableCoordinates(string userId, Guid companyId)
     {
-        var coordinates = (await _context.UserWorkTimeLocations
+        // A location assigned to the worker has no accuracy of its own; it is taken as 500 m.
+        var coordinates = (await _context.ApplicationUserLocations
                 .Where(c => c.UserId == userId && c.CompanyId == companyId)
                 .ToArrayAsync()
-            ).Select(c => new Coordinates(c.Latitude, c.Longitude, c.Accuracy))
+            ).Select(c => new Coordinates(c.Latitude, c.Longitude, 500))
             .ToList();
 
         return coordinates.Concat(await GetNotAcceptedCoordinates(userId, companyId)).ToList();
@@ -453,7 +428,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             return LocationValidationStatus.CoordinatesRequired;
         }
 
-        var userCoordinate = new Coordinates(latitude.Value, longitude.Value);
+        var userCoordinate = new Coordinates(latitude.Value, longitude.Value, 0);
 
         var availableCoordinates = await GetAvailableCoordinates(userId, companyId);
 
@@ -479,7 +454,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             case LocationValidationStatus.NotAllowed:
                 // The Value reads here are safe because NotAllowed is returned only after
                 // both coordinates were confirmed present.
-                throw new LocationNotAllowedException(new Coordinates(latitude.Value, longitude.Value), userId);
+                throw new LocationNotAllowedException(new Coordinates(latitude.Value, longitude.Value, 0), userId);
         }
     }
 
@@ -627,8 +602,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         var tomorrow = DateTime.Now.AddDays(1);
 
         var applications = await _context.UserApplications.AsNoTracking()
-            .QueryCompanyActiveUserApplicationForDateRange(now, tomorrow, isEndDateMandatory: false)
-            .Where(c => c.WorkTimeType == WorkTimeType.ExitBeforeEnd)
+            .Where(c => c.StartDate <= tomorrow && (c.EndDate == null || c.EndDate >= now))
+            .Where(c => _context.WorkTimeConfigurations.Any(w => w.CompanyId == c.CompanyId && w.EarlyExitApplicationId == c.ApplicationId))
             .Select(c => new
             {
                 c.CompanyId,
@@ -636,130 +611,24 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 c.StartDate,
                 c.StartTime,
                 c.EndDate,
-                c.EndTime,
-                WorkTimeType = c.WorkTimeType
+                c.EndTime
             })
             .ToListAsync();
 
         var userIds = applications.Select(c => c.PersonId).Distinct().ToList();
-        var workTimes = await _context.WorkTimes.AsNoTracking().GetBetweenDates(now, now)
+        var workTimes = await _context.WorkTimes.AsNoTracking()
+            .Where(c => c.StartDate <= now && c.EndDate >= now)
             .Where(c => c.TimeType == WorkTimeType.ExitBeforeEnd)
             .Where(c => userIds.Contains(c.UserId))
-            .Select(c => new { c.UserId, Range = new DateRange(c.StartDate.Value, c.EndDate.Value) })
-            .ToListAsync();
-
-        var absences = await _context.DepartureToPrivate.AsNoTracking().GetBetweenDates(now, now)
-            .Where(c => userIds.Contains(c.PersonId))
-            .Select(c => new { c.PersonId, c.CompanyId, c.RealDepartureDate, c.RealArrivalDate })
+            .Select(c => new { c.UserId, Start = c.StartDate.Value, End = c.EndDate.Value })
             .ToListAsync();
     }
 
     /// <summary>
-    /// Only private-exit records that have an exit are used. For each request that begins before
-    /// that exit, the record's related work range is filled in unless a matching private departure
-    /// already exists before the exit.
+    /// Raises the requests the company's work-time configuration asks for (see CreateSuperiorApplication).
     /// </summary>
     public async Task CreateRelatedApplications(List<WorkTime> workTimes, bool trackEntry = true)
-    {
-        foreach (var workTime in workTimes)
-        {
-            if (workTime.TimeType != WorkTimeType.EntrancePrivateExit
-                || workTime.EndDate == null)
-            {
-                continue;
-            }
-
-            var dayApplications = await _context.UserApplications
-                .AsNoTracking()
-                .QueryCompanyActiveUserApplicationForOneDay(workTime.Day.Date,
-                    new ApplicationRequestFilter(isClosed: false)
-                    {
-                        ApplicationSubType = null
-                    },
-                    workTime.UserId)
-                .Select(c => new
-                {
-                    c.CompanyId,
-                    PersonId = c.OwnerId,
-                    c.StartDate,
-                    c.StartTime,
-                    c.EndDate,
-                    c.EndTime,
-                    WorkTimeType = c.WorkTimeType
-                })
-                .ToListAsync();
-
-            var requestApplications = dayApplications
-                .Where(c => UserApplicationExtensions.GetWorkDate(c.StartDate, c.StartTime, false) < workTime.EndDate)
-                .ToList();
-
-            foreach (var application in requestApplications)
-            {
-                var privateExitExists = await _context.DepartureToPrivate.AsNoTracking()
-                    .Include(c => c.Reason)
-                    .Where(c => c.PersonId == application.PersonId
-                                && c.DepartureDate <= workTime.EndDate
-                                && c.CompanyId == application.CompanyId
-                                && c.Reason.DelegationType == null &&
-                                (c.DelegationReason == null ||
-                                 c.DelegationReason == ContextConstant.DelegationPrivateExit))
-                    .AnyAsync();
-                if (privateExitExists)
-                {
-                    continue;
-                }
-
-                var arrivalPrivateExit = await _context.DepartureToPrivate.AsNoTracking()
-                    .Include(c => c.Reason)
-                    .Where(c => c.PersonId == application.PersonId
-                                && c.ArrivalDate <= workTime.EndDate
-                                && c.CompanyId == application.CompanyId
-                                && c.Reason.DelegationType == null &&
-                                (c.DelegationReason == null ||
-                                 c.DelegationReason == ContextConstant.DelegationPrivateExit))
-                    .FirstOrDefaultAsync();
-
-                // When an arrival from a private exit is found, the exit is shifted by the exit
-                // time minus the arrival time. For example, an exit at 16:00 with an arrival at
-                // 13:00 gives 19:00.
-                var date = arrivalPrivateExit == null
-                    ? workTime.EndDate.Value
-                    : workTime.EndDate.Value.Add(
-                        workTime.EndDate.Value.TimeOfDay - arrivalPrivateExit.ArrivalDate.Value.TimeOfDay);
-
-                try
-                {
-                    var workDate = String.Empty;
-                    var hours = date.TruncateSeconds().TimeOfDay;
-                    if (application.EndTime == null)
-                    {
-                        workDate = $"{application.StartDate.PrintDate()} {hours:hh\\:mm}";
-                    }
-                    else
-                    {
-                        workDate =
-                            $"{(application.StartDate < date ? application.StartDate.PrintDate() : date.PrintDate())}-" +
-                            hours;
-                    }
-
-                    var dbWorkTime = await _context.WorkTimes.FirstOrDefaultAsync(c => c.Id == workTime.Id);
-                    if (dbWorkTime is not null)
-                        dbWorkTime.RelatedApplicationWorkRange = workDate;
-                }
-                catch (Exception)
-                {
-                    // Errors are rethrown unless a debugger is attached, in which case the request
-                    // is skipped.
-                    if (!Debugger.IsAttached)
-                    {
-                        throw;
-                    }
-
-                    continue;
-                }
-            }
-        }
-    }
+        => await CreateSuperiorApplication(workTimes, trackEntry);
 
     private bool Round(TimeSpan schedule, TimeSpan time, WorkTimeRounding rounding, int step, out TimeSpan roundedTime)
     {
