@@ -219,22 +219,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     private async Task<bool> ValidatedAcceptanceApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.WorkTimeApplications.Any())
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == Acceptance)
-        .ToArrayAsync()).Any(ap => ap.WorkTimeApplications.All(wt => wt.ValidatedUserApplication(userApplication)));
-
-    private async Task<bool> ValidatedWorkTimeRemoteAcceptanceApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Application!.WorkTimeApplication)
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == RemoteAcceptanceCategory)
-        .ToArrayAsync()).Any();
-
-    private async Task<bool> ValidatedWorkTimeRemoteOccasionalAcceptanceApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.Application!.WorkTimeApplication)
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == RemoteOccasionalAcceptanceCategory)
-        .ToArrayAsync()).Any();
+        => await CheckNotOverlappingAcceptanceAsync(userApplication);
 
     private async Task<UserApplication?> CreateAcceptanceApplication(WorkTime workTime, int definitionId, bool trackEntry, bool addContext = true, int? applicationIdToValidate = null)
     {
@@ -303,10 +288,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     private async Task<bool> ValidatedPrivateExitApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.WorkTimeApplications.Any())
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == PrivateExitCategory)
-        .ToArrayAsync()).Any(app => app.WorkTimeApplications.All(wt => wt.ValidatedUserApplication(userApplication)));
+        => await CheckNotOverlappingPrivateExitAsync(userApplication);
 
     private async Task<UserApplication?> TryCreatePrivateExitApplication(WorkTime workTime, int definitionId, bool trackEntry,
         bool addContext = true, int? applicationIdToValidate = null)
@@ -319,10 +301,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     private async Task<bool> ValidatedOvertimeApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.WorkTimeApplications.Any())
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == Overtime)
-        .ToArrayAsync()).Any(ap => ap.WorkTimeApplications.All(wt => wt.ValidatedUserApplication(userApplication)));
+        => await CheckNotOverlappingOvertimeAsync(userApplication);
 
     private async Task<UserApplication?> CreateOvertimeApplication(WorkTime workTime, int definitionId, bool trackEntry, Guid companyId,
         bool addContext = true, int? applicationIdToValidate = null, WorkTimeValidatorDestinationDto? workTimeValidatorDestination = null, bool subtractWorkTime = false)
@@ -461,10 +440,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     private async Task<bool> ValidatedLatenessApplication(UserApplicationCacheModel userApplication)
-        => (await _context.UserApplications.AsNoTracking()
-        .Where(ap => ap.OwnerId == userApplication.OwnerId && ap.Day == userApplication.Day && ap.WorkTimeApplications.Any())
-        .Where(ap => ap.Definition!.ApplicationCategory!.Id == Lateness)
-        .ToArrayAsync()).Any(ap => ap.WorkTimeApplications.All(wt => wt.ValidatedUserApplication(userApplication)));
+        => await CheckNotOverlappingLatenessAsync(userApplication);
 
     private async Task<UserApplication?> CreateLatenessApplication(WorkTime workTime, int definitionId, bool trackEntry, bool addContext = true, int? applicationIdToValidate = null)
     {

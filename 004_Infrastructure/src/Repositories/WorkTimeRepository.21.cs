@@ -21,14 +21,14 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         // this id, so a stale cache fails loudly rather than reporting an overlap.
         var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
-        // Notifications and mail are turned off because this rebuild is only compared and must not
-        // reach users; the stored request's id is passed as the parent.
+        // The rebuilt request is only compared, so it is not added to the context; the stored
+        // request's id is passed as the one being validated.
         var result = await CreateAcceptanceApplication(
             workTime: workTime,
-            applicationId: userApplication.ApplicationId,
-            notifyUsers: false,
-            sendMail: false,
-            parentId: userApplication.Id);
+            definitionId: userApplication.ApplicationId,
+            trackEntry: false,
+            addContext: false,
+            applicationIdToValidate: userApplication.Id);
 
         if (result is null)
             return false;
@@ -48,10 +48,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         var result = await CreateLatenessApplication(
             workTime: workTime,
-            applicationId: userApplication.ApplicationId,
-            notifyUsers: false,
-            sendMail: false,
-            parentId: userApplication.Id);
+            definitionId: userApplication.ApplicationId,
+            trackEntry: false,
+            addContext: false,
+            applicationIdToValidate: userApplication.Id);
 
         if (result is null)
             return false;
@@ -66,15 +66,14 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         var workTime = _cacheManager.WorkTimeCache.GetCache().First(w => w.Id == userApplication.WorkTimeId).ToDomain();
 
-        // Unlike the other checks, overtime also forces the stored request's company so the
-        // rebuilt request is produced for that company.
+        // Overtime also takes the stored request's company.
         var result = await CreateOvertimeApplication(
             workTime: workTime,
-            applicationId: userApplication.ApplicationId,
-            notifyUsers: false,
-            sendMail: false,
-            parentId: userApplication.Id,
-            forceCompanyId: userApplication.CompanyId);
+            definitionId: userApplication.ApplicationId,
+            trackEntry: false,
+            companyId: userApplication.CompanyId,
+            addContext: false,
+            applicationIdToValidate: userApplication.Id);
 
         if (result is null)
             return false;
@@ -91,10 +90,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
         var result = await TryCreatePrivateExitApplication(
             workTime: workTime,
-            applicationId: userApplication.ApplicationId,
-            notifyUsers: false,
-            sendMail: false,
-            parentId: userApplication.Id);
+            definitionId: userApplication.ApplicationId,
+            trackEntry: false,
+            addContext: false,
+            applicationIdToValidate: userApplication.Id);
 
         if (result is null)
             return false;
