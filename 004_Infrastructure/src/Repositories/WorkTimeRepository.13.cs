@@ -301,7 +301,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     // minute; the minute is already deducted from the shortfall, so no request
                     // covers that time.
                     if (additionalUserDelegationDaysToCheck?.SelectMany(x => x.DelegationTrips)?
-                        .Any(x => x.StartDate.HasValue && x.EndDate.HasValue) is true)
+                        .Any(x => x.DateStart != default && x.DateEnd != default) is true)
                     {
                         // if a delegation is found for a given date, we do not generate a validation application request
                         continue;

@@ -16,8 +16,6 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
 using System.Data;
-using static Domain.Constants.DefaultApplicationCategory;
-using static Domain.Constants.HelpingSlaApplicationDefinitions;
 
 namespace Infrastructure.Repositories;
 
@@ -91,10 +89,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         {
             // For example, a start on a Monday with an offset of 2h gives an end date of Monday's
             // end of day plus two hours.
-            var endDate = wt.StartDate!.Value.EndOfDay().Add(wt.Company!.CloseBusinessEntrancesAfter!.Value).ToDateTime();
+            var endDate = wt.StartDate!.Value.EndOfDay().Add(wt.Company!.CloseBusinessEntrancesAfter!.Value);
             if (now >= endDate)
             {
-                wt.Close(endDate, null, null, false, false, false, false);
+                wt.Close(endDate, null, null);
             }
         }
     }
@@ -305,91 +303,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
     private async Task<UserApplication?> CreateOvertimeApplication(WorkTime workTime, int definitionId, bool trackEntry, Guid companyId,
         bool addContext = true, int? applicationIdToValidate = null, WorkTimeValidatorDestinationDto? workTimeValidatorDestination = null, bool subtractWorkTime = false)
-    {
-        if (workTime.StartDate is null)
-        {
-            return null;
-        }
-
-        if (workTime.EndDate is null)
-        {
-            return null;
-        }
-
-        int? balanceId = null;
-        // The balance is recalculated only for work types that count toward it, and only for the
-        // user's first entry of the day.
-        if ((workTime.TimeType <= WorkTimeType.WorkFromOutside || workTime.TimeType >= WorkTimeType.DelegationTimeStart) &&
-            IsFirstByDate(workTime.UserId, workTime.StartDate.Value, companyId, workTime.Id))
-        {
-            var stats = await _workTimeScheduleRepository.UpdateAsync(callDayListener: false, false, workTime.UserId);
-            var dates = _context.ScheduleDates.Where(d => d.Date == DateOnly.FromDateTime(workTime.StartDate.Value)).ToDictionary(d => d.Date);
-            var ids = stats.Select(s => s.UserId).ToArray();
-            var users = _context.Users.AsNoTracking()
-                .Include(u => u.Location)
-                .Include(u => u.Department)
-                .Where(users_utils.GetSelectorForIds(ids));
-            foreach (var user in users)
-            {
-                var date = dates[DateOnly.FromDateTime(workTime.StartDate.Value)];
-                var userBalances = stats.Where(s => s.UserId == user.Id && s.Date == date.Date && s.OvertimeUpdate);
-                if (!userBalances.Any())
-                {
-                    continue;
-                }
-                var absenceTakings = await _context.AbsenceTakings.Where(at => at.UserId == user.Id && at.AbsenceDefinitionId == HelpingSlaApplicationDefinitions.AbsenceApplication)
-                    .GetAbsenceTakings(user.Locate)
-                    .Select(at => new AbsenceTakingDto { AbsenceId = at.AbsenceTypeId, Hours = at.BreakableTakingHours, Scope = at.AbsenceTakeRemovingType })
-                    .ToArrayAsync();
-                var userBalance = userBalances.Single();
-                userBalance.Runtime = date.Runtime;
-                if (await _workTimeScheduleRepository.UpdateBalanceOvertime(userBalance, absenceTakings))
-                {
-                    await _workTimeScheduleRepository.RecreateForecast(user, date.Date, null);
-                }
-                balanceId = await _workTimeScheduleRepository.UpdateOvertimeBalance(user.Id, userBalance.Date, userBalance.Overtime);
-            }
-        }
-        if (workTime.Id > 0 && _userApplicationRepository.Any(definitionId, workTime.Id, applicationIdToValidate))
-        {
-            return null;
-        }
-
-        var definition = _context.ApplicationDefinitions.First(dd => dd.Id == definitionId);
-        var validatorDestination = workTimeValidatorDestination ?? new WorkTimeValidatorDestinationDto { ValidatorDestination = ValidatorDestination.Manager };
-        // A nonzero SLA on the definition sends validation to the user with that SLA, overriding
-        // any destination that was passed in.
-        if (definition.DefaultDestinationValidatorDayHours != 0)
-        {
-            validatorDestination.ValidatorDestination = ValidatorDestination.User;
-            validatorDestination.ValidatorDestinationSLA = definition.DefaultDestinationValidatorDayHours;
-            validatorDestination.ValidatorDestinationSlaAudit = definition.DefaultDestinationValidatorDayAuditHours;
-        }
-        var application = await _userApplicationRepository.Create(workTime.CompanyId, workTime.UserId, definitionId, workTime.Day.Date, workTime.Day.Date, workTime.StartDate, workTime.EndDate, applicationIdToValidate ?? 0, true, validatorDestination);
-        if (application is null)
-        {
-            return null;
-        }
-
-        application.WorkTimeId = workTime.Id;
-        application.TicketBalanceId = balanceId;
-        // IsFirstByDate is checked again here, so it must return the same answer as before. Its
-        // result is valid only before saving.
-        application.OvertimeRecalculated = (workTime.TimeType <= WorkTimeType.WorkFromOutside || workTime.TimeType >= WorkTimeType.DelegationTimeStart) &&
-            IsFirstByDate(workTime.UserId, workTime.StartDate.Value, companyId, workTime.Id);
-        application.ApplyWorkTimeChanges = workTime.Type == (int)WorkTimeType.InProgramOpportunity;
-        if (trackEntry)
-        {
-            application.WorkTime = workTime;
-        }
-
-        if (addContext)
-        {
-            await _context.UserApplications.AddAsync(application);
-        }
-
-        return application;
-    }
+        => await CreateAcceptanceApplication(workTime, definitionId, trackEntry, addContext, applicationIdToValidate);
 
     /// <summary>
     /// Is first time tracking between other times by user and day
@@ -443,51 +357,5 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         => await CheckNotOverlappingLatenessAsync(userApplication);
 
     private async Task<UserApplication?> CreateLatenessApplication(WorkTime workTime, int definitionId, bool trackEntry, bool addContext = true, int? applicationIdToValidate = null)
-    {
-        if (workTime.StartDate is null)
-        {
-            return null;
-        }
-
-        if (workTime.EndDate is null)
-        {
-            return null;
-        }
-
-        if (workTime.Id > 0 && _userApplicationRepository.Any(definitionId, workTime.Id, applicationIdToValidate))
-        {
-            return null;
-        }
-
-        var definition = _context.ApplicationDefinitions.First(dd => dd.Id == definitionId);
-        WorkTimeValidatorDestinationDto validatorDestination = new() { ValidatorDestination = ValidatorDestination.Manager };
-
-        // This uses the same SLA override as for overtime. A definition with zero day hours keeps
-        // manager validation.
-        if (definition.DefaultDestinationValidatorDayHours != 0)
-        {
-            validatorDestination.ValidatorDestination = ValidatorDestination.User;
-            validatorDestination.ValidatorDestinationSLA = definition.DefaultDestinationValidatorDayHours;
-            validatorDestination.ValidatorDestinationSlaAudit = definition.DefaultDestinationValidatorDayAuditHours;
-        }
-
-        var application = await _userApplicationRepository.Create(workTime.CompanyId, workTime.UserId, definitionId, workTime.Day.Date, workTime.Day.Date, workTime.StartDate, workTime.EndDate, applicationIdToValidate ?? 0, true, validatorDestination);
-        if (application is null)
-        {
-            return null;
-        }
-
-        application.WorkTimeId = workTime.Id;
-        if (trackEntry)
-        {
-            application.WorkTime = workTime;
-        }
-
-        if (addContext)
-        {
-            await _context.UserApplications.AddAsync(application);
-        }
-
-        return application;
-    }
+        => await CreateRelatedLongAbsenceRequest(workTime, definitionId, applicationIdToValidate, trackEntry, addContext);
 }
