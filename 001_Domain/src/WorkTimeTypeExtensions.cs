@@ -27,6 +27,13 @@ public static class WorkTimeTypeExtensions
         or WorkTimeType.PresenceRemoteWork
         or WorkTimeType.PresenceRemoteWorkOccasional;
 
+    /// <summary>
+    /// Time at work, on site or remote, is what night hours can be offset against; exits, breaks
+    /// and absences are not.
+    /// </summary>
+    public static bool CanOffsetNightHours(this WorkTimeType type) => type is WorkTimeType.Default or WorkTimeType.WorkTime
+        || type.IsPresenceWorkType() || type.RequiresRemoteWorkApplication();
+
     public static bool IsOneOf(this WorkTimeType type, params WorkTimeType[] types) => types.Contains(type);
 
     /// <summary>

@@ -704,7 +704,7 @@ public partial class GetCalendarTableQueryHandler(
                         // With several time types on one day, the colour comes from the last type
                         // that can offset night hours. If no type can, the last distinct type is
                         // used. A single type is used as is.
-                        var workTimeType = firstWorkTimesTypes.Length switch
+                        WorkTimeType workTimeType = firstWorkTimesTypes.Length switch
                         {
                             0 => 0,
                             1 => firstWorkTimesTypes[0],
