@@ -338,218 +338,39 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
     }
 
     /// <summary>
-    /// Calculates for every day of range considering work times of requested user, work times of user schedule
+    /// Calculates for every day of range the user's worked time (closed entries of that day) and
+    /// scheduled time (from the calendar day's schedule).
     /// </summary>
     public async Task<List<ApplicationUserWorkTimeDateStats>> GetUserBetweenDatesStats(Guid companyId,
         string userId, DateOnly from, DateOnly to)
     {
-        var result = new List<ApplicationUserWorkTimeDateStats>();
+        var start = from.ToDateTime(TimeOnly.MinValue);
+        var end = to.ToDateTime(TimeOnly.MinValue);
 
-        var spans = DateExtensions.GetDates(from, to);
-
-        var cards = await _context.WorkTimeCards
-            .Where(x => x.CompanyId == companyId
-                        && x.UserId == userId
-                        && x.Day >= from
-                        && x.Day <= to)
-            .ToListAsync();
-
-        var (enterNotExitIds, exitNotEnterIds) = ResolveRoundingUserIds(cards, _cache.BackgroundWorkTimes);
-
-        // Entries match by Day, StartDate or EndDate, so a night shift that starts before the
-        // range or ends after it is still loaded. Entries without a start are excluded.
         var workTimes = await _context.WorkTimes
             .Where(x => x.CompanyId == companyId
                         && x.UserId == userId
-                        && (x.Day >= from.ToDateTime(TimeOnly.MinValue) && x.Day <= to.ToDateTime(TimeOnly.MinValue)
-                            || x.StartDate >= from.ToDateTime(TimeOnly.MinValue) && x.StartDate <= to.ToDateTime(TimeOnly.MaxValue)
-                            || x.EndDate >= from.ToDateTime(TimeOnly.MinValue) && x.EndDate <= to.ToDateTime(TimeOnly.MaxValue))
-                        && x.StartDate != null)
+                        && x.Day >= start && x.Day <= end
+                        && x.StartDate != null && x.EndDate != null)
+            .Select(x => new { x.Day, x.StartDate, x.EndDate })
             .ToListAsync();
 
-        var preparedForExecutionWorkDaysSchedules = await _context.EmployeeWorkDaySchedules
-            .Where(x => x.CompanyId == companyId
-                        && x.UserId == userId
-                        && x.Day >= from
-                        && x.Day <= to
-                        && x.Status == EmployeeWorkDayScheduleStatus.NotConfirmed)
-            .ToListAsync();
+        var calendarDays = await _calendarDayService.GetList(start, end, userId, companyId);
 
-        var preparedForExecutionEmployeeSchedules = await (from s in _context.EmployeeSchedules
-            from z in _context.WorkSchedules
-            where s.CompanyId == companyId
-                  && s.UserId == userId
-                  && s.StartDate <= @from
-                  && (s.EndDate == null || s.EndDate >= @from && s.EndDate <= to)
-                  && s.WorkScheduleId == z.Id
-                  && z.Status == ScheduleStatus.NotConfirmed
-            select new EmployeeScheduleWithWorkScheduleDto
-            {
-                Id = s.Id,
-                CompanyId = s.CompanyId,
-                UserId = s.UserId,
-                StartDate = s.StartDate,
-                WorkScheduleId = s.WorkScheduleId,
-                EndDate = s.EndDate,
-                WorkScheduleStatus = z.Status
-            }).ToListAsync();
-
-        var employeeSchedules = await _context.EmployeeSchedules
-            .Where(x => x.CompanyId == companyId
-                        && x.UserId == userId
-                        && x.StartDate <= from
-                        && (x.EndDate == null || x.EndDate >= from && x.EndDate <= to))
-            .Include(x => x.WorkSchedule)
-            .ToListAsync();
-
-        var employeeWorkDaySchedules = await _context.EmployeeWorkDaySchedules
-            .Where(x => x.CompanyId == companyId
-                        && x.UserId == userId
-                        && x.Day >= from
-                        && x.Day <= to
-                        && x.Status == EmployeeWorkDayScheduleStatus.Confirmed)
-            .ToListAsync();
-
-        // Confirmed employee schedules are appended to the draft list. The lookup below still
-        // filters on NotConfirmed, so only draft schedules supply a creation date.
-        preparedForExecutionEmployeeSchedules.AddRange(employeeSchedules
-            .Select(x => new EmployeeScheduleWithWorkScheduleDto
-            {
-                Id = x.Id,
-                CompanyId = x.CompanyId,
-                UserId = x.UserId,
-                StartDate = x.StartDate,
-                WorkScheduleId = x.WorkScheduleId,
-                EndDate = x.EndDate,
-                WorkScheduleStatus = x.WorkSchedule.Status
-            }).ToList());
-
-        // Only exceptions lying wholly inside the range are loaded, and only those joined to a
-        // confirmed request of the same company.
-        var exceptions = await _context.RequestDateIntervalExceptions
-            .Where(x => x.CompanyId == companyId
-                        && x.UserId == userId
-                        && x.StartDate.Date >= from.ToDateTime(TimeOnly.MinValue)
-                        && x.EndDate.Date <= to.ToDateTime(TimeOnly.MinValue))
-            .Join(_context.Requests,
-                x => x.Id,
-                x => x.DateIntervalExceptionId,
-                (i, r) => new
-                {
-                    Exceptions = i,
-                    Request = r
-                })
-            .Join(_context.TimeOffUserTypes,
-                x => x.Request.TypeId,
-                x => x.TimeOffTypeId,
-                (i, t) => new
-                {
-                    Exceptions = i,
-                    TimeOffUserTypeId = t.Id
-                })
-            .Where(x => x.Exceptions.Request.CompanyId == companyId
-                        && x.Exceptions.Request.Status == RequestStatus.Confirmed)
-            .ToListAsync();
-
-        foreach (var (d1, d2) in spans)
+        var result = new List<ApplicationUserWorkTimeDateStats>();
+        for (var date = from; date <= to; date = date.AddDays(1))
         {
-            // A confirmed per-day schedule overrides everything else for that day and is reported
-            // as is.
-            var erpRecord = employeeWorkDaySchedules.FirstOrDefault(x => x.Day == d1);
-
-            // An entry on this day without an end counts as work still in progress.
-            var workTimeProgress = workTimes.FirstOrDefault(x => x.Day.Date == d1.ToDateTime(TimeOnly.MinValue) && x.EndDate is null);
-            var workSchedule = employeeSchedules.FirstOrDefault(x =>
-                x.StartDate <= d1
-                && (x.EndDate == null || x.EndDate >= d1 && x.EndDate <= d2)
-                && x.WorkSchedule.Status == ScheduleStatus.Confirmed);
-
-            var userExceptions = exceptions
-                .Where(x => x.Exceptions.StartDate <= d1.ToDateTime(TimeOnly.MinValue)
-                            && x.Exceptions.EndDate >= d1.ToDateTime(TimeOnly.MinValue))
-                .Select(x => new TransportTimeOffRecordModel
-                {
-                    IsPaidTimeOff = x.Exceptions.Request.IsPaidTimeOff,
-                    Confirmed = x.Exceptions.Request.Status == RequestStatus.Confirmed,
-                    TimeOffUserTypeId = x.TimeOffUserTypeId
-                })
-                .ToArray();
-
-            // The maximum date stands for "no draft schedule". It is replaced when a draft day
-            // schedule exists, and otherwise when a draft employee schedule covers the day.
-            var creationDateOfPreparedForExecutionSchedule = DateExtensions.GetMaxDate();
-
-            if (erpRecord != null)
-            {
-                result.Add(ApplicationUserWorkTimeDateStats.FromErpEntity(erpRecord, workTimeProgress is null, d1,
-                    userExceptions, enterNotExitIds.Contains(userId), exitNotEnterIds.Contains(userId)));
-                continue;
-            }
-
-            var draftEmployeeWorkDaySchedule =
-                preparedForExecutionWorkDaysSchedules.FirstOrDefault(x => x.Day == d1);
-
-            // A draft per-day schedule takes precedence over a draft employee schedule for the
-            // creation date.
-            if (draftEmployeeWorkDaySchedule is not null)
-            {
-                creationDateOfPreparedForExecutionSchedule = draftEmployeeWorkDaySchedule.CreatedAt;
-            }
-            else
-            {
-                var draftEmployeeSchedule = preparedForExecutionEmployeeSchedules.FirstOrDefault(x =>
-                    x.StartDate <= d1
-                    && (x.EndDate == null || x.EndDate >= d1 && x.EndDate <= d2)
-                    && x.WorkScheduleStatus == ScheduleStatus.NotConfirmed);
-
-                if (draftEmployeeSchedule is not null)
-                {
-                    creationDateOfPreparedForExecutionSchedule = draftEmployeeSchedule.CreatedAt;
-                }
-            }
-
-            // Without a confirmed schedule covering the day, an empty entry is still produced, so
-            // the result has one item per date.
-            if (workSchedule is null)
-            {
-                result.Add(ApplicationUserWorkTimeDateStats.Empty(d1, userExceptions,
-                    enterNotExitIds.Contains(userId), exitNotEnterIds.Contains(userId),
-                    preparedForExecutionWorkDaysSchedules.Any(x => x.Day == d1),
-                    creationDateOfPreparedForExecutionSchedule));
-                continue;
-            }
-
-            // The schedule's planned hours for this weekday. A null value means no work is planned
-            // and yields an empty entry.
-            var day = d1.DayOfWeek switch
-            {
-                DayOfWeek.Monday => workSchedule.WorkSchedule.HoursPerMonday,
-                DayOfWeek.Tuesday => workSchedule.WorkSchedule.HoursPerTuesday,
-                DayOfWeek.Wednesday => workSchedule.WorkSchedule.HoursPerWednesday,
-                DayOfWeek.Thursday => workSchedule.WorkSchedule.HoursPerThursday,
-                DayOfWeek.Friday => workSchedule.WorkSchedule.HoursPerFriday,
-                DayOfWeek.Saturday => workSchedule.WorkSchedule.HoursPerSaturday,
-                DayOfWeek.Sunday => workSchedule.WorkSchedule.HoursPerSunday,
-                _ => default(TimeSpan?)
-            };
-
-            if (!day.HasValue)
-            {
-                result.Add(ApplicationUserWorkTimeDateStats.Empty(d1, userExceptions,
-                    enterNotExitIds.Contains(userId), exitNotEnterIds.Contains(userId),
-                    preparedForExecutionWorkDaysSchedules.Any(x => x.Day == d1),
-                    creationDateOfPreparedForExecutionSchedule));
-                continue;
-            }
-
+            var day = date.ToDateTime(TimeOnly.MinValue);
+            var calendarDay = calendarDays.FirstOrDefault(c => c.Day.Date == day);
             result.Add(new ApplicationUserWorkTimeDateStats
             {
-                HoursPerDay = day.Value,
-                UserExceptions = userExceptions,
-                Date = d1,
-                IsInProgress = workTimeProgress is not null,
-                PreparedForExecution = preparedForExecutionWorkDaysSchedules.Any(x => x.Day == d1),
-                CreationDateOfPreparedForExecutionSchedule = creationDateOfPreparedForExecutionSchedule
+                Date = date,
+                TotalWorkedTime = workTimes
+                    .Where(x => x.Day.Date == day)
+                    .Aggregate(TimeSpan.Zero, (sum, x) => sum + (x.EndDate!.Value - x.StartDate!.Value)),
+                TotalScheduledTime = calendarDay is { ScheduleStart: not null, ScheduleEnd: not null }
+                    ? calendarDay.ScheduleEnd.Value - calendarDay.ScheduleStart.Value
+                    : TimeSpan.Zero
             });
         }
 
