@@ -379,35 +379,7 @@ namespace Infrastructure.Repositories
         }
 
         private async Task<List<WorkTimeNotification>> GetWorkTimeNotifications(Guid companyId, List<int> roleIds, List<string> userIdsToNotify)
-        {
-            _logger.LogTrace("About to notify about unclosedWorkTimes CompanyId: " + companyId);
-
-            var staticNotifications = await GetCompanyNotifications(companyId);
-            var roleIdsDefinedForAdditionalMailToInsert = staticNotifications.Notifications
-                .Where(c => c.Type == EmailSettingsType.WorkTimeReminder)
-                .Select(c => c.RoleId).Distinct().ToList();
-            var configUserIdsDefinedForAdditionalMailToInsert = staticNotifications.Notifications
-                .Where(c => c.Type == EmailSettingsType.WorkTimeReminder)
-                .Select(c => c.UserId).Distinct().ToList();
-            // Users and roles that already have their own WorkTimeReminder setting are excluded,
-            // so they are not added again.
-            var configUserIdsToInsert = userIdsToNotify.Except(configUserIdsDefinedForAdditionalMailToInsert).ToList();
-            var roleIdsToInsert = roleIds.Except(roleIdsDefinedForAdditionalMailToInsert).ToList();
-            // When no users remain after that exclusion, the role lookup is skipped and the result
-            // is empty.
-            var usersInRoleIdsToInsert = configUserIdsToInsert.Any()
-                ? await _userRepository.GetUsersInRolesNotIn(roleIdsToInsert, configUserIdsToInsert)
-                : new List<ApplicationUser>();
-
-            // Users without an email address are dropped.
-            var workTimeNotifications = usersInRoleIdsToInsert
-                .Where(c => !string.IsNullOrWhiteSpace(c.Email))
-                .Select(c => new WorkTimeNotification
-                {
-                    UserId = c.Id
-                }).ToList();
-            return workTimeNotifications;
-        }
+            => await CreateWorkTimeNotifications(companyId, roleIds, userIdsToNotify);
 
         public async Task CreateNoEntranceNotifications(Guid companyId)
         {
