@@ -64,9 +64,9 @@ internal sealed partial class WorkTimeRepository
                 return false;
             }
 
-            // Card-reader batches need a cached company entry that has the Ca HR component.
+            // Card-reader batches need the cached HR component that holds the users' card numbers.
             // Without one, the method returns false.
-            if (_cacheManager.HrComponentCache.GetCache().FirstOrDefault(c => c.Components.Any(x => x.Component == HrComponent.Ca)) == null)
+            if (_cacheManager.HrComponentCache.GetCache().FirstOrDefault(c => c.Name == Constants.HrElements.UserCardElementName()) == null)
                 return false;
         }
 
