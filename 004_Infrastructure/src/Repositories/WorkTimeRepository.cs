@@ -310,105 +310,7 @@ namespace Infrastructure.Repositories
             return false;
         }
         public async Task RejectApplicationsForRecalculatedWorkTimes(List<int> workTimeIds, Guid companyId, string? rejectedText = null)
-        {
-            try
-            {
-                // An empty id list, a company without configuration or ids missing from the cache
-                // all return without doing anything.
-                if (workTimeIds.Count < 1) { return; }
-
-                var companyConfig = GetWorkTimesConfiguration(companyId);
-                if (companyConfig == null) { return; }
-
-                var workTimes = _cacheManager.WorkTimeCache.GetCache().Where(w => workTimeIds.Contains(w.Id) && w.CompanyId == companyId).ToList();
-                if (!workTimes.Any()) { return; }
-
-                var archivedApplications = new List<int>();
-                var currentUserId = _currentUserService.UserId;
-
-                foreach (var workTime in workTimes)
-                {
-                    // The tolerance in minutes is measured from the exit to now; an entry that is
-                    // still open, or that exits in the future, counts as correct.
-                    var isWorkTimeCorrect = await ToleranceValid(workTime, companyConfig.RejectRemoteWorkTimesApplicationTolerance);
-
-                    var applicationIdsToReject = GetApplicationsAcceptanceIdsToReject(workTime);
-
-                    var userApplications = _cacheManager.UserApplicationCache
-                        .GetCache()
-                        .Where(c =>
-                                   c.OwnerId == workTime.UserId
-                                && c.Status == ApplicationStatus.Zaakceptowany
-                                && applicationIdsToReject.Contains(c.ApplicationId) /// Can only reject if application id matches
-                                && !archivedApplications.Contains(c.Id) /// Check if one user application has not already been rejected by another workTimeId
-                                && workTime.Date >= c.StartDate && workTime.Date <= c.EndDate) /// Date must be between start and end date of user application
-                        .ToList();
-
-                    foreach (var userApplication in userApplications)
-                    {
-                        // A correct entry only affects requests that actually conflict with it; an
-                        // entry outside the tolerance affects every matching request, whatever the
-                        // conflict check says.
-                        if (isWorkTimeCorrect)
-                        {
-                            var hasConflict = await _conflictManager.GetConflictStatus(userApplication, new List<WorkTimeCacheModel> { workTime });
-
-                            if (!hasConflict) { continue; }
-                        }
-
-                        var result = await _conflictManager.UpdateConflictStatusResult(workTime, userApplication);
-
-                        // A conflict archives the request and needs a current user; when no user
-                        // is present, the request is skipped and left unchanged. Any other result
-                        // rejects the request, even when no user is present.
-                        if (result.Type == Application.Core.Repositories.Model.CalendarEventConflictResultType.Conflict)
-                        {
-                            if (currentUserId == null)
-                            {
-                                _logger.LogError("UserApplication({UserApplicationId}) could not be archived. CurrentUserId is null", userApplication.Id);
-                                continue;
-                            }
-                            userApplication.ArchiveWorkTimeConflict(currentUserId);
-                        }
-                        else
-                        {
-                            userApplication.RejectApplication(currentUserId, null);
-                        }
-
-                        _userApplicationRepository.InvalidateApplication(userApplication);
-
-                        _context.UserApplications.Update(userApplication);
-
-                        // Recording the id keeps a request from being handled twice when several
-                        // entries from the same batch fall within it.
-                        archivedApplications.Add(userApplication.Id);
-                    }
-                }
-
-                // Nothing is saved and no commands are sent when no request changed.
-                if (archivedApplications.Count == 0) { return; }
-
-                // Changes are saved before the follow-up commands are sent, so those commands run
-                // against persisted state.
-                await _context.SaveChangesAsync();
-
-                foreach (var userApplication in archivedApplications)
-                {
-                    if (currentUserId == null)
-                    {
-                        _logger.LogError("RejectApplicationSuccess({UserApplicationId}) could not be executed. currentUserId is null", userApplication);
-                        continue;
-                    }
-
-                    // Commands are sent one at a time, in the order the requests were processed.
-                    await _mediator.Send(new RejectApplicationSuccessCommand(userApplication, currentUserId, rejectedText));
-                }
-            }
-            catch (Exception e)
-            {
-                _logger.LogError(e, "RejectApplicationsForRecalculatedWorkTimes");
-            }
-        }
+            => await CloseUserApplicationsOnWorkTime(companyId, workTimeIds, rejectedText);
 
         public DatesCompareModel GetRecalculateWorkTimeDaysFromConfig()
         {
@@ -477,35 +379,7 @@ namespace Infrastructure.Repositories
         }
 
         private async Task<List<WorkTimeNotification>> GetWorkTimeNotifications(Guid companyId, List<int> roleIds, List<string> userIdsToNotify)
-        {
-            _logger.LogTrace("About to notify about unclosedWorkTimes CompanyId: " + companyId);
-
-            var staticNotifications = await GetCompanyNotifications(companyId);
-            var roleIdsDefinedForAdditionalMailToInsert = staticNotifications.Notifications
-                .Where(c => c.Type == EmailSettingsType.WorkTimeReminder)
-                .Select(c => c.RoleId).Distinct().ToList();
-            var configUserIdsDefinedForAdditionalMailToInsert = staticNotifications.Notifications
-                .Where(c => c.Type == EmailSettingsType.WorkTimeReminder)
-                .Select(c => c.UserId).Distinct().ToList();
-            // Users and roles that already have their own WorkTimeReminder setting are excluded,
-            // so they are not added again.
-            var configUserIdsToInsert = userIdsToNotify.Except(configUserIdsDefinedForAdditionalMailToInsert).ToList();
-            var roleIdsToInsert = roleIds.Except(roleIdsDefinedForAdditionalMailToInsert).ToList();
-            // When no users remain after that exclusion, the role lookup is skipped and the result
-            // is empty.
-            var usersInRoleIdsToInsert = configUserIdsToInsert.Any()
-                ? await _userRepository.GetUsersInRolesNotIn(roleIdsToInsert, configUserIdsToInsert)
-                : new List<ApplicationUser>();
-
-            // Users without an email address are dropped.
-            var workTimeNotifications = usersInRoleIdsToInsert
-                .Where(c => !string.IsNullOrWhiteSpace(c.Email))
-                .Select(c => new WorkTimeNotification
-                {
-                    UserId = c.Id
-                }).ToList();
-            return workTimeNotifications;
-        }
+            => await CreateWorkTimeNotifications(companyId, roleIds, userIdsToNotify);
 
         public async Task CreateNoEntranceNotifications(Guid companyId)
         {
