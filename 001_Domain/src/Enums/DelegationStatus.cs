@@ -10,7 +10,7 @@ public enum DelegationStatus
     /// <summary>
     /// Marked obsolete as an error, so any use fails to compile; keep it to hold the numbering.
     /// </summary>
-    [Obsolete("This property is obsolete.")]
+    [Obsolete("This property is obsolete.", true)]
     InProgress,
     WaitingForAccept,
     Accepted,
