@@ -247,7 +247,8 @@ internal sealed class NightHoursManager : INightHoursManager
                         value.ToString(CultureInfo.InvariantCulture).Replace(".", ","),
                         nightHoursComponentDefinition.Name,
                         nightHoursHrComponentParent?.Name ?? string.Empty,
-                        ordinalNumber);
+                        ordinalNumber,
+                        HrDataOperationType.None);
 
                     post.Add(hrData);
                     postModel.Add(eId, hours);
@@ -282,7 +283,8 @@ internal sealed class NightHoursManager : INightHoursManager
                         value.ToString(CultureInfo.InvariantCulture).Replace(".", ","),
                         nightHoursComponentDefinition.Name,
                         nightHoursHrComponentParent?.Name ?? string.Empty,
-                        ordinalNumber);
+                        ordinalNumber,
+                        HrDataOperationType.None);
 
                     post.Add(hrData);
                     postModel.Add(eId, hours);
@@ -494,13 +496,10 @@ internal sealed class NightHoursManager : INightHoursManager
 
         var structure = _userRepository.BuildUserStructure(
             companyId,
-            applicationUser,
-            showAll: false,
-            getManagers: false,
-            includeLinked: true);
+            applicationUser);
         // Users directly below are included, and the caller is added so their own hours are always
         // visible.
-        var structureUserIds = structure.GetUserIds(includingDirectlyBelow: true);
+        var structureUserIds = structure.GetUserIds();
         structureUserIds.Add(userId);
         return MapView(list.Where(c => structureUserIds.Contains(c.Key.UserId)), companyId);
     }

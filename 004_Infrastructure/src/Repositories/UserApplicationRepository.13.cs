@@ -60,7 +60,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     var attrId = foundedItem.Id;
                     var hrData = new HRData(attrId, (int)dto, userApplication.StartDate.Date, userApplication.EndDate.Date, "0",
-                        x.Name, elementRel?.Name ?? string.Empty, elementRelId);
+                        x.Name, elementRel?.Name ?? string.Empty, elementRelId, HrDataOperationType.None);
                     dataToErp.Add(hrData);
                 }
             }

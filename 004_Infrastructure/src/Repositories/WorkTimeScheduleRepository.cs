@@ -409,14 +409,14 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
     {
         var user = userCache.Find(userId);
         // Users with role 12.3 see the whole company; others only their structure and themselves.
-        bool loadAll = userCache.Find(userId)!.InRole(companyId, userCache, "12.3", loggingErrorEnabled: false);
+        bool loadAll = userCache.Find(userId)!.InRole(companyId, userCache, "12.3");
 
         var data = await GetWorkTimeSchedulesForDxTable(companyId);
 
         if (!loadAll)
         {
-            UserStructure structure = userRepository.BuildUserStructure(companyId, user, addSelf: false, includeDisabled: false);
-            List<string> structureUserIds = structure.GetUserIds(excludeDisabled: true, filterByPermission: true);
+            UserStructure structure = userRepository.BuildUserStructure(companyId, user, skipDisabled: true);
+            List<string> structureUserIds = structure.GetUserIds(skipHrDataRestriction: false);
             structureUserIds.Add(userId);
             return data.Where(c => structureUserIds.Contains(c.UserId));
         }
