@@ -134,9 +134,8 @@ internal sealed class ServiceManager : IServiceManager
                 return;
             }
             var applications = await _context.UserApplications.Include(c => c.Attachments).ThenInclude(c => c.Attachment).ThenInclude(x => x.Definition)
-                .Include(x => x.Acceptances)
-                .ThenInclude(c => c.Definition)
                 .ThenInclude(c => c.Roles)
+                .Include(x => x.Acceptances)
                 .AsNoTracking()
                 .Where(x => x.CompanyId == companyId && x.Status == ApplicationStatus.AkceptacjaPrzelozonego 
                 && x.ApplicationOvertimeBalance == null

@@ -605,7 +605,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
             throw new ArgumentNullException(nameof(model));
         }
 
-        var component = model.Create(companyId);
+        var component = HrComponentModelExtensions.Create(model, companyId);
         await _context.AddAsync(component);
         return component;
     }

@@ -340,7 +340,7 @@ namespace Infrastructure.Repositories
             {
                 var appWithProductionTime = _applicationCache.GetCache().GetByCompanyId(companyId).Where(c => c.WorkTimeConflict).Select(c => c.Id).ToArray();
 
-                activeApplications = _userApplicationCache.GetCache().Where(application => application.OwnerId == userId).GetBetweenDates<TUserApplication>(day, day).GetByDefinitions(appWithProductionTime).RemoveNotAccepted().ToList();
+                activeApplications = _userApplicationCache.GetCache().Where(application => application.OwnerId == userId).GetBetweenDates(day, day).GetByDefinitions(appWithProductionTime).RemoveNotAccepted().Cast<TUserApplication>().ToList();
             }
             else
                 activeApplications = applications.RemoveNotAccepted().ToList();
@@ -1023,7 +1023,7 @@ namespace Infrastructure.Repositories
                     DayOff = day.PatternDay.DayOff,
                     Times = day.PatternDay.TimeDefinitions.OrderBy(t => t.Index).Select(time => new PatternPeriodTimeCacheModel
                     {
-                        Id = time.DictionaryId,
+                        Id = time.DictionaryId ?? 0,
                         BelongsToWorkTime = time.BelongsToWorkTime,
                         Index = time.Index,
                         CustomName = time.CustomName,

@@ -156,7 +156,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
     {
         try
         {
-            var companyId = application.CompanyId!.Value;
+            var companyId = application.CompanyId;
 
             if (!application.HasTime())
             {
@@ -244,7 +244,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
     public async Task<Result> CalculateBalanceForActualBillingPeriodAsync(Guid companyId, DateOnly today,
         CancellationToken cancellationToken = default)
     {
-        var failedResult = Result.Failure();
+        var failedResult = Result.Failure(Array.Empty<string>());
         
         var overtimeConfig = await context.WorkTimeConfigurations
             .FirstOrDefaultAsync(x => x.CompanyId == companyId && x.OvertimeApplicationSwitch, cancellationToken: cancellationToken);
@@ -653,7 +653,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                 .ToListAsync(cancellationToken);
 
             // The whole amount must be available up front, so nothing is paid in part.
-            if (balances.CreateBrief(startDate, endDate).TotalTimeToPay < timeToPay)
+            if (balances.CreateBrief(startDate, endDate, []).TotalTimeToPay < timeToPay)
             {
                 return Result.Failure("The balance is too small to pay this amount for overtime", HttpStatusCode.BadRequest);
             }
@@ -763,7 +763,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                 .ThenBy(x => x.UserApplication.StartDate)
                 .ToListAsync(cancellationToken);
             
-            var balancesAggregated = balances.CreateBrief(startDate, endDate);
+            var balancesAggregated = balances.CreateBrief(startDate, endDate, []);
             
             var alwaysAsOwner = overtimeConfig.AlwaysAsOwner;
             // Owner and manager balances differ because manager collection weighs time more
@@ -983,7 +983,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
                             x.UserApplication.CompanyId == companyId)
                 .ToListAsync(cancellationToken);
             
-            var balance = balances.CreateBrief(startDate, endDate);
+            var balance = balances.CreateBrief(startDate, endDate, []);
 
             if (balance.DaysFromUserApplication == 0)
             {

@@ -1,3 +1,5 @@
+using Domain.Enums;
+
 namespace Application.Controllers.Resources;
 
 /// <summary>
@@ -22,5 +24,5 @@ public class Schedule
 
     public bool Break { get; set; }
 
-    public bool BelongsToWorkTime { get; set; }
+    public ScheduleBelongs BelongsToWorkTime { get; set; }
 }

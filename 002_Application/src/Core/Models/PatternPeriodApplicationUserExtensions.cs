@@ -188,4 +188,13 @@ public static class PatternPeriodApplicationUserExtensions
 
         return true;
     }
+
+    /// <summary>
+    /// Keeps the schedules whose period overlaps the given dates, in their original order. A null
+    /// EndDate is open-ended.
+    /// </summary>
+    public static IEnumerable<PatternPeriodApplicationUser> GetSchedulesBetweenDates(this IEnumerable<PatternPeriodApplicationUser> items, DateTime startDate, DateTime endDate)
+    {
+        return items.Where(c => c.StartDate <= endDate && (c.EndDate == null || c.EndDate >= startDate));
+    }
 }
