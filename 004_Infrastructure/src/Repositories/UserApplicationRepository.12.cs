@@ -9,6 +9,7 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Enums;
 using Domain.Hr;
+using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using Persistence;
 using Company = Domain.Company;
@@ -56,7 +57,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task PostErpSettlement(Guid companyId)
     {
-        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == ApplicationStatus.Zaakceptowany
+        var userApplicationHrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule == true && item.Status == UserApplicationHrItemStatus.Accepted
                                                                                                                        && item.ErpStatus == ErpStatus.Brak).Where(c => c.CompanyId == companyId).ToListAsync();
         if (userApplicationHrItems.Count == 0)
         {
@@ -102,7 +103,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // Users with no scheduler employee id are marked as failed without being sent,
                     // so later runs, which only pick Empty items, skip them.
-                    startAndEndData.ForEach(item => item.ErpStatus = ErpStatus.Error);
+                    startAndEndData.ForEach(item => item.ErpStatus = ErpStatus.BladWyslania);
                     continue;
                 }
 
@@ -171,6 +172,6 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         await _context.SaveChangesAsync();
         // The reload is forced so the new statuses are visible through the cache straight after
         // saving.
-        await SettlementHrItemCache.Load(_context, force: true);
+        await SettlementHrItemCache.Load(_context, true);
     }
 }

@@ -8,6 +8,7 @@ using Domain;
 using Domain.Common;
 using Domain.Enums;
 using Domain.Hr;
+using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 
 namespace Infrastructure.Repositories;
@@ -20,7 +21,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task GetApprovedHrDataFromErp(Guid companyId)
     {
-        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == ApplicationStatus.Zaakceptowany || item.Status == ApplicationStatus.AkceptacjaPrzelozonego) && item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
+        var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == UserApplicationHrItemStatus.Accepted || item.Status == UserApplicationHrItemStatus.InProgress) && item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToListAsync();
         var header = hrItems.Select(c => c.UserApplicationId).ToList();
@@ -51,7 +52,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 // items drop to ErpStatus.None so the next run does not pick them up.
                 if (dto == null)
                 {
-                    isSapLinkDone.ForEach(item => item.ErpStatus = ErpStatus.None);
+                    isSapLinkDone.ForEach(item => item.ErpStatus = ErpStatus.Brak);
                     continue;
                 }
 
