@@ -73,7 +73,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // depends on that cache being current.
         var itemsFromCache = SettlementHrItemCache.GetCache().Where(c => c.UserApplicationId == userApplicationId).ToList();
         var sender = _cache.Find(application.OwnerId);
-        var idCompany = application.CompanyId.Value;
+        var idCompany = application.CompanyId;
         var usersIds = _userRepository.BuildUserStructure(idCompany, sender, false, false, true, false).GetUserIds();
         // Holders of this role get items for every user in the company structure, not only their
         // own subtree.

@@ -210,8 +210,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
     public async Task SetWorkDays(UserApplication a)
     {
-        // CompanyId must be set here; the null-forgiving access throws if it is missing.
-        var (calendarDays, workDays) = await CalculateWorkDays(a.OwnerId, a.StartDate, a.EndDate, a.CompanyId!.Value);
+        var (calendarDays, workDays) = await CalculateWorkDays(a.OwnerId, a.StartDate, a.EndDate, a.CompanyId);
         a.WorkDays = workDays;
         a.CalendarDays = calendarDays;
     }

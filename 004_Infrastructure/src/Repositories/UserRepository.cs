@@ -387,7 +387,7 @@ internal sealed class UserRepository : IUserRepository
         var cardId = _cacheManager.HrComponentCache.GetCache()
             .FirstOrDefault(c => c.Name.Equals(Constants.HrElements.UserCardElementName(), StringComparison.OrdinalIgnoreCase) &&
             c.CompanyId == companyId)?.Id;
-        var card = user.TryGetHrValue(companyId, cardId);
+        var card = user.TryGetHrValue(companyId, cardId, null);
 
         var result = new UserDetails
         {

@@ -215,7 +215,7 @@ internal sealed class BrokerClientService : IBrokerClientService
     public async Task SendMessagesToActiveUsersAsync(CancellationToken cancellationToken = default)
     {
         //get current active users
-        var users = hubService.GetActiveUsers().ToArray();
+        var users = hubService.GetActiveUsers().Select(x => (User: x.Item1, CompanyId: x.Item2)).ToArray();
         var userIds = users.Select(x => x.User.Id).ToList();
 
         var enabledClients = await context.BrokerClients.AsNoTracking()

@@ -110,12 +110,12 @@ internal sealed class ExportService : IExportService
                 // A card element configured on the company takes precedence over the one matched
                 // by name. The company's parent id is always used, even when the card element came
                 // from the name match.
-                var cardNumber = user.TryGetHrValue(lastDayDate, company.UniKdExportRcpNumberId ?? cardElementId, company.UniKdExportRcpNumberParentId);
-                var pesel = user.TryGetHrValue(lastDayDate, peselElementId);
-                var genderStr = user.TryGetHrValue(lastDayDate, genderElementId, genderParentId);
-                var hrNumber = user.TryGetHrValue(lastDayDate, company.HrNumberId, company.HrNumberParentId);
-                var workKindStr = user.TryGetHrValue(lastDayDate, workKindElementId, contractParentId);
-                var workplaceStr = user.TryGetHrValue(lastDayDate, workplaceElementId, contractParentId);
+                var cardNumber = user.TryGetHrValue(lastDayDate, company.UniKdExportRcpNumberId ?? cardElementId, company.UniKdExportRcpNumberParentId, null);
+                var pesel = user.TryGetHrValue(lastDayDate, peselElementId, null, null);
+                var genderStr = user.TryGetHrValue(lastDayDate, genderElementId, genderParentId, null);
+                var hrNumber = user.TryGetHrValue(lastDayDate, company.HrNumberId, company.HrNumberParentId, null);
+                var workKindStr = user.TryGetHrValue(lastDayDate, workKindElementId, contractParentId, null);
+                var workplaceStr = user.TryGetHrValue(lastDayDate, workplaceElementId, contractParentId, null);
 
                 var gender = UniKdExportHelper.ParseGender(genderStr);
                 var workerType = UniKdExportHelper.ParseWorkerType(workKindStr);

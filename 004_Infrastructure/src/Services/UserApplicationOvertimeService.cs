@@ -156,7 +156,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
     {
         try
         {
-            var companyId = application.CompanyId!.Value;
+            var companyId = application.CompanyId;
 
             if (!application.HasTime())
             {
