@@ -340,7 +340,7 @@ namespace Infrastructure.Repositories
             {
                 var appWithProductionTime = _applicationCache.GetCache().GetByCompanyId(companyId).Where(c => c.WorkTimeConflict).Select(c => c.Id).ToArray();
 
-                activeApplications = _userApplicationCache.GetCache().Where(application => application.OwnerId == userId).GetBetweenDates<TUserApplication>(day, day).GetByDefinitions(appWithProductionTime).RemoveNotAccepted().ToList();
+                activeApplications = _userApplicationCache.GetCache().Where(application => application.OwnerId == userId).GetBetweenDates(day, day).GetByDefinitions(appWithProductionTime).RemoveNotAccepted().Cast<TUserApplication>().ToList();
             }
             else
                 activeApplications = applications.RemoveNotAccepted().ToList();
@@ -727,7 +727,7 @@ namespace Infrastructure.Repositories
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
                 Break = c.Break,
-                BelongsToWorkTime = c.BelongsToWorkTime,
+                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
                 Name = ProcessName(c.Name),
                 Id = c.Id
             }).ToList();
@@ -827,7 +827,7 @@ namespace Infrastructure.Repositories
                 EndTime = c.EndTime.ToShortTime(),
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
-                BelongsToWorkTime = c.BelongsToWorkTime,
+                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
                 Name = c.Name,
                 Id = c.Id
             }).ToList();
@@ -1023,7 +1023,7 @@ namespace Infrastructure.Repositories
                     DayOff = day.PatternDay.DayOff,
                     Times = day.PatternDay.TimeDefinitions.OrderBy(t => t.Index).Select(time => new PatternPeriodTimeCacheModel
                     {
-                        Id = time.DictionaryId,
+                        Id = time.DictionaryId.GetValueOrDefault(),
                         BelongsToWorkTime = time.BelongsToWorkTime,
                         Index = time.Index,
                         CustomName = time.CustomName,
