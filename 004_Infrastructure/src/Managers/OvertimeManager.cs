@@ -385,7 +385,7 @@ internal sealed class OvertimeManager : IOvertimeManager
 
             if (summary.LastBalanceDays != 0)
             {
-                overtime.AddOvertimeDays(summary.LastBalanceDays, dailyNorm.HoursToMilliseconds());
+                overtime.AddOvertimeDays(summary.LastBalanceDays, dailyNorm.HoursToMilliseconds(), 0);
             }
         }
 

@@ -244,7 +244,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
     public async Task<Result> CalculateBalanceForActualBillingPeriodAsync(Guid companyId, DateOnly today,
         CancellationToken cancellationToken = default)
     {
-        var failedResult = Result.Failure();
+        var failedResult = Result.Failure(Array.Empty<string>());
         
         var overtimeConfig = await context.WorkTimeConfigurations
             .FirstOrDefaultAsync(x => x.CompanyId == companyId && x.OvertimeApplicationSwitch, cancellationToken: cancellationToken);
