@@ -127,8 +127,8 @@ internal sealed partial class CalendarRepository
             {
                 sbTimePool = Domain.StringBuilderPools.StringBuilderPool.Acquire();
                 sbTimeOriginalPool = Domain.StringBuilderPools.StringBuilderPool.Acquire();
-                var sbTime = sbTimePool.Builder;
-                var sbTimeOriginal = sbTimeOriginalPool.Builder;
+                var sbTime = sbTimePool.Value.Builder;
+                var sbTimeOriginal = sbTimeOriginalPool.Value.Builder;
                 foreach (var workTime in workTimes)
                 {
                     sbTime.AppendLine(workTime.ToString());
