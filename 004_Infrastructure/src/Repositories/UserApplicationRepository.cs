@@ -18,6 +18,7 @@ using Domain;
 using Domain.Abstractions;
 using Domain.Common;
 using Domain.Enums;
+using Domain.Helpers;
 using Domain.UserApplications;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
@@ -155,50 +156,40 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         await _context.SaveChangesAsync(default);
     }
 
+    /// <summary>
+    /// The item's acceptance steps with their statuses, and its value changes noted as old and new
+    /// value, newest first; null when the item does not exist.
+    /// </summary>
     public async Task<UserApplicationHrItemChangeHistoryResource?> HrItemGetChangelogAsync(int id)
     {
         var item = await _context.UserApplicationHrItems
-            .Include(item => item.UserApplication)
-            .ThenInclude(userApplication => userApplication.UserApplicationHrItemChangeHistories
-                .Where(changeHistory => changeHistory.UserApplicationHrItemId == id))
-            .Where(item => item.Id == id)
-            .Select(item => new
-            {
-                ExportStatus = item.EventErpStatus,
-                ExportDate = item.LastModifiedDate,
-                AcceptanceDate = item.UserApplication
-                    .Acceptances
-                    .Where(acceptance => acceptance.Status == ApplicationStatus.Zaakceptowany)
-                    .OrderByDescending(acceptance => acceptance.DateTime)
-                    .Select(acceptance => acceptance.DateTime)
-                    .FirstOrDefault(),
-                User = item.UserApplication.Owner.FirstName + " " + item.UserApplication.Owner.LastName,
-                item.UserApplication.UserApplicationHrItemChangeHistories,
-            })
-            .FirstOrDefaultAsync();
+            .Include(i => i.Acceptances).ThenInclude(a => a.User)
+            .Include(i => i.ChangeHistories).ThenInclude(c => c.User)
+            .AsNoTracking()
+            .FirstOrDefaultAsync(i => i.Id == id);
 
         if (item == null)
             return null;
 
         return new UserApplicationHrItemChangeHistoryResource
         {
-            ExportStatus = item.ExportStatus switch
-            {
-                ErpStatus.OczekiwanieNaWysylke => "W oczekiwaniu",
-                ErpStatus.Wyslany => "Wysłano do Symfonii",
-                _ => "Brak"
-            },
-            ExportDate = item.ExportDate,
-            AcceptanceDate = item.AcceptanceDate != default ? item.AcceptanceDate : null,
-            User = item.User,
-            History = item.UserApplicationHrItemChangeHistories
-                .Where(changeHistory => changeHistory.UserApplicationHrItemId == id)
-                .OrderByDescending(changeHistory => changeHistory.CreatedDate)
-                .Select(changeHistory => new UserApplicationHrItemPropertyChangeHistoryResource
+            AcceptanceHistory = item.Acceptances
+                .OrderByDescending(a => a.DateTime)
+                .Select(a => new ChangeHistoryResource<UserApplicationHrItemStatus>
                 {
-                    PreviousValue = changeHistory.OldValue,
-                    NewValue = changeHistory.NewValue,
-                    ChangeDate = changeHistory.CreatedDate
+                    User = a.GetDisplayName(),
+                    DateTime = a.DateTime.ToUnixTimestamp(),
+                    Note = a.Note,
+                    Status = a.Status
+                })
+                .ToList(),
+            ChangeHistory = item.ChangeHistories
+                .OrderByDescending(c => c.CreatedDate)
+                .Select(c => new ChangeHistoryResource
+                {
+                    User = c.User?.DisplayName,
+                    DateTime = c.CreatedDate.ToUnixTimestamp(),
+                    Note = $"{c.OldValue} -> {c.NewValue}"
                 })
                 .ToList()
         };
