@@ -95,7 +95,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // same ERP event, not only the requested definition, so requests under sibling definitions
         // also count against the balance.
         var applications = _userApplicationCache.GetCache().GetByDefinitions(applicationBases)
-            .Where(c => c.ApplicationDefinition.HrEventDefinitionId.HasValue && c.UserId == userId)
+            .Where(c => c.UserId == userId)
             .Where(c => c.Id != userApplicationId)
             .Where(a => a.Status is ApplicationStatus.Nowy or ApplicationStatus.AkceptacjaPrzelozonego or ApplicationStatus.Nowy)
             .Where(a => a.ErpStatus is ErpStatus.Unapproved)
