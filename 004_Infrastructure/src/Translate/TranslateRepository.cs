@@ -157,14 +157,14 @@ internal sealed class TranslateRepository : ITranslateRepository
     }
 
     /// <summary>
-    /// Without includeAdministrationTranslates, entries of type None are excluded.
+    /// Without includeAdministrationTranslates, administration-permission entries are excluded.
     /// </summary>
     private IQueryable<Translation> BuildCompanyTranslationsQuery(Guid companyId, bool includeAdministrationTranslates = false)
     {
         if (!includeAdministrationTranslates)
         {
             return _context.Translations
-                .Where(c => c.CompanyId == companyId && c.Type != TranslationType.None);
+                .Where(c => c.CompanyId == companyId && c.Type != EDictionaryType.AdministrationPermissions);
         }
 
         return _context.Translations
@@ -172,15 +172,15 @@ internal sealed class TranslateRepository : ITranslateRepository
     }
 
     /// <summary>
-    /// Shared defaults are the entries owned by the company whose Shortcut is "Administracja". Type
-    /// None is excluded unless includeAdministrationTranslates is set.
+    /// Shared defaults are the entries owned by the company whose Shortcut is "Administracja".
+    /// Administration-permission entries are excluded unless includeAdministrationTranslates is set.
     /// </summary>
     private IQueryable<Translation> BuildGlobalTranslationsQuery(bool includeAdministrationTranslates = false)
     {
         if (!includeAdministrationTranslates)
         {
             return _context.Translations
-                .Where(c => c.Company.Shortcut == "Administracja" && c.Type != TranslationType.None);
+                .Where(c => c.Company.Shortcut == "Administracja" && c.Type != EDictionaryType.AdministrationPermissions);
         }
 
         return _context.Translations
