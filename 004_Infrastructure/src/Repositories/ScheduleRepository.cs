@@ -727,7 +727,7 @@ namespace Infrastructure.Repositories
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
                 Break = c.Break,
-                BelongsToWorkTime = c.BelongsToWorkTime,
+                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
                 Name = ProcessName(c.Name),
                 Id = c.Id
             }).ToList();
@@ -827,7 +827,7 @@ namespace Infrastructure.Repositories
                 EndTime = c.EndTime.ToShortTime(),
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
-                BelongsToWorkTime = c.BelongsToWorkTime,
+                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
                 Name = c.Name,
                 Id = c.Id
             }).ToList();
@@ -1023,7 +1023,7 @@ namespace Infrastructure.Repositories
                     DayOff = day.PatternDay.DayOff,
                     Times = day.PatternDay.TimeDefinitions.OrderBy(t => t.Index).Select(time => new PatternPeriodTimeCacheModel
                     {
-                        Id = time.DictionaryId ?? 0,
+                        Id = time.DictionaryId.GetValueOrDefault(),
                         BelongsToWorkTime = time.BelongsToWorkTime,
                         Index = time.Index,
                         CustomName = time.CustomName,

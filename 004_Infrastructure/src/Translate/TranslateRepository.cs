@@ -157,7 +157,7 @@ internal sealed class TranslateRepository : ITranslateRepository
     }
 
     /// <summary>
-    /// Without includeAdministrationTranslates, entries of type AdministrationPermissions are excluded.
+    /// Without includeAdministrationTranslates, administration-permission entries are excluded.
     /// </summary>
     private IQueryable<Translation> BuildCompanyTranslationsQuery(Guid companyId, bool includeAdministrationTranslates = false)
     {
@@ -172,8 +172,8 @@ internal sealed class TranslateRepository : ITranslateRepository
     }
 
     /// <summary>
-    /// Shared defaults are the entries owned by the company whose Shortcut is "Administracja". Type
-    /// AdministrationPermissions is excluded unless includeAdministrationTranslates is set.
+    /// Shared defaults are the entries owned by the company whose Shortcut is "Administracja".
+    /// Administration-permission entries are excluded unless includeAdministrationTranslates is set.
     /// </summary>
     private IQueryable<Translation> BuildGlobalTranslationsQuery(bool includeAdministrationTranslates = false)
     {
