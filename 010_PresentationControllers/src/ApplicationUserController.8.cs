@@ -456,28 +456,5 @@ namespace Presentation.Controllers
 
             return Ok(result.Updated);
         }
-
-        [Route("ApiFileLink")]
-        [HttpGet("{id}/{fileName}")]
-        public async Task<IActionResult> ApiFileLink(string id, string fileName)
-        {
-            var module = await _context.AppFilesModules.Where(c => c.AppModuleId == (int)ModuleType.ApplicationUserPhoto && c.ModuleId == id).FirstOrDefaultAsync();
-
-            if (module == null)
-            {
-                return NotFound();
-            }
-
-            var file = await _context.AppFiles.Where(c => c.Id == module.AppFileId && c.Name == fileName).FirstOrDefaultAsync();
-
-            if (file == null)
-            {
-                return NotFound();
-            }
-
-            var resource = _mapper.Map<AppFile, AppFileResource>(file);
-
-            return Ok(resource);
-        }
     }
 }
