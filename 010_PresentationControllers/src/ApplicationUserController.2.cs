@@ -7,6 +7,8 @@ using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
 using Application.CaApplication.ApplicationUsers.Commands.RefreshAdLogins;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserCompany;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentContactListHistory;
+using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentAttributes;
+using Application.CaApplication.ApplicationUsers.Queries.GetUserHrComponentHistoryFromSettlementHrItem;
 using Domain;
 using Domain.Enums;
 using Domain.Hr;

@@ -1,6 +1,7 @@
 using System.Security.Claims;
 using Application;
 using Application.Abstractions;
+using Application.CaApplication.ApplicationUsers.Commands.UpdateUserVacationProcess;
 using Application.Controllers.Resources;
 using Application.Core.Helpers;
 using Application.Core.Services;

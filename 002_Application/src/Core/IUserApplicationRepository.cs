@@ -55,6 +55,8 @@ public interface IUserApplicationRepository
     Task RemoveHrItem(int id);
     Task<int> CreateHrItemAsync(int applicationId, UserApplicationHrItemDto itemDto, string requestUserId);
     Task UpdateHrItemAsync(int id, string userId, UserApplicationHrItemUpdateModel itemDto);
+    Task<bool> UpdateHrValue(int id, string value, string defaultValue, bool force, string userId);
+    bool UpdateHrComment(int id, string comments);
     Result ApplicationOfChildcareValidationResult(int definitionId, string userId, DateTime date);
     /// <summary>
     /// timeStart and timeEnd are nullable, while both date bounds are always required.
@@ -146,6 +148,7 @@ public interface IUserApplicationRepository
 
     void ClearCachedRoles();
     Task UploadAttachment(IFormFile file, int applicationId, Guid companyId, string requestedUserId);
+    Task<UserApplicationAttachmentDownloadDto> DownloadAttachment(int id, Guid companyId);
     bool HideAttachmentFromDeputy(int? id, string requestedUserId);
     bool HideBalanceFromDeputy(int id, string requestedUserId);
     IEnumerable<PredefinedApplicationHoursDayBrief> GetPredefinedApplicationHoursDayBrief(Guid companyId);

@@ -405,6 +405,12 @@ namespace Infrastructure.Cache
             }
         }
 
+        public ApplicationUserStructureDto GetUser(string id)
+        {
+            var company = FindUser(id)?.ApplicationUserCompany.FirstOrDefault();
+            return company == null ? null : GetStructureUsers(company.CompanyId).FirstOrDefault(c => c.Id == id);
+        }
+
         /// <summary>
         /// Every cached user whose Id appears in updatedUsers is removed, and all of updatedUsers
         /// are then appended. The replaced users move to the end of the list. If updatedUsers holds

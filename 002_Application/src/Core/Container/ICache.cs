@@ -23,6 +23,10 @@ public interface ICache
         bool ignoreSystemUsers = false);
     IEnumerable<CacheUser> GetCacheUsers(List<string> filterUserIds = null);
     List<ApplicationUserStructureDto> GetStructureUsers(Guid companyId, bool skipDisabled = false);
+    /// <summary>
+    /// The structure entry of one user in the user's first company; null for an unknown user.
+    /// </summary>
+    ApplicationUserStructureDto GetUser(string id);
     void UpdateUsers(List<ApplicationUser> users);
     void UpdateOrCreateUser(ApplicationUser user);
     InfoStructureAndContacModule GetStructureAndContactModule(string companyId);

@@ -23,6 +23,11 @@ public class ApplicationUserShortModel
     public List<string> AdditionalPerms { get; set; }
     public ICollection<ApplicationUserWorkScheme> WorkSchemes { get; set; }
 
+    /// <summary>
+    /// The main profile is the worker group that GetDepartment also reads.
+    /// </summary>
+    public ApplicationUserProfilesModel Profiles => new() { HasMainProfile = GetDepartmentModel() != null };
+
     public ApplicationUserShortModel()
     {
         Groups = [];
@@ -179,6 +184,11 @@ public class GroupShortModel : ApplicationUserGroupStructureDto
     public string GroupName { get; set; }
     public bool Worker { get; set; }
     public bool WorkerErp { get; set; }
+}
+
+public class ApplicationUserProfilesModel
+{
+    public bool HasMainProfile { get; set; }
 }
 
 public class RoleShortModel : ApplicationUserRoleStructureDto

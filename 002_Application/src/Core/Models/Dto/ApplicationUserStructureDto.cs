@@ -20,4 +20,12 @@ public class ApplicationUserStructureDto
         Roles = [];
         Groups = [];
     }
+
+    /// <summary>
+    /// A user can edit their own entries and those of the employees they directly manage.
+    /// </summary>
+    public bool CanEdit(ApplicationUserStructureDto user)
+    {
+        return user != null && (user.Id == Id || user.Company?.ManagerId == Id);
+    }
 }
