@@ -1,6 +1,6 @@
 using Application.Abstractions;
 using Application.CaApplication.UserApplications.Commands.UserApplicationUpdateBalance;
-using Domain;
+using Domain.Enums;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 
