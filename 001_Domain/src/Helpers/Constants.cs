@@ -48,6 +48,13 @@ public static class Constants
         /// The accepted names of the gender element, and the name of its parent element.
         /// </summary>
         public static (string[] names, string parent) UserGenderElementNames() => (["Płeć", "Plec"], "Dane osobowe");
+
+        /// <summary>
+        /// The ERP element id of the HR component holding a user's rounding options of the given
+        /// kind. The ERP's ids of these components are not known here, so no id matches a
+        /// component and a company is treated as one without the rounding component.
+        /// </summary>
+        public static int GetRoundingElementId(ScheduleRoundingType type) => -1 - (int)type;
     }
 
     public static class NightDefaults

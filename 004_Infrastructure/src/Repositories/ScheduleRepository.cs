@@ -727,7 +727,7 @@ namespace Infrastructure.Repositories
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
                 Break = c.Break,
-                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
+                BelongsToWorkTime = c.BelongsToWorkTime,
                 Name = ProcessName(c.Name),
                 Id = c.Id
             }).ToList();
@@ -827,7 +827,7 @@ namespace Infrastructure.Repositories
                 EndTime = c.EndTime.ToShortTime(),
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
-                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
+                BelongsToWorkTime = c.BelongsToWorkTime,
                 Name = c.Name,
                 Id = c.Id
             }).ToList();
