@@ -135,8 +135,6 @@ internal sealed class ServiceManager : IServiceManager
             }
             var applications = await _context.UserApplications.Include(c => c.Attachments).ThenInclude(c => c.Attachment).ThenInclude(x => x.Definition)
                 .Include(x => x.Acceptances)
-                .ThenInclude(c => c.Definition)
-                .ThenInclude(c => c.Roles)
                 .AsNoTracking()
                 .Where(x => x.CompanyId == companyId && x.Status == ApplicationStatus.AkceptacjaPrzelozonego 
                 && x.ApplicationOvertimeBalance == null
