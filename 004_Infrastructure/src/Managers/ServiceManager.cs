@@ -152,7 +152,7 @@ internal sealed class ServiceManager : IServiceManager
                     {
                         // The cancellation is committed before collecting again, so the refiled
                         // request sees the balance freed by the cancelled one.
-                        await _unitOfWork.CompleteAsync<int>(application.Id);
+                        await _unitOfWork.CompleteAsync<int>(application.Id, CacheType.UserApplicationCache);
                         var result = await _userApplicationOvertimeService.CollectOvertimeDayAsync(companyId,
                             new ApplicationOvertimeCollectDayDto(application.OwnerId,
                                 application.StartDate.ToDateOnly()), true, cancellationToken);
@@ -178,7 +178,7 @@ internal sealed class ServiceManager : IServiceManager
                         continue;
                     if (await _userApplicationRepository.Cancel(application, userId, "Anulowane przez zadanie serwisowe - przeliczanie wniosków o wolne za nadgodziny"))
                     {
-                        await _unitOfWork.CompleteAsync<int>(application.Id);
+                        await _unitOfWork.CompleteAsync<int>(application.Id, CacheType.UserApplicationCache);
                         var result = await _userApplicationOvertimeService.CollectOvertimeAsync(companyId,
                             new ApplicationOvertimeCollectTimeDto(application.OwnerId,
                                 application.StartTime.Value, application.EndTime.Value), true, cancellationToken);
