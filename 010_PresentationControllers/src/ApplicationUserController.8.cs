@@ -1,6 +1,7 @@
 using System.Security.Claims;
 using Application;
 using Application.Abstractions;
+using Application.CaApplication.ApplicationUsers.Commands.UpdateUserVacationProcess;
 using Application.Controllers.Resources;
 using Application.Core.Helpers;
 using Application.Core.Services;
@@ -455,29 +456,6 @@ namespace Presentation.Controllers
             var result = await Mediator.Send(new UpdateUserVacationProcess(year, userId, GuidCompanyId, UserId));
 
             return Ok(result.Updated);
-        }
-
-        [Route("ApiFileLink")]
-        [HttpGet("{id}/{fileName}")]
-        public async Task<IActionResult> ApiFileLink(string id, string fileName)
-        {
-            var module = await _context.AppFilesModules.Where(c => c.AppModuleId == (int)ModuleType.ApplicationUserPhoto && c.ModuleId == id).FirstOrDefaultAsync();
-
-            if (module == null)
-            {
-                return NotFound();
-            }
-
-            var file = await _context.AppFiles.Where(c => c.Id == module.AppFileId && c.Name == fileName).FirstOrDefaultAsync();
-
-            if (file == null)
-            {
-                return NotFound();
-            }
-
-            var resource = _mapper.Map<AppFile, AppFileResource>(file);
-
-            return Ok(resource);
         }
     }
 }
