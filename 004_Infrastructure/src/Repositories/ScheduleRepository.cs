@@ -727,7 +727,7 @@ namespace Infrastructure.Repositories
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
                 Break = c.Break,
-                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
+                BelongsToWorkTime = c.BelongsToWorkTime,
                 Name = ProcessName(c.Name),
                 Id = c.Id
             }).ToList();
@@ -827,7 +827,7 @@ namespace Infrastructure.Repositories
                 EndTime = c.EndTime.ToShortTime(),
                 WorkTimeTicks = c.TryGetWorkTimeTicks() ?? default,
                 OnlyWorkTime = c.OnlyWorkTime,
-                BelongsToWorkTime = c.BelongsToWorkTime != ScheduleBelongs.NotWorkTime && c.BelongsToWorkTime != ScheduleBelongs.Zero,
+                BelongsToWorkTime = c.BelongsToWorkTime,
                 Name = c.Name,
                 Id = c.Id
             }).ToList();
@@ -1023,7 +1023,7 @@ namespace Infrastructure.Repositories
                     DayOff = day.PatternDay.DayOff,
                     Times = day.PatternDay.TimeDefinitions.OrderBy(t => t.Index).Select(time => new PatternPeriodTimeCacheModel
                     {
-                        Id = time.DictionaryId.GetValueOrDefault(),
+                        Id = time.DictionaryId ?? 0,
                         BelongsToWorkTime = time.BelongsToWorkTime,
                         Index = time.Index,
                         CustomName = time.CustomName,
