@@ -1023,7 +1023,7 @@ namespace Infrastructure.Repositories
                     DayOff = day.PatternDay.DayOff,
                     Times = day.PatternDay.TimeDefinitions.OrderBy(t => t.Index).Select(time => new PatternPeriodTimeCacheModel
                     {
-                        Id = time.DictionaryId.GetValueOrDefault(),
+                        Id = time.DictionaryId ?? 0,
                         BelongsToWorkTime = time.BelongsToWorkTime,
                         Index = time.Index,
                         CustomName = time.CustomName,
