@@ -136,6 +136,7 @@ public static class DependencyInjection
         services.AddScoped<IWorkTimeScheduleRepository, WorkTimeScheduleRepository>();
         services.AddScoped<ITranslateRepository, Infrastructure.Translate.TranslateRepository>();
         services.AddScoped<IRepositoryWrapper, RepositoryWrapper>();
+        services.AddScoped<IUnitOfWork, UnitOfWork>();
 
         // Managers.
         services.AddScoped<IBackgroundWorkTimeManager, BackgroundWorkTimeManager>();
