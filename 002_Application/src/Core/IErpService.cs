@@ -53,5 +53,7 @@ namespace Application.Core
         Task<List<DictionaryElement>> GetOrders(string path, TimesheetOrderOptions options, string startDate, string endDate);
         Task<Result> RemoveRedundantSchedules(Company company);
         Task<Result<List<MedicalExamImportModel>>> GetMedicalExamsAsync(Company company);
+        Task HrItemImport(Company company, UserApplicationHrItem item);
+        Task HrItemRemove(Company company, int itemId);
     }
 }

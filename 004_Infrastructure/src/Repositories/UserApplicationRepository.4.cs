@@ -116,7 +116,6 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .GetByDefinitions(visibleDefinitionIds, user.Id)
             .ApplyRemovedFromErpPermissions(displayAll)
             .GetByStructure(applicationDefinitions, user.Id, ownerIds, structure.UserRoles, hasUserApplicationContractPermission, false, hideErp)
-            .Where(a => a.IsCompanyErpReceipt == hasUserApplicationContractPermission)
             .ToList();
 
         // This id set stops the cross-group and role-based additions from adding a request that is

@@ -38,9 +38,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // role or through an additional role in the same company.
         var permissions = new List<string>
         {
-            AuthRoles.FindRoleName(AuthRoles.UserAcceptApplicationsId),
-            AuthRoles.FindRoleName(AuthRoles.PermissionUserApplicationId),
-            AuthRoles.FindRoleName(AuthRoles.UserCalendarAdminId),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAccept),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForce),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForceAdmin),
         };
 
         // Roles (by name)

@@ -109,7 +109,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task HrItemExport(Guid companyId)
     {
-        var erpCompanyId = CompanyErpSyncHelper.GetERPCompanyId(_context, companyId);
+        var company = await _context.Companies.FirstAsync(c => c.Id == companyId);
         
         // Only items that have left the approval chain (no acceptor user or role) and are waiting
         // for export (EventErpStatus Erp) are sent.
@@ -126,7 +126,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         {
             // Each item is marked right after its own import, but nothing is saved until the loop
             // ends, so a failure partway leaves every earlier item unmarked in the database.
-            await _erp.HrItemImport(erpCompanyId, new SettlementHrItemResource(item));
+            await _erp.HrItemImport(company, item);
             item.EventErpStatus = ErpStatus.Wyslany;
         }
         
@@ -138,7 +138,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// </summary>
     public async Task HrItemRemoveFromErp(Guid companyId)
     {
-        var erpCompanyId = CompanyErpSyncHelper.GetERPCompanyId(_context, companyId);
+        var company = await _context.Companies.FirstAsync(c => c.Id == companyId);
         
         var existingHrItems = await _context.UserApplicationHrItems.Where(c =>
                 c.CompanyId == companyId
@@ -149,7 +149,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         foreach (var item in existingHrItems)
         {
             // Items go back to Erp after removal, so the next HrItemExport sends them again.
-            await _erp.HrItemRemove(erpCompanyId, item.Id);
+            await _erp.HrItemRemove(company, item.Id);
             item.EventErpStatus = ErpStatus.OczekiwanieNaWysylke;
         }
         

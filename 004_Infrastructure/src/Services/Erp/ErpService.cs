@@ -113,6 +113,19 @@ internal sealed class ErpService : IErpService
     public Task<Result<List<MedicalExamImportModel>>> GetMedicalExamsAsync(Company company)
         => PostResult<List<MedicalExamImportModel>>(company, "Import/MedicalExams", new { });
 
+    public Task HrItemImport(Company company, UserApplicationHrItem item)
+        => Post<object>(company, "Export/HrItemImport", new
+        {
+            Data = new
+            {
+                item.Id, item.UserId, item.UserApplicationId, item.GroupId, item.Value, item.DefaultValue,
+                item.Comments, item.SettlementModule, item.CreatedDate
+            }
+        });
+
+    public Task HrItemRemove(Company company, int itemId)
+        => Post<object>(company, "Export/HrItemRemove", new { Data = new { Id = itemId } });
+
     private Task<T> Post<T>(Company company, string operation, object data)
         => _httpClient.PostAsync<T>(Url(company, operation), Body(company, data), CancellationToken.None, HttpMethod.Post, TimeoutMinutes);
 
