@@ -13,6 +13,9 @@ using Domain;
 using FluentValidation;
 using Hangfire;
 using Hangfire.PostgreSql;
+using Infrastructure;
+using Infrastructure.Services;
+using Application.CaApplication.Broker;
 using lanreRex.Translate;
 using lanreRex.Translate.EntityFramework;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
@@ -65,7 +68,6 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
         services.Configure<CacheOptions>(Configuration.GetSection(nameof(CacheOptions)));
         services.Configure<AuthenticationOptions>(Configuration.GetSection(nameof(AuthenticationOptions)));
         services.Configure<CalendarOptions>(Configuration.GetSection(nameof(CalendarOptions)));
-        services.Configure<MainOptions>(Configuration.GetSection(nameof(MainOptions)));
         services.Configure<AutoTranslateOptions>(options => options.DefaultSourceLanguage = Configuration["Translation:DefaultSourceLanguage"]);
         foreach (var rcp in typeof(BackgroundTaskOptions).Assembly.GetTypes().Where(t => t.Namespace == typeof(BackgroundTaskOptions).Namespace && t.Name.StartsWith("Rcp")))
             typeof(OptionsConfigurationServiceCollectionExtensions).GetMethod(nameof(OptionsConfigurationServiceCollectionExtensions.Configure), [typeof(IServiceCollection), typeof(IConfiguration)])!

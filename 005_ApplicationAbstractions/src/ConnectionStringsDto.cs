@@ -1,4 +1,4 @@
-namespace Persistence;
+namespace Application.Abstractions;
 
 /// <summary>
 /// The "ConnectionStrings" settings section, read through SetUpSecureConfig.
