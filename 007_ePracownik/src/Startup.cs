@@ -1,7 +1,9 @@
+using Application.Abstractions;
 using System.Reflection;
 using System.Text;
 using System.Threading.RateLimiting;
 using Application.CaApplication;
+using Application.CaWebAPI.Constraints;
 using Application.CaInfrastructure.Auth.Schemes;
 using Application.Core.Authorization;
 using Application.Core.BackgroundTasks;
@@ -162,15 +164,17 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
         });
 
         services.AddControllers().AddApplicationPart(typeof(Presentation.DependencyInjection).Assembly);
+        services.Configure<RouteOptions>(options => options.ConstraintMap["timestamp"] = typeof(TimestampRouteConstraint));
 
         services.AddHealthChecks().AddCheck<StartupTasksHealthCheck>("startup-tasks");
         services.AddStartupTask<InitializeStartupTask>();
         services.AddHostedService<QueuedHostedService>();
         services.AddHostedService<WakeupTask>();
 
-        var connection = Configuration.GetConnectionString("Default");
-        services.AddHangfire(cfg =>
+        services.AddHangfire((provider, cfg) =>
         {
+            // The same connection as the database's: the settings' own, else the decrypted one.
+            var connection = Configuration.GetConnectionString("Default") ?? provider.GetService<ConnectionStringsDto>()?.Default;
             cfg.UseSimpleAssemblyNameTypeSerializer().UseRecommendedSerializerSettings();
             if (postgreSql)
                 cfg.UsePostgreSqlStorage(options => options.UseNpgsqlConnection(connection));

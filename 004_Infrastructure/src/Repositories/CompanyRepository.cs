@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Application.Abstractions;
 using Application.CaApplication.Companies;
 using Application.Controllers.Resources;
@@ -28,20 +29,22 @@ internal sealed class CompanyRepository : ICompanyRepository
 
     private readonly IAppDbContext _context;
     private readonly ICache _cache;
-    private readonly IHrComponentRepository _hrComponentRepository;
+    // Resolved when used: the HR component repository itself takes this repository.
+    private readonly IServiceProvider _services;
+    private IHrComponentRepository _hrComponentRepository => _services.GetRequiredService<IHrComponentRepository>();
     private readonly ISecurityRepository _securityRepository;
     private readonly UserManager<ApplicationUser> _userManager;
     private readonly IHttpClientFactory _httpClientFactory;
     private readonly IConfiguration _configuration;
     private readonly ILogger<CompanyRepository> _logger;
 
-    public CompanyRepository(IAppDbContext context, ICache cache, IHrComponentRepository hrComponentRepository,
+    public CompanyRepository(IAppDbContext context, ICache cache, IServiceProvider services,
         ISecurityRepository securityRepository, UserManager<ApplicationUser> userManager, IHttpClientFactory httpClientFactory,
         IConfiguration configuration, ILogger<CompanyRepository> logger)
     {
         _context = context;
         _cache = cache;
-        _hrComponentRepository = hrComponentRepository;
+        _services = services;
         _securityRepository = securityRepository;
         _userManager = userManager;
         _httpClientFactory = httpClientFactory;

@@ -1,3 +1,6 @@
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Storage;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using EntityFramework.Exceptions.SqlServer;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
@@ -22,6 +25,24 @@ public static class PostgreSql
 
     public static bool IsChosen(IConfiguration config) =>
         string.Equals(config["DatabaseProvider"], "PostgreSQL", StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// EnsureCreated for a database that other tables may already share: Hangfire keeps its jobs
+    /// in the same database, and EnsureCreated creates nothing once any table exists. The model's
+    /// tables are created when the first of them is missing.
+    /// </summary>
+    public static async Task EnsureCreatedAsync(DatabaseFacade database, CancellationToken cancellationToken)
+    {
+        var creator = database.GetService<IRelationalDatabaseCreator>();
+        if (!await creator.ExistsAsync(cancellationToken))
+            await creator.CreateAsync(cancellationToken);
+        var table = database.GetService<ICurrentDbContext>().Context.Model.GetEntityTypes().Select(e => e.GetTableName()).First(t => t != null);
+        var exists = await database.SqlQuery<bool>(
+                $"SELECT EXISTS (SELECT 1 FROM information_schema.tables WHERE table_schema = current_schema() AND table_name = {table}) AS \"Value\"")
+            .SingleAsync(cancellationToken);
+        if (!exists)
+            await creator.CreateTablesAsync(cancellationToken);
+    }
 
     internal static void ConfigureDbContext(DbContextOptionsBuilder options, string? connectionString)
     {

@@ -89,7 +89,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             logger.LogInformation("Apply the migrations.");
             // The migrations are written for SQL Server; on PostgreSQL the schema comes from the model.
             if (context.Database.ProviderName == "Npgsql.EntityFrameworkCore.PostgreSQL")
-                await context.Database.EnsureCreatedAsync(cancellationToken);
+                await Persistence.PostgreSql.EnsureCreatedAsync(context.Database, cancellationToken);
             else
                 await context.Database.MigrateAsync(cancellationToken);
 

@@ -64,7 +64,7 @@ namespace Application.Core.Repositories.Settlement
                 .ForMember(destination => destination.GroupName, opt => opt.MapFrom(src => src.Group.Name)).ForMember(destination => destination.DisplayName, opt => opt.MapFrom(src => src.User.DisplayName));
 
             mappingProfile
-                .CreateMap<UserApplicationHrItemChangeHistory, SettlementHrItemChangeHistoryCacheModel>().ForMember(destination => destination.CreatedDate, opt => opt.MapFrom(src => src.CreatedDate.ToUnixTimestamp()))
+                .CreateMap<UserApplicationHrItemChangeHistory, SettlementHrItemChangeHistoryCacheModel>().ForMember(destination => destination.CreatedDate, opt => opt.MapFrom(src => (UnixTimestamp)src.CreatedDate.ToUnixTimestamp()))
                 .ForMember(destination => destination.DisplayName, opt => opt.MapFrom(src => src.User.DisplayName));
 
             mappingProfile
