@@ -273,11 +273,10 @@ public static partial class IdentitySeed
         }
         else
         {
-            // For an existing importer, this adds a new link to every IMPORTER role on each start
-            // without checking for an existing one.
+            // For an existing importer, this links every IMPORTER role that it is not linked to yet.
             var allRolesFromContext = await _context!.ApplicationRoles.Include(c => c.ApplicationRolePermission).Include(c => c.ApplicationRoleApplicationUser).Where(c => c.NormalizedName == "IMPORTER").ToListAsync();
 
-            allRolesFromContext.ForEach(c =>
+            allRolesFromContext.Where(c => c.ApplicationRoleApplicationUser.All(l => l.ApplicationUserId != userExists.Id)).ToList().ForEach(c =>
             {
                 c.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser()
                 {
