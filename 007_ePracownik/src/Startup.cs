@@ -108,7 +108,13 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
             ValidateLifetime = true,
             ClockSkew = TimeSpan.Zero,
         };
-        services.AddAuthentication(JwtBearerDefaults.AuthenticationScheme)
+        // Identity's cookie schemes stay for sign-in; requests authenticate with the token.
+        services.AddAuthentication(options =>
+            {
+                options.DefaultScheme = JwtBearerDefaults.AuthenticationScheme;
+                options.DefaultAuthenticateScheme = JwtBearerDefaults.AuthenticationScheme;
+                options.DefaultChallengeScheme = JwtBearerDefaults.AuthenticationScheme;
+            })
             .AddJwtBearer(options =>
             {
                 options.TokenValidationParameters = validation;
