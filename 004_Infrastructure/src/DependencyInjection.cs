@@ -140,7 +140,7 @@ public static class DependencyInjection
 
         // Managers.
         services.AddScoped<IBackgroundWorkTimeManager, BackgroundWorkTimeManager>();
-        services.AddScoped<ICacheSettingsManager, CacheSettingsManager>();
+        services.AddSingleton<ICacheSettingsManager, CacheSettingsManager>();
         services.AddScoped<ICalendarEventConflictManager, CalendarEventConflictManager>();
         services.AddScoped<IChatManager, ChatManager>();
         services.AddScoped<IGroupManager, GroupManager>();

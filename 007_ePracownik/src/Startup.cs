@@ -57,6 +57,7 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
         services.AddValidatorsFromAssemblies(PartAssemblies[1..]);
         services.AddTranslation(Configuration.GetSection("Translation"));
         services.AddAutoTranslate(options => options.DefaultSourceLanguage = Configuration["Translation:DefaultSourceLanguage"]);
+        services.AddScoped<Application.Core.Services.TranslationEntityHandler>();
         services.AddInfrastructure(Configuration);
         services.AddPresentation();
         AddImplementations(services);
@@ -224,7 +225,7 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
     private static void AddImplementations(IServiceCollection services)
     {
         var types = PartAssemblies.SelectMany(a => a.GetTypes()).ToList();
-        var ours = PartAssemblies.Append(typeof(Domain.Company).Assembly).Append(typeof(Application.Abstractions.IAppDbContext).Assembly).ToHashSet();
+        var ours = PartAssemblies.Append(typeof(Domain.Company).Assembly).Append(typeof(Application.Abstractions.IAppDbContext).Assembly).Append(typeof(ITranslationProvider).Assembly).ToHashSet();
         var implementations = types
             .Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && !t.IsNested)
             .SelectMany(t => t.GetInterfaces().Where(i => ours.Contains(i.Assembly) && !i.IsGenericType).Select(i => (Interface: i, Type: t)))

@@ -1,0 +1,102 @@
+using System.Diagnostics;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>
+/// The program as Startup joins it, on a fresh PostgreSQL database, with the stand-ins of
+/// stubs/hosts running; one per test class (xunit's class fixture).
+/// </summary>
+public sealed class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
+{
+    public static readonly string Root = FindRoot();
+    public readonly string StubData = Path.Combine(Path.GetTempPath(), "ep-stubs-" + Guid.NewGuid().ToString("N")[..8]);
+    private readonly string _database = "ep_test_" + Guid.NewGuid().ToString("N")[..8];
+    private Process? _stubs;
+
+    private static string FindRoot()
+    {
+        var dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "ePracownik.sln")))
+            dir = Path.GetDirectoryName(dir)!;
+        return dir;
+    }
+
+    public AppFactory()
+    {
+        // The program reads and writes its settings (the JWT keys) in its own folder.
+        Environment.SetEnvironmentVariable("ASPNETCORE_TEST_CONTENTROOT_EPRACOWNIK", Path.Combine(Root, "007_ePracownik"));
+        Directory.SetCurrentDirectory(Path.Combine(Root, "007_ePracownik"));
+    }
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseContentRoot(Path.Combine(Root, "007_ePracownik"));
+        builder.UseEnvironment("Development");
+        builder.UseSetting("ConnectionStrings:Default", $"Host=127.0.0.1;Database={_database};Username=postgres;Password=postgres");
+    }
+
+    public async Task InitializeAsync()
+    {
+        _stubs = Process.Start(new ProcessStartInfo("/usr/bin/python3", Path.Combine(Root, "stubs/hosts/run.py"))
+        {
+            Environment = { ["STUB_DATA"] = StubData },
+            RedirectStandardOutput = true,
+        });
+        await _stubs!.StandardOutput.ReadLineAsync();
+        using var client = CreateClient();
+        for (var i = 0; i < 240; i++)
+        {
+            if ((await client.GetAsync("/health")).IsSuccessStatusCode)
+                return;
+            await Task.Delay(500);
+        }
+        throw new TimeoutException("The start-up tasks did not complete.");
+    }
+
+    public new async Task DisposeAsync()
+    {
+        _stubs?.Kill();
+        await base.DisposeAsync();
+    }
+
+    /// <summary>A client with a company token: login as the seeded admin, then select-company.</summary>
+    public async Task<HttpClient> AdminClient()
+    {
+        var client = CreateClient();
+        var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = "admin", Password = "Admin#2026", DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token(login));
+        CompanyId = await FirstCompany();
+        var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { CompanyId, DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token(selected));
+        return client;
+    }
+
+    public string CompanyId { get; private set; } = "";
+
+    public static async Task<string> Token(HttpResponseMessage response)
+    {
+        response.EnsureSuccessStatusCode();
+        return (await response.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("auth_token").GetString()!;
+    }
+
+    private async Task<string> FirstCompany()
+    {
+        using var scope = Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        return (await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.FirstAsync(context.Companies)).Id.ToString();
+    }
+
+    /// <summary>What a stand-in kept (smtp: "mail", SMS gateway: "sms", ...).</summary>
+    public List<JsonElement> Kept(string name)
+    {
+        var path = Path.Combine(StubData, name + ".jsonl");
+        return File.Exists(path) ? File.ReadLines(path).Select(l => JsonSerializer.Deserialize<JsonElement>(l)).ToList() : [];
+    }
+}
