@@ -1,4 +1,4 @@
-// Left out of the build (see LEFT-OUT.md): the ERP company id helper (CompanyErpSyncHelper) and SettlementHrItemResource are in no part; the built versions are in UserApplicationRepository.cs.
+// Left out of the build (see the README): the ERP company id helper (CompanyErpSyncHelper) and SettlementHrItemResource are in no part; the built versions are in UserApplicationRepository.cs.
 using System.Data;
 using System.Linq.Expressions;
 using Application;
