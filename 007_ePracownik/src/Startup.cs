@@ -170,7 +170,9 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
                 _ => new FixedWindowRateLimiterOptions { PermitLimit = 10, Window = TimeSpan.FromMinutes(1) }));
         });
 
-        services.AddControllers().AddApplicationPart(typeof(Presentation.DependencyInjection).Assembly);
+        // A request field is required where its model says [Required], not because its type is a
+        // non-nullable reference.
+        services.AddControllers(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true).AddApplicationPart(typeof(Presentation.DependencyInjection).Assembly);
         services.Configure<RouteOptions>(options => options.ConstraintMap["timestamp"] = typeof(TimestampRouteConstraint));
 
         services.AddHealthChecks().AddCheck<StartupTasksHealthCheck>("startup-tasks");
