@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace ePracownik.Tests;
@@ -32,5 +34,35 @@ public class ProgramTests(AppFactory app)
         var anonymous = app.CreateClient();
         Assert.Equal(HttpStatusCode.OK, (await anonymous.PostAsync($"/hub/negotiate?negotiateVersion=1&access_token={token}", null)).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.PostAsync("/hub/negotiate?negotiateVersion=1", null)).StatusCode);
+    }
+}
+
+[Collection(nameof(ProgramCollection))]
+public class OutsideHostTests(AppFactory app)
+{
+    [Fact]
+    public async Task J04_forgotten_password_mail_reaches_the_company_smtp_server()
+    {
+        var client = await app.AdminClient();
+        var mail = new { ServiceHost = "127.0.0.1", ServicePort = 2525, ServiceEmail = "hr@example.com", ServiceUserName = "hr", ServicePassword = "hr", ServiceDisplayName = "HR" };
+        (await client.PutAsJsonAsync("/api/Company/card/email", mail)).EnsureSuccessStatusCode();
+
+        (await app.CreateClient().PostAsJsonAsync("/api/Auth/forgotPassword", new { UserData = "admin", Language = "pl" })).EnsureSuccessStatusCode();
+
+        var sent = Assert.Single(app.Kept("mail"));
+        Assert.Equal("hr@example.com", sent.GetProperty("from").GetString());
+        Assert.Equal("admin@mail.example", sent.GetProperty("to")[0].GetString());
+    }
+
+    [Fact]
+    public async Task J43_synchronisation_imports_the_erp_employees()
+    {
+        var client = await app.AdminClient();
+        Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Import/manually/wait")).StatusCode);
+
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        var imported = await context.Users.Where(u => u.FirstName == "Jan" || u.FirstName == "Anna" || u.FirstName == "Piotr").Select(u => u.LastName).ToListAsync();
+        Assert.Equal(["Kowalski", "Nowak", "Wisniewski"], imported.Order());
     }
 }
