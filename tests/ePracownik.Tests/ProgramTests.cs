@@ -27,6 +27,19 @@ public class ProgramTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J47_a_company_colour_is_set_by_its_admin_and_read_by_anyone()
+    {
+        var client = await app.AdminClient();
+        var anonymous = app.CreateClient();
+        var url = $"/api/Company/theme/primary-color/{app.CompanyId}";
+        Assert.Equal("#64dc3b", await anonymous.GetStringAsync(url));
+
+        Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.PutAsJsonAsync("/api/Company/theme/primary-color", new { PrimaryColor = "#123456" })).StatusCode);
+        (await client.PutAsJsonAsync("/api/Company/theme/primary-color", new { PrimaryColor = "#123456" })).EnsureSuccessStatusCode();
+        Assert.Equal("#123456", await anonymous.GetStringAsync(url));
+    }
+
+    [Fact]
     public async Task J54_the_hub_takes_a_connection_with_the_token_only()
     {
         var client = await app.AdminClient();
