@@ -11,14 +11,26 @@ namespace ePracownik.Tests;
 
 /// <summary>
 /// The program as Startup joins it, on a fresh PostgreSQL database, with the stand-ins of
-/// stubs/hosts running; one per test class (xunit's class fixture).
+/// stubs/hosts running (one stand-in process for the whole run); one per collection.
 /// </summary>
-public sealed class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
+public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
 {
     public static readonly string Root = FindRoot();
-    public readonly string StubData = Path.Combine(Path.GetTempPath(), "ep-stubs-" + Guid.NewGuid().ToString("N")[..8]);
+    public static readonly string StubData = Path.Combine(Path.GetTempPath(), "ep-stubs-" + Guid.NewGuid().ToString("N")[..8]);
     private readonly string _database = "ep_test_" + Guid.NewGuid().ToString("N")[..8];
-    private Process? _stubs;
+    private static readonly Lazy<Process> Stubs = new(StartStubs);
+
+    private static Process StartStubs()
+    {
+        var stubs = Process.Start(new ProcessStartInfo("/usr/bin/python3", Path.Combine(Root, "stubs/hosts/run.py"))
+        {
+            Environment = { ["STUB_DATA"] = StubData },
+            RedirectStandardOutput = true,
+        })!;
+        stubs.StandardOutput.ReadLine();
+        AppDomain.CurrentDomain.ProcessExit += (_, _) => stubs.Kill();
+        return stubs;
+    }
 
     private static string FindRoot()
     {
@@ -44,12 +56,7 @@ public sealed class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        _stubs = Process.Start(new ProcessStartInfo("/usr/bin/python3", Path.Combine(Root, "stubs/hosts/run.py"))
-        {
-            Environment = { ["STUB_DATA"] = StubData },
-            RedirectStandardOutput = true,
-        });
-        await _stubs!.StandardOutput.ReadLineAsync();
+        _ = Stubs.Value;
         using var client = CreateClient();
         for (var i = 0; i < 240; i++)
         {
@@ -60,11 +67,7 @@ public sealed class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
         throw new TimeoutException("The start-up tasks did not complete.");
     }
 
-    public new async Task DisposeAsync()
-    {
-        _stubs?.Kill();
-        await base.DisposeAsync();
-    }
+    public new Task DisposeAsync() => base.DisposeAsync().AsTask();
 
     /// <summary>A client with a company token: login as the seeded admin, then select-company.</summary>
     public async Task<HttpClient> AdminClient()
@@ -79,6 +82,13 @@ public sealed class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
     }
 
     public string CompanyId { get; private set; } = "";
+
+    /// <summary>Points the company's mail card at the SMTP stand-in.</summary>
+    public static async Task UseStandInMail(HttpClient client)
+    {
+        var mail = new { ServiceHost = "127.0.0.1", ServicePort = 2525, ServiceEmail = "hr@example.com", ServiceUserName = "hr", ServicePassword = "hr", ServiceDisplayName = "HR" };
+        (await client.PutAsJsonAsync("/api/Company/card/email", mail)).EnsureSuccessStatusCode();
+    }
 
     public static async Task<string> Token(HttpResponseMessage response)
     {

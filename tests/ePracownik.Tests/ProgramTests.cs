@@ -57,14 +57,12 @@ public class OutsideHostTests(AppFactory app)
     public async Task J04_forgotten_password_mail_reaches_the_company_smtp_server()
     {
         var client = await app.AdminClient();
-        var mail = new { ServiceHost = "127.0.0.1", ServicePort = 2525, ServiceEmail = "hr@example.com", ServiceUserName = "hr", ServicePassword = "hr", ServiceDisplayName = "HR" };
-        (await client.PutAsJsonAsync("/api/Company/card/email", mail)).EnsureSuccessStatusCode();
+        await AppFactory.UseStandInMail(client);
 
         (await app.CreateClient().PostAsJsonAsync("/api/Auth/forgotPassword", new { UserData = "admin", Language = "pl" })).EnsureSuccessStatusCode();
 
-        var sent = Assert.Single(app.Kept("mail"));
+        var sent = app.Kept("mail").Last(m => m.GetProperty("to")[0].GetString() == "admin@mail.example");
         Assert.Equal("hr@example.com", sent.GetProperty("from").GetString());
-        Assert.Equal("admin@mail.example", sent.GetProperty("to")[0].GetString());
     }
 
     [Fact]
