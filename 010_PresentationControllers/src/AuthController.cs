@@ -1074,7 +1074,10 @@ namespace Presentation.Controllers
                     }
                 }
 
-                AddParentsIfNotExist(applicationRole.ApplicationRolePermission, permissionToUpdate.Permission.Parent);
+                if (permissionToUpdate.Permission.Parent != null)
+                {
+                    AddParentsIfNotExist(applicationRole.ApplicationRolePermission, permissionToUpdate.Permission.Parent);
+                }
             }
 
             await _unitOfWork.CompleteAsync();

@@ -4,6 +4,8 @@ using System.Net.Http.Json;
 using System.Text.Json;
 using Domain;
 using Domain.Enums;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.TestHost;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -34,6 +36,24 @@ public class AuthTests(AppFactory app)
         return await response.Content.ReadFromJsonAsync<JsonElement>();
     }
 
+    private async Task<string> AdminId()
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        return (await context.Users.FirstAsync(u => u.UserName == "admin")).Id;
+    }
+
+    private async Task<T> Read<T>(Func<Application.Abstractions.IAppDbContext, Task<T>> query)
+    {
+        using var scope = app.Services.CreateScope();
+        return await query(scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>());
+    }
+
+    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
+
+    private static async Task<string> MessageCode(HttpResponseMessage response) =>
+        (await response.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString()!;
+
     [Fact]
     public async Task J55_two_factor_code_reaches_the_sms_gateway_and_opens_the_company()
     {
@@ -62,5 +82,229 @@ public class AuthTests(AppFactory app)
         {
             await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
         }
+    }
+
+    [Fact]
+    public async Task J03_a_qr_code_hands_the_session_to_another_device_once()
+    {
+        var admin = await app.AdminClient();
+        var link = (await Json(await admin.PostAsync("/api/Auth/qr-login/create", null))).GetProperty("deepLink").GetString()!;
+        var code = Uri.UnescapeDataString(link.Split("code=")[1].Split('&')[0]);
+
+        var device = app.CreateClient();
+        var session = await Json(await device.PostAsJsonAsync("/api/Auth/qr-login/exchange", new { Code = code }));
+        Assert.Equal("admin", session.GetProperty("userName").GetString());
+        Assert.Equal(HttpStatusCode.Unauthorized, (await device.PostAsJsonAsync("/api/Auth/qr-login/exchange", new { Code = code })).StatusCode);
+
+        device.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", session.GetProperty("token").GetString());
+        var selected = await device.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+        device.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+        Assert.Equal(HttpStatusCode.OK, (await device.GetAsync("/api/Company")).StatusCode);
+    }
+
+    [Fact]
+    public async Task J05_disabling_users_is_refused_without_a_licence()
+    {
+        var admin = await app.AdminClient();
+        var id = await AdminId();
+        var refused = await admin.PutAsJsonAsync("/api/Auth/disableUsers", new[] { new { ApplicationUserId = id } });
+        Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
+        Assert.Equal("The_system_does_not_have_an_active_license", await MessageCode(refused));
+        Assert.False(await Read(c => c.ApplicationUserCompany.AnyAsync(u => u.ApplicationUserId == id && u.Disabled)));
+    }
+
+    [Fact]
+    public async Task J06_a_role_is_created_given_permissions_and_deleted()
+    {
+        var admin = await app.AdminClient();
+        var permissions = (await admin.GetFromJsonAsync<JsonElement>("/api/Auth/permissionPerCompany")).EnumerateArray()
+            .Where(p => !p.GetProperty("isHeader").GetBoolean()).Take(2).Select(p => p.GetProperty("identityRoleId").GetString()!).ToList();
+        var name = Unique("Kadry ");
+        var role = await admin.PostAsJsonAsync("/api/Auth/role", new { Name = name });
+        var edited = (await role.Content.ReadFromJsonAsync<Dictionary<string, object>>())!;
+        var id = ((JsonElement)edited["id"]).GetInt32();
+        var twice = await admin.PostAsJsonAsync("/api/Auth/role", new { Name = name });
+        Assert.Equal("0x00018", await MessageCode(twice));
+
+        edited["permissionsToUpdate"] = permissions.Select(p => new { Permission = new { IdentityRoleId = p } });
+        var updated = await admin.PutAsJsonAsync($"/api/Auth/role/{id}", edited);
+        Assert.True(updated.IsSuccessStatusCode, await updated.Content.ReadAsStringAsync());
+        Assert.Equal(permissions.Order(), (await Read(c => c.ApplicationRoles.Where(r => r.Id == id).SelectMany(r => r.ApplicationRolePermission.Select(p => p.IdentityRoleId)).ToListAsync())).Order());
+
+        (await admin.DeleteAsync($"/api/Auth/role/{id}")).EnsureSuccessStatusCode();
+        Assert.False(await Read(c => c.ApplicationRoles.AnyAsync(r => r.Id == id)));
+    }
+
+    [Fact]
+    public async Task J07_a_guard_code_sent_by_mail_opens_the_payroll_module_until_logout()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        var id = await AdminId();
+        (await admin.PutAsJsonAsync("/api/Company/card/authentication", new { GuardType = GuardType.Email, GuardForPayrollModuleEnabled = true })).EnsureSuccessStatusCode();
+        try
+        {
+            Assert.Equal((int)GuardType.Email, (await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/authentication")).GetProperty("guardType").GetInt32());
+            Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Payroll })).StatusCode);
+            var code = await Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).Select(g => g.Token).SingleAsync());
+            Assert.Contains(app.Kept("mail"), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("body").GetString()!.Contains(code));
+
+            Assert.Equal(HttpStatusCode.BadRequest, (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = "000000", Module = Module.Payroll })).StatusCode);
+            Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = code, Module = Module.Payroll })).StatusCode);
+            Assert.True(await Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id && g.Active)));
+            (await admin.GetAsync("/api/Guard/logout")).EnsureSuccessStatusCode();
+            Assert.False(await Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id)));
+        }
+        finally
+        {
+            (await admin.PutAsJsonAsync("/api/Company/card/authentication", new { GuardType = GuardType.Password })).EnsureSuccessStatusCode();
+        }
+    }
+
+    [Fact]
+    public async Task J07_a_new_password_breaking_the_company_rules_is_refused_with_the_rule()
+    {
+        var admin = await app.AdminClient();
+        var original = await admin.GetFromJsonAsync<Dictionary<string, JsonElement>>("/api/Security");
+        var strict = new Dictionary<string, object>(original!.Select(p => KeyValuePair.Create(p.Key, (object)p.Value)))
+        {
+            ["lengthOfPassword"] = 12, ["capitalLetter"] = true, ["digit"] = true, ["specialCharacter"] = true,
+        };
+        (await admin.PutAsJsonAsync("/api/Security/config", strict)).EnsureSuccessStatusCode();
+        try
+        {
+            foreach (var (password, rule) in new[] { ("abcdefghijk1!", "0x00007"), ("Abc1!", "0x00008"), ("Abcdefghijkl!", "0x00009"), ("Abcdefghijkl1", "0x00010") })
+            {
+                var refused = await admin.PutAsJsonAsync("/api/Auth/changePassword", new { OldPassword = "Admin#2026", NewPassword = password });
+                Assert.Equal(rule, await MessageCode(refused));
+            }
+        }
+        finally
+        {
+            (await admin.PutAsJsonAsync("/api/Security/config", original)).EnsureSuccessStatusCode();
+        }
+    }
+
+    [Fact]
+    public async Task J45_the_test_mail_reaches_the_company_smtp_server_and_the_sms_secrets_stay_hidden()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        bool IsTest(JsonElement m) => m.GetProperty("subject").GetString() == "Test" && m.GetProperty("to")[0].GetString() == "hr@example.com";
+        var before = app.Kept("mail").Count(IsTest);
+        (await admin.GetAsync("/api/Values/testMail")).EnsureSuccessStatusCode();
+        Assert.StartsWith("Test from ", app.Kept("mail").Last(IsTest).GetProperty("body").GetString());
+        Assert.Equal(before + 1, app.Kept("mail").Count(IsTest));
+
+        await UseStandInSms(admin);
+        (await admin.PutAsJsonAsync("/api/Company/card/sms", new { SmsSender = SmsSender.SmsEagle, SmsFrom = "127.0.0.1:5101", SmsSid = "***", SmsToken = "***" })).EnsureSuccessStatusCode();
+        var card = await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/sms");
+        Assert.Equal(("127.0.0.1:5101", "***"), (card.GetProperty("smsFrom").GetString(), card.GetProperty("smsSid").GetString()));
+        Assert.Equal("sms", await Read(c => c.Companies.Where(x => x.Id == Guid.Parse(app.CompanyId)).Select(x => x.SmsSid).SingleAsync()));
+    }
+}
+
+/// <summary>Account control behind the licence check.</summary>
+[Collection(nameof(LicensedCollection))]
+public class AuthLicensedTests(LicensedAppFactory app)
+{
+    private static async Task<string> CreateUser(HttpClient client, string name)
+    {
+        var user = new { UserName = name, FirstName = "Olga", LastName = name, Email = name + "@example.com" };
+        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        return (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetProperty("id").GetString()!;
+    }
+
+    private Task<HttpResponseMessage> Login(string name) =>
+        app.CreateClient().PostAsJsonAsync("/api/Auth/login", new { UserName = name, Password = "Haslo#2026x", DisableCookie = true });
+
+    [Fact]
+    public async Task J05_disabled_users_cannot_log_in_until_enabled_and_only_enabled_ones_are_invited()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        var names = new[] { "olga" + Guid.NewGuid().ToString("N")[..6], "olga" + Guid.NewGuid().ToString("N")[..6] };
+        var ids = new[] { await CreateUser(admin, names[0]), await CreateUser(admin, names[1]) };
+
+        (await admin.PutAsJsonAsync("/api/Auth/disableUsers", ids.Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await Login(names[0])).StatusCode);
+        (await admin.PutAsJsonAsync("/api/Auth/disableUsers", new[] { new { ApplicationUserId = ids[0] } })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.OK, (await Login(names[0])).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await Login(names[1])).StatusCode);
+
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids)).EnsureSuccessStatusCode();
+        var invited = app.Kept("mail").Select(m => m.GetProperty("to")[0].GetString()).ToList();
+        Assert.Contains(names[0] + "@example.com", invited);
+        Assert.DoesNotContain(names[1] + "@example.com", invited);
+    }
+
+    [Fact]
+    public async Task J01_wrong_passwords_count_down_the_attempts_then_block_the_account()
+    {
+        var name = "olga" + Guid.NewGuid().ToString("N")[..6];
+        await CreateUser(await app.AdminClient(), name);
+        var anonymous = app.CreateClient();
+        for (var left = 4; left > 0; left--)
+        {
+            var wrong = await (await anonymous.PostAsJsonAsync("/api/Auth/login", new { UserName = name, Password = "Zle#haslo1" })).Content.ReadFromJsonAsync<JsonElement>();
+            Assert.Equal(("0x00015", "0x00016", left), (wrong.GetProperty("messageCode").GetString(), wrong.GetProperty("messageCodePlus").GetString(), wrong.GetProperty("bodyPlus").GetInt32()));
+        }
+        var blocked = await anonymous.PostAsJsonAsync("/api/Auth/login", new { UserName = name, Password = "Zle#haslo1" });
+        Assert.Equal("0x00032", (await blocked.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        var right = await Login(name);
+        Assert.Equal("0x00032", (await right.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+    }
+}
+
+/// <summary>
+/// The program with Okta's userinfo answered by a handler behind the HttpClient the program takes
+/// from its factory (Okta is reached over https only, which no host here serves).
+/// </summary>
+public class OktaAppFactory : AppFactory
+{
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        base.ConfigureWebHost(builder);
+        builder.ConfigureTestServices(services => services.ConfigureHttpClientDefaults(c => c.ConfigurePrimaryHttpMessageHandler(() => new OktaUserInfo())));
+    }
+
+    private sealed class OktaUserInfo : HttpMessageHandler
+    {
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            var token = request.Headers.Authorization?.Parameter;
+            if (request.RequestUri!.AbsoluteUri != "https://127.0.0.1:5500/oauth2/default/v1/userinfo" || token is not ("verified" or "unverified"))
+                return Task.FromResult(new HttpResponseMessage(HttpStatusCode.Unauthorized));
+            return Task.FromResult(new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(new { sub = "1", email = "admin@mail.example", email_verified = token == "verified" }) });
+        }
+    }
+}
+
+[CollectionDefinition(nameof(OktaCollection))]
+public class OktaCollection : ICollectionFixture<OktaAppFactory>;
+
+[Collection(nameof(OktaCollection))]
+public class AuthOktaTests(OktaAppFactory app)
+{
+    [Fact]
+    public async Task J02_an_okta_identity_with_a_verified_mail_signs_the_user_in()
+    {
+        var client = app.CreateClient();
+        Task<HttpResponseMessage> Okta(string domain, string token) => client.PostAsJsonAsync("/api/Auth/login/okta", new { Domain = domain, AccessToken = token });
+        var wrongDomain = await Okta("okta.example", "verified");
+        Assert.Equal("0x00034", (await wrongDomain.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        Assert.Equal(HttpStatusCode.BadRequest, (await Okta("127.0.0.1:5500", "unverified")).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await Okta("127.0.0.1:5500", "expired")).StatusCode);
+
+        var ok = await Okta("127.0.0.1:5500", "verified");
+        var signedIn = await ok.Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal("admin", signedIn.GetProperty("userName").GetString());
+        var cookie = ok.Headers.GetValues("Set-Cookie").First(c => c.StartsWith("SESSION_TOKEN="));
+        client.DefaultRequestHeaders.Authorization = AuthenticationHeaderValue.Parse(Uri.UnescapeDataString(cookie.Split(';')[0]["SESSION_TOKEN=".Length..]));
+        await app.AdminClient();
+        var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Company")).StatusCode);
     }
 }
