@@ -5244,6 +5244,9 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ParentGroupId")
                         .HasColumnType("int");
 
+                    b.Property<int>("Type")
+                        .HasColumnType("int");
+
                     b.Property<bool>("VisibleForAll")
                         .HasColumnType("bit");
 
@@ -9880,6 +9883,9 @@ namespace ePracownik.Migrations
                     b.Property<int>("ForeignId")
                         .HasColumnType("int");
 
+                    b.Property<int>("ForeignIdType")
+                        .HasColumnType("int");
+
                     b.Property<int?>("ForeignSystemDictionaryId")
                         .HasColumnType("int");
 
@@ -10184,6 +10190,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
+
+                    b.Property<Guid>("CompanyId")
+                        .HasColumnType("uniqueidentifier");
 
                     b.Property<DateTime>("CreatedDate")
                         .HasColumnType("datetime2");
