@@ -81,7 +81,7 @@ public class HrComponentModel : BaseEntity, IHrComponentModel
     public Company Company { get; init; }
     public Guid CompanyId { get; init; }
 
-    public HrComponentContact HrComponentContact { get; set; }
+    public HrComponentContact? HrComponentContact { get; set; }
     public ICollection<HrComponentUser> HrComponentContactUsers { get; set; } = new List<HrComponentUser>();
 
     public HrComponentType Type { get; set; }

@@ -243,8 +243,8 @@ public partial class MappingProfile : Profile
 
 
         // An update cannot move a component to another company, element, dictionary or type.
-        // Rating descriptions, contacts, roles and attributes are ignored and have to be changed
-        // outside this map.
+        // Rating descriptions, contacts and attributes are ignored and have to be changed outside
+        // this map; roles come from RoleIds.
         CreateMap<UpdateHrComponentViewModel, HrComponentModel>()
             .ForMember(
                 c => c.RatingDescriptions,
@@ -270,10 +270,9 @@ public partial class MappingProfile : Profile
             .ForMember(
                 c => c.Company,
                 opt => opt.Ignore())
-            // Has to be processed with groups component on controller like ApplicationUser
             .ForMember(
                 c => c.Roles,
-                opt => opt.Ignore())
+                opt => opt.MapFrom(c => c.RoleIds.Select(r => new ApplicationRoleHrComponentModel(r.Id, r.ParentId ?? 0, r.Source))))
             .ForMember(
                 c => c.Attributes,
                 opt => opt.Ignore())

@@ -122,8 +122,8 @@ namespace Application.Controllers.Resources
         /// <summary>
         /// -1 marks components without a contact, so they sort before any real Order value.
         /// </summary>
-        private static int MapSortIndex(HrComponentContact source) => source is not null ? source.Order : -1;
-        private static bool MapSelected(HrComponentContact source) => source is not null;
+        private static int MapSortIndex(HrComponentContact? source) => source is not null ? source.Order : -1;
+        private static bool MapSelected(HrComponentContact? source) => source is not null;
         /// <summary>
         /// Only the HrComponentVirtualModel subtype is reported as virtual.
         /// </summary>

@@ -17,9 +17,9 @@ public class HrComponentCacheModel : IHrComponentCacheModel
 
     public bool SkipRoles { get; init; }
 
-    public string Description { get; init; }
+    public string? Description { get; init; }
 
-    public string PrintDescription { get; init; }
+    public string? PrintDescription { get; init; }
 
     public int? DictionaryId { get; init; }
 
@@ -37,7 +37,7 @@ public class HrComponentCacheModel : IHrComponentCacheModel
 
     public bool PresentHoursAndMinutes { get; init; }
 
-    public string DecimalPipe { get; init; }
+    public string? DecimalPipe { get; init; }
 
     public bool TranslateValues { get; init; }
     public bool VisibleInContactList { get; init; }
@@ -48,16 +48,16 @@ public class HrComponentCacheModel : IHrComponentCacheModel
 
     public bool DecimalSeparatorSpace { get; init; }
 
-    public string StartDateName { get; init; }
+    public string? StartDateName { get; init; }
 
-    public string EndDateName { get; init; }
+    public string? EndDateName { get; init; }
 
     public int? HrComponentDictionaryId { get; init; }
 
     public Guid CompanyId { get; init; }
 
     public HrComponentType Type { get; init; }
-    public MxKdTypElementu MxKdType { get; init; }
+    public MxKdTypElementu? MxKdType { get; init; }
 
     public IEnumerable<HrComponentAttributeRefCacheModel> Attributes { get; init; } = Array.Empty<HrComponentAttributeRefCacheModel>();
 

@@ -1,0 +1,232 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>Employee accounts (J08) and the structure they form (J09), behind the licence check.</summary>
+[Collection(nameof(LicensedCollection))]
+public class PeopleLicensedTests(LicensedAppFactory app)
+{
+    private static async Task<string> CreateUser(HttpClient client, string name)
+    {
+        var user = new { UserName = name, FirstName = "Ewa", LastName = name, Email = name + "@example.com", PhoneNumber = "600100200" };
+        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        return (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetProperty("id").GetString()!;
+    }
+
+    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
+
+    [Fact]
+    public async Task J08_users_are_created_with_their_photo_and_profile()
+    {
+        var client = await app.AdminClient();
+        var names = new[] { Unique("ewa.a"), Unique("ewa.b") };
+        var ids = new List<string>();
+        foreach (var name in names)
+            ids.Add(await CreateUser(client, name));
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Assert.Equal(names.Order(), await context.Users.Where(u => ids.Contains(u.Id)).Select(u => u.LastName).OrderBy(n => n).ToListAsync());
+
+        var png = Convert.ToBase64String(Convert.FromHexString("89504E470D0A1A0A0000000D49484452000000010000000108060000001F15C4890000000D4944415478DA63F8CFC0F01F0005000201A5D6D2D40000000049454E44AE426082"));
+        (await client.PostAsJsonAsync("/api/ApplicationUser/photo", new { UserId = ids[0], CroppedPhoto = "data:image/png;base64," + png })).EnsureSuccessStatusCode();
+        var photo = await client.GetAsync($"/api/ApplicationUser/photo/{ids[0]}");
+        Assert.Equal("image/png", photo.Content.Headers.ContentType?.MediaType);
+        var profile = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/profile/{ids[1]}");
+        Assert.Equal(names[1] + "@example.com", profile.GetProperty("email").GetString());
+    }
+
+    [Fact]
+    public async Task J09_groups_managers_and_the_hierarchy_below_a_manager()
+    {
+        var client = await app.AdminClient();
+        var manager = await CreateUser(client, Unique("kier"));
+        var workers = new[] { await CreateUser(client, Unique("prac")), await CreateUser(client, Unique("prac")) };
+        var parent = await (await client.PostAsJsonAsync("/api/Group", new { Name = Unique("Dzial ") })).Content.ReadFromJsonAsync<JsonElement>();
+        var child = await client.PostAsJsonAsync("/api/Group", new { Name = Unique("Zespol "), GroupId = parent.GetProperty("id").GetInt32() });
+        var childId = (await child.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("id").GetInt32();
+
+        (await client.GetAsync($"/api/Group/user/toggle/manager/{childId}/{manager}")).EnsureSuccessStatusCode();
+        foreach (var worker in workers)
+        {
+            (await client.GetAsync($"/api/Group/user/toggle/member/{childId}/{worker}")).EnsureSuccessStatusCode();
+            (await client.PutAsJsonAsync("/api/Public/group/manager", new { UserId = worker, ManagerId = manager })).EnsureSuccessStatusCode();
+        }
+
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            var members = await context.Groups.Where(g => g.Id == childId).SelectMany(g => g.Users).ToListAsync();
+            Assert.Equal(workers.Order(), members.Where(u => u.Worker).Select(u => u.ApplicationUserId).Order());
+            Assert.True(Assert.Single(members, u => u.ApplicationUserId == manager).Manager);
+        }
+        Assert.Equal(workers.Order(), (await client.GetFromJsonAsync<List<string>>($"/api/Hierarchy/{manager}"))!.Order());
+        // A group with members stays; a manager can't be put below his own worker.
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync($"/api/Group/{childId}")).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Public/group/manager", new { UserId = manager, ManagerId = workers[0] })).StatusCode);
+    }
+}
+
+/// <summary>The HR data model and values (J10-J12), work schemes (J13) and licences (J46).</summary>
+[Collection(nameof(ProgramCollection))]
+public class PeopleTests(AppFactory app)
+{
+    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
+
+    private async Task<int> CreateComponent(HttpClient client, string name, int valueType)
+    {
+        var r = await client.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 2, ValueType = valueType });
+        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        var id = await r.Content.ReadFromJsonAsync<int>();
+        // The admin's role may see and keep the component's values.
+        int role;
+        using (var scope = app.Services.CreateScope())
+            role = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
+                .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
+        var put = await client.PutAsJsonAsync($"/api/HrComponent/{id}", new { Id = id, Name = name, Description = name, PrintDescription = name, ValueType = valueType, RoleIds = new[] { new { Id = role, Source = 0 } } });
+        Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
+        return id;
+    }
+
+    private static async Task<string> CurrentUser(HttpClient client) =>
+        (await client.GetFromJsonAsync<JsonElement>("/api/ApplicationUser/current")).GetProperty("id").GetString()!;
+
+    private static long Day(int year, int month, int day) => new DateTimeOffset(year, month, day, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+
+    [Fact]
+    public async Task J10_hr_components_with_a_dictionary_join_the_contact_module()
+    {
+        var client = await app.AdminClient();
+        var phone = await CreateComponent(client, Unique("Telefon "), 0);
+        var grade = await CreateComponent(client, Unique("Stopien "), 2);
+        foreach (var value in new[] { "senior", "junior" })
+            (await client.PostAsJsonAsync($"/api/HrComponent/dictionary/{grade}", new { Value = value })).EnsureSuccessStatusCode();
+        var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = Unique("Kontakt ") })).Content.ReadFromJsonAsync<JsonElement>();
+        var groupId = group.GetProperty("id").GetInt32();
+        (await client.PostAsJsonAsync("/api/HrComponent/company-range", new[] { new { Id = phone, GroupId = groupId }, new { Id = grade, GroupId = groupId } })).EnsureSuccessStatusCode();
+
+        var module = await client.GetFromJsonAsync<JsonElement>("/api/Company/module/contact");
+        var contact = module.GetProperty("hrComponentGroups").EnumerateArray().Single(g => g.GetProperty("id").GetInt32() == groupId);
+        Assert.Equal([phone, grade], contact.GetProperty("elements").EnumerateArray().Select(e => e.GetProperty("elementId").GetInt32()));
+        var values = await client.GetFromJsonAsync<List<JsonElement>>($"/api/HrComponentDictionaryValue/{grade}");
+        Assert.Equal(["junior", "senior"], values!.Select(v => v.GetProperty("value").GetString()).Order());
+    }
+
+    [Fact]
+    public async Task J11_a_new_hr_value_closes_the_previous_one_in_the_history()
+    {
+        var client = await app.AdminClient();
+        var user = await CurrentUser(client);
+        var phone = await CreateComponent(client, Unique("Tel "), 0);
+        foreach (var (value, start) in new[] { ("111", Day(2026, 1, 1)), ("222", Day(2026, 3, 1)) })
+        {
+            var r = await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
+            {
+                HrComponentId = phone, UserId = user, StartDate = start, Values = new[] { new { Key = "", Value = value } },
+            });
+            Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        }
+        var history = await client.GetFromJsonAsync<List<JsonElement>>($"/api/ApplicationUser/hrComponent/contact/value/{user}/{phone}/0");
+        var values = Assert.Single(history!).GetProperty("values").EnumerateArray().ToList();
+        Assert.Equal(["111", "222"], values.Select(v => v.GetProperty("value").GetString()));
+        Assert.Equal("2026-02-28T00:00:00", values[0].GetProperty("endDate").GetString());
+        Assert.Equal(JsonValueKind.Null, values[1].GetProperty("endDate").ValueKind);
+    }
+
+    [Fact]
+    public async Task J13_the_work_scheme_in_force_on_a_date_is_the_latest_begun()
+    {
+        var client = await app.AdminClient();
+        var user = await CurrentUser(client);
+        foreach (var (start, norm) in new[] { (Day(2025, 7, 1), "07:00"), (Day(2025, 1, 1), "08:00") })
+        {
+            var r = await client.PostAsJsonAsync($"/api/ApplicationUser/work-scheme/{user}", new
+            {
+                BillingPeriod = 0, BillingPeriodStartDate = start, DailyLimit = "12:00", DailyNorm = norm, WeeklyLimit = "48:00", WeeklyNorm = "40:00",
+            });
+            Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        }
+        var list = await client.GetFromJsonAsync<List<JsonElement>>($"/api/ApplicationUser/work-scheme/list/{user}");
+        var first = list!.Single(s => s.GetProperty("dateFrom").GetInt64() == Day(2025, 1, 1));
+        Assert.Equal(Day(2025, 6, 30), first.GetProperty("dateTo").GetInt64());
+        var march = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/work-scheme/current/{user}?date={Day(2025, 3, 3)}");
+        Assert.Equal("8:00", march.GetProperty("dailyNorm").GetString());
+        var august = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/work-scheme/current/{user}?date={Day(2025, 8, 4)}");
+        Assert.Equal("7:00", august.GetProperty("dailyNorm").GetString());
+    }
+
+    [Fact]
+    public async Task J46_an_unlicensed_company_is_refused_upload_and_refresh()
+    {
+        var client = await app.AdminClient();
+        var form = new MultipartFormDataContent { { new ByteArrayContent("PExpY2Vuc2U+"u8.ToArray()), "file", "licencja.lic" } };
+        Assert.False((await client.PostAsync("/api/Company/license", form)).IsSuccessStatusCode);
+        Assert.Empty((await client.GetFromJsonAsync<List<JsonElement>>("/api/Company/licenses"))!);
+        var refresh = await client.GetFromJsonAsync<JsonElement>($"/api/Company/license/update/{app.CompanyId}");
+        Assert.False(refresh.GetProperty("isActive").GetBoolean());
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Assert.False(await context.Licenses.AnyAsync(l => l.CompanyId == Guid.Parse(app.CompanyId)));
+    }
+}
+
+/// <summary>
+/// Jobs that add companies (J44, J48), in a host of their own so that the shared hosts keep one
+/// company; its admin client is made once, before any company is added.
+/// </summary>
+public class PeopleCompanyTests(AppFactory app) : IClassFixture<AppFactory>
+{
+    private static Task<HttpClient>? _client;
+    private Task<HttpClient> Client() => _client ??= app.AdminClient();
+
+    [Fact]
+    public async Task J44_a_new_company_and_the_cards_of_the_current_one()
+    {
+        var client = await Client();
+        var created = await client.PostAsJsonAsync("/api/Company", new { Name = "Nowa firma", Shortcut = "NF", Timezone = "Europe/Warsaw", Password = "x" });
+        Assert.True(created.IsSuccessStatusCode, await created.Content.ReadAsStringAsync());
+        var id = await created.Content.ReadFromJsonAsync<Guid>();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            Assert.Equal(["admin", "importer"], await context.Companies.Where(c => c.Id == id).SelectMany(c => c.ApplicationUserCompany).Select(u => u.UserName).OrderBy(n => n).ToListAsync());
+        }
+
+        var details = new { Name = "Administracja", Shortcut = "ADM", Nip = "5260250274", City = "Opole", Street = "Polna", HouseNumber = "1", PostalCode = "45-001", AdministrationEmail = "it@example.com" };
+        (await client.PutAsJsonAsync("/api/Company/card/details", details)).EnsureSuccessStatusCode();
+        (await client.PutAsJsonAsync("/api/Company/timezone", new { timezone = "Europe/Warsaw" })).EnsureSuccessStatusCode();
+        foreach (var name in new[] { "Biuro", "Magazyn" })
+            (await client.PostAsJsonAsync("/api/Company/localization", new { Name = name, Description = name, Latitude = 50.67, Longitude = 17.92, Accuracy = 100 })).EnsureSuccessStatusCode();
+
+        var card = await client.GetFromJsonAsync<JsonElement>("/api/Company/card/details");
+        Assert.Equal("Opole", card.GetProperty("city").GetString());
+        Assert.Equal("Europe/Warsaw", (await client.GetFromJsonAsync<JsonElement>("/api/Company/timezone")).GetProperty("timezone").GetString());
+        var places = await client.GetFromJsonAsync<List<JsonElement>>("/api/Company/localization");
+        Assert.Equal(["Biuro", "Magazyn"], places!.Select(p => p.GetProperty("name").GetString()).Order());
+    }
+
+    [Fact]
+    public async Task J48_the_wizard_sets_up_and_completes_a_company()
+    {
+        var client = await Client();
+        var data = new { Name = "Firma z kreatora", Shortcut = "FK", City = "Opole", Street = "Polna", HouseNumber = "2", PostalCode = "45-001" };
+        var created = await client.PostAsJsonAsync("/api/Wizard", data);
+        Assert.True(created.IsSuccessStatusCode, await created.Content.ReadAsStringAsync());
+        var id = await created.Content.ReadFromJsonAsync<int>();
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Wizard", data)).StatusCode);
+
+        var smtp = new { Host = "127.0.0.1", Port = 2525, Email = "kadry@example.com", UserName = "kadry", Password = "kadry", DisplayName = "Kadry" };
+        (await client.PutAsJsonAsync($"/api/Wizard/{id}/smtp", smtp)).EnsureSuccessStatusCode();
+        var stored = await client.GetFromJsonAsync<JsonElement>($"/api/Wizard/{id}/smtp");
+        Assert.Equal(("127.0.0.1", 2525, ""), (stored.GetProperty("host").GetString(), stored.GetProperty("port").GetInt32(), stored.GetProperty("password").GetString()));
+        var done = await (await client.PutAsync($"/api/Wizard/{id}/complete", null)).Content.ReadFromJsonAsync<JsonElement>();
+        var wizard = (await client.GetFromJsonAsync<List<JsonElement>>("/api/Wizard"))!.Single(w => w.GetProperty("id").GetInt32() == id);
+        Assert.Equal(999, wizard.GetProperty("step").GetInt32());
+        Assert.Equal(done.GetProperty("guid").GetString(), wizard.GetProperty("companyId").GetString());
+    }
+}
