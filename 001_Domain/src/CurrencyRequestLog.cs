@@ -8,7 +8,7 @@ namespace Domain;
 public class CurrencyRequestLog : BaseAuditableEntity
 {
   public string Url { get; set; }
-  public string No { get; set; }
+  public string? No { get; set; }
   public short Status { get; set; }
-  public string Comment { get; set; }
+  public string? Comment { get; set; }
 }
