@@ -128,7 +128,7 @@ namespace Presentation.Controllers
             var timeNow = DateTime.Now;
             var companyId = GuidCompanyId;
             var user = _repository.User.FindFromCache(UserId);
-            if (user.Id != userId)
+            if (userId != null && user.Id != userId)
             {
                 var canViewAdmin = CanStructureAndContactAdminView();
                 var userIds = _repository.User.BuildUserStructure(companyId, user)

@@ -33,7 +33,7 @@ public partial class CalendarController : CoreController
     /// <param name="date">timestamp with date to check</param>
     /// <returns>Schedule and work time information</returns>
     /// <response code="200">Schedule and work time information</response>
-    [HttpGet("user/settings/{userId}/{date:int}")]
+    [HttpGet("user/settings/{userId}/{date:long}")]
     public async Task<IActionResult> GetWorkTimeForUser(string userId, UnixTimestamp date)
     {
         // Time of day is dropped so the schedule and calendar-day lookups match on the date alone.

@@ -19,7 +19,7 @@ public static class CalendarDayExtensions
     public static bool UpdateSchedule(this CalendarDay calendarDay, UserCacheSchedule schedule, bool innerChange = false)
     {
         // The shortcut is set even when nothing else changes, so it is outside the change check.
-        calendarDay.ScheduleShortcut = schedule?.UniqueShortcut;
+        calendarDay.ScheduleShortcut = schedule?.UniqueShortcut ?? "";
 
         if (WillBeTheSameAsBefore(calendarDay, schedule))
         {

@@ -104,26 +104,28 @@ internal sealed class CacheManager(
 
     /// <summary>
     /// Caches are reloaded one after another in the order given; a type with no case here throws
-    /// and stops the remaining reloads.
+    /// and stops the remaining reloads. Other names of a cache load that cache.
     /// </summary>
     public async Task ReloadCache(IAppDbContext context, DateTime modifiedDate, params CacheType[] caches)
     {
         foreach (var cache in caches)
             await (cache switch
             {
-                CacheType.Application => applicationCache.LoadByCondition(c => c.Id > 0, context),
-                CacheType.UserApplication => LoadUserApplicationAsync(context, modifiedDate),
+                CacheType.Application or CacheType.Applications or CacheType.ApplicationCache => applicationCache.LoadByCondition(c => c.Id > 0, context),
+                CacheType.UserApplication or CacheType.UserApplicationCache => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.Group => groupCache.LoadByCondition(c => c.Id > 0, context),
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
                     context),
-                CacheType.WorkTime => workTimeCache.LoadByCondition(
+                CacheType.WorkTime or CacheType.WorkTimeCache or CacheType.WORK_TIME or CacheType.WorkTimeAll => workTimeCache.LoadByCondition(
                     c => c.LastModified >= modifiedDate || c.Created >= modifiedDate,
                     context),
                 CacheType.Overtime => LoadOvertimeAsync(context, modifiedDate),
                 CacheType.Dinner => dinnerCache.LoadByCondition(
                     c => c.LastModifiedDate >= modifiedDate || c.CreatedDate >= modifiedDate, context),
                 CacheType.HrComponent => hrComponentCache.LoadByCondition(c => c.Id > 0, context),
+                // Names of caches that this manager does not hold (users, schedules, calendar days).
+                CacheType.LoginUserCache or CacheType.UsersMinimal or CacheType.UserSchedule or CacheType.Calendar or CacheType.Ca => Task.CompletedTask,
                 _ => throw new ArgumentOutOfRangeException()
             });
     }

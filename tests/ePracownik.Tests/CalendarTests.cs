@@ -1,0 +1,170 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Application.Abstractions;
+using Domain;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>Calendar, schedules, work time and reports (J28-J33, J57), each in a month of its own.</summary>
+[Collection(nameof(ProgramCollection))]
+public class CalendarTests(AppFactory app)
+{
+    private static long Ms(int year, int month, int day, int hour = 0) =>
+        new DateTimeOffset(new DateTime(year, month, day, hour, 0, 0, DateTimeKind.Local)).ToUnixTimeMilliseconds();
+
+    private async Task<T> Db<T>(Func<IAppDbContext, Task<T>> read)
+    {
+        using var scope = app.Services.CreateScope();
+        return await read(scope.ServiceProvider.GetRequiredService<IAppDbContext>());
+    }
+
+    private Task<string> AdminId() => Db(c => c.Users.Where(u => u.UserName == "admin").Select(u => u.Id).FirstAsync());
+
+    /// <summary>The ERP's employees, imported as J43 does: Jan and Anna.</summary>
+    private async Task<string[]> Employees(HttpClient client)
+    {
+        (await client.GetAsync("/api/Import/manually/wait")).Sure();
+        // The import does not put new employees in the user cache; this is the reload that LoadFilteredUsers runs.
+        using var scope = app.Services.CreateScope();
+        var users = await scope.ServiceProvider.GetRequiredService<Application.Core.IApplicationUserRepository>().GetAllAsync(asNoTracking: true);
+        scope.ServiceProvider.GetRequiredService<Application.Core.Container.ICache>().UpdateUsers(users);
+        return users.Where(u => u.FirstName == "Jan" || u.FirstName == "Anna").OrderBy(u => u.FirstName).Select(u => u.Id).ToArray();
+    }
+
+    /// <summary>A week of five 8:00-16:00 days and two days off, assigned to the users from the given day for two weeks.</summary>
+    private static async Task<int> Week(HttpClient client, DateTime from, params string[] userIds)
+    {
+        var key = Guid.NewGuid().ToString("N")[..6];
+        async Task<int> Day(object pattern) => await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", pattern)).Sure().Content.ReadFromJsonAsync<int>();
+        var work = await Day(new { Name = "D" + key, UniqueShortcut = "D" + key, Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "08:00", Index = 0 } } });
+        var off = await Day(new { Name = "W" + key, UniqueShortcut = "W" + key, DayOff = true, Color = "#000", BackgroundColor = "#fff" });
+        var days = Enumerable.Range(0, 7).Select(i => new { Index = i, Id = i < 5 ? work : off });
+        var id = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "P" + key, StartDate = Ms(2020, 1, 6), IsActive = true, Days = days })).Sure().Content.ReadFromJsonAsync<int>();
+        var assign = new { PatternId = id, Priority = 1, StartDate = Ms(from.Year, from.Month, from.Day), EndDate = Ms(from.Year, from.Month, from.Day + 13), UserIds = userIds };
+        (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", assign)).Sure();
+        return id;
+    }
+
+    [Fact]
+    public async Task J30_a_weekly_pattern_assigned_to_users_plans_their_days()
+    {
+        var client = await app.AdminClient();
+        var users = (await Employees(client)).Append(await AdminId()).ToArray();
+        await Week(client, new DateTime(2027, 3, 1), users);
+
+        foreach (var user in users)
+        {
+            var monday = await client.GetFromJsonAsync<JsonElement>($"/api/Calendar/day/{user}/2027/3/8");
+            Assert.Equal("2027-03-08T08:00:00", monday.GetProperty("scheduleStart").GetString());
+            Assert.Equal(TimeSpan.FromHours(8).Ticks, monday.GetProperty("scheduleWorkHoursTicks").GetInt64());
+        }
+        var days = await Db(c => c.CalendarDays.Where(d => users.Contains(d.UserId) && d.Day >= new DateTime(2027, 3, 1) && d.Day <= new DateTime(2027, 3, 14)).ToListAsync());
+        Assert.Equal(3 * 10, days.Count(d => !d.ScheduleIsDayOff && d.ScheduleStart != null));
+        Assert.All(days.Where(d => d.Day.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday), d => Assert.Equal(0, d.ScheduleWorkHoursTicks));
+    }
+
+    [Fact]
+    public async Task J28_the_calendar_shows_schedules_and_work_times_of_the_month()
+    {
+        var client = await app.AdminClient();
+        var admin = await AdminId();
+        var jan = (await Employees(client))[1];
+        await Week(client, new DateTime(2027, 5, 3), admin, jan);
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2027, 5, 4), Entrance = Ms(2027, 5, 4, 8), Exit = Ms(2027, 5, 4, 15), TimeType = 0 })).Sure();
+
+        var filter = new { ShowSchedule = true, ShowRcp = true, ShowApplications = true, UserIds = new[] { jan } };
+        var events = await (await client.PostAsJsonAsync("/api/Calendar/2027/5/1", filter)).Sure().Content.ReadFromJsonAsync<JsonElement>();
+        var list = events.EnumerateArray().ToList();
+        Assert.Equal(10, list.Count(e => e.GetProperty("type").GetInt32() == 2 && e.GetProperty("ownerId").GetString() == jan && !e.GetProperty("dayOff").GetBoolean()));
+        Assert.Equal(10, list.Count(e => e.GetProperty("type").GetInt32() == 2 && e.GetProperty("ownerId").GetString() == admin && !e.GetProperty("dayOff").GetBoolean()));
+        var rcp = Assert.Single(list, e => e.GetProperty("type").GetInt32() == 0);
+        Assert.Equal(("08:00", "15:00"), (rcp.GetProperty("timeStart").GetString(), rcp.GetProperty("timeEnd").GetString()));
+
+        var day = await (await client.PostAsync($"/api/Calendar/GetCalendarDayOverView?date={Ms(2027, 5, 4)}", null)).Sure().Content.ReadAsStringAsync();
+        Assert.Contains("08:00", day);
+        (await client.GetAsync($"/api/Calendar/application-balances-widget/{admin}")).Sure();
+        (await client.GetAsync($"/api/Calendar/user/settings/{admin}/{Ms(2027, 5, 4)}")).Sure();
+    }
+
+    [Fact]
+    public async Task J32_work_time_is_recorded_validated_and_removed()
+    {
+        var client = await app.AdminClient();
+        var admin = await AdminId();
+        var jan = (await Employees(client))[1];
+        var entry = new { Date = Ms(2027, 6, 2), Entrance = Ms(2027, 6, 2, 7), Exit = Ms(2027, 6, 2, 15), TimeType = 0, UserIds = new[] { admin, jan } };
+        Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsJsonAsync("/api/Calendar/rcp", entry)).Sure().StatusCode);
+
+        var saved = await Db(c => c.WorkTimes.Where(w => w.Day == new DateTime(2027, 6, 2)).ToListAsync());
+        Assert.Equal(new[] { admin, jan }.Order(), saved.Select(w => w.UserId).Order());
+        Assert.All(saved, w => Assert.Equal(new DateTime(2027, 6, 2, 15, 0, 0), w.EndDate));
+
+        var collision = await (await client.PostAsJsonAsync("/api/Calendar/rcp/validate", new { Date = Ms(2027, 6, 2), Entrance = Ms(2027, 6, 2, 9), Exit = Ms(2027, 6, 2, 10) })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.False(collision.GetProperty("canCreate").GetBoolean());
+
+        Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync($"/api/Calendar/rcp/{saved.First(w => w.UserId == admin).Id}")).StatusCode);
+        Assert.Equal(1, await Db(c => c.WorkTimes.CountAsync(w => w.Day == new DateTime(2027, 6, 2))));
+    }
+
+    [Fact]
+    public async Task J32_smart_entrance_and_exit_open_and_close_the_day()
+    {
+        var client = await app.AdminClient();
+        var admin = await AdminId();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp/smart-entrance", new { Type = 0 })).Sure();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp/smart-exit", new { Type = 0 })).Sure();
+        var today = await Db(c => c.WorkTimes.Where(w => w.UserId == admin && w.Day == DateTime.Today).OrderByDescending(w => w.Id).FirstAsync());
+        Assert.NotNull(today.StartDate);
+        Assert.NotNull(today.EndDate);
+    }
+
+    [Fact]
+    public async Task J29_time_clock_rules_are_saved_and_read_back()
+    {
+        var client = await app.AdminClient();
+        var rules = new { DefaultWorkTimeType = 6, ForceDefaultWorkTimeType = true, EntranceOptions = new[] { new { Type = 1, Step = 15 } }, ExitOptions = new[] { new { Type = 2, Step = 30 }, new { Type = 1, Step = 5 } } };
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/rcp/defaultType", rules)).Sure();
+        var read = await client.GetFromJsonAsync<JsonElement>("/api/Calendar/configuration/rcp/defaultType");
+        Assert.Equal(6, read.GetProperty("defaultWorkTimeType").GetInt32());
+        Assert.Equal(2, read.GetProperty("roundingOptions").GetProperty("exit").GetArrayLength());
+        Assert.Equal(15, read.GetProperty("roundingOptions").GetProperty("entrance")[0].GetProperty("step").GetInt32());
+    }
+
+    [Fact]
+    public async Task J31_schedules_go_to_the_export_caller_with_the_token_only()
+    {
+        var client = await app.AdminClient();
+        var users = await Employees(client);
+        await Week(client, new DateTime(2027, 8, 2), users);
+        var query = new { EmployeeIds = new[] { 1001, 1002 }, app.CompanyId, From = "2027-08-01", To = "2027-08-31" };
+
+        var anonymous = app.CreateClient();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await anonymous.PostAsJsonAsync("/api/Export/work-schedules", query)).StatusCode);
+        anonymous.DefaultRequestHeaders.Add("x-export-token", "local-export-token");
+        var export = await (await anonymous.PostAsJsonAsync("/api/Export/work-schedules", query)).Sure().Content.ReadAsStringAsync();
+        Assert.Contains("1001", export);
+        Assert.Contains("1002", export);
+    }
+
+    [Fact]
+    public async Task J57_a_custom_report_is_created_listed_and_removed()
+    {
+        var client = await app.AdminClient();
+        var name = "R " + Guid.NewGuid().ToString("N")[..6];
+        var id = await (await client.PostAsJsonAsync("/api/Report", new { Name = name, Description = "d", Category = "Cal", Type = 2, Origin = 1 })).Sure().Content.ReadFromJsonAsync<int>();
+        Assert.Contains(name, await client.GetStringAsync("/api/Report"));
+        (await client.DeleteAsync($"/api/Report/{id}")).Sure();
+        Assert.DoesNotContain(name, await client.GetStringAsync("/api/Report"));
+    }
+}
+
+internal static class CalendarResponses
+{
+    /// <summary>EnsureSuccessStatusCode that tells what the program answered.</summary>
+    public static HttpResponseMessage Sure(this HttpResponseMessage response) =>
+        response.IsSuccessStatusCode ? response : throw new HttpRequestException($"{(int)response.StatusCode} {response.RequestMessage?.RequestUri}: {response.Content.ReadAsStringAsync().Result[..Math.Min(1500, response.Content.ReadAsStringAsync().Result.Length)]}");
+}
