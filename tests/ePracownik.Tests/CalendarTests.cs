@@ -68,6 +68,29 @@ public class CalendarTests(AppFactory app)
     }
 
     [Fact]
+    public async Task Schedules_overlapping_assignments_conflict_and_rest_rules_flag_a_long_day()
+    {
+        var client = await app.AdminClient();
+        var anna = (await Employees(client))[0];
+        var scheme = new { BillingPeriodStartDate = Ms(2027, 4, 5), DailyNorm = "08:00", DailyLimit = "08:00", WeeklyNorm = "40:00", WeeklyLimit = "48:00" };
+        (await client.PostAsJsonAsync($"/api/ApplicationUser/work-scheme/{anna}", scheme)).Sure();
+        await Week(client, new DateTime(2027, 4, 5), anna, await AdminId());
+        await Week(client, new DateTime(2027, 4, 12), anna, await AdminId());
+
+        // Two assignments overlap in the week; only the caller's own are shown, not those of a user he doesn't manage.
+        var conflicts = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern/conflicts", new { StartDate = Ms(2027, 4, 12), EndDate = Ms(2027, 4, 18), UserIds = new[] { anna, await AdminId() } })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal(2, conflicts.GetArrayLength());
+
+        async Task<JsonElement> Validate(string start, string end, string work) =>
+            await (await client.PostAsJsonAsync($"/api/Schedule/daily-working-time-validation/{anna}/pl",
+                new[] { new { Date = Ms(2027, 4, 7), TimeStart = start, TimeEnd = end, WorkTime = work } })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal(0, (await Validate("08:00", "15:00", "07:00")).GetArrayLength());
+        var longDay = await Validate("06:00", "23:00", "16:00");
+        Assert.Contains(longDay.EnumerateArray(), r => r.GetProperty("id").GetInt64() == Ms(2027, 4, 7));
+        Assert.Contains(longDay.EnumerateArray(), r => r.GetProperty("id").GetInt64() == Ms(2027, 4, 8));
+    }
+
+    [Fact]
     public async Task J28_the_calendar_shows_schedules_and_work_times_of_the_month()
     {
         var client = await app.AdminClient();
@@ -123,6 +146,20 @@ public class CalendarTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J33_default_work_times_follow_the_schedule()
+    {
+        var client = await app.AdminClient();
+        var users = await Employees(client);
+        await Week(client, new DateTime(2024, 7, 1), users);
+        Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsJsonAsync("/api/WorkTime/generate-default-work-times", new { Date = "2024-07-01", UserIds = users })).Sure().StatusCode);
+
+        var made = await Db(c => c.WorkTimes.Where(w => users.Contains(w.UserId) && w.Day.Year == 2024 && w.Day.Month == 7).ToListAsync());
+        Assert.Equal(2 * 10, made.Count);
+        Assert.All(made, w => Assert.Equal(w.Day.AddHours(8), w.StartDate));
+        (await client.GetAsync("/api/Calendar/close-business-workTimes")).Sure();
+    }
+
+    [Fact]
     public async Task J29_time_clock_rules_are_saved_and_read_back()
     {
         var client = await app.AdminClient();
@@ -132,6 +169,7 @@ public class CalendarTests(AppFactory app)
         Assert.Equal(6, read.GetProperty("defaultWorkTimeType").GetInt32());
         Assert.Equal(2, read.GetProperty("roundingOptions").GetProperty("exit").GetArrayLength());
         Assert.Equal(15, read.GetProperty("roundingOptions").GetProperty("entrance")[0].GetProperty("step").GetInt32());
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/rcp/defaultType", new { EntranceOptions = Array.Empty<object>(), ExitOptions = Array.Empty<object>() })).Sure();
     }
 
     [Fact]
