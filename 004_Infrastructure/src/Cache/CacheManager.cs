@@ -96,7 +96,7 @@ internal sealed class CacheManager(
             CacheType.Application => applicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             CacheType.UserApplication =>
                 userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
-            CacheType.CompanyNightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
+            CacheType.CompanyNightHoursConfiguration or CacheType.NightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
             CacheType.WorkTime => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
             _ => throw new ArgumentOutOfRangeException()
         });
@@ -117,7 +117,8 @@ internal sealed class CacheManager(
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
                     context),
-                CacheType.WorkTime => workTimeCache.LoadByCondition(
+                // Work time saved from the calendar and night hours (counted from work time) reload the work time cache.
+                CacheType.WorkTime or CacheType.Calendar or CacheType.NightHours => workTimeCache.LoadByCondition(
                     c => c.LastModified >= modifiedDate || c.Created >= modifiedDate,
                     context),
                 CacheType.Overtime => LoadOvertimeAsync(context, modifiedDate),

@@ -220,7 +220,7 @@ internal sealed class NightHoursManager : INightHoursManager
         // determine what is the export type so we know how to group records correctly
         switch (configuration.ExportType)
         {
-            case NightHoursExportType.Summary:
+            case NightHoursExportType.Monthly:
             {
                 // Iterate every night hour record and create post value structure
                 foreach (var hours in nightHours.ToLookup(c => Tuple.Create(c.Key.UserId, c.Key.Month)))
@@ -432,7 +432,7 @@ internal sealed class NightHoursManager : INightHoursManager
 
         switch (exportType)
         {
-            case NightHoursExportType.Summary:
+            case NightHoursExportType.Monthly:
             {
                 // In the summary view, one row per user and month is built from that user's daily
                 // records.

@@ -1,0 +1,102 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Application.Abstractions;
+using Application.Core.Repositories.Job;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>Work time from the time clock, its exports, checks, overtime, night hours and schedules.</summary>
+[Collection(nameof(ProgramCollection))]
+public class TimeclockTests(AppFactory app)
+{
+    private async Task<HttpClient> ClientWithErpEmployees()
+    {
+        var client = await app.AdminClient();
+        Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Import/manually/wait")).StatusCode);
+        return client;
+    }
+
+    private async Task<T> InScope<T>(Func<IServiceProvider, Task<T>> work)
+    {
+        using var scope = app.Services.CreateScope();
+        return await work(scope.ServiceProvider);
+    }
+
+    private Task RunJob(Func<JobManager, Task> job) => InScope(async s => { await job((JobManager)s.GetRequiredService<IJobManager>()); return 0; });
+
+    private static object Day(string date, string from, string to) => new { Date = date, From = from, To = to, LastModified = date + "T23:59:00" };
+
+    private record Hours(string Date, string? From, string? To);
+    private record Rcp(int EmployeeId, List<Hours> WorkingHours);
+
+    [Fact]
+    public async Task J34_the_import_job_reads_the_time_clock_into_work_times()
+    {
+        var client = await ClientWithErpEmployees();
+        var graffiti = new { Type = 11, ConnectionString = "http://127.0.0.1:5400/graffiti" };
+        (await client.PostAsJsonAsync("/api/WorkTimeImportConfiguration", graffiti)).EnsureSuccessStatusCode();
+
+        var companyId = Guid.Parse(app.CompanyId);
+        await RunJob(j => j.RunWorkTimeImport(companyId));
+
+        var imported = await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimes
+            .Where(w => w.CompanyId == companyId && w.Day >= new DateTime(2026, 12, 1) && w.Day <= new DateTime(2026, 12, 2))
+            .Select(w => new { w.User.FirstName, w.StartDate, w.EndDate }).ToListAsync());
+        Assert.Contains(new { FirstName = "Jan", StartDate = (DateTime?)new DateTime(2026, 12, 1, 8, 0, 0), EndDate = (DateTime?)new DateTime(2026, 12, 1, 16, 0, 0) }, imported);
+        Assert.Contains(new { FirstName = "Jan", StartDate = (DateTime?)new DateTime(2026, 12, 2, 7, 30, 0), EndDate = (DateTime?)new DateTime(2026, 12, 2, 15, 45, 0) }, imported);
+        Assert.Contains(new { FirstName = "Anna", StartDate = (DateTime?)new DateTime(2026, 12, 1, 9, 0, 0), EndDate = (DateTime?)new DateTime(2026, 12, 1, 17, 0, 0) }, imported);
+    }
+
+    [Fact]
+    public async Task J35_work_time_goes_out_through_the_export_api_and_to_the_erp()
+    {
+        var client = await ClientWithErpEmployees();
+        object[] rcp = [new { EmployeeId = 1003, WorkingHours = new[] { Day("2026-11-02", "07:00:00", "15:00:00"), Day("2026-11-03", "06:00:00", "14:30:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+
+        var exported = await client.GetFromJsonAsync<List<Rcp>>("/api/Export/rcp?startDate=2026-11-02");
+        Assert.Equal([new("2026-11-02", "07:00:00", "15:00:00"), new("2026-11-03", "06:00:00", "14:30:00")],
+            exported!.Single(e => e.EmployeeId == 1003).WorkingHours.Where(h => h.Date.CompareTo("2026-11-04") < 0).OrderBy(h => h.Date));
+
+        var companyId = Guid.Parse(app.CompanyId);
+        await SetIntegrator(companyId, Domain.Enums.IntegratorType.Lorvomex, () => RunJob(j => j.ExportRcp(companyId)));
+        var sent = app.Kept("erp-RCP").Last().GetProperty("WorkTimes").EnumerateArray()
+            .Single(w => w.GetProperty("EmployeeId").GetInt32() == 1003).GetProperty("WorkingHours").EnumerateArray();
+        Assert.Contains(sent, h => h.GetProperty("Date").GetString() == "2026-11-03" && h.GetProperty("To").GetString() == "14:30:00");
+    }
+
+    private async Task SetIntegrator(Guid companyId, Domain.Enums.IntegratorType type, Func<Task> work)
+    {
+        async Task Set(Domain.Enums.IntegratorType value) => await InScope(s => s.GetRequiredService<IAppDbContext>().Companies
+            .Where(c => c.Id == companyId).ExecuteUpdateAsync(c => c.SetProperty(x => x.IntegratorType, value)));
+        var before = await InScope(s => s.GetRequiredService<IAppDbContext>().Companies.Where(c => c.Id == companyId).Select(c => c.IntegratorType).SingleAsync());
+        await Set(type);
+        try { await work(); }
+        finally { await Set(before); }
+    }
+
+    [Fact]
+    public async Task J38_night_hours_are_counted_per_day_or_per_month_from_work_time_between_the_configured_hours()
+    {
+        var client = await ClientWithErpEmployees();
+        object[] rcp = [new { EmployeeId = 1002, WorkingHours = new[] { Day("2026-10-05", "20:00:00", "02:30:00"), Day("2026-10-06", "08:00:00", "16:00:00"), Day("2026-10-07", "22:00:00", "06:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+        var anna = await InScope(s => s.GetRequiredService<IAppDbContext>().Users.Where(u => u.LastName == "Nowak").Select(u => u.Id).SingleAsync());
+
+        async Task<List<(string, double)>> October(int mode)
+        {
+            (await client.PutAsJsonAsync("/api/NightHours/configuration", new { Start = "22:00", End = "06:00", Mode = mode })).EnsureSuccessStatusCode();
+            var table = await client.GetFromJsonAsync<JsonElement>("/api/NightHours/dx?skip=0&take=1000");
+            return table.GetProperty("data").EnumerateArray()
+                .Where(d => d.GetProperty("userId").GetString() == anna && d.GetProperty("day").GetString()!.StartsWith("2026-10"))
+                .Select(d => (d.GetProperty("day").GetString()![..10], d.GetProperty("nightHoursTotalHours").GetDouble())).OrderBy(d => d).ToList();
+        }
+
+        Assert.Equal([("2026-10-05", 4.5), ("2026-10-07", 8)], await October(1));
+        Assert.Equal([("2026-10-01", 12.5)], await October(0));
+    }
+}
