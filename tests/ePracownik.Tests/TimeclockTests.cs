@@ -28,7 +28,7 @@ public class TimeclockTests(AppFactory app)
 
     private Task RunJob(Func<JobManager, Task> job) => InScope(async s => { await job((JobManager)s.GetRequiredService<IJobManager>()); return 0; });
 
-    private static object Day(string date, string from, string to) => new { Date = date, From = from, To = to, LastModified = date + "T23:59:00" };
+    private static object Day(string date, string from, string? to) => new { Date = date, From = from, To = to, LastModified = date + "T23:59:00" };
 
     private record Hours(string Date, string? From, string? To);
     private record Rcp(int EmployeeId, List<Hours> WorkingHours);
@@ -98,5 +98,25 @@ public class TimeclockTests(AppFactory app)
 
         Assert.Equal([("2026-10-05", 4.5), ("2026-10-07", 8)], await October(1));
         Assert.Equal([("2026-10-01", 12.5)], await October(0));
+    }
+
+    [Fact]
+    public async Task J36_an_employee_is_reminded_by_mail_of_yesterday_s_work_time_left_open()
+    {
+        var client = await ClientWithErpEmployees();
+        await AppFactory.UseStandInMail(client);
+        var companyId = Guid.Parse(app.CompanyId);
+        var employees = await InScope(s => s.GetRequiredService<IAppDbContext>().ApplicationRoles
+            .Where(r => r.CompanyId == companyId && r.Shortcut == "pracownik").Select(r => r.Id).SingleAsync());
+        var reminder = new { Enabled = true, DayTolerance = 3, ScheduleTimeTolerance = 0, RoleIds = new[] { employees } };
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/openedWorkTimesMailReminder", reminder)).EnsureSuccessStatusCode();
+        var yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+        object[] rcp = [new { EmployeeId = 1003, WorkingHours = new[] { Day(yesterday, "08:00:00", null) } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+
+        await RunJob(j => j.RunOpenedWorkTimesEmailReminderTask(companyId));
+
+        var sent = app.Kept("mail").Last(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com");
+        Assert.Equal("Przypomnienie o niezakończonych zdarzeniach RCP", sent.GetProperty("subject").GetString());
     }
 }

@@ -299,6 +299,8 @@ internal sealed class CompanyRepository : ICompanyRepository
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
         userCompany.Email = source.GenerateEmail(company.EmailConfig, company.Domain);
+        // As for a user created by hand, the account's own e-mail is the one it was created with.
+        user.Email ??= userCompany.Email;
         userCompany.PhoneNumber = source.Phone;
         userCompany.Disabled = source.Blocked;
     }
