@@ -119,4 +119,24 @@ public class TimeclockTests(AppFactory app)
         var sent = app.Kept("mail").Last(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com");
         Assert.Equal("Przypomnienie o niezakończonych zdarzeniach RCP", sent.GetProperty("subject").GetString());
     }
+
+    [Fact]
+    public async Task Rcp_import_fills_a_day_replaces_it_only_from_dated_records_and_clears_it_with_an_empty_record()
+    {
+        var client = await ClientWithErpEmployees();
+        var companyId = Guid.Parse(app.CompanyId);
+        async Task<List<TimeSpan?>> Import(object day)
+        {
+            object[] rcp = [new { EmployeeId = 1001, WorkingHours = new[] { day } }];
+            (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+            return (await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimes
+                .Where(w => w.CompanyId == companyId && w.Day == new DateTime(2026, 8, 3) && w.User.LastName == "Kowalski")
+                .Select(w => w.StartDate).ToListAsync())).Select(d => d?.TimeOfDay).ToList();
+        }
+
+        Assert.Equal([new TimeSpan(8, 0, 0)], await Import(Day("2026-08-03", "08:00:00", "16:00:00")));
+        Assert.Equal([new TimeSpan(8, 0, 0)], await Import(new { Date = "2026-08-03", From = "09:00:00", To = "17:00:00", LastModified = (DateTime?)null }));
+        Assert.Equal([new TimeSpan(10, 0, 0)], await Import(Day("2026-08-03", "10:00:00", "18:00:00")));
+        Assert.Empty(await Import(new { Date = "2026-08-03", From = (string?)null, To = (string?)null, LastModified = (DateTime?)null }));
+    }
 }
