@@ -101,6 +101,27 @@ public class TimeclockTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J40_open_vdesk_delegations_become_requests_of_their_employees()
+    {
+        var client = await ClientWithErpEmployees();
+        var category = await (await client.PostAsJsonAsync("/api/Application/category", new { Name = "Delegacje", Active = true })).Content.ReadFromJsonAsync<int>();
+        var created = await client.PostAsJsonAsync("/api/Application", new { Name = "Delegacja V-Desk", Shortcut = "DV", Description = "d", Icon = "i", CategoryId = category, IsAvailable = true, NumberOfDaysBack = 365, DeputyAccess = 1, ApplicationHeader = "", ApplicationFooter = "", Color = "#3366cc", SubstantiationDescription = "" });
+        var answer = await created.Content.ReadFromJsonAsync<JsonElement>();
+        var definitionId = answer.ValueKind == JsonValueKind.Number ? answer.GetInt32() : answer.GetProperty("id").GetInt32();
+        var vdesk = new { VDeskDelegationDefinitionId = definitionId, VDeskApiUrl = "http://127.0.0.1:5300/", VDeskSyncPastDays = 60, VDeskSyncFutureDays = 30 };
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/rcp/vdesk-delegation", vdesk)).EnsureSuccessStatusCode();
+
+        var companyId = Guid.Parse(app.CompanyId);
+        await RunJob(j => j.RunVDeskDelegationImportTask(companyId));
+
+        var requests = await InScope(s => s.GetRequiredService<IAppDbContext>().UserApplicationExternalReferences
+            .Where(r => r.CompanyId == companyId && r.UserApplication.ApplicationId == definitionId)
+            .Select(r => new { r.ExternalId, r.UserApplication.Owner.LastName, r.UserApplication.StartDate }).OrderBy(r => r.ExternalId).ToListAsync());
+        Assert.Equal([("101", "Kowalski", new DateTime(2026, 12, 1)), ("102", "Nowak", new DateTime(2026, 12, 7))],
+            requests.Select(r => (r.ExternalId, r.LastName, r.StartDate.Date)));
+    }
+
+    [Fact]
     public async Task J36_an_employee_is_reminded_by_mail_of_yesterday_s_work_time_left_open()
     {
         var client = await ClientWithErpEmployees();

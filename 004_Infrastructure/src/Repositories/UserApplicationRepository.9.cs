@@ -162,7 +162,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
             // The id can be null when the command failed before creating anything, and it is still
             // passed into the response.
-            var userApplicationId = response.Value.FirstOrDefault()?.Id;
+            var userApplicationId = response.Value?.FirstOrDefault()?.Id;
 
             result.Add(response.Succeeded
                 ? @event.ToResponse(true, null, userApplicationId)
