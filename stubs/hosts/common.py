@@ -33,6 +33,16 @@ def held(name):
         return json.load(f)
 
 
+def _chunked(stream):
+    """Reads a body sent in chunks, as HttpClient sends streamed JSON content."""
+    body = b""
+    while size := int(stream.readline().split(b";")[0], 16):
+        body += stream.read(size)
+        stream.readline()
+    stream.readline()
+    return body
+
+
 class Request:
     def __init__(self, handler):
         url = urlparse(handler.path)
@@ -42,6 +52,8 @@ class Request:
         self.headers = handler.headers
         length = int(handler.headers.get("Content-Length") or 0)
         self.raw = handler.rfile.read(length) if length else b""
+        if (handler.headers.get("Transfer-Encoding") or "").lower() == "chunked":
+            self.raw = _chunked(handler.rfile)
 
     def json(self):
         return json.loads(self.raw or b"null")

@@ -17,11 +17,11 @@ namespace Domain.Translations
         /// </summary>
         [Required]
         public string NormalizedKey { get; set; }
-        public string English { get; set; }
-        public string Polish { get; set; }
-        public string Russian { get; set; }
-        public string Ukrainian { get; set; }
-        public string Deutsch { get; set; }
+        public string? English { get; set; }
+        public string? Polish { get; set; }
+        public string? Russian { get; set; }
+        public string? Ukrainian { get; set; }
+        public string? Deutsch { get; set; }
         public EDictionaryType Type { get; set; }
         public Guid CompanyId { get; set; }
         public Company Company { get; set; }

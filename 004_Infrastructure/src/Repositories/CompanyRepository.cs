@@ -232,6 +232,8 @@ internal sealed class CompanyRepository : ICompanyRepository
 
             await SynchronizeGroups(model.Groups, companyId, byForeignId);
             await _context.SaveChangesAsync();
+            // The program reads users from the cache: the synchronized ones go there as saved.
+            _cache.UpdateUsers(await _services.GetRequiredService<IApplicationUserRepository>().GetAllAsync(companyId, byForeignId.Values.Select(u => u.Id).ToList(), asNoTracking: true));
 
             if (changedUsers.Count > 0)
                 await hub.UserUpdate(changedUsers, companyId.ToString(), await GetInfoStructureAndContacModule(companyId.ToString()));
@@ -293,6 +295,7 @@ internal sealed class CompanyRepository : ICompanyRepository
     {
         user.FirstName = source.FirstName;
         user.LastName = source.LastName;
+        user.DisplayName = $"{user.LastName} {user.FirstName}";
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
