@@ -69,6 +69,16 @@ public class RestTests(AppFactory app)
     }
 
     [Fact]
+    public async Task A_translation_without_a_key_is_refused_and_an_unknown_one_is_not_found()
+    {
+        var client = await app.AdminClient();
+        Assert.Equal(HttpStatusCode.Forbidden, (await client.PostAsJsonAsync("/api/Translation", new { Key = " ", FromLanguage = "pl" })).StatusCode);
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Translation/1", new { Key = "", English = "x" })).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync("/api/Translation/999999", new { Key = "Brak", English = "x" })).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.DeleteAsync("/api/Translation/999999")).StatusCode);
+    }
+
+    [Fact]
     public async Task J61_outside_systems_import_users_and_structure_and_read_them_back()
     {
         var client = await app.AdminClient();
