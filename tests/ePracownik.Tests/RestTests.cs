@@ -55,6 +55,7 @@ public class RestTests(AppFactory app)
             Assert.Equal("Good night", Value(english!, "Dobranoc"));
 
             // The check translates the system strings (holiday names) into every enabled language.
+            JobStorage.Current = app.Services.GetRequiredService<JobStorage>();
             (await client.PostAsync("/api/Translation/validate", null)).EnsureSuccessStatusCode();
             var german = await Eventually(() => client.GetFromJsonAsync<List<JsonElement>>("/api/Translation/de")!, t => Value(t!, "Boże Ciało") != null);
             Assert.Equal("Boże Ciało [de]", Value(german!, "Boże Ciało"), ignoreCase: true);
@@ -165,7 +166,7 @@ public class RestTests(AppFactory app)
     public async Task J65_a_configured_task_becomes_a_recurring_job_until_deleted()
     {
         var client = await app.AdminClient();
-        var storage = app.Services.GetRequiredService<JobStorage>();
+        var storage = JobStorage.Current = app.Services.GetRequiredService<JobStorage>();
         (await client.PostAsJsonAsync("/api/Job", new { Source = 5, Period = 2, Repeat = 1, StartDay = 1, EndDay = 31, Hour = 3, Minute = 17 })).EnsureSuccessStatusCode();
 
         var jobs = await client.GetFromJsonAsync<List<JsonElement>>("/api/Job");
@@ -177,6 +178,35 @@ public class RestTests(AppFactory app)
         (await client.DeleteAsync($"/api/Job/{job.GetProperty("id").GetInt32()}")).EnsureSuccessStatusCode();
         Assert.Empty(await Eventually(() => Task.FromResult(Mailing()), m => m.Count == 0));
         Assert.DoesNotContain((await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!, j => j.GetProperty("id").GetInt32() == job.GetProperty("id").GetInt32());
+    }
+
+    [Fact]
+    public async Task Removing_imported_work_times_keeps_earlier_ones_and_those_of_other_origins()
+    {
+        var client = await app.AdminClient();
+        var company = Guid.Parse(app.CompanyId);
+        var day = new DateTime(2031, 3, 10);
+        Domain.WorkTime Time(DateTime d, Domain.WorkTimes.WorkTimeOrigin origin) => new() { CompanyId = company, UserId = AdminId(), Day = d, StartDate = d.AddHours(8), EndDate = d.AddHours(16), Origin = origin };
+        var times = new[] { Time(day.AddDays(-1), Domain.WorkTimes.WorkTimeOrigin.Imported), Time(day, Domain.WorkTimes.WorkTimeOrigin.Imported), Time(day.AddDays(1), Domain.WorkTimes.WorkTimeOrigin.Imported), Time(day, Domain.WorkTimes.WorkTimeOrigin.Erp) };
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            context.WorkTimes.AddRange(times);
+            await context.SaveChangesAsync();
+        }
+
+        (await client.GetAsync($"/api/Values/removeImportedWorkTimes/{new DateTimeOffset(day, TimeSpan.Zero).ToUnixTimeMilliseconds()}")).EnsureSuccessStatusCode();
+
+        using var check = app.Services.CreateScope();
+        var ids = times.Select(t => t.Id).ToList();
+        var left = await check.ServiceProvider.GetRequiredService<IAppDbContext>().WorkTimes.Where(w => ids.Contains(w.Id)).Select(w => w.Id).ToListAsync();
+        Assert.Equal([times[0].Id, times[3].Id], left.Order());
+    }
+
+    private string AdminId()
+    {
+        using var scope = app.Services.CreateScope();
+        return scope.ServiceProvider.GetRequiredService<IAppDbContext>().ApplicationUserCompany.First(c => c.UserName == "admin").ApplicationUserId;
     }
 
     [Fact]
