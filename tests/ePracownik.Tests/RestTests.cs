@@ -103,6 +103,10 @@ public class RestTests(AppFactory app)
         Assert.Contains(structure!, g => g.GetProperty("name").GetString() == "Magazyn" + tag);
 
         Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync("/api/Public/user")).StatusCode);
+        var unknown = await client.PostAsJsonAsync("/api/Public/application", new[] { new { UserId = ewa.GetProperty("id").GetString(), DefinitionId = 999999, StartDate = 1_900_000_000_000, EndDate = 1_900_000_000_000 } });
+        var refused = (await Json(unknown))[0];
+        Assert.False(refused.GetProperty("success").GetBoolean());
+        Assert.Equal("Event definition does not exist.", refused.GetProperty("error").GetString());
     }
 
     [Fact]
@@ -127,6 +131,8 @@ public class RestTests(AppFactory app)
         var krakow = await Json(await client.GetAsync($"/api/Broker/geo?address=Kraków&nodeId={node}"));
         Assert.NotEqual(gdansk.GetProperty("latitude").GetDouble(), krakow.GetProperty("latitude").GetDouble());
         Assert.InRange(gdansk.GetProperty("longitude").GetDouble(), 14.1, 24.1);
+
+        Assert.Contains("Address is required.", await (await client.GetAsync($"/api/Broker/geo?address=%20&nodeId={node}")).Content.ReadAsStringAsync());
 
         // The company's node comes from broker registration, which the licence refuses here.
         Assert.Equal(HttpStatusCode.FailedDependency, (await client.GetAsync("/api/geo/Gdańsk")).StatusCode);
