@@ -295,6 +295,7 @@ internal sealed class CompanyRepository : ICompanyRepository
     {
         user.FirstName = source.FirstName;
         user.LastName = source.LastName;
+        user.DisplayName = $"{user.LastName} {user.FirstName}";
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
