@@ -5,7 +5,12 @@ using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Application.Core.StartupTasks;
 using Xunit;
+
+// Each host starts its own start-up tasks on its own database: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ePracownik.Tests;
 
@@ -58,16 +63,24 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
     {
         _ = Stubs.Value;
         using var client = CreateClient();
-        for (var i = 0; i < 240; i++)
-        {
-            if ((await client.GetAsync("/health")).IsSuccessStatusCode)
-                return;
-            await Task.Delay(500);
-        }
-        throw new TimeoutException("The start-up tasks did not complete.");
+        // The start-up tasks' context is shared by every host of the process (StartupTaskExtensions),
+        // so a later host's /health may be healthy before its own start-up task is done: wait for the task itself.
+        var running = typeof(Application.Core.BackgroundTasks.BackgroundService).GetField("_executingTask", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!;
+        var startup = Services.GetServices<IHostedService>().OfType<IStartupTask>().Select(t => (Task)running.GetValue(t)!).ToList();
+        Assert.NotEmpty(startup);
+        await Task.WhenAll(startup).WaitAsync(TimeSpan.FromMinutes(4));
+        Assert.True((await client.GetAsync("/health")).IsSuccessStatusCode, "The start-up tasks did not complete.");
     }
 
-    public new Task DisposeAsync() => base.DisposeAsync().AsTask();
+    public new async Task DisposeAsync()
+    {
+        await base.DisposeAsync();
+        // Each host has its own database, so its pooled connections are not used again.
+        Npgsql.NpgsqlConnection.ClearAllPools();
+        await using var connection = new Npgsql.NpgsqlConnection("Host=127.0.0.1;Database=postgres;Username=postgres;Password=postgres");
+        await connection.OpenAsync();
+        await new Npgsql.NpgsqlCommand($"DROP DATABASE IF EXISTS {_database} WITH (FORCE)", connection).ExecuteNonQueryAsync();
+    }
 
     /// <summary>A client with a company token: login as the seeded admin, then select-company.</summary>
     public async Task<HttpClient> AdminClient()
@@ -92,7 +105,8 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
 
     public static async Task<string> Token(HttpResponseMessage response)
     {
-        response.EnsureSuccessStatusCode();
+        if (!response.IsSuccessStatusCode)
+            throw new HttpRequestException($"{(int)response.StatusCode} {response.RequestMessage?.RequestUri}: {await response.Content.ReadAsStringAsync()}");
         return (await response.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("auth_token").GetString()!;
     }
 

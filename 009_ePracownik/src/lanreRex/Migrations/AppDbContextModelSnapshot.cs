@@ -4357,7 +4357,6 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("Comment")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<DateTime>("Created")
@@ -4373,7 +4372,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("No")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<short>("Status")
@@ -6061,7 +6059,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("FilePath")
-                        .IsRequired()
                         .HasMaxLength(2048)
                         .HasColumnType("nvarchar(2048)");
 
@@ -8589,11 +8586,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("uniqueidentifier");
 
                     b.Property<string>("Deutsch")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("English")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Key")
@@ -8605,18 +8600,15 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Polish")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Russian")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("Type")
                         .HasColumnType("int");
 
                     b.Property<string>("Ukrainian")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.HasKey("Id");
@@ -15718,8 +15710,7 @@ namespace ePracownik.Migrations
                     b.Navigation("ExportConfiguration")
                         .IsRequired();
 
-                    b.Navigation("HrComponentContact")
-                        .IsRequired();
+                    b.Navigation("HrComponentContact");
 
                     b.Navigation("HrComponentContactUsers");
 
