@@ -6,8 +6,8 @@ namespace Domain;
 public class ChatMessage
 {
     public long Id { get; set; }
-    public string UserId { get; set; }
-    public ApplicationUser User { get; set; }
+    public string? UserId { get; set; }
+    public ApplicationUser? User { get; set; }
 
     public int ConversationId { get; set; }
     public ChatConversation Conversation { get; set; }
@@ -19,7 +19,7 @@ public class ChatMessage
     public string Message { get; set; }
 
     [MaxLength(4096)]
-    public string SystemMessageArgument { get; set; }
+    public string? SystemMessageArgument { get; set; }
 
     /// <summary>
     /// Defaults to server local time, not UTC, at construction; values loaded from the database

@@ -1,11 +1,110 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Domain.Enums;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace ePracownik.Tests;
+
+/// <summary>Settlements, bonus workflow, declaration files, business trips, benefits and chat on requests.</summary>
+[Collection(nameof(ProgramCollection))]
+public class Requests2Tests(AppFactory app)
+{
+    [Fact]
+    public async Task J21_settlements_are_costed_and_accepted_or_rejected_along_the_role_path()
+    {
+        var client = await app.AdminClient();
+        var (adminId, roleId) = await Admin();
+        var type = await RequestType(client, new() { ["UseSettlements"] = true, ["RoleIds"] = new[] { new { RoleId = roleId, Order = 0 } } });
+        var day = new DateTimeOffset(DateTime.Today.AddDays(3)).ToUnixTimeMilliseconds();
+        const long hour = 3600_000;
+        var requestId = await FileRequest(client, type, adminId, day, new()
+        {
+            ["Settlements[0].Number"] = "S-1", ["Settlements[0].RatePerHour"] = "40", ["Settlements[0].Date"] = $"{day}",
+            ["Settlements[0].TimeStart"] = $"{day + 8 * hour}", ["Settlements[0].TimeEnd"] = $"{day + 10 * hour}", ["Settlements[0].UserId"] = adminId,
+            ["Settlements[1].Number"] = "S-2", ["Settlements[1].RatePerHour"] = "30", ["Settlements[1].Date"] = $"{day}",
+            ["Settlements[1].TimeStart"] = $"{day + 22 * hour}", ["Settlements[1].TimeEnd"] = $"{day + 25 * hour}", ["Settlements[1].UserId"] = adminId,
+        });
+        var settlements = (await client.GetFromJsonAsync<List<JsonElement>>($"/api/UserApplication/settlement/{requestId}"))!.OrderBy(s => s.GetProperty("number").GetString()).ToList();
+        // Two hours at 40, and three hours past midnight at 30; the employer's cost adds a fifth.
+        Assert.Equal([80m, 90m], settlements.Select(s => s.GetProperty("calculatedValue").GetDecimal()));
+        Assert.Equal([96m, 108m], settlements.Select(s => s.GetProperty("employersCost").GetDecimal()));
+
+        await Succeeded(await client.PostAsJsonAsync("/api/UserApplication/settlement/accept", new[] { new { Id = settlements[0].GetProperty("id").GetInt32() } }));
+        Assert.Equal(ApplicationStatus.AkceptacjaPrzelozonego, await RequestStatus(requestId));
+        await Succeeded(await client.PostAsJsonAsync("/api/UserApplication/settlement/reject", new[] { new { Id = settlements[1].GetProperty("id").GetInt32() } }));
+        Assert.Equal(ApplicationStatus.Zaakceptowany, await RequestStatus(requestId));
+        var all = await client.GetFromJsonAsync<List<JsonElement>>("/api/UserApplication/settlement");
+        Assert.Equal([(int)ApplicationStatus.Zaakceptowany, (int)ApplicationStatus.Odrzucony],
+            all!.Where(s => s.GetProperty("applicationId").GetInt32() == requestId).OrderBy(s => s.GetProperty("number").GetString()).Select(s => s.GetProperty("status").GetInt32()));
+    }
+
+    [Fact]
+    public async Task J52_messages_about_a_request_gather_in_its_conversation()
+    {
+        var client = await app.AdminClient();
+        var (adminId, _) = await Admin();
+        var requestId = await FileRequest(client, await RequestType(client, new()), adminId, new DateTimeOffset(DateTime.Today.AddDays(5)).ToUnixTimeMilliseconds(), new());
+        await Succeeded(await client.PostAsJsonAsync("/api/Messenger/conversation", new { ApplicationId = requestId }));
+        int conversation;
+        using (var scope = app.Services.CreateScope())
+            conversation = (await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().UserApplications.FirstAsync(a => a.Id == requestId)).ConversationId!.Value;
+
+        await Succeeded(await client.PostAsJsonAsync("/api/Messenger/message", new { ConversationId = conversation, Message = " hello " }));
+        await Succeeded(await client.PostAsJsonAsync("/api/Messenger/message", new { ConversationId = conversation, Message = "second" }));
+        var messages = (await client.GetFromJsonAsync<JsonElement>($"/api/Messenger/conversation/{conversation}")).GetProperty("messages").EnumerateArray().ToList();
+        Assert.Equal(["hello", "second"], messages.Where(m => m.GetProperty("messageType").GetInt32() == (int)Domain.Chats.ChatMessageType.Text).Select(m => m.GetProperty("message").GetString()));
+        Assert.Contains(messages, m => m.GetProperty("messageType").GetInt32() == (int)Domain.Chats.ChatMessageType.System);
+    }
+
+    internal static async Task Succeeded(HttpResponseMessage response) =>
+        Assert.True(response.IsSuccessStatusCode, string.Concat((await response.Content.ReadAsStringAsync()).Take(1500)));
+
+    private async Task<(string UserId, int RoleId)> Admin()
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        var admin = await context.Users.FirstAsync(u => u.UserName == "admin");
+        var role = await context.ApplicationRoleApplicationUser.Where(r => r.ApplicationUserId == admin.Id && r.ApplicationRole.CompanyId == Guid.Parse(app.CompanyId)).Select(r => r.ApplicationRoleId).FirstAsync();
+        return (admin.Id, role);
+    }
+
+    private async Task<ApplicationStatus> RequestStatus(int requestId)
+    {
+        using var scope = app.Services.CreateScope();
+        return (await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().UserApplications.AsNoTracking().FirstAsync(a => a.Id == requestId)).Status;
+    }
+
+    private static async Task<int> RequestType(HttpClient client, Dictionary<string, object> fields)
+    {
+        var category = await client.PostAsJsonAsync("/api/Application/category", new { Name = "R2 " + Guid.NewGuid().ToString("N")[..6], Active = true });
+        fields["Name"] = "R2 " + Guid.NewGuid().ToString("N")[..6];
+        fields["CategoryId"] = await category.Content.ReadFromJsonAsync<int>();
+        fields["Active"] = true;
+        fields["ApplicationHeader"] = fields["ApplicationFooter"] = "";
+        fields["Color"] = "#3F51B5";
+        fields["DeputyAccess"] = 1;
+        fields["SubstantiationDescription"] = "-";
+        var created = await client.PostAsJsonAsync("/api/Application", fields);
+        Assert.True(created.IsSuccessStatusCode, string.Concat((await created.Content.ReadAsStringAsync()).Take(1500)));
+        return await created.Content.ReadFromJsonAsync<int>();
+    }
+
+    private static async Task<int> FileRequest(HttpClient client, int type, string ownerId, long day, Dictionary<string, string> fields)
+    {
+        fields["ApplicationId"] = $"{type}";
+        fields["OwnerId"] = ownerId;
+        fields["StartDate"] = $"{day}";
+        fields["EndDate"] = $"{day}";
+        fields["Substantiation"] = "because";
+        fields["TermsAccepted"] = "true";
+        var filed = await client.PostAsync("/api/UserApplication", new FormUrlEncodedContent(fields));
+        Assert.True(filed.IsSuccessStatusCode, string.Concat((await filed.Content.ReadAsStringAsync()).Take(1500)));
+        return await filed.Content.ReadFromJsonAsync<int>();
+    }
+}
 
 /// <summary>The program with a stand-in behind its default HttpClient for the NBP rates and the allowances CSV, fixed internet addresses.</summary>
 public class NbpAppFactory : AppFactory
@@ -45,8 +144,8 @@ public class Requests2CurrencyTests(NbpAppFactory app)
     public async Task J26_currency_rates_and_countries_are_imported_from_the_stand_in_sources()
     {
         var client = await app.AdminClient();
-        await Succeeded(await client.PostAsJsonAsync("/api/Currency/import", new { Day = "2026-12-01" }));
-        await Succeeded(await client.PostAsync("/api/Country/import", null));
+        await Requests2Tests.Succeeded(await client.PostAsJsonAsync("/api/Currency/import", new { Day = "2026-12-01" }));
+        await Requests2Tests.Succeeded(await client.PostAsync("/api/Country/import", null));
 
         var euro = await client.GetFromJsonAsync<JsonElement>("/api/Currency/by-code?Code=EUR&Day=2026-12-01");
         Assert.Equal(4.2156m, euro.GetProperty("mid").GetDecimal());
@@ -58,7 +157,4 @@ public class Requests2CurrencyTests(NbpAppFactory app)
         var friday = await client.GetFromJsonAsync<JsonElement>("/api/Currency/by-code-past-work-day?Code=EUR&Day=2026-12-02");
         Assert.Equal("2026-12-01", friday.GetProperty("effectiveDate").GetString());
     }
-
-    private static async Task Succeeded(HttpResponseMessage response) =>
-        Assert.True(response.IsSuccessStatusCode, string.Concat((await response.Content.ReadAsStringAsync()).Take(1500)));
 }
