@@ -13,7 +13,7 @@ public class Delegation : BaseAuditableEntity
   public CurrencyMode OtherCostCurrencySource { get; set; }
   public bool HideAccounting { get; set; }
   public DateTime? DelegationSettlementDate { get; set; }
-  public string AcceptancePersonId { get; set; }
+  public string? AcceptancePersonId { get; set; }
   public int? AcceptanceRoleId { get; set; }
   [Column(TypeName = "decimal(18, 4)")] public decimal DietAmount { get; set; }
   [Column(TypeName = "decimal(18, 4)")] public decimal KmCarSmallerAmount { get; set; }
@@ -22,7 +22,7 @@ public class Delegation : BaseAuditableEntity
   [Column(TypeName = "decimal(18, 4)")] public decimal KmMopedAmount { get; set; }
   [Column(TypeName = "decimal(18, 4)")] public decimal TotalCost { get; set; }
 
-  [MaxLength(255)] public string BankAccount { get; set; }
+  [MaxLength(255)] public string? BankAccount { get; set; }
   public int DelegationYear { get; set; }
   public int DelegationMonth { get; set; }
   public int DelegationNumber { get; set; }
@@ -34,8 +34,8 @@ public class Delegation : BaseAuditableEntity
   public DelegationStatus Status { get; set; }
 
   [StringLength(255)]
-  public string Note { get; set; }
-  public string NoteUserId { get; set; }
+  public string? Note { get; set; }
+  public string? NoteUserId { get; set; }
   public DateTime? NoteCreatedDate { get; set; }
 
   public UserApplication UserApplication { get; set; }

@@ -145,7 +145,11 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
                 {
                     OnMessageReceived = context =>
                     {
+                        // Without a token in the query the header's token is left to the Bearer scheme;
+                        // read twice, it would give the user every claim twice.
                         context.Token = context.Request.Query["access_token"];
+                        if (string.IsNullOrEmpty(context.Token))
+                            context.NoResult();
                         return Task.CompletedTask;
                     },
                     OnTokenValidated = RejectBlacklisted,

@@ -235,7 +235,7 @@ public partial class UserApplicationController : CoreController
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}")]
     [ApiExplorerSettings(IgnoreApi = true)]
-    public Task<int> UploadUat(UploadUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
+    public Task<int> UploadUat([FromForm] UploadUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
     [Authorize(Policy = "65")]
     [HttpDelete("uat-file/{userApplicationId}")]
@@ -248,7 +248,7 @@ public partial class UserApplicationController : CoreController
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}/add")]
     [ApiExplorerSettings(IgnoreApi = true)]
-    public Task UploadAddUat(AddUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
+    public Task UploadAddUat([FromForm] AddUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
     [Authorize(Policy = "53")]
     [HttpGet("payroll")]

@@ -59,8 +59,86 @@ public class Requests2Tests(AppFactory app)
         Assert.Contains(messages, m => m.GetProperty("messageType").GetInt32() == (int)Domain.Chats.ChatMessageType.System);
     }
 
+    [Fact]
+    public async Task J27_a_housing_loan_is_scheduled_in_instalments_decided_and_paid_out()
+    {
+        var client = await app.AdminClient();
+        var (adminId, _) = await Admin();
+        var roles = await Roles();
+        var type = await RequestType(client, new() { ["UseBenefits"] = true, ["BenefitRoles"] = new { CommitteeRoleId = roles[0], DecisionRoleId = roles[^1] } });
+        var loan = new Dictionary<string, string>
+        {
+            ["Benefit.TypeOfBenefit"] = $"{(int)TypeOfBenefitLoan.LoanForHousingPurposes}", ["Benefit.BasisForLoanEntitlement"] = "1", ["Benefit.RequestedAmount"] = "1000",
+            ["Benefit.InstallmentsAmount"] = "3", ["Benefit.RequestedDate"] = DateTime.Today.AddMonths(1).ToString("yyyy-MM-dd"),
+        };
+        var requestId = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(7)).ToUnixTimeMilliseconds(), new(loan));
+        var instalments = await Read<List<JsonElement>>(await client.GetAsync($"/api/Benefit/{requestId}/installments"));
+        Assert.Equal([333.33m, 333.33m, 333.34m], instalments.Select(i => i.GetProperty("amount").GetDecimal()));
+        Assert.Equal([DateTime.Today.AddMonths(1), DateTime.Today.AddMonths(2), DateTime.Today.AddMonths(3)], instalments.Select(i => i.GetProperty("date").GetDateTime()));
+
+        // The owner can't mark a payment; an admin decides and pays out even a loan of his own.
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Benefit/pay", new { UserApplicationId = requestId, Amount = 500 })).StatusCode);
+        foreach (var step in new[] { "to-decision", "approve", "start" })
+            await Succeeded(await client.GetAsync($"/api/Benefit/{requestId}/{step}"));
+        var loans = (await Read<JsonElement>(await client.GetAsync("/api/Benefit"))).GetProperty("data").EnumerateArray();
+        var paid = loans.Single(l => l.GetProperty("userApplicationId").GetInt32() == requestId);
+        Assert.Equal((int)LoanStatus.Payed, paid.GetProperty("status").GetInt32());
+        Assert.Equal(1000m, paid.GetProperty("totalAmount").GetDecimal());
+    }
+
+    [Fact]
+    public async Task J25_a_business_trip_without_acceptors_is_accepted_when_sent_and_listed_as_unsettled()
+    {
+        var client = await app.AdminClient();
+        var (adminId, _) = await Admin();
+        var type = await RequestType(client, new() { ["UseDelegations"] = true });
+        var requestId = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(13)).ToUnixTimeMilliseconds(),
+            new() { ["DelegationDestination"] = "Kraków", ["DelegationGoal"] = "meeting" });
+        int delegation;
+        using (var scope = app.Services.CreateScope())
+            delegation = (await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().UserApplications.FirstAsync(a => a.Id == requestId)).DelegationId!.Value;
+        async Task<int?> Status(string list) => (await Read<JsonElement>(await client.GetAsync("/api/Delegation" + list))).GetProperty("data").EnumerateArray()
+            .Where(d => d.GetProperty("id").GetInt32() == delegation).Select(d => (int?)d.GetProperty("status").GetInt32()).SingleOrDefault();
+        Assert.Equal((int)DelegationStatus.Saved, await Status(""));
+        Assert.Null(await Status("/unsettled"));
+
+        await Succeeded(await client.GetAsync($"/api/Delegation/waitForAccept/{delegation}"));
+        Assert.Equal((int)DelegationStatus.Accepted, await Status("/unsettled"));
+        // A trip is returned to its owner only with a note.
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Delegation/return", new { Ids = new[] { delegation }, Note = " " })).StatusCode);
+    }
+
+    private static async Task<T> Read<T>(HttpResponseMessage response)
+    {
+        await Succeeded(response);
+        return (await response.Content.ReadFromJsonAsync<T>())!;
+    }
+
     internal static async Task Succeeded(HttpResponseMessage response) =>
         Assert.True(response.IsSuccessStatusCode, string.Concat((await response.Content.ReadAsStringAsync()).Take(1500)));
+
+    [Fact]
+    public async Task J23_declaration_files_are_uploaded_listed_downloaded_and_deleted()
+    {
+        var client = await app.AdminClient();
+        var (adminId, _) = await Admin();
+        var requestId = await FileRequest(client, await RequestType(client, new()), adminId, new DateTimeOffset(DateTime.Today.AddDays(11)).ToUnixTimeMilliseconds(), new());
+        var name = "PIT-" + requestId;
+        await Succeeded(await client.PostAsync($"/api/UserApplication/uat-file/{requestId}", Upload(name + ".xml", "<deklaracja/>")));
+        await Succeeded(await client.PostAsync($"/api/UserApplication/uat-file/{requestId}/add", Upload(name + ".xsd", "<xs:schema/>")));
+        var files = await Read<List<JsonElement>>(await client.GetAsync($"/api/UserApplication/uat-file/download/{requestId}/list"));
+        Assert.Equal([name + ".xml", name + ".xsd"], files!.Select(f => f.GetProperty("fileName").GetString()).Order());
+        var xml = await Read<JsonElement>(await client.GetAsync($"/api/UserApplication/uat-file/download/{name}.xml"));
+        Assert.Equal("<deklaracja/>", System.Text.Encoding.UTF8.GetString(xml.GetProperty("content").GetBytesFromBase64()));
+
+        // A new upload replaces the files; a deletion takes out the named one.
+        await Succeeded(await client.PostAsync($"/api/UserApplication/uat-file/{requestId}", Upload(name + ".xml", "<deklaracja wersja=\"2\"/>")));
+        await Succeeded(await client.SendAsync(new HttpRequestMessage(HttpMethod.Delete, $"/api/UserApplication/uat-file/{requestId}") { Content = JsonContent.Create(new { FileName = name + ".xml" }) }));
+        Assert.Empty(await Read<List<JsonElement>>(await client.GetAsync($"/api/UserApplication/uat-file/download/{requestId}/list")));
+    }
+
+    private static MultipartFormDataContent Upload(string fileName, string text) =>
+        new() { { new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes(text)) { Headers = { ContentType = new("application/xml") } }, "File", fileName } };
 
     private async Task<(string UserId, int RoleId)> Admin()
     {
@@ -75,6 +153,14 @@ public class Requests2Tests(AppFactory app)
     {
         using var scope = app.Services.CreateScope();
         return (await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().UserApplications.AsNoTracking().FirstAsync(a => a.Id == requestId)).Status;
+    }
+
+    private async Task<List<int>> Roles()
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        var admin = await context.Users.FirstAsync(u => u.UserName == "admin");
+        return await context.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(app.CompanyId)).Select(r => r.Id).ToListAsync();
     }
 
     private static async Task<int> RequestType(HttpClient client, Dictionary<string, object> fields)

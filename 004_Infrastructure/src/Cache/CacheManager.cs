@@ -98,6 +98,8 @@ internal sealed class CacheManager(
                 userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             CacheType.CompanyNightHoursConfiguration or CacheType.NightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
             CacheType.WorkTime => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
+            CacheType.Loans when id is IEnumerable<int> ids => userApplicationCache.LoadByCondition(x => ids.Contains(x.Id), context),
+            CacheType.Loans => userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             _ => throw new ArgumentOutOfRangeException()
         });
     }
