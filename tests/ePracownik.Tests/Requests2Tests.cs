@@ -60,7 +60,7 @@ public class Requests2Tests(AppFactory app)
     }
 
     [Fact]
-    public async Task J27_a_housing_loan_is_scheduled_in_instalments_decided_and_paid_out()
+    public async Task J27_a_housing_loan_is_decided_paid_out_and_repaid_in_instalments()
     {
         var client = await app.AdminClient();
         var (adminId, _) = await Admin();
@@ -71,19 +71,27 @@ public class Requests2Tests(AppFactory app)
             ["Benefit.TypeOfBenefit"] = $"{(int)TypeOfBenefitLoan.LoanForHousingPurposes}", ["Benefit.BasisForLoanEntitlement"] = "1", ["Benefit.RequestedAmount"] = "1000",
             ["Benefit.InstallmentsAmount"] = "3", ["Benefit.RequestedDate"] = DateTime.Today.AddMonths(1).ToString("yyyy-MM-dd"),
         };
-        var requestId = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(7)).ToUnixTimeMilliseconds(), new(loan));
+        (await client.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
+        string anna;
+        using (var scope = app.Services.CreateScope())
+            anna = (await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().Users.FirstAsync(u => u.FirstName == "Anna")).Id;
+        var requestId = await FileRequest(client, type, anna, new DateTimeOffset(DateTime.Today.AddDays(7)).ToUnixTimeMilliseconds(), new(loan));
+        foreach (var step in new[] { "to-decision", "approve", "start" })
+            await Succeeded(await client.GetAsync($"/api/Benefit/{requestId}/{step}"));
+        await Succeeded(await client.PutAsJsonAsync("/api/Benefit/pay", new { UserApplicationId = requestId, Amount = 500 }));
+
+        // 1000 in three monthly instalments, the last taking the rounding; 500 pays the first and part of the second.
         var instalments = await Read<List<JsonElement>>(await client.GetAsync($"/api/Benefit/{requestId}/installments"));
         Assert.Equal([333.33m, 333.33m, 333.34m], instalments.Select(i => i.GetProperty("amount").GetDecimal()));
         Assert.Equal([DateTime.Today.AddMonths(1), DateTime.Today.AddMonths(2), DateTime.Today.AddMonths(3)], instalments.Select(i => i.GetProperty("date").GetDateTime()));
-
-        // The owner can't mark a payment; an admin decides and pays out even a loan of his own.
-        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Benefit/pay", new { UserApplicationId = requestId, Amount = 500 })).StatusCode);
-        foreach (var step in new[] { "to-decision", "approve", "start" })
-            await Succeeded(await client.GetAsync($"/api/Benefit/{requestId}/{step}"));
-        var loans = (await Read<JsonElement>(await client.GetAsync("/api/Benefit"))).GetProperty("data").EnumerateArray();
-        var paid = loans.Single(l => l.GetProperty("userApplicationId").GetInt32() == requestId);
+        Assert.Equal([333.33m, 166.67m, 0m], instalments.Select(i => i.GetProperty("payedAmount").GetDecimal()));
+        Assert.Equal([(int)InstallmentStatus.Payed, (int)InstallmentStatus.NotPayed, (int)InstallmentStatus.Awaiting], instalments.Select(i => i.GetProperty("status").GetInt32()));
+        var paid = (await Read<JsonElement>(await client.GetAsync("/api/Benefit"))).GetProperty("data").EnumerateArray().Single(l => l.GetProperty("userApplicationId").GetInt32() == requestId);
         Assert.Equal((int)LoanStatus.Payed, paid.GetProperty("status").GetInt32());
-        Assert.Equal(1000m, paid.GetProperty("totalAmount").GetDecimal());
+
+        // The owner never marks his own loan's instalments paid, admin or not.
+        var own = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(8)).ToUnixTimeMilliseconds(), new(loan));
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Benefit/pay", new { UserApplicationId = own, Amount = 500 })).StatusCode);
     }
 
     [Fact]
