@@ -122,6 +122,37 @@ public class TimeclockTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J37_overtime_is_calculated_from_the_work_time_of_days_without_a_schedule()
+    {
+        var client = await ClientWithErpEmployees();
+        var companyId = Guid.Parse(app.CompanyId);
+        var (admin, period) = await InScope(async s =>
+        {
+            var context = s.GetRequiredService<IAppDbContext>();
+            var id = await context.Users.Where(u => u.UserName == "admin").Select(u => u.Id).SingleAsync();
+            context.UserForeignIds.Add(new Domain.UserForeignId { CompanyId = companyId, ForeignId = 1999, ApplicationUserId = id });
+            // The admin's billing period, one month, as the HR value the overtime configuration names.
+            var month = new Domain.HrComponentDictionaryValue { Value = "1 miesiąc" };
+            var period = new Domain.HrComponentModel { CompanyId = companyId, Name = "Okres rozliczeniowy", HrComponentContact = new(), HrComponentDictionary = new Domain.HrComponentDictionary { Name = "Okres rozliczeniowy", Values = { month } } };
+            context.HrComponentUser.Add(new Domain.HrComponentUser { ApplicationUserId = id, HrComponentModel = period, Values = { new Domain.HrComponentUserValue { Guid = Guid.NewGuid(), Value = month.Value, HrComponentDictionaryValue = month, StartDate = new DateTime(2026, 1, 1) } } });
+            await context.SaveChangesAsync();
+            return (id, period.Id);
+        });
+        await RunJob(j => j.HrComponentCacheRefresh(companyId));
+        object[] rcp = [new { EmployeeId = 1999, WorkingHours = new[] { Day("2026-09-05", "08:00:00", "12:00:00"), Day("2026-09-07", "08:00:00", "18:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+
+        var start = new DateTimeOffset(new DateTime(2026, 9, 1)).ToUnixTimeMilliseconds();
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/overtime", new { CalculationType = 0, StartDate = start, TypeOfBillingPeriodElementId = period })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/Overtime/calculate", new { UserIds = new[] { admin } })).EnsureSuccessStatusCode();
+
+        var table = await client.GetFromJsonAsync<JsonElement>("/api/Overtime/dx?skip=0&take=1000");
+        var september = table.GetProperty("data").EnumerateArray()
+            .Single(d => d.GetProperty("userId").GetString() == admin && d.GetProperty("date").GetString()!.StartsWith("2026-09"));
+        Assert.Equal(TimeSpan.FromHours(14).TotalMilliseconds, september.GetProperty("hoursWorked").GetDouble());
+    }
+
+    [Fact]
     public async Task J36_an_employee_is_reminded_by_mail_of_yesterday_s_work_time_left_open()
     {
         var client = await ClientWithErpEmployees();
@@ -160,4 +191,5 @@ public class TimeclockTests(AppFactory app)
         Assert.Equal([new TimeSpan(10, 0, 0)], await Import(Day("2026-08-03", "10:00:00", "18:00:00")));
         Assert.Empty(await Import(new { Date = "2026-08-03", From = (string?)null, To = (string?)null, LastModified = (DateTime?)null }));
     }
+
 }
