@@ -192,4 +192,33 @@ public class TimeclockTests(AppFactory app)
         Assert.Empty(await Import(new { Date = "2026-08-03", From = (string?)null, To = (string?)null, LastModified = (DateTime?)null }));
     }
 
+    [Fact]
+    public async Task J39_work_time_allocated_to_projects_appears_in_the_tpi_report()
+    {
+        var client = await ClientWithErpEmployees();
+        var companyId = Guid.Parse(app.CompanyId);
+        var day = DateTime.Today.AddDays(-3);
+        object[] rcp = [new { EmployeeId = 1002, WorkingHours = new[] { Day(day.ToString("yyyy-MM-dd"), "08:00:00", "16:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+        var (project, time, workTime) = await InScope(async s =>
+        {
+            var context = s.GetRequiredService<IAppDbContext>();
+            var project = new Domain.HrComponentModel { CompanyId = companyId, Name = "Projekt", HrComponentContact = new() };
+            var time = new Domain.HrComponentModel { CompanyId = companyId, Name = "Czas", HrComponentContact = new() };
+            context.HrComponents.AddRange(project, time);
+            await context.SaveChangesAsync();
+            var workTime = await context.WorkTimes.Where(w => w.CompanyId == companyId && w.Day == day && w.User.LastName == "Nowak").Select(w => w.Id).SingleAsync();
+            return (project.Id, time.Id, workTime);
+        });
+        var configuration = new { Elements = new object[] { new { ElementId = project }, new { ElementId = time, TimeValidate = true } } };
+        (await client.PostAsJsonAsync("/api/WorkTimeSchedule/configuration", configuration)).EnsureSuccessStatusCode();
+        var schedules = new[] { new { Elements = new object[] { new { ElementId = project, Value = "P-100" }, new { ElementId = time, Value = "6:30" } } },
+            new { Elements = new object[] { new { ElementId = project, Value = "P-200" }, new { ElementId = time, Value = "1:30" } } } };
+        (await client.PutAsJsonAsync("/api/WorkTimeSchedule", new { Id = workTime, WorkTimeScheduleElements = schedules })).EnsureSuccessStatusCode();
+
+        var report = await client.GetFromJsonAsync<List<JsonElement>>("/api/WorkTimeSchedule/tpi");
+        var sheet = report!.Where(r => r.GetProperty("day").GetString() == day.ToString("yyyy-MM-dd")).SelectMany(r => r.GetProperty("timesheet").EnumerateArray())
+            .Select(t => t.GetProperty("name").GetString() + " " + t.GetProperty("time").GetString());
+        Assert.Equal(["P-100 6:30", "P-200 1:30"], sheet.Order());
+    }
 }

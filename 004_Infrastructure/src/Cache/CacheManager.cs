@@ -97,7 +97,8 @@ internal sealed class CacheManager(
             CacheType.UserApplication =>
                 userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             CacheType.CompanyNightHoursConfiguration or CacheType.NightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
-            CacheType.WorkTime => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
+            // A work time's schedule settlement is saved on the work time, named by its id.
+            CacheType.WorkTime or CacheType.Settlements => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
             _ => throw new ArgumentOutOfRangeException()
         });
     }
