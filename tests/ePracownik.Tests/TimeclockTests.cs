@@ -122,6 +122,37 @@ public class TimeclockTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J37_overtime_is_calculated_from_the_work_time_of_days_without_a_schedule()
+    {
+        var client = await ClientWithErpEmployees();
+        var companyId = Guid.Parse(app.CompanyId);
+        var (admin, period) = await InScope(async s =>
+        {
+            var context = s.GetRequiredService<IAppDbContext>();
+            var id = await context.Users.Where(u => u.UserName == "admin").Select(u => u.Id).SingleAsync();
+            context.UserForeignIds.Add(new Domain.UserForeignId { CompanyId = companyId, ForeignId = 1999, ApplicationUserId = id });
+            // The admin's billing period, one month, as the HR value the overtime configuration names.
+            var month = new Domain.HrComponentDictionaryValue { Value = "1 miesiąc" };
+            var period = new Domain.HrComponentModel { CompanyId = companyId, Name = "Okres rozliczeniowy", HrComponentContact = new(), HrComponentDictionary = new Domain.HrComponentDictionary { Name = "Okres rozliczeniowy", Values = { month } } };
+            context.HrComponentUser.Add(new Domain.HrComponentUser { ApplicationUserId = id, HrComponentModel = period, Values = { new Domain.HrComponentUserValue { Guid = Guid.NewGuid(), Value = month.Value, HrComponentDictionaryValue = month, StartDate = new DateTime(2026, 1, 1) } } });
+            await context.SaveChangesAsync();
+            return (id, period.Id);
+        });
+        await RunJob(j => j.HrComponentCacheRefresh(companyId));
+        object[] rcp = [new { EmployeeId = 1999, WorkingHours = new[] { Day("2026-09-05", "08:00:00", "12:00:00"), Day("2026-09-07", "08:00:00", "18:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+
+        var start = new DateTimeOffset(new DateTime(2026, 9, 1)).ToUnixTimeMilliseconds();
+        (await client.PutAsJsonAsync("/api/Calendar/configuration/overtime", new { CalculationType = 0, StartDate = start, TypeOfBillingPeriodElementId = period })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/Overtime/calculate", new { UserIds = new[] { admin } })).EnsureSuccessStatusCode();
+
+        var table = await client.GetFromJsonAsync<JsonElement>("/api/Overtime/dx?skip=0&take=1000");
+        var september = table.GetProperty("data").EnumerateArray()
+            .Single(d => d.GetProperty("userId").GetString() == admin && d.GetProperty("date").GetString()!.StartsWith("2026-09"));
+        Assert.Equal(TimeSpan.FromHours(14).TotalMilliseconds, september.GetProperty("hoursWorked").GetDouble());
+    }
+
+    [Fact]
     public async Task J36_an_employee_is_reminded_by_mail_of_yesterday_s_work_time_left_open()
     {
         var client = await ClientWithErpEmployees();
@@ -159,5 +190,35 @@ public class TimeclockTests(AppFactory app)
         Assert.Equal([new TimeSpan(8, 0, 0)], await Import(new { Date = "2026-08-03", From = "09:00:00", To = "17:00:00", LastModified = (DateTime?)null }));
         Assert.Equal([new TimeSpan(10, 0, 0)], await Import(Day("2026-08-03", "10:00:00", "18:00:00")));
         Assert.Empty(await Import(new { Date = "2026-08-03", From = (string?)null, To = (string?)null, LastModified = (DateTime?)null }));
+    }
+
+    [Fact]
+    public async Task J39_work_time_allocated_to_projects_appears_in_the_tpi_report()
+    {
+        var client = await ClientWithErpEmployees();
+        var companyId = Guid.Parse(app.CompanyId);
+        var day = DateTime.Today.AddDays(-3);
+        object[] rcp = [new { EmployeeId = 1002, WorkingHours = new[] { Day(day.ToString("yyyy-MM-dd"), "08:00:00", "16:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+        var (project, time, workTime) = await InScope(async s =>
+        {
+            var context = s.GetRequiredService<IAppDbContext>();
+            var project = new Domain.HrComponentModel { CompanyId = companyId, Name = "Projekt", HrComponentContact = new() };
+            var time = new Domain.HrComponentModel { CompanyId = companyId, Name = "Czas", HrComponentContact = new() };
+            context.HrComponents.AddRange(project, time);
+            await context.SaveChangesAsync();
+            var workTime = await context.WorkTimes.Where(w => w.CompanyId == companyId && w.Day == day && w.User.LastName == "Nowak").Select(w => w.Id).SingleAsync();
+            return (project.Id, time.Id, workTime);
+        });
+        var configuration = new { Elements = new object[] { new { ElementId = project }, new { ElementId = time, TimeValidate = true } } };
+        (await client.PostAsJsonAsync("/api/WorkTimeSchedule/configuration", configuration)).EnsureSuccessStatusCode();
+        var schedules = new[] { new { Elements = new object[] { new { ElementId = project, Value = "P-100" }, new { ElementId = time, Value = "6:30" } } },
+            new { Elements = new object[] { new { ElementId = project, Value = "P-200" }, new { ElementId = time, Value = "1:30" } } } };
+        (await client.PutAsJsonAsync("/api/WorkTimeSchedule", new { Id = workTime, WorkTimeScheduleElements = schedules })).EnsureSuccessStatusCode();
+
+        var report = await client.GetFromJsonAsync<List<JsonElement>>("/api/WorkTimeSchedule/tpi");
+        var sheet = report!.Where(r => r.GetProperty("day").GetString() == day.ToString("yyyy-MM-dd")).SelectMany(r => r.GetProperty("timesheet").EnumerateArray())
+            .Select(t => t.GetProperty("name").GetString() + " " + t.GetProperty("time").GetString());
+        Assert.Equal(["P-100 6:30", "P-200 1:30"], sheet.Order());
     }
 }
