@@ -17,7 +17,7 @@ public class Log
     [Required]
     public string Source { get; set; } = string.Empty;
     public string StackTrace { get; set; } = string.Empty;
-    public string AdditionalInformation { get; set; } = string.Empty;
+    public string? AdditionalInformation { get; set; } = string.Empty;
     [Column(TypeName = "nvarchar(10)")]
     public OperationType OperationType { get; set; } 
     /// <summary>

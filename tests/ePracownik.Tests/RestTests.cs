@@ -184,6 +184,13 @@ public class RestTests(AppFactory app)
         (await client.DeleteAsync($"/api/Job/{job.GetProperty("id").GetInt32()}")).EnsureSuccessStatusCode();
         Assert.Empty(await Eventually(() => Task.FromResult(Mailing()), m => m.Count == 0));
         Assert.DoesNotContain((await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!, j => j.GetProperty("id").GetInt32() == job.GetProperty("id").GetInt32());
+
+        // A finished synchronization is logged for the log view.
+        var since = DateTime.Now.AddSeconds(-1);
+        Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Import/manually/wait")).StatusCode);
+        bool Done(JsonElement l) => l.GetProperty("stackTrace").GetString() == "The_synchronization_has_been_completed" && l.GetProperty("dateTime").GetDateTime() >= since;
+        var logs = await Eventually(async () => (await Json(await client.GetAsync("/api/Log"))).GetProperty("data"), d => d.EnumerateArray().Any(Done));
+        Assert.Equal("Admin Admin", logs.EnumerateArray().First(Done).GetProperty("userFullname").GetString());
     }
 
     [Fact]

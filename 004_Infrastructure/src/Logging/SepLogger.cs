@@ -71,7 +71,7 @@ namespace Infrastructure.Logging
 			var log = new Log()
 			{
 				ApplicationUserId = userId,
-				OperationType = OperationType.Synchronization,
+				OperationType = OperationType.Stop,
 				Source = "synchronization",
 				StackTrace = "The_synchronization_has_been_completed",
 				Status = status == ImportStatus.Success ? LogStatus.Success : status == ImportStatus.Stop ? LogStatus.Warning : LogStatus.Error,
