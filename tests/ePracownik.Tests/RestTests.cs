@@ -84,14 +84,15 @@ public class RestTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var tag = Guid.NewGuid().ToString("N")[..6];
+        var fid = Random.Shared.Next(100_000, 900_000);
         var import = new
         {
             Users = new[]
             {
-                new { UserName = "ext1" + tag, FirstName = "Ewa", LastName = "Zięba" + tag, Email = $"ewa{tag}@ext.example", BirthDate = "1990-05-01", ForeignId = 7001 },
-                new { UserName = "ext2" + tag, FirstName = "Olaf", LastName = "Kruk" + tag, Email = $"olaf{tag}@ext.example", BirthDate = "1985-02-11", ForeignId = 7002 },
+                new { UserName = "ext1" + tag, FirstName = "Ewa", LastName = "Zięba" + tag, Email = $"ewa{tag}@ext.example", BirthDate = "1990-05-01", ForeignId = fid },
+                new { UserName = "ext2" + tag, FirstName = "Olaf", LastName = "Kruk" + tag, Email = $"olaf{tag}@ext.example", BirthDate = "1985-02-11", ForeignId = fid + 1 },
             },
-            Groups = new[] { new { Name = "Magazyn" + tag, ForeignId = 7100, Users = Array.Empty<object>() } },
+            Groups = new[] { new { Name = "Magazyn" + tag, ForeignId = fid + 2, Users = Array.Empty<object>() } },
         };
         (await client.PostAsJsonAsync("/api/Public/import", import)).EnsureSuccessStatusCode();
 
@@ -107,6 +108,21 @@ public class RestTests(AppFactory app)
         var refused = (await Json(unknown))[0];
         Assert.False(refused.GetProperty("success").GetBoolean());
         Assert.Equal("Event definition does not exist.", refused.GetProperty("error").GetString());
+        Assert.Contains("No ids provided.", await (await client.PostAsJsonAsync("/api/Public/application/cancel", Array.Empty<int>())).Content.ReadAsStringAsync());
+
+        // Time-clock hours sent for the imported employees are read back; a start after the end is a night shift.
+        var rcp = new[]
+        {
+            new { EmployeeId = fid, WorkingHours = new[] { new { Date = "2031-06-02", From = "08:00:00", To = "16:00:00" }, new { Date = "2031-06-03", From = "07:30:00", To = "15:30:00" } } },
+            new { EmployeeId = fid + 1, WorkingHours = new[] { new { Date = "2031-06-02", From = "22:00:00", To = "06:00:00" } } },
+        };
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+        var exported = await client.GetFromJsonAsync<List<JsonElement>>("/api/Public/rcp?startDate=2031-06-01");
+        Assert.Equal(2, exported!.Single(e => e.GetProperty("employeeErpId").GetInt32() == fid).GetProperty("workingHours").GetArrayLength());
+        var olaf = exported!.Single(e => e.GetProperty("employeeErpId").GetInt32() == fid + 1).GetProperty("userId").GetString();
+        using var scope = app.Services.CreateScope();
+        var night = await scope.ServiceProvider.GetRequiredService<IAppDbContext>().WorkTimes.SingleAsync(w => w.UserId == olaf);
+        Assert.Equal(new DateTime(2031, 6, 3, 6, 0, 0), night.EndDate);
     }
 
     [Fact]
