@@ -272,6 +272,10 @@ public class RestTests(AppFactory app)
         Assert.All(AuthRoles.AllRoles.Values, p => Assert.Contains(p.Name.ToUpperInvariant(), roles));
         var repairs = await context.MigrationHelper.SingleAsync();
         Assert.False(repairs.SeedCalendarDays || repairs.TrimUsernames || repairs.FixUserApplicationDates);
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        var admin = AdminId();
+        var days = await context.CalendarDays.CountAsync(d => d.UserId == admin && d.Day >= month && d.Day < month.AddMonths(1));
+        Assert.Equal(DateTime.DaysInMonth(month.Year, month.Month), days);
 
         using var connection = app.Services.GetRequiredService<JobStorage>().GetConnection();
         var recurring = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name).ToHashSet();
