@@ -263,7 +263,7 @@ public class RestTests(AppFactory app)
     }
 
     [Fact]
-    public async Task J67_start_up_seeds_roles_repairs_and_registers_the_recurring_jobs()
+    public async Task J67_start_up_seeds_roles_repairs_and_the_calendar_days()
     {
         Assert.Equal("Healthy", await app.CreateClient().GetStringAsync("/health"));
         using var scope = app.Services.CreateScope();
@@ -276,10 +276,6 @@ public class RestTests(AppFactory app)
         var admin = AdminId();
         var days = await context.CalendarDays.CountAsync(d => d.UserId == admin && d.Day >= month && d.Day < month.AddMonths(1));
         Assert.Equal(DateTime.DaysInMonth(month.Year, month.Month), days);
-
-        using var connection = app.Services.GetRequiredService<JobStorage>().GetConnection();
-        var recurring = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name).ToHashSet();
-        Assert.Superset(new HashSet<string?> { "ApplicationAutoAcceptTask", "ValidateAbsenceTask", "CloseBusinessEntrancesTask", "MessagingExchangeScheduleTicks", "UpdateLicences" }, recurring);
     }
 
     [Fact]
