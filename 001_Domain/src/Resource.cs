@@ -42,7 +42,7 @@ public class Resource : BaseAuditableEntity
     /// When set, the resource stands for one physical item, so Create allows a quantity of 1 only
     /// and turns off AllowAddingNewResources.
     /// </summary>
-    public string UniquePhysicalId { get; private init; }
+    public string? UniquePhysicalId { get; private init; }
 
     /// <summary>
     /// Irreclaimable items are not returned to stock through TransferFromWorker; they leave a

@@ -19,7 +19,7 @@ public sealed class ResourceLog : Abstractions.BaseEntity
     public required Guid CompanyId { get; init; }
 
     public required string ResourceName { get; init; }
-    public required string ResourceGroupName { get; init; }
+    public required string? ResourceGroupName { get; init; }
 
     public string? ResourceDetails { get; init; }
     /// <summary>
@@ -34,10 +34,10 @@ public sealed class ResourceLog : Abstractions.BaseEntity
     public string CreatorId { get; init; }
 
     public ApplicationUser Transferor { get; init; }
-    public string TransferorId { get; init; }
+    public string? TransferorId { get; init; }
 
     public ApplicationUser Owner { get; init; }
-    public string OwnerId { get; init; }
+    public string? OwnerId { get; init; }
     public int UserQuantity { get; init; }
 
     public Company Company { get; init; }

@@ -232,6 +232,8 @@ internal sealed class CompanyRepository : ICompanyRepository
 
             await SynchronizeGroups(model.Groups, companyId, byForeignId);
             await _context.SaveChangesAsync();
+            // The program reads users from the cache: the synchronized ones go there as saved.
+            _cache.UpdateUsers(await _services.GetRequiredService<IApplicationUserRepository>().GetAllAsync(companyId, byForeignId.Values.Select(u => u.Id).ToList(), asNoTracking: true));
 
             if (changedUsers.Count > 0)
                 await hub.UserUpdate(changedUsers, companyId.ToString(), await GetInfoStructureAndContacModule(companyId.ToString()));

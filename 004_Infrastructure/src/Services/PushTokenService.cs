@@ -20,12 +20,12 @@ internal sealed class PushTokenService : IPushTokenService
 
     public async Task RegisterOrUpdateAsync(RegisterPushTokenRequest req, CancellationToken ct)
     {
-        // A token now held by another device of any user is no longer theirs.
+        // A token now held by another device of any user is no longer theirs; a token is held by
+        // one row only (unique index), so their row goes.
         var others = await _context.PushDeviceTokens
             .Where(t => t.Token == req.Token && (t.UserId != req.UserId || t.DeviceId != req.DeviceId))
             .ToListAsync(ct);
-        foreach (var other in others)
-            other.Invalidate(TokenInvalidateReason.Replaced);
+        _context.PushDeviceTokens.RemoveRange(others);
 
         var existing = await _context.PushDeviceTokens
             .FirstOrDefaultAsync(t => t.UserId == req.UserId && t.DeviceId == req.DeviceId, ct);

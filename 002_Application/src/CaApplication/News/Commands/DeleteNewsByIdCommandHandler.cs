@@ -43,6 +43,7 @@ public sealed class DeleteNewsByIdCommandHandler : IRequestHandler<DeleteNewsByI
                 return Result.Failure(["News was not found"], HttpStatusCode.NotFound);
             }
 
+            _context.NewsWatched.RemoveRange(news.Watched);
             _context.News.Remove(news);
             await _context.SaveChangesAsync(cancellationToken);
 

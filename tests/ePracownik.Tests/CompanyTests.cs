@@ -1,0 +1,217 @@
+using System.Net;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>Payroll, news, notifications, equipment and canteen jobs run through the program.</summary>
+[Collection(nameof(ProgramCollection))]
+public class CompanyTests(AppFactory app)
+{
+    private static async Task<int> Id(HttpResponseMessage response)
+    {
+        response.EnsureSuccessStatusCode();
+        return await response.Content.ReadFromJsonAsync<int>();
+    }
+
+    private static string Tag() => Guid.NewGuid().ToString("N")[..8];
+
+    [Fact]
+    public async Task J41_payroll_is_imported_from_the_erp()
+    {
+        var client = await app.AdminClient();
+        Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Import/manually/wait")).StatusCode);
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        var company = await context.Companies.SingleAsync(c => c.Id == Guid.Parse(app.CompanyId));
+        var integrator = company.IntegratorType;
+        company.IntegratorType = Domain.Enums.IntegratorType.Optima;
+        if (!await context.HrComponents.AnyAsync(c => c.CompanyId == company.Id && c.ElementId == 1))
+            context.HrComponents.Add(new Domain.HrComponentModel { CompanyId = company.Id, ElementId = 1, Name = "Gross pay" });
+        await context.SaveChangesAsync();
+        try
+        {
+            var start = new DateTimeOffset(2026, 11, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+            var end = new DateTimeOffset(2026, 11, 30, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+            var queued = await client.GetAsync($"/api/Import/payroll?StartDate={start}&EndDate={end}");
+            queued.EnsureSuccessStatusCode();
+            var values = new List<(string, double)>();
+            for (var i = 0; i < 60 && values.Count < 2; i++, await Task.Delay(500))
+                values = (await context.PayrollValues.AsNoTracking().Where(v => v.CompanyId == company.Id && v.PeriodId == 202611)
+                    .Select(v => new { v.User.LastName, v.Value }).ToListAsync()).Select(v => (v.LastName, v.Value)).Order().ToList();
+            Assert.Equal([("Kowalski", 8500.0), ("Nowak", 6200.0)], values);
+        }
+        finally
+        {
+            company.IntegratorType = integrator;
+            await context.SaveChangesAsync();
+        }
+    }
+
+    [Fact]
+    public async Task J42_the_payroll_view_is_built_and_reordered()
+    {
+        var client = await app.AdminClient();
+        var section = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/section", new { Title = "Pay " + Tag(), Subtitle = "s", Type = 3 }));
+        var first = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = section }));
+        var second = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = section }));
+        var row = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/row", new { ColumnId = second, Discriminator = "d", Title = "Gross" }));
+        await Id(await client.PostAsJsonAsync("/api/Salary/configuration/element", new { RowId = row, Type = 0, CalculateType = 0 }));
+        (await client.PutAsJsonAsync("/api/Salary/configuration/column/order", new[] { second, first })).EnsureSuccessStatusCode();
+
+        var sections = await client.GetFromJsonAsync<JsonElement>("/api/Salary/configuration/section/3");
+        var columns = sections.EnumerateArray().Single(s => s.GetProperty("id").GetInt32() == section).GetProperty("columns").EnumerateArray()
+            .OrderBy(c => c.GetProperty("order").GetInt32()).ToList();
+        Assert.Equal([second, first], columns.Select(c => c.GetProperty("id").GetInt32()));
+        Assert.Equal("Gross", columns[0].GetProperty("rows")[0].GetProperty("title").GetString());
+        Assert.Single(columns[0].GetProperty("rows")[0].GetProperty("elements").EnumerateArray());
+
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = -1 })).StatusCode);
+    }
+
+    [Fact]
+    public async Task J49_news_posts_are_published_read_commented_and_deleted()
+    {
+        var client = await app.AdminClient();
+        var start = DateTime.Now.AddMinutes(-5);
+        object News(string title) => new { Title = title, Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0 } };
+        var kept = await Id(await client.PutAsJsonAsync("/api/News", News("Kept " + Tag())));
+        var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag())));
+
+        Assert.True((await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32() >= 2);
+        (await client.PostAsJsonAsync("/api/News/comment", new { NewsId = kept, Content = "First!" })).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/News/mark-as-read")).EnsureSuccessStatusCode();
+        Assert.Equal(0, (await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32());
+        (await client.DeleteAsync($"/api/News/{deleted}")).EnsureSuccessStatusCode();
+
+        var ids = (await client.GetFromJsonAsync<JsonElement>("/api/News")).EnumerateArray().Select(n => n.GetProperty("id").GetInt32()).ToList();
+        Assert.Contains(kept, ids);
+        Assert.DoesNotContain(deleted, ids);
+        Assert.Contains("First!", (await client.GetFromJsonAsync<JsonElement>($"/api/News/{kept}")).ToString());
+    }
+
+    [Fact]
+    public async Task J58_equipment_is_lent_to_an_employee_and_taken_back()
+    {
+        var client = await app.AdminClient();
+        var name = "Laptop " + Tag();
+        var resource = new Dictionary<string, object?> { ["Name"] = name, ["Details"] = "Dell 14", ["Quantity"] = 3, ["Supplier"] = "s", ["PurchaseDocumentNumber"] = "p", ["AdditionalValues"] = Array.Empty<object>() };
+        var created = await client.PostAsJsonAsync("/api/Resource", resource);
+        Assert.True(HttpStatusCode.Created == created.StatusCode, await created.Content.ReadAsStringAsync());
+        var id = await created.Content.ReadFromJsonAsync<int>();
+        var admin = await AdminId();
+
+        (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).StatusCode);
+        (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 1 } })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 5 } })).StatusCode);
+
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Assert.Equal(2, (await context.Resources.SingleAsync(r => r.Id == id)).Quantity);
+        Assert.Equal(1, await context.UserResources.Where(u => u.ResourceId == id && u.OwnerId == admin).SumAsync(u => u.Quantity));
+        var owned = await client.GetStringAsync("/api/Resource/owned");
+        Assert.Contains(name, owned);
+    }
+
+    [Fact]
+    public async Task J53_queued_notifications_are_mailed_and_empty_ones_fail()
+    {
+        var client = await app.AdminClient();
+        await AppFactory.UseStandInMail(client);
+        var tag = Tag();
+        var admin = await AdminId();
+        var company = Guid.Parse(app.CompanyId);
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Domain.Notification Queued(string destination, string title) => new(admin, company, title, "", "<p>Body</p>", Domain.Enums.NotificationModule.Application, Domain.Enums.NotificationProvider.Email, destination);
+        var sent = new[] { Queued($"a{tag}@example.com", "Notice " + tag), Queued($"b{tag}@example.com", "Notice " + tag) };
+        var empty = new[] { Queued("", "Notice " + tag), Queued($"c{tag}@example.com", " ") };
+        context.Notifications.AddRange([.. sent, .. empty]);
+        await context.SaveChangesAsync();
+
+        Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsync("/api/Notification/send", null)).StatusCode);
+
+        var mails = app.Kept("mail").Where(m => m.GetProperty("subject").GetString() == "Notice " + tag).Select(m => m.GetProperty("to")[0].GetString()).Order();
+        Assert.Equal([$"a{tag}@example.com", $"b{tag}@example.com"], mails);
+        var statuses = await context.Notifications.AsNoTracking().Where(n => n.Content.Title.EndsWith(tag) || n.Destination.StartsWith("c" + tag))
+            .OrderBy(n => n.Id).Select(n => new { n.Status, n.Comment }).ToListAsync();
+        Assert.Equal([Domain.Enums.NotificationStatus.Successful, Domain.Enums.NotificationStatus.Successful, Domain.Enums.NotificationStatus.Failed, Domain.Enums.NotificationStatus.Failed], statuses.Select(s => s.Status));
+        Assert.Equal(["Empty destination", "Empty content or title"], statuses.Skip(2).Select(s => s.Comment));
+    }
+
+    [Fact]
+    public async Task J56_a_device_registers_its_push_token_and_a_reused_token_moves_to_the_new_device()
+    {
+        var client = await app.AdminClient();
+        var tag = Tag();
+        using var scope = app.Services.CreateScope();
+        var tokens = scope.ServiceProvider.GetRequiredService<Application.CaApplication.PushTokens.IPushTokenService>();
+        var admin = await AdminId();
+        async Task<IEnumerable<string>> Active() => (await tokens.GetActiveTokensAsync(admin, CancellationToken.None)).Where(t => t.EndsWith(tag)).Order();
+
+        (await client.PostAsJsonAsync("/api/Device/register", new { Platform = 1, DeviceId = "phone-" + tag, Token = "t1-" + tag })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/Device/register", new { Platform = 2, DeviceId = "tablet-" + tag, Token = "t1-" + tag })).EnsureSuccessStatusCode();
+        Assert.Equal(["t1-" + tag], await Active());
+        (await client.PostAsJsonAsync("/api/Device/register", new { Platform = 1, DeviceId = "phone-" + tag, Token = "t2-" + tag })).EnsureSuccessStatusCode();
+        Assert.Equal(["t1-" + tag, "t2-" + tag], await Active());
+    }
+
+    [Fact]
+    public async Task J59_canteen_meals_import_pads_cards_and_the_canteen_database_is_out_of_reach()
+    {
+        var client = await app.AdminClient();
+        (await client.PutAsJsonAsync("/api/Company/card/dinner", new { Type = 1, RcpCardLength = 6 })).EnsureSuccessStatusCode();
+        var rows = new[] { new { Name = "Unknown", RcpCard = "123", Supplement = 10m, Subsidy = 2m }, new { Name = "Other", RcpCard = "4567", Supplement = 5m, Subsidy = 1m } };
+        var imported = await (await client.PostAsJsonAsync("/api/Dinner/import/1", new { Month = 10, Year = 2026, Data = rows })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal(["000123", "004567"], imported.EnumerateArray().Select(r => r.GetProperty("cardId").GetString()));
+        Assert.All(imported.EnumerateArray(), r => Assert.False(r.GetProperty("successfully").GetBoolean()));
+
+        var sql = new { Type = 0, RcpCardLength = 6, Query = "SELECT card, money, name FROM meals WHERE day >= '%start_date%'", Server = "127.0.0.1,1", InitialCatalog = "canteen", User = "sa", Password = "secret" };
+        (await client.PutAsJsonAsync("/api/Company/card/dinner", sql)).EnsureSuccessStatusCode();
+        var card = await client.GetFromJsonAsync<JsonElement>("/api/Company/card/dinner");
+        Assert.Equal(("127.0.0.1,1", "canteen", "sa"), (card.GetProperty("server").GetString(), card.GetProperty("initialCatalog").GetString(), card.GetProperty("user").GetString()));
+        Assert.DoesNotContain("secret", card.ToString());
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Dinner/import/0", new { Month = 10, Year = 2026 })).StatusCode);
+    }
+
+    [Fact]
+    public async Task J50_news_from_a_broker_node_that_never_registered_is_refused()
+    {
+        var broker = app.CreateClient();
+        broker.DefaultRequestHeaders.Add("X-Api-NodeId", Guid.NewGuid().ToString());
+        var news = new { Title = "Central", Content = "From the broker" };
+        Assert.Equal(HttpStatusCode.Unauthorized, (await broker.PutAsJsonAsync("/api/Broker/receive/news", news)).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await broker.DeleteAsync("/api/Broker/remove/news/1")).StatusCode);
+
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Assert.False(await context.BrokerClients.AnyAsync());
+    }
+
+    private async Task<string> AdminId()
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        return await context.Users.Where(u => u.UserName == "admin").Select(u => u.Id).SingleAsync();
+    }
+}
+
+/// <summary>Broker registration, which begins behind the licence check.</summary>
+[Collection(nameof(LicensedCollection))]
+public class CompanyLicensedTests(LicensedAppFactory app)
+{
+    [Fact]
+    public async Task J51_a_licensed_company_asks_the_broker_to_register_and_is_refused()
+    {
+        using var client = await app.AdminClient();
+        Assert.NotEmpty(app.Kept("broker-register"));
+
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        Assert.False(await context.BrokerClients.AnyAsync());
+    }
+}
