@@ -295,10 +295,13 @@ internal sealed class CompanyRepository : ICompanyRepository
     {
         user.FirstName = source.FirstName;
         user.LastName = source.LastName;
+        user.DisplayName = $"{user.LastName} {user.FirstName}";
         user.Pesel = source.Pesel;
         user.BirthDate = source.BirthDate;
         userCompany.UserName = source.GenerateUserName(company.LoginConfig, company.LoginPrefix, company.LoginSufix, users, user.Id);
         userCompany.Email = source.GenerateEmail(company.EmailConfig, company.Domain);
+        // As for a user created by hand, the account's own e-mail is the one it was created with.
+        user.Email ??= userCompany.Email;
         userCompany.PhoneNumber = source.Phone;
         userCompany.Disabled = source.Blocked;
     }
