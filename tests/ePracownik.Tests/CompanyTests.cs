@@ -36,13 +36,24 @@ public class CompanyTests(AppFactory app)
         {
             var start = new DateTimeOffset(2026, 11, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
             var end = new DateTimeOffset(2026, 11, 30, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
-            var queued = await client.GetAsync($"/api/Import/payroll?StartDate={start}&EndDate={end}");
-            queued.EnsureSuccessStatusCode();
-            var values = new List<(string, double)>();
-            for (var i = 0; i < 60 && values.Count < 2; i++, await Task.Delay(500))
-                values = (await context.PayrollValues.AsNoTracking().Where(v => v.CompanyId == company.Id && v.PeriodId == 202611)
-                    .Select(v => new { v.User.LastName, v.Value }).ToListAsync()).Select(v => (v.LastName, v.Value)).Order().ToList();
-            Assert.Equal([("Kowalski", 8500.0), ("Nowak", 6200.0)], values);
+            async Task<List<(string, double)>> Import()
+            {
+                var values = new List<(string, double)>();
+                // Asked again until done: a period already queued is refused until its import ends.
+                for (var i = 0; i < 60 && !values.SequenceEqual([("Kowalski", 8500.0), ("Nowak", 6200.0)]); i++, await Task.Delay(500))
+                {
+                    if (i % 6 == 0)
+                        await client.GetAsync($"/api/Import/payroll?StartDate={start}&EndDate={end}");
+                    values = (await context.PayrollValues.AsNoTracking().Where(v => v.CompanyId == company.Id && v.PeriodId == 202611)
+                        .Select(v => new { v.User.LastName, v.Value }).ToListAsync()).Select(v => (v.LastName, v.Value)).Order().ToList();
+                }
+                return values;
+            }
+            Assert.Equal([("Kowalski", 8500.0), ("Nowak", 6200.0)], await Import());
+
+            // A second import of the period replaces the stored values instead of adding to them.
+            await context.PayrollValues.Where(v => v.CompanyId == company.Id && v.PeriodId == 202611).ExecuteUpdateAsync(v => v.SetProperty(p => p.Value, 1));
+            Assert.Equal([("Kowalski", 8500.0), ("Nowak", 6200.0)], await Import());
         }
         finally
         {
@@ -77,9 +88,10 @@ public class CompanyTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var start = DateTime.Now.AddMinutes(-5);
-        object News(string title) => new { Title = title, Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0 } };
-        var kept = await Id(await client.PutAsJsonAsync("/api/News", News("Kept " + Tag())));
-        var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag())));
+        object News(string title, DateTime start) => new { Title = title, Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0 } };
+        var kept = await Id(await client.PutAsJsonAsync("/api/News", News("Kept " + Tag(), start)));
+        var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag(), start)));
+        var planned = await Id(await client.PutAsJsonAsync("/api/News", News("Planned " + Tag(), start.AddHours(2))));
 
         Assert.True((await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32() >= 2);
         (await client.PostAsJsonAsync("/api/News/comment", new { NewsId = kept, Content = "First!" })).EnsureSuccessStatusCode();
@@ -91,6 +103,14 @@ public class CompanyTests(AppFactory app)
         Assert.Contains(kept, ids);
         Assert.DoesNotContain(deleted, ids);
         Assert.Contains("First!", (await client.GetFromJsonAsync<JsonElement>($"/api/News/{kept}")).ToString());
+        Assert.DoesNotContain(planned, ids);
+
+        // The recurring status update publishes a planned post once its time has come.
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        await context.News.Where(n => n.Id == planned).ExecuteUpdateAsync(n => n.SetProperty(p => p.PublishedAt, start));
+        await scope.ServiceProvider.GetRequiredService<MediatR.IMediator>().Send(Application.CaApplication.News.Commands.UpdateNewsStatusesCommand.Instance);
+        Assert.Contains((await client.GetFromJsonAsync<JsonElement>("/api/News")).EnumerateArray(), n => n.GetProperty("id").GetInt32() == planned);
     }
 
     [Fact]
