@@ -190,7 +190,9 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
             else
                 cfg.UseSqlServerStorage(connection);
         });
-        services.AddHangfireServer();
+        // The server runs each job with this host's services, not with those of another host that
+        // configured Hangfire later in the same process (as the tests' hosts do).
+        services.AddHangfireServer((provider, options) => options.Activator = new Hangfire.AspNetCore.AspNetCoreJobActivator(provider.GetRequiredService<IServiceScopeFactory>()));
     }
 
     private const string HubPath = "/hub";
