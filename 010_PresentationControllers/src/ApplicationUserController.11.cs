@@ -32,7 +32,7 @@ namespace Presentation.Controllers
         /// </summary>
         [HttpPost]
         [Route("AssignRemoveRoles/{userId:guid}")]
-        public async Task<IActionResult> AssignRemoveRoles(string userId, UpdateUserRoleResource model)
+        public async Task<IActionResult> AssignRemoveRoles(string userId, [FromBody] UpdateUserRoleResource model)
         {
             if (!ModelState.IsValid)
                 return BadRequest(ModelState.GetMessage());

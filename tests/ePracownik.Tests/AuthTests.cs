@@ -85,6 +85,31 @@ public class AuthTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J55_a_two_factor_code_the_sms_gateway_refuses_goes_by_mail()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        await SetAdminPhone("600100266");
+        (await admin.PutAsJsonAsync("/api/Company/card/sms", new { SmsSender = SmsSender.SmsEagle, SmsFrom = "127.0.0.1:5101", SmsSid = "sms", SmsToken = "wrong" })).EnsureSuccessStatusCode();
+        (await admin.PutAsJsonAsync("/api/Company/card/authentication", new { TwoFactorAuthentication = true, TwoFactorAuthenticationType = TwoFactorAuthenticationType.SmsEmail })).EnsureSuccessStatusCode();
+        try
+        {
+            var client = app.CreateClient();
+            var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = "admin", Password = "Admin#2026", DisableCookie = true });
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(login));
+            var before = app.Kept("mail").Count;
+            Assert.True((await Json(await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, Language = "en", DisableCookie = true }))).GetProperty("verificationCodeSent").GetBoolean());
+            Assert.DoesNotContain(app.Kept("sms"), m => m.GetProperty("to").GetString() == "600100266");
+            Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("subject").GetString() == "Verification code");
+        }
+        finally
+        {
+            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
+            await UseStandInSms(admin);
+        }
+    }
+
+    [Fact]
     public async Task J03_a_qr_code_hands_the_session_to_another_device_once()
     {
         var admin = await app.AdminClient();
@@ -254,6 +279,40 @@ public class AuthLicensedTests(LicensedAppFactory app)
         Assert.Equal("0x00032", (await blocked.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
         var right = await Login(name);
         Assert.Equal("0x00032", (await right.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+    }
+
+    [Fact]
+    public async Task J06_a_permission_reaches_a_user_only_through_a_role_given_to_them()
+    {
+        var admin = await app.AdminClient();
+        var name = "olga" + Guid.NewGuid().ToString("N")[..6];
+        var userId = await CreateUser(admin, name);
+        var user = app.CreateClient();
+        async Task<HttpResponseMessage> Select()
+        {
+            user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(await Login(name)));
+            var selected = await user.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+            if (selected.IsSuccessStatusCode)
+                user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+            return selected;
+        }
+        Assert.Equal(HttpStatusCode.BadRequest, (await Select()).StatusCode);
+
+        var permissions = (await admin.GetFromJsonAsync<JsonElement>("/api/Auth/permissionPerCompany")).EnumerateArray().ToList();
+        object Permission(string code) => new { Permission = new { IdentityRoleId = permissions.First(p => string.Equals(p.GetProperty("name").GetString(),
+            Application.Core.Authorization.AuthRoles.FindRoleName(code), StringComparison.OrdinalIgnoreCase)).GetProperty("identityRoleId").GetString() } };
+        var role = (await (await admin.PostAsJsonAsync("/api/Auth/role", new { Name = "Rola " + name })).Content.ReadFromJsonAsync<Dictionary<string, object>>())!;
+        role["permissionsToUpdate"] = new[] { Permission("2") };
+        (await admin.PutAsJsonAsync($"/api/Auth/role/{role["id"]}", role)).EnsureSuccessStatusCode();
+        var given = await admin.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{userId}", new { Roles = new[] { new { Id = ((JsonElement)role["id"]).GetInt32() } }, AdditionalUserPermissions = Array.Empty<object>() });
+        Assert.True(given.IsSuccessStatusCode, await given.Content.ReadAsStringAsync());
+        (await Select()).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.Forbidden, (await user.GetAsync("/api/Auth/role")).StatusCode);
+
+        role["permissionsToUpdate"] = new[] { Permission("2"), Permission("84") };
+        (await admin.PutAsJsonAsync($"/api/Auth/role/{role["id"]}", role)).EnsureSuccessStatusCode();
+        (await Select()).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.OK, (await user.GetAsync("/api/Auth/role")).StatusCode);
     }
 }
 
