@@ -311,20 +311,27 @@ public class AuthLicensedTests(LicensedAppFactory app)
 
         role["permissionsToUpdate"] = new[] { Permission("2"), Permission("84") };
         (await admin.PutAsJsonAsync($"/api/Auth/role/{role["id"]}", role)).EnsureSuccessStatusCode();
-        (await Select()).EnsureSuccessStatusCode();
-        Assert.Equal(HttpStatusCode.OK, (await user.GetAsync("/api/Auth/role")).StatusCode);
+        // A role's change reaches the cached users through a background reload.
+        var status = HttpStatusCode.Forbidden;
+        for (var i = 0; i < 60 && status == HttpStatusCode.Forbidden; i++, await Task.Delay(500))
+        {
+            (await Select()).EnsureSuccessStatusCode();
+            status = (await user.GetAsync("/api/Auth/role")).StatusCode;
+        }
+        Assert.Equal(HttpStatusCode.OK, status);
     }
 }
 
 /// <summary>
-/// The program with Okta's userinfo answered by a handler behind the HttpClient the program takes
-/// from its factory (Okta is reached over https only, which no host here serves).
+/// The program with login by card allowed and Okta's userinfo answered by a handler behind the
+/// HttpClient the program takes from its factory (Okta is reached over https only, which no host here serves).
 /// </summary>
 public class OktaAppFactory : AppFactory
 {
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         base.ConfigureWebHost(builder);
+        builder.UseSetting("AuthenticationOptions:EnableAuthenticateByCardId", "true");
         builder.ConfigureTestServices(services => services.ConfigureHttpClientDefaults(c => c.ConfigurePrimaryHttpMessageHandler(() => new OktaUserInfo())));
     }
 
@@ -365,5 +372,33 @@ public class AuthOktaTests(OktaAppFactory app)
         var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Company")).StatusCode);
+    }
+
+    [Fact]
+    public async Task J02_an_encrypted_card_number_signs_its_holder_in()
+    {
+        var admin = await app.AdminClient();
+        var created = await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", Type = 2, ValueType = 0 });
+        var component = await created.Content.ReadFromJsonAsync<int>();
+        string adminId;
+        int role;
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            adminId = (await context.Users.FirstAsync(u => u.UserName == "admin")).Id;
+            role = await context.ApplicationRoles.Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
+        }
+        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", ValueType = 0, RoleIds = new[] { new { Id = role, Source = 0 } } })).EnsureSuccessStatusCode();
+        var value = await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
+        {
+            HrComponentId = component, UserId = adminId, StartDate = new DateTimeOffset(2026, 1, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds(), Values = new[] { new { Key = "", Value = "CARD-0042" } },
+        });
+        Assert.True(value.IsSuccessStatusCode, await value.Content.ReadAsStringAsync());
+
+        Task<HttpResponseMessage> Card(string number) => app.CreateClient().PostAsJsonAsync("/api/Auth/login/cardId", new { CipherCardId = ePracownik_crypto.Crypto.StringCipherV2.Encrypt(number, "local-card-cipher-key") });
+        Assert.Equal(HttpStatusCode.NotFound, (await Card("CARD-0043")).StatusCode);
+        var signedIn = await Card("CARD-0042");
+        Assert.Equal("admin", (await signedIn.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("userName").GetString());
+        Assert.Contains(signedIn.Headers.GetValues("Set-Cookie"), c => c.StartsWith("SESSION_TOKEN="));
     }
 }
