@@ -14,9 +14,9 @@ public class HrComponentNotification : BaseEntity
 
     public HrComponentNotificationDaysToSend HrComponentNotificationOne { get; set; }
 
-    public HrComponentNotificationDaysToSend HrComponentNotificationTwo { get; set; }
+    public HrComponentNotificationDaysToSend? HrComponentNotificationTwo { get; set; }
 
-    public HrComponentNotificationDaysToSend HrComponentNotificationInterval { get; set; }
+    public HrComponentNotificationDaysToSend? HrComponentNotificationInterval { get; set; }
 
     public DateTime? NotificationStartDate { get; set; }
 

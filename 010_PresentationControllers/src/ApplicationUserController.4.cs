@@ -95,7 +95,7 @@ namespace Presentation.Controllers
             applicationUser.DisableErpUpdate = true;
             applicationUser.BirthDate = add;
             applicationUser.PasswordWasReset = true;
-            var upperUserName = applicationUser.NormalizedUserName;
+            var upperUserName = applicationUser.UserName.ToUpper();
             var anyUserName = _cache.Users.Any(u => u.ApplicationUserCompany.Any(uc => uc.UserName.ToUpper() == upperUserName));
             var passwordValidationMessage = await _securityRepository.ValidatePassword(model.Password, applicationUser);
             if (!string.IsNullOrWhiteSpace(passwordValidationMessage))

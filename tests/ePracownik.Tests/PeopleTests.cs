@@ -42,6 +42,19 @@ public class PeopleLicensedTests(LicensedAppFactory app)
     }
 
     [Fact]
+    public async Task A_user_name_or_mail_already_taken_is_refused()
+    {
+        var client = await app.AdminClient();
+        var name = Unique("jan.");
+        await CreateUser(client, name);
+        var user = new { UserName = Unique("jan."), FirstName = "Jan", LastName = "Inny", Email = name + "@example.com" };
+        var sameMail = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.Equal("0x00028", (await sameMail.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        var sameName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user with { UserName = name, Email = Unique("x") + "@example.com" }, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.Equal("0x00027", (await sameName.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+    }
+
+    [Fact]
     public async Task J09_groups_managers_and_the_hierarchy_below_a_manager()
     {
         var client = await app.AdminClient();
@@ -78,19 +91,24 @@ public class PeopleTests(AppFactory app)
 {
     private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
 
-    private async Task<int> CreateComponent(HttpClient client, string name, int valueType)
+    private async Task<int> CreateComponent(HttpClient client, string name, int valueType, bool withRole = true)
     {
         var r = await client.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 2, ValueType = valueType });
         Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
         var id = await r.Content.ReadFromJsonAsync<int>();
+        if (!withRole)
+            return id;
         // The admin's role may see and keep the component's values.
-        int role;
-        using (var scope = app.Services.CreateScope())
-            role = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
-                .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
-        var put = await client.PutAsJsonAsync($"/api/HrComponent/{id}", new { Id = id, Name = name, Description = name, PrintDescription = name, ValueType = valueType, RoleIds = new[] { new { Id = role, Source = 0 } } });
+        var put = await client.PutAsJsonAsync($"/api/HrComponent/{id}", new { Id = id, Name = name, Description = name, PrintDescription = name, ValueType = valueType, RoleIds = new[] { new { Id = await AdminRole(), Source = 0 } } });
         Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
         return id;
+    }
+
+    private async Task<int> AdminRole()
+    {
+        using var scope = app.Services.CreateScope();
+        return await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
+            .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
     }
 
     private static async Task<string> CurrentUser(HttpClient client) =>
@@ -136,6 +154,62 @@ public class PeopleTests(AppFactory app)
         Assert.Equal(["111", "222"], values.Select(v => v.GetProperty("value").GetString()));
         Assert.Equal("2026-02-28T00:00:00", values[0].GetProperty("endDate").GetString());
         Assert.Equal(JsonValueKind.Null, values[1].GetProperty("endDate").ValueKind);
+    }
+
+    [Fact]
+    public async Task J12_the_notification_job_mails_the_employees_whose_hr_value_expires()
+    {
+        var client = await app.AdminClient();
+        await AppFactory.UseStandInMail(client);
+        var user = await CurrentUser(client);
+        var exam = await CreateComponent(client, Unique("Badania do "), 1);
+        (await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
+        {
+            HrComponentId = exam, UserId = user, Values = new[] { new { Key = "", Value = DateTime.Today.AddDays(5).ToString("yyyy-MM-dd") } },
+        })).EnsureSuccessStatusCode();
+        var subject = Unique("Badania wygasaja ");
+        var notification = await client.PutAsJsonAsync("/api/HrComponent/configuration/notification", new
+        {
+            Name = subject, Subject = subject, UserTemplate = "Termin: {za [Days] dni, [Date]}", Type = 0, ElementId = exam, SendToUser = true,
+            NotificationOne = new { Value = 5, Type = 0 }, Roles = new[] { await AdminRole() }, RolesToSend = Array.Empty<int>(),
+        });
+        Assert.True(notification.IsSuccessStatusCode, await notification.Content.ReadAsStringAsync());
+
+        (await client.PostAsJsonAsync("/api/Job", new { Source = 17, Hour = 6 })).EnsureSuccessStatusCode();
+        var job = (await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!.First(j => j.GetProperty("source").GetString()!.Contains("danych kadrowych"));
+        (await client.GetAsync($"/api/Job/run/{job.GetProperty("id").GetInt32()}")).EnsureSuccessStatusCode();
+        for (var i = 0; i < 60 && !app.Kept("mail").Any(m => m.GetProperty("subject").GetString() == subject); i++)
+            await Task.Delay(500);
+        var mail = app.Kept("mail").Single(m => m.GetProperty("subject").GetString() == subject);
+        Assert.Equal("admin@mail.example", mail.GetProperty("to")[0].GetString());
+        Assert.Contains($"za 5 dni, {DateTime.Today.AddDays(5):yyyy-MM-dd}", mail.GetProperty("body").GetString());
+    }
+
+    [Fact]
+    public async Task Without_a_licence_no_user_is_created()
+    {
+        var client = await app.AdminClient();
+        var name = Unique("bez.licencji");
+        var user = new { UserName = name, FirstName = "Ola", LastName = name, Email = name + "@example.com" };
+        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
+        Assert.Equal("0x00023", (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        using var scope = app.Services.CreateScope();
+        Assert.False(await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().Users.AnyAsync(u => u.LastName == name));
+    }
+
+    [Fact]
+    public async Task An_hr_component_holding_employee_values_is_not_deleted()
+    {
+        var client = await app.AdminClient();
+        var used = await CreateComponent(client, Unique("Uzyty "), 0);
+        var unused = await CreateComponent(client, Unique("Pusty "), 0, withRole: false);
+        (await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
+        {
+            HrComponentId = used, UserId = await CurrentUser(client), Values = new[] { new { Key = "", Value = "x" } },
+        })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync($"/api/HrComponent/{used}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync($"/api/HrComponent/{unused}")).StatusCode);
     }
 
     [Fact]

@@ -35,5 +35,5 @@ public class JobModel
     /// Stored path length is capped at 2048 characters.
     /// </summary>
     [MaxLength(2048)]
-    public string FilePath { get; set; }
+    public string? FilePath { get; set; }
 }
