@@ -36,6 +36,8 @@ def route(req):
             return 200, [_answer(i, i["EmployeeId"] in employees, SettlementIdErp=next(_ids)) for i in items]
         if what == "Applications":
             return 200, [_answer(i, i["EmployeeId"] in employees, Guid=str(uuid.uuid4())) for i in items]
+        if what == "CalendarPatterns":
+            return 200, [{k: [_answer(l, l.get("EmployeeId") in employees) for l in v] for k, v in i.items()} for i in items]
         if what == "RemoveRedundantSchedules":
             return 200, {}
         return 200, [_answer(i, i.get("EmployeeId") in employees) if isinstance(i, dict) and "EmployeeId" in i else i for i in items]

@@ -36,14 +36,20 @@ public class CalendarTests(AppFactory app)
     }
 
     /// <summary>A week of five 8:00-16:00 days and two days off, assigned to the users from the given day for two weeks.</summary>
-    private static async Task<int> Week(HttpClient client, DateTime from, params string[] userIds)
+    private static async Task<int> Week(HttpClient client, DateTime from, params string[] userIds) => await Assign(client, await Week(client), from, userIds);
+
+    private static async Task<int> Week(HttpClient client)
     {
         var key = Guid.NewGuid().ToString("N")[..6];
         async Task<int> Day(object pattern) => await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", pattern)).Sure().Content.ReadFromJsonAsync<int>();
         var work = await Day(new { Name = "D" + key, UniqueShortcut = "D" + key, Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "08:00", Index = 0 } } });
         var off = await Day(new { Name = "W" + key, UniqueShortcut = "W" + key, DayOff = true, Color = "#000", BackgroundColor = "#fff" });
         var days = Enumerable.Range(0, 7).Select(i => new { Index = i, Id = i < 5 ? work : off });
-        var id = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "P" + key, StartDate = Ms(2020, 1, 6), IsActive = true, Days = days })).Sure().Content.ReadFromJsonAsync<int>();
+        return await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "P" + key, StartDate = Ms(2020, 1, 6), IsActive = true, Days = days })).Sure().Content.ReadFromJsonAsync<int>();
+    }
+
+    private static async Task<int> Assign(HttpClient client, int id, DateTime from, params string[] userIds)
+    {
         var assign = new { PatternId = id, Priority = 1, StartDate = Ms(from.Year, from.Month, from.Day), EndDate = Ms(from.Year, from.Month, from.Day + 13), UserIds = userIds };
         (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", assign)).Sure();
         return id;
@@ -186,6 +192,20 @@ public class CalendarTests(AppFactory app)
         var export = await (await anonymous.PostAsJsonAsync("/api/Export/work-schedules", query)).Sure().Content.ReadAsStringAsync();
         Assert.Contains("1001", export);
         Assert.Contains("1002", export);
+
+        // A pattern the ERP knows, assigned to its employees, goes out with the export job.
+        var pattern = await Week(client);
+        await Db(c => c.PatternPeriods.Where(p => p.Id == pattern).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 77)));
+        await Assign(client, pattern, new DateTime(2027, 9, 6), users);
+        var company = Guid.Parse(app.CompanyId);
+        await Db(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
+        using (var scope = app.Services.CreateScope())
+            await ActivatorUtilities.GetServiceOrCreateInstance<Application.Core.Repositories.Job.JobManager>(scope.ServiceProvider).RunExportScheduleTask(company);
+        await Db(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, false)));
+
+        var sent = app.Kept("erp-CalendarPatterns").SelectMany(k => k.GetProperty("Data").EnumerateArray()).SelectMany(i => i.GetProperty("PeriodicPatterns").EnumerateArray()).Where(p => p.GetProperty("PatternId").GetInt32() == 77);
+        Assert.Equal([1001, 1002], sent.Select(p => p.GetProperty("EmployeeId").GetInt32()).Order());
+        Assert.All(await Db(c => c.PatternPeriodApplicationUser.Where(u => u.PatternPeriodId == pattern).ToListAsync()), u => Assert.Equal(Domain.Common.ErpStatus.Wyslany, u.ErpStatus));
     }
 
     [Fact]

@@ -436,7 +436,7 @@ internal sealed partial class CalendarRepository
     }
 
     /// <summary>
-    /// Sends draft schedule assignments to the ERP, at most 350 per call with the latest end dates
+    /// Sends schedule assignments awaiting sending to the ERP, at most 350 per call with the latest end dates
     /// first. Each result is recorded per assignment, and admins are e-mailed when any fail.
     /// </summary>
     public async Task<Result> ExportPatterns(Company company)
@@ -457,7 +457,7 @@ internal sealed partial class CalendarRepository
             return result;
         }
 
-        var patternIdsToExport = await _context.PatternPeriodApplicationUser.Where(c => c.PatternPeriod.CompanyId == company.Id && c.ErpStatus == ErpStatus.Brak)
+        var patternIdsToExport = await _context.PatternPeriodApplicationUser.Where(c => c.PatternPeriod.CompanyId == company.Id && c.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             .OrderByDescending(c => c.EndDate)
             .Take(350)
             .AsNoTracking()
