@@ -36,6 +36,7 @@ public partial class UserApplicationController : CoreController
     /// Forbid, BadRequest or a Created pointing at a cancellation request part-way through the
     /// loop, so earlier requests in the batch may already be cancelled by then.
     /// </summary>
+    [NonAction]
     public async Task<IActionResult> CancelUserApplication(int id, CreateCancellationUserApplicationResource model, [FromQuery] bool ignoreSignalR = false, bool fromEmail = false)
     {
         var companyId = GuidCompanyId;

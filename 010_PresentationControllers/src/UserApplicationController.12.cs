@@ -26,7 +26,7 @@ namespace Presentation.Controllers
 {
     public partial class UserApplicationController : CoreController
     {
-        [HttpGet]
+        [HttpGet("PeopleAccess")]
         public async Task<IActionResult> PeopleAccess(int applicationId)
         {
             var access = _applicationCache.GetCache()
@@ -133,7 +133,7 @@ namespace Presentation.Controllers
         public new record EmailTokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
             int ApplicationLineId, NoteFieldOptions ValueBool, NoteFieldOptions ValueString);
 
-        [HttpGet]
+        [HttpGet("Confirm")]
         [AllowAnonymous]
         public async Task<IActionResult> Confirm(EmailTokenOptions param)
         {

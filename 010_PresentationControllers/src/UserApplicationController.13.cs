@@ -16,6 +16,7 @@ namespace Presentation.Controllers
         /// mandatory and missing, runs the matching status change, then deletes the sibling tokens
         /// sent alongside it.
         /// </summary>
+        [NonAction]
         public async Task<IActionResult> CancelApplicationEmail(TokenOptions param)
         {
             // The Guid constructor throws on a null or malformed token string, so a bad link fails

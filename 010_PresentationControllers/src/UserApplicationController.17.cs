@@ -31,6 +31,7 @@ public partial class UserApplicationController : CoreController
 {
     [Authorize(Policy = "55")]
     [HttpPost]
+    [Consumes("application/json")]
     public async Task<ActionResult<int>> Create(CreateUserApplicationCommand command)
     {
         // The owner is always set from the signed-in user, so any ForUserId sent in the body is

@@ -70,7 +70,7 @@ public partial class UserApplicationController : CoreController
 
 			// First throws if the definition is missing from the cache, so the cache must hold
 			// every definition referenced by an application.
-			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.Application.Id);
+			ApplicationBase applicationDefinition = _applicationCache.GetCache().First(c => c.Id == a.ApplicationId);
 			ApplicationBase? definition = GetAcceptationApplicationDefinition(a, applicationDefinition);
 			// Access is checked per application, so a series can stop with Forbid part way through
 			// after earlier entries were already committed.

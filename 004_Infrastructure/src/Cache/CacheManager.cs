@@ -114,6 +114,7 @@ internal sealed class CacheManager(
                 CacheType.Application => applicationCache.LoadByCondition(c => c.Id > 0, context),
                 CacheType.UserApplication => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.Group => groupCache.LoadByCondition(c => c.Id > 0, context),
+                CacheType.ApplicationAndUser => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
                     context),

@@ -38,9 +38,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // role or through an additional role in the same company.
         var permissions = new List<string>
         {
-            AuthRoles.FindRoleName(AuthRoles.CanApplicationAccept),
-            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForce),
-            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForceAdmin),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAccept, true),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForce, true),
+            AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForceAdmin, true),
         };
 
         // Roles (by name)

@@ -251,6 +251,7 @@ public static partial class ApplicationMapping
     /// false on the entity, and false as true. Only the e-mail "...Disabled" flags in the attribute
     /// list above use it. Reusing it elsewhere would flip that property's stored meaning.
     /// </summary>
+    [UserMapping(Default = false)]
     private static bool NegateBool(bool value)
         => !value;
 

@@ -1,0 +1,300 @@
+using System.Net;
+using System.Net.Http.Headers;
+using System.Net.Http.Json;
+using System.Text.Json;
+using Application.Abstractions;
+using Application.Core;
+using Application.Core.Container;
+using Application.Core.Repositories.Calendar;
+using Application.Core.Repositories.Job;
+using Application.Core.Solid.Cache;
+using Domain;
+using Domain.Common;
+using Domain.Enums;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace ePracownik.Tests;
+
+/// <summary>Leave and other requests: definitions, filing, acceptance, browsing, recurring work and the ERP.</summary>
+[Collection(nameof(ProgramCollection))]
+public class RequestsTests(AppFactory app)
+{
+    private static long Day(int month, int day) => new DateTimeOffset(2027, month, day, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+
+    /// <summary>The ERP's staff (Jan manages Anna and Piotr), able to sign in as employees; Jan also as a manager.</summary>
+    private async Task<(string Jan, string Anna, string Piotr)> Staff(HttpClient admin)
+    {
+        (await admin.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+        var ids = await context.ApplicationUserCompany.Where(c => c.UserName == "jan.kowalski" || c.UserName == "anna.nowak" || c.UserName == "piotr.wisniewski")
+            .ToDictionaryAsync(c => c.UserName, c => c.ApplicationUserId);
+        var roles = await context.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(app.CompanyId)).ToDictionaryAsync(r => r.Shortcut, r => r.Id);
+        foreach (var (user, role) in new[] { ("jan.kowalski", "pracownik"), ("jan.kowalski", "kierownik"), ("anna.nowak", "pracownik"), ("piotr.wisniewski", "pracownik") })
+            if (!await context.ApplicationRoleApplicationUser.AnyAsync(r => r.ApplicationUserId == ids[user] && r.ApplicationRoleId == roles[role]))
+                context.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser { ApplicationUserId = ids[user], ApplicationRoleId = roles[role] });
+        var accept = await context.Roles.Where(r => r.Name == "canApplicationAccept").Select(r => r.Id).FirstAsync();
+        if (!await context.AdditionalUserPermissions.AnyAsync(p => p.ApplicationUserId == ids["jan.kowalski"] && p.IdentityRoleId == accept))
+            context.AdditionalUserPermissions.Add(new AdditionalUserPermission { ApplicationUserId = ids["jan.kowalski"], IdentityRoleId = accept, CompanyId = Guid.Parse(app.CompanyId) });
+        await context.SaveChangesAsync();
+        scope.ServiceProvider.GetRequiredService<IApplicationUserRepository>().ReloadCacheUsers();
+        var cache = scope.ServiceProvider.GetRequiredService<ICache>();
+        for (var i = 0; i < 80 && cache.FindUser(ids["piotr.wisniewski"])?.ApplicationRoleApplicationUser.Count is not > 0; i++)
+            await Task.Delay(250);
+        foreach (var user in new[] { "anna.nowak", "piotr.wisniewski" })
+            if (!await context.ApplicationUserCompany.AnyAsync(c => c.ApplicationUserId == ids[user] && c.ManagerId == ids["jan.kowalski"]))
+                (await admin.PutAsJsonAsync("/api/Public/group/manager", new { UserId = ids[user], ManagerId = ids["jan.kowalski"] })).EnsureSuccessStatusCode();
+        return (ids["jan.kowalski"], ids["anna.nowak"], ids["piotr.wisniewski"]);
+    }
+
+    private async Task<HttpClient> SignIn(string userName)
+    {
+        using (var scope = app.Services.CreateScope())
+        {
+            var users = scope.ServiceProvider.GetRequiredService<UserManager<ApplicationUser>>();
+            var user = await users.FindByNameAsync(userName) ?? await users.FindByIdAsync(await scope.ServiceProvider.GetRequiredService<IAppDbContext>()
+                .ApplicationUserCompany.Where(c => c.UserName == userName).Select(c => c.ApplicationUserId).FirstAsync());
+            await users.RemovePasswordAsync(user!);
+            await users.AddPasswordAsync(user!, "Secret#2026");
+        }
+        var client = app.CreateClient();
+        var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = userName, Password = "Secret#2026", DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(login));
+        var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+        return client;
+    }
+
+    /// <summary>A day-based request type with mail to its acceptors and the ERP's leave event.</summary>
+    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2)
+    {
+        int eventId;
+        using (var scope = app.Services.CreateScope())
+            eventId = await scope.ServiceProvider.GetRequiredService<IAppDbContext>().HrEventDefinitions.Where(e => e.Name == "Urlop wypoczynkowy").Select(e => e.Id).FirstAsync();
+        var category = await (await admin.PostAsJsonAsync("/api/Application/category", new { Name = "Urlopy " + name, Active = true })).Content.ReadFromJsonAsync<int>();
+        var created = await admin.PostAsJsonAsync("/api/Application", new
+        {
+            Name = name, Shortcut = "UW", Description = name, Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "",
+            CategoryId = category, DeputyAccess = deputyAccess, UseEmailService = true, HrEventDefinitionId = eventId, AutoAcceptInterval = autoAcceptInterval,
+        });
+        return await created.Content.ReadFromJsonAsync<int>();
+    }
+
+    private static async Task<int> File(HttpClient client, int definition, long start, long end)
+    {
+        var response = await client.PostAsJsonAsync("/api/UserApplication", new { ApplicationId = definition, StartDate = start, EndDate = end, Substantiation = "wypoczynek", TermsAccepted = true });
+        return await response.Content.ReadFromJsonAsync<int>();
+    }
+
+    /// <summary>A request filed through the form, as someone filing for an employee does.</summary>
+    private static Task<HttpResponseMessage> FileFor(HttpClient client, int definition, string owner, long start, long end, string? substantiation = "wypoczynek", string? deputy = null)
+    {
+        var form = new MultipartFormDataContent
+        {
+            { new StringContent(definition.ToString()), "ApplicationId" }, { new StringContent(owner), "OwnerId" },
+            { new StringContent(start.ToString()), "StartDate" }, { new StringContent(end.ToString()), "EndDate" },
+        };
+        if (substantiation != null) form.Add(new StringContent(substantiation), "Substantiation");
+        if (deputy != null) form.Add(new StringContent(deputy), "DeputyId");
+        return client.PostAsync("/api/UserApplication", form);
+    }
+
+    private async Task<List<UserApplication>> Requests(params int[] ids)
+    {
+        using var scope = app.Services.CreateScope();
+        return await scope.ServiceProvider.GetRequiredService<IAppDbContext>().UserApplications.Include(a => a.Acceptances)
+            .Where(a => ids.Contains(a.Id)).OrderBy(a => a.Id).AsNoTracking().ToListAsync();
+    }
+
+    private async Task RunJob(Func<JobManager, Task> job)
+    {
+        using var scope = app.Services.CreateScope();
+        await job(ActivatorUtilities.GetServiceOrCreateInstance<JobManager>(scope.ServiceProvider));
+    }
+
+    [Fact]
+    public async Task J14_a_request_type_keeps_its_settings_and_is_offered_in_its_category()
+    {
+        var admin = await app.AdminClient();
+        await Staff(admin);
+        var id = await Definition(admin, "Urlop J14");
+
+        Assert.Contains("\"name\":\"Urlop J14\"", await admin.GetStringAsync("/api/Application"));
+        var definition = await admin.GetFromJsonAsync<JsonElement>($"/api/Application/{id}");
+        Assert.True(definition.GetProperty("useEmailService").GetBoolean());
+        Assert.False(definition.GetProperty("timeRequired").GetBoolean());
+        Assert.False(definition.GetProperty("showMap").GetBoolean());
+        Assert.Contains("Urlop wypoczynkowy", await admin.GetStringAsync("/api/Application/erp/event"));
+    }
+
+    [Fact]
+    public async Task J15_leave_filed_by_employees_waits_for_their_manager_who_is_mailed()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        var (jan, anna, piotr) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J15");
+
+        var annas = await File(await SignIn("anna.nowak"), definition, Day(3, 1), Day(3, 3));
+        var piotrs = await (await FileFor(admin, definition, piotr, Day(3, 8), Day(3, 9))).Content.ReadFromJsonAsync<int>();
+
+        var filed = await Requests(annas, piotrs);
+        Assert.Equal([anna, piotr], filed.Select(a => a.OwnerId));
+        Assert.All(filed, a => Assert.Equal(jan, a.AcceptanceUserId));
+        Assert.All(filed, a => Assert.Equal(ApplicationStatus.Nowy, a.Status));
+
+        await RunJob(job => job.SendMailsTask(Guid.Parse(app.CompanyId)));
+        Assert.Equal(2, app.Kept("mail").Count(m => m.GetProperty("to")[0].GetString() == "jan.kowalski@example.com" && m.GetProperty("subject").GetString() == "Urlop J15"));
+    }
+
+    [Fact]
+    public async Task J16_the_manager_accepts_one_request_and_rejects_another()
+    {
+        var admin = await app.AdminClient();
+        var (jan, _, _) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J16");
+        var anna = await SignIn("anna.nowak");
+        var first = await File(anna, definition, Day(4, 5), Day(4, 6));
+        var second = await File(anna, definition, Day(4, 12), Day(4, 13));
+
+        var manager = await SignIn("jan.kowalski");
+        (await manager.PostAsJsonAsync($"/api/UserApplication/accept/{first}", new { Note = "ok" })).EnsureSuccessStatusCode();
+        (await manager.PutAsJsonAsync($"/api/UserApplication/reject/{second}", new { Note = "nie" })).EnsureSuccessStatusCode();
+
+        var decided = await Requests(first, second);
+        Assert.Equal([ApplicationStatus.Zaakceptowany, ApplicationStatus.Odrzucony], decided.Select(a => a.Status));
+        Assert.All(decided, a => Assert.Contains(a.Acceptances, h => h.UserId == jan));
+        Assert.Equal(ErpStatus.OczekiwanieNaWysylke, decided[0].ErpStatus);
+    }
+
+    [Fact]
+    public async Task J17_requests_are_listed_and_shown_with_their_details()
+    {
+        var admin = await app.AdminClient();
+        var (_, _, piotr) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J17");
+        var first = await File(await SignIn("anna.nowak"), definition, Day(5, 3), Day(5, 4));
+        var second = await File(await SignIn("piotr.wisniewski"), definition, Day(5, 3), Day(5, 4));
+
+        var list = await admin.GetStringAsync("/api/UserApplication");
+        Assert.Contains($"\"id\":{first},", list);
+        Assert.Contains($"\"id\":{second},", list);
+        var details = await admin.GetFromJsonAsync<JsonElement>($"/api/UserApplication/{second}/Details");
+        Assert.Equal("Urlop J17", details.GetProperty("applicationName").GetString());
+        Assert.Equal(piotr, details.GetProperty("ownerId").GetString());
+    }
+
+    [Fact]
+    public async Task J18_a_request_past_its_acceptance_time_is_accepted_by_the_importer()
+    {
+        var admin = await app.AdminClient();
+        await Staff(admin);
+        var definition = await Definition(admin, "Urlop J18", autoAcceptInterval: 1);
+        var overdue = await File(await SignIn("anna.nowak"), definition, Day(6, 7), Day(6, 8));
+        var recent = await File(await SignIn("piotr.wisniewski"), definition, Day(6, 7), Day(6, 8));
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            (await context.UserApplications.FirstAsync(a => a.Id == overdue)).Created = DateTime.Now.AddHours(-2);
+            await context.SaveChangesAsync();
+            await scope.ServiceProvider.GetRequiredService<ICacheService<UserApplication, UserApplicationCacheModel>>().LoadByCondition(a => a.Id == overdue, context);
+        }
+
+        await RunJob(job => job.ApplicationAutoAcceptTask());
+
+        var after = await Requests(overdue, recent);
+        Assert.Equal(ApplicationStatus.Zaakceptowany, after[0].Status);
+        Assert.NotEqual(ApplicationStatus.Zaakceptowany, after[1].Status);
+    }
+
+    [Fact]
+    public async Task J20_accepted_requests_are_exported_to_the_erp()
+    {
+        var admin = await app.AdminClient();
+        var (jan, _, _) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J20");
+        var request = await File(await SignIn("anna.nowak"), definition, Day(7, 5), Day(7, 9));
+        await (await SignIn("jan.kowalski")).PostAsJsonAsync($"/api/UserApplication/accept/{request}", new { Note = "ok" });
+        await SetUseErp(true);
+        try
+        {
+            await RunJob(job => job.RunApplicationExportTask(Guid.Parse(app.CompanyId)));
+        }
+        finally
+        {
+            await SetUseErp(false);
+        }
+
+        var sent = app.Kept("erp-Applications").SelectMany(e => e.GetProperty("Data").EnumerateArray()).Single(i => i.GetProperty("EPracownikId").GetInt32() == request);
+        Assert.Equal(1002, sent.GetProperty("EmployeeId").GetInt32());
+        Assert.Equal(ErpStatus.PobranyZErp, (await Requests(request))[0].ErpStatus);
+    }
+
+    [Fact]
+    public async Task J15_a_missing_substantiation_or_required_deputy_refuses_the_request()
+    {
+        var admin = await app.AdminClient();
+        var (_, anna, piotr) = await Staff(admin);
+        var optionalDeputy = await Definition(admin, "Urlop J15 uzasadnienie");
+        var requiredDeputy = await Definition(admin, "Urlop J15 zastepca", deputyAccess: 0);
+
+        var noSubstantiation = await FileFor(admin, optionalDeputy, anna, Day(8, 2), Day(8, 3), substantiation: null);
+        Assert.Equal(HttpStatusCode.BadRequest, noSubstantiation.StatusCode);
+        Assert.Contains("uzasadnienia", await noSubstantiation.Content.ReadAsStringAsync());
+        var noDeputy = await FileFor(admin, requiredDeputy, anna, Day(8, 9), Day(8, 10));
+        Assert.Equal(HttpStatusCode.BadRequest, noDeputy.StatusCode);
+        Assert.Contains("Zastępca", await noDeputy.Content.ReadAsStringAsync());
+
+        var withDeputy = await (await FileFor(admin, requiredDeputy, anna, Day(8, 9), Day(8, 10), deputy: piotr)).Content.ReadFromJsonAsync<int>();
+        Assert.Equal(piotr, (await Requests(withDeputy))[0].DeputyId);
+    }
+
+    [Fact]
+    public async Task J16_only_the_acceptor_may_accept()
+    {
+        var admin = await app.AdminClient();
+        await Staff(admin);
+        var definition = await Definition(admin, "Urlop J16 kolega");
+        var request = await File(await SignIn("anna.nowak"), definition, Day(9, 6), Day(9, 7));
+
+        var colleague = await SignIn("piotr.wisniewski");
+        Assert.Equal(HttpStatusCode.Forbidden, (await colleague.PostAsJsonAsync($"/api/UserApplication/accept/{request}", new { Note = "ok" })).StatusCode);
+        Assert.Equal(ApplicationStatus.Nowy, (await Requests(request))[0].Status);
+    }
+
+    [Fact]
+    public async Task J19_a_request_the_erp_refused_goes_back_to_the_erp_queue()
+    {
+        var admin = await app.AdminClient();
+        await Staff(admin);
+        var definition = await Definition(admin, "Urlop J19");
+        var refused = await File(await SignIn("anna.nowak"), definition, Day(10, 4), Day(10, 5));
+        var pending = await File(await SignIn("piotr.wisniewski"), definition, Day(10, 4), Day(10, 5));
+        var manager = await SignIn("jan.kowalski");
+        foreach (var id in new[] { refused, pending })
+            (await manager.PostAsJsonAsync($"/api/UserApplication/accept/{id}", new { Note = "ok" })).EnsureSuccessStatusCode();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            var request = await context.UserApplications.FirstAsync(a => a.Id == refused);
+            request.ErpStatus = ErpStatus.BladWyslania;
+            request.ErpError = "Unknown employee";
+            await context.SaveChangesAsync();
+        }
+
+        Assert.Equal(HttpStatusCode.NoContent, (await admin.GetAsync($"/api/UserApplication/resend/{refused}")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await admin.GetAsync($"/api/UserApplication/resend/{pending}")).StatusCode);
+        Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
+    }
+
+    private async Task SetUseErp(bool value)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+        (await context.Companies.FirstAsync(c => c.Id == Guid.Parse(app.CompanyId))).UseErp = value;
+        await context.SaveChangesAsync();
+    }
+}
