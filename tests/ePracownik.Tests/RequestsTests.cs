@@ -266,6 +266,21 @@ public class RequestsTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J16_an_employee_cancels_her_pending_requests_together()
+    {
+        var admin = await app.AdminClient();
+        await Staff(admin);
+        var definition = await Definition(admin, "Urlop J16 anulowanie");
+        var anna = await SignIn("anna.nowak");
+        var first = await File(anna, definition, Day(11, 8), Day(11, 9));
+        var second = await File(anna, definition, Day(11, 15), Day(11, 16));
+
+        (await anna.PutAsJsonAsync("/api/UserApplication/cancel/range", new { Ids = new[] { first, second }, Note = "zmiana planow" })).EnsureSuccessStatusCode();
+
+        Assert.All(await Requests(first, second), a => Assert.Equal(ApplicationStatus.Anulowany, a.Status));
+    }
+
+    [Fact]
     public async Task J19_a_request_the_erp_refused_goes_back_to_the_erp_queue()
     {
         var admin = await app.AdminClient();
