@@ -195,19 +195,40 @@ public class RequestsTests(AppFactory app)
         var definition = await Definition(admin, "Urlop J18", autoAcceptInterval: 1);
         var overdue = await File(await SignIn("anna.nowak"), definition, Day(6, 7), Day(6, 8));
         var recent = await File(await SignIn("piotr.wisniewski"), definition, Day(6, 7), Day(6, 8));
-        using (var scope = app.Services.CreateScope())
-        {
-            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
-            (await context.UserApplications.FirstAsync(a => a.Id == overdue)).Created = DateTime.Now.AddHours(-2);
-            await context.SaveChangesAsync();
-            await scope.ServiceProvider.GetRequiredService<ICacheService<UserApplication, UserApplicationCacheModel>>().LoadByCondition(a => a.Id == overdue, context);
-        }
+        await Age(overdue);
 
         await RunJob(job => job.ApplicationAutoAcceptTask());
 
         var after = await Requests(overdue, recent);
         Assert.Equal(ApplicationStatus.Zaakceptowany, after[0].Status);
         Assert.NotEqual(ApplicationStatus.Zaakceptowany, after[1].Status);
+    }
+
+    [Fact]
+    public async Task J18_an_overdue_request_waits_for_its_deputy()
+    {
+        var admin = await app.AdminClient();
+        var (_, _, piotr) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J18 zastepca", autoAcceptInterval: 1);
+        var response = await (await SignIn("anna.nowak")).PostAsJsonAsync("/api/UserApplication",
+            new { ApplicationId = definition, StartDate = Day(12, 6), EndDate = Day(12, 7), Substantiation = "wypoczynek", DeputyId = piotr });
+        var request = await response.Content.ReadFromJsonAsync<int>();
+        await Age(request);
+
+        await RunJob(job => job.ApplicationAutoAcceptTask());
+
+        var after = (await Requests(request))[0];
+        Assert.Equal(piotr, after.DeputyId);
+        Assert.NotEqual(ApplicationStatus.Zaakceptowany, after.Status);
+    }
+
+    private async Task Age(int request)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+        (await context.UserApplications.FirstAsync(a => a.Id == request)).Created = DateTime.Now.AddHours(-2);
+        await context.SaveChangesAsync();
+        await scope.ServiceProvider.GetRequiredService<ICacheService<UserApplication, UserApplicationCacheModel>>().LoadByCondition(a => a.Id == request, context);
     }
 
     [Fact]
