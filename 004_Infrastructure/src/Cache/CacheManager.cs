@@ -117,6 +117,7 @@ internal sealed class CacheManager(
                 CacheType.Application or CacheType.Applications or CacheType.ApplicationCache => applicationCache.LoadByCondition(c => c.Id > 0, context),
                 CacheType.UserApplication or CacheType.UserApplicationCache => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.Group => groupCache.LoadByCondition(c => c.Id > 0, context),
+                CacheType.ApplicationAndUser => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
                     context),
