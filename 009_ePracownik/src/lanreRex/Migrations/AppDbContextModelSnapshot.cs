@@ -3414,12 +3414,10 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("SystemMessageArgument")
-                        .IsRequired()
                         .HasMaxLength(4096)
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("UserId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.HasKey("Id");
@@ -4395,14 +4393,12 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("AcceptancePersonId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int?>("AcceptanceRoleId")
                         .HasColumnType("int");
 
                     b.Property<string>("BankAccount")
-                        .IsRequired()
                         .HasMaxLength(255)
                         .HasColumnType("nvarchar(255)");
 
@@ -4461,7 +4457,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Note")
-                        .IsRequired()
                         .HasMaxLength(255)
                         .HasColumnType("nvarchar(255)");
 
@@ -4469,7 +4464,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("datetime2");
 
                     b.Property<string>("NoteUserId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("OtherCostCurrencySource")
@@ -5647,13 +5641,13 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ElementId")
                         .HasColumnType("int");
 
-                    b.Property<int>("HrComponentNotificationIntervalId")
+                    b.Property<int?>("HrComponentNotificationIntervalId")
                         .HasColumnType("int");
 
                     b.Property<int>("HrComponentNotificationOneId")
                         .HasColumnType("int");
 
-                    b.Property<int>("HrComponentNotificationTwoId")
+                    b.Property<int?>("HrComponentNotificationTwoId")
                         .HasColumnType("int");
 
                     b.Property<string>("ManagerTemplateMulti")
@@ -6247,7 +6241,6 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("AdditionalInformation")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ApplicationUserId")
@@ -7989,7 +7982,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("UniquePhysicalId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<int?>("WithdrawalReason")
@@ -8133,7 +8125,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("OwnerId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<DateTime?>("PurchaseDate")
@@ -8149,7 +8140,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ResourceGroupName")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ResourceName")
@@ -8166,7 +8156,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("TransferorId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<string>("UniquePhysicalId")
@@ -12690,9 +12679,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.ApplicationUser", "User")
                         .WithMany()
-                        .HasForeignKey("UserId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("UserId");
 
                     b.Navigation("Conversation");
 
@@ -13253,9 +13240,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationInterval")
                         .WithMany()
-                        .HasForeignKey("HrComponentNotificationIntervalId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("HrComponentNotificationIntervalId");
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationOne")
                         .WithMany()
@@ -13265,9 +13250,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationTwo")
                         .WithMany()
-                        .HasForeignKey("HrComponentNotificationTwoId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("HrComponentNotificationTwoId");
 
                     b.Navigation("Company");
 
@@ -14133,15 +14116,11 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.ApplicationUser", "Owner")
                         .WithMany("OwnerLogs")
-                        .HasForeignKey("OwnerId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("OwnerId");
 
                     b.HasOne("Domain.ApplicationUser", "Transferor")
                         .WithMany("TransferorLogs")
-                        .HasForeignKey("TransferorId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("TransferorId");
 
                     b.Navigation("Company");
 
