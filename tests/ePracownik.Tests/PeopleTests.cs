@@ -175,11 +175,9 @@ public class PeopleTests(AppFactory app)
         });
         Assert.True(notification.IsSuccessStatusCode, await notification.Content.ReadAsStringAsync());
 
-        (await client.PostAsJsonAsync("/api/Job", new { Source = 17, Hour = 6 })).EnsureSuccessStatusCode();
-        var job = (await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!.First(j => j.GetProperty("source").GetString()!.Contains("danych kadrowych"));
-        (await client.GetAsync($"/api/Job/run/{job.GetProperty("id").GetInt32()}")).EnsureSuccessStatusCode();
-        for (var i = 0; i < 60 && !app.Kept("mail").Any(m => m.GetProperty("subject").GetString() == subject); i++)
-            await Task.Delay(500);
+        // As Hangfire runs the job (JobSource 17) for the company.
+        using (var scope = app.Services.CreateScope())
+            await ActivatorUtilities.GetServiceOrCreateInstance<Application.Core.Repositories.Job.JobManager>(scope.ServiceProvider).SendHrComponentNotifications(Guid.Parse(app.CompanyId));
         var mail = app.Kept("mail").Single(m => m.GetProperty("subject").GetString() == subject);
         Assert.Equal("admin@mail.example", mail.GetProperty("to")[0].GetString());
         Assert.Contains($"za 5 dni, {DateTime.Today.AddDays(5):yyyy-MM-dd}", mail.GetProperty("body").GetString());
