@@ -230,6 +230,24 @@ public class PeopleTests(AppFactory app)
         Assert.Equal("8:00", march.GetProperty("dailyNorm").GetString());
         var august = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/work-scheme/current/{user}?date={Day(2025, 8, 4)}");
         Assert.Equal("7:00", august.GetProperty("dailyNorm").GetString());
+        // Deleted again, so the admin keeps no scheme for other tests.
+        var mine = list.Where(s => s.GetProperty("dateFrom").GetInt64() is var from && (from == Day(2025, 1, 1) || from == Day(2025, 7, 1))).Select(s => s.GetProperty("id").GetInt32()).ToList();
+        foreach (var id in mine)
+            (await client.DeleteAsync($"/api/ApplicationUser/work-scheme/{user}/{id}")).EnsureSuccessStatusCode();
+        Assert.DoesNotContain((await client.GetFromJsonAsync<List<JsonElement>>($"/api/ApplicationUser/work-scheme/list/{user}"))!, s => mine.Contains(s.GetProperty("id").GetInt32()));
+    }
+
+    [Fact]
+    public async Task Rcp_settings_round_the_entrance_forward_and_the_exit_backward()
+    {
+        var client = await app.AdminClient();
+        var user = await CurrentUser(client);
+        var put = await client.PutAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}", new { EntranceOptions = new[] { new { Type = 8, Step = 15 } }, ExitOptions = new[] { new { Type = 9, Step = 15 } } });
+        Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
+        var v = await (await client.PostAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}/validate", new { EntranceTime = "08:03", ExitTime = "15:58" })).Content.ReadFromJsonAsync<JsonElement>();
+        // The admin's own settings are put back, so other tests see none.
+        (await client.PutAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}", new { EntranceOptions = Array.Empty<object>(), ExitOptions = Array.Empty<object>() })).EnsureSuccessStatusCode();
+        Assert.Equal(("08:15", "15:45"), (v.GetProperty("roundedEntranceTime").GetString(), v.GetProperty("roundedExitTime").GetString()));
     }
 
     [Fact]
