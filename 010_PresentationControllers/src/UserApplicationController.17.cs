@@ -31,6 +31,7 @@ public partial class UserApplicationController : CoreController
 {
     [Authorize(Policy = "55")]
     [HttpPost]
+    [Consumes("application/json")]
     public async Task<ActionResult<int>> Create(CreateUserApplicationCommand command)
     {
         // The owner is always set from the signed-in user, so any ForUserId sent in the body is
@@ -234,7 +235,7 @@ public partial class UserApplicationController : CoreController
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}")]
     [ApiExplorerSettings(IgnoreApi = true)]
-    public Task<int> UploadUat(UploadUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
+    public Task<int> UploadUat([FromForm] UploadUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
     [Authorize(Policy = "65")]
     [HttpDelete("uat-file/{userApplicationId}")]
@@ -247,7 +248,7 @@ public partial class UserApplicationController : CoreController
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}/add")]
     [ApiExplorerSettings(IgnoreApi = true)]
-    public Task UploadAddUat(AddUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
+    public Task UploadAddUat([FromForm] AddUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
     [Authorize(Policy = "53")]
     [HttpGet("payroll")]

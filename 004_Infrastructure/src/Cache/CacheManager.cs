@@ -97,7 +97,10 @@ internal sealed class CacheManager(
             CacheType.UserApplication =>
                 userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             CacheType.CompanyNightHoursConfiguration or CacheType.NightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
-            CacheType.WorkTime => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
+            // A work time's schedule settlement is saved on the work time, named by its id.
+            CacheType.WorkTime or CacheType.Settlements => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
+            CacheType.Loans when id is IEnumerable<int> ids => userApplicationCache.LoadByCondition(x => ids.Contains(x.Id), context),
+            CacheType.Loans => userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             _ => throw new ArgumentOutOfRangeException()
         });
     }
@@ -114,6 +117,7 @@ internal sealed class CacheManager(
                 CacheType.Application or CacheType.Applications or CacheType.ApplicationCache => applicationCache.LoadByCondition(c => c.Id > 0, context),
                 CacheType.UserApplication or CacheType.UserApplicationCache => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.Group => groupCache.LoadByCondition(c => c.Id > 0, context),
+                CacheType.ApplicationAndUser => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
                     context),

@@ -3414,12 +3414,10 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("SystemMessageArgument")
-                        .IsRequired()
                         .HasMaxLength(4096)
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("UserId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.HasKey("Id");
@@ -4357,7 +4355,6 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("Comment")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<DateTime>("Created")
@@ -4373,7 +4370,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("No")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<short>("Status")
@@ -4397,14 +4393,12 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("AcceptancePersonId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int?>("AcceptanceRoleId")
                         .HasColumnType("int");
 
                     b.Property<string>("BankAccount")
-                        .IsRequired()
                         .HasMaxLength(255)
                         .HasColumnType("nvarchar(255)");
 
@@ -4463,7 +4457,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Note")
-                        .IsRequired()
                         .HasMaxLength(255)
                         .HasColumnType("nvarchar(255)");
 
@@ -4471,7 +4464,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("datetime2");
 
                     b.Property<string>("NoteUserId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("OtherCostCurrencySource")
@@ -5649,13 +5641,13 @@ namespace ePracownik.Migrations
                     b.Property<int?>("ElementId")
                         .HasColumnType("int");
 
-                    b.Property<int>("HrComponentNotificationIntervalId")
+                    b.Property<int?>("HrComponentNotificationIntervalId")
                         .HasColumnType("int");
 
                     b.Property<int>("HrComponentNotificationOneId")
                         .HasColumnType("int");
 
-                    b.Property<int>("HrComponentNotificationTwoId")
+                    b.Property<int?>("HrComponentNotificationTwoId")
                         .HasColumnType("int");
 
                     b.Property<string>("ManagerTemplateMulti")
@@ -6061,7 +6053,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("FilePath")
-                        .IsRequired()
                         .HasMaxLength(2048)
                         .HasColumnType("nvarchar(2048)");
 
@@ -6250,7 +6241,6 @@ namespace ePracownik.Migrations
                     SqlServerPropertyBuilderExtensions.UseIdentityColumn(b.Property<int>("Id"));
 
                     b.Property<string>("AdditionalInformation")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ApplicationUserId")
@@ -7992,7 +7982,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("UniquePhysicalId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<int?>("WithdrawalReason")
@@ -8136,7 +8125,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("OwnerId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<DateTime?>("PurchaseDate")
@@ -8152,7 +8140,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ResourceGroupName")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("ResourceName")
@@ -8169,7 +8156,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("int");
 
                     b.Property<string>("TransferorId")
-                        .IsRequired()
                         .HasColumnType("nvarchar(450)");
 
                     b.Property<string>("UniquePhysicalId")
@@ -8589,11 +8575,9 @@ namespace ePracownik.Migrations
                         .HasColumnType("uniqueidentifier");
 
                     b.Property<string>("Deutsch")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("English")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Key")
@@ -8605,18 +8589,15 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Polish")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Russian")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("Type")
                         .HasColumnType("int");
 
                     b.Property<string>("Ukrainian")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.HasKey("Id");
@@ -12698,9 +12679,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.ApplicationUser", "User")
                         .WithMany()
-                        .HasForeignKey("UserId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("UserId");
 
                     b.Navigation("Conversation");
 
@@ -13261,9 +13240,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationInterval")
                         .WithMany()
-                        .HasForeignKey("HrComponentNotificationIntervalId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("HrComponentNotificationIntervalId");
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationOne")
                         .WithMany()
@@ -13273,9 +13250,7 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.HrComponentNotificationDaysToSend", "HrComponentNotificationTwo")
                         .WithMany()
-                        .HasForeignKey("HrComponentNotificationTwoId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("HrComponentNotificationTwoId");
 
                     b.Navigation("Company");
 
@@ -14141,15 +14116,11 @@ namespace ePracownik.Migrations
 
                     b.HasOne("Domain.ApplicationUser", "Owner")
                         .WithMany("OwnerLogs")
-                        .HasForeignKey("OwnerId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("OwnerId");
 
                     b.HasOne("Domain.ApplicationUser", "Transferor")
                         .WithMany("TransferorLogs")
-                        .HasForeignKey("TransferorId")
-                        .OnDelete(DeleteBehavior.Cascade)
-                        .IsRequired();
+                        .HasForeignKey("TransferorId");
 
                     b.Navigation("Company");
 
@@ -15718,8 +15689,7 @@ namespace ePracownik.Migrations
                     b.Navigation("ExportConfiguration")
                         .IsRequired();
 
-                    b.Navigation("HrComponentContact")
-                        .IsRequired();
+                    b.Navigation("HrComponentContact");
 
                     b.Navigation("HrComponentContactUsers");
 
