@@ -113,6 +113,10 @@ public class CalendarTests(AppFactory app)
         var rcp = Assert.Single(list, e => e.GetProperty("type").GetInt32() == 0);
         Assert.Equal(("08:00", "15:00"), (rcp.GetProperty("timeStart").GetString(), rcp.GetProperty("timeEnd").GetString()));
 
+        var table = await (await client.PostAsJsonAsync("/api/Calendar/table/2027/5", new { Size = 10, ShowSchedule = true, ShowRcp = true, UserIds = new[] { admin, jan } })).Sure().Content.ReadFromJsonAsync<JsonElement>();
+        var rows = table.GetProperty("array").EnumerateArray().ToList();
+        Assert.Equal(new[] { admin, jan }.Order(), rows.Select(r => r.GetProperty("userId").GetString()).Order());
+        Assert.All(rows, r => Assert.Equal("8:00", r.GetProperty("schedules").EnumerateArray().First(c => c.GetProperty("columnIndex").GetInt64() == Ms(2027, 5, 3)).GetProperty("scheduleStartTime").GetString()));
         var day = await (await client.PostAsync($"/api/Calendar/GetCalendarDayOverView?date={Ms(2027, 5, 4)}", null)).Sure().Content.ReadAsStringAsync();
         Assert.Contains("08:00", day);
         (await client.GetAsync($"/api/Calendar/application-balances-widget/{admin}")).Sure();

@@ -281,8 +281,8 @@ namespace Application.Core.Repositories.Calendar
         }
 
         /// <summary>
-        /// Polish label for the entry type; WorkTime and WorkInOffice share one label. Any type not
-        /// listed throws, so a new WorkTimeType needs a case here.
+        /// Polish label for the entry type; WorkTime and WorkInOffice share one label. The other names
+        /// of the types (Default, BusinessExit, Presence, ...) take the label WorkTime.GetTypeName gives.
         /// </summary>
         public string TimeTypeTranslate()
         {
@@ -321,7 +321,7 @@ namespace Application.Core.Repositories.Calendar
                 case WorkTimeType.RemoteWorkOccasionalPerNormExcused:
                     return "Obecność praca zdalna okazjonalna (wg normy)";
                 default:
-                    throw new ArgumentOutOfRangeException();
+                    return Domain.WorkTime.GetTypeName(TimeType);
             }
         }
 
