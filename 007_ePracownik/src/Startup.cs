@@ -145,7 +145,11 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
                 {
                     OnMessageReceived = context =>
                     {
+                        // Without a token in the query the header's token is left to the Bearer scheme;
+                        // read twice, it would give the user every claim twice.
                         context.Token = context.Request.Query["access_token"];
+                        if (string.IsNullOrEmpty(context.Token))
+                            context.NoResult();
                         return Task.CompletedTask;
                     },
                     OnTokenValidated = RejectBlacklisted,
@@ -190,7 +194,9 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
             else
                 cfg.UseSqlServerStorage(connection);
         });
-        services.AddHangfireServer();
+        // The server runs each job with this host's services, not with those of another host that
+        // configured Hangfire later in the same process (as the tests' hosts do).
+        services.AddHangfireServer((provider, options) => options.Activator = new Hangfire.AspNetCore.AspNetCoreJobActivator(provider.GetRequiredService<IServiceScopeFactory>()));
     }
 
     private const string HubPath = "/hub";
