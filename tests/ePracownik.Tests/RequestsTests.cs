@@ -182,6 +182,8 @@ public class RequestsTests(AppFactory app)
         var list = await admin.GetStringAsync("/api/UserApplication");
         Assert.Contains($"\"id\":{first},", list);
         Assert.Contains($"\"id\":{second},", list);
+        var table = await admin.GetFromJsonAsync<List<JsonElement>>($"/api/UserApplication/Table?applicationTypeId={definition}&limit=5");
+        Assert.Equal(["Anna Nowak", "Piotr Wisniewski"], table!.Select(r => r.GetProperty("ownerName").GetString()).Order());
         var details = await admin.GetFromJsonAsync<JsonElement>($"/api/UserApplication/{second}/Details");
         Assert.Equal("Urlop J17", details.GetProperty("applicationName").GetString());
         Assert.Equal(piotr, details.GetProperty("ownerId").GetString());
