@@ -85,6 +85,31 @@ public class AuthTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J55_a_two_factor_code_the_sms_gateway_refuses_goes_by_mail()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        await SetAdminPhone("600100266");
+        (await admin.PutAsJsonAsync("/api/Company/card/sms", new { SmsSender = SmsSender.SmsEagle, SmsFrom = "127.0.0.1:5101", SmsSid = "sms", SmsToken = "wrong" })).EnsureSuccessStatusCode();
+        (await admin.PutAsJsonAsync("/api/Company/card/authentication", new { TwoFactorAuthentication = true, TwoFactorAuthenticationType = TwoFactorAuthenticationType.SmsEmail })).EnsureSuccessStatusCode();
+        try
+        {
+            var client = app.CreateClient();
+            var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = "admin", Password = "Admin#2026", DisableCookie = true });
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(login));
+            var before = app.Kept("mail").Count;
+            Assert.True((await Json(await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, Language = "en", DisableCookie = true }))).GetProperty("verificationCodeSent").GetBoolean());
+            Assert.DoesNotContain(app.Kept("sms"), m => m.GetProperty("to").GetString() == "600100266");
+            Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("subject").GetString() == "Verification code");
+        }
+        finally
+        {
+            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
+            await UseStandInSms(admin);
+        }
+    }
+
+    [Fact]
     public async Task J03_a_qr_code_hands_the_session_to_another_device_once()
     {
         var admin = await app.AdminClient();
@@ -255,17 +280,58 @@ public class AuthLicensedTests(LicensedAppFactory app)
         var right = await Login(name);
         Assert.Equal("0x00032", (await right.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
     }
+
+    [Fact]
+    public async Task J06_a_permission_reaches_a_user_only_through_a_role_given_to_them()
+    {
+        var admin = await app.AdminClient();
+        var name = "olga" + Guid.NewGuid().ToString("N")[..6];
+        var userId = await CreateUser(admin, name);
+        var user = app.CreateClient();
+        async Task<HttpResponseMessage> Select()
+        {
+            user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(await Login(name)));
+            var selected = await user.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+            if (selected.IsSuccessStatusCode)
+                user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+            return selected;
+        }
+        Assert.Equal(HttpStatusCode.BadRequest, (await Select()).StatusCode);
+
+        var permissions = (await admin.GetFromJsonAsync<JsonElement>("/api/Auth/permissionPerCompany")).EnumerateArray().ToList();
+        object Permission(string code) => new { Permission = new { IdentityRoleId = permissions.First(p => string.Equals(p.GetProperty("name").GetString(),
+            Application.Core.Authorization.AuthRoles.FindRoleName(code), StringComparison.OrdinalIgnoreCase)).GetProperty("identityRoleId").GetString() } };
+        var role = (await (await admin.PostAsJsonAsync("/api/Auth/role", new { Name = "Rola " + name })).Content.ReadFromJsonAsync<Dictionary<string, object>>())!;
+        role["permissionsToUpdate"] = new[] { Permission("2") };
+        (await admin.PutAsJsonAsync($"/api/Auth/role/{role["id"]}", role)).EnsureSuccessStatusCode();
+        var given = await admin.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{userId}", new { Roles = new[] { new { Id = ((JsonElement)role["id"]).GetInt32() } }, AdditionalUserPermissions = Array.Empty<object>() });
+        Assert.True(given.IsSuccessStatusCode, await given.Content.ReadAsStringAsync());
+        (await Select()).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.Forbidden, (await user.GetAsync("/api/Auth/role")).StatusCode);
+
+        role["permissionsToUpdate"] = new[] { Permission("2"), Permission("84") };
+        (await admin.PutAsJsonAsync($"/api/Auth/role/{role["id"]}", role)).EnsureSuccessStatusCode();
+        // A role's change reaches the cached users through a background reload.
+        var status = HttpStatusCode.Forbidden;
+        for (var i = 0; i < 60 && status == HttpStatusCode.Forbidden; i++, await Task.Delay(500))
+        {
+            (await Select()).EnsureSuccessStatusCode();
+            status = (await user.GetAsync("/api/Auth/role")).StatusCode;
+        }
+        Assert.Equal(HttpStatusCode.OK, status);
+    }
 }
 
 /// <summary>
-/// The program with Okta's userinfo answered by a handler behind the HttpClient the program takes
-/// from its factory (Okta is reached over https only, which no host here serves).
+/// The program with login by card allowed and Okta's userinfo answered by a handler behind the
+/// HttpClient the program takes from its factory (Okta is reached over https only, which no host here serves).
 /// </summary>
 public class OktaAppFactory : AppFactory
 {
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         base.ConfigureWebHost(builder);
+        builder.UseSetting("AuthenticationOptions:EnableAuthenticateByCardId", "true");
         builder.ConfigureTestServices(services => services.ConfigureHttpClientDefaults(c => c.ConfigurePrimaryHttpMessageHandler(() => new OktaUserInfo())));
     }
 
@@ -306,5 +372,33 @@ public class AuthOktaTests(OktaAppFactory app)
         var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Company")).StatusCode);
+    }
+
+    [Fact]
+    public async Task J02_an_encrypted_card_number_signs_its_holder_in()
+    {
+        var admin = await app.AdminClient();
+        var created = await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", Type = 2, ValueType = 0 });
+        var component = await created.Content.ReadFromJsonAsync<int>();
+        string adminId;
+        int role;
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            adminId = (await context.Users.FirstAsync(u => u.UserName == "admin")).Id;
+            role = await context.ApplicationRoles.Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
+        }
+        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", ValueType = 0, RoleIds = new[] { new { Id = role, Source = 0 } } })).EnsureSuccessStatusCode();
+        var value = await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
+        {
+            HrComponentId = component, UserId = adminId, StartDate = new DateTimeOffset(2026, 1, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds(), Values = new[] { new { Key = "", Value = "CARD-0042" } },
+        });
+        Assert.True(value.IsSuccessStatusCode, await value.Content.ReadAsStringAsync());
+
+        Task<HttpResponseMessage> Card(string number) => app.CreateClient().PostAsJsonAsync("/api/Auth/login/cardId", new { CipherCardId = ePracownik_crypto.Crypto.StringCipherV2.Encrypt(number, "local-card-cipher-key") });
+        Assert.Equal(HttpStatusCode.NotFound, (await Card("CARD-0043")).StatusCode);
+        var signedIn = await Card("CARD-0042");
+        Assert.Equal("admin", (await signedIn.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("userName").GetString());
+        Assert.Contains(signedIn.Headers.GetValues("Set-Cookie"), c => c.StartsWith("SESSION_TOKEN="));
     }
 }
