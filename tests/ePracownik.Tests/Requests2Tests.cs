@@ -88,6 +88,15 @@ public class Requests2Tests(AppFactory app)
         Assert.Equal([(int)InstallmentStatus.Payed, (int)InstallmentStatus.NotPayed, (int)InstallmentStatus.Awaiting], instalments.Select(i => i.GetProperty("status").GetInt32()));
         var paid = (await Read<JsonElement>(await client.GetAsync("/api/Benefit"))).GetProperty("data").EnumerateArray().Single(l => l.GetProperty("userApplicationId").GetInt32() == requestId);
         Assert.Equal((int)LoanStatus.Payed, paid.GetProperty("status").GetInt32());
+        // The daily job marks an unpaid instalment past its date expired; the list goes by date.
+        using (var scope = app.Services.CreateScope())
+        {
+            await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().Installments.Where(i => i.Loan.UserApplicationId == requestId && i.Status == InstallmentStatus.NotPayed)
+                .ExecuteUpdateAsync(s => s.SetProperty(i => i.Date, DateOnly.FromDateTime(DateTime.Today.AddDays(-1))));
+            await ((Application.Core.Repositories.Job.JobManager)scope.ServiceProvider.GetRequiredService<Application.Core.Repositories.Job.IJobManager>()).UpdateInstallmentStatus();
+        }
+        Assert.Equal([(int)InstallmentStatus.Expired, (int)InstallmentStatus.Payed, (int)InstallmentStatus.Awaiting],
+            (await Read<List<JsonElement>>(await client.GetAsync($"/api/Benefit/{requestId}/installments"))).Select(i => i.GetProperty("status").GetInt32()));
 
         // The owner never marks his own loan's instalments paid, admin or not.
         var own = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(8)).ToUnixTimeMilliseconds(), new(loan));

@@ -276,6 +276,11 @@ public class RestTests(AppFactory app)
         var admin = AdminId();
         var days = await context.CalendarDays.CountAsync(d => d.UserId == admin && d.Day >= month && d.Day < month.AddMonths(1));
         Assert.Equal(DateTime.DaysInMonth(month.Year, month.Month), days);
+        // The recurring jobs land in this host's own storage.
+        using var connection = app.Services.GetRequiredService<JobStorage>().GetConnection();
+        var recurring = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name + " " + r.Cron).ToList();
+        Assert.Contains("UpdateInstallmentStatus " + Cron.Daily(), recurring);
+        Assert.Contains("UpdateNewsStatuses * * * * *", recurring);
     }
 
     [Fact]

@@ -200,20 +200,21 @@ public class TimeclockTests(AppFactory app)
         var day = DateTime.Today.AddDays(-3);
         object[] rcp = [new { EmployeeId = 1002, WorkingHours = new[] { Day(day.ToString("yyyy-MM-dd"), "08:00:00", "16:00:00") } }];
         (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
-        var (project, time, workTime) = await InScope(async s =>
+        var (project, time, workTime, chosen) = await InScope(async s =>
         {
             var context = s.GetRequiredService<IAppDbContext>();
-            var project = new Domain.HrComponentModel { CompanyId = companyId, Name = "Projekt", HrComponentContact = new() };
+            var dictionary = new Domain.HrComponentDictionary("Projekty") { Values = { new() { Value = "P-200" } } };
+            var project = new Domain.HrComponentModel { CompanyId = companyId, Name = "Projekt", HrComponentContact = new(), HrComponentDictionary = dictionary };
             var time = new Domain.HrComponentModel { CompanyId = companyId, Name = "Czas", HrComponentContact = new() };
             context.HrComponents.AddRange(project, time);
             await context.SaveChangesAsync();
             var workTime = await context.WorkTimes.Where(w => w.CompanyId == companyId && w.Day == day && w.User.LastName == "Nowak").Select(w => w.Id).SingleAsync();
-            return (project.Id, time.Id, workTime);
+            return (project.Id, time.Id, workTime, dictionary.Values.Single().Id);
         });
         var configuration = new { Elements = new object[] { new { ElementId = project }, new { ElementId = time, TimeValidate = true } } };
         (await client.PostAsJsonAsync("/api/WorkTimeSchedule/configuration", configuration)).EnsureSuccessStatusCode();
         var schedules = new[] { new { Elements = new object[] { new { ElementId = project, Value = "P-100" }, new { ElementId = time, Value = "6:30" } } },
-            new { Elements = new object[] { new { ElementId = project, Value = "P-200" }, new { ElementId = time, Value = "1:30" } } } };
+            new { Elements = new object[] { new { ElementId = project, DictionaryId = chosen }, new { ElementId = time, Value = "1:30" } } } };
         (await client.PutAsJsonAsync("/api/WorkTimeSchedule", new { Id = workTime, WorkTimeScheduleElements = schedules })).EnsureSuccessStatusCode();
 
         var report = await client.GetFromJsonAsync<List<JsonElement>>("/api/WorkTimeSchedule/tpi");

@@ -7,7 +7,7 @@ namespace Domain.WorkTimes
     {
         public int Id { get; init; }
         [StringLength(1024)]
-        public string Value { get; private set; }
+        public string? Value { get; private set; }
         public int? HrComponentDictionaryValueId { get; private set; }
         public HrComponentDictionaryValue HrComponentDictionaryValue { get; private set; }
         public int WorkTimeScheduleId { get; init; }
