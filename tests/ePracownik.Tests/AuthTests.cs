@@ -171,7 +171,7 @@ public class AuthTests(AppFactory app)
         {
             Assert.Equal((int)GuardType.Email, (await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/authentication")).GetProperty("guardType").GetInt32());
             Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Payroll })).StatusCode);
-            var code = await Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).Select(g => g.Token).SingleAsync());
+            var code = await Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).OrderByDescending(g => g.Id).Select(g => g.Token).FirstAsync());
             Assert.Contains(app.Kept("mail"), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("body").GetString()!.Contains(code));
 
             Assert.Equal(HttpStatusCode.BadRequest, (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = "000000", Module = Module.Payroll })).StatusCode);
@@ -216,10 +216,9 @@ public class AuthTests(AppFactory app)
         var admin = await app.AdminClient();
         await AppFactory.UseStandInMail(admin);
         bool IsTest(JsonElement m) => m.GetProperty("subject").GetString() == "Test" && m.GetProperty("to")[0].GetString() == "hr@example.com";
-        var before = app.Kept("mail").Count(IsTest);
+        var before = app.Kept("mail").Count;
         (await admin.GetAsync("/api/Values/testMail")).EnsureSuccessStatusCode();
-        Assert.StartsWith("Test from ", app.Kept("mail").Last(IsTest).GetProperty("body").GetString());
-        Assert.Equal(before + 1, app.Kept("mail").Count(IsTest));
+        Assert.StartsWith("Test from ", app.Kept("mail").Skip(before).Single(IsTest).GetProperty("body").GetString());
 
         await UseStandInSms(admin);
         (await admin.PutAsJsonAsync("/api/Company/card/sms", new { SmsSender = SmsSender.SmsEagle, SmsFrom = "127.0.0.1:5101", SmsSid = "***", SmsToken = "***" })).EnsureSuccessStatusCode();
