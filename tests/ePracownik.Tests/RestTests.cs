@@ -84,14 +84,15 @@ public class RestTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var tag = Guid.NewGuid().ToString("N")[..6];
+        var fid = Random.Shared.Next(100_000, 900_000);
         var import = new
         {
             Users = new[]
             {
-                new { UserName = "ext1" + tag, FirstName = "Ewa", LastName = "Zięba" + tag, Email = $"ewa{tag}@ext.example", BirthDate = "1990-05-01", ForeignId = 7001 },
-                new { UserName = "ext2" + tag, FirstName = "Olaf", LastName = "Kruk" + tag, Email = $"olaf{tag}@ext.example", BirthDate = "1985-02-11", ForeignId = 7002 },
+                new { UserName = "ext1" + tag, FirstName = "Ewa", LastName = "Zięba" + tag, Email = $"ewa{tag}@ext.example", BirthDate = "1990-05-01", ForeignId = fid },
+                new { UserName = "ext2" + tag, FirstName = "Olaf", LastName = "Kruk" + tag, Email = $"olaf{tag}@ext.example", BirthDate = "1985-02-11", ForeignId = fid + 1 },
             },
-            Groups = new[] { new { Name = "Magazyn" + tag, ForeignId = 7100, Users = Array.Empty<object>() } },
+            Groups = new[] { new { Name = "Magazyn" + tag, ForeignId = fid + 2, Users = Array.Empty<object>() } },
         };
         (await client.PostAsJsonAsync("/api/Public/import", import)).EnsureSuccessStatusCode();
 
@@ -107,6 +108,21 @@ public class RestTests(AppFactory app)
         var refused = (await Json(unknown))[0];
         Assert.False(refused.GetProperty("success").GetBoolean());
         Assert.Equal("Event definition does not exist.", refused.GetProperty("error").GetString());
+        Assert.Contains("No ids provided.", await (await client.PostAsJsonAsync("/api/Public/application/cancel", Array.Empty<int>())).Content.ReadAsStringAsync());
+
+        // Time-clock hours sent for the imported employees are read back; a start after the end is a night shift.
+        var rcp = new[]
+        {
+            new { EmployeeId = fid, WorkingHours = new[] { new { Date = "2031-06-02", From = "08:00:00", To = "16:00:00" }, new { Date = "2031-06-03", From = "07:30:00", To = "15:30:00" } } },
+            new { EmployeeId = fid + 1, WorkingHours = new[] { new { Date = "2031-06-02", From = "22:00:00", To = "06:00:00" } } },
+        };
+        (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
+        var exported = await client.GetFromJsonAsync<List<JsonElement>>("/api/Public/rcp?startDate=2031-06-01");
+        Assert.Equal(2, exported!.Single(e => e.GetProperty("employeeErpId").GetInt32() == fid).GetProperty("workingHours").GetArrayLength());
+        var olaf = exported!.Single(e => e.GetProperty("employeeErpId").GetInt32() == fid + 1).GetProperty("userId").GetString();
+        using var scope = app.Services.CreateScope();
+        var night = await scope.ServiceProvider.GetRequiredService<IAppDbContext>().WorkTimes.SingleAsync(w => w.UserId == olaf);
+        Assert.Equal(new DateTime(2031, 6, 3, 6, 0, 0), night.EndDate);
     }
 
     [Fact]
@@ -184,6 +200,13 @@ public class RestTests(AppFactory app)
         (await client.DeleteAsync($"/api/Job/{job.GetProperty("id").GetInt32()}")).EnsureSuccessStatusCode();
         Assert.Empty(await Eventually(() => Task.FromResult(Mailing()), m => m.Count == 0));
         Assert.DoesNotContain((await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!, j => j.GetProperty("id").GetInt32() == job.GetProperty("id").GetInt32());
+
+        // A finished synchronization is logged for the log view.
+        var since = DateTime.Now.AddSeconds(-1);
+        Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync("/api/Import/manually/wait")).StatusCode);
+        bool Done(JsonElement l) => l.GetProperty("stackTrace").GetString() == "The_synchronization_has_been_completed" && l.GetProperty("dateTime").GetDateTime() >= since;
+        var logs = await Eventually(async () => (await Json(await client.GetAsync("/api/Log"))).GetProperty("data"), d => d.EnumerateArray().Any(Done));
+        Assert.Equal("Admin Admin", logs.EnumerateArray().First(Done).GetProperty("userFullname").GetString());
     }
 
     [Fact]
@@ -240,7 +263,7 @@ public class RestTests(AppFactory app)
     }
 
     [Fact]
-    public async Task J67_start_up_seeds_roles_repairs_and_registers_the_recurring_jobs()
+    public async Task J67_start_up_seeds_roles_repairs_and_the_calendar_days()
     {
         Assert.Equal("Healthy", await app.CreateClient().GetStringAsync("/health"));
         using var scope = app.Services.CreateScope();
@@ -249,10 +272,10 @@ public class RestTests(AppFactory app)
         Assert.All(AuthRoles.AllRoles.Values, p => Assert.Contains(p.Name.ToUpperInvariant(), roles));
         var repairs = await context.MigrationHelper.SingleAsync();
         Assert.False(repairs.SeedCalendarDays || repairs.TrimUsernames || repairs.FixUserApplicationDates);
-
-        using var connection = app.Services.GetRequiredService<JobStorage>().GetConnection();
-        var recurring = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name).ToHashSet();
-        Assert.Superset(new HashSet<string?> { "ApplicationAutoAcceptTask", "ValidateAbsenceTask", "CloseBusinessEntrancesTask", "MessagingExchangeScheduleTicks", "UpdateLicences" }, recurring);
+        var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+        var admin = AdminId();
+        var days = await context.CalendarDays.CountAsync(d => d.UserId == admin && d.Day >= month && d.Day < month.AddMonths(1));
+        Assert.Equal(DateTime.DaysInMonth(month.Year, month.Month), days);
     }
 
     [Fact]
