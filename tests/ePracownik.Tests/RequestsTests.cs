@@ -11,6 +11,7 @@ using Application.Core.Solid.Cache;
 using Domain;
 using Domain.Common;
 using Domain.Enums;
+using Domain.UserApplications;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -326,6 +327,101 @@ public class RequestsTests(AppFactory app)
         Assert.Equal(HttpStatusCode.NoContent, (await admin.GetAsync($"/api/UserApplication/resend/{refused}")).StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, (await admin.GetAsync($"/api/UserApplication/resend/{pending}")).StatusCode);
         Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
+    }
+
+    [Fact]
+    public async Task J16_an_acceptor_approves_and_rejects_by_the_request_id()
+    {
+        var admin = await app.AdminClient();
+        var (jan, _, _) = await Staff(admin);
+        await Grant(jan, "canApplicationErpEmailNotify");
+        var definition = await Definition(admin, "Urlop J16 decyzja");
+        var anna = await SignIn("anna.nowak");
+        var first = await File(anna, definition, Day(2, 8), Day(2, 9));
+        var second = await File(anna, definition, Day(2, 15), Day(2, 16));
+
+        var manager = await SignIn("jan.kowalski");
+        Assert.Equal(HttpStatusCode.Forbidden, (await manager.PutAsJsonAsync($"/api/UserApplication/{first}/Approve", new { UserApplicationId = second, Note = "ok" })).StatusCode);
+        (await manager.PutAsJsonAsync($"/api/UserApplication/{first}/Approve", new { UserApplicationId = first, Note = "ok" })).EnsureSuccessStatusCode();
+        (await manager.PutAsJsonAsync($"/api/UserApplication/{second}/Reject", new { UserApplicationId = second, Note = "nie" })).EnsureSuccessStatusCode();
+
+        Assert.Equal([ApplicationStatus.Zaakceptowany, ApplicationStatus.Odrzucony], (await Requests(first, second)).Select(a => a.Status));
+    }
+
+    private async Task Grant(string user, string permission)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+        var role = await context.Roles.Where(r => r.Name == permission).Select(r => r.Id).FirstAsync();
+        if (!await context.AdditionalUserPermissions.AnyAsync(p => p.ApplicationUserId == user && p.IdentityRoleId == role))
+            context.AdditionalUserPermissions.Add(new AdditionalUserPermission { ApplicationUserId = user, IdentityRoleId = role, CompanyId = Guid.Parse(app.CompanyId) });
+        await context.SaveChangesAsync();
+        scope.ServiceProvider.GetRequiredService<IApplicationUserRepository>().ReloadCacheUsers();
+    }
+
+    [Fact]
+    public async Task J20_accepted_settlement_items_are_sent_to_the_erp()
+    {
+        var admin = await app.AdminClient();
+        var (_, anna, piotr) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J20 pozycje");
+        var requests = new[] { await File(await SignIn("anna.nowak"), definition, Day(7, 19), Day(7, 20)), await File(await SignIn("piotr.wisniewski"), definition, Day(7, 19), Day(7, 20)) };
+        var items = new List<UserApplicationHrItem>();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            foreach (var (request, owner, value) in new[] { (requests[0], anna, "120"), (requests[1], piotr, "80") })
+                items.Add(context.UserApplicationHrItems.Add(new UserApplicationHrItem(Guid.Parse(app.CompanyId), null)
+                    { UserId = owner, UserApplicationId = request, Value = value, Status = UserApplicationHrItemStatus.Accepted, EventErpStatus = ErpStatus.OczekiwanieNaWysylke }).Entity);
+            await context.SaveChangesAsync();
+        }
+        await SetUseErp(true);
+        try
+        {
+            await RunJob(job => job.RunSettlementHrItemsExportTask(Guid.Parse(app.CompanyId)));
+        }
+        finally
+        {
+            await SetUseErp(false);
+        }
+
+        var sent = app.Kept("erp-HrItemImport").Select(e => e.GetProperty("Data")).Where(d => items.Any(i => i.Id == d.GetProperty("Id").GetInt32())).ToList();
+        Assert.Equal(["120", "80"], sent.Select(d => d.GetProperty("Value").GetString()));
+        Assert.Equal([anna, piotr], sent.Select(d => d.GetProperty("UserId").GetString()));
+    }
+
+    [Fact]
+    public async Task J20_hr_values_the_erp_did_not_take_are_sent_again()
+    {
+        var admin = await app.AdminClient();
+        var (_, anna, piotr) = await Staff(admin);
+        var name = "Premia J20 " + Guid.NewGuid().ToString("N")[..6];
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 0, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            foreach (var (user, value) in new[] { (anna, "300"), (piotr, "400") })
+            {
+                var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
+                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.PostError, HRComponentsValuesEndpoints.Normal);
+            }
+            await context.SaveChangesAsync();
+        }
+        await SetUseErp(true);
+        try
+        {
+            await RunJob(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+        }
+        finally
+        {
+            await SetUseErp(false);
+        }
+
+        var sent = app.Kept("erp-Normal").SelectMany(e => e.GetProperty("Data").EnumerateArray()).Where(d => d.GetProperty("ComponentName").GetString() == name);
+        Assert.Equal([(1002, "300"), (1003, "400")], sent.Select(d => (d.GetProperty("EmployeeId").GetInt32(), d.GetProperty("Value").GetString())).Order());
+        using (var scope = app.Services.CreateScope())
+            Assert.All(await scope.ServiceProvider.GetRequiredService<IAppDbContext>().HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).ToListAsync(),
+                v => Assert.Equal(ErpSynchronizationStatus.NothingToSend, v.ErpStatus));
     }
 
     private async Task SetUseErp(bool value)
