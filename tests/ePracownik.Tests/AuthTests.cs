@@ -263,6 +263,112 @@ public class AuthLicensedTests(LicensedAppFactory app)
         Assert.DoesNotContain(names[1] + "@example.com", invited);
     }
 
+    private async Task<string> NewestPassword(string userId)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        return (await context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == userId).OrderByDescending(n => n.CreatedDate).FirstAsync()).DecryptPassword();
+    }
+
+    private Task<HttpResponseMessage> Login(string name, string password) =>
+        app.CreateClient().PostAsJsonAsync("/api/Auth/login", new { UserName = name, Password = password, DisableCookie = true });
+
+    [Fact]
+    public async Task J05_random_and_regenerated_passwords_open_the_accounts_and_the_invitation_carries_them()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        var names = Enumerable.Range(0, 3).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
+        var ids = new List<string>();
+        foreach (var name in names)
+            ids.Add(await CreateUser(admin, name));
+
+        (await admin.PutAsJsonAsync("/api/Auth/randomPassword/bulk", ids.Take(2).Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
+        (await admin.PutAsJsonAsync("/api/Auth/randomPassword", new { ApplicationUserId = ids[2] })).EnsureSuccessStatusCode();
+        for (var i = 0; i < 3; i++)
+        {
+            Assert.Equal(HttpStatusCode.BadRequest, (await Login(names[i])).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await Login(names[i], await NewestPassword(ids[i]))).StatusCode);
+        }
+
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(2))).EnsureSuccessStatusCode();
+        var before = app.Kept("mail").Count;
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids.Take(2))).EnsureSuccessStatusCode();
+        for (var i = 0; i < 2; i++)
+        {
+            var password = await NewestPassword(ids[i]);
+            Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(password));
+            Assert.Equal(HttpStatusCode.OK, (await Login(names[i], password)).StatusCode);
+        }
+    }
+
+    private async Task Arrange(Func<Application.Abstractions.IAppDbContext, Task> change)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        await change(context);
+        await context.SaveChangesAsync();
+    }
+
+    [Fact]
+    public async Task J05_initial_passwords_open_with_the_pesel_or_with_the_password_set_through_the_mailed_link()
+    {
+        var admin = await app.AdminClient();
+        await AppFactory.UseStandInMail(admin);
+        var names = Enumerable.Range(0, 3).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
+        var ids = new List<string>();
+        foreach (var name in names)
+            ids.Add(await CreateUser(admin, name));
+        await Arrange(async c => (await c.Users.FirstAsync(u => u.Id == ids[0])).Pesel = "90010112345");
+        (await admin.PutAsJsonAsync("/api/Auth/initialPassword", new { ApplicationUserId = ids[0] })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.OK, (await Login(names[0], "90010112345")).StatusCode);
+
+        var before = app.Kept("mail").Count;
+        await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Standard);
+        try
+        {
+            (await admin.PutAsJsonAsync("/api/Auth/initialPasswords", ids.Skip(1).Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
+        }
+        finally
+        {
+            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Pesel);
+        }
+        for (var i = 1; i < 3; i++)
+        {
+            var body = app.Kept("mail").Skip(before).Single(m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com").GetProperty("body").GetString()!;
+            var code = System.Text.RegularExpressions.Regex.Match(body, "new-password/([0-9a-f-]{36})/").Groups[1].Value;
+            var reset = await app.CreateClient().PutAsJsonAsync("/api/Auth/resetPassword", new { Code = code, ApplicationUserId = ids[i], NewPassword = "Nowe#haslo2026" });
+            Assert.Equal(names[i], (await reset.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetString());
+            Assert.Equal(HttpStatusCode.BadRequest, (await Login(names[i])).StatusCode);
+            Assert.Equal(HttpStatusCode.OK, (await Login(names[i], "Nowe#haslo2026")).StatusCode);
+        }
+    }
+
+    [Fact]
+    public async Task J04_a_user_changes_a_given_password_freely_and_their_own_only_with_the_old_one()
+    {
+        var admin = await app.AdminClient();
+        var name = "olga" + Guid.NewGuid().ToString("N")[..6];
+        var id = await CreateUser(admin, name);
+        int role;
+        using (var scope = app.Services.CreateScope())
+            role = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
+                .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
+        (await admin.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{id}", new { Roles = new[] { new { Id = role } }, AdditionalUserPermissions = Array.Empty<object>() })).EnsureSuccessStatusCode();
+        var user = app.CreateClient();
+        user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(await Login(name)));
+        var selected = await user.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
+        user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
+
+        // The password the administrator gave is changed without it; the user's own one only with it.
+        (await user.PutAsJsonAsync("/api/Auth/changePassword", new { OldPassword = "Zle#haslo2026", NewPassword = "Nowe#haslo2026" })).EnsureSuccessStatusCode();
+        var wrong = await user.PutAsJsonAsync("/api/Auth/changePassword", new { OldPassword = "Zle#haslo2026", NewPassword = "Inne#haslo2026" });
+        Assert.Equal("0x00025", (await wrong.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        (await user.PutAsJsonAsync("/api/Auth/changePassword", new { OldPassword = "Nowe#haslo2026", NewPassword = "Inne#haslo2026" })).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await Login(name, "Nowe#haslo2026")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await Login(name, "Inne#haslo2026")).StatusCode);
+    }
+
     [Fact]
     public async Task J01_wrong_passwords_count_down_the_attempts_then_block_the_account()
     {

@@ -28,9 +28,16 @@ public static class Constants
     public static string DotPrefix() => "• ";
 
     /// <summary>
-    /// Random letters and digits, e.g. for a generated password.
+    /// Random letters and digits, e.g. for a generated password; it holds a capital and a small
+    /// letter, a digit and a special character, as the password rules of Identity ask.
     /// </summary>
-    public static string RandomString(int length) => RandomKey(length);
+    public static string RandomString(int length)
+    {
+        var password = (RandomNumberGenerator.GetString("ABCDEFGHIJKLMNOPQRSTUVWXYZ", 1) + RandomNumberGenerator.GetString("abcdefghijklmnopqrstuvwxyz", 1)
+            + RandomNumberGenerator.GetString("0123456789", 1) + RandomNumberGenerator.GetString("!#$%&*?@", 1) + RandomKey(length - 4)).ToCharArray();
+        RandomNumberGenerator.Shuffle(password.AsSpan());
+        return new string(password);
+    }
 
     /// <summary>
     /// Names of the HR elements that the code looks up by name.

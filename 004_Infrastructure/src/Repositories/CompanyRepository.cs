@@ -156,6 +156,8 @@ internal sealed class CompanyRepository : ICompanyRepository
                 .Include(u => u.ApplicationUserCompany)
                 .Include(u => u.PasswordHistories)
                 .FirstOrDefaultAsync(u => u.Id == userId && u.ApplicationUserCompany.Any(c => c.CompanyId == companyId));
+            // The new first password replaces the ones not yet sent, so the invitation carries it.
+            await _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == userId && !n.Deleted).ForEachAsync(n => n.Deleted = true);
             if (user is null || !await SetNewPassword(user, companyId, length, NotificationType.AccountCreated))
                 return false;
         }
