@@ -297,7 +297,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
         for (var i = 0; i < 2; i++)
         {
             var password = await NewestPassword(ids[i]);
-            Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(password));
+            Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(WebUtility.HtmlEncode(password)));
             Assert.Equal(HttpStatusCode.OK, (await Login(names[i], password)).StatusCode);
         }
     }
