@@ -110,12 +110,35 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
         return (await response.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("auth_token").GetString()!;
     }
 
-    private async Task<string> FirstCompany()
+    private Task<string> FirstCompany() =>
+        Read(async context => (await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.FirstAsync(context.Companies)).Id.ToString());
+
+    /// <summary>Reads the host's database in a scope of its own.</summary>
+    public async Task<T> Read<T>(Func<Application.Abstractions.IAppDbContext, Task<T>> query)
     {
         using var scope = Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        return (await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.FirstAsync(context.Companies)).Id.ToString();
+        return await query(scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>());
     }
+
+    /// <summary>Changes the host's database in a scope of its own and saves.</summary>
+    public Task Arrange(Func<Application.Abstractions.IAppDbContext, Task> change) => Read(async context =>
+    {
+        await change(context);
+        return await context.SaveChangesAsync();
+    });
+
+    public Task<string> AdminId() => Read(c => Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.SingleAsync(c.Users.Where(u => u.UserName == "admin").Select(u => u.Id)));
+
+    /// <summary>An employee created through the API by the client's user (behind the licence check).</summary>
+    public static async Task<string> CreateUser(HttpClient client, string name)
+    {
+        var user = new { UserName = name, FirstName = "Ewa", LastName = name, Email = name + "@example.com", PhoneNumber = "600100200" };
+        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
+        return (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetProperty("id").GetString()!;
+    }
+
+    public static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
 
     /// <summary>What a stand-in kept (smtp: "mail", SMS gateway: "sms", ...).</summary>
     public List<JsonElement> Kept(string name)

@@ -16,15 +16,7 @@ namespace ePracownik.Tests;
 [Collection(nameof(ProgramCollection))]
 public class AuthTests(AppFactory app)
 {
-    private async Task Arrange(Func<Application.Abstractions.IAppDbContext, Task> change)
-    {
-        using var scope = app.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        await change(context);
-        await context.SaveChangesAsync();
-    }
-
-    private Task SetAdminPhone(string phone) => Arrange(async c =>
+    private Task SetAdminPhone(string phone) => app.Arrange(async c =>
         (await c.ApplicationUserCompany.FirstAsync(u => u.CompanyId == Guid.Parse(app.CompanyId) && u.UserName == "admin")).PhoneNumber = phone);
 
     private static async Task UseStandInSms(HttpClient client) =>
@@ -36,20 +28,8 @@ public class AuthTests(AppFactory app)
         return await response.Content.ReadFromJsonAsync<JsonElement>();
     }
 
-    private async Task<string> AdminId()
-    {
-        using var scope = app.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        return (await context.Users.FirstAsync(u => u.UserName == "admin")).Id;
-    }
 
-    private async Task<T> Read<T>(Func<Application.Abstractions.IAppDbContext, Task<T>> query)
-    {
-        using var scope = app.Services.CreateScope();
-        return await query(scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>());
-    }
 
-    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
 
     private static async Task<string> MessageCode(HttpResponseMessage response) =>
         (await response.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString()!;
@@ -80,7 +60,7 @@ public class AuthTests(AppFactory app)
         }
         finally
         {
-            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
+            await app.Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
         }
     }
 
@@ -104,7 +84,7 @@ public class AuthTests(AppFactory app)
         }
         finally
         {
-            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
+            await app.Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).TwoFactorAuthentication = false);
             await UseStandInSms(admin);
         }
     }
@@ -131,11 +111,11 @@ public class AuthTests(AppFactory app)
     public async Task J05_disabling_users_is_refused_without_a_licence()
     {
         var admin = await app.AdminClient();
-        var id = await AdminId();
+        var id = await app.AdminId();
         var refused = await admin.PutAsJsonAsync("/api/Auth/disableUsers", new[] { new { ApplicationUserId = id } });
         Assert.Equal(HttpStatusCode.BadRequest, refused.StatusCode);
         Assert.Equal("The_system_does_not_have_an_active_license", await MessageCode(refused));
-        Assert.False(await Read(c => c.ApplicationUserCompany.AnyAsync(u => u.ApplicationUserId == id && u.Disabled)));
+        Assert.False(await app.Read(c => c.ApplicationUserCompany.AnyAsync(u => u.ApplicationUserId == id && u.Disabled)));
     }
 
     [Fact]
@@ -144,7 +124,7 @@ public class AuthTests(AppFactory app)
         var admin = await app.AdminClient();
         var permissions = (await admin.GetFromJsonAsync<JsonElement>("/api/Auth/permissionPerCompany")).EnumerateArray()
             .Where(p => !p.GetProperty("isHeader").GetBoolean()).Take(2).Select(p => p.GetProperty("identityRoleId").GetString()!).ToList();
-        var name = Unique("Kadry ");
+        var name = AppFactory.Unique("Kadry ");
         var role = await admin.PostAsJsonAsync("/api/Auth/role", new { Name = name });
         var edited = (await role.Content.ReadFromJsonAsync<Dictionary<string, object>>())!;
         var id = ((JsonElement)edited["id"]).GetInt32();
@@ -154,10 +134,10 @@ public class AuthTests(AppFactory app)
         edited["permissionsToUpdate"] = permissions.Select(p => new { Permission = new { IdentityRoleId = p } });
         var updated = await admin.PutAsJsonAsync($"/api/Auth/role/{id}", edited);
         Assert.True(updated.IsSuccessStatusCode, await updated.Content.ReadAsStringAsync());
-        Assert.Equal(permissions.Order(), (await Read(c => c.ApplicationRoles.Where(r => r.Id == id).SelectMany(r => r.ApplicationRolePermission.Select(p => p.IdentityRoleId)).ToListAsync())).Order());
+        Assert.Equal(permissions.Order(), (await app.Read(c => c.ApplicationRoles.Where(r => r.Id == id).SelectMany(r => r.ApplicationRolePermission.Select(p => p.IdentityRoleId)).ToListAsync())).Order());
 
         (await admin.DeleteAsync($"/api/Auth/role/{id}")).EnsureSuccessStatusCode();
-        Assert.False(await Read(c => c.ApplicationRoles.AnyAsync(r => r.Id == id)));
+        Assert.False(await app.Read(c => c.ApplicationRoles.AnyAsync(r => r.Id == id)));
     }
 
     [Fact]
@@ -165,20 +145,20 @@ public class AuthTests(AppFactory app)
     {
         var admin = await app.AdminClient();
         await AppFactory.UseStandInMail(admin);
-        var id = await AdminId();
+        var id = await app.AdminId();
         (await admin.PutAsJsonAsync("/api/Company/card/authentication", new { GuardType = GuardType.Email, GuardForPayrollModuleEnabled = true })).EnsureSuccessStatusCode();
         try
         {
             Assert.Equal((int)GuardType.Email, (await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/authentication")).GetProperty("guardType").GetInt32());
             Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Payroll })).StatusCode);
-            var code = await Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).OrderByDescending(g => g.Id).Select(g => g.Token).FirstAsync());
+            var code = await app.Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).OrderByDescending(g => g.Id).Select(g => g.Token).FirstAsync());
             Assert.Contains(app.Kept("mail"), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("body").GetString()!.Contains(code));
 
             Assert.Equal(HttpStatusCode.BadRequest, (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = "000000", Module = Module.Payroll })).StatusCode);
             Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = code, Module = Module.Payroll })).StatusCode);
-            Assert.True(await Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id && g.Active)));
+            Assert.True(await app.Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id && g.Active)));
             (await admin.GetAsync("/api/Guard/logout")).EnsureSuccessStatusCode();
-            Assert.False(await Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id)));
+            Assert.False(await app.Read(c => c.GuardTokens.AnyAsync(g => g.UserId == id)));
         }
         finally
         {
@@ -224,7 +204,7 @@ public class AuthTests(AppFactory app)
         (await admin.PutAsJsonAsync("/api/Company/card/sms", new { SmsSender = SmsSender.SmsEagle, SmsFrom = "127.0.0.1:5101", SmsSid = "***", SmsToken = "***" })).EnsureSuccessStatusCode();
         var card = await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/sms");
         Assert.Equal(("127.0.0.1:5101", "***"), (card.GetProperty("smsFrom").GetString(), card.GetProperty("smsSid").GetString()));
-        Assert.Equal("sms", await Read(c => c.Companies.Where(x => x.Id == Guid.Parse(app.CompanyId)).Select(x => x.SmsSid).SingleAsync()));
+        Assert.Equal("sms", await app.Read(c => c.Companies.Where(x => x.Id == Guid.Parse(app.CompanyId)).Select(x => x.SmsSid).SingleAsync()));
     }
 }
 
@@ -232,13 +212,6 @@ public class AuthTests(AppFactory app)
 [Collection(nameof(LicensedCollection))]
 public class AuthLicensedTests(LicensedAppFactory app)
 {
-    private static async Task<string> CreateUser(HttpClient client, string name)
-    {
-        var user = new { UserName = name, FirstName = "Olga", LastName = name, Email = name + "@example.com" };
-        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
-        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
-        return (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetProperty("id").GetString()!;
-    }
 
     private Task<HttpResponseMessage> Login(string name) =>
         app.CreateClient().PostAsJsonAsync("/api/Auth/login", new { UserName = name, Password = "Haslo#2026x", DisableCookie = true });
@@ -249,7 +222,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
         var admin = await app.AdminClient();
         await AppFactory.UseStandInMail(admin);
         var names = new[] { "olga" + Guid.NewGuid().ToString("N")[..6], "olga" + Guid.NewGuid().ToString("N")[..6] };
-        var ids = new[] { await CreateUser(admin, names[0]), await CreateUser(admin, names[1]) };
+        var ids = new[] { await AppFactory.CreateUser(admin, names[0]), await AppFactory.CreateUser(admin, names[1]) };
 
         (await admin.PutAsJsonAsync("/api/Auth/disableUsers", ids.Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.BadRequest, (await Login(names[0])).StatusCode);
@@ -281,7 +254,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
         var names = Enumerable.Range(0, 3).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
         var ids = new List<string>();
         foreach (var name in names)
-            ids.Add(await CreateUser(admin, name));
+            ids.Add(await AppFactory.CreateUser(admin, name));
 
         (await admin.PutAsJsonAsync("/api/Auth/randomPassword/bulk", ids.Take(2).Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
         (await admin.PutAsJsonAsync("/api/Auth/randomPassword", new { ApplicationUserId = ids[2] })).EnsureSuccessStatusCode();
@@ -302,14 +275,6 @@ public class AuthLicensedTests(LicensedAppFactory app)
         }
     }
 
-    private async Task Arrange(Func<Application.Abstractions.IAppDbContext, Task> change)
-    {
-        using var scope = app.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        await change(context);
-        await context.SaveChangesAsync();
-    }
-
     [Fact]
     public async Task J05_initial_passwords_open_with_the_pesel_or_with_the_password_set_through_the_mailed_link()
     {
@@ -318,20 +283,20 @@ public class AuthLicensedTests(LicensedAppFactory app)
         var names = Enumerable.Range(0, 3).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
         var ids = new List<string>();
         foreach (var name in names)
-            ids.Add(await CreateUser(admin, name));
-        await Arrange(async c => (await c.Users.FirstAsync(u => u.Id == ids[0])).Pesel = "90010112345");
+            ids.Add(await AppFactory.CreateUser(admin, name));
+        await app.Arrange(async c => (await c.Users.FirstAsync(u => u.Id == ids[0])).Pesel = "90010112345");
         (await admin.PutAsJsonAsync("/api/Auth/initialPassword", new { ApplicationUserId = ids[0] })).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.OK, (await Login(names[0], "90010112345")).StatusCode);
 
         var before = app.Kept("mail").Count;
-        await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Standard);
+        await app.Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Standard);
         try
         {
             (await admin.PutAsJsonAsync("/api/Auth/initialPasswords", ids.Skip(1).Select(id => new { ApplicationUserId = id }))).EnsureSuccessStatusCode();
         }
         finally
         {
-            await Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Pesel);
+            await app.Arrange(async c => (await c.Companies.FirstAsync(x => x.Id == Guid.Parse(app.CompanyId))).PasswordGenerationType = PasswordGenerationType.Pesel);
         }
         for (var i = 1; i < 3; i++)
         {
@@ -349,7 +314,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
     {
         var admin = await app.AdminClient();
         var name = "olga" + Guid.NewGuid().ToString("N")[..6];
-        var id = await CreateUser(admin, name);
+        var id = await AppFactory.CreateUser(admin, name);
         int role;
         using (var scope = app.Services.CreateScope())
             role = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
@@ -373,7 +338,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
     public async Task J01_wrong_passwords_count_down_the_attempts_then_block_the_account()
     {
         var name = "olga" + Guid.NewGuid().ToString("N")[..6];
-        await CreateUser(await app.AdminClient(), name);
+        await AppFactory.CreateUser(await app.AdminClient(), name);
         var anonymous = app.CreateClient();
         for (var left = 4; left > 0; left--)
         {
@@ -391,7 +356,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
     {
         var admin = await app.AdminClient();
         var name = "olga" + Guid.NewGuid().ToString("N")[..6];
-        var userId = await CreateUser(admin, name);
+        var userId = await AppFactory.CreateUser(admin, name);
         var user = app.CreateClient();
         async Task<HttpResponseMessage> Select()
         {

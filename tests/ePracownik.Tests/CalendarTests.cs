@@ -16,14 +16,6 @@ public class CalendarTests(AppFactory app)
     private static long Ms(int year, int month, int day, int hour = 0) =>
         new DateTimeOffset(new DateTime(year, month, day, hour, 0, 0, DateTimeKind.Local)).ToUnixTimeMilliseconds();
 
-    private async Task<T> Db<T>(Func<IAppDbContext, Task<T>> read)
-    {
-        using var scope = app.Services.CreateScope();
-        return await read(scope.ServiceProvider.GetRequiredService<IAppDbContext>());
-    }
-
-    private Task<string> AdminId() => Db(c => c.Users.Where(u => u.UserName == "admin").Select(u => u.Id).FirstAsync());
-
     /// <summary>The ERP's employees, imported as J43 does: Jan and Anna.</summary>
     private async Task<string[]> Employees(HttpClient client)
     {
@@ -59,7 +51,7 @@ public class CalendarTests(AppFactory app)
     public async Task J30_a_weekly_pattern_assigned_to_users_plans_their_days()
     {
         var client = await app.AdminClient();
-        var users = (await Employees(client)).Append(await AdminId()).ToArray();
+        var users = (await Employees(client)).Append(await app.AdminId()).ToArray();
         await Week(client, new DateTime(2027, 3, 1), users);
 
         foreach (var user in users)
@@ -68,7 +60,7 @@ public class CalendarTests(AppFactory app)
             Assert.Equal("2027-03-08T08:00:00", monday.GetProperty("scheduleStart").GetString());
             Assert.Equal(TimeSpan.FromHours(8).Ticks, monday.GetProperty("scheduleWorkHoursTicks").GetInt64());
         }
-        var days = await Db(c => c.CalendarDays.Where(d => users.Contains(d.UserId) && d.Day >= new DateTime(2027, 3, 1) && d.Day <= new DateTime(2027, 3, 14)).ToListAsync());
+        var days = await app.Read(c => c.CalendarDays.Where(d => users.Contains(d.UserId) && d.Day >= new DateTime(2027, 3, 1) && d.Day <= new DateTime(2027, 3, 14)).ToListAsync());
         Assert.Equal(3 * 10, days.Count(d => !d.ScheduleIsDayOff && d.ScheduleStart != null));
         Assert.All(days.Where(d => d.Day.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday), d => Assert.Equal(0, d.ScheduleWorkHoursTicks));
     }
@@ -80,11 +72,11 @@ public class CalendarTests(AppFactory app)
         var anna = (await Employees(client))[0];
         var scheme = new { BillingPeriodStartDate = Ms(2027, 4, 5), DailyNorm = "08:00", DailyLimit = "08:00", WeeklyNorm = "40:00", WeeklyLimit = "48:00" };
         (await client.PostAsJsonAsync($"/api/ApplicationUser/work-scheme/{anna}", scheme)).Sure();
-        await Week(client, new DateTime(2027, 4, 5), anna, await AdminId());
-        await Week(client, new DateTime(2027, 4, 12), anna, await AdminId());
+        await Week(client, new DateTime(2027, 4, 5), anna, await app.AdminId());
+        await Week(client, new DateTime(2027, 4, 12), anna, await app.AdminId());
 
         // Two assignments overlap in the week; only the caller's own are shown, not those of a user he doesn't manage.
-        var conflicts = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern/conflicts", new { StartDate = Ms(2027, 4, 12), EndDate = Ms(2027, 4, 18), UserIds = new[] { anna, await AdminId() } })).Content.ReadFromJsonAsync<JsonElement>();
+        var conflicts = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern/conflicts", new { StartDate = Ms(2027, 4, 12), EndDate = Ms(2027, 4, 18), UserIds = new[] { anna, await app.AdminId() } })).Content.ReadFromJsonAsync<JsonElement>();
         Assert.Equal(2, conflicts.GetArrayLength());
 
         async Task<JsonElement> Validate(string start, string end, string work) =>
@@ -100,7 +92,7 @@ public class CalendarTests(AppFactory app)
     public async Task J28_the_calendar_shows_schedules_and_work_times_of_the_month()
     {
         var client = await app.AdminClient();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
         var jan = (await Employees(client))[1];
         await Week(client, new DateTime(2027, 5, 3), admin, jan);
         (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2027, 5, 4), Entrance = Ms(2027, 5, 4, 8), Exit = Ms(2027, 5, 4, 15), TimeType = 0 })).Sure();
@@ -127,12 +119,12 @@ public class CalendarTests(AppFactory app)
     public async Task J32_work_time_is_recorded_validated_and_removed()
     {
         var client = await app.AdminClient();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
         var jan = (await Employees(client))[1];
         var entry = new { Date = Ms(2027, 6, 2), Entrance = Ms(2027, 6, 2, 7), Exit = Ms(2027, 6, 2, 15), TimeType = 0, UserIds = new[] { admin, jan } };
         Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsJsonAsync("/api/Calendar/rcp", entry)).Sure().StatusCode);
 
-        var saved = await Db(c => c.WorkTimes.Where(w => w.Day == new DateTime(2027, 6, 2)).ToListAsync());
+        var saved = await app.Read(c => c.WorkTimes.Where(w => w.Day == new DateTime(2027, 6, 2)).ToListAsync());
         Assert.Equal(new[] { admin, jan }.Order(), saved.Select(w => w.UserId).Order());
         Assert.All(saved, w => Assert.Equal(new DateTime(2027, 6, 2, 15, 0, 0), w.EndDate));
 
@@ -140,17 +132,17 @@ public class CalendarTests(AppFactory app)
         Assert.False(collision.GetProperty("canCreate").GetBoolean());
 
         Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync($"/api/Calendar/rcp/{saved.First(w => w.UserId == admin).Id}")).StatusCode);
-        Assert.Equal(1, await Db(c => c.WorkTimes.CountAsync(w => w.Day == new DateTime(2027, 6, 2))));
+        Assert.Equal(1, await app.Read(c => c.WorkTimes.CountAsync(w => w.Day == new DateTime(2027, 6, 2))));
     }
 
     [Fact]
     public async Task J32_smart_entrance_and_exit_open_and_close_the_day()
     {
         var client = await app.AdminClient();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
         (await client.PostAsJsonAsync("/api/Calendar/rcp/smart-entrance", new { Type = 0 })).Sure();
         (await client.PostAsJsonAsync("/api/Calendar/rcp/smart-exit", new { Type = 0 })).Sure();
-        var today = await Db(c => c.WorkTimes.Where(w => w.UserId == admin && w.Day == DateTime.Today).OrderByDescending(w => w.Id).FirstAsync());
+        var today = await app.Read(c => c.WorkTimes.Where(w => w.UserId == admin && w.Day == DateTime.Today).OrderByDescending(w => w.Id).FirstAsync());
         Assert.NotNull(today.StartDate);
         Assert.NotNull(today.EndDate);
     }
@@ -163,7 +155,7 @@ public class CalendarTests(AppFactory app)
         await Week(client, new DateTime(2024, 7, 1), users);
         Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsJsonAsync("/api/WorkTime/generate-default-work-times", new { Date = "2024-07-01", UserIds = users })).Sure().StatusCode);
 
-        var made = await Db(c => c.WorkTimes.Where(w => users.Contains(w.UserId) && w.Day.Year == 2024 && w.Day.Month == 7).ToListAsync());
+        var made = await app.Read(c => c.WorkTimes.Where(w => users.Contains(w.UserId) && w.Day.Year == 2024 && w.Day.Month == 7).ToListAsync());
         Assert.Equal(2 * 10, made.Count);
         Assert.All(made, w => Assert.Equal(w.Day.AddHours(8), w.StartDate));
         (await client.GetAsync("/api/Calendar/close-business-workTimes")).Sure();
@@ -199,17 +191,17 @@ public class CalendarTests(AppFactory app)
 
         // A pattern the ERP knows, assigned to its employees, goes out with the export job.
         var pattern = await Week(client);
-        await Db(c => c.PatternPeriods.Where(p => p.Id == pattern).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 77)));
+        await app.Read(c => c.PatternPeriods.Where(p => p.Id == pattern).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 77)));
         await Assign(client, pattern, new DateTime(2027, 9, 6), users);
         var company = Guid.Parse(app.CompanyId);
-        await Db(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
+        await app.Read(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
         using (var scope = app.Services.CreateScope())
             await ActivatorUtilities.GetServiceOrCreateInstance<Application.Core.Repositories.Job.JobManager>(scope.ServiceProvider).RunExportScheduleTask(company);
-        await Db(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, false)));
+        await app.Read(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, false)));
 
         var sent = app.Kept("erp-CalendarPatterns").SelectMany(k => k.GetProperty("Data").EnumerateArray()).SelectMany(i => i.GetProperty("PeriodicPatterns").EnumerateArray()).Where(p => p.GetProperty("PatternId").GetInt32() == 77);
         Assert.Equal([1001, 1002], sent.Select(p => p.GetProperty("EmployeeId").GetInt32()).Order());
-        Assert.All(await Db(c => c.PatternPeriodApplicationUser.Where(u => u.PatternPeriodId == pattern).ToListAsync()), u => Assert.Equal(Domain.Common.ErpStatus.Wyslany, u.ErpStatus));
+        Assert.All(await app.Read(c => c.PatternPeriodApplicationUser.Where(u => u.PatternPeriodId == pattern).ToListAsync()), u => Assert.Equal(Domain.Common.ErpStatus.Wyslany, u.ErpStatus));
     }
 
     [Fact]

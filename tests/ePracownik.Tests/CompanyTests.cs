@@ -122,7 +122,7 @@ public class CompanyTests(AppFactory app)
         var created = await client.PostAsJsonAsync("/api/Resource", resource);
         Assert.True(HttpStatusCode.Created == created.StatusCode, await created.Content.ReadAsStringAsync());
         var id = await created.Content.ReadFromJsonAsync<int>();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
 
         (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).StatusCode);
@@ -143,7 +143,7 @@ public class CompanyTests(AppFactory app)
         var client = await app.AdminClient();
         await AppFactory.UseStandInMail(client);
         var tag = Tag();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
         var company = Guid.Parse(app.CompanyId);
         using var scope = app.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
@@ -170,7 +170,7 @@ public class CompanyTests(AppFactory app)
         var tag = Tag();
         using var scope = app.Services.CreateScope();
         var tokens = scope.ServiceProvider.GetRequiredService<Application.CaApplication.PushTokens.IPushTokenService>();
-        var admin = await AdminId();
+        var admin = await app.AdminId();
         async Task<IEnumerable<string>> Active() => (await tokens.GetActiveTokensAsync(admin, CancellationToken.None)).Where(t => t.EndsWith(tag)).Order();
 
         (await client.PostAsJsonAsync("/api/Device/register", new { Platform = 1, DeviceId = "phone-" + tag, Token = "t1-" + tag })).EnsureSuccessStatusCode();
@@ -210,13 +210,6 @@ public class CompanyTests(AppFactory app)
         using var scope = app.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
         Assert.False(await context.BrokerClients.AnyAsync());
-    }
-
-    private async Task<string> AdminId()
-    {
-        using var scope = app.Services.CreateScope();
-        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        return await context.Users.Where(u => u.UserName == "admin").Select(u => u.Id).SingleAsync();
     }
 }
 

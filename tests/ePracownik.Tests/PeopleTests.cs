@@ -11,24 +11,14 @@ namespace ePracownik.Tests;
 [Collection(nameof(LicensedCollection))]
 public class PeopleLicensedTests(LicensedAppFactory app)
 {
-    private static async Task<string> CreateUser(HttpClient client, string name)
-    {
-        var user = new { UserName = name, FirstName = "Ewa", LastName = name, Email = name + "@example.com", PhoneNumber = "600100200" };
-        var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
-        Assert.True(r.IsSuccessStatusCode, await r.Content.ReadAsStringAsync());
-        return (await r.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("body").GetProperty("id").GetString()!;
-    }
-
-    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
-
     [Fact]
     public async Task J08_users_are_created_with_their_photo_and_profile()
     {
         var client = await app.AdminClient();
-        var names = new[] { Unique("ewa.a"), Unique("ewa.b") };
+        var names = new[] { AppFactory.Unique("ewa.a"), AppFactory.Unique("ewa.b") };
         var ids = new List<string>();
         foreach (var name in names)
-            ids.Add(await CreateUser(client, name));
+            ids.Add(await AppFactory.CreateUser(client, name));
         using var scope = app.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
         Assert.Equal(names.Order(), await context.Users.Where(u => ids.Contains(u.Id)).Select(u => u.LastName).OrderBy(n => n).ToListAsync());
@@ -45,12 +35,12 @@ public class PeopleLicensedTests(LicensedAppFactory app)
     public async Task A_user_name_or_mail_already_taken_is_refused()
     {
         var client = await app.AdminClient();
-        var name = Unique("jan.");
-        await CreateUser(client, name);
-        var user = new { UserName = Unique("jan."), FirstName = "Jan", LastName = "Inny", Email = name + "@example.com" };
+        var name = AppFactory.Unique("jan.");
+        await AppFactory.CreateUser(client, name);
+        var user = new { UserName = AppFactory.Unique("jan."), FirstName = "Jan", LastName = "Inny", Email = name + "@example.com" };
         var sameMail = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
         Assert.Equal("0x00028", (await sameMail.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
-        var sameName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user with { UserName = name, Email = Unique("x") + "@example.com" }, Password = "Haslo#2026x", BirthDate = 631152000000L });
+        var sameName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user with { UserName = name, Email = AppFactory.Unique("x") + "@example.com" }, Password = "Haslo#2026x", BirthDate = 631152000000L });
         Assert.Equal("0x00027", (await sameName.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
     }
 
@@ -58,10 +48,10 @@ public class PeopleLicensedTests(LicensedAppFactory app)
     public async Task J09_groups_managers_and_the_hierarchy_below_a_manager()
     {
         var client = await app.AdminClient();
-        var manager = await CreateUser(client, Unique("kier"));
-        var workers = new[] { await CreateUser(client, Unique("prac")), await CreateUser(client, Unique("prac")) };
-        var parent = await (await client.PostAsJsonAsync("/api/Group", new { Name = Unique("Dzial ") })).Content.ReadFromJsonAsync<JsonElement>();
-        var child = await client.PostAsJsonAsync("/api/Group", new { Name = Unique("Zespol "), GroupId = parent.GetProperty("id").GetInt32() });
+        var manager = await AppFactory.CreateUser(client, AppFactory.Unique("kier"));
+        var workers = new[] { await AppFactory.CreateUser(client, AppFactory.Unique("prac")), await AppFactory.CreateUser(client, AppFactory.Unique("prac")) };
+        var parent = await (await client.PostAsJsonAsync("/api/Group", new { Name = AppFactory.Unique("Dzial ") })).Content.ReadFromJsonAsync<JsonElement>();
+        var child = await client.PostAsJsonAsync("/api/Group", new { Name = AppFactory.Unique("Zespol "), GroupId = parent.GetProperty("id").GetInt32() });
         var childId = (await child.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("id").GetInt32();
 
         (await client.GetAsync($"/api/Group/user/toggle/manager/{childId}/{manager}")).EnsureSuccessStatusCode();
@@ -89,8 +79,6 @@ public class PeopleLicensedTests(LicensedAppFactory app)
 [Collection(nameof(ProgramCollection))]
 public class PeopleTests(AppFactory app)
 {
-    private static string Unique(string name) => name + Guid.NewGuid().ToString("N")[..6];
-
     private async Task<int> CreateComponent(HttpClient client, string name, int valueType, bool withRole = true)
     {
         var r = await client.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 2, ValueType = valueType });
@@ -120,11 +108,11 @@ public class PeopleTests(AppFactory app)
     public async Task J10_hr_components_with_a_dictionary_join_the_contact_module()
     {
         var client = await app.AdminClient();
-        var phone = await CreateComponent(client, Unique("Telefon "), 0);
-        var grade = await CreateComponent(client, Unique("Stopien "), 2);
+        var phone = await CreateComponent(client, AppFactory.Unique("Telefon "), 0);
+        var grade = await CreateComponent(client, AppFactory.Unique("Stopien "), 2);
         foreach (var value in new[] { "senior", "junior" })
             (await client.PostAsJsonAsync($"/api/HrComponent/dictionary/{grade}", new { Value = value })).EnsureSuccessStatusCode();
-        var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = Unique("Kontakt ") })).Content.ReadFromJsonAsync<JsonElement>();
+        var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = AppFactory.Unique("Kontakt ") })).Content.ReadFromJsonAsync<JsonElement>();
         var groupId = group.GetProperty("id").GetInt32();
         (await client.PostAsJsonAsync("/api/HrComponent/company-range", new[] { new { Id = phone, GroupId = groupId }, new { Id = grade, GroupId = groupId } })).EnsureSuccessStatusCode();
 
@@ -140,7 +128,7 @@ public class PeopleTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var user = await CurrentUser(client);
-        var phone = await CreateComponent(client, Unique("Tel "), 0);
+        var phone = await CreateComponent(client, AppFactory.Unique("Tel "), 0);
         foreach (var (value, start) in new[] { ("111", Day(2026, 1, 1)), ("222", Day(2026, 3, 1)) })
         {
             var r = await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
@@ -162,12 +150,12 @@ public class PeopleTests(AppFactory app)
         var client = await app.AdminClient();
         await AppFactory.UseStandInMail(client);
         var user = await CurrentUser(client);
-        var exam = await CreateComponent(client, Unique("Badania do "), 1);
+        var exam = await CreateComponent(client, AppFactory.Unique("Badania do "), 1);
         (await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
         {
             HrComponentId = exam, UserId = user, Values = new[] { new { Key = "", Value = DateTime.Today.AddDays(5).ToString("yyyy-MM-dd") } },
         })).EnsureSuccessStatusCode();
-        var subject = Unique("Badania wygasaja ");
+        var subject = AppFactory.Unique("Badania wygasaja ");
         var notification = await client.PutAsJsonAsync("/api/HrComponent/configuration/notification", new
         {
             Name = subject, Subject = subject, UserTemplate = "Termin: {za [Days] dni, [Date]}", Type = 0, ElementId = exam, SendToUser = true,
@@ -187,7 +175,7 @@ public class PeopleTests(AppFactory app)
     public async Task Without_a_licence_no_user_is_created()
     {
         var client = await app.AdminClient();
-        var name = Unique("bez.licencji");
+        var name = AppFactory.Unique("bez.licencji");
         var user = new { UserName = name, FirstName = "Ola", LastName = name, Email = name + "@example.com" };
         var r = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user, Password = "Haslo#2026x", BirthDate = 631152000000L });
         Assert.Equal(HttpStatusCode.BadRequest, r.StatusCode);
@@ -200,8 +188,8 @@ public class PeopleTests(AppFactory app)
     public async Task An_hr_component_holding_employee_values_is_not_deleted()
     {
         var client = await app.AdminClient();
-        var used = await CreateComponent(client, Unique("Uzyty "), 0);
-        var unused = await CreateComponent(client, Unique("Pusty "), 0, withRole: false);
+        var used = await CreateComponent(client, AppFactory.Unique("Uzyty "), 0);
+        var unused = await CreateComponent(client, AppFactory.Unique("Pusty "), 0, withRole: false);
         (await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
         {
             HrComponentId = used, UserId = await CurrentUser(client), Values = new[] { new { Key = "", Value = "x" } },
