@@ -176,7 +176,11 @@ public class Startup(IConfiguration configuration, IWebHostEnvironment environme
 
         // A request field is required where its model says [Required], not because its type is a
         // non-nullable reference.
-        services.AddControllers(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true).AddApplicationPart(typeof(Presentation.DependencyInjection).Assembly);
+        services.AddControllers(options =>
+        {
+            options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true;
+            options.Filters.Add<Presentation.Utility.HandleApplicationExceptionAttribute>();
+        }).AddApplicationPart(typeof(Presentation.DependencyInjection).Assembly);
         services.Configure<RouteOptions>(options => options.ConstraintMap["timestamp"] = typeof(TimestampRouteConstraint));
 
         services.AddHealthChecks().AddCheck<StartupTasksHealthCheck>("startup-tasks");

@@ -97,6 +97,7 @@ public class AuthTests(AppFactory app)
         var code = Uri.UnescapeDataString(link.Split("code=")[1].Split('&')[0]);
 
         var device = app.CreateClient();
+        Assert.Equal(HttpStatusCode.BadRequest, (await device.PostAsJsonAsync("/api/Auth/qr-login/exchange", new { Code = "" })).StatusCode);
         var session = await Json(await device.PostAsJsonAsync("/api/Auth/qr-login/exchange", new { Code = code }));
         Assert.Equal("admin", session.GetProperty("userName").GetString());
         Assert.Equal(HttpStatusCode.Unauthorized, (await device.PostAsJsonAsync("/api/Auth/qr-login/exchange", new { Code = code })).StatusCode);
@@ -150,6 +151,12 @@ public class AuthTests(AppFactory app)
         try
         {
             Assert.Equal((int)GuardType.Email, (await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/authentication")).GetProperty("guardType").GetInt32());
+            // The guard lets the user named "admin" through; under another name the payroll module needs the code.
+            await app.Arrange(async c => (await c.Users.SingleAsync(u => u.Id == id)).UserName = "admin.j07");
+            var refused = await admin.GetAsync("/api/Salary/GetPayslipList");
+            await app.Arrange(async c => (await c.Users.SingleAsync(u => u.Id == id)).UserName = "admin");
+            Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
+            Assert.Contains("no_module_access", await refused.Content.ReadAsStringAsync());
             Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Payroll })).StatusCode);
             var code = await app.Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).OrderByDescending(g => g.Id).Select(g => g.Token).FirstAsync());
             Assert.Contains(app.Kept("mail"), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("body").GetString()!.Contains(code));

@@ -211,6 +211,8 @@ public class CalendarTests(AppFactory app)
         var name = "R " + Guid.NewGuid().ToString("N")[..6];
         var id = await (await client.PostAsJsonAsync("/api/Report", new { Name = name, Description = "d", Category = "Cal", Type = 2, Origin = 1 })).Sure().Content.ReadFromJsonAsync<int>();
         Assert.Contains(name, await client.GetStringAsync("/api/Report"));
+        Assert.Contains("\"name\":[", await (await client.PostAsJsonAsync("/api/Report", new { Name = "" })).Content.ReadAsStringAsync());
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/Report/delegation")).StatusCode);
         (await client.DeleteAsync($"/api/Report/{id}")).Sure();
         Assert.DoesNotContain(name, await client.GetStringAsync("/api/Report"));
     }

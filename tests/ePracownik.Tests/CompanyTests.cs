@@ -92,6 +92,7 @@ public class CompanyTests(AppFactory app)
         var kept = await Id(await client.PutAsJsonAsync("/api/News", News("Kept " + Tag(), start)));
         var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag(), start)));
         var planned = await Id(await client.PutAsJsonAsync("/api/News", News("Planned " + Tag(), start.AddHours(2))));
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/News", News("", start))).StatusCode);
 
         Assert.True((await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32() >= 2);
         (await client.PostAsJsonAsync("/api/News/comment", new { NewsId = kept, Content = "First!" })).EnsureSuccessStatusCode();
@@ -119,6 +120,7 @@ public class CompanyTests(AppFactory app)
         var client = await app.AdminClient();
         var name = "Laptop " + Tag();
         var resource = new Dictionary<string, object?> { ["Name"] = name, ["Details"] = "Dell 14", ["Quantity"] = 3, ["Supplier"] = "s", ["PurchaseDocumentNumber"] = "p", ["AdditionalValues"] = Array.Empty<object>() };
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource", new Dictionary<string, object?>(resource) { ["Name"] = "" })).StatusCode);
         var created = await client.PostAsJsonAsync("/api/Resource", resource);
         Assert.True(HttpStatusCode.Created == created.StatusCode, await created.Content.ReadAsStringAsync());
         var id = await created.Content.ReadFromJsonAsync<int>();
@@ -154,6 +156,7 @@ public class CompanyTests(AppFactory app)
         await context.SaveChangesAsync();
 
         Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsync("/api/Notification/send", null)).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/NotificationContent/-1")).StatusCode);
 
         var mails = app.Kept("mail").Where(m => m.GetProperty("subject").GetString() == "Notice " + tag).Select(m => m.GetProperty("to")[0].GetString()).Order();
         Assert.Equal([$"a{tag}@example.com", $"b{tag}@example.com"], mails);

@@ -124,6 +124,7 @@ public class RequestsTests(AppFactory app)
         var id = await Definition(admin, "Urlop J14");
 
         Assert.Contains("\"name\":\"Urlop J14\"", await admin.GetStringAsync("/api/Application"));
+        Assert.Equal(HttpStatusCode.BadRequest, (await admin.PostAsJsonAsync("/api/Application", new { Name = "Zapomoga J14", UseBenefits = true })).StatusCode);
         var definition = await admin.GetFromJsonAsync<JsonElement>($"/api/Application/{id}");
         Assert.True(definition.GetProperty("useEmailService").GetBoolean());
         Assert.False(definition.GetProperty("timeRequired").GetBoolean());
@@ -298,6 +299,8 @@ public class RequestsTests(AppFactory app)
         var anna = await SignIn("anna.nowak");
         var first = await File(anna, definition, Day(11, 8), Day(11, 9));
         var second = await File(anna, definition, Day(11, 15), Day(11, 16));
+        var manager = await SignIn("jan.kowalski");
+        Assert.Contains("\"status\":403", await (await manager.PutAsJsonAsync($"/api/UserApplication/{first}/Cancel", new { UserApplicationId = first, Note = "nie" })).Content.ReadAsStringAsync());
 
         (await anna.PutAsJsonAsync("/api/UserApplication/cancel/range", new { Ids = new[] { first, second }, Note = "zmiana planow" })).EnsureSuccessStatusCode();
 
