@@ -1,6 +1,0 @@
-using Application.BaseModels.Resources;
-using MediatR;
-
-namespace Application.BaseModels;
-
-public sealed record EditAccommodationTerminChangeRequestCommand(AccommodationTerminChangeRequestResource Resource, string UserId) : IRequest<StepResult<object>>;

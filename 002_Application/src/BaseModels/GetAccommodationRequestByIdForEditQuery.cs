@@ -1,5 +1,0 @@
-using MediatR;
-
-namespace Application.BaseModels;
-
-public sealed record GetAccommodationRequestByIdForEditQuery(int Id, string UserId, Guid CompanyId) : IRequest<StepResult<object>>;

@@ -1,7 +1,0 @@
-using DevExtreme.AspNet.Data;
-using MediatR;
-using Microsoft.AspNetCore.Mvc;
-
-namespace Application.BaseModels;
-
-public sealed record GetAccommodationTerminChangeRequestForGridQuery(DataSourceLoadOptionsBase LoadOptions, string UserId) : IRequest<IActionResult>;

@@ -1,6 +1,0 @@
-namespace Application.BaseModels.Resources;
-
-public class AccommodationRequestAdminResource
-{
-    public int Id { get; set; }
-}

@@ -1,6 +1,0 @@
-namespace Application.BaseModels.Resources;
-
-public class AccommodationRequestResource
-{
-    public int Id { get; set; }
-}

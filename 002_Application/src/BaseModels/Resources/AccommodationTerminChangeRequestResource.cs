@@ -1,6 +1,0 @@
-namespace Application.BaseModels.Resources;
-
-public class AccommodationTerminChangeRequestResource
-{
-    public int Id { get; set; }
-}

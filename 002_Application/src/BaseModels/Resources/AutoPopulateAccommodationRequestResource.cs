@@ -1,5 +1,0 @@
-namespace Application.BaseModels.Resources;
-
-public class AutoPopulateAccommodationRequestResource
-{
-}

@@ -1,9 +1,0 @@
-namespace Application.Core.Exceptions;
-
-public class ElementNotFoundException : Exception
-{
-    public ElementNotFoundException(int elementId)
-        : base($"Element {elementId} not found.")
-    {
-    }
-}

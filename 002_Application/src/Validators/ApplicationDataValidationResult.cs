@@ -1,5 +1,0 @@
-namespace Application.Validators;
-
-public class ApplicationDataValidationResult
-{
-}
