@@ -8,7 +8,7 @@ namespace Application.CaApplication.Reports.Queries.GetVacationPlanReport;
 public sealed class VacationPlanReportResponse
 {
     public List<VacationPlanReportRow> Rows { get; init; } = new();
-    public IReportColumnsVisibility HiddenColumns { get; init; }
+    public VacationPlanReportColumnsConfig HiddenColumns { get; init; }
 }
 
 /// <summary>
