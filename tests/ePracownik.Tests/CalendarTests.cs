@@ -213,6 +213,45 @@ public class CalendarTests(AppFactory app)
         Assert.Contains(name, await client.GetStringAsync("/api/Report"));
         (await client.DeleteAsync($"/api/Report/{id}")).Sure();
         Assert.DoesNotContain(name, await client.GetStringAsync("/api/Report"));
+
+        // The vacation plan: Anna's leave balance (4 days in 2026, 26 in 2027), two requests in October, one accepted.
+        var plan = await (await client.PostAsJsonAsync("/api/Report", new { Name = name, Category = "Cal", Type = 3, Origin = 6 })).Sure().Content.ReadFromJsonAsync<int>();
+        var anna = (await Employees(client))[0];
+        var balance = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = "Bilans " + name, Description = "b", PrintDescription = "b", Type = 0, ValueType = 0 })).Sure().Content.ReadFromJsonAsync<int>();
+        await app.Arrange(async c =>
+        {
+            var values = new HrComponentUser(balance, anna, "4", null, new DateTime(2026, 1, 1));
+            values.Values.Single().EndDate = new DateTime(2026, 12, 31);
+            values.Values.Add(new HrComponentUser(balance, anna, "26", null, new DateTime(2027, 1, 1)).Values.Single());
+            c.HrComponentUser.Add(values);
+            c.PredefinedReportColumnsConfiguration.Add(new PredefinedReportColumnsConfiguration { ReportId = plan, ColumnName = "EmploymentRate", Hidden = true });
+        });
+        await Employees(client);
+        (await client.PutAsJsonAsync("/api/Public/group/manager", new { UserId = anna, ManagerId = await app.AdminId() })).Sure();
+        await Week(client, new DateTime(2027, 10, 4), anna);
+        var category = await (await client.PostAsJsonAsync("/api/Application/category", new { Name = "Urlopy " + name, Active = true })).Sure().Content.ReadFromJsonAsync<int>();
+        var leave = await (await client.PostAsJsonAsync("/api/Application", new { Name = "Urlop " + name, Shortcut = "UW", Description = "u", Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "", CategoryId = category, DeputyAccess = 2,
+            HrEventDefinitionId = await app.Read(c => c.HrEventDefinitions.Where(e => e.Name == "Urlop wypoczynkowy").Select(e => e.Id).FirstAsync()), VacationBalanceId = balance })).Sure().Content.ReadFromJsonAsync<int>();
+        async Task<int> File(int from, int to) => await (await client.PostAsync("/api/UserApplication", new MultipartFormDataContent
+        {
+            { new StringContent(leave.ToString()), "ApplicationId" }, { new StringContent(anna), "OwnerId" }, { new StringContent("wypoczynek"), "Substantiation" },
+            { new StringContent(Ms(2027, 10, from).ToString()), "StartDate" }, { new StringContent(Ms(2027, 10, to).ToString()), "EndDate" },
+        })).Sure().Content.ReadFromJsonAsync<int>();
+        var (accepted, pending) = (await File(4, 6), await File(11, 12));
+        (await client.PostAsJsonAsync($"/api/UserApplication/accept/{accepted}", new { Note = "ok" })).Sure();
+        var days = await app.Read(c => c.UserApplications.Where(a => a.Id == accepted || a.Id == pending).OrderBy(a => a.Id).Select(a => a.PlannedWorkDays!.Value).ToListAsync());
+
+        var report = await client.GetFromJsonAsync<JsonElement>($"/api/Report/vacation-plan?year=2027&id={plan}");
+        var row = report.GetProperty("rows").EnumerateArray().Single(r => r.GetProperty("userId").GetString() == anna);
+        Assert.True(days[1] > 0);
+        Assert.Equal(days.Sum(), row.GetProperty("october").GetDouble());
+        Assert.Equal(days.Sum(), row.GetProperty("totalPlannedDays").GetDouble());
+        Assert.Equal(26 - days[0], row.GetProperty("vacationCurrentYear").GetDouble());
+        Assert.Equal(4, row.GetProperty("vacationOverdueR1").GetDouble());
+        Assert.Equal(30 - days[0] - days[1], row.GetProperty("remainingDays").GetDouble());
+        Assert.Equal("Nie", row.GetProperty("managerAcceptance").GetString());
+        Assert.True(report.GetProperty("hiddenColumns").GetProperty("employmentRate").GetBoolean());
+        Assert.False(report.GetProperty("hiddenColumns").GetProperty("october").GetBoolean());
     }
 }
 
