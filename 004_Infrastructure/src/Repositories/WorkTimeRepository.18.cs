@@ -85,7 +85,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 Destination = data.Key,
                 Comment = emailArgs.Subject,
                 Module = NotificationModule.Edo,
-                Status = NotificationStatus.New,
+                Status = NotificationStatus.Successful,
                 Provider = NotificationProvider.Email,
                 ContentContent = emailArgs.Body,
                 ContentTitle = emailArgs.Subject,
