@@ -93,7 +93,7 @@ public static class DateTimeExtensions
 
     public static TimeSpan ToTimeSpan(this string? value) => value.TryToTimeSpan() ?? TimeSpan.Zero;
 
-    public static TimeSpan ToTimeSpan(this double hours) => TimeSpan.FromHours(hours);
+    public static TimeSpan ToTimeSpan(this double milliseconds) => TimeSpan.FromMilliseconds(milliseconds);
 
     public static TimeOnly? ToTimeOnly(this string? value)
         => TimeOnly.TryParse(value, CultureInfo.InvariantCulture, out var time) ? time : null;
