@@ -98,7 +98,7 @@ internal sealed class CacheManager(
                 userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             CacheType.CompanyNightHoursConfiguration or CacheType.NightHoursConfiguration => nightHoursConfigurationCache.LoadByCondition(c => c.Id == (Guid)(object)id!, context),
             // A work time's schedule settlement is saved on the work time, named by its id.
-            CacheType.WorkTime or CacheType.Settlements => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
+            CacheType.WorkTime or CacheType.WORK_TIME or CacheType.Settlements => workTimeCache.LoadByCondition(c => c.Id == Convert.ToInt32(id), context),
             CacheType.Loans when id is IEnumerable<int> ids => userApplicationCache.LoadByCondition(x => ids.Contains(x.Id), context),
             CacheType.Loans => userApplicationCache.LoadByCondition(x => x.Id == Convert.ToInt32(id), context),
             _ => throw new ArgumentOutOfRangeException()
