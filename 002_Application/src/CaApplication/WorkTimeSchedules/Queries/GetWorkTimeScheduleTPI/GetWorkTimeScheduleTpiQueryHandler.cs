@@ -77,8 +77,9 @@ public class GetWorkTimeScheduleTpiQueryHandler : IRequestHandler<GetWorkTimeSch
             {
                 var appElement = app.Values.FirstOrDefault(val => val.HrComponentModelId == timeValidateElem.ElementId);
                 // The description is the first non-null value from any other element, so the
-                // element order decides which text is used.
-                var descElement = app.Values.Where(x => x.Value != null).FirstOrDefault(val => val.HrComponentModelId != timeValidateElem.ElementId);
+                // element order decides which text is used. The value without a component holds
+                // the entry's time again (POST api/Timesheet), not a description.
+                var descElement = app.Values.Where(x => x.Value != null && x.HrComponentModelId != null).FirstOrDefault(val => val.HrComponentModelId != timeValidateElem.ElementId);
 
                 // An entry lacking either a time or a description is skipped, but its row is still
                 // added, possibly with an empty timesheet.
