@@ -230,14 +230,15 @@ public partial class SalaryController : CoreController
         }
 
         // Values come from the in-memory payroll cache, not the database, filtered to this user,
-        // the month's periods and the non-table components.
+        // the month's periods (by base period date; PeriodId is the ERP's period) and the
+        // non-table components.
         var payslipValues = _payrollCache.GetCache()
-            .Where(c => c.UserId == user.Id && periodIds.Contains(c.PeriodId))
+            .Where(c => c.UserId == user.Id && periodIds.Contains(c.BasePeriodDateId))
             .Where(c => elementIds.Contains(c.ComponentModelId))
             .ToList();
 
         var dataSourceValues = _payrollCache.GetCache()
-            .Where(c => c.UserId == user.Id && dataSourcePeriodIds.Contains(c.PeriodId))
+            .Where(c => c.UserId == user.Id && dataSourcePeriodIds.Contains(c.BasePeriodDateId))
             .Where(c => dataSourceElementIdsIds.Contains(c.ComponentModelId))
             .ToList();
 
@@ -277,7 +278,7 @@ public partial class SalaryController : CoreController
                         var period = cachableData.FirstOrDefault(c => c.Period == startDate);
                         if (period != null)
                         {
-                            var monthValues = dataSourceValues.Where(c => c.PeriodId == period.Id).ToList();
+                            var monthValues = dataSourceValues.Where(c => c.BasePeriodDateId == period.Id).ToList();
                             // assignValue carries the numeric value used for the total, while
                             // Value is what is displayed, so a text-only month adds nothing to the
                             // total.

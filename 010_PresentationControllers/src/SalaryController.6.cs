@@ -86,7 +86,7 @@ public partial class SalaryController : CoreController
         var isOrderBase = filter.Order == PayslipOrder.Base;
         var isOrderTax = filter.Order == PayslipOrder.Tax;
         var isOrderZus = filter.Order == PayslipOrder.Zus;
-        var values = _payrollCache.GetCache().Where(c => c.UserId == userId).Where(c => periodIds.Contains(c.PeriodId));
+        var values = _payrollCache.GetCache().Where(c => c.UserId == userId).Where(c => periodIds.Contains(c.BasePeriodDateId));
 
         var data = values.Select(c => new
         {
