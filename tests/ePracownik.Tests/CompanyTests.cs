@@ -54,6 +54,16 @@ public class CompanyTests(AppFactory app)
             // A second import of the period replaces the stored values instead of adding to them.
             await context.PayrollValues.Where(v => v.CompanyId == company.Id && v.PeriodId == 202611).ExecuteUpdateAsync(v => v.SetProperty(p => p.Value, 1));
             Assert.Equal([("Kowalski", 8500.0), ("Nowak", 6200.0)], await Import());
+
+            // Kowalski's payslip of November shows the imported value of the component its row names.
+            var component = await context.HrComponents.Where(c => c.CompanyId == company.Id && c.ElementId == 1).Select(c => c.Id).SingleAsync();
+            var section = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/section", new { Title = "Payslip", Subtitle = "s", Type = 0 }));
+            var column = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = section }));
+            var row = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/row", new { ColumnId = column, Discriminator = "Row", Title = "Gross" }));
+            await Id(await client.PostAsJsonAsync("/api/Salary/configuration/element", new { RowId = row, ElementId = component, Type = 1, CalculateType = 0 }));
+            var kowalski = await context.Users.Where(u => u.LastName == "Kowalski").Select(u => u.Id).SingleAsync();
+            var payslip = await (await client.PostAsJsonAsync("/api/Salary/Payslip", new { UserId = kowalski, Type = 0, Date = new DateTimeOffset(new DateTime(2026, 11, 1)).ToUnixTimeMilliseconds() })).Content.ReadFromJsonAsync<JsonElement>();
+            Assert.Equal("8500", payslip.GetProperty("items").EnumerateArray().Single(i => i.GetProperty("elementId").GetInt32() == component).GetProperty("value").GetString());
         }
         finally
         {

@@ -150,6 +150,11 @@ public class TimeclockTests(AppFactory app)
         var september = table.GetProperty("data").EnumerateArray()
             .Single(d => d.GetProperty("userId").GetString() == admin && d.GetProperty("date").GetString()!.StartsWith("2026-09"));
         Assert.Equal(TimeSpan.FromHours(14).TotalMilliseconds, september.GetProperty("hoursWorked").GetDouble());
+
+        // The month view's balances to collect (kept in milliseconds) read as the same hours as the period's balances.
+        var month = (await client.GetFromJsonAsync<JsonElement>("/api/Overtime?year=2026&month=9")).GetProperty("data");
+        Assert.Equal(month.GetProperty("balanceOvertimeFromHolidays").GetString(), month.GetProperty("weekendHourBalance").GetString());
+        Assert.Equal(month.GetProperty("balanceOvertimeFromWorkedDays").GetString(), month.GetProperty("overtimeToCollectByWorker").GetString());
     }
 
     [Fact]
@@ -170,6 +175,11 @@ public class TimeclockTests(AppFactory app)
 
         var sent = app.Kept("mail").Last(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com");
         Assert.Equal("Przypomnienie o niezakończonych zdarzeniach RCP", sent.GetProperty("subject").GetString());
+
+        // The reminder is recorded as sent, so the notification sender doesn't mail it again.
+        var count = app.Kept("mail").Count(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com");
+        (await client.PostAsync("/api/Notification/send", null)).EnsureSuccessStatusCode();
+        Assert.Equal(count, app.Kept("mail").Count(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com"));
     }
 
     [Fact]
@@ -217,9 +227,13 @@ public class TimeclockTests(AppFactory app)
             new { Elements = new object[] { new { ElementId = project, DictionaryId = chosen }, new { ElementId = time, Value = "1:30" } } } };
         (await client.PutAsJsonAsync("/api/WorkTimeSchedule", new { Id = workTime, WorkTimeScheduleElements = schedules })).EnsureSuccessStatusCode();
 
+        // The timesheet adds an entry to the work time, with its time kept once more without a component.
+        var added = new { Id = workTime, Elements = new object[] { new { ElementId = project, Value = "P-300" }, new { ElementId = time, Value = "0:30" } } };
+        Assert.Equal(HttpStatusCode.NoContent, (await client.PostAsJsonAsync("/api/Timesheet", added)).StatusCode);
+
         var report = await client.GetFromJsonAsync<List<JsonElement>>("/api/WorkTimeSchedule/tpi");
         var sheet = report!.Where(r => r.GetProperty("day").GetString() == day.ToString("yyyy-MM-dd")).SelectMany(r => r.GetProperty("timesheet").EnumerateArray())
             .Select(t => t.GetProperty("name").GetString() + " " + t.GetProperty("time").GetString());
-        Assert.Equal(["P-100 6:30", "P-200 1:30"], sheet.Order());
+        Assert.Equal(["P-100 6:30", "P-200 1:30", "P-300 0:30"], sheet.Order());
     }
 }
