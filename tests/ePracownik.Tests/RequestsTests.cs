@@ -70,7 +70,7 @@ public class RequestsTests(AppFactory app)
     }
 
     /// <summary>A day-based request type with mail to its acceptors and the ERP's leave event.</summary>
-    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2)
+    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2, object[]? prints = null)
     {
         int eventId;
         using (var scope = app.Services.CreateScope())
@@ -80,6 +80,7 @@ public class RequestsTests(AppFactory app)
         {
             Name = name, Shortcut = "UW", Description = name, Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "",
             CategoryId = category, DeputyAccess = deputyAccess, UseEmailService = true, HrEventDefinitionId = eventId, AutoAcceptInterval = autoAcceptInterval,
+            UsePrint = prints != null, ApplicationPrints = prints ?? [],
         });
         return await created.Content.ReadFromJsonAsync<int>();
     }
@@ -176,7 +177,7 @@ public class RequestsTests(AppFactory app)
     {
         var admin = await app.AdminClient();
         var (_, _, piotr) = await Staff(admin);
-        var definition = await Definition(admin, "Urlop J17");
+        var definition = await Definition(admin, "Urlop J17", prints: [new { Name = "Wniosek", PrintHtml = "<p>Wniosek [UserOwnerName] z dnia [ApplicationDate]</p>" }]);
         var first = await File(await SignIn("anna.nowak"), definition, Day(5, 3), Day(5, 4));
         var second = await File(await SignIn("piotr.wisniewski"), definition, Day(5, 3), Day(5, 4));
 
@@ -188,6 +189,11 @@ public class RequestsTests(AppFactory app)
         var details = await admin.GetFromJsonAsync<JsonElement>($"/api/UserApplication/{second}/Details");
         Assert.Equal("Urlop J17", details.GetProperty("applicationName").GetString());
         Assert.Equal(piotr, details.GetProperty("ownerId").GetString());
+        var print = await admin.GetAsync($"/api/UserApplication/Print/{second}/0");
+        Assert.Equal("application/pdf", print.Content.Headers.ContentType?.MediaType);
+        Assert.Equal($"Urlop J17_{second}.pdf", print.Content.Headers.ContentDisposition?.FileNameStar);
+        using var pdf = UglyToad.PdfPig.PdfDocument.Open(await print.Content.ReadAsByteArrayAsync());
+        Assert.Equal($"Wniosek Wisniewski Piotr z dnia {DateTime.Today:yyyy-MM-dd}", string.Join(" ", pdf.GetPage(1).GetWords()));
     }
 
     [Fact]
