@@ -47,7 +47,8 @@ public class TableQueryResult
             // A billing period groups by column. Year rows sorted by day of week group by each
             // schedule's position in its row, so the same weekday slot lines up across rows; extra
             // columns get a null index and group by AdditionalColumnIndex alone. Other year and
-            // month layouts group by day of month of the column timestamp.
+            // month layouts group by day of month of the column timestamp, extra columns likewise by
+            // AdditionalColumnIndex alone.
             var groups = _groupBy switch
             {
                 Core.Models.Enums.GroupBy.BillingPeriod => Array.SelectMany(x => x.Schedules).GroupBy(x
@@ -73,7 +74,7 @@ public class TableQueryResult
                 Core.Models.Enums.GroupBy.Year or Core.Models.Enums.GroupBy.Month => Array.SelectMany(x => x.Schedules)
         .GroupBy(x => new
         {
-            ColumnIndex = (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime().Day,
+            ColumnIndex = x.ColumnIndex is null ? null : (long?)((Domain.Common.UnixTimestamp)x.ColumnIndex).ToDateTime().Day,
             x.AdditionalColumnIndex,
             x.HideTop,
             x.IntVal
