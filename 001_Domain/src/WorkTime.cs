@@ -178,6 +178,8 @@ public class WorkTime : BaseAuditableEntity
         WorkTimeType.PresenceByDayNorm => "Obecność (wg normy dnia)",
         WorkTimeType.PresenceRemoteWorkByDayNorm => "Obecność praca zdalna (wg normy)",
         WorkTimeType.PresenceRemoteWorkOccasionalByDayNorm => "Obecność praca zdalna okazjonalna (wg normy)",
+        // The members appended to the enum go by their own names.
+        _ when Enum.IsDefined(type) => type.ToString(),
         _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
     };
 
