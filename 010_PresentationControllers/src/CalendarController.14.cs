@@ -75,7 +75,7 @@ namespace Presentation.Controllers
             else
             {
                 definitions = await _context.PatternPeriods.Where(c => definitionIds.Contains(c.Id))
-                    .Select(c => ValueTuple.Create(c.Id, c.Name))
+                    .Select(c => new ValueTuple<int, string>(c.Id, c.Name))
                     .ToListAsync();
             }
 
