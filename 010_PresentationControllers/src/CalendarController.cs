@@ -383,11 +383,11 @@ public partial class CalendarController : CoreController
     {
         if (!ModelState.IsValid) return BadRequest(ModelState.GetMessage());
 
-        // DefaultIfEmpty(0) lets MaxAsync return a value when the company has no configurations
+        // DefaultIfEmpty() lets MaxAsync return 0 when the company has no configurations
         // yet. Without it, MaxAsync on an empty set would throw. The first configuration therefore
         // gets Lp 1. With existing Lp values 1, 2 and 5, the new one gets 6.
         var lp = await _context.CalendarReportConfigurations.Where(c => c.CompanyId == GuidCompanyId).Select(c => c.Lp)
-                               .DefaultIfEmpty((short)0)
+                               .DefaultIfEmpty()
                                .MaxAsync();
         // Lp is a short, so incrementing past short.MaxValue wraps to a negative number.
         lp++;
