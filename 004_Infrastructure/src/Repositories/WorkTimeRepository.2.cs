@@ -71,8 +71,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
     /// <summary>
     /// This closes open work-from-outside entries at the end of their start day plus the company's
-    /// close-after offset, but only once that moment has passed. Changes are tracked here but not
-    /// saved.
+    /// close-after offset, but only once that moment has passed.
     /// </summary>
     public async Task CloseBusinessEntrances()
     {
@@ -95,6 +94,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 wt.Close(endDate, null, null);
             }
         }
+
+        await _context.SaveChangesAsync();
     }
 
     public async Task AddSchedule(WorkTimeScheduleCreateModel model, Guid companyId)
