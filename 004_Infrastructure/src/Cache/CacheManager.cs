@@ -115,7 +115,7 @@ internal sealed class CacheManager(
             await (cache switch
             {
                 CacheType.Application or CacheType.Applications or CacheType.ApplicationCache => applicationCache.LoadByCondition(c => c.Id > 0, context),
-                CacheType.UserApplication or CacheType.UserApplicationCache or CacheType.ApplicationWideFeatures or CacheType.ApplicationAndUser => LoadUserApplicationAsync(context, modifiedDate),
+                CacheType.UserApplication or CacheType.UserApplicationCache or CacheType.ApplicationWideFeatures or CacheType.ApplicationAndUser or CacheType.UserApplicationTimelineValidator => LoadUserApplicationAsync(context, modifiedDate),
                 CacheType.Group => groupCache.LoadByCondition(c => c.Id > 0, context),
                 CacheType.ExportedNightHours => exportedNightHoursCache.LoadByCondition(
                     c => c.CreatedDate >= modifiedDate,
