@@ -52,7 +52,10 @@ public class CalendarTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var users = (await Employees(client)).Append(await app.AdminId()).ToArray();
-        await Week(client, new DateTime(2027, 3, 1), users);
+        var pattern = await Week(client, new DateTime(2027, 3, 1), users);
+        var assigned = await client.GetFromJsonAsync<JsonElement>($"/api/Calendar/has-conflicts?startDate={Ms(2027, 3, 1)}&endDate={Ms(2027, 3, 14)}&{string.Join("&", users.Select(u => "userIds=" + u))}");
+        Assert.Equal(users.Order(), assigned.EnumerateArray().Select(c => c.GetProperty("userId").GetString()).Order());
+        Assert.All(assigned.EnumerateArray(), c => Assert.Equal((pattern, "P"), (c.GetProperty("definitionId").GetInt32(), c.GetProperty("name").GetString()![..1])));
 
         foreach (var user in users)
         {
@@ -105,7 +108,11 @@ public class CalendarTests(AppFactory app)
         var rcp = Assert.Single(list, e => e.GetProperty("type").GetInt32() == 0);
         Assert.Equal(("08:00", "15:00"), (rcp.GetProperty("timeStart").GetString(), rcp.GetProperty("timeEnd").GetString()));
 
+        // A column added to the table and a business exit still open (a type appended to the enum) are shown too.
+        (await client.PostAsJsonAsync("/api/Calendar/table", new { Description = "Suma", Shortcut = "SU" })).Sure();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2027, 5, 5), Entrance = Ms(2027, 5, 5, 9), TimeType = 66 })).Sure();
         var table = await (await client.PostAsJsonAsync("/api/Calendar/table/2027/5", new { Size = 10, ShowSchedule = true, ShowRcp = true, UserIds = new[] { admin, jan } })).Sure().Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Contains(table.GetProperty("verticalSummaries").EnumerateArray(), s => s.GetProperty("additionalColumnIndex").ValueKind == JsonValueKind.Number);
         var rows = table.GetProperty("array").EnumerateArray().ToList();
         Assert.Equal(new[] { admin, jan }.Order(), rows.Select(r => r.GetProperty("userId").GetString()).Order());
         Assert.All(rows, r => Assert.Equal("8:00", r.GetProperty("schedules").EnumerateArray().First(c => c.GetProperty("columnIndex").GetInt64() == Ms(2027, 5, 3)).GetProperty("scheduleStartTime").GetString()));
@@ -158,7 +165,14 @@ public class CalendarTests(AppFactory app)
         var made = await app.Read(c => c.WorkTimes.Where(w => users.Contains(w.UserId) && w.Day.Year == 2024 && w.Day.Month == 7).ToListAsync());
         Assert.Equal(2 * 10, made.Count);
         Assert.All(made, w => Assert.Equal(w.Day.AddHours(8), w.StartDate));
+
+        // An open business exit is closed at the end of its day plus the company's offset.
+        var company = Guid.Parse(app.CompanyId);
+        await app.Arrange(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.CloseBusinessEntrancesAfter, TimeSpan.FromHours(2))));
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2024, 7, 2), Entrance = Ms(2024, 7, 2, 9), TimeType = 66 })).Sure();
         (await client.GetAsync("/api/Calendar/close-business-workTimes")).Sure();
+        var exit = await app.Read(c => c.WorkTimes.SingleAsync(w => w.TimeType == WorkTimeType.WorkFromOutside && w.Day == new DateTime(2024, 7, 2)));
+        Assert.Equal(new DateTime(2024, 7, 3, 2, 0, 0), exit.EndDate!.Value, TimeSpan.FromSeconds(1));
     }
 
     [Fact]
@@ -172,6 +186,11 @@ public class CalendarTests(AppFactory app)
         Assert.Equal(2, read.GetProperty("roundingOptions").GetProperty("exit").GetArrayLength());
         Assert.Equal(15, read.GetProperty("roundingOptions").GetProperty("entrance")[0].GetProperty("step").GetInt32());
         (await client.PutAsJsonAsync("/api/Calendar/configuration/rcp/defaultType", new { EntranceOptions = Array.Empty<object>(), ExitOptions = Array.Empty<object>() })).Sure();
+
+        // A report configuration takes the next place in the company's list.
+        var report = await (await client.PostAsJsonAsync("/api/Calendar/report/configuration", new { Name = "Obecnosc", Shortcut = "OB", ShowOnPrint = true })).Sure().Content.ReadFromJsonAsync<int>();
+        var reports = await client.GetFromJsonAsync<JsonElement>("/api/Calendar/report/configuration");
+        Assert.Equal(reports.GetArrayLength(), reports.EnumerateArray().Single(r => r.GetProperty("id").GetInt32() == report).GetProperty("lp").GetInt32());
     }
 
     [Fact]

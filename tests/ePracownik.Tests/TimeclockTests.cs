@@ -170,6 +170,21 @@ public class TimeclockTests(AppFactory app)
 
         var sent = app.Kept("mail").Last(m => m.GetProperty("to")[0].GetString() == "piotr.wisniewski@example.com");
         Assert.Equal("Przypomnienie o niezakończonych zdarzeniach RCP", sent.GetProperty("subject").GetString());
+
+        // The absence check asks for a validation request for the part of a scheduled day not worked.
+        var admin = await app.AdminId();
+        var day = DateTime.Today.AddDays(-2);
+        long Ms(DateTime d) => new DateTimeOffset(d).ToUnixTimeMilliseconds();
+        var work = await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", new { Name = "V8", UniqueShortcut = "V8", Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "08:00", Index = 0 } } })).Content.ReadFromJsonAsync<int>();
+        var pattern = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "V8", StartDate = Ms(day), IsActive = true, Days = Enumerable.Range(0, 7).Select(i => new { Index = i, Id = work }) })).Content.ReadFromJsonAsync<int>();
+        (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", new { PatternId = pattern, Priority = 1, StartDate = Ms(day), EndDate = Ms(day), UserIds = new[] { admin } })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(day), Entrance = Ms(day.AddHours(8)), Exit = Ms(day.AddHours(12)), TimeType = 0 })).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/Calendar/configuration/workTime/workTimeValidator/defaultApplication")).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/Calendar/configuration/workTime/workTimeValidator/switch")).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/Values/validate-absence")).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/Calendar/configuration/workTime/workTimeValidator/switch")).EnsureSuccessStatusCode();
+        var request = await app.Read(c => c.UserApplications.SingleAsync(a => a.OwnerId == admin && a.StartDate == day));
+        Assert.Equal((day.AddHours(12), day.AddHours(16)), (request.StartTime, request.EndTime));
     }
 
     [Fact]
