@@ -189,7 +189,7 @@ namespace Presentation.Controllers
                     Status = ApplicationStatus.AkceptacjaZastepcy,
                     Note = string.Empty
                 });
-                userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
+                userApplication.Status = ApplicationStatus.AkceptacjaPrzelozonego;
             }
 
             if (!string.IsNullOrWhiteSpace(model.CreatedBy) && user.Id != model.CreatedBy)
@@ -207,7 +207,7 @@ namespace Presentation.Controllers
                         Status = ApplicationStatus.AkceptacjaZastepcy,
                         Note = string.Empty
                     });
-                    userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
+                    userApplication.Status = ApplicationStatus.AkceptacjaPrzelozonego;
                 }
             }
             _userApplicationRepository.InitAcceptanceStep(userApplication, application, UserId);

@@ -55,6 +55,6 @@ public sealed class UserApplicationDeputyPolicy : IUserApplicationDeputyPolicy
             Status = ApplicationStatus.AkceptacjaZastepcy,
             Note = string.Empty
         });
-        userApplication.Status = ApplicationStatus.AkceptacjaZastepcy;
+        userApplication.Status = ApplicationStatus.AkceptacjaPrzelozonego;
     }
 }
