@@ -75,6 +75,11 @@ public static class DateTimeExtensions
     public static DateTime? TryParse(string? value, string format)
         => DateTime.TryParseExact(value, format, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : null;
 
+    /// <summary>
+    /// A date that is already read keeps its day; the format is not needed.
+    /// </summary>
+    public static DateTime? TryParse(DateTime? value, string format) => value?.Date;
+
     public static DateTime? ToDateTime(this string? value, string format) => TryParse(value, format);
 
     /// <summary>
