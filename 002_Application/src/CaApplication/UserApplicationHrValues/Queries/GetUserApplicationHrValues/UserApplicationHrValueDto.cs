@@ -45,9 +45,10 @@ public class UserApplicationHrValueDto : IMapFrom<UserApplicationHrValue>
     {
         profile.CreateMap<UserApplicationHrValue, UserApplicationHrValueDto>()
             .ForMember(d => d.StartDate,
-                opt => opt.MapFrom(s => s.StartDate.ToUnixTimestamp()))
+                opt => opt.MapFrom(s => (UnixTimestamp?)s.StartDate.ToUnixTimestamp()))
             .ForMember(d => d.EndDate,
-                opt => opt.MapFrom(s => s.EndDate.ToUnixTimestamp()));
+                opt => opt.MapFrom(s => (UnixTimestamp?)s.EndDate.ToUnixTimestamp()))
+            .ForMember(d => d.Status, opt => opt.Ignore());
     }
 
     public int Id { get; set; }
