@@ -275,8 +275,8 @@ public static partial class ApplicationMapping
         {
             AllowBonusAcceptanceFinalizationByHr = source.AllowBonusAcceptanceFinalizationByHr,
             ExternalUrlForBonusAcceptanceSystem = source.ExternalUrlForBonusAcceptanceSystem,
-            MaxEngagementHrElement = source.MaxEngagementHrElement,
-            AcceptedBonusAmountHrElement = source.AcceptedBonusAmountHrElement,
+            MaxEngagementHrElement = source.MaxEngagementHrElement ?? new(default, default),
+            AcceptedBonusAmountHrElement = source.AcceptedBonusAmountHrElement ?? new(default, default),
         };
     }
 
