@@ -1,5 +1,6 @@
 using System.Net;
 using Application.Abstractions;
+using Application.CaApplication.Common.Extensions;
 using Application.Controllers.Resources;
 using Application.Core;
 using Application.Core.Container;
@@ -39,7 +40,7 @@ internal sealed class ApplicationRepository : IApplicationRepository
     public ICacheService<Domain.Application, ApplicationBase> ApplicationCache { get; }
 
     public async Task<Domain.Application> LoadEntityModelAsync(ApplicationBase applicationBase, CancellationToken cancellationToken = default)
-        => await _context.Applications.FirstOrDefaultAsync(a => a.Id == applicationBase.Id, cancellationToken);
+        => await _context.Applications.GetQueryDomain().FirstOrDefaultAsync(a => a.Id == applicationBase.Id, cancellationToken);
 
     public async Task<List<Domain.Application>> LoadEntityModelsAsync(IEnumerable<ApplicationBase> applicationBase, CancellationToken cancellationToken = default)
     {
