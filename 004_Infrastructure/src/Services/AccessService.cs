@@ -57,6 +57,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
         // wins, so changing the order changes outcomes for users who appear on several lists.
         switch (rule.DefaultBehaviour)
         {
+            case ApplicationAccessDefaultBehaviour.Public:
             case ApplicationAccessDefaultBehaviour.Deny:
                 // When the rule has no access entries, this branch grants access to everyone.
                 if (rule.IsResourceAccessEmpty())

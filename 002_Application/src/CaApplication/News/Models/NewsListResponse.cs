@@ -59,7 +59,7 @@ public record NewsListResponse(
         // not change a rule already returned.
         return new ApplicationAccessRule
         {
-            DefaultBehaviour = ApplicationAccessDefaultBehaviour.None,
+            DefaultBehaviour = ApplicationAccessDefaultBehaviour.Public,
             OwnerId = CreatorId,
             AllowedGroupIds = AccessRules.AllowedGroupIds.ToImmutableHashSet(),
             AllowedRoleIds = AccessRules.AllowedRoleIds.ToImmutableHashSet(),
