@@ -32,10 +32,11 @@ public sealed class DeleteNewsByIdCommandHandler : IRequestHandler<DeleteNewsByI
         {
             var companyId = _currentUserService.GetCompanyIdOrThrow();
 
-            // Watched is loaded with the post so the removal also covers those related records and
-            // the event receives the full entity.
+            // The children are loaded with the post so the removal also covers those related
+            // records (every relation restricts deletes) and the event receives the full entity.
             var news = await _context.News
-                .Include(x => x.Watched)
+                .Include(x => x.Watched).Include(x => x.Comments).Include(x => x.Attachments).Include(x => x.Image)
+                .Include(x => x.AccessGroups).Include(x => x.AccessRoles).Include(x => x.AccessUsers).Include(x => x.UserPersonalizations)
                 .FirstOrDefaultAsync(x => x.CompanyId == companyId && x.Id == request.Id, cancellationToken);
 
             if (news is null)
@@ -44,6 +45,14 @@ public sealed class DeleteNewsByIdCommandHandler : IRequestHandler<DeleteNewsByI
             }
 
             _context.NewsWatched.RemoveRange(news.Watched);
+            _context.NewsComments.RemoveRange(news.Comments);
+            _context.NewsAttachments.RemoveRange(news.Attachments);
+            if (news.Image is not null) _context.NewsImages.Remove(news.Image);
+            _context.NewsGroupAccesses.RemoveRange(news.AccessGroups);
+            _context.NewsRoleAccesses.RemoveRange(news.AccessRoles);
+            _context.NewsUserAccesses.RemoveRange(news.AccessUsers);
+            _context.NewsUserPersonalizations.RemoveRange(news.UserPersonalizations);
+            _context.NewsLinkClicks.RemoveRange(_context.NewsLinkClicks.Where(x => x.NewsId == news.Id));
             _context.News.Remove(news);
             await _context.SaveChangesAsync(cancellationToken);
 
