@@ -76,7 +76,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
         var hasApplicationColumns = report.Items.Any(x => applicationColumnIds.Contains(x.HrComponentId));
         // The maximum value index is taken across all stored values, not only this company or
         // report, and drives how many passes each user's rows get.
-        var indexHrValues = hasApplicationColumns ? 0 : await _context.HrComponentUserValue.MaxAsync(x => x.ValueIndex, cancellationToken);
+        var indexHrValues = hasApplicationColumns ? 0 : await _context.HrComponentUserValue.MaxAsync(x => (int?)x.ValueIndex, cancellationToken) ?? 0;
         var filterStartDate =  request.StartDate.ToDateTime("yyyy-MM-dd");
         var filterEndDate = request.EndDate.ToDateTime("yyyy-MM-dd");
 
