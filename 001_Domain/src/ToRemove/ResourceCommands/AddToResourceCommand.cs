@@ -7,4 +7,4 @@ namespace Domain.ToRemove.ResourceCommands;
 /// <summary>
 /// Sent as a command whose handler reports only success or failure through Result.
 /// </summary>
-public sealed record AddToResourceCommand(int ResourceId, int Quantity) : ResourceApplicationOperation, ICommand<Result>;
+public sealed record AddToResourceCommand(int ResourceId, int Quantity) : ResourceApplicationOperation, ICommand;

@@ -21,7 +21,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Application.CaApplication.Resources.Commands;
 
-public sealed class AddToResourceCommandHandler : ICommand<AddToResourceCommand>
+public sealed class AddToResourceCommandHandler : ICommandHandler<AddToResourceCommand>
 {
     private IResourceService _resourceService;
     private readonly IAppDbContext _context;
