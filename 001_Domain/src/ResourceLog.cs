@@ -90,6 +90,7 @@ public sealed class ResourceLog : Abstractions.BaseEntity
             ResourceOperationType.Create => CreateResourceLog(operationType, resource),
             ResourceOperationType.Add => CreateResourceLog(operationType, resource),
             ResourceOperationType.Remove => CreateResourceLog(operationType, resource),
+            ResourceOperationType.Outcome => CreateResourceLog(operationType, resource),
             ResourceOperationType.TransferToWorker => CreateResourceTransferLog(operationType, resource, userResource, userResourceSum),
             ResourceOperationType.TransferFromWorker => CreateResourceTransferLog(operationType, resource, userResource, userResourceSum),
             ResourceOperationType.Edit => CreateResourceLog(operationType, resource),
