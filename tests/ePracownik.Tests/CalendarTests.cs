@@ -211,6 +211,7 @@ public class CalendarTests(AppFactory app)
         var name = "R " + Guid.NewGuid().ToString("N")[..6];
         var id = await (await client.PostAsJsonAsync("/api/Report", new { Name = name, Description = "d", Category = "Cal", Type = 2, Origin = 1 })).Sure().Content.ReadFromJsonAsync<int>();
         Assert.Contains(name, await client.GetStringAsync("/api/Report"));
+        (await client.GetAsync($"/api/Report/custom?reportId={id}&startDate=2027-01-01&endDate=2027-12-31")).Sure();
         (await client.DeleteAsync($"/api/Report/{id}")).Sure();
         Assert.DoesNotContain(name, await client.GetStringAsync("/api/Report"));
     }

@@ -88,13 +88,15 @@ public class CompanyTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var start = DateTime.Now.AddMinutes(-5);
-        object News(string title, DateTime start) => new { Title = title, Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0 } };
+        var admin = await app.AdminId();
+        object News(string title, DateTime start, params string[] users) => new { Title = title, Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0, AllowedUserIds = users } };
         var kept = await Id(await client.PutAsJsonAsync("/api/News", News("Kept " + Tag(), start)));
-        var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag(), start)));
+        var deleted = await Id(await client.PutAsJsonAsync("/api/News", News("Deleted " + Tag(), start, admin)));
         var planned = await Id(await client.PutAsJsonAsync("/api/News", News("Planned " + Tag(), start.AddHours(2))));
 
         Assert.True((await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32() >= 2);
         (await client.PostAsJsonAsync("/api/News/comment", new { NewsId = kept, Content = "First!" })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/News/comment", new { NewsId = deleted, Content = "Gone" })).EnsureSuccessStatusCode();
         (await client.GetAsync("/api/News/mark-as-read")).EnsureSuccessStatusCode();
         Assert.Equal(0, (await client.GetFromJsonAsync<JsonElement>("/api/News/unseen")).GetProperty("news").GetInt32());
         (await client.DeleteAsync($"/api/News/{deleted}")).EnsureSuccessStatusCode();
@@ -104,6 +106,14 @@ public class CompanyTests(AppFactory app)
         Assert.DoesNotContain(deleted, ids);
         Assert.Contains("First!", (await client.GetFromJsonAsync<JsonElement>($"/api/News/{kept}")).ToString());
         Assert.DoesNotContain(planned, ids);
+
+        // A post without access lists is public; one with a list is shown to those it names.
+        (await client.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
+        var employee = await app.Read(c => c.ApplicationUserCompany.Where(u => u.UserName == "piotr.wisniewski").Select(u => u.ApplicationUserId).FirstAsync());
+        var restricted = await Id(await client.PutAsJsonAsync("/api/News", News("Restricted " + Tag(), start, admin)));
+        var access = app.Services.CreateScope().ServiceProvider.GetRequiredService<Application.CaApplication.Abstractions.Access.IAccessService>();
+        var posts = await app.Read(c => c.News.Include(n => n.AccessGroups).Include(n => n.AccessRoles).Include(n => n.AccessUsers).Where(n => n.Id == kept || n.Id == restricted).OrderBy(n => n.Id).ToListAsync());
+        Assert.Equal([true, false], posts.Select(p => access.IsAccessible(p, Guid.Parse(app.CompanyId), employee)));
 
         // The recurring status update publishes a planned post once its time has come.
         using var scope = app.Services.CreateScope();
@@ -118,7 +128,7 @@ public class CompanyTests(AppFactory app)
     {
         var client = await app.AdminClient();
         var name = "Laptop " + Tag();
-        var resource = new Dictionary<string, object?> { ["Name"] = name, ["Details"] = "Dell 14", ["Quantity"] = 3, ["Supplier"] = "s", ["PurchaseDocumentNumber"] = "p", ["AdditionalValues"] = Array.Empty<object>() };
+        var resource = new Dictionary<string, object?> { ["Name"] = name, ["Details"] = "Dell 14", ["Quantity"] = 3, ["Supplier"] = "s", ["PurchaseDocumentNumber"] = "p", ["AllowAddingNewResources"] = true, ["AdditionalValues"] = Array.Empty<object>() };
         var created = await client.PostAsJsonAsync("/api/Resource", resource);
         Assert.True(HttpStatusCode.Created == created.StatusCode, await created.Content.ReadAsStringAsync());
         var id = await created.Content.ReadFromJsonAsync<int>();
@@ -128,10 +138,12 @@ public class CompanyTests(AppFactory app)
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).StatusCode);
         (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 1 } })).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 5 } })).StatusCode);
+        (await client.PostAsync($"/api/Resource/{id}/2", null)).EnsureSuccessStatusCode();
+        (await client.DeleteAsync($"/api/Resource/{id}/1")).EnsureSuccessStatusCode();
 
         using var scope = app.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-        Assert.Equal(2, (await context.Resources.SingleAsync(r => r.Id == id)).Quantity);
+        Assert.Equal(3, (await context.Resources.SingleAsync(r => r.Id == id)).Quantity);
         Assert.Equal(1, await context.UserResources.Where(u => u.ResourceId == id && u.OwnerId == admin).SumAsync(u => u.Quantity));
         var owned = await client.GetStringAsync("/api/Resource/owned");
         Assert.Contains(name, owned);

@@ -70,7 +70,7 @@ public class RequestsTests(AppFactory app)
     }
 
     /// <summary>A day-based request type with mail to its acceptors and the ERP's leave event.</summary>
-    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2)
+    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2, bool isBonusApplication = false)
     {
         int eventId;
         using (var scope = app.Services.CreateScope())
@@ -80,6 +80,7 @@ public class RequestsTests(AppFactory app)
         {
             Name = name, Shortcut = "UW", Description = name, Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "",
             CategoryId = category, DeputyAccess = deputyAccess, UseEmailService = true, HrEventDefinitionId = eventId, AutoAcceptInterval = autoAcceptInterval,
+            AttachmentDefinitions = new[] { new { Name = "Zaswiadczenie", Size = 5 } }, IsBonusApplication = isBonusApplication,
         });
         return await created.Content.ReadFromJsonAsync<int>();
     }
@@ -128,6 +129,9 @@ public class RequestsTests(AppFactory app)
         Assert.True(definition.GetProperty("useEmailService").GetBoolean());
         Assert.False(definition.GetProperty("timeRequired").GetBoolean());
         Assert.False(definition.GetProperty("showMap").GetBoolean());
+        Assert.Equal("Zaswiadczenie", definition.GetProperty("attachmentDefinitions")[0].GetProperty("name").GetString());
+        var bonus = await Definition(admin, "Premia J14", isBonusApplication: true);
+        Assert.True((await admin.GetFromJsonAsync<JsonElement>($"/api/Application/definition/{bonus}")).GetProperty("isBonusApplication").GetBoolean());
         Assert.Contains("Urlop wypoczynkowy", await admin.GetStringAsync("/api/Application/erp/event"));
     }
 
@@ -155,10 +159,10 @@ public class RequestsTests(AppFactory app)
     public async Task J16_the_manager_accepts_one_request_and_rejects_another()
     {
         var admin = await app.AdminClient();
-        var (jan, _, _) = await Staff(admin);
+        var (jan, annaId, piotr) = await Staff(admin);
         var definition = await Definition(admin, "Urlop J16");
         var anna = await SignIn("anna.nowak");
-        var first = await File(anna, definition, Day(4, 5), Day(4, 6));
+        var first = await (await FileFor(admin, definition, annaId, Day(4, 5), Day(4, 6), deputy: piotr)).Content.ReadFromJsonAsync<int>();
         var second = await File(anna, definition, Day(4, 12), Day(4, 13));
 
         var manager = await SignIn("jan.kowalski");
@@ -188,6 +192,8 @@ public class RequestsTests(AppFactory app)
         var details = await admin.GetFromJsonAsync<JsonElement>($"/api/UserApplication/{second}/Details");
         Assert.Equal("Urlop J17", details.GetProperty("applicationName").GetString());
         Assert.Equal(piotr, details.GetProperty("ownerId").GetString());
+        var calendar = (await admin.GetFromJsonAsync<JsonElement>("/api/UserApplication/calendar")).EnumerateArray().SelectMany(w => w.GetProperty("series").EnumerateArray());
+        Assert.Equal(2, calendar.Single(d => d.GetProperty("date").GetInt64() == Day(5, 3)).GetProperty("value").GetInt32());
     }
 
     [Fact]
@@ -326,6 +332,7 @@ public class RequestsTests(AppFactory app)
 
         Assert.Equal(HttpStatusCode.NoContent, (await admin.GetAsync($"/api/UserApplication/resend/{refused}")).StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, (await admin.GetAsync($"/api/UserApplication/resend/{pending}")).StatusCode);
+        (await admin.PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).EnsureSuccessStatusCode();
         Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
     }
 
