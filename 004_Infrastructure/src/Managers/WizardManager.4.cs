@@ -26,8 +26,8 @@ internal sealed partial class WizardManager : IWizardManager
         // here.
         var templates = wizard.IntegratorType switch
         {
-            IntegratorType.Standard => ApplicationTemplatesData.GetApplications(),
-            IntegratorType.Rejestracja2Przyjazd => ApplicationTemplatesData.GetR2PApplications(),
+            IntegratorType.Default => ApplicationTemplatesData.GetApplications(),
+            IntegratorType.LorvomexR2P => ApplicationTemplatesData.GetR2PApplications(),
             _                                   => throw new ArgumentOutOfRangeException()
         };
 

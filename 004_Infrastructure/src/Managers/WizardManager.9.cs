@@ -39,9 +39,9 @@ namespace Infrastructure.Managers
                 // stops the whole apply.
                 var applicationTemplates = wizard.Company.IntegratorType switch
                 {
-                    IntegratorType.Otorepetytor =>
+                    IntegratorType.Default =>
                         ApplicationTemplatesData.GetApplications(templateResource.ChildrenIds),
-                    IntegratorType.Rekrutacyjny =>
+                    IntegratorType.LorvomexR2P =>
                         ApplicationTemplatesData.GetR2PApplications(templateResource.ChildrenIds),
                     _ => throw new ArgumentOutOfRangeException()
                 };

@@ -11,11 +11,11 @@ namespace Application.Core.Solid.WizardEntities
         public List<PayrollTemplateSection> Sections { get; private set; }
         public PayrollTemplateData(IntegratorType integratorType)
         {
-            if (integratorType == IntegratorType.SOL)
+            if (integratorType == IntegratorType.Default)
             {
                 SeedData();
             }
-            else if (integratorType == IntegratorType.BAS)
+            else if (integratorType == IntegratorType.LorvomexR2P)
             {
                 SeedR2Data();
             }
