@@ -302,6 +302,17 @@ public class PeopleCompanyTests(AppFactory app) : IClassFixture<AppFactory>
         (await client.PutAsJsonAsync($"/api/Wizard/{id}/smtp", smtp)).EnsureSuccessStatusCode();
         var stored = await client.GetFromJsonAsync<JsonElement>($"/api/Wizard/{id}/smtp");
         Assert.Equal(("127.0.0.1", 2525, ""), (stored.GetProperty("host").GetString(), stored.GetProperty("port").GetInt32(), stored.GetProperty("password").GetString()));
+
+        // The new company's integrator (Default) takes the standard templates: a request type gets its
+        // template's colour and acceptance queue, the payroll card its two sections.
+        var templates = await client.GetFromJsonAsync<List<JsonElement>>($"/api/Wizard/{id}/template/applications");
+        Assert.Contains(templates!, g => g.GetProperty("categoryName").GetString() == "Nieobecności");
+        (await client.PutAsJsonAsync($"/api/Wizard/{id}/applications", new[] { new { Name = "Nieobecności", ChildrenIds = new[] { 2997 } } })).EnsureSuccessStatusCode();
+        (await client.PutAsJsonAsync($"/api/Wizard/{id}/payroll", new { })).EnsureSuccessStatusCode();
+        var companyId = await app.Read(c => c.Wizards.Where(w => w.Id == id).Select(w => w.CompanyId).SingleAsync());
+        var leave = await app.Read(c => c.Applications.Where(a => a.Category.CompanyId == companyId).Select(a => new { a.Name, a.Color, Queue = a.AcceptanceQueue.Count }).SingleAsync());
+        Assert.Equal(("Urlop wypoczynkowy", "#3fb549", 1), (leave.Name, leave.Color, leave.Queue));
+        Assert.Equal(2, await app.Read(c => c.SalaryConfigurationSections.CountAsync(s => s.CompanyId == companyId)));
         var done = await (await client.PutAsync($"/api/Wizard/{id}/complete", null)).Content.ReadFromJsonAsync<JsonElement>();
         var wizard = (await client.GetFromJsonAsync<List<JsonElement>>("/api/Wizard"))!.Single(w => w.GetProperty("id").GetInt32() == id);
         Assert.Equal(999, wizard.GetProperty("step").GetInt32());
