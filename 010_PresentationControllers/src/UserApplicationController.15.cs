@@ -75,7 +75,7 @@ namespace Presentation.Controllers
 
                 var values = components
                     .SelectMany(x => x.Values)
-                    .Where(x => x.ErpStatus == ErpSynchronizationStatus.NothingToSend || x.ErpStatus == ErpSynchronizationStatus.NothingToSend)
+                    .Where(x => x.ErpStatus == ErpSynchronizationStatus.NeedToBePostedToErp || x.ErpStatus == ErpSynchronizationStatus.NothingToSend)
                     .ToList();
 
                 var hrValuesToUpdateIds = values
@@ -89,12 +89,12 @@ namespace Presentation.Controllers
                 foreach (var userHrValue in values.Where(userHrValue =>
                              userHrValue.ErpStatus == ErpSynchronizationStatus.NothingToSend))
                 {
-                    userHrValue.ErpStatus = ErpSynchronizationStatus.NothingToSend;
+                    userHrValue.ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp;
                 }
 
                 foreach (var hrComponentUserValue in valuesInDb)
                 {
-                    hrComponentUserValue.ErpStatus = ErpSynchronizationStatus.NothingToSend;
+                    hrComponentUserValue.ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp;
                 }
 
                 await _context.SaveChangesAsync();

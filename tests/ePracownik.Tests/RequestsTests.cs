@@ -323,7 +323,7 @@ public class RequestsTests(AppFactory app)
     public async Task J19_a_request_the_erp_refused_goes_back_to_the_erp_queue()
     {
         var admin = await app.AdminClient();
-        await Staff(admin);
+        var (_, _, piotr) = await Staff(admin);
         var definition = await Definition(admin, "Urlop J19");
         var refused = await File(await SignIn("anna.nowak"), definition, Day(10, 4), Day(10, 5));
         var pending = await File(await SignIn("piotr.wisniewski"), definition, Day(10, 4), Day(10, 5));
@@ -341,7 +341,14 @@ public class RequestsTests(AppFactory app)
 
         Assert.Equal(HttpStatusCode.NoContent, (await admin.GetAsync($"/api/UserApplication/resend/{refused}")).StatusCode);
         Assert.Equal(HttpStatusCode.Forbidden, (await admin.GetAsync($"/api/UserApplication/resend/{pending}")).StatusCode);
+        // The HR values the request gave its owner go back to the ERP queue.
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Dodatek J19", Description = "d", PrintDescription = "d", Type = 2, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
+        var role = await app.Read(c => c.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(app.CompanyId) && r.Shortcut == "admin").Select(r => r.Id).FirstAsync());
+        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Dodatek J19", Description = "d", PrintDescription = "d", ValueType = 0, RoleIds = new[] { new { Id = role, Source = 0 } } })).EnsureSuccessStatusCode();
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = component, UserId = piotr, Values = new[] { new { Key = "", Value = "500" } } })).EnsureSuccessStatusCode();
+        await app.Arrange(c => Task.FromResult(c.UserApplicationHrValues.Add(new UserApplicationHrValue { UserApplicationId = pending, HrComponentModelId = component, Value = "500" })));
         (await admin.PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).EnsureSuccessStatusCode();
+        Assert.Equal(ErpSynchronizationStatus.NeedToBePostedToErp, await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).Select(v => v.ErpStatus).SingleAsync()));
         Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
     }
 
