@@ -12,7 +12,7 @@ namespace Domain;
 public class HrComponentUserValue : BaseEntity, IDeepClonable<HrComponentUserValue>
 {
     public Guid Guid { get; set; }
-    public string Value { get; set; }
+    public string? Value { get; set; }
     public string? Note { get; set; }
     public int ValueIndex { get; set; } = 0;
     public int DataIndex { get; set; } = 0;

@@ -14,7 +14,7 @@ public class ResourceImage : BaseEntity
     public string FileName { get; set; }
 
     [MaxLength(4096)]
-    public string Description { get; set; }
+    public string? Description { get; set; }
 
     public DateTime CreatedAt { get; set; }
     public string CreatedBy { get; set; }

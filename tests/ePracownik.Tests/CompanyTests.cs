@@ -122,6 +122,8 @@ public class CompanyTests(AppFactory app)
         var created = await client.PostAsJsonAsync("/api/Resource", resource);
         Assert.True(HttpStatusCode.Created == created.StatusCode, await created.Content.ReadAsStringAsync());
         var id = await created.Content.ReadFromJsonAsync<int>();
+        var image = new { Content = "UklGRhoAAABXRUJQVlA4TA0AAAAvAAAAEAcQERGIiP4HAA==", ContentType = "image/webp", FileName = "laptop.webp" };
+        Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync($"/api/Resource/image/{id}", image)).StatusCode);
         var admin = await app.AdminId();
 
         (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 2 } })).EnsureSuccessStatusCode();

@@ -142,6 +142,13 @@ public class PeopleTests(AppFactory app)
         Assert.Equal(["111", "222"], values.Select(v => v.GetProperty("value").GetString()));
         Assert.Equal("2026-02-28T00:00:00", values[0].GetProperty("endDate").GetString());
         Assert.Equal(JsonValueKind.Null, values[1].GetProperty("endDate").ValueKind);
+
+        // A value picked from a dictionary is kept as the dictionary's entry.
+        var grade = await CreateComponent(client, AppFactory.Unique("Stopien "), 2);
+        var picked = await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = grade, UserId = user, StartDate = Day(2026, 1, 1), Values = new[] { new { Key = "", Value = "senior" } } });
+        Assert.True(picked.IsSuccessStatusCode, await picked.Content.ReadAsStringAsync());
+        var gradeHistory = await client.GetFromJsonAsync<List<JsonElement>>($"/api/ApplicationUser/hrComponent/contact/value/{user}/{grade}/0");
+        Assert.Equal("senior", Assert.Single(gradeHistory!).GetProperty("values")[0].GetProperty("value").GetString());
     }
 
     [Fact]
@@ -233,9 +240,11 @@ public class PeopleTests(AppFactory app)
         var put = await client.PutAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}", new { EntranceOptions = new[] { new { Type = 8, Step = 15 } }, ExitOptions = new[] { new { Type = 9, Step = 15 } } });
         Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
         var v = await (await client.PostAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}/validate", new { EntranceTime = "08:03", ExitTime = "15:58" })).Content.ReadFromJsonAsync<JsonElement>();
+        var saved = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/rcp-settings/{user}");
         // The admin's own settings are put back, so other tests see none.
         (await client.PutAsJsonAsync($"/api/ApplicationUser/rcp-settings/{user}", new { EntranceOptions = Array.Empty<object>(), ExitOptions = Array.Empty<object>() })).EnsureSuccessStatusCode();
         Assert.Equal(("08:15", "15:45"), (v.GetProperty("roundedEntranceTime").GetString(), v.GetProperty("roundedExitTime").GetString()));
+        Assert.Equal((8, 9), (saved.GetProperty("entranceOptions").EnumerateArray().Single().GetProperty("type").GetInt32(), saved.GetProperty("exitOptions").EnumerateArray().Single().GetProperty("type").GetInt32()));
     }
 
     [Fact]

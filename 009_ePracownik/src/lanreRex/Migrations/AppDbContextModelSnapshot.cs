@@ -5903,7 +5903,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(8)");
 
                     b.Property<string>("Value")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("ValueIndex")
@@ -8063,7 +8062,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasMaxLength(4096)
                         .HasColumnType("nvarchar(max)");
 

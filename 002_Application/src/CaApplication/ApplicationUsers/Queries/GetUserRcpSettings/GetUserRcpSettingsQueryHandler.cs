@@ -39,11 +39,11 @@ public sealed class GetUserRcpSettingsQueryHandler : IQueryHandler<GetUserRcpSet
         // Each list keeps only one direction, ordered by SortOrder, and carries only the rounding
         // type and step.
         return Result.Success(new UserRcpSettingsDto(
-            rows.Where(s => s.Direction == ScheduleRoundingType.Rounding)
+            rows.Where(s => s.Direction == ScheduleRoundingType.Entrance)
                 .OrderBy(s => s.SortOrder)
                 .Select(s => new UserRcpSettingsOptionDto(s.RoundingType, s.RoundingStep))
                 .ToList(),
-            rows.Where(s => s.Direction == ScheduleRoundingType.Rap)
+            rows.Where(s => s.Direction == ScheduleRoundingType.Exit)
                 .OrderBy(s => s.SortOrder)
                 .Select(s => new UserRcpSettingsOptionDto(s.RoundingType, s.RoundingStep))
                 .ToList()));
