@@ -75,5 +75,7 @@ public class OutsideHostTests(AppFactory app)
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
         var imported = await context.Users.Where(u => u.FirstName == "Jan" || u.FirstName == "Anna" || u.FirstName == "Piotr").Select(u => u.LastName).ToListAsync();
         Assert.Equal(["Kowalski", "Nowak", "Wisniewski"], imported.Order());
+        var groups = await context.Groups.Where(g => g.ImportName == "Zarzad" || g.ImportName == "Produkcja").ToDictionaryAsync(g => g.ImportName!);
+        Assert.Equal(groups["Zarzad"].Id, groups["Produkcja"].ParentGroupId);
     }
 }

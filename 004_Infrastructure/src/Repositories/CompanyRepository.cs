@@ -374,5 +374,14 @@ internal sealed class CompanyRepository : ICompanyRepository
                     membership.DeputyId = deputy.Id;
             }
         }
+
+        // A group's parent is its id, which new groups have once saved.
+        await _context.SaveChangesAsync();
+        foreach (var syncGroup in source.Where(g => g.GetForeignKey(valueType) is not null))
+        {
+            var parentKey = syncGroup.GetParentForeignKey();
+            groups.First(g => g.KeyEquals(valueType, syncGroup.GetForeignKey(valueType)!)).ParentGroupId =
+                parentKey is null ? null : groups.FirstOrDefault(g => g.KeyEquals(SynchronizationOptionsValueType.Int, parentKey))?.Id;
+        }
     }
 }
