@@ -435,6 +435,8 @@ namespace Presentation.Controllers
                     ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
                 notification.NotificationType = NotificationType.PasswordChanged;
 
+                // The new password replaces the ones not yet sent, so the invitation carries it.
+                await _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == applicationUser.Id && !n.Deleted).ForEachAsync(n => n.Deleted = true);
                 await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
                 string passwordHash = _userManager.PasswordHasher.HashPassword(applicationUser, password);
@@ -519,6 +521,8 @@ namespace Presentation.Controllers
             ApplicationUserPasswordNotification notification = ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
             notification.NotificationType = NotificationType.PasswordChanged;
 
+            // The new password replaces the ones not yet sent, so the invitation carries it.
+            await _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == applicationUser.Id && !n.Deleted).ForEachAsync(n => n.Deleted = true);
             await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
             string passwordHash = _userManager.PasswordHasher.HashPassword(applicationUser, password);

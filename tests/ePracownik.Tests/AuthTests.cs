@@ -264,10 +264,11 @@ public class AuthLicensedTests(LicensedAppFactory app)
             Assert.Equal(HttpStatusCode.OK, (await Login(names[i], await NewestPassword(ids[i]))).StatusCode);
         }
 
-        (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(2))).EnsureSuccessStatusCode();
+        // The invitation carries the newest password: regenerated (0), random in bulk (1) or alone (2).
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(1))).EnsureSuccessStatusCode();
         var before = app.Kept("mail").Count;
-        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids.Take(2))).EnsureSuccessStatusCode();
-        for (var i = 0; i < 2; i++)
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids)).EnsureSuccessStatusCode();
+        for (var i = 0; i < 3; i++)
         {
             var password = await NewestPassword(ids[i]);
             Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(WebUtility.HtmlEncode(password)));
