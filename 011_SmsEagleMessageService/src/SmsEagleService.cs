@@ -28,7 +28,7 @@ namespace SmsEagle.Message.Service
                     wc.QueryString.Add("pass", _password);
                     wc.QueryString.Add("to", phoneNumber);
                     wc.QueryString.Add("folder", "sentitems");
-                    wc.QueryString.Add("message", message);
+                    wc.QueryString.Add("message", Uri.EscapeDataString(message));
                     wc.Headers.Add("user-agent", @"Mozilla/5.0 (Windows NT 6.1; WOW64; rv:16.0) Gecko/20100101 Firefox/16.0");
                     using (Stream sr = wc.OpenRead(_baseUrl))
                     using (var br = new StreamReader(sr))

@@ -57,6 +57,11 @@ public class AuthTests(AppFactory app)
             var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, TwoFactorCode = code, DisableCookie = true });
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
             Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Company")).StatusCode);
+
+            // A password's # and & reach the gateway in the text.
+            using (var scope = app.Services.CreateScope())
+                Assert.True(await scope.ServiceProvider.GetRequiredService<Application.Core.Repositories.INotificationService>().SendSms(Guid.Parse(app.CompanyId), await app.AdminId(), "Haslo: QK#RO&y9", "600100255"));
+            Assert.Equal("Haslo: QK#RO&y9", app.Kept("sms").Last(m => m.GetProperty("to").GetString() == "600100255").GetProperty("message").GetString());
         }
         finally
         {
