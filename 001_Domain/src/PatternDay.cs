@@ -17,7 +17,7 @@ namespace Domain
         public string Name { get; set; }
 
         [MaxLength(32)]
-        public string UniqueShortcut { get; set; }
+        public string? UniqueShortcut { get; set; }
         
         public bool DisableErpUpdate { get; set; }
         public bool DayOff { get; set; }

@@ -25,7 +25,7 @@ public class PatternPeriodApplicationUser
     public DateTime CreatedDate { get; set; }
     public DateTime? SystemCreatedDate { get; set; }
     [MaxLength(36)]
-    public string CreatedBy { get; set; }
+    public string? CreatedBy { get; set; }
     public DateTime LastUpdateDate { get; set; }
 
     /// <summary>

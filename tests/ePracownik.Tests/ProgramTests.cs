@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
+using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -77,5 +78,15 @@ public class OutsideHostTests(AppFactory app)
         Assert.Equal(["Kowalski", "Nowak", "Wisniewski"], imported.Order());
         var groups = await context.Groups.Where(g => g.ImportName == "Zarzad" || g.ImportName == "Produkcja").ToDictionaryAsync(g => g.ImportName!);
         Assert.Equal(groups["Zarzad"].Id, groups["Produkcja"].ParentGroupId);
+
+        // Jan's ERP schedule (the week pattern 310), and his value of ERP element 501 once a component holds it, imported twice.
+        var jan = await context.ApplicationUserCompany.Where(c => c.UserName == "jan.kowalski").Select(c => c.ApplicationUserId).SingleAsync();
+        Assert.Contains(310, await context.PatternPeriodApplicationUser.Where(p => p.UserId == jan).Select(p => p.PatternPeriod.ErpId).ToListAsync());
+        var component = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = "Stanowisko", Description = "Stanowisko", PrintDescription = "Stanowisko", ElementId = 501 })).Content.ReadFromJsonAsync<int>();
+        var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = "Kadry" })).Content.ReadFromJsonAsync<JsonElement>();
+        (await client.PostAsJsonAsync("/api/HrComponent/company-range", new[] { new { Id = component, GroupId = group.GetProperty("id").GetInt32() } })).EnsureSuccessStatusCode();
+        for (var i = 0; i < 2; i++)
+            (await client.GetAsync("/api/Values/importHrValues")).EnsureSuccessStatusCode();
+        Assert.Equal("Kierownik produkcji", await context.HrComponentUserValue.Where(v => v.HrComponentUser.ApplicationUserId == jan && v.HrComponentUser.HrComponentModelId == component).Select(v => v.Value).SingleAsync());
     }
 }

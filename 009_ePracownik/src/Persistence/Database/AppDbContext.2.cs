@@ -201,11 +201,11 @@ namespace Persistence.Database
 
             modelBuilder.Entity<HrComponentUser>(entity =>
             {
-                // Deleting a component user keeps its values with the reference cleared.
+                // Deleting a component user, or taking a value out of its list, deletes the value.
                 entity
                 .HasMany(c => c.Values)
                 .WithOne(c => c.HrComponentUser)
-                .OnDelete(DeleteBehavior.SetNull);
+                .OnDelete(DeleteBehavior.Cascade);
                 
                 // Each user holds a given HR component model at most once.
                 entity.HasIndex(e => new { e.ApplicationUserId, e.HrComponentModelId }).IsUnique();

@@ -7316,7 +7316,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("bit");
 
                     b.Property<string>("UniqueShortcut")
-                        .IsRequired()
                         .HasMaxLength(32)
                         .HasColumnType("nvarchar(32)");
 
@@ -7426,7 +7425,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("uniqueidentifier");
 
                     b.Property<string>("CreatedBy")
-                        .IsRequired()
                         .HasMaxLength(36)
                         .HasColumnType("nvarchar(36)");
 
@@ -13338,7 +13336,7 @@ namespace ePracownik.Migrations
                     b.HasOne("Domain.HrComponentUser", "HrComponentUser")
                         .WithMany("Values")
                         .HasForeignKey("HrComponentUserId")
-                        .OnDelete(DeleteBehavior.SetNull)
+                        .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
                     b.HasOne("Domain.HrComponentModel", "Parent")

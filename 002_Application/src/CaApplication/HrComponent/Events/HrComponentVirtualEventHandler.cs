@@ -91,7 +91,9 @@ public sealed class HrComponentVirtualEventHandler :
         
         switch (notification.CommandType)
         {
+            // A value imported from the ERP is a new value too.
             case UserApplicationHrValueCommandType.AddNew:
+            case UserApplicationHrValueCommandType.Import:
             {
                 // Only virtual models built on the attribute this value belongs to are affected.
                 var virtualModelsToCalculate = realComponentUser.HrComponentModel.VirtualModels
@@ -163,7 +165,7 @@ public sealed class HrComponentVirtualEventHandler :
                 break;
                 
             default:
-                // Any command type other than Added, Updated or Removed is rejected.
+                // Any command type other than Added, Imported, Updated or Removed is rejected.
                 throw new ArgumentOutOfRangeException();
         }
 
