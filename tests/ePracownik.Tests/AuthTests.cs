@@ -57,6 +57,11 @@ public class AuthTests(AppFactory app)
             var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, TwoFactorCode = code, DisableCookie = true });
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
             Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/api/Company")).StatusCode);
+
+            // A password's # and & reach the gateway in the text.
+            using (var scope = app.Services.CreateScope())
+                Assert.True(await scope.ServiceProvider.GetRequiredService<Application.Core.Repositories.INotificationService>().SendSms(Guid.Parse(app.CompanyId), await app.AdminId(), "Haslo: QK#RO&y9", "600100255"));
+            Assert.Equal("Haslo: QK#RO&y9", app.Kept("sms").Last(m => m.GetProperty("to").GetString() == "600100255").GetProperty("message").GetString());
         }
         finally
         {
@@ -271,10 +276,11 @@ public class AuthLicensedTests(LicensedAppFactory app)
             Assert.Equal(HttpStatusCode.OK, (await Login(names[i], await NewestPassword(ids[i]))).StatusCode);
         }
 
-        (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(2))).EnsureSuccessStatusCode();
+        // The invitation carries the newest password: regenerated (0), random in bulk (1) or alone (2).
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(1))).EnsureSuccessStatusCode();
         var before = app.Kept("mail").Count;
-        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids.Take(2))).EnsureSuccessStatusCode();
-        for (var i = 0; i < 2; i++)
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids)).EnsureSuccessStatusCode();
+        for (var i = 0; i < 3; i++)
         {
             var password = await NewestPassword(ids[i]);
             Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(WebUtility.HtmlEncode(password)));

@@ -5903,7 +5903,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(8)");
 
                     b.Property<string>("Value")
-                        .IsRequired()
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<int>("ValueIndex")
@@ -7317,7 +7316,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("bit");
 
                     b.Property<string>("UniqueShortcut")
-                        .IsRequired()
                         .HasMaxLength(32)
                         .HasColumnType("nvarchar(32)");
 
@@ -7427,7 +7425,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("uniqueidentifier");
 
                     b.Property<string>("CreatedBy")
-                        .IsRequired()
                         .HasMaxLength(36)
                         .HasColumnType("nvarchar(36)");
 
@@ -8063,7 +8060,6 @@ namespace ePracownik.Migrations
                         .HasColumnType("nvarchar(max)");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasMaxLength(4096)
                         .HasColumnType("nvarchar(max)");
 
@@ -13340,7 +13336,7 @@ namespace ePracownik.Migrations
                     b.HasOne("Domain.HrComponentUser", "HrComponentUser")
                         .WithMany("Values")
                         .HasForeignKey("HrComponentUserId")
-                        .OnDelete(DeleteBehavior.SetNull)
+                        .OnDelete(DeleteBehavior.Cascade)
                         .IsRequired();
 
                     b.HasOne("Domain.HrComponentModel", "Parent")
