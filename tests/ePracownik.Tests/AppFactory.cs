@@ -129,6 +129,10 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
 
     public Task<string> AdminId() => Read(c => Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.SingleAsync(c.Users.Where(u => u.UserName == "admin").Select(u => u.Id)));
 
+    /// <summary>The id of the company's admin role.</summary>
+    public Task<int> AdminRole() => Read(c => Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.FirstAsync(
+        c.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(CompanyId) && r.Shortcut == "admin").Select(r => r.Id)));
+
     /// <summary>An employee created through the API by the client's user (behind the licence check).</summary>
     public static async Task<string> CreateUser(HttpClient client, string name)
     {

@@ -328,11 +328,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
         var admin = await app.AdminClient();
         var name = "olga" + Guid.NewGuid().ToString("N")[..6];
         var id = await AppFactory.CreateUser(admin, name);
-        int role;
-        using (var scope = app.Services.CreateScope())
-            role = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
-                .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
-        (await admin.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{id}", new { Roles = new[] { new { Id = role } }, AdditionalUserPermissions = Array.Empty<object>() })).EnsureSuccessStatusCode();
+        (await admin.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{id}", new { Roles = new[] { new { Id = await app.AdminRole() } }, AdditionalUserPermissions = Array.Empty<object>() })).EnsureSuccessStatusCode();
         var user = app.CreateClient();
         user.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(await Login(name)));
         var selected = await user.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
@@ -463,14 +459,8 @@ public class AuthOktaTests(OktaAppFactory app)
         var admin = await app.AdminClient();
         var created = await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", Type = 2, ValueType = 0 });
         var component = await created.Content.ReadFromJsonAsync<int>();
-        string adminId;
-        int role;
-        using (var scope = app.Services.CreateScope())
-        {
-            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
-            adminId = (await context.Users.FirstAsync(u => u.UserName == "admin")).Id;
-            role = await context.ApplicationRoles.Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
-        }
+        var adminId = await app.AdminId();
+        var role = await app.AdminRole();
         (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Numer karty RCP", Description = "karta", PrintDescription = "karta", ValueType = 0, RoleIds = new[] { new { Id = role, Source = 0 } } })).EnsureSuccessStatusCode();
         var value = await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new
         {

@@ -87,16 +87,9 @@ public class PeopleTests(AppFactory app)
         if (!withRole)
             return id;
         // The admin's role may see and keep the component's values.
-        var put = await client.PutAsJsonAsync($"/api/HrComponent/{id}", new { Id = id, Name = name, Description = name, PrintDescription = name, ValueType = valueType, RoleIds = new[] { new { Id = await AdminRole(), Source = 0 } } });
+        var put = await client.PutAsJsonAsync($"/api/HrComponent/{id}", new { Id = id, Name = name, Description = name, PrintDescription = name, ValueType = valueType, RoleIds = new[] { new { Id = await app.AdminRole(), Source = 0 } } });
         Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
         return id;
-    }
-
-    private async Task<int> AdminRole()
-    {
-        using var scope = app.Services.CreateScope();
-        return await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().ApplicationRoles
-            .Where(c => c.CompanyId == Guid.Parse(app.CompanyId) && c.Shortcut == "admin").Select(c => c.Id).FirstAsync();
     }
 
     private static async Task<string> CurrentUser(HttpClient client) =>
@@ -166,7 +159,7 @@ public class PeopleTests(AppFactory app)
         var notification = await client.PutAsJsonAsync("/api/HrComponent/configuration/notification", new
         {
             Name = subject, Subject = subject, UserTemplate = "Termin: {za [Days] dni, [Date]}", Type = 0, ElementId = exam, SendToUser = true,
-            NotificationOne = new { Value = 5, Type = 0 }, Roles = new[] { await AdminRole() }, RolesToSend = Array.Empty<int>(),
+            NotificationOne = new { Value = 5, Type = 0 }, Roles = new[] { await app.AdminRole() }, RolesToSend = Array.Empty<int>(),
         });
         Assert.True(notification.IsSuccessStatusCode, await notification.Content.ReadAsStringAsync());
 

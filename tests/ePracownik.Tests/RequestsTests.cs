@@ -343,8 +343,7 @@ public class RequestsTests(AppFactory app)
         Assert.Equal(HttpStatusCode.Forbidden, (await admin.GetAsync($"/api/UserApplication/resend/{pending}")).StatusCode);
         // The HR values the request gave its owner go back to the ERP queue.
         var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Dodatek J19", Description = "d", PrintDescription = "d", Type = 2, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
-        var role = await app.Read(c => c.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(app.CompanyId) && r.Shortcut == "admin").Select(r => r.Id).FirstAsync());
-        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Dodatek J19", Description = "d", PrintDescription = "d", ValueType = 0, RoleIds = new[] { new { Id = role, Source = 0 } } })).EnsureSuccessStatusCode();
+        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Dodatek J19", Description = "d", PrintDescription = "d", ValueType = 0, RoleIds = new[] { new { Id = await app.AdminRole(), Source = 0 } } })).EnsureSuccessStatusCode();
         (await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = component, UserId = piotr, Values = new[] { new { Key = "", Value = "500" } } })).EnsureSuccessStatusCode();
         await app.Arrange(c => Task.FromResult(c.UserApplicationHrValues.Add(new UserApplicationHrValue { UserApplicationId = pending, HrComponentModelId = component, Value = "500" })));
         (await admin.PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).EnsureSuccessStatusCode();
