@@ -81,6 +81,9 @@ public class OutsideHostTests(AppFactory app)
 
         // Jan's ERP schedule (the week pattern 310), and his value of ERP element 501 once a component holds it, imported twice.
         var jan = await context.ApplicationUserCompany.Where(c => c.UserName == "jan.kowalski").Select(c => c.ApplicationUserId).SingleAsync();
+        // The structure holds the groups at once, Jan the manager of Produkcja's staff as the ERP names him.
+        var production = (await client.GetFromJsonAsync<JsonElement>("/api/Public/structure/export")).EnumerateArray().Single(g => g.GetProperty("name").GetString() == "Produkcja");
+        Assert.All(production.GetProperty("users").EnumerateArray(), u => Assert.Equal(jan, u.GetProperty("managerId").GetString()));
         Assert.Contains(310, await context.PatternPeriodApplicationUser.Where(p => p.UserId == jan).Select(p => p.PatternPeriod.ErpId).ToListAsync());
         var component = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = "Stanowisko", Description = "Stanowisko", PrintDescription = "Stanowisko", ElementId = 501 })).Content.ReadFromJsonAsync<int>();
         var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = "Kadry" })).Content.ReadFromJsonAsync<JsonElement>();

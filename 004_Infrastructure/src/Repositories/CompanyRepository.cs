@@ -5,6 +5,7 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Container;
+using Application.Core.Repositories.Group;
 using Application.Signalr;
 using System.Net.Http.Json;
 using Domain;
@@ -234,8 +235,9 @@ internal sealed class CompanyRepository : ICompanyRepository
 
             await SynchronizeGroups(model.Groups, companyId, byForeignId);
             await _context.SaveChangesAsync();
-            // The program reads users from the cache: the synchronized ones go there as saved.
+            // The program reads users and groups from the caches: the synchronized ones go there as saved.
             _cache.UpdateUsers(await _services.GetRequiredService<IApplicationUserRepository>().GetAllAsync(companyId, byForeignId.Values.Select(u => u.Id).ToList(), asNoTracking: true));
+            await _services.GetRequiredService<IGroupManager>().Load();
 
             if (changedUsers.Count > 0)
                 await hub.UserUpdate(changedUsers, companyId.ToString(), await GetInfoStructureAndContacModule(companyId.ToString()));
@@ -368,8 +370,14 @@ internal sealed class CompanyRepository : ICompanyRepository
                 membership.UserErpId = member.ForeignId;
                 membership.ManagerErpId = member.ManagerForeignId;
                 membership.DeputyErpId = member.DeputyForeignId;
-                if (!membership.ManagerAssignedManually && member.ManagerForeignId is { } managerId && byForeignId.TryGetValue(managerId, out var manager))
-                    membership.ManagerId = manager.Id;
+                if (member.ManagerForeignId is { } managerId && byForeignId.TryGetValue(managerId, out var manager))
+                {
+                    if (!membership.ManagerAssignedManually)
+                        membership.ManagerId = manager.Id;
+                    // The user structure reads the user's own manager in the company, unless one was assigned by hand.
+                    if (user.ApplicationUserCompany.First(c => c.CompanyId == companyId) is { ManagerAssignedManually: false } userCompany)
+                        userCompany.ManagerId = manager.Id;
+                }
                 if (member.DeputyForeignId is { } deputyId && byForeignId.TryGetValue(deputyId, out var deputy))
                     membership.DeputyId = deputy.Id;
             }
