@@ -435,8 +435,7 @@ namespace Presentation.Controllers
                     ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
                 notification.NotificationType = NotificationType.PasswordChanged;
 
-                // The new password replaces the ones not yet sent, so the invitation carries it.
-                await _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == applicationUser.Id && !n.Deleted).ForEachAsync(n => n.Deleted = true);
+                await RetireUnsentPasswords(applicationUser.Id);
                 await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
                 string passwordHash = _userManager.PasswordHasher.HashPassword(applicationUser, password);
@@ -521,8 +520,7 @@ namespace Presentation.Controllers
             ApplicationUserPasswordNotification notification = ApplicationUserPasswordNotification.Create(applicationUser.Id, guidCompanyId, password);
             notification.NotificationType = NotificationType.PasswordChanged;
 
-            // The new password replaces the ones not yet sent, so the invitation carries it.
-            await _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == applicationUser.Id && !n.Deleted).ForEachAsync(n => n.Deleted = true);
+            await RetireUnsentPasswords(applicationUser.Id);
             await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
             string passwordHash = _userManager.PasswordHasher.HashPassword(applicationUser, password);
@@ -678,6 +676,7 @@ namespace Presentation.Controllers
                     ApplicationUserPasswordNotification.Create(applicationUser.Id, GuidCompanyId, model.NewPassword);
                 notification.NotificationType = NotificationType.PasswordChanged;
 
+                await RetireUnsentPasswords(applicationUser.Id);
                 await _context.ApplicationUserPasswordNotifications.AddAsync(notification);
 
                 var pwHistory = _userManager.PasswordHasher.HashPassword(applicationUser, model.NewPassword);
@@ -2103,6 +2102,10 @@ namespace Presentation.Controllers
                 }
             }
         }
+
+        // A new password replaces the ones not yet sent, so the invitation carries it.
+        private Task RetireUnsentPasswords(string applicationUserId)
+            => _context.ApplicationUserPasswordNotifications.Where(n => n.ApplicationUserId == applicationUserId && !n.Deleted).ForEachAsync(n => n.Deleted = true);
 
         private async Task<object> BuildUserResultResponse(string currentUserId, string targetUserId, Guid guidCompanyId, string companyId)
         {

@@ -263,7 +263,7 @@ public class AuthLicensedTests(LicensedAppFactory app)
     {
         var admin = await app.AdminClient();
         await AppFactory.UseStandInMail(admin);
-        var names = Enumerable.Range(0, 3).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
+        var names = Enumerable.Range(0, 4).Select(_ => "olga" + Guid.NewGuid().ToString("N")[..6]).ToArray();
         var ids = new List<string>();
         foreach (var name in names)
             ids.Add(await AppFactory.CreateUser(admin, name));
@@ -276,11 +276,12 @@ public class AuthLicensedTests(LicensedAppFactory app)
             Assert.Equal(HttpStatusCode.OK, (await Login(names[i], await NewestPassword(ids[i]))).StatusCode);
         }
 
-        // The invitation carries the newest password: regenerated (0), random in bulk (1) or alone (2).
+        // The invitation carries the newest password: regenerated (0), random in bulk (1), random alone (2), changed (3).
         (await admin.PostAsJsonAsync("/api/ApplicationUser/regenerate-passwords", ids.Take(1))).EnsureSuccessStatusCode();
+        (await admin.PutAsJsonAsync("/api/Auth/changePasswordForUser", new { ApplicationUserId = ids[3], NewPassword = "Nowe#haslo2026" })).EnsureSuccessStatusCode();
         var before = app.Kept("mail").Count;
         (await admin.PostAsJsonAsync("/api/ApplicationUser/send-invitation", ids)).EnsureSuccessStatusCode();
-        for (var i = 0; i < 3; i++)
+        for (var i = 0; i < 4; i++)
         {
             var password = await NewestPassword(ids[i]);
             Assert.Contains(app.Kept("mail").Skip(before), m => m.GetProperty("to")[0].GetString() == names[i] + "@example.com" && m.GetProperty("body").GetString()!.Contains(WebUtility.HtmlEncode(password)));

@@ -305,6 +305,10 @@ public class PeopleCompanyTests(AppFactory app) : IClassFixture<AppFactory>
         var stored = await client.GetFromJsonAsync<JsonElement>($"/api/Wizard/{id}/smtp");
         Assert.Equal(("127.0.0.1", 2525, ""), (stored.GetProperty("host").GetString(), stored.GetProperty("port").GetInt32(), stored.GetProperty("password").GetString()));
 
+        // A file that is not a licence is refused with the controller's 400.
+        var licence = new MultipartFormDataContent { { new ByteArrayContent("nie licencja"u8.ToArray()), "file", "licencja.lic" } };
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsync($"/api/Wizard/{id}/license", licence)).StatusCode);
+
         // The new company's integrator (Default) takes the standard templates: a request type gets its
         // template's colour and acceptance queue, the payroll card its two sections.
         var templates = await client.GetFromJsonAsync<List<JsonElement>>($"/api/Wizard/{id}/template/applications");

@@ -5,6 +5,7 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Container;
+using Application.Core.Helpers.Exceptions;
 using Application.Signalr;
 using System.Net.Http.Json;
 using Domain;
@@ -59,13 +60,21 @@ internal sealed class CompanyRepository : ICompanyRepository
 
     /// <summary>
     /// The file becomes the company's only active licence; it is read through LicenseHelper, so a
-    /// file that does not read as a licence throws and nothing is stored. The caller saves.
+    /// file that does not read as a licence throws UploadLicenceException and nothing is stored.
+    /// The caller saves.
     /// </summary>
     public async Task UploadLicense(IFormFile file, Guid companyId, string userId)
     {
         using var reader = new StreamReader(file.OpenReadStream());
         var content = await reader.ReadToEndAsync();
-        LicenseHelper.DecryptAndDeserialize(content);
+        try
+        {
+            LicenseHelper.DecryptAndDeserialize(content);
+        }
+        catch (LicenseException e)
+        {
+            throw new UploadLicenceException(e.Message);
+        }
 
         var company = await _context.Companies.Include(c => c.Licenses).FirstAsync(c => c.Id == companyId);
         foreach (var license in company.Licenses)
