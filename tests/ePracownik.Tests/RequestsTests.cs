@@ -164,8 +164,10 @@ public class RequestsTests(AppFactory app)
         var (jan, annaId, piotr) = await Staff(admin);
         var definition = await Definition(admin, "Urlop J16");
         var anna = await SignIn("anna.nowak");
-        var first = await (await FileFor(admin, definition, annaId, Day(4, 5), Day(4, 6), deputy: piotr)).Content.ReadFromJsonAsync<int>();
-        var second = await File(anna, definition, Day(4, 12), Day(4, 13));
+        var first = await (await FileFor(anna, definition, annaId, Day(4, 5), Day(4, 6), deputy: piotr)).Content.ReadFromJsonAsync<int>();
+        var second = await (await FileFor(admin, definition, annaId, Day(4, 12), Day(4, 13), deputy: piotr)).Content.ReadFromJsonAsync<int>();
+        (await (await SignIn("piotr.wisniewski")).PutAsJsonAsync($"/api/UserApplication/acceptDeputy/{first}", new { Note = "ok" })).EnsureSuccessStatusCode();
+        Assert.Equal(ApplicationStatus.AkceptacjaPrzelozonego, (await Requests(first))[0].Status);
 
         var manager = await SignIn("jan.kowalski");
         (await manager.PostAsJsonAsync($"/api/UserApplication/accept/{first}", new { Note = "ok" })).EnsureSuccessStatusCode();
@@ -175,6 +177,7 @@ public class RequestsTests(AppFactory app)
         Assert.Equal([ApplicationStatus.Zaakceptowany, ApplicationStatus.Odrzucony], decided.Select(a => a.Status));
         Assert.All(decided, a => Assert.Contains(a.Acceptances, h => h.UserId == jan));
         Assert.Equal(ErpStatus.OczekiwanieNaWysylke, decided[0].ErpStatus);
+        Assert.Equal(piotr, await app.Read(c => c.ApplicationUserDeputy.Where(d => d.ApplicationId == first).Select(d => d.UserId).SingleAsync()));
     }
 
     [Fact]

@@ -276,7 +276,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     {
         // The deputy's approval moves the request on to the next acceptance step instead of
         // finishing it.
-        application.Status = ApplicationStatus.Zaakceptowany;
+        application.Status = ApplicationStatus.AkceptacjaPrzelozonego;
         application.DeputyAccepted = true;
         application.Acceptances.Add(new AcceptanceHistory()
         {
