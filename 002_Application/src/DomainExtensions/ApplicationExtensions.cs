@@ -282,6 +282,7 @@ public static class ApplicationExtensions
             application.AttachmentDefinitions.Add(new AttachmentDefinition
             {
                 Name = resource.Name,
+                Description = resource.Description,
                 CloudDir = resource.CloudDir,
                 Required = resource.Required,
                 Removable = resource.Removable,
@@ -303,6 +304,7 @@ public static class ApplicationExtensions
             // rows instead of orphaning them.
             definition.Roles.Clear();
             definition.Name = res.Name;
+            definition.Description = res.Description;
             definition.CloudDir = res.CloudDir;
             definition.Required = res.Required;
             definition.Removable = res.Removable;

@@ -52,7 +52,7 @@ internal sealed class ApplicationRepository : IApplicationRepository
         => await _context.Applications.AddAsync(application);
 
     public Task<Domain.Application> Find(int id)
-        => _context.Applications.Include(a => a.Category).FirstOrDefaultAsync(a => a.Id == id);
+        => _context.Applications.GetQueryDomain().Include(a => a.AttachmentDefinitions).ThenInclude(d => d.Attachments).FirstOrDefaultAsync(a => a.Id == id);
 
     /// <summary>
     /// Brings the company's HR event definitions up to the ERP's list, matched by ERP id; requests
