@@ -82,6 +82,8 @@ public class OutsideHostTests(AppFactory app)
         // Jan's ERP schedule (the week pattern 310), and his value of ERP element 501 once a component holds it, imported twice.
         var jan = await context.ApplicationUserCompany.Where(c => c.UserName == "jan.kowalski").Select(c => c.ApplicationUserId).SingleAsync();
         Assert.Contains(310, await context.PatternPeriodApplicationUser.Where(p => p.UserId == jan).Select(p => p.PatternPeriod.ErpId).ToListAsync());
+        (await client.GetAsync($"/api/Calendar/day/schedule/{jan}/2026/11")).EnsureSuccessStatusCode();
+        Assert.Equal(TimeSpan.FromHours(160).Ticks, await context.CalendarDays.Where(d => d.UserId == jan && d.Day.Year == 2026 && d.Day.Month == 11).SumAsync(d => d.ScheduleWorkHoursTicks));
         var component = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = "Stanowisko", Description = "Stanowisko", PrintDescription = "Stanowisko", ElementId = 501 })).Content.ReadFromJsonAsync<int>();
         var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = "Kadry" })).Content.ReadFromJsonAsync<JsonElement>();
         (await client.PostAsJsonAsync("/api/HrComponent/company-range", new[] { new { Id = component, GroupId = group.GetProperty("id").GetInt32() } })).EnsureSuccessStatusCode();

@@ -68,7 +68,7 @@ public static class CalendarDayExtensions
         calendarDay.ScheduleBackgroundColor = schedule.BackgroundColor;
         calendarDay.ScheduleEventName = schedule.EventName;
         calendarDay.ScheduleDayName = schedule.DayName;
-        calendarDay.ScheduleShortcut = schedule.UniqueShortcut;
+        calendarDay.ScheduleShortcut = schedule.UniqueShortcut ?? "";
         calendarDay.ScheduleFontColorColor = schedule.FontColor;
         calendarDay.ScheduleIsHoliday = schedule.Holiday;
         calendarDay.ScheduleIsSunday = schedule.Sunday;
