@@ -85,6 +85,8 @@ public class OutsideHostTests(AppFactory app)
         var production = (await client.GetFromJsonAsync<JsonElement>("/api/Public/structure/export")).EnumerateArray().Single(g => g.GetProperty("name").GetString() == "Produkcja");
         Assert.All(production.GetProperty("users").EnumerateArray(), u => Assert.Equal(jan, u.GetProperty("managerId").GetString()));
         Assert.Contains(310, await context.PatternPeriodApplicationUser.Where(p => p.UserId == jan).Select(p => p.PatternPeriod.ErpId).ToListAsync());
+        (await client.GetAsync($"/api/Calendar/day/schedule/{jan}/2026/11")).EnsureSuccessStatusCode();
+        Assert.Equal(TimeSpan.FromHours(160).Ticks, await context.CalendarDays.Where(d => d.UserId == jan && d.Day.Year == 2026 && d.Day.Month == 11).SumAsync(d => d.ScheduleWorkHoursTicks));
         var component = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = "Stanowisko", Description = "Stanowisko", PrintDescription = "Stanowisko", ElementId = 501 })).Content.ReadFromJsonAsync<int>();
         var group = await (await client.PostAsJsonAsync("/api/HrComponent/group", new { Name = "Kadry" })).Content.ReadFromJsonAsync<JsonElement>();
         (await client.PostAsJsonAsync("/api/HrComponent/company-range", new[] { new { Id = component, GroupId = group.GetProperty("id").GetInt32() } })).EnsureSuccessStatusCode();
