@@ -413,7 +413,7 @@ public class RequestsTests(AppFactory app)
     }
 
     [Fact]
-    public async Task J20_hr_values_the_erp_did_not_take_are_sent_again()
+    public async Task J20_hr_values_queued_for_the_erp_are_sent()
     {
         var admin = await app.AdminClient();
         var (_, anna, piotr) = await Staff(admin);
@@ -422,10 +422,10 @@ public class RequestsTests(AppFactory app)
         using (var scope = app.Services.CreateScope())
         {
             var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
-            foreach (var (user, value) in new[] { (anna, "300"), (piotr, "400") })
+            foreach (var (user, value, endpoint) in new[] { (anna, "300", HRComponentsValuesEndpoints.HRComponentsValuesAPI), (piotr, "400", HRComponentsValuesEndpoints.HRComponentsValues) })
             {
                 var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
-                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.PostError, HRComponentsValuesEndpoints.Normal);
+                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.NeedToBePostedToErp, endpoint);
             }
             await context.SaveChangesAsync();
         }
@@ -439,8 +439,11 @@ public class RequestsTests(AppFactory app)
             await SetUseErp(false);
         }
 
-        var sent = app.Kept("erp-Normal").SelectMany(e => e.GetProperty("Data").EnumerateArray()).Where(d => d.GetProperty("ComponentName").GetString() == name);
-        Assert.Equal([(1002, "300"), (1003, "400")], sent.Select(d => (d.GetProperty("EmployeeId").GetInt32(), d.GetProperty("Value").GetString())).Order());
+        // The API endpoint takes each value by its id, the other one a pack of values by a grouping number.
+        IEnumerable<(int, int, string?)> Sent(HRComponentsValuesEndpoints endpoint) => app.Kept("erp-" + endpoint).SelectMany(e => e.GetProperty("Data").EnumerateArray())
+            .Where(d => d.GetProperty("ComponentName").GetString() == name).Select(d => (d.GetProperty("LanreRexId").GetInt32(), d.GetProperty("EmployeeId").GetInt32(), d.GetProperty("Value").GetString()));
+        Assert.Equal((1002, "300"), Sent(HRComponentsValuesEndpoints.HRComponentsValuesAPI).Select(d => (d.Item2, d.Item3)).Single());
+        Assert.Equal((1, 1003, "400"), Sent(HRComponentsValuesEndpoints.HRComponentsValues).Single());
         using (var scope = app.Services.CreateScope())
             Assert.All(await scope.ServiceProvider.GetRequiredService<IAppDbContext>().HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).ToListAsync(),
                 v => Assert.Equal(ErpSynchronizationStatus.NothingToSend, v.ErpStatus));

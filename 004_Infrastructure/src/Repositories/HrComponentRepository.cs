@@ -202,11 +202,11 @@ internal sealed class HrComponentRepository : IHrComponentRepository
 
     public async Task PostToErp(Company company, bool withSaveChangesAsyncAndUpdatingUsersCache = false)
     {
-        // Only values whose last send failed and whose user has at least one foreign id are picked
-        // up; values already Succeed or marked Failure by an ERP reply are not retried here.
+        // Only values queued for the ERP whose user has at least one foreign id are picked up;
+        // values already sent or marked PostError by an ERP reply are not retried here.
         var userHrComponentValues = (await _context.HrComponentUserValue
                 .Where(c =>
-                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.PostError) &&
+                    ((int)c.ErpStatus == (int)Domain.ErpSynchronizationStatus.NeedToBePostedToErp) &&
                     c.HrComponentUser.HrComponentModel.CompanyId == company.Id)
                 .Where(c => c.HrComponentUser.ApplicationUser.ForeignIds.Any())
                 .Include(c => c.HrComponentDictionaryValue)
@@ -262,7 +262,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
             }
 
             // Only the first pack per employee ERP id is sent in one run; later packs for the same
-            // employee stay in SendingFailure and are picked up by a later call.
+            // employee stay queued and are picked up by a later call.
             if (employeesErpIdsWithValue.Contains(userErpIdCorrespondingToCorrectCompany.ForeignId))
             {
                 continue;
@@ -314,8 +314,8 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                 // of a pack shares one id there.
                 var erpId = erpEndpoint switch
                 {
-                    HRComponentsValuesEndpoints.Normal => value.Id,
-                    HRComponentsValuesEndpoints.Simplified => GetGroupingInteger(value.Guid),
+                    HRComponentsValuesEndpoints.HRComponentsValuesAPI => value.Id,
+                    HRComponentsValuesEndpoints.HRComponentsValues => GetGroupingInteger(value.Guid),
                     _ => throw new ArgumentOutOfRangeException()
                 };
 
@@ -330,10 +330,10 @@ internal sealed class HrComponentRepository : IHrComponentRepository
 
                 switch (erpEndpoint)
                 {
-                    case HRComponentsValuesEndpoints.Normal:
+                    case HRComponentsValuesEndpoints.HRComponentsValuesAPI:
                         hrNormalEndpointData.Add(hrPostData);
                         break;
-                    case HRComponentsValuesEndpoints.Simplified:
+                    case HRComponentsValuesEndpoints.HRComponentsValues:
                         hrSimplifiedEndpointData.Add(hrPostData);
                         break;
                     default:
@@ -363,7 +363,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
         if (hrNormalEndpointData.Count > 0)
         {
             var erpResponse = await _erp.PostErpValue(company, hrNormalEndpointData,
-                HRComponentsValuesEndpoints.Normal);
+                HRComponentsValuesEndpoints.HRComponentsValuesAPI);
 
             if (erpResponse is not null)
             {
@@ -410,7 +410,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
         if (hrSimplifiedEndpointData.Count > 0)
         {
             var erpResponse = await _erp.PostErpValue(company, hrSimplifiedEndpointData,
-                HRComponentsValuesEndpoints.Simplified);
+                HRComponentsValuesEndpoints.HRComponentsValues);
             if (erpResponse is not null)
             {
                 foreach (var value in userHrComponentValues)

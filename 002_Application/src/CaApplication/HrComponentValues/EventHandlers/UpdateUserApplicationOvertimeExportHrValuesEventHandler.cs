@@ -309,7 +309,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
             {
                 hrComponentValueFromDb.Value = value;
                 hrComponentValueFromDb.ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp;
-                hrComponentValueFromDb.ErpEndpoint = HRComponentsValuesEndpoints.HRComponentUser;
+                hrComponentValueFromDb.ErpEndpoint = HRComponentsValuesEndpoints.HRComponentsValues;
                 // The end date is rewritten too, so a row found through the "end <= given end"
                 // match is stretched to the current effective end.
                 hrComponentValueFromDb.EndDate = effDate;
@@ -327,7 +327,7 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
                 Value = value,
                 HrComponentUserId = hrComponentUserFromDb.Id,
                 ErpStatus = ErpSynchronizationStatus.NeedToBePostedToErp,
-                ErpEndpoint = HRComponentsValuesEndpoints.HRComponentUser
+                ErpEndpoint = HRComponentsValuesEndpoints.HRComponentsValues
             });
         }
     }
