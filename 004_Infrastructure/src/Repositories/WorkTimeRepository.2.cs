@@ -96,6 +96,9 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
 
         await _context.SaveChangesAsync();
+
+        var closedKeys = openedBusinessEntrances.Where(wt => wt.EndDate != null).Select(wt => wt.Id).ToList();
+        await _workTimeCache.LoadByCondition(workTime => closedKeys.Contains(workTime.Id), _context);
     }
 
     public async Task AddSchedule(WorkTimeScheduleCreateModel model, Guid companyId)
