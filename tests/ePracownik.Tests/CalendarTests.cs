@@ -108,11 +108,11 @@ public class CalendarTests(AppFactory app)
         var rcp = Assert.Single(list, e => e.GetProperty("type").GetInt32() == 0);
         Assert.Equal(("08:00", "15:00"), (rcp.GetProperty("timeStart").GetString(), rcp.GetProperty("timeEnd").GetString()));
 
-        // A column added to the table and a business exit still open (a type appended to the enum) are shown too.
-        (await client.PostAsJsonAsync("/api/Calendar/table", new { Description = "Suma", Shortcut = "SU" })).Sure();
+        // A column added to the table (the schedule sum, whose page total passes 24 h) and a business exit still open (a type appended to the enum) are shown too.
+        (await client.PostAsJsonAsync("/api/Calendar/table", new { Description = "Suma", Shortcut = "SU", BottomValue = 2 })).Sure();
         (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2027, 5, 5), Entrance = Ms(2027, 5, 5, 9), TimeType = 66 })).Sure();
         var table = await (await client.PostAsJsonAsync("/api/Calendar/table/2027/5", new { Size = 10, ShowSchedule = true, ShowRcp = true, UserIds = new[] { admin, jan } })).Sure().Content.ReadFromJsonAsync<JsonElement>();
-        Assert.Contains(table.GetProperty("verticalSummaries").EnumerateArray(), s => s.GetProperty("additionalColumnIndex").ValueKind == JsonValueKind.Number);
+        Assert.Contains(table.GetProperty("verticalSummaries").EnumerateArray(), s => s.GetProperty("additionalColumnIndex").ValueKind == JsonValueKind.Number && s.GetProperty("bottom").GetString() == "160:00");
         var rows = table.GetProperty("array").EnumerateArray().ToList();
         Assert.Equal(new[] { admin, jan }.Order(), rows.Select(r => r.GetProperty("userId").GetString()).Order());
         Assert.All(rows, r => Assert.Equal("8:00", r.GetProperty("schedules").EnumerateArray().First(c => c.GetProperty("columnIndex").GetInt64() == Ms(2027, 5, 3)).GetProperty("scheduleStartTime").GetString()));
@@ -169,10 +169,13 @@ public class CalendarTests(AppFactory app)
         // An open business exit is closed at the end of its day plus the company's offset.
         var company = Guid.Parse(app.CompanyId);
         await app.Arrange(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.CloseBusinessEntrancesAfter, TimeSpan.FromHours(2))));
-        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2024, 7, 2), Entrance = Ms(2024, 7, 2, 9), TimeType = 66 })).Sure();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(2024, 6, 28), Entrance = Ms(2024, 6, 28, 9), TimeType = 66, UserIds = new[] { users[1] } })).Sure();
         (await client.GetAsync("/api/Calendar/close-business-workTimes")).Sure();
-        var exit = await app.Read(c => c.WorkTimes.SingleAsync(w => w.TimeType == WorkTimeType.WorkFromOutside && w.Day == new DateTime(2024, 7, 2)));
-        Assert.Equal(new DateTime(2024, 7, 3, 2, 0, 0), exit.EndDate!.Value, TimeSpan.FromSeconds(1));
+        var exit = await app.Read(c => c.WorkTimes.SingleAsync(w => w.TimeType == WorkTimeType.WorkFromOutside && w.Day == new DateTime(2024, 6, 28)));
+        Assert.Equal(new DateTime(2024, 6, 29, 2, 0, 0), exit.EndDate!.Value, TimeSpan.FromSeconds(1));
+        // The RCP export reads the work-time cache, which shows the exit closed too.
+        var export = await client.GetFromJsonAsync<JsonElement>("/api/Export/rcp?startDate=2024-06-28");
+        Assert.Contains(export.EnumerateArray().SelectMany(e => e.GetProperty("workingHours").EnumerateArray()), h => h.GetProperty("from").GetString() == "09:00:00" && h.GetProperty("to").ToString().StartsWith("01:59:59"));
     }
 
     [Fact]

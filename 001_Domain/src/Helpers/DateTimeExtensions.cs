@@ -91,10 +91,15 @@ public static class DateTimeExtensions
     public static DateTime? ToDateTime(this UnixTimestamp? timestamp) => timestamp?.ToDateTime();
 
     /// <summary>
-    /// Reads a time of day such as "08:30"; unreadable text gives null.
+    /// Reads a time of day such as "08:30", or hours as "H:mm" (as ToShortTime writes them, such as
+    /// "152:00" or "-495:30"); unreadable text gives null.
     /// </summary>
     public static TimeSpan? TryToTimeSpan(this string? value)
-        => TimeSpan.TryParse(value, CultureInfo.InvariantCulture, out var time) ? time : null;
+        => TimeSpan.TryParse(value, CultureInfo.InvariantCulture, out var time) ? time
+        : value?.Split(':') is [var hours, var minutes]
+            && int.TryParse(hours, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out var h)
+            && int.TryParse(minutes, NumberStyles.None, CultureInfo.InvariantCulture, out var m) && m < 60
+            ? TimeSpan.FromHours(h) + TimeSpan.FromMinutes(hours.StartsWith('-') ? -m : m) : null;
 
     public static TimeSpan ToTimeSpan(this string? value) => value.TryToTimeSpan() ?? TimeSpan.Zero;
 
