@@ -8,7 +8,7 @@ namespace Domain;
 /// </summary>
 public class HrComponentVirtualModel : HrComponentModel
 {
-    public HrComponentModel Base { get; init; }
+    public HrComponentModel? Base { get; init; }
     public int BaseId { get; init; }
     public int? AttributeParentId { get; init; }
 

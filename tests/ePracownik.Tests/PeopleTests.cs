@@ -114,6 +114,15 @@ public class PeopleTests(AppFactory app)
         Assert.Equal([phone, grade], contact.GetProperty("elements").EnumerateArray().Select(e => e.GetProperty("elementId").GetInt32()));
         var values = await client.GetFromJsonAsync<List<JsonElement>>($"/api/HrComponentDictionaryValue/{grade}");
         Assert.Equal(["junior", "senior"], values!.Select(v => v.GetProperty("value").GetString()).Order());
+
+        // A company's virtual copy is saved, and the caches still load as the start-up loads them.
+        var element = new { Name = AppFactory.Unique("Stanowisko "), Description = "v", PrintDescription = "v", Type = 0 };
+        var baseId = await (await client.PostAsJsonAsync("/api/HrComponent", element)).Content.ReadFromJsonAsync<int>();
+        var copy = await client.PostAsJsonAsync($"/api/HrComponent/virtual/{baseId}", element);
+        Assert.True(copy.IsSuccessStatusCode, await copy.Content.ReadAsStringAsync());
+        var copyId = await copy.Content.ReadFromJsonAsync<int>();
+        Assert.Equal(baseId, await app.Read(c => c.HrComponents.OfType<Domain.HrComponentVirtualModel>().Where(v => v.Id == copyId).Select(v => v.BaseId).SingleAsync()));
+        await Task.WhenAll(app.Services.GetRequiredService<Application.Core.Solid.Cache.ICacheManager>().LoadAllTasks());
     }
 
     [Fact]
