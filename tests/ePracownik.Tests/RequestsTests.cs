@@ -46,9 +46,6 @@ public class RequestsTests(AppFactory app)
         var cache = scope.ServiceProvider.GetRequiredService<ICache>();
         for (var i = 0; i < 80 && cache.FindUser(ids["piotr.wisniewski"])?.ApplicationRoleApplicationUser.Count is not > 0; i++)
             await Task.Delay(250);
-        foreach (var user in new[] { "anna.nowak", "piotr.wisniewski" })
-            if (!await context.ApplicationUserCompany.AnyAsync(c => c.ApplicationUserId == ids[user] && c.ManagerId == ids["jan.kowalski"]))
-                (await admin.PutAsJsonAsync("/api/Public/group/manager", new { UserId = ids[user], ManagerId = ids["jan.kowalski"] })).EnsureSuccessStatusCode();
         return (ids["jan.kowalski"], ids["anna.nowak"], ids["piotr.wisniewski"]);
     }
 
