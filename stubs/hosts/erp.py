@@ -31,7 +31,7 @@ def route(req):
         items = body.get("Data") or body.get("WorkTimes") or []
         employees = _employees()
         if what == "RCP":
-            return 200, [w.get("Id", 0) for w in items if w.get("EmployeeId") in employees]
+            return 200, [h.get("Id", 0) for w in items if w.get("EmployeeId") in employees for h in w.get("WorkingHours") or []]
         if what == "Settlements":
             return 200, [_answer(i, i["EmployeeId"] in employees, SettlementIdErp=next(_ids)) for i in items]
         if what == "Applications":

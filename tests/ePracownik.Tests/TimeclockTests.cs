@@ -67,6 +67,20 @@ public class TimeclockTests(AppFactory app)
         var sent = app.Kept("erp-RCP").Last().GetProperty("WorkTimes").EnumerateArray()
             .Single(w => w.GetProperty("EmployeeId").GetInt32() == 1003).GetProperty("WorkingHours").EnumerateArray();
         Assert.Contains(sent, h => h.GetProperty("Date").GetString() == "2026-11-03" && h.GetProperty("To").GetString() == "14:30:00");
+
+        // InsERT: the ERP answers the ids of the hours it took; those are marked and not sent again.
+        var piotr = await InScope(s => s.GetRequiredService<IAppDbContext>().UserForeignIds.Where(f => f.CompanyId == companyId && f.ForeignId == 1003).Select(f => f.ApplicationUserId).SingleAsync());
+        long Ms(int hour) => new DateTimeOffset(2026, 11, 4, hour, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(0), Entrance = Ms(8), Exit = Ms(16), UserIds = new[] { piotr } })).EnsureSuccessStatusCode();
+        await InScope(s => s.GetRequiredService<IAppDbContext>().Companies.Where(c => c.Id == companyId).ExecuteUpdateAsync(c => c.SetProperty(x => x.ErpApiPath, "http://127.0.0.1:5200")));
+        await SetIntegrator(companyId, Domain.Enums.IntegratorType.InsERT, () => RunJob(j => j.ExportRcp(companyId)));
+        var runs = app.Kept("erp-RCP");
+        var ids = runs.Last().GetProperty("WorkTimes").EnumerateArray().Single(w => w.GetProperty("EmployeeId").GetInt32() == 1003)
+            .GetProperty("WorkingHours").EnumerateArray().Select(h => h.GetProperty("Id").GetInt32()).ToList();
+        Assert.NotEmpty(ids);
+        Assert.True(await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimes.Where(w => ids.Contains(w.Id)).AllAsync(w => w.SynchronizedWithErp)));
+        await SetIntegrator(companyId, Domain.Enums.IntegratorType.InsERT, () => RunJob(j => j.ExportRcp(companyId)));
+        Assert.DoesNotContain(app.Kept("erp-RCP").Skip(runs.Count).SelectMany(r => r.GetProperty("WorkTimes").EnumerateArray()), w => w.GetProperty("EmployeeId").GetInt32() == 1003);
     }
 
     private async Task SetIntegrator(Guid companyId, Domain.Enums.IntegratorType type, Func<Task> work)
