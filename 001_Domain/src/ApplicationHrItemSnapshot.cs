@@ -17,10 +17,10 @@ public class ApplicationHrItemSnapshot : BaseEntity, IMapFrom<ApplicationHrItemD
 
     public bool Multivalue { get; set; }
     public string Name { get; set; }
-    public string Mode { get; set; }
+    public string? Mode { get; set; }
     public string? DisplayedName { get; set; }
     public string? PrintName { get; set; }
-    public string DecimalPipe { get; set; }
+    public string? DecimalPipe { get; set; }
     public ComponentValueType ValueType { get; set; }
     public UserApplicationHrValueCommandType CommandType { get; set; }
 

@@ -68,7 +68,7 @@ public class RequestsTests(AppFactory app)
     }
 
     /// <summary>A day-based request type with mail to its acceptors and the ERP's leave event.</summary>
-    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2, object[]? prints = null, bool isBonusApplication = false)
+    private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2, object[]? prints = null, bool isBonusApplication = false, int? hrComponent = null)
     {
         int eventId;
         using (var scope = app.Services.CreateScope())
@@ -80,6 +80,7 @@ public class RequestsTests(AppFactory app)
             CategoryId = category, DeputyAccess = deputyAccess, UseEmailService = true, HrEventDefinitionId = eventId, AutoAcceptInterval = autoAcceptInterval,
             UsePrint = prints != null, ApplicationPrints = prints ?? [],
             AttachmentDefinitions = new[] { new { Name = "Zaswiadczenie", Size = 5 } }, IsBonusApplication = isBonusApplication,
+            HrData = hrComponent is null ? [] : new[] { new { Element = new { ElementId = hrComponent }, Description = "d" } },
         });
         return await created.Content.ReadFromJsonAsync<int>();
     }
@@ -165,9 +166,13 @@ public class RequestsTests(AppFactory app)
     {
         var admin = await app.AdminClient();
         var (jan, annaId, piotr) = await Staff(admin);
-        var definition = await Definition(admin, "Urlop J16");
+        // An HR item without an attachment, on an ERP component (element id) with neither mode nor decimal pipe.
+        var name = AppFactory.Unique("Dodatek J16 ");
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = "d", PrintDescription = "d", Type = 0, ValueType = 0, ElementId = 916 })).Content.ReadFromJsonAsync<int>();
+        var definition = await Definition(admin, "Urlop J16", hrComponent: component);
         var anna = await SignIn("anna.nowak");
         var first = await (await FileFor(anna, definition, annaId, Day(4, 5), Day(4, 6), deputy: piotr)).Content.ReadFromJsonAsync<int>();
+        (await admin.PutAsJsonAsync($"/api/UserApplicationHrValue/{first}", new { UserApplicationId = first, Values = new[] { new { HrComponentModelId = component, Value = "250", Guid = Guid.NewGuid() } } })).EnsureSuccessStatusCode();
         var second = await (await FileFor(admin, definition, annaId, Day(4, 12), Day(4, 13), deputy: piotr)).Content.ReadFromJsonAsync<int>();
         (await (await SignIn("piotr.wisniewski")).PutAsJsonAsync($"/api/UserApplication/acceptDeputy/{first}", new { Note = "ok" })).EnsureSuccessStatusCode();
         Assert.Equal(ApplicationStatus.AkceptacjaPrzelozonego, (await Requests(first))[0].Status);
@@ -181,6 +186,18 @@ public class RequestsTests(AppFactory app)
         Assert.All(decided, a => Assert.Contains(a.Acceptances, h => h.UserId == jan));
         Assert.Equal(ErpStatus.OczekiwanieNaWysylke, decided[0].ErpStatus);
         Assert.Equal(piotr, await app.Read(c => c.ApplicationUserDeputy.Where(d => d.ApplicationId == first).Select(d => d.UserId).SingleAsync()));
+        Assert.Equal("250", await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component && v.HrComponentUser.ApplicationUserId == annaId).Select(v => v.Value).SingleAsync()));
+        await SetUseErp(true);
+        try
+        {
+            await RunJob(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+        }
+        finally
+        {
+            await SetUseErp(false);
+        }
+        Assert.Contains(app.Kept("erp-" + HRComponentsValuesEndpoints.HRComponentsValuesAPI).SelectMany(e => e.GetProperty("Data").EnumerateArray()),
+            d => d.GetProperty("ComponentName").GetString() == name && d.GetProperty("Value").GetString() == "250");
     }
 
     [Fact]

@@ -109,7 +109,7 @@ public class ApplicationHrItemDto
 	/// </summary>
 	public IList<ComponentValue<int>> DefaultValues { get; set; } = new List<ComponentValue<int>>();
 
-	public AttachmentDefinitionResource Attachment { get; set; }
+	public AttachmentDefinitionResource? Attachment { get; set; }
 
 	public IList<string> RatingDescription { get; set; } = new List<string>();
 
