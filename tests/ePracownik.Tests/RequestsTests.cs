@@ -187,15 +187,7 @@ public class RequestsTests(AppFactory app)
         Assert.Equal(ErpStatus.OczekiwanieNaWysylke, decided[0].ErpStatus);
         Assert.Equal(piotr, await app.Read(c => c.ApplicationUserDeputy.Where(d => d.ApplicationId == first).Select(d => d.UserId).SingleAsync()));
         Assert.Equal("250", await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component && v.HrComponentUser.ApplicationUserId == annaId).Select(v => v.Value).SingleAsync()));
-        await SetUseErp(true);
-        try
-        {
-            await RunJob(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
-        }
-        finally
-        {
-            await SetUseErp(false);
-        }
+        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
         Assert.Contains(app.Kept("erp-" + HRComponentsValuesEndpoints.HRComponentsValuesAPI).SelectMany(e => e.GetProperty("Data").EnumerateArray()),
             d => d.GetProperty("ComponentName").GetString() == name && d.GetProperty("Value").GetString() == "250");
     }
@@ -278,15 +270,7 @@ public class RequestsTests(AppFactory app)
         var definition = await Definition(admin, "Urlop J20");
         var request = await File(await SignIn("anna.nowak"), definition, Day(7, 5), Day(7, 9));
         await (await SignIn("jan.kowalski")).PostAsJsonAsync($"/api/UserApplication/accept/{request}", new { Note = "ok" });
-        await SetUseErp(true);
-        try
-        {
-            await RunJob(job => job.RunApplicationExportTask(Guid.Parse(app.CompanyId)));
-        }
-        finally
-        {
-            await SetUseErp(false);
-        }
+        await RunJobWithErp(job => job.RunApplicationExportTask(Guid.Parse(app.CompanyId)));
 
         var sent = app.Kept("erp-Applications").SelectMany(e => e.GetProperty("Data").EnumerateArray()).Single(i => i.GetProperty("EPracownikId").GetInt32() == request);
         Assert.Equal(1002, sent.GetProperty("EmployeeId").GetInt32());
@@ -420,15 +404,7 @@ public class RequestsTests(AppFactory app)
                     { UserId = owner, UserApplicationId = request, Value = value, Status = UserApplicationHrItemStatus.Accepted, EventErpStatus = ErpStatus.OczekiwanieNaWysylke }).Entity);
             await context.SaveChangesAsync();
         }
-        await SetUseErp(true);
-        try
-        {
-            await RunJob(job => job.RunSettlementHrItemsExportTask(Guid.Parse(app.CompanyId)));
-        }
-        finally
-        {
-            await SetUseErp(false);
-        }
+        await RunJobWithErp(job => job.RunSettlementHrItemsExportTask(Guid.Parse(app.CompanyId)));
 
         var sent = app.Kept("erp-HrItemImport").Select(e => e.GetProperty("Data")).Where(d => items.Any(i => i.Id == d.GetProperty("Id").GetInt32())).ToList();
         Assert.Equal(["120", "80"], sent.Select(d => d.GetProperty("Value").GetString()));
@@ -452,15 +428,7 @@ public class RequestsTests(AppFactory app)
             }
             await context.SaveChangesAsync();
         }
-        await SetUseErp(true);
-        try
-        {
-            await RunJob(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
-        }
-        finally
-        {
-            await SetUseErp(false);
-        }
+        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
 
         // The API endpoint takes each value by its id, the other one a pack of values by a grouping number.
         IEnumerable<(int, int, string?)> Sent(HRComponentsValuesEndpoints endpoint) => app.Kept("erp-" + endpoint).SelectMany(e => e.GetProperty("Data").EnumerateArray())
@@ -470,6 +438,20 @@ public class RequestsTests(AppFactory app)
         using (var scope = app.Services.CreateScope())
             Assert.All(await scope.ServiceProvider.GetRequiredService<IAppDbContext>().HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).ToListAsync(),
                 v => Assert.Equal(ErpSynchronizationStatus.NothingToSend, v.ErpStatus));
+    }
+
+    /// <summary>Runs a job with the company's ERP use switched on, and switches it off again.</summary>
+    private async Task RunJobWithErp(Func<JobManager, Task> job)
+    {
+        await SetUseErp(true);
+        try
+        {
+            await RunJob(job);
+        }
+        finally
+        {
+            await SetUseErp(false);
+        }
     }
 
     private async Task SetUseErp(bool value)
