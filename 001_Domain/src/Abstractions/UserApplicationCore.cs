@@ -87,11 +87,11 @@ namespace Domain.Abstractions
             if (result != null)
                 return result;
 
-            result = DecreaseTimeBalance ? scheduleHours * -1 : scheduleHours;
+            result = scheduleHours;
             if (result != null && LimitReached((TimeSpan)result, out TimeSpan truncatedWorkTime))
-                return truncatedWorkTime;
+                result = truncatedWorkTime;
 
-            return result;
+            return DecreaseTimeBalance ? result * -1 : result;
         }
 
         /// <summary>
