@@ -31,10 +31,14 @@ public class BrokerUserRecipient : Entity
     }
 
     /// <summary>
-    /// Only raises a removal event, and that event carries no user or client id.
+    /// Only raises a removal event, carrying the user and client id.
     /// </summary>
     public void Delete()
     {
-        AddDomainEvent(new BrokerUserRecipientRemovedDomainEvent());
+        AddDomainEvent(new BrokerUserRecipientRemovedDomainEvent()
+        {
+            UserId = UserId,
+            ClientId = ClientId
+        });
     }
 }
