@@ -138,7 +138,7 @@ public readonly struct UnixTimestamp : IConvertible, IMinMaxValue<UnixTimestamp>
         => Value.CompareTo(other.Value);
 
     public int CompareTo(object? obj)
-        => Value.CompareTo(obj);
+        => obj is UnixTimestamp other ? CompareTo(other) : Value.CompareTo(obj);
 
     public override string ToString()
         => Value.ToString();
