@@ -176,7 +176,7 @@ public static class StaticTranslations
                     "The number of hours planned on the portal is smaller than the number of hours specified in the Act on the settlement of employee working time",
                     "Количество часов, запланированное на портале, меньше количества часов, указанного в Законе об урегулировании рабочего времени сотрудников",
                     "Кількість годин, запланованих на порталі, менша від кількості годин, зазначеної в Акті обліку робочого часу працівників",
-                    "Die auf dem Portal geplante Stundenzahl ist größer als die sich aus dem Gesetz über die Abrechnung der Arbeitnehmerarbeitszeit ergebende Stundenzahl"
+                    "Die auf dem Portal geplante Stundenzahl ist kleiner als die sich aus dem Gesetz über die Abrechnung der Arbeitnehmerarbeitszeit ergebende Stundenzahl"
                 )
             },
 
