@@ -99,9 +99,11 @@ public class Job : JobModel
             // Example: Daily, StartDay 5, EndDay 11, Repeat 3 gives lines for days 5, 8 and 11.
             for (var i = StartDay; i <= EndDay; i += d)
             {
-                // Hour and Minute are not used here; the line runs every m minutes of every h
-                // hours on day i.
-                Crons.Add(new JobCron($"*/{m} */{h} {i} * *"));
+                // Daily lines run at Hour and Minute, hourly lines at minute 0 of every h hours,
+                // and minutely lines every m minutes, on day i.
+                var minuteField = Daily() ? $"{Minute}" : Hourly() ? "0" : $"*/{m}";
+                var hourField = Daily() ? $"{Hour}" : $"*/{h}";
+                Crons.Add(new JobCron($"{minuteField} {hourField} {i} * *"));
             }
         }
     }
