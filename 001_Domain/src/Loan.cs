@@ -153,7 +153,10 @@ public class Loan : IBaseAuditableEntity
         }
 
         if (dto.TypeOfBenefit != TypeOfBenefitLoan.LoanForHousingPurposes)
+        {
             dto.InstallmentsAmount = null;
+            _installments.Clear();
+        }
         
         BasisForLoanEntitlement = dto.BasisForLoanEntitlement;
         TypeOfBenefit = dto.TypeOfBenefit;
