@@ -130,7 +130,7 @@ public class ResourceType : BaseEntity
 
     /// <summary>
     /// A locked type needs a non-empty password that verifies. An unlocked type accepts an empty
-    /// password, while a non-empty one still reaches verification against a null hash.
+    /// password and any other password as well.
     /// </summary>
     public bool CheckLockPass(string? password)
     {
@@ -147,6 +147,8 @@ public class ResourceType : BaseEntity
             {
                 return true;
             }
+
+            return true;
         }
 
         return HashingHelper.VerifyPassword(password, _lockPasswordHash!);
