@@ -373,7 +373,7 @@ public class UserApplicationOvertimeBalance : BaseEntity, IOvertimeReport
 		}
 
 		// *holiday time
-		var holidayTime = TimeFromHolidayUserApplication;
+		var holidayTime = TimeFromHolidayUserApplication + TimeCollectedFromHolidayUserApplication() + TimePayedFromHolidayUserApplication;
 		if (DaysFromUserApplication > 0 || holidayTime > TimeSpan.Zero)
 		{
 			if (DaysFromUserApplication != 0)
