@@ -235,7 +235,7 @@ public class UserApplicationOvertimeCollect : IOvertimeReport
         {
             tooltipBuilder.Append(": ");
             // With the balance unloaded the date renders empty, leaving "(z dnia )".
-            tooltipBuilder.Append($"{value} (z dnia {UserApplicationOvertimeBalance?.UserApplication.StartDate:yyyy-MM-dd})");
+            tooltipBuilder.Append($"{value} (z dnia {UserApplicationOvertimeBalance?.UserApplication?.StartDate:yyyy-MM-dd})");
             tooltipBuilder.AppendLine();
         }
     }
