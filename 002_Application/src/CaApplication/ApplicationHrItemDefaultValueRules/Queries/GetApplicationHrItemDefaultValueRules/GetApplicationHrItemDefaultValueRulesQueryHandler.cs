@@ -37,7 +37,7 @@ public class GetApplicationHrItemDefaultValueRulesQueryHandler : IRequestHandler
                 }).ToList(),
                 Values = x.DefaultValues.Select(v => new ApplicationHrItemDefaultValueRuleParameterBrief
                 {
-                    Id = v.Id,
+                    Id = v.ElementId,
                     Value = v.Value,
                     ElementId = v.ElementId,
                     ElementParentId = x.ElementId
