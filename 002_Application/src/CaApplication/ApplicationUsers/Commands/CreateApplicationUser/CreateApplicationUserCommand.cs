@@ -70,15 +70,18 @@ namespace Application.CaApplication.ApplicationUsers.Commands.CreateApplicationU
 
             foreach (var permission in request.Permissions)
             {
+                var normalizedName = permission.ToUpper();
+                var existingRole = await _context.Roles.FirstOrDefaultAsync(x => x.NormalizedName == normalizedName, cancellationToken);
+
                 var claim = new AdditionalUserPermission
                 {
                     CompanyId = request.CompanyId,
                     ApplicationUserId = result.UserId,
                     Name = permission,
-                    IdentityRole = new IdentityRole
+                    IdentityRole = existingRole ?? new IdentityRole
                     {
                         Name = permission,
-                        NormalizedName = permission.ToUpper()
+                        NormalizedName = normalizedName
                     }
                 };
 
