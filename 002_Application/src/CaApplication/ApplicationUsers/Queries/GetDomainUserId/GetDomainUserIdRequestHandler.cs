@@ -37,7 +37,7 @@ public class GetDomainUserIdRequestHandler : IRequestHandler<GetDomainUserIdQuer
                 x.DisplayName
             })
             .FirstOrDefaultAsync(x => 
-                EF.Functions.Like(x.DomainUser!, domainAlignLeft),
+                x.DomainUser == domainAlignLeft,
                 cancellationToken);
 
         if (user != null)
