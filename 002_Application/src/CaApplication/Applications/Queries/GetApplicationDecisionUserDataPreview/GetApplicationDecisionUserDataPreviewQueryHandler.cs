@@ -307,8 +307,8 @@ public sealed class GetApplicationDecisionUserDataPreviewQueryHandler : IQueryHa
                 ?.Name;
             if (string.IsNullOrWhiteSpace(name) is false)
             {
-                // Add throws when the same component id is configured twice and has a name.
-                result.Add(elementParent.Id.Value, name);
+                // A component id configured more than once keeps its first name.
+                result.TryAdd(elementParent.Id.Value, name);
             }
         }
 
