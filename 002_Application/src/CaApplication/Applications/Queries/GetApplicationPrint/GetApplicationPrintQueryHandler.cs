@@ -435,10 +435,10 @@ namespace Application.CaApplication.Applications.Queries.GetApplicationPrint
                 {
                     // The user named "admin" sees every print regardless of its role and group
                     // limits.
-                    if (owner.UserName != "admin")
+                    if (owner?.UserName != "admin")
                     {
-                        bool hasRole = hasRoles && owner.GetUserRoleIds(companyId).Intersect(printResource.RoleIds).Any();
-                        bool hasGroup = hasGroups && owner.GetUserGroupIds(companyId).Intersect(printResource.GroupIds).Any();
+                        bool hasRole = hasRoles && owner != null && owner.GetUserRoleIds(companyId).Intersect(printResource.RoleIds).Any();
+                        bool hasGroup = hasGroups && owner != null && owner.GetUserGroupIds(companyId).Intersect(printResource.GroupIds).Any();
 
                         // A print limited by both roles and groups needs a match in each; limited
                         // by only one kind needs a match in that one; a print with neither is
