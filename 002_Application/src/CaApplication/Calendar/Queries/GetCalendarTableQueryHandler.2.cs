@@ -18,13 +18,12 @@ public partial class GetCalendarTableQueryHandler : IRequestHandler<GetCalendarT
     {
         KalendarzEventSource.Log.LogInformation($"Próba pobrania listy Stanowisk.");
         var stanowiska = await _unitOfWork.UsersApplications.GetTableWithApplicationCount(request.TableQuery);
-        // IsLast is true only when Start equals TotalCount exactly, so it does not depend on the
-        // page size or on how many rows came back.
+        // IsLast is true when Start plus the number of rows that came back reaches TotalCount.
         return new TableQueryResult()
         {
             Data = _mapper.Map<IEnumerable<UserApplicationTableDto>>(stanowiska.Data),
             TotalCount = stanowiska.TotalCount,
-            IsLast = request.TableQuery.Start  == stanowiska.TotalCount
+            IsLast = request.TableQuery.Start + stanowiska.Data.Count() >= stanowiska.TotalCount
         };
     }
 }
