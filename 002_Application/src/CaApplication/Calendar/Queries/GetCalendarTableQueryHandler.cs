@@ -160,9 +160,19 @@ public class GetCalendarTableQueryHandler : IRequestHandler<GetCalendarTableQuer
                                     .Select(_ => _.UserId).Distinct();
 
         // Users whose calendar days in the range carry a filtered schedule event or day name are
-        // appended. They can duplicate ids already in the list, and no Distinct is applied to the
-        // combined list.
-        userIds.AddRange(await additionalStructureIds.ToListAsync(cancellationToken));
+        // appended. Only company users not already in the list are added, and the own-department
+        // restriction applies to them as well.
+        var scheduleNameUserIds = (await additionalStructureIds.ToListAsync(cancellationToken))
+            .Where(_ => !userIds.Contains(_) && companyUsers.Any(c => c.Id == _))
+            .ToList();
+        if (request.Permissions.DepartmentAccess is DepartmentAccessMode.OwnDepartmentCalendar)
+            scheduleNameUserIds = (await _repository.Query<Domain.ApplicationUser>()
+                    .Where(_ => scheduleNameUserIds.Contains(_.Id))
+                    .ToListAsync(cancellationToken))
+                .Where(_ => _.GetDepartmentId(companyId) == user.GetDepartmentId(companyId) && _.Id != user.Id)
+                .Select(_ => _.Id)
+                .ToList();
+        userIds.AddRange(scheduleNameUserIds);
 
         if (request.Filter.ScheduleIds is { Length: > 0 })
         {
