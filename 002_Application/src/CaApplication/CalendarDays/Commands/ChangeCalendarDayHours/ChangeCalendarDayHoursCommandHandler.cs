@@ -40,6 +40,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
     /// skipped day makes the whole request throw after the other days are saved.
     /// </summary>
     private string _failedByRestrictions = null!;
+    private int _nestedHandleDepth;
     public ChangeCalendarDayHoursCommandHandler(
         IAppDbContext context,
         ICurrentUserService currentUserService,
@@ -89,7 +90,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
         {
             // Each source day's schedule is rebuilt as a separate command per target user and
             // handled recursively; the source users themselves are not changed.
-            foreach (var scheduleToCopy in request.SchedulesToCopy)
+            foreach (var scheduleToCopy in userDayParams)
             {
                 foreach (var dayToCopy in scheduleToCopy.Days)
                 {
@@ -104,12 +105,16 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                             PatternCreatedDate = sourceSchedule.CreatedDate,
                             PatternGlobalStartDate = sourceSchedule.GlobalStartDate,
                         };
-                        await Handle(copyToOtherEmployee, cancellationToken);
+                        await HandleNested(copyToOtherEmployee, cancellationToken);
                     }
                 }
             }
             // The copy branch returns here, so the later save and listener notification run only
             // inside the recursive calls.
+            if (_nestedHandleDepth == 0 && !string.IsNullOrEmpty(_failedByRestrictions))
+            {
+                throw new Exception(_failedByRestrictions);
+            }
             return;
         }
 
@@ -190,9 +195,9 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                 }
                 else
                 {
-                    // The schedule is read for request.UserId, not for the loop's user, so every
-                    // user in the list gets hours based on that one user's schedule.
-                    var sourceSchedule = await _scheduleRepository.TryGetUserScheduleFromDb(companyId, day.Value, request.UserId, true);
+                    // The schedule is read for the loop's user, so each user in the list gets
+                    // hours based on their own schedule.
+                    var sourceSchedule = await _scheduleRepository.TryGetUserScheduleFromDb(companyId, day.Value, scheduleToCopy.UserId, true);
 
                     if (sourceSchedule == null)
                     {
@@ -261,7 +266,7 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
                             SchedulesToCopy = new List<ChangeCalendarDayHoursRangeParameters> { scheduleToCopy with { Days = new List<string>(1){dayToCopy} } },
                         };
                         commandForDayOff.Decrement();
-                        await Handle(commandForDayOff, cancellationToken);
+                        await HandleNested(commandForDayOff, cancellationToken);
                     }
                 }
             }
@@ -270,11 +275,24 @@ public class ChangeCalendarDayHoursCommandHandler : IRequestHandler<ChangeCalend
         await _calendarRepository.NotifyDayPatternListeners(companyId);
 
         // final error message
-        if (!string.IsNullOrEmpty(_failedByRestrictions))
+        if (_nestedHandleDepth == 0 && !string.IsNullOrEmpty(_failedByRestrictions))
         {
             // Thrown only after everything allowed was committed and listeners were notified, so
             // the caller sees the failure while the other days stay changed.
             throw new Exception(_failedByRestrictions);
+        }
+    }
+
+    private async Task HandleNested(ChangeCalendarDayHoursCommand command, CancellationToken cancellationToken)
+    {
+        _nestedHandleDepth++;
+        try
+        {
+            await Handle(command, cancellationToken);
+        }
+        finally
+        {
+            _nestedHandleDepth--;
         }
     }
 
