@@ -62,8 +62,8 @@ public class GetCountriesFromLeServerQueryHandler : IRequestHandler<GetCountries
             {
                 Country = args[0],
                 CurrencyCode = args[1],
-                Diet = Convert.ToInt32(args[2]),
-                AccommodationLimit = Convert.ToInt32(args[3]),
+                Diet = Convert.ToDecimal(args[2]),
+                AccommodationLimit = Convert.ToDecimal(args[3]),
                 StartDate = args[4]
             };
             result.Add(country);
