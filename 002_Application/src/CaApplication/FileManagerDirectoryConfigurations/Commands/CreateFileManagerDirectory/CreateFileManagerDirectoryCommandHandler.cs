@@ -58,7 +58,7 @@ public class CreateFileManagerDirectoryCommandHandler : IRequestHandler<CreateFi
         }
 
         // Revives the matching file-manager entry too, so both records come back together.
-        if (existingDirectory?.Deleted == true)
+        if (existingDirectory?.Deleted == true && (existingDirectoryConfig != null || request.ParentId == null))
         {
             existingDirectory.Deleted = false;
         }
