@@ -180,8 +180,12 @@ public class ManageHrComponentNotificationCommandHandler :
                                 };
 
                         notification.Name = request.Name;
-                        notification.ElementId = request.ElementId;
-                        notification.ParentId = request.ParentId;
+                        // As on the create path, the element and parent are resolved inside the
+                        // current company, and one that is not found is stored as null.
+                        var updateElement = request.ElementId != null ? await GetElementById(request.ElementId.Value, companyId, cancellationToken) : null;
+                        var updateParent = request.ParentId != null ? await GetElementById(request.ParentId.Value, companyId, cancellationToken) : null;
+                        notification.ElementId = updateElement != null ? updateElement.Id : null;
+                        notification.ParentId = updateParent?.Id;
                         notification.DictionaryId = request.DictionaryId;
                         // Each collection is replaced as a whole by what the request holds;
                         // entries left out of the request are removed.
