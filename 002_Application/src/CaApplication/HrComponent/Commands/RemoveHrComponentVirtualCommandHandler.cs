@@ -34,45 +34,47 @@ public sealed class RemoveHrComponentVirtualCommandHandler : ICommandHandler<Rem
         var companyId = _currentUserService.GetCompanyIdOrThrow();
         var dbConnection = _context.Database.GetDbConnection();
         await dbConnection.OpenAsync(cancellationToken);
+        await using var transaction = await dbConnection.BeginTransactionAsync(cancellationToken);
 
         var childIds = (await dbConnection.QueryAsync<int>(
             @"SELECT AttributeId FROM HrAttributeToElement WHERE GroupedElementId = @HrComponentId",
-            new { HrComponentId = request.VirtualComponentId })).ToList();
+            new { HrComponentId = request.VirtualComponentId }, transaction)).ToList();
 
         foreach (var childId in childIds)
         {
             await dbConnection.ExecuteAsync(
                 @"DELETE FROM HrComponentUserValue
 WHERE HrComponentUserId IN (SELECT Id FROM HrComponentUser WHERE HrComponentModelId = @HrComponentId);",
-                new { HrComponentId = childId });
+                new { HrComponentId = childId }, transaction);
             await dbConnection.ExecuteAsync(
                 @"DELETE FROM ApplicationRoleHrComponentModel WHERE HrComponentModelId = @HrComponentId;",
-                new { HrComponentId = childId });
+                new { HrComponentId = childId }, transaction);
             await dbConnection.ExecuteAsync(
                 @"DELETE FROM HrComponentUser WHERE HrComponentModelId = @HrComponentId;",
-                new { HrComponentId = childId });
+                new { HrComponentId = childId }, transaction);
             await dbConnection.ExecuteAsync(
                 @"DELETE FROM HrComponents WHERE Id = @HrComponentId;",
-                new { HrComponentId = childId });
+                new { HrComponentId = childId }, transaction);
         }
 
         await dbConnection.ExecuteAsync(
             @"DELETE FROM HrAttributeToElement WHERE GroupedElementId = @HrComponentId;",
-            new { HrComponentId = request.VirtualComponentId });
+            new { HrComponentId = request.VirtualComponentId }, transaction);
         await dbConnection.ExecuteAsync(
             @"DELETE FROM HrComponentUserValue
 WHERE HrComponentUserId IN (SELECT Id FROM HrComponentUser WHERE HrComponentModelId = @HrComponentId);",
-            new { HrComponentId = request.VirtualComponentId });
+            new { HrComponentId = request.VirtualComponentId }, transaction);
         await dbConnection.ExecuteAsync(
             @"DELETE FROM ApplicationRoleHrComponentModel WHERE HrComponentModelId = @HrComponentId;",
-            new { HrComponentId = request.VirtualComponentId });
+            new { HrComponentId = request.VirtualComponentId }, transaction);
         await dbConnection.ExecuteAsync(
             @"DELETE FROM HrComponentUser WHERE HrComponentModelId = @HrComponentId;",
-            new { HrComponentId = request.VirtualComponentId });
+            new { HrComponentId = request.VirtualComponentId }, transaction);
         await dbConnection.ExecuteAsync(
             @"DELETE FROM HrComponents WHERE Id = @HrComponentId;",
-            new { HrComponentId = request.VirtualComponentId });
+            new { HrComponentId = request.VirtualComponentId }, transaction);
 
+        await transaction.CommitAsync(cancellationToken);
         await dbConnection.CloseAsync();
         await _hrComponentCacheService.RemoveFromCache(request.VirtualComponentId, true);
         _jobManager.EnqueueHrComponentCacheRefresh(companyId);
