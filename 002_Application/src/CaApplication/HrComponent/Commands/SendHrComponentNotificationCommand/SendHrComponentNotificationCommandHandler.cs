@@ -233,7 +233,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 				}
 
 				managersNotification = await CreateManagerBriefAndSendToUserExec(request,
-					notification, user, managersNotification, [.. groupedItems.DistinctBy(x => x.Date)]);
+					notification, user, managersNotification, [.. groupedItems.DistinctBy(x => (x.UserId, x.NotificationId, x.Date))]);
 			}
 		}
 
@@ -383,10 +383,10 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 					managersNotification, items);
 			}
 
-			// This runs inside the notification loop while the manager list and items keep growing
-			// across notifications, so briefs from earlier notifications are sent again on later
-			// iterations.
+			// This runs inside the notification loop, and the manager list is started afresh after
+			// each send, so each brief is sent once.
 			await SendNotificationsToManagers(request, managersNotification, items);
+			managersNotification = new List<ManagerUsersBrief>();
 		}
 	}
 
@@ -424,7 +424,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 				    notification.NotificationEndDate.HasValue &&
 				    notification.NotificationStartDate.HasValue &&
 				    notification.NotificationDate.HasValue &&
-				    notification.NotificationStartDate >= today)
+				    notification.NotificationStartDate <= today)
 				{
 					var dates = new List<DateTime>();
 					var date = notification.NotificationDate.Value;
@@ -507,9 +507,10 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 				}
 			}
 
-			// Like the application path, this sends inside the loop over the list accumulated so
-			// far.
+			// Like the application path, this sends the briefs built for this notification inside
+			// the loop.
 			await SendNotificationsToManagers(sendHrComponentNotificationCommand, managersNotification, items);
+			managersNotification = new List<ManagerUsersBrief>();
 		}
 	}
 
@@ -766,8 +767,8 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 
 	/// <summary>
 	/// Users holding any role in RolesToSend get the employee added to their brief. One person who
-	/// is both manager and role holder shares a single brief keyed by their id, so the employee can
-	/// appear twice in it.
+	/// is both manager and role holder shares a single brief keyed by their id and the notification,
+	/// so the employee can appear twice in it.
 	/// </summary>
 	private void CreateNotificationsToRoles(HrComponentNotification notification,
 		List<ManagerUsersBrief> managersNotification, ApplicationUser user, bool isDayToSend = true)
@@ -794,7 +795,7 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 					continue;
 				}
 
-				var notificationUser = managersNotification.FirstOrDefault(x => x.Manager.Id == companyUser.Id);
+				var notificationUser = managersNotification.FirstOrDefault(x => x.Manager.Id == companyUser.Id && x.Notification?.Id == notification.Id);
 				if (notificationUser != null)
 				{
 					notificationUser.Users.Add(user);
@@ -822,11 +823,11 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 
 			var manager = cache.FindUser(managerId);
 			var managerNotificationUser =
-				managersNotification.FirstOrDefault(x => x.Manager.Id == managerId);
+				managersNotification.FirstOrDefault(x => x.Manager.Id == managerId && x.Notification?.Id == notification.Id);
 			var higherManagerId = manager?.GetManagerId(sendHrComponentNotificationCommand.CompanyId);
 			var higherManger = cache.FindUser(higherManagerId);
 			var higherManagerNotificationUser =
-				managersNotification.FirstOrDefault(x => x.Manager.Id == higherManagerId);
+				managersNotification.FirstOrDefault(x => x.Manager.Id == higherManagerId && x.Notification?.Id == notification.Id);
 
 			var managerEmail = manager?.ApplicationUserCompany.FirstOrDefault(x =>
 					x.CompanyId == notification.CompanyId)
@@ -982,8 +983,8 @@ public partial class SendHrComponentNotificationCommandHandler : IRequestHandler
 	}
 
 	/// <summary>
-	/// There is one brief per recipient id. Users can repeat when the same employee is added more
-	/// than once.
+	/// There is one brief per recipient id and notification. Users can repeat when the same employee
+	/// is added more than once.
 	/// </summary>
 	private class ManagerUsersBrief
 	{
