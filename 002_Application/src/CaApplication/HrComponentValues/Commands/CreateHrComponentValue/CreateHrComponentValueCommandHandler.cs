@@ -37,9 +37,9 @@ public class CreateHrComponentValueCommandHandler(
 
     public async Task Handle(CreateHrComponentValueCommand request, CancellationToken cancellationToken)
     {
-        // Resubmitting exactly the stored values of an existing multi-value entry is a no-op:
-        // nothing is saved and no cache is refreshed.
-        if (IsDuplicateValues(request)) return;
+        // Resubmitting exactly the stored values of an existing multi-value entry, other than for
+        // removal, is a no-op: nothing is saved and no cache is refreshed.
+        if (request.CommandType != UserApplicationHrValueCommandType.RemoveOld && IsDuplicateValues(request)) return;
         
         var hrComponent = await _context.HrComponents
             .Include(x => x.VirtualModels).ThenInclude(x => x.Parents)
