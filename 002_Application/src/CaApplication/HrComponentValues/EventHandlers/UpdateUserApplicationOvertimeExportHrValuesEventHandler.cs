@@ -300,9 +300,10 @@ public class UpdateUserApplicationOvertimeExportHrValuesEventHandler : INotifica
         }
         if (anyHrComponentValuesWithTheSameTimelineButDifferentValue)
         {
-            // The first row whose start and end match is overwritten and marked ReadyToSync again,
-            // so ERP receives the corrected value.
+            // The first row with the same parent whose start and end match is overwritten and marked
+            // ReadyToSync again, so ERP receives the corrected value.
             var hrComponentValueFromDb = hrComponentUserFromDb.Values.FirstOrDefault(x =>
+                x.ParentId == elementParent.ParentId &&
                 x.StartDate?.Date == start.ToDateTime() &&
                 x.EndDate?.Date <= end.ToDateTime());
             if (hrComponentValueFromDb != null)
