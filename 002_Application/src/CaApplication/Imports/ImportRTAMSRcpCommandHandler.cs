@@ -143,7 +143,7 @@ public sealed class ImportRTAMSRcpCommandHandler : IRequestHandler<ImportRTAMSRc
 
     private static string QueryBasedOnLastSynchronization(string query, WorkTimeImport lastSynchronization)
     {
-        if (lastSynchronization == null)
+        if (lastSynchronization == null || string.IsNullOrEmpty(lastSynchronization.LastKey))
         {
             return query;
         }
