@@ -73,7 +73,17 @@ public class ImportRcpQueryCommandHandler : IRequestHandler<ImportRcpQueryComman
             }
             else
             {
-                request.Query += $" {WhereWord} Id > {parsedLastKey}";
+                // Without a WHERE the condition goes before GROUP BY or ORDER BY when present,
+                // otherwise at the end of the query.
+                var indexOfClause = request.Query.IndexOf("GROUP BY", StringComparison.OrdinalIgnoreCase);
+                if (indexOfClause == -1)
+                {
+                    indexOfClause = request.Query.IndexOf("ORDER BY", StringComparison.OrdinalIgnoreCase);
+                }
+
+                request.Query = indexOfClause == -1
+                    ? request.Query + $" {WhereWord} Id > {parsedLastKey}"
+                    : request.Query.Insert(indexOfClause, $"{WhereWord} Id > {parsedLastKey} ");
             }          
         }
         
