@@ -273,8 +273,33 @@ internal sealed class PreviewNewsImportCommandHandler : ICommandHandler<PreviewN
     /// <summary>
     /// Whitespace-only lines are removed here, so they never reach the row loop.
     /// </summary>
-    private static List<string> SplitLines(string content) =>
-        [.. content.Split(["\r\n", "\n", "\r"], StringSplitOptions.None).Where(line => !string.IsNullOrWhiteSpace(line))];
+    private static List<string> SplitLines(string content)
+    {
+        var lines = new List<string>();
+        var start = 0;
+        var inQuotes = false;
+        for (var i = 0; i < content.Length; i++)
+        {
+            var c = content[i];
+            if (c == '"')
+            {
+                inQuotes = !inQuotes;
+            }
+            else if (!inQuotes && (c == '\n' || c == '\r'))
+            {
+                lines.Add(content[start..i]);
+                if (c == '\r' && i + 1 < content.Length && content[i + 1] == '\n')
+                {
+                    i++;
+                }
+
+                start = i + 1;
+            }
+        }
+
+        lines.Add(content[start..]);
+        return [.. lines.Where(line => !string.IsNullOrWhiteSpace(line))];
+    }
 
     /// <summary>
     /// Accepts "link" exactly, or any header beginning with "link " (for example "link 1").
