@@ -42,7 +42,7 @@ public sealed class GetNewsByIdQueryHandler(
             .Include(news => news.AccessRoles)
             .Include(news => news.AccessUsers)
             .Include(news => news.Attachments)
-            .Where(news => news.Id == request.Id)
+            .Where(news => news.Id == request.Id && news.CompanyId == companyId)
             .AsNoTracking()
             .AsAsyncEnumerable()
             .Select(x => new NewsByIdResponse(
