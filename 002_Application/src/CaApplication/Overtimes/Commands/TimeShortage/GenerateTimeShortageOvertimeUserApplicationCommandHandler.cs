@@ -62,9 +62,14 @@ public sealed class GenerateTimeShortageOvertimeUserApplicationCommandHandler :
                 if (start == null)
                     continue;
 
+                // Days with work hours only have no schedule start or end; the working-day window
+                // bounds them instead.
+                var rangeStart = schedule.ScheduleStart ?? start.Value;
+                var rangeEnd = schedule.ScheduleEnd ?? start.Value.AddDays(1);
+
                 List<IInterval<DateTime>> intervals = _userTimeEventService
-                    .EnumerateEventsBetween(companyId, user.Id, schedule.ScheduleStart!.Value,
-                        schedule.ScheduleEnd!.Value)
+                    .EnumerateEventsBetween(companyId, user.Id, rangeStart,
+                        rangeEnd)
                     .Cast<IInterval<DateTime>>().ToList();
                 // Overlap among the events themselves, subtracted later so time covered by several
                 // events is not counted twice.
@@ -90,15 +95,15 @@ public sealed class GenerateTimeShortageOvertimeUserApplicationCommandHandler :
 
                 // One-tick sentinels at the schedule start and end make gaps also appear before
                 // the first event and after the last one.
-                intervals.Add(new WorkingDayInterval(schedule.ScheduleStart!.Value.AddTicks(-1), schedule.ScheduleStart.Value));
-                intervals.Add(new WorkingDayInterval(schedule.ScheduleEnd!.Value, schedule.ScheduleEnd.Value.AddTicks(1)));
+                intervals.Add(new WorkingDayInterval(rangeStart.AddTicks(-1), rangeStart));
+                intervals.Add(new WorkingDayInterval(rangeEnd, rangeEnd.AddTicks(1)));
 
                 var gaps = intervals.Gaps();
 
                 // Only gaps lying fully inside the scheduled time are offered for collection.
                 var filteredGaps = gaps.Where(x =>
-                    x.Start >= schedule.ScheduleStart! &&
-                    x.End <= schedule.ScheduleEnd);
+                    x.Start >= rangeStart &&
+                    x.End <= rangeEnd);
 
                 // The working-day start, not the calendar date, is passed on as the date for the
                 // balance lookup.
