@@ -146,7 +146,11 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
             var startDate = DateTime.MinValue;
             var endDate = DateTime.MinValue;
             var previousDay = DateTime.MinValue;
+            var previousCode = "";
             var index = 1;
+            var lastCodedIndex = item.Schedule
+                .Select((e, i) => !string.IsNullOrWhiteSpace(e.EventCode) && allAplications.Any(c => c.ImportScheduleName == e.EventCode) ? i + 1 : 0)
+                .DefaultIfEmpty(0).Max();
 
             foreach (var calendarEvent in item.Schedule)
             {
@@ -180,20 +184,22 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                     startDate = calendarEvent.Day.ToDateTime();
                 }
 
-                // A gap of more than one day between the previous event day and this one closes
-                // the current run at the previous day; consecutive days only extend it.
-                if (previousDay != DateTime.MinValue && (calendarEvent.Day.ToDateTime() - previousDay).Days > 1)
+                // A gap of more than one day between the previous event day and this one, or a
+                // change of code, closes the current run at the previous day; consecutive days
+                // with the same code only extend it.
+                if (previousDay != DateTime.MinValue && ((calendarEvent.Day.ToDateTime() - previousDay).Days > 1 || calendarEvent.EventCode != previousCode))
                 {
                     endDate = previousDay;
                 }
 
-                // Both bounds are set only after a gap was seen, so the finished run is saved here
-                // and a new run starts from the current day.
+                // Both bounds are set only after a gap or a change of code was seen, so the
+                // finished run is saved here and a new run starts from the current day.
                 if (startDate != DateTime.MinValue && endDate != DateTime.MinValue)
                 {
+                    var runApplication = allAplications.First(c => c.ImportScheduleName == previousCode);
                     // A request that already exists for the same user, definition and range is
                     // skipped silently, with no report row and no count change.
-                    if (!applicationRepository.IsApplicationExist(existApplicationsForApplicationIds, application.Id,
+                    if (!applicationRepository.IsApplicationExist(existApplicationsForApplicationIds, runApplication.Id,
                             startDate, endDate, userId))
                     {
                         var time = await hrComponentRepository.GetHrComponentValue(userId, companyId, 15000,
@@ -263,7 +269,7 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                             StartDate = startDate.ToUnixTimestamp(),
                             EndDate = endDate.ToUnixTimestamp(),
                             Substantiation = "",
-                            ApplicationId = application.Id,
+                            ApplicationId = runApplication.Id,
                             CreatedBy = myId
                         };
 
@@ -286,17 +292,17 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
 
                             usersWithAnyImport.Add(userId);
                             report.Summary.ImportedEntries++;
-                            AddSuccessRow(report, item.RcpCardNumber, startDate, endDate, calendarEvent.EventCode);
+                            AddSuccessRow(report, item.RcpCardNumber, startDate, endDate, previousCode);
                         }
                         catch (Exception ex)
                         {
                             var applicationOwner = cache.FindUser(userId);
-                            var logText = $"Błąd importu wniosku;{application.Name};{applicationOwner?.DisplayName};{startDate:yyyy-MM-dd}-{endDate:yyyy-MM-dd};";
+                            var logText = $"Błąd importu wniosku;{runApplication.Name};{applicationOwner?.DisplayName};{startDate:yyyy-MM-dd}-{endDate:yyyy-MM-dd};";
                             sepLogger.Error(myId, companyId, logText, "Import wniosków", OperationType.Create);
                             logger.LogError(ex, "Error while importing user application from excel");
                             AddErrorIssue(report, "server_processing_error", "Wystąpił błąd podczas tworzenia wniosku",
                                 item.RcpCardNumber, calendarEvent.Day,
-                                newValue: $"{calendarEvent.EventCode}: {startDate:yyyy-MM-dd} -> {endDate:yyyy-MM-dd}",
+                                newValue: $"{previousCode}: {startDate:yyyy-MM-dd} -> {endDate:yyyy-MM-dd}",
                                 failedEntriesIncrement: 1);
                         }
                     }
@@ -309,8 +315,9 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                 }
 
                 // index counts every schedule entry, including blank and unknown codes, so this
-                // fires on the last entry of the row and saves the open run up to this day.
-                if (index == item.Schedule.Count)
+                // fires on the last entry of the row with a known code and saves the open run up
+                // to this day.
+                if (index == lastCodedIndex)
                 {
                     // A row whose only coded day is its last one has no start yet, which gives a
                     // one-day request.
@@ -409,6 +416,7 @@ internal sealed class ChangeUserApplicationsExcelCommandHandler(
                 }
 
                 previousDay = calendarEvent.Day.ToDateTime();
+                previousCode = calendarEvent.EventCode;
                 index++;
             }
         }
