@@ -279,10 +279,10 @@ namespace Application.CaApplication.PatternPeriods.Commands
             var patternPeriodApplicationUsers = new List<PatternPeriodApplicationUser>();
             foreach (var userDateGroup in request.UserDates)
             {
-                // This total runs across all of the user's requested dates and counts skipped
-                // dates too. On day k the norm check compares against k days of pattern time, for
-                // example 3 × 8h = 24h on the third date, not just that single day.
-                TimeSpan totalDurationOfPatternPeriod = TimeSpan.Zero;
+                // This total runs per month across the user's accepted dates only. On the k-th
+                // accepted date of a month the norm check compares against k days of pattern time,
+                // for example 3 × 8h = 24h on the third date, not just that single day.
+                var totalDurationsOfPatternPeriodByMonth = new Dictionary<(int Year, int Month), TimeSpan>();
                 var userId = userDateGroup.UserId;
                 // A user missing from the cache is treated as having no ERP id.
                 var hasERPId = _cache.FindUser(userId)?.GetErpId(companyId).HasValue ?? false;
@@ -293,7 +293,8 @@ namespace Application.CaApplication.PatternPeriods.Commands
                 {
                     // calculate duration of time spans defined for pattern period (for calculation whether user's total time of work didn't exceed)
                     TimeSpan durationOfDayDefinitions = patternPeriod.Days.FirstOrDefault()?.PatternDay.TimeDefinitions.CalculateWorkTimeOfTimeDefinitionsTimeSpan() ?? TimeSpan.Zero;
-                    totalDurationOfPatternPeriod += durationOfDayDefinitions;
+                    var monthKey = (date.Year, date.Month);
+                    TimeSpan totalDurationOfPatternPeriod = totalDurationsOfPatternPeriodByMonth.GetValueOrDefault(monthKey) + durationOfDayDefinitions;
 
                     if (_applicationUserRepository.GetWorkScheme(companyId, userId, date.ToDateOnly()) is { BlockSchedulingOverNormInBillingPeriod: true })
                     {
@@ -366,6 +367,8 @@ namespace Application.CaApplication.PatternPeriods.Commands
                     int priority = usersActualPatterns.TryGetValue(userId, out var userPatterns)
                         ? (userPatterns
                             .GetValueOrDefault(date, DefaultPatternPriorityDate).Priority) : DefaultPatternPriorityDate.Priority;
+
+                    totalDurationsOfPatternPeriodByMonth[monthKey] = totalDurationOfPatternPeriod;
 
                     patternPeriodApplicationUsers.Add(new PatternPeriodApplicationUser(
                         offset: 0,
