@@ -31,12 +31,12 @@ public sealed class ChangeSchedulesCommandValidator : AbstractValidator<ChangeSc
         // passes.
         RuleFor(x => x.TimeDefinition.EndTime)
             .NotNull()
-            .When(x => x.TimeDefinition.StartTime.HasValue)
+            .When(x => x.TimeDefinition != null && x.TimeDefinition.StartTime.HasValue)
             .WithMessage("EndTime is required when StartTime is provided");
 
         RuleFor(x => x.TimeDefinition.StartTime)
             .NotNull()
-            .When(x => x.TimeDefinition.EndTime.HasValue)
+            .When(x => x.TimeDefinition != null && x.TimeDefinition.EndTime.HasValue)
             .WithMessage("StartTime is required when EndTime is provided");
         
         RuleFor(x => x.TimeDefinition)
