@@ -361,7 +361,9 @@ public sealed class GetNewsEngagementReportQueryHandler : IRequestHandler<GetNew
         foreach (var newsId in selectedNewsIds)
         {
             var recipientUserIds = recipientUsersByNews[newsId];
-            if (recipientUserIds.Count == 0)
+            if (!directUsers.Any(access => access.NewsId == newsId) &&
+                !roleAccesses.Any(access => access.NewsId == newsId) &&
+                !groupAccesses.Any(access => access.NewsId == newsId))
             {
                 recipientUsersByNews[newsId] = new HashSet<string>(scopedUsers, StringComparer.Ordinal);
             }
