@@ -96,9 +96,9 @@ public class GetAccessibleUsersQueryHandler : IRequestHandler<GetAccessibleUsers
     {
         // Only memberships flagged Worker or WorkerErp count as the user's groups.
         var usergroups = user.Groups.Where(c => c.Worker || c.WorkerErp).Select(c => c.GroupId).ToList();
-        // Returns every other group in the company with its Worker or WorkerErp members, plus the
+        // Returns each of the user's groups in the company with its Worker or WorkerErp members, plus the
         // user's own group ids.
-        var allGroups = await _context.Groups.AsNoTracking().Where(c => c.CompanyId == companyId && !usergroups.Contains(c.Id)).Select(c => new GroupsUsersInner
+        var allGroups = await _context.Groups.AsNoTracking().Where(c => c.CompanyId == companyId && usergroups.Contains(c.Id)).Select(c => new GroupsUsersInner
         {
             ParentGroupId = c.ParentGroupId,
             UserIds = c.Users.Where(u => u.Worker || u.WorkerErp).Select(u => u.ApplicationUserId).ToList()
