@@ -24,13 +24,12 @@ namespace Application.CaApplication.Reports.Queries.GetReportData
         public bool? PresentHoursAndMinutes { get; set; }
 
         /// <summary>
-        /// Concatenates the two ids with no separator, so a null parent adds nothing. Example:
-        /// component 12 with parent 3 gives "123", the same as component 1 with parent 23, so two
-        /// columns can share a DataField.
+        /// Joins the two ids with an underscore, so a null parent adds nothing. Example:
+        /// component 12 with parent 3 gives "12_3", and component 1 with parent 23 gives "1_23".
         /// </summary>
         public void GenerateDataFiled()
         {
-            DataField = $"{HrComponentId}{HrComponentParentId}";
+            DataField = HrComponentParentId.HasValue ? $"{HrComponentId}_{HrComponentParentId}" : $"{HrComponentId}";
         }
     }
 }
