@@ -11,7 +11,9 @@ public sealed class EditResourceCommandValidator : AbstractValidator<EditResourc
 {
     public EditResourceCommandValidator()
     {
-        RuleFor(x => x.Details.Trim()).Length(3, 512).NotEmpty();
+        RuleFor(x => x.Details).NotEmpty()
+            .Must(d => d != null && d.Trim().Length is >= 3 and <= 512)
+            .WithMessage("'Details' must be between 3 and 512 characters after trimming.");
 
         // Group name is optional: rules run only when it has non-whitespace content.
         When(x => !string.IsNullOrWhiteSpace(x.GroupName), () => { this.ValidateGroupName(); });
