@@ -36,7 +36,7 @@ public sealed class RemovingIrreclaimableResourceEventHandler : INotificationHan
         // The same quantity is written off as was taken back. The third argument is left at its
         // default.
         var removeCommand = new RemoveResourceCommand(command.ResourceId, command.Quantity, default);
-        transferCommand.AsApplicationOperation();
+        removeCommand.AsApplicationOperation();
         var removeResult = await sender.Send(removeCommand, cancellationToken);
 
         // If this fails, the item has already been moved back from the worker but stays in stock.
