@@ -51,7 +51,7 @@ public class GetRangeAcceptanceActionDialogDataQueryHandler :
             var delegationBrief = await context.Delegations
                 .Where(d => delegationIds.Contains(d.Id)
                        && d.CompanyId == companyId
-                       && d.UserApplication.Status.Equals(ApplicationStatus.PendingCancel)
+                       && !d.UserApplication.Status.Equals(ApplicationStatus.PendingCancel)
                        && d.Status.Equals(DelegationStatus.New))
                 .Select(d => new ActionBrief
                 {
