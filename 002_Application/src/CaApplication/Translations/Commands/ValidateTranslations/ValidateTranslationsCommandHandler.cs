@@ -66,17 +66,24 @@ public sealed class ValidateTranslationsCommandHandler
                 company.Name);
 
             // Progress<T> posts each report through a captured context or the thread pool, and the
-            // async lambda is fire-and-forget. Hub sends can therefore arrive out of order, and
-            // their failures are not caught by the try block.
+            // async lambda is fire-and-forget. Hub sends can therefore arrive out of order, and a
+            // failed send is only logged, since the try block below cannot catch it.
             var progress = new Progress<TranslationValidationProgress>(async p =>
             {
-                await _hub.TranslationValidationProgress(
-                    companyId.ToString(),
-                    p.CurrentStep,
-                    p.TotalSteps,
-                    p.CurrentEntityType,
-                    p.ProcessedCount,
-                    p.CreatedCount);
+                try
+                {
+                    await _hub.TranslationValidationProgress(
+                        companyId.ToString(),
+                        p.CurrentStep,
+                        p.TotalSteps,
+                        p.CurrentEntityType,
+                        p.ProcessedCount,
+                        p.CreatedCount);
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogWarning(ex, "Failed to send translation validation progress");
+                }
             });
 
             var result = await _translationValidationService.ValidateTranslationsForCompanyAsync(
