@@ -45,7 +45,7 @@ namespace Application.CaApplication.UserApplications.Commands
             UserApplication application = await _context.UserApplications.AsSplitQuery()
                 .Include(c => c.Overtimes).ThenInclude(c => c.Source)
                 .Include(c => c.Overtimes).ThenInclude(c => c.Destination)
-                .FirstOrDefaultAsync(c => c.Id == request.ApplicationId, cancellationToken);
+                .FirstOrDefaultAsync(c => c.Id == request.ApplicationId && c.CompanyId == companyId, cancellationToken);
             if (application == null) return Result.Failure("Application not found", HttpStatusCode.NotFound);
             ApplicationBase applicationBase = _applicationCache.Find<int>(application.ApplicationId);
             if (!applicationBase.AllowChangeDates || !application.AllowChangeDates()) return Result.Failure("Forbidden", HttpStatusCode.Forbidden)
