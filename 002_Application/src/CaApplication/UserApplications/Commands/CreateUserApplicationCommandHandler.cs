@@ -937,10 +937,10 @@ namespace Application.CaApplication.UserApplications.Commands
         /// </summary>
         private async Task<double> CalculateBalance(string userId, UnixTimestamp startDate, UnixTimestamp endDate, int applicationId, string? startTime = null, string? endTime = null)
         {
-            var companyId = _currentUserService.CompanyId!.Value;
             var applicationConfig = _applicationCache.GetCache().Where(c => c.Id == applicationId)
                 .Select(c => new
                 {
+                    c.Category.CompanyId,
                     c.CalculationType,
                     c.DailyWorkingTimeNormElementId,
                     c.DailyWorkingTimeNormParentId,
@@ -951,6 +951,8 @@ namespace Application.CaApplication.UserApplications.Commands
             
             if (applicationConfig == null)
                 throw new NoNullAllowedException(nameof(applicationConfig));
+
+            var companyId = applicationConfig.CompanyId;
             
             if (applicationConfig.DateType == ApplicationDateType.OneDay && applicationConfig.TimeRequired)
             {
