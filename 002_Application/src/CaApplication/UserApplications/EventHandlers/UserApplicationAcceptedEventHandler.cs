@@ -471,7 +471,7 @@ namespace Application.CaApplication.UserApplications.EventHandlers
                 .Select(x => x.Id);
 
             hrValues = hrValues
-                .Where(x => !virtualHrComponentIds.Contains(x.Id))
+                .Where(x => !virtualHrComponentIds.Contains(x.HrComponentModelId))
                 .ToList();
 
 
