@@ -147,10 +147,9 @@ namespace Application.CaApplication.UserApplications.Queries
             
             var response = new MultiApplicationResponse(validationItem.UserId, validationItem.EnsureCanCreate);
 
-            // Only existing requests that cover the whole checked range count; one overlapping
-            // just part of it is not flagged.
+            // Any existing request that overlaps the checked range, even in part, counts.
             var conflictedDatesList = validationItem.ConflictedDates
-                .Where(conflict => conflict.StartDate <= startDateMillis && conflict.EndDate >= endDateMillis)
+                .Where(conflict => conflict.StartDate <= endDateMillis && conflict.EndDate >= startDateMillis)
                 .Where(conflict =>
                 {
                     // For time-based applications, an existing all-day request always conflicts,
