@@ -28,16 +28,16 @@ public class RemoveWorkTimeImportConfigurationCommandHandler : IRequestHandler<R
             throw new NotFoundException("configuration", request.Id);
         }
 
-        // Only the first import job tied to this configuration is dropped, so no pending job is
+        // Every import job tied to this configuration is dropped, so no pending job is
         // left pointing at a removed setting.
-        if (await _context.WorkTimeBackground.FirstOrDefaultAsync(x => x.ConfigurationId == configuration.Id, cancellationToken) is WorkTimeImport workTimeImportTask)
-        {
-            _context.WorkTimeBackground.Remove(workTimeImportTask);
-        }
+        List<WorkTimeImport> workTimeImportTasks = await _context.WorkTimeBackground
+            .Where(x => x.ConfigurationId == configuration.Id)
+            .ToListAsync(cancellationToken);
+        _context.WorkTimeBackground.RemoveRange(workTimeImportTasks);
 
         _context.WorkTimeImportConfigurations.Remove(configuration);
 
-        // One save call removes the job and the configuration together.
+        // One save call removes the jobs and the configuration together.
         await _context.SaveChangesAsync(cancellationToken);
     }
 }
