@@ -82,7 +82,12 @@ public class UpdateWorkTimeImportConfigurationCommandHandler : IRequestHandler<U
         configuration.ReaderIds = request.ReaderIds?.Trim();
         configuration.ImportStartEventId = request.ImportStartEventId;
         configuration.AcceptedFileFormats = request.AcceptedFileFormats?.Trim();
-        configuration.BaseUrl = request.BaseUrl?.Trim();
+        var baseUrl = request.BaseUrl?.Trim();
+        if (request.Type == WorkTimeImportType.IntegriumOfferSyncApi && !string.IsNullOrEmpty(baseUrl) && !baseUrl.EndsWith('/'))
+        {
+            baseUrl += "/";
+        }
+        configuration.BaseUrl = baseUrl;
         // Login, Password and Audience are stored exactly as sent, without trimming.
         configuration.Login = request.Login;
         configuration.Password = request.Password;
