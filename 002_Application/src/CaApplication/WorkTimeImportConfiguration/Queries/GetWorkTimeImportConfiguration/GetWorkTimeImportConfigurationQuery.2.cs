@@ -44,7 +44,7 @@ namespace Application.CaApplication.WorkTimeImportConfiguration.Queries.GetWorkT
                     AcceptedFileFormats = x.AcceptedFileFormats,
                     BaseUrl = x.BaseUrl,
                     Login = x.Login,
-                    Password = x.Password,
+                    Password = string.IsNullOrEmpty(x.Password) ? x.Password : "***",
                     Audience = x.Audience
                 })
                 .FirstOrDefaultAsync(x => x.Id == request.Id, cancellationToken);
