@@ -20,17 +20,24 @@ public class GetWorkTimesQuery : IRequest<ICollection<WorkTimeBrief>>
     public string? FilterUserId { get; set; }
 }
 
-public class GetWorkTimesQueryHandler : IRequestHandler<GetWorkTimesQuery, ICollection<WorkTimeBrief>>
+public class GetWorkTimesQueryHandler : IRequestHandler<GetWorkTimesQuery, ICollection<WorkTimeBrief>>, IDisposable
 {
+    private readonly IServiceScope _scope;
     private readonly IAppDbContext _context;
     private readonly ICurrentUserService _currentUserService;
 
     public GetWorkTimesQueryHandler(IServiceScopeFactory serviceScopeFactory, ICurrentUserService currentUserService)
     {
-        // The context comes from a scope created here and never disposed, so it is not the
+        // The context comes from a scope created here and disposed with the handler, so it is not the
         // request's own context.
-        _context = serviceScopeFactory.CreateScope().ServiceProvider.GetRequiredService<IAppDbContext>();
+        _scope = serviceScopeFactory.CreateScope();
+        _context = _scope.ServiceProvider.GetRequiredService<IAppDbContext>();
         _currentUserService = currentUserService;
+    }
+
+    public void Dispose()
+    {
+        _scope.Dispose();
     }
 
     public async Task<ICollection<WorkTimeBrief>> Handle(GetWorkTimesQuery request, CancellationToken cancellationToken)
