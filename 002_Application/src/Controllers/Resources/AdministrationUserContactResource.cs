@@ -57,7 +57,9 @@ namespace Application.Controllers.Resources
         public static IEnumerable<AdministrationUserContactResource> Map(string ownerId, ICollection<ApplicationRoleShort> ownerRoles, IEnumerable<ApplicationUser> users, IMapper mapper, InfoStructureAndContacModule contactModule, string companyId, ICollection<string> hierarchiesIds, bool? loadRoles, bool? loadAllValues, ICache userCache, ICacheManager cacheManager, bool loadContactElements = true)
         {
             foreach (ApplicationUser user in users)
-                yield return Map(ownerId, ownerRoles, user, mapper, contactModule, companyId, hierarchiesIds, loadRoles, loadAllValues, userCache, cacheManager);
+                yield return loadContactElements
+                    ? Map(ownerId, ownerRoles, user, mapper, contactModule, companyId, hierarchiesIds, loadRoles, loadAllValues, userCache, cacheManager)
+                    : Map(ownerId, ownerRoles, user, mapper, companyId, hierarchiesIds, loadRoles, loadAllValues, userCache, cacheManager);
         }
 
         /// <summary>
@@ -252,7 +254,12 @@ namespace Application.Controllers.Resources
                     resource.HasPhoto = null;
 
             }
-            catch { }
+            catch
+            {
+                resource.Roles = null;
+                resource.AdditionalPermissions = null;
+                resource.RolesTemp = null;
+            }
 
             return resource;
         }
@@ -323,7 +330,12 @@ namespace Application.Controllers.Resources
                     resource.HasPhoto = null;
 
             }
-            catch { }
+            catch
+            {
+                resource.Roles = null;
+                resource.AdditionalPermissions = null;
+                resource.RolesTemp = null;
+            }
 
             return resource;
         }
@@ -533,7 +545,7 @@ namespace Application.Controllers.Resources
             // Summed components collapse all joined values into one total before any other
             // formatting. For example "1,5 \n 2" becomes the formatted 3.5 (assuming
             // ParseToDoubles accepts the comma form); after this, Value holds a single line.
-            if (element.SumMultiValueAmounts)
+            if (element.SumMultiValueAmounts && element.Value != null)
             {
                 collection = element.Value.Split(" \n ");
                 element.Value = collection.ParseToDoubles().Sum().FormatDecimal(element.DecimalPipeFormat, element.DecimalSeparatorSpace);
