@@ -247,10 +247,10 @@ public class ApplicationDetails
         {
             AllowCancelApplication = true;
         }
-        // Only returns early when limited roles exist and the user holds none of them; a true
-        // value set just above is kept. With no limited roles configured, evaluation falls through
-        // to the limit checks.
-        if (additionalRoles.Length != 0 && !additionalRoles.Intersect(userRolesIds).Any())
+        // Only returns early when cancel roles are configured and the user holds no limited one; a
+        // true value set just above is kept. With no cancel roles configured, evaluation falls
+        // through to the limit checks.
+        if (application.CancelApplicationRoles.Count != 0 && !additionalRoles.Intersect(userRolesIds).Any())
         {
             return;
         }
