@@ -102,7 +102,7 @@ public class DelegationWorkTimeResource : IInterval<DateTime>
 
         // An end time at or before the start time is taken as crossing midnight, e.g. 22:00 to
         // 06:00 on the 5th ends at 06:00 on the 6th. Equal times give a full 24 hours.
-        var endDate = endTime <= startTime
+        var endDate = (endTime ?? TimeOnly.MinValue) <= (startTime ?? TimeOnly.MinValue)
             ? startDate.AddDays(1)
             : startDate;
 
