@@ -35,7 +35,7 @@ namespace Application.Controllers.Resources
                 .ForMember(c => c.DelegationId, opt => opt.Ignore())
                 .ForMember(c => c.Delegation, opt => opt.Ignore())
                 .ForMember(c => c.WorkTimes, opt => opt.Ignore())
-                .ForMember(c => c.LocalTransportExpenses, opt => opt.MapFrom(src => src.LocalTransportExpensesAbroad.ToDecimal()))
+                .ForMember(c => c.LocalTransportExpensesAbroad, opt => opt.MapFrom(src => src.LocalTransportExpensesAbroad.ToDecimal()))
                 .ForMember(c => c.AccommodationExpensesAbroad, opt => opt.MapFrom(src => src.AccommodationExpensesAbroad.ToDecimal()))
                 .ForMember(c => c.TicketPrice, opt => opt.MapFrom(src => src.TicketPrice.ToDecimal()))
 
