@@ -60,9 +60,15 @@ public class WakeupTask : BackgroundService
             }
             var url = path + "api/values/wakeup";
             using var client = new HttpClient();
-            // The response is not checked. A network failure throws out of ExecuteAsync and ends
-            // the loop.
-            await client.GetAsync(url);
+            // The response is not checked. A network failure is logged and the loop continues.
+            try
+            {
+                await client.GetAsync(url);
+            }
+            catch (Exception ex)
+            {
+                _logger.LogWarning(ex, "Wakeup call failed.");
+            }
         }
         else
         {
