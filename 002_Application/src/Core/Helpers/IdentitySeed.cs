@@ -157,8 +157,9 @@ namespace Application.Core.Helpers
             }
 
             // The administrator account is linked only when it exists. The administrator parameter
-            // passed into this method is not used for the match.
-            var admin = await context.Users.FirstOrDefaultAsync(c => c.UserName.Equals(DefaultAdminUserName));
+            // passed into this method is matched by its user name, the default one when none is passed.
+            var adminUserName = administrator?.UserName ?? DefaultAdminUserName;
+            var admin = await context.Users.FirstOrDefaultAsync(c => c.UserName.Equals(adminUserName));
             if (admin != null && rolapAdmin.ApplicationRoleApplicationUser.All(c => c.ApplicationUser != admin))
             {
                 admin.ApplicationRoleApplicationUser.Add(new ApplicationRoleApplicationUser()
