@@ -67,6 +67,10 @@ public class PatternPeriodApplicationUserShortModel
         {
             return false;
         }
+        if (Priority != src.Priority)
+        {
+            return false;
+        }
         if (EndDate != src.PatternFinishDate)
         {
             return false;
