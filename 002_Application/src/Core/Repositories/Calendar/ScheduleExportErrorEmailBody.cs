@@ -97,9 +97,9 @@ public class ScheduleExportErrorEmailBody
                     $@"
                        <ul style=""padding-left: 0px;"">
                         <li style=""font-size: 16px;display: flex;"">
-                          <span style=""width: 100%;"">{indexNumber}. {user.DisplayName}</span>
+                          <span style=""width: 100%;"">{indexNumber}. {System.Net.WebUtility.HtmlEncode(user.DisplayName)}</span>
                           <div style=""width: 100%;""></div>
-                          <span style=""font-size: 14px;font-weight: 300;"">{user.GetDepartment(companyId)}</span>
+                          <span style=""font-size: 14px;font-weight: 300;"">{System.Net.WebUtility.HtmlEncode(user.GetDepartment(companyId))}</span>
                         </li>
                        </ul>
 ";
