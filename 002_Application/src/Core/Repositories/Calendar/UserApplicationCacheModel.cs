@@ -250,7 +250,7 @@ namespace Application.Core.Repositories.Calendar
                   .ForMember(destination => destination.HrAttributesStartDate, opt => opt
                   .MapFrom(src => src.HrValues
                                      .Where(x => !x.Guid.HasValue && x.StartDate.HasValue)
-                                     .Select(x => x.StartDate.Value.Date)
+                                     .Select(x => (DateTime?)x.StartDate.Value.Date)
                                      .FirstOrDefault()))
 
                   .ForMember(destination => destination.StartTimeShortcut, opt => opt.MapFrom(src => src.GetStartTimeString()))
