@@ -107,7 +107,7 @@ public static partial class UserApplicationCacheModelMapper
     /// </summary>
     private static DateTime? MapHrAttributesStartDate(ICollection<UserApplicationHrValue> source) 
         => source.Where(x => !x.Guid.HasValue && x.StartDate.HasValue)
-            .Select(x => x.StartDate!.Value.Date)
+            .Select(x => (DateTime?)x.StartDate!.Value.Date)
             .FirstOrDefault();
 
     /// <summary>
