@@ -416,12 +416,12 @@ namespace Application.Core.Repositories.Job
             await using var scopedContext = cvh.CreateDbContext();
             // The given range is split into months. Each slice runs from startDate to the end of
             // startDate's month, so a start mid-month gives a partial first slice and later slices
-            // start on the same day number.
+            // start on the first day of their month.
             while (startDate < endDate)
             {
                 var currentEndDate = startDate.GetLastDayOfMonth();
                 await cuq.UpdateSchedulesForAllUsers(cur, scopedContext, startDate, currentEndDate, companyId, innerChange);
-                startDate = startDate.AddMonths(1);
+                startDate = startDate.GetFirstDayOfMonth().AddMonths(1);
             }
         }
 
@@ -947,10 +947,10 @@ namespace Application.Core.Repositories.Job
         public void RunApplicationAutoAcceptTask()
         {
             Microsoft.Extensions.Logging.LoggerExtensions.LogInformation(ctz, "[JobManager] Run RunApplicationAutoAcceptTask");
-            // Each call registers a new recurring job under a fresh Guid id, so calling this again
-            // adds another hourly job instead of replacing the first. The same holds for the other
-            // Run… registrations below that use Guid.NewGuid().
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => ApplicationAutoAcceptTask(), Cron.Hourly);
+            // A fixed id means calling this again updates the same hourly job instead of adding
+            // another. The other Run… registrations below that use Guid.NewGuid() add a new job
+            // on each call.
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(ApplicationAutoAcceptTask), () => ApplicationAutoAcceptTask(), Cron.Hourly);
         }
 
         /// <summary>
