@@ -268,6 +268,9 @@ public class TranslationValidationService : ITranslationValidationService
             _logger.LogDebug("Filtering {EntityType} by CompanyId: {CompanyId}", entityType.Name, company.Id);
         }
 
+        // Order by Id before the entity-specific filters so that offset paging stays stable
+        queryable = OrderByIdIfPresent(queryable, entityType);
+
         // Apply specific query filters for certain entity types
         queryable = ApplyEntitySpecificQueryFilters(queryable, entityType, company.Id);
 
@@ -281,8 +284,8 @@ public class TranslationValidationService : ITranslationValidationService
 
         while (true)
         {
-            // Offset paging over a query with no ordering. It uses AsNoTracking, so the entities
-            // handed to the handler are detached copies.
+            // Offset paging over a query ordered by Id where the type has one. It uses
+            // AsNoTracking, so the entities handed to the handler are detached copies.
             var entities = await queryable
                 .Skip(skip)
                 .Take(BatchSize)
@@ -596,8 +599,9 @@ public class TranslationValidationService : ITranslationValidationService
         {
             // These records are tracked (no AsNoTracking). The language fields set in
             // ProcessExistingTranslationBatchAsync are persisted by its SaveChangesAsync.
-            var translations = await _context.Translations
-                .Where(t => companyIdsToProcess.Contains(t.CompanyId))
+            var translations = await OrderByIdIfPresent(
+                    _context.Translations.Where(t => companyIdsToProcess.Contains(t.CompanyId)),
+                    typeof(Domain.Translations.Translation))
                 .Skip(skip)
                 .Take(BatchSize)
                 .ToListAsync(cancellationToken);
@@ -947,6 +951,20 @@ public class TranslationValidationService : ITranslationValidationService
         public string PropertyName { get; set; } = string.Empty;
         public string Text { get; set; } = string.Empty;
         public string TargetLanguage { get; set; } = string.Empty;
+    }
+
+    private static IQueryable<T> OrderByIdIfPresent<T>(IQueryable<T> queryable, Type entityType)
+    {
+        var idProperty = entityType.GetProperty("Id");
+        if (idProperty == null)
+            return queryable;
+
+        var parameter = Expression.Parameter(entityType, "e");
+        var lambda = Expression.Lambda(Expression.Property(parameter, idProperty), parameter);
+        var orderByMethod = typeof(Queryable).GetMethods()
+            .First(m => m.Name == "OrderBy" && m.GetParameters().Length == 2)
+            .MakeGenericMethod(entityType, idProperty.PropertyType);
+        return (IQueryable<T>)orderByMethod.Invoke(null, new object[] { queryable, lambda })!;
     }
 
     /// <summary>
