@@ -62,9 +62,9 @@ where TDomain : class
         _memoryCacheLock.EnterReadLock();
         try
         {
-            // Where is deferred, so the filter runs after the read lock has been released, against
-            // the live list.
-            return OrderBy(UnsafeCache.Where(condition));
+            // The filtered result is materialized while the read lock is held, so callers get a
+            // snapshot.
+            return OrderBy(UnsafeCache.Where(condition)).ToList();
         }
         finally
         {
@@ -242,9 +242,9 @@ where TDomain : class
         _memoryCacheLock.EnterReadLock();
         try
         {
-            // Returns the live list, not a copy, so the read lock ends before the caller
-            // enumerates it; concurrent writers can change it underneath.
-            return UnsafeCache;
+            // Returns a copy taken under the read lock, so concurrent writers cannot change it
+            // while the caller enumerates it.
+            return UnsafeCache.ToList();
         }
         finally
         {
