@@ -16,8 +16,10 @@ public class StartupTaskContext
 
    public void MarkTaskAsComplete()
    {
-      _markedIsCompleted = true;
-      Interlocked.Decrement(ref _outstandingTaskCount);
+      if (Interlocked.Decrement(ref _outstandingTaskCount) == 0)
+      {
+         _markedIsCompleted = true;
+      }
    }
 
    public bool IsComplete => _markedIsCompleted;
