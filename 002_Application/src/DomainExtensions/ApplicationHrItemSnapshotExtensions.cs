@@ -24,11 +24,11 @@ namespace Application.DomainExtensions
                 .ForMember(x => x.HrItems, opt => opt.MapFrom(src => src.ChildrenElements));
 
             // Reverses the DTO-to-snapshot map. RatingDescriptions is split on ";;" with empty
-            // entries kept, so "a;;;;b" gives ["a", "", "b"] and an empty string gives [""].
+            // entries kept, so "a;;;;b" gives ["a", "", "b"], and an empty string gives an empty list.
             // Attachment is rebuilt only when AttachmentDefinitionId is set; otherwise it stays
             // null.
             profile.CreateMap<ApplicationHrItemSnapshot, ApplicationHrItemDto>()
-                .ForMember(x => x.RatingDescription, opt => opt.MapFrom(x => x.RatingDescriptions.Split(";;", System.StringSplitOptions.None).ToList()))
+                .ForMember(x => x.RatingDescription, opt => opt.MapFrom(x => x.RatingDescriptions == "" ? new System.Collections.Generic.List<string>() : x.RatingDescriptions.Split(";;", System.StringSplitOptions.None).ToList()))
                 .ForMember(x => x.Attachment, opt => opt.MapFrom(src => src.AttachmentDefinitionId!=null?new AttachmentDefinitionResource
                 {
                     Id = src.AttachmentDefinitionId,
