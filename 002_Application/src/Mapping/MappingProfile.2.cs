@@ -167,7 +167,7 @@ public class MappingProfile : Profile
           .ForMember(s => s.FormattedAddress, m => m.MapFrom(s => $"{s.Street}, {s.PostCode} {s.City}, {s.Country.Name}"))
         .ForMember(m => m.FormattedParsedComponents, m => m.MapFrom(s => $"{s.Name} <{s.Nip}>"))
          .ForMember(s => s.DefaultLang, m => m.MapFrom(s => s.DefaultLang.ToString()))
-         .ForMember(s => s.IsDeleted, m => m.MapFrom(s => s.ParentId.HasValue))
+         .ForMember(s => s.IsDeleted, m => m.MapFrom(s => !s.IsActive))
          .ForMember(s => s.CompanyParent, m => m.MapFrom(s => s.Parent.Name))
          .ForMember(s => s.LanguageName, m => m.MapFrom(s => s.IsEn ? "eng" : "pol"))
          .ForMember(s => s.HasManyLicences, m => m.MapFrom(s => System.Convert.ToInt32(s.LicenceModel) > 1))
