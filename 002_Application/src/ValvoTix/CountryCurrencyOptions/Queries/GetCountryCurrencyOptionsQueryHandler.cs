@@ -17,7 +17,7 @@ public class GetCountryCurrencyOptionsQueryHandler : IRequestHandler<GetCountryC
     {
         // Newest first, so each option's successor in time is the entry just before it in this
         // list.
-        var options = await _context.CountryCurrencyOptions.Where(x => x.CurrencyId == request.CountryId)
+        var options = await _context.CountryCurrencyOptions.Where(x => x.CountryId == request.CountryId)
             .OrderByDescending(x => x.StartDate)
             .Select(x => new
             {
@@ -33,19 +33,19 @@ public class GetCountryCurrencyOptionsQueryHandler : IRequestHandler<GetCountryC
         for (int i = 0; i < options.Count; i++)
         {
             var option = options[i];
-            // The entry at index i + 1 is the next older option.
-            var hasPrev = i + 1 < options.Count;
+            // The entry at index i - 1 is the next newer option.
+            var hasPrev = i > 0;
 
-            // The newest option has a null StartDate, and the oldest has a null EndDate. Each
-            // EndDate is the day before the next older start. For example, with starts on
-            // 2024-03-10 and 2024-01-01, the newer option ends on 2023-12-31.
+            // The newest option has a null EndDate. Each
+            // EndDate is the day before the next newer start. For example, with starts on
+            // 2024-03-10 and 2024-01-01, the older option ends on 2024-03-09.
             var brief = new CountryCurrencyOptionBrief
             {
                 Id = option.Id,
                 CurrencyCode = option.CurrencyCode,
                 CurrencyName = option.CurrencyName,
-                StartDate = i != 0 ? option.StartDate.ToString(dateFormat) : null,
-                EndDate = !hasPrev ? null : options[i + 1].StartDate.AddDays(-1).ToString(dateFormat)
+                StartDate = option.StartDate.ToString(dateFormat),
+                EndDate = !hasPrev ? null : options[i - 1].StartDate.AddDays(-1).ToString(dateFormat)
             };
 
             result.Add(brief);
