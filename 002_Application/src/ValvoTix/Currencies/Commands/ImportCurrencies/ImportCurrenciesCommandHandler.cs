@@ -20,15 +20,15 @@ public class ImportCurrenciesCommandHandler : IRequestHandler<ImportCurrenciesCo
 
     public async Task Handle(ImportCurrenciesCommand request, CancellationToken cancellationToken)
     {
-        // Tables A and B are fetched in parallel; each call adds its own request log, and all
+        // Tables A and B are fetched one after another; each call adds its own request log, and all
         // changes are saved together at the end.
         var requests = new[]
         {
-            GetFromNbpApi(request.Day, NbpTable.A),
-            GetFromNbpApi(request.Day, NbpTable.B),
+            await GetFromNbpApi(request.Day, NbpTable.A),
+            await GetFromNbpApi(request.Day, NbpTable.B),
         };
 
-        foreach (var response in await Task.WhenAll(requests))
+        foreach (var response in requests)
         {
             if (response != null)
             {
