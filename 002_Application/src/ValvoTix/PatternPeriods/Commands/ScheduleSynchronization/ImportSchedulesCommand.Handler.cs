@@ -65,7 +65,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
             // query, grouped by user, so per-date checks run in memory.
             var usersAssignments = await _context.PatternPeriodApplicationUser
                 .Where(x => x.StartDate <= maxDate &&
-                            x.EndDate >= minDate &&
+                            x.EndDate >= minDate.Date &&
                             x.PatternPeriod.CompanyId == companyId)
                 .GroupBy(x => x.UserId)
                 .ToDictionaryAsync(x => x.Key, x => x.ToList(), cancellationToken);
@@ -97,7 +97,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                         // Among assignments covering the date, the one with the highest Priority
                         // is the effective one. If it already points at the resolved pattern,
                         // nothing is written for that date.
-                        var existing = existingAssignments.Where(p => p.StartDate <= date && p.EndDate >= date).MaxBy(a => a.Priority);
+                        var existing = existingAssignments.Where(p => p.StartDate <= dateOnly && p.EndDate >= dateOnly).MaxBy(a => a.Priority);
                         if (existing?.PatternPeriodId == pattern.Id)
                             continue;
 
@@ -426,7 +426,7 @@ namespace Application.CaApplication.PatternPeriods.Commands.ScheduleSynchronizat
                 return false;
             }
 
-            if (existing.Holiday != built.Holiday && existing.Sunday != built.Holiday)
+            if (existing.Holiday != built.Holiday)
             {
                 return false;
             }
