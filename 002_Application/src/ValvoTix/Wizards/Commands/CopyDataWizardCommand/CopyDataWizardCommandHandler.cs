@@ -22,6 +22,7 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
 {
     private readonly IAppDbContext _context;
     private readonly ILogger<CopyDataWizardCommandHandler> _logger;
+    private readonly Dictionary<Guid, List<ApplicationPrint>> _copiedPrints = new();
 
     public CopyDataWizardCommandHandler(IAppDbContext context, ILogger<CopyDataWizardCommandHandler> logger)
     {
@@ -149,7 +150,8 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
                     (source, target) => new { SourceGroupId = source.Id, TargetGroupId = target.Id })
                 .ToDictionary(x => x.SourceGroupId, x => x.TargetGroupId);
 
-            foreach (var print in sourceApplications.SelectMany(x => x.ApplicationPrints))
+            _copiedPrints.TryGetValue(companyId, out var copiedPrints);
+            foreach (var print in sourceApplications.SelectMany(x => x.ApplicationPrints).Where(p => copiedPrints != null && copiedPrints.Contains(p)))
             {
                 // Ids with no same-named target are dropped. For example, with {3: 41}, RoleIds
                 // [3, 8] becomes [41]. A null list becomes empty.
@@ -226,6 +228,7 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
                     .Where(c => c.CompanyId == companyId)
                     .Where(c => c.Type == type).ToListAsync(cancellationToken);
 
+                _context.SalaryConfigurationSections.RemoveRange(sections);
                 sections.Clear();
 
                 // sourceSections is loaded once, untracked, before the company loop and reused for
@@ -732,6 +735,7 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
 
     private async Task MapApplications(CopyDataWizardCommand request, CancellationToken cancellationToken)
     {
+        _copiedPrints.Clear();
         var applicationItem = request.Settings.FirstOrDefault(i => i.Type == ExportWizardDataType.Application);
 
         if (applicationItem == null || applicationItem.Items.Count == 0)
@@ -761,6 +765,8 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
             var newApplications = new List<Domain.Application>();
             var addedRoles = new List<ApplicationRole>();
             var addedGroups = new List<Group>();
+            var copiedPrints = new List<ApplicationPrint>();
+            _copiedPrints[companyId] = copiedPrints;
 
             // The filter is on companyId, so these are the target company's own applications,
             // tracked, to be updated in place.
@@ -1007,14 +1013,16 @@ public class CopyDataWizardCommandHandler : IRequestHandler<CopyDataWizardComman
                     application.ApplicationPrints.Clear();
                     foreach (var item in sourceApplication.ApplicationPrints)
                     {
-                        application.ApplicationPrints.Add(new ApplicationPrint
+                        var print = new ApplicationPrint
                         {
                             Name = item.Name,
                             PrintHtml = item.PrintHtml,
                             AddAcceptanceInfo = item.AddAcceptanceInfo,
                             RoleIds = item.RoleIds,
                             GroupIds = item.GroupIds
-                        });
+                        };
+                        application.ApplicationPrints.Add(print);
+                        copiedPrints.Add(print);
                     }
                 }
             }
