@@ -40,7 +40,7 @@ public class GraphEmailSender : IOAuth2EmailSender
     /// </summary>
     public async Task<(bool, string?)> SendEmailWithRetryAsync(Guid companyId, MimeMessage mimeMessage)
     {
-        // The token is fetched once, before the retry loop, and the same provider is used for
+        // The token is fetched before the retry loop, and the same provider is used for
         // every attempt.
         var accessToken = await tokenProvider.GetAccessTokenForCompany(companyId, OAuth2Region.Azure, false);
 
@@ -101,6 +101,8 @@ public class GraphEmailSender : IOAuth2EmailSender
             catch (ServiceException ex) when ((ex.ResponseStatusCode == 401 || ex.ResponseStatusCode == 403) && !tokenRefreshed)
             {
                 Console.Error.WriteLine("401/403 – odświeżam token...");
+                var refreshedToken = await tokenProvider.GetAccessTokenForCompany(companyId, OAuth2Region.Azure, true);
+                authProvider.UpdateToken(refreshedToken);
                 // This branch runs at most once per call. A later 401 or 403 goes to the last
                 // catch. The attempt counter was already incremented for this pass.
                 tokenRefreshed = true;
