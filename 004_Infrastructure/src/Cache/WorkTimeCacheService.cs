@@ -68,7 +68,7 @@ internal sealed class WorkTimeCacheService
             var wtHis = new WorkTimeChangeHistory
             {
                 WorkTimeId = worktime.Id,
-                UserId = worktime.UserId,
+                UserId = cacheModel.UserId,
                 OriginalEntrance = cacheModel.EntranceOriginal?.TimeOfDay,
                 EntranceBefore = cacheModel.LocalPreviousEntrance?.TimeOfDay ?? cacheModel.Entrance?.TimeOfDay,
                 EntranceAfter = cacheModel.Entrance?.TimeOfDay,
