@@ -228,7 +228,7 @@ internal sealed class NightHoursManager : INightHoursManager
                     double value = 0;
                     foreach (var h in hours)
                     {
-                        value += h.NightHoursTotalHours;
+                        value += h.WorkTimes.Where(wt => workTimeIdsToExport.Contains(wt.WorkTimeId)).Sum(wt => wt.NightHours);
                     }
 
                     // Users without an ERP id for this company are skipped. Their work times keep
@@ -266,7 +266,7 @@ internal sealed class NightHoursManager : INightHoursManager
                     double value = 0;
                     foreach (var h in hours)
                     {
-                        value += h.NightHoursTotalHours;
+                        value += h.WorkTimes.Where(wt => workTimeIdsToExport.Contains(wt.WorkTimeId)).Sum(wt => wt.NightHours);
                     }
 
                     var userId = _userCache.Find(hours.Key.Item1).GetErpId(companyId);
@@ -322,7 +322,7 @@ internal sealed class NightHoursManager : INightHoursManager
             // has no fallback.
             foreach (var nightHoursProperty in postModel[r.LanreRexId])
             {
-                foreach (var wt in nightHoursProperty.WorkTimes)
+                foreach (var wt in nightHoursProperty.WorkTimes.Where(c => workTimeIdsToExport.Contains(c.WorkTimeId)))
                 {
                     var workTime = workTimesToExport.First(c => c.Id == wt.WorkTimeId);
 
