@@ -1316,8 +1316,8 @@ internal sealed class OvertimeManager : IOvertimeManager
 
                 if (overtime.Date >= firstDayOfMonth)
                 {
-                    // Every key refers to the same lastBalance instance, so all days of the month
-                    // end up showing the final totals.
+                    // UserOvertimeBalance is a struct, so each key keeps a copy of lastBalance and
+                    // every day shows its running balance.
                     overtimesPreviousMonths.Add(overtime.Date.Date, lastBalance);
                 }
             }
