@@ -21,10 +21,10 @@ internal sealed partial class WizardManager : IWizardManager
 		ThrowIfWizardIsNull(wizard);
 
 		var elementIds = new List<int>();
-		templateResources.ForEach(c => elementIds.Add(c.Id));
+		templateResources.ForEach(c => { elementIds.Add(c.Id); elementIds.AddRange(c.ChildrenIds); });
 
-		// Templates are looked up by the requested ids only, then their children's element ids are
-		// appended so the component query also loads every child.
+		// Templates are looked up by the requested ids and their listed children ids, then their
+		// children's element ids are appended so the component query also loads every child.
 		var templates = HrTemplateData.GetHrTemplates(elementIds);
 		foreach (var template in templates)
 		{
@@ -94,12 +94,13 @@ internal sealed partial class WizardManager : IWizardManager
 				// 0.
 				if (groupFromDb.Id > 0)
 				{
-					// The order is read from the contacts loaded before the loop, so several
-					// components added to one group in a single call all get the same order.
+					// The order is read from the contacts loaded before the loop; contacts already
+					// queued for this group in this call are counted below.
 					order = contacts.Where(c => c.HrComponentContactGroupId == groupFromDb.Id).Select(c => c.Order)
 						.DefaultIfEmpty((short)-1).Max();
 					order++;
 				}
+				order += (short)lstContactInsert.Count(c => c.HrComponentContactGroup == groupFromDb);
 
 				var newContact = new HrComponentContact()
 				{
