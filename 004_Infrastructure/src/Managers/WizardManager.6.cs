@@ -74,6 +74,7 @@ internal sealed partial class WizardManager : IWizardManager
         // Duplicates are collapsed by user id, keeping the first row's group. With no ordering in
         // the query, which group that is depends on the rows' returned order.
         dto.Managers = groupUsers
+            .Where(g => g.Manager || g.ManagerErp)
             .Select(g => new WizardStructureManagerDto
             {
                 Id = g.ApplicationUserId,
