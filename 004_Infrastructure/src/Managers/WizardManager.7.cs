@@ -51,9 +51,9 @@ namespace Infrastructure.Managers
                 })
                 .FirstAsync(c => c.Id == wizardId);
 
-            // Group rows are restricted to the wizard's company and to managerId.
+            // Group rows are restricted to the wizard's company, leaving out managerId's own rows.
             var employees = await _dbContext.ApplicationUserGroup
-                .Where(g => g.Group.CompanyId == wizard.CompanyId && g.ApplicationUserId == managerId)
+                .Where(g => g.Group.CompanyId == wizard.CompanyId && g.ApplicationUserId != managerId)
                 .Select(c => new EmployeeDto
                 {
                     UserId = c.ApplicationUserId
