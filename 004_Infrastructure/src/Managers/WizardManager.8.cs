@@ -101,16 +101,15 @@ internal sealed partial class WizardManager : IWizardManager
                     Email = p.email.ReplaceMultipleSpacesWithOne().Trim()
                 });
 
-                if (user.Result.Succeeded)
-                {
-                    // Users created here get the system role and are marked as created by
-                    // "System".
-                    await userRoleManager.Insert(new ApplicationUserRoleInsertDto(user.Id, systemRole.Id)
-                    {
-                        RowCreatedSystemIdentifier = "System"
-                    });
+                if (!user.Result.Succeeded)
                     continue;
-                }
+
+                // Users created here get the system role and are marked as created by
+                // "System".
+                await userRoleManager.Insert(new ApplicationUserRoleInsertDto(user.Id, systemRole.Id)
+                {
+                    RowCreatedSystemIdentifier = "System"
+                });
 
                 await groupManager.InsertUser(new ApplicationUserGroupInsertDto(user.Id, wizard.WorkerGroupId)
                 {
@@ -290,6 +289,13 @@ internal sealed partial class WizardManager : IWizardManager
                 app.Deleted = false;
             }
 
+            await context.ApplicationWizards.AddAsync(new ApplicationWizard
+            {
+                ApplicationId = (int)app.Id,
+                WizardId = wizardId,
+                AnalysisLevel = 4
+            });
+
             if (applicationModel.exeFilename.IsNotEmpty())
             {
                 // The stored value is trimmed and upper-cased, but the template exe name is only
@@ -370,8 +376,10 @@ internal sealed partial class WizardManager : IWizardManager
                     EmailOfUserAuthorizedToReportErrors = p.emailOfUserAuthorizedToReportErrors,
                     IpMacAddresses = p.ServerMacAddresses
                 })).Entity;
+                await context.SaveChangesAsync();
             }
             else
+            {
                 await context.Clients.Where(c => c.Id == existingClient.Id)
                     .ExecuteUpdateAsync(s => s
                         .SetProperty(b => b.Active, b => true)
@@ -383,12 +391,13 @@ internal sealed partial class WizardManager : IWizardManager
                         .SetProperty(b => b.Group2, b => p.group2.ReplaceMultipleSpacesWithOne().Trim())
                         .SetProperty(b => b.Version, b => p.version.ReplaceMultipleSpacesWithOne().Trim())
                         .SetProperty(b => b.IsServer, b => p.isServer)
-                        .SetProperty(b => b.Platform, b => context.Platforms.Where(c => c.Name == LocalizationHelper.FetchTranslation(p.platformTypeName)).Select(c => (Domain.Platform?)c).FirstOrDefault())
                         .SetProperty(b => b.FullNameOfUserAuthorizedToReportErrors, b => p.fullNameOfUserAuthorizedToReportErrors)
                         .SetProperty(b => b.PhoneNumberOfUserAuthorizedToReportErrors, b => p.phoneNumberOfUserAuthorizedToReportErrors)
                         .SetProperty(b => b.EmailOfUserAuthorizedToReportErrors, b => p.emailOfUserAuthorizedToReportErrors)
                         .SetProperty(b => b.IpMacAddresses, b => p.ServerMacAddresses)
                     );
+                existingClient.Platform = await context.Platforms.Where(c => c.Name == LocalizationHelper.FetchTranslation(p.platformTypeName)).Select(c => (Domain.Platform?)c).FirstOrDefaultAsync();
+            }
 
             // The client is looked up again by company and normalized computer name, so the
             // WizardClient links to whichever row carries that name. It does not use the entity
@@ -582,6 +591,7 @@ internal sealed partial class WizardManager : IWizardManager
                     SendingRequestAccessUnblock = p.sendingAnAccessUnblockedQueryToUser,
                     SendingNotificationAccessUnblocked = p.sendingAnAccessUnblockedNotificationToUser
                 })).Entity;
+                await context.SaveChangesAsync();
 
                 // A mail notice is created only when some template resource has the same Name as
                 // the policy group. Its MailConfiguration is that resource's name.
@@ -660,7 +670,7 @@ internal sealed partial class WizardManager : IWizardManager
             var existingGroup = await context.ClientGroups.Where(c => c.CompanyId == wizard.CompanyId).FirstOrDefaultAsync(x => x.Name == p.name);
 
             // Only access schemas already stored in the database are found. Schemas added in the
-            // loop above are not saved yet.
+            // loop above are saved right after being added.
             var access = await context.AccessSchemas.Where(c => c.CompanyId == wizard.CompanyId && p.accessSchemaNames.Contains(c.Name)).ToListAsync();
 
             if (existingGroup != null)
@@ -676,6 +686,7 @@ internal sealed partial class WizardManager : IWizardManager
                     .SetProperty(b => b.Name, p.name.ReplaceMultipleSpacesWithOne().Trim()));
             }
             else
+            {
                 existingGroup = (await context.ClientGroups.AddAsync(new ClientGroup
                 {
                     CompanyId = wizard.CompanyId,
@@ -688,6 +699,8 @@ internal sealed partial class WizardManager : IWizardManager
                     Description = p.description.ReplaceMultipleSpacesWithOne().Trim(),
                     Name = p.name.ReplaceMultipleSpacesWithOne().Trim()
                 })).Entity;
+                await context.SaveChangesAsync();
+            }
 
             // Only "policyActive" replaces the group's computers and access schemas wholesale. The
             // old links are deleted immediately, and the new ones are saved at the end. Any other
@@ -789,7 +802,7 @@ internal sealed partial class WizardManager : IWizardManager
             }
         }
 
-        // This single save writes all entities added or changed through the tracker in this call:
+        // This final save writes all entities added or changed through the tracker in this call and not yet saved:
         // clients, applications, keywords, wizard links, schemas, groups and availabilities. The
         // ExecuteUpdate and ExecuteDelete calls above have already been committed on their own.
         await context.SaveChangesAsync();
