@@ -49,13 +49,13 @@ internal sealed class CalendarDayRepository(IAppDbContext context) : ICalendarDa
         
         // Only applications with overtime pickups or an overtime balance block a day. The lower
         // bound compares the stored StartDate, so a start at 00:00 on startDate counts. The upper
-        // bound drops any time after midnight on endDate, e.g. 14:00 that day is excluded.
+        // bound compares StartDate.Date, so any time on endDate, e.g. 14:00 that day, is included.
         var blockedDatesQuery = await query
             .AsNoTracking()
             .Where(x => x.CompanyId == companyId
                         && (x.UserApplicationOvertimeCollects.Any() || x.ApplicationOvertimeBalance != null)
                         && x.StartDate >= startDate.Date
-                        && x.StartDate <= endDate.Date)
+                        && x.StartDate.Date <= endDate.Date)
             .GroupBy(x => x.OwnerId)
             .ToDictionaryAsync(
                 x => x.Key,
@@ -68,7 +68,7 @@ internal sealed class CalendarDayRepository(IAppDbContext context) : ICalendarDa
     public async Task<HashSet<DateTime>> GetBlockedDates(Guid companyId, DateTime startDate, DateTime endDate, string userId,
         CancellationToken cancellationToken = default)
     {
-        // Unlike the overload above, this compares StartDate.Date, so every time on endDate is
+        // Like the overload above, this compares StartDate.Date, so every time on endDate is
         // included.
         return await context.UserApplications
             .AsNoTracking()
