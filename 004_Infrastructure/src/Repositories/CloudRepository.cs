@@ -364,12 +364,20 @@ internal sealed class CloudRepository : ICloudRepository
             UpdateParents(file, parent.ParentId);
         }
 
+        bool HasRemovedAncestor(int? parentId) =>
+            parentId != null && (parents.Any(c => c.Id == parentId.Value)
+                || HasRemovedAncestor(allFiles.First(c => c.Id == parentId.Value).ParentId));
+
         foreach (var fileManager in parents)
         {
             // Only entries that have a parent may be removed; a root folder id in fileIds throws
             // before anything is saved.
             if (fileManager.ParentId == null)
                 throw new NoNullAllowedException();
+
+            // An entry inside a folder that is removed too is already counted in that folder's totals.
+            if (HasRemovedAncestor(fileManager.ParentId))
+                continue;
 
             UpdateParents(fileManager, fileManager.ParentId.Value);
         }
@@ -400,11 +408,11 @@ internal sealed class CloudRepository : ICloudRepository
             throw new NoNullAllowedException("Directory is null");
         }
 
-        // Hashes are computed before parsing changes FileName, so the later lookup by FileName can
-        // miss a file whose name contained non-breaking spaces.
-        var shortcutFiles = CreateFileResource.CreateFileHashShortcuts(files.ToList(), hashFunction);
-
         var fileResult = ParseFiles(files, companyId, createdByUserId, userIdsFromBody, out var logs, out var response);
+
+        // Hashes are computed after parsing has changed FileName, so the later lookup by FileName
+        // finds files whose names contained non-breaking spaces.
+        var shortcutFiles = CreateFileResource.CreateFileHashShortcuts(files.ToList(), hashFunction);
 
         // Candidate users are found by any of three keys: user Id, lower-case display name, or an
         // ERP id taken from the last word of the name.
@@ -442,6 +450,7 @@ internal sealed class CloudRepository : ICloudRepository
         var createdFiles = new List<FileManager>();
         var filesCreated = new List<Domain.File>();
         var hashFiles = new List<HashFileResource>();
+        var createdFolders = new List<(FileManager Folder, FileManager? Parent)>();
         foreach (var fileResource in fileResult)
         {
             var shortcutModel = shortcutFiles.Find(x => x.Key == fileResource.Value.FileName);
@@ -459,10 +468,9 @@ internal sealed class CloudRepository : ICloudRepository
             // refused, even if it belongs to a different user.
             if (allFiles.Any(c => c.Name.Equals(resource.FileResource.Value.FileName, StringComparison.InvariantCultureIgnoreCase)))
             {
-                // A response entry matched by file name takes the message; for All imports only
-                // the first entry with that name is updated.
-                var res = response.FirstOrDefault(c => c.FileName == resource.FileResource.Value.FileName);
-                if (res != null)
+                // Every successful response entry matched by file name takes the message, so for
+                // All imports each user's entry with that name is updated.
+                foreach (var res in response.Where(c => c.FileName == resource.FileResource.Value.FileName && c.Successfully))
                 {
                     res.Message = "Plik już istnieje";
                     res.Successfully = false;
@@ -527,20 +535,23 @@ internal sealed class CloudRepository : ICloudRepository
                 foreach (var name in subFolders)
                 {
                     // Subfolders are looked up by user and name only, not by parent, so the first
-                    // folder with that name is reused wherever it sits.
-                    var folder = allFiles.FirstOrDefault(c => c.UserId == user.Id
-                        && c.Name == name && c.FileId == null);
+                    // folder with that name is reused wherever it sits. Under a parent created in
+                    // this run (Id still 0) only folders created under that same parent are reused,
+                    // since no saved folder can already sit under it.
+                    var folder = parentFolder?.Id == 0
+                        ? createdFolders.FirstOrDefault(c => ReferenceEquals(c.Parent, parentFolder) && c.Folder.Name == name).Folder
+                        : allFiles.FirstOrDefault(c => c.UserId == user.Id
+                            && c.Name == name && c.FileId == null);
 
 
-                    // Once a parent was created in this run (Id still 0), its children are created
-                    // too, since no saved folder can already sit under it.
-                    if (folder == null || parentFolder?.Id == 0)
+                    if (folder == null)
                     {
                         // A new subfolder starts with this file's size and a badge of 1; a reused
                         // one is incremented in the else branch.
                         folder = FileManager.Create(companyId, name, user.Id, parentFolder, null,
                             resource.FileResource.Value.Size, 1);
                         allFiles.Add(folder);
+                        createdFolders.Add((folder, parentFolder));
                     }
                     else
                     {
@@ -553,10 +564,14 @@ internal sealed class CloudRepository : ICloudRepository
                 }
             }
 
-            var currentDirectory = allFiles.FirstOrDefault(c => c.UserId == user.Id
-                && c.Name.Trim() == rootFolderName.Trim()
-                && c.ParentId == parentFolder?.Id
-                && c.FileId == null);
+            // A target folder created in this run has no ParentId yet, so it is found through the
+            // parent it was created under.
+            var currentDirectory = createdFolders.FirstOrDefault(c => c.Folder.UserId == user.Id
+                    && ReferenceEquals(c.Parent, parentFolder) && c.Folder.Name.Trim() == rootFolderName.Trim()).Folder
+                ?? allFiles.FirstOrDefault(c => c.UserId == user.Id
+                    && c.Name.Trim() == rootFolderName.Trim()
+                    && c.ParentId == parentFolder?.Id
+                    && c.FileId == null);
 
             if (currentDirectory == null)
             {
@@ -564,6 +579,7 @@ internal sealed class CloudRepository : ICloudRepository
                 // cases.
                 currentDirectory = FileManager.Create(companyId, rootFolderName, user.Id, parentFolder, null, 0, 0);
                 allFiles.Add(currentDirectory);
+                createdFolders.Add((currentDirectory, parentFolder));
             }
             currentDirectory.Size += resource.FileResource.Value.Size;
             currentDirectory.LastUpdated = DateTime.Now;
