@@ -517,12 +517,12 @@ namespace Infrastructure.Repositories
                     var startDate = workTime.Entrance.AddDateTime(workTime.StartDate);
                     var endDate = workTime.Exit.AddDateTime(workTime.EndDate);
                     // An exit at or before the entrance is treated as a range that crosses
-                    // midnight. For example, 22:00 to 06:00 gives a start one day later than the
-                    // end date on the same day. The start date, not the end date, is the value
+                    // midnight. For example, 22:00 to 06:00 gives an end on the day after the
+                    // start. The end date, not the start date, is the value
                     // that gets moved.
                     if (startDate >= endDate)
                     {
-                        startDate = startDate.AddDays(1);
+                        endDate = endDate.AddDays(1);
                     }
                     // The conflict check uses this work time's own WorkTimeId, so the linked entry
                     // presumably does not count as a conflict with itself. A single conflict
