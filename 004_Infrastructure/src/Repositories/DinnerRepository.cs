@@ -95,6 +95,7 @@ internal sealed class DinnerRepository(IAppDbContext context,
         // Only records modified within the last month are considered; older pending records are
         // never exported.
         List<DinnerCacheModel> dinners = cacheManager.DinnerCache.GetCache()
+            .Where(dinner => dinner.CompanyId == companyId)
             .Where(dinner => dinner.LastModifiedDate > limitDate)
             .ToList();
         // Returns before loading the configuration or calling the ERP when nothing is pending.
