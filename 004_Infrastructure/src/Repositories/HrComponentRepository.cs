@@ -286,10 +286,9 @@ internal sealed class HrComponentRepository : IHrComponentRepository
                     .First(c => c.GroupedElementId == firstPackElement.ParentId!.Value).GroupedElementId);
             }
 
-            // localIndex starts at 1 for every pack, so a Guid seen for the first time in a later
-            // pack also gets 1 unless it is already in groupingIntegers; entries are only reused
-            // through that dictionary.
-            var localIndex = 1;
+            // localIndex continues after the integers already handed out in earlier packs, so each
+            // new Guid gets its own integer; entries are only reused through that dictionary.
+            var localIndex = groupingIntegers.Count + 1;
             foreach
                 (var value in packValues)
             {
@@ -675,7 +674,7 @@ internal sealed class HrComponentRepository : IHrComponentRepository
             {
                 // Attributes already linked are skipped, so repeating an id in AddedAttributes
                 // adds nothing twice.
-                if (!target.Attributes.Any(c => c.Id == el.Id))
+                if (!target.Attributes.Any(c => c.AttributeId == el.Id))
                 {
                     var attr = await FindById(el.Id);
                     if (attr is null)
