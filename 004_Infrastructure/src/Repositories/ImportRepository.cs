@@ -751,7 +751,7 @@ internal sealed partial class ImportRepository : IImportRepository
             {
                 // Matching ignores case, so "Abc" and "abc" share one dictionary value. The first
                 // text seen, trimmed, is the one stored.
-                var existiongDictionaryValue = userComponent.HrComponentModel.HrComponentDictionary.Values.FirstOrDefault(c => string.Equals(c.Value, component.Value, StringComparison.InvariantCultureIgnoreCase));
+                var existiongDictionaryValue = userComponent.HrComponentModel.HrComponentDictionary.Values.FirstOrDefault(c => string.Equals(c.Value, component.Value.TryTrim(), StringComparison.InvariantCultureIgnoreCase));
                 if (existiongDictionaryValue == null)
                 {
                     var newDictionaryValue = new HrComponentDictionaryValue { Value = component.Value.TryTrim() };
