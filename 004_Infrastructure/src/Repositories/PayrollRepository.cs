@@ -446,6 +446,9 @@ internal sealed class PayrollRepository : IPayrollRepository
             context
         );
 
+        if (payrollFromErt is null)
+            return;
+
         var payrollPeriodsIds = payrollFromErt.Select(x => x.PeriodId).ToArray();
         List<PayrollValue> payrollsFromDb = await context.PayrollValues
             .Where(c => c.CompanyId == currentCompanyId && payrollPeriodsIds.AsEnumerable().Contains(c.PeriodId))
