@@ -576,10 +576,10 @@ namespace Infrastructure.Repositories
                 query = query.Where(c => c.UserId == userId).AsQueryable();
 
             // Keeps assignments overlapping [startDate, endDate] through three cases: spanning the
-            // whole range, starting inside it, or ending inside it. Rows with a null EndDate match
-            // only the second case. The order sets precedence: Priority, then newest CreatedDate,
+            // whole range, starting inside it, or ending inside it. A null EndDate counts as
+            // open-ended. The order sets precedence: Priority, then newest CreatedDate,
             // then InstanceId, all descending, so callers take the first match.
-            return await query.Where(c => c.StartDate <= startDate && c.EndDate >= endDate || c.StartDate >= startDate && c.StartDate <= endDate || c.EndDate >= startDate && c.EndDate <= endDate).OrderByDescending(o => o.Priority).ThenByDescending(o => o.CreatedDate).ThenByDescending(o => o.InstanceId).ToListAsync();
+            return await query.Where(c => c.StartDate <= startDate && (c.EndDate == null || c.EndDate >= endDate) || c.StartDate >= startDate && c.StartDate <= endDate || c.EndDate >= startDate && c.EndDate <= endDate).OrderByDescending(o => o.Priority).ThenByDescending(o => o.CreatedDate).ThenByDescending(o => o.InstanceId).ToListAsync();
         }
 
         public async Task<List<UserCacheSchedule>> GetUserSchedulesBetweenDates(Guid companyId, DateTime startDate, DateTime endDate, bool asNoTracking = false)
