@@ -227,7 +227,7 @@ internal sealed class TimesheetRepository(
 
             // At this point entrance has been advanced by every scheduled duration, so the span
             // counts from the end of the last scheduled row rather than from the raw entry.
-            var span = DateTime.Now - entrance;
+            var span = (wt.Exit ?? DateTime.Now) - entrance;
             
             // A Number-typed time-validating column reports decimal hours with invariant
             // formatting, so 2h30m becomes "2.5". Otherwise the span is shown as clock time.
