@@ -138,6 +138,7 @@ namespace Infrastructure.Repositories
                 .Select(c => new
                 {
                     c.Activity.OccuredAt,
+                    ActivityId = c.Id,
                     c.UserApplication.Id,
                     UserName = c.UserApplication.User.Name,
                     c.UserApplication.User.ForeignIds,
@@ -160,7 +161,7 @@ namespace Infrastructure.Repositories
                 if (fId is null && email.Type is not ApplicationEmailActivityType.DuplicateDns
                     && email.Type is not ApplicationEmailActivityType.DuplicateSad)
                 {
-                    var ac = await _context.ApplicationEmailActivities.FirstAsync(c => c.Id == email.Id);
+                    var ac = await _context.ApplicationEmailActivities.FirstAsync(c => c.Id == email.ActivityId);
                     ac.Status = ApplicationEmailStatus.Error;
                     ac.ErrorDescription = "Pracownik nie posiada nr kadrowego";
                     continue;
