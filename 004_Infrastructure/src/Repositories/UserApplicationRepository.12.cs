@@ -64,9 +64,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             return;
         }
 
-        // One id is taken per item, so an application with several items repeats the loop body and
-        // posts the same items again on each pass.
-        var uaIds = userApplicationHrItems.Select(c => c.UserApplicationId).ToList();
+        // One id is taken per application, so the items of an application are posted once.
+        var uaIds = userApplicationHrItems.Select(c => c.UserApplicationId).Distinct().ToList();
         foreach (var userApplicationId in uaIds)
         {
             var relatedItems = userApplicationHrItems.Where(c => c.UserApplicationId == userApplicationId).ToList();
@@ -74,9 +73,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             var application = _applicationCache.Find(userApplication.ApplicationId);
             if (application.ApplicationHrItemType != ApplicationHrItemType.IndependentAu || application.HrItems.Count == 0)
             {
-                // This leaves the whole method, not just this application, so nothing is saved and
-                // the settlement cache is not reloaded, even for applications already posted.
-                return;
+                // This skips only this application; the others are still handled and saved.
+                continue;
             }
 
             var settingsForm = 0;
