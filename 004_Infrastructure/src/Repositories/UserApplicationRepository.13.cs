@@ -24,20 +24,20 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var hrItems = await _context.UserApplicationHrItems.Where(item => item.SettlementModule && (item.Status == UserApplicationHrItemStatus.Accepted || item.Status == UserApplicationHrItemStatus.InProgress) && item.ErpStatus == ErpStatus.OczekiwanieNaWysylke)
             .Where(c => c.CompanyId == companyId)
             .ToListAsync();
-        var header = hrItems.Select(c => c.UserApplicationId).ToList();
+        var header = hrItems.Select(c => c.UserApplicationId).Distinct().ToList();
         if (hrItems.Count == 0)
             return;
-        // The header holds one entry per item, not per application, so an application with several
-        // items is processed and posted more than once.
+        // The header holds one entry per application, so an application with several
+        // items is processed and posted once.
         foreach (int userApplicationId in header)
         {
             var itemsToChange = hrItems.Where(c => c.UserApplicationId == userApplicationId).ToList();
             var userApplication = _userApplicationCache.Find(userApplicationId);
             var application = _applicationCache.Find(userApplication.ApplicationId);
-            // This returns rather than skips, so every later application in the loop is left
-            // unsent and nothing is saved.
+            // Applications of another HR item type or without items are skipped, and the loop
+            // goes on with the next one.
             if (application.ApplicationHrItemType != ApplicationHrItemType.Each || application.HrItems.Count == 0)
-                return;
+                continue;
             int elementRelId = 0; HrComponentModel? elementRel = null;
             int elementId = application.HrItems.First().HrComponentId;
             var x = await _context.HrComponents.Include(c => c.Parents).ThenInclude(c => c.GroupedElement)
