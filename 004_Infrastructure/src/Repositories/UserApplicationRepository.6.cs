@@ -416,14 +416,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 return null;
             }
 
-            // Holding an intermediate role returns the entry after it in this descending list.
-            // With C held, C becomes the highest role and B is returned.
+            // Holding an intermediate role returns the entry before it in this descending list.
+            // With C held, C becomes the highest role and D is returned.
             if (isUser && !item.Equals(last))
             {
                 highestUserRoleId = item.RoleId;
-                if (i + 1 < nextPath.Count)
+                if (i - 1 >= 0)
                 {
-                    return nextPath[i + 1].RoleId;
+                    return nextPath[i - 1].RoleId;
                 }
             }
         }
