@@ -76,9 +76,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             return null;
         }
 
-        // FindUser is dereferenced without a null check here, unlike in
-        // ManagerHasAcceptancePermission.
-        var userCompany = _cache.FindUser(userId).ApplicationUserCompany
+        // A user missing from the cache has no company link, so no manager is returned.
+        var userCompany = _cache.FindUser(userId)?.ApplicationUserCompany
             .FirstOrDefault(c => c.CompanyId == companyId);
 
         if (userCompany == null)
@@ -393,10 +392,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         bool rejectIfNextQueue = false, bool forceAdmin = false, bool fromEmail = false)
     {
         ApplicationBase appBase = definition;
-        // The force, forceAdmin and fromEmail arguments are not passed on: this overload always
-        // calls the ApplicationBase overload with force set to true and forceAdmin and fromEmail
-        // at their defaults.
-        return Acceptance(application, appBase, acceptancePerson, note, userRoleIds, true, rejectIfNextQueue);
+        // All arguments, including force, forceAdmin and fromEmail, are passed on to the
+        // ApplicationBase overload.
+        return Acceptance(application, appBase, acceptancePerson, note, userRoleIds, force, rejectIfNextQueue,
+            forceAdmin, fromEmail);
     }
 
     public int? GetNextAcceptanceRoleId(IAcceptanceUserRolePair acceptanceUserRolePair, Domain.Application definition, ICollection<int> userRoleIds, out int highestUserRoleId)
