@@ -318,12 +318,13 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             }
         }
 
-        if (maxCountReached)
+        if (maxCountReached && applications.Any(a => a.ErpStatus != ErpStatus.OczekiwanieNaWysylke))
         {
             await _unitOfWork.CompleteAsync(startModifiedDate, CacheType.ApplicationAndUser);
             // Each recursive call takes at most MaxApplicationExportPackCount ids. It recurses
-            // only while more than that remain in Waiting. Applications with no entry in the
-            // response keep Waiting and would be picked up again.
+            // only while more than that remain in Waiting and this pack moved at least one out
+            // of Waiting. Applications with no entry in the response keep Waiting and would be
+            // picked up again.
             var otherApplications = await ExportApplicationsPost(company);
             if (otherApplications != null)
             {
