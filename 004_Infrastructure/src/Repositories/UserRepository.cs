@@ -618,7 +618,7 @@ internal sealed class UserRepository : IUserRepository
 
                 if (includeStructureRoles)
                 {
-                    foreach (var id in users.GetUserRolesIds(deputyUserId, true))
+                    foreach (var id in users.GetUserRolesIds(deputyUserSubId, true))
                     {
                         userStructure.StructureRoles.AddSafety(new UserStructureOriginValue(id, UserStructureOrigin.Replacement, hideHrData));
                     }
