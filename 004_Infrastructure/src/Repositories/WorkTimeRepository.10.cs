@@ -166,9 +166,9 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
 
 
-        // config is null when the company has no work time configuration, and this line then
-        // throws.
-        if (overtimeInTimeSpan.TotalMinutes < config.OvertimeApplicationTolerance)
+        // config is null when the company has no work time configuration, and the tolerance
+        // check is then skipped.
+        if (config is not null && overtimeInTimeSpan.TotalMinutes < config.OvertimeApplicationTolerance)
         {
             return null;
         }
