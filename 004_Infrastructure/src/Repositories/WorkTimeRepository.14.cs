@@ -81,10 +81,10 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             // QueryFirstAsync expects exactly one company row for the given id.
             return await connection.QueryFirstAsync<(Guid, bool, int, int, List<int>)>(
                 """
-                 SELECT c.Id,
-                        c.SendWorkTimeMailReminderAfterMidnight,
-                        c.SendWorkTimeMailReminderAfterMidnightValueInMinutes,
-                        c.AutomateDayClosingSchedulingMaxPastDays,
+                 SELECT c."Id",
+                        c."SendWorkTimeMailReminderAfterMidnight",
+                        c."SendWorkTimeMailReminderAfterMidnightValueInMinutes",
+                        c."AutomateDayClosingSchedulingMaxPastDays",
                        ARRAY(SELECT wtcs."Value"
                              FROM "WorkerCompanySettings" AS wcs
                                       INNER JOIN dbo."WorkTimeColorSchemes" AS wtcs ON wcs."WorkTimeColorSchemeId" = wtcs."Id"
