@@ -111,7 +111,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             if (breakTimeScheduled > TimeSpan.Zero)
             {
                 var totalScheduledHours = workTimeScheduled + breakTimeScheduled;
-                if (totalWorkedTime > totalScheduledHours && totalWorkedTime <= totalScheduledHours)
+                if (totalWorkedTime > workTimeScheduled && totalWorkedTime <= totalScheduledHours)
                 {
                     totalWorkedTime = workTimeScheduled;
                 }
