@@ -26,7 +26,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         }
 
         // Only checks that a calendar result exists for the clock-in date. The schedule actually
-        // compared below is read for today instead.
+        // compared below is read for that same date.
         var calendarDay = await _calendarDayService.GetList(entranceDateTime.Date, entranceDateTime.Date, userId,
             companyId);
         if (calendarDay is null)
@@ -60,7 +60,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             return true;
         }
 
-        var day = await _calendarDayService.Get(DateTime.Today, userId, companyId);
+        var day = await _calendarDayService.Get(entranceDateTime.Date, userId, companyId);
 
         // Without a scheduled start there is nothing to compare against, so the clock-in is not
         // counted as on time.
