@@ -61,9 +61,9 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 companiesSettings.FirstOrDefault(x => x.Id == workTimeCache.CompanyId)
                     ?.AutoBusinessEntranceExitBasedOnDuration ?? true;
 
-            // The loop goes past this check only when the company row exists and
-            // AutoBusinessEntranceExitOff is true. A missing company row also skips the entry.
-            if (workTimeFromDb == null || hasBusinessEntranceExitAutomationOption)
+            // The loop goes past this check only when AutoBusinessEntranceExitOff is not true.
+            // A missing company row is treated as having the automation enabled.
+            if (workTimeFromDb == null || !hasBusinessEntranceExitAutomationOption)
                 continue;
             CalendarDay? calendarDay =
                 await _calendarDayService.Get(workTimeFromDb.Day, workTimeFromDb.UserId,
