@@ -367,6 +367,7 @@ internal sealed partial class WorkTimeRepository
                                                                            && wt.CompanyId == companyId;
 
                     var existingWorkTime = addedRows.FirstOrDefault(sameDayCondition.Compile());
+                    updateTimeSpan = existingWorkTime == null;
 
                     if (existingWorkTime == null)
                     {
