@@ -86,7 +86,7 @@ internal sealed class WorkTimeScheduleConfigurationRepository : IWorkTimeSchedul
 
         foreach (var element in elements)
         {
-            if (!previousElementIds.Contains(element.ElementId))
+            if (!previousElementIds.Contains(element.Id))
             {
                 await _hrComponentRepository.AddDefaultEmployeeRole(element, ApplicationRoleHrComponentModelSource.Default);
             }
@@ -152,6 +152,11 @@ internal sealed class WorkTimeScheduleConfigurationRepository : IWorkTimeSchedul
         WorkTimeScheduleConfiguration configuration = await _context.WorkTimeScheduleConfigurations
             .Include(c => c.Elements)
             .FirstOrDefaultAsync(conf => conf.CompanyId == companyId);
+
+        if (configuration == null)
+        {
+            return;
+        }
 
         configuration.Elements.OrderList(ids);
     }
