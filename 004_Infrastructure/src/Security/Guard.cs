@@ -106,7 +106,7 @@ internal sealed class Guard : IGuard
                 if (await IsAdmin(userId))
                     return;
 
-                if (!await _context.GuardTokens.AnyAsync(g => g.UserId == userId && g.CompanyId == companyId && g.Active))
+                if (!await _context.GuardTokens.AnyAsync(g => g.UserId == userId && g.CompanyId == companyId && g.Module == module && g.Active))
                 {
                     throw new GuardAccessException();
                 }
