@@ -80,14 +80,14 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                 // Group and role denies come after the personal allow, so a user named in
                 // AllowedUserIds still passes even when one of their groups or roles is
                 // restricted.
-                if (IsRestrictedByGroup(rule, user) || IsRestrictedByRole(rule, user))
+                if (IsRestrictedByGroup(rule, user, companyId) || IsRestrictedByRole(rule, user, companyId))
                 {
                     return false;
                 }
 
                 // A permission grant ranks below every restriction, so it cannot override a group
                 // or role deny.
-                if (IsAllowedByGroup(rule, user) || IsAllowedByRole(rule, user) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
                 {
                     return true;
                 }
@@ -110,12 +110,12 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return true;
                 }
 
-                if (IsRestrictedByGroup(rule, user) || IsRestrictedByRole(rule, user))
+                if (IsRestrictedByGroup(rule, user, companyId) || IsRestrictedByRole(rule, user, companyId))
                 {
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user) || IsAllowedByRole(rule, user) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
                 {
                     return true;
                 }
@@ -147,12 +147,12 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return true;
                 }
 
-                if (IsRestrictedByGroup(rule, user) || IsRestrictedByRole(rule, user))
+                if (IsRestrictedByGroup(rule, user, companyId) || IsRestrictedByRole(rule, user, companyId))
                 {
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user) || IsAllowedByRole(rule, user) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
                 {
                     return true;
                 }
@@ -187,12 +187,12 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return true;
                 }
 
-                if (IsRestrictedByGroup(rule, user) || IsRestrictedByRole(rule, user))
+                if (IsRestrictedByGroup(rule, user, companyId) || IsRestrictedByRole(rule, user, companyId))
                 {
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user) || IsAllowedByRole(rule, user) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
                 {
                     return true;
                 }
@@ -217,49 +217,49 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
         return rule.AllowedPermissions.Intersect(userPermissions).Any();
     }
 
-    private bool IsAllowedByRole(ApplicationAccessRule rule, ApplicationUser user)
+    private bool IsAllowedByRole(ApplicationAccessRule rule, ApplicationUser user, Guid companyId)
     {
         if (rule.AllowedRoleIds.Count == 0)
         {
             return false;
         }
 
-        var userRoleIds = user.GetUserRoleIds(_user.GetCompanyIdOrThrow(), false);
+        var userRoleIds = user.GetUserRoleIds(companyId, false);
 
         return rule.AllowedRoleIds.Intersect(userRoleIds).Any();
     }
 
-    private bool IsRestrictedByRole(ApplicationAccessRule rule, ApplicationUser user)
+    private bool IsRestrictedByRole(ApplicationAccessRule rule, ApplicationUser user, Guid companyId)
     {
         if (rule.RestrictedRoleIds.Count == 0)
         {
             return false;
         }
 
-        var userRoleIds = user.GetUserRoleIds(_user.GetCompanyIdOrThrow(), false);
+        var userRoleIds = user.GetUserRoleIds(companyId, false);
 
         return rule.RestrictedRoleIds.Intersect(userRoleIds).Any();
     }
 
-    private bool IsAllowedByGroup(ApplicationAccessRule rule, ApplicationUser user)
+    private bool IsAllowedByGroup(ApplicationAccessRule rule, ApplicationUser user, Guid companyId)
     {
         if (rule.AllowedGroupIds.Count == 0)
         {
             return false;
         }
 
-        var userGroupIds = user.GetUserGroupIds(_user.GetCompanyIdOrThrow());
+        var userGroupIds = user.GetUserGroupIds(companyId);
         return rule.AllowedGroupIds.Intersect(userGroupIds).Any();
     }
 
-    private bool IsRestrictedByGroup(ApplicationAccessRule rule, ApplicationUser user)
+    private bool IsRestrictedByGroup(ApplicationAccessRule rule, ApplicationUser user, Guid companyId)
     {
         if (rule.RestrictedGroupIds.Count == 0)
         {
             return false;
         }
 
-        var userGroupIds = user.GetUserGroupIds(_user.GetCompanyIdOrThrow());
+        var userGroupIds = user.GetUserGroupIds(companyId);
 
         return rule.RestrictedGroupIds.Intersect(userGroupIds).Any();
     }
