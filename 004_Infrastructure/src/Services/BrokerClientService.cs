@@ -122,7 +122,7 @@ internal sealed class BrokerClientService : IBrokerClientService
             if (saveToDb)
             {
                 await unitOfWork.CompleteAsync(cancellationToken);
-                await SetDefaultUserRecipientsAsync(companies, cancellationToken);
+                await SetDefaultUserRecipientsAsync(companies.Where(x => x.BrokerClient is null).ToList(), cancellationToken);
             }
 
             return Result.Success();
@@ -230,13 +230,15 @@ internal sealed class BrokerClientService : IBrokerClientService
         var apiUri = _isInternalTest ? "http" : "https";
         var brokerHost = !string.IsNullOrWhiteSpace(_brokerHost) ? _brokerHost : "news-broker.example";
         // Entries of disabled clients are left unread and untouched.
-        foreach (var inboxesPerNews in oldMessages.Where(x => enabledClients.Contains(x.ClientId)).GroupBy(x => x.BrokerNewsId))
+        foreach (var inboxesPerNews in oldMessages.Where(x => enabledClients.Contains(x.ClientId)).GroupBy(x => new { x.BrokerNewsId, x.UserId }))
         {
             var firstInbox = inboxesPerNews.First();
-            // The toast goes only to the user of the first entry in each news group.
+            // Each group holds the entries of one user for one news, and the toast goes to that user.
             var user = users.FirstOrDefault(x => x.User.Id == firstInbox.UserId);
-            // Outside the publish window no toast is sent, but the entries below are still marked
-            // read, so they will not be shown later.
+            // Before the publish window opens the entries stay unread. After it closes no toast is
+            // sent, but the entries below are still marked read, so they will not be shown later.
+            if (firstInbox.BrokerNews.PublishDate > DateTime.Now)
+                continue;
             if (firstInbox.BrokerNews.PublishDate <= DateTime.Now && firstInbox.BrokerNews.EndPublishDate >= DateTime.Now)
             {
                 var toast = new ToastNotificationBroker
@@ -250,8 +252,7 @@ internal sealed class BrokerClientService : IBrokerClientService
                 await hubService.SendToastAsync(toast, cancellationToken);
             }
 
-            // Every entry in the group is marked read, including entries of users other than the
-            // one who got the toast.
+            // Every entry in the group is marked read.
             foreach (var inbox in inboxesPerNews)
                 inbox.MarkAsRead();
         }
@@ -277,8 +278,8 @@ internal sealed class BrokerClientService : IBrokerClientService
                     .Where(x => x.IsAdmin() || x.GetRoles(company.Id).Any(r =>
                         r.NormalizedName is "SPECJALISTA DS. KADR" or "SPECJALISTA DS. PŁAC"));
 
-                // Recipients are added for every company in the list that has a broker client, not
-                // only those registered in this run.
+                // Recipients are added for every company in the list that has a broker client; the
+                // caller passes only companies that had no broker client before this run.
                 context.BrokerUserRecipients.AddRange(usersInCompany.Select(u => BrokerUserRecipient.Create(u.Id, brokerClient.ClientId)));
             }
         }
