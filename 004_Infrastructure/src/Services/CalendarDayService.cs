@@ -218,10 +218,10 @@ internal sealed class CalendarDayService(ICalendarDayRepository repository, ICac
                 logger.LogError(e, "Error while reapplying schedules from {startDate} to {endDate} for company {companyId}", startDate, endDate, companyId);
 
                 await transaction.RollbackAsync();
+                throw;
             }
 
-            // This is logged after a rollback as well, so the message alone does not show that the
-            // commit happened.
+            // This is logged only after a successful commit.
             logger.LogInformation("Schedules applied and commited (elapsed time: {time})", Stopwatch.GetElapsedTime(timestamp));
         }
     }
@@ -234,9 +234,8 @@ internal sealed class CalendarDayService(ICalendarDayRepository repository, ICac
             throw new ArgumentException("EndDate can't be lower then StartDate");
         }
 
-        // Unlike the company-wide path, the bounds here are not truncated, so a start with a time
-        // part excludes that day's stored row and a duplicate may be created.
-        var calendarDays = await repository.GetList(c => c.UserId == userId && c.CompanyId == companyId && c.Day >= startDate && c.Day <= endDate);
+        // As in the company-wide path, the bounds are truncated so stored rows of whole days are loaded.
+        var calendarDays = await repository.GetList(c => c.UserId == userId && c.CompanyId == companyId && c.Day >= startDate.Date && c.Day <= endDate.Date);
         var userSchedules = await scheduleRepository.GetUserSchedulesBetweenDates(companyId, userId, startDate, endDate);
 
         var blockedDays = await repository.GetBlockedDates(companyId, startDate, endDate, userId);
@@ -249,8 +248,7 @@ internal sealed class CalendarDayService(ICalendarDayRepository repository, ICac
                 continue;
             }
 
-            // Matching uses the full day value from EachDay, so entries are found only when the
-            // stored Day and the iterated day carry the same time part.
+            // Matching uses the date part of the day from EachDay.
             var schedule = calendarDays.FirstOrDefault(c => c.Day == day);
             if (schedule == null)
             {
@@ -301,8 +299,11 @@ internal sealed class CalendarDayService(ICalendarDayRepository repository, ICac
                 continue;
 
             // The range is clamped to the overlap of pattern and sync period, e.g. sync 1–31 March
-            // and pattern 10 March to open end gives 10–31 March. If the pattern lies wholly
-            // outside, start exceeds end and UpdateSchedules throws, ending the job.
+            // and pattern 10 March to open end gives 10–31 March. Patterns lying wholly
+            // outside the period are skipped.
+            if (p.StartDate.Date > endDateTime || (p.EndDate is not null && p.EndDate.Value.Date < startDateTime))
+                continue;
+
             await UpdateSchedules(scheduleRepository, startDateTime > p.StartDate.Date ? startDateTime : p.StartDate.Date,
                 p.EndDate is null || p.EndDate.Value.Date >= endDateTime ? endDateTime
                     : p.EndDate.Value.Date, p.UserId, user.DisplayName, companyId, true);
