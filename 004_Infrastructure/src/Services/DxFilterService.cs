@@ -206,12 +206,22 @@ internal sealed class DxFilterService(IMemoryCache memoryCache, IUserApplication
                 if (i + 2 < filter.Count && filter[i + 1] is string operand)
                 {
                     var filterValueElement = filter[i + 2];
+                    var op = operand.ToLowerInvariant();
+                    var negate = op is "<>" or "notcontains";
+                    var idOperator = negate ? "<>" : "=";
                     {
                         if (filterValueElement is string searchText)
                         {
+                            Func<string, bool> isMatch = op switch
+                            {
+                                "=" or "<>" => v => v.Equals(searchText, StringComparison.OrdinalIgnoreCase),
+                                "startswith" => v => v.StartsWith(searchText, StringComparison.OrdinalIgnoreCase),
+                                "endswith" => v => v.EndsWith(searchText, StringComparison.OrdinalIgnoreCase),
+                                _ => v => v.Contains(searchText, StringComparison.OrdinalIgnoreCase)
+                            };
                             // Znajdź applicationId dla tłumaczonych wartości które pasują
                             var matchingApplicationIds = definitions
-                                .Where(d => d.Id.HasValue && d.TranslatedValue?.Contains(searchText, StringComparison.OrdinalIgnoreCase) == true)
+                                .Where(d => d.Id.HasValue && d.TranslatedValue is not null && isMatch(d.TranslatedValue))
                                 .Select(d => d.Id!.Value)
                                 .Distinct()
                                 .ToList();
@@ -220,15 +230,16 @@ internal sealed class DxFilterService(IMemoryCache memoryCache, IUserApplication
                             {
                                 // Nie znalezione — zamień na filter z niemożliwą wartością
                                 filter[i] = "applicationId";
-                                filter[i + 1] = "=";
-                                // No match rewrites the condition to applicationId = -1, so the
-                                // query returns no rows instead of ignoring the filter.
+                                filter[i + 1] = idOperator;
+                                // No match rewrites the condition to applicationId = -1 (or <> -1
+                                // for a negated operator), so the query returns no rows (or all
+                                // rows) instead of ignoring the filter.
                                 filter[i + 2] = -1;
                             }
                             else if (matchingApplicationIds.Count == 1)
                             {
                                 filter[i] = "applicationId";
-                                filter[i + 1] = "=";
+                                filter[i + 1] = idOperator;
                                 filter[i + 2] = matchingApplicationIds[0];
                             }
                             else
@@ -238,17 +249,18 @@ internal sealed class DxFilterService(IMemoryCache memoryCache, IUserApplication
                                 for (int j = 0; j < matchingApplicationIds.Count; j++)
                                 {
                                     // Each match becomes its own [applicationId, =, id] triple
-                                    // joined by "or"; for ids A, B, C this builds [A-triple, or,
+                                    // joined by "or" ([applicationId, <>, id] joined by "and" for a
+                                    // negated operator); for ids A, B, C this builds [A-triple, or,
                                     // B-triple, or, C-triple].
-                                    orConditions.Add(new object[] { "applicationId", "=", matchingApplicationIds[j] });
+                                    orConditions.Add(new object[] { "applicationId", idOperator, matchingApplicationIds[j] });
                                     if (j < matchingApplicationIds.Count - 1)
                                     {
-                                        orConditions.Add("or");
+                                        orConditions.Add(negate ? "and" : "or");
                                     }
                                 }
-                                // The triple is replaced by the whole OR chain; filter.Clear drops
+                                // The triple is replaced by the whole chain; filter.Clear drops
                                 // any sibling conditions at this level, so the result holds only
-                                // the applicationId alternatives.
+                                // the applicationId conditions.
                                 filter.Clear();
                                 foreach (var item in orConditions)
                                 {
