@@ -122,6 +122,7 @@ internal sealed class FileService : IFileService
         // differ in extension all count; newest first.
         List<FileInfo> files = Directory
             .EnumerateFiles(safeFolder, $"{fileBaseName}.*.dat", SearchOption.TopDirectoryOnly)
+            .Where(p => string.Equals(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(p)), fileBaseName, StringComparison.OrdinalIgnoreCase))
             .Select(p => new FileInfo(p))
             .OrderByDescending(f => f.LastWriteTimeUtc)
             .ToList();
@@ -261,6 +262,7 @@ internal sealed class FileService : IFileService
         // written file wins.
         List<FileInfo> files = Directory
             .EnumerateFiles(safeFolder, $"{fileBaseName}.*.dat", SearchOption.TopDirectoryOnly)
+            .Where(p => string.Equals(Path.GetFileNameWithoutExtension(Path.GetFileNameWithoutExtension(p)), fileBaseName, StringComparison.OrdinalIgnoreCase))
             .Select(p => new FileInfo(p))
             .OrderByDescending(f => f.LastWriteTimeUtc)
             .ToList();
