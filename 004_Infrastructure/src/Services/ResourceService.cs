@@ -113,7 +113,7 @@ internal sealed class ResourceService : IResourceService
 
         if (resourceTypeSpecsCache!.TryGetValue(fieldId, out var field))
         {
-            if (resourceId.HasValue && await _context.UserResources.AnyAsync(x => x.ResourceId == resourceId, cancellationToken) && field.ShowToOwner)
+            if (resourceId.HasValue && field.ShowToOwner && await _context.UserResources.AnyAsync(x => x.ResourceId == resourceId && x.OwnerId == userId, cancellationToken))
             {
                 return true;
             }
