@@ -513,13 +513,15 @@ namespace Infrastructure.Services
 
                 if (application.Overtimes.Count > 0)
                 {
-                    // The new and old start dates, plus every day the existing overtimes point at,
+                    // The new and old start and end dates, plus every day the existing overtimes point at,
                     // are recalculated. This way both the days that lose coverage and the days
                     // that gain it get their overtime rebuilt.
                     var datesToCalculate = new List<DateTime>
                     {
                         application.StartDate,
                         oldStartDate,
+                        application.EndDate,
+                        oldEndDate,
                     };
 
                     foreach (var overtime in application.Overtimes)
