@@ -231,6 +231,8 @@ public class BrokerTranslationProvider : ITranslationProvider
                     _logger.LogDebug(ex, ex.Message);
                     _logger.LogWarning("Broker API returned empty batch translation. {Reason}",
                         await httpResponse.Content.ReadAsStringAsync(cancellationToken));
+                    throw new InvalidOperationException(
+                        $"Broker API returned status code {(int)httpResponse.StatusCode}.", ex);
                 }
 
                 var response = await httpResponse.Content
