@@ -14,7 +14,7 @@ public class DefaultDataConfigurations
         IEnumerable<Days> DaysEnums = [Days.Monday, Days.Tuesday, Days.Wednesday, Days.Thursday, Days.Friday, Days.Saturday, Days.Sunday];
         builder.Entity<Days>().HasData(DaysEnums);
 
-        var now = DateTime.UtcNow;
+        var now = DateTime.UnixEpoch;
         // Fixed Guids keep these rows matched across migrations; changing one yields a delete and
         // a fresh insert.
         builder.Entity<LeaveLimit>().HasData(
