@@ -1172,8 +1172,14 @@ namespace Persistence.Database
                     .OnDelete(DeleteBehavior.Cascade);
 
                 // Dwie complex properties typu HrComponentElementParent.
-                entity.ComplexProperty(e => e.MaxEngagementHrElement).IsRequired();
-                entity.ComplexProperty(e => e.AcceptedBonusAmountHrElement).IsRequired();
+                if (Database.IsInMemory()) {
+                    // On InMemory these elements are neither stored nor loaded.
+                    entity.Ignore(e => e.MaxEngagementHrElement);
+                    entity.Ignore(e => e.AcceptedBonusAmountHrElement);
+                } else {
+                    entity.ComplexProperty(e => e.MaxEngagementHrElement).IsRequired();
+                    entity.ComplexProperty(e => e.AcceptedBonusAmountHrElement).IsRequired();
+                }
             });
 
             modelBuilder.Entity<Domain.ApplicationDecisionUserDataPreview>(entity =>
