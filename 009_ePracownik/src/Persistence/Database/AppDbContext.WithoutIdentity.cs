@@ -190,6 +190,8 @@ namespace Persistence.Database
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            base.OnModelCreating(modelBuilder);
+
             modelBuilder.Entity<UserApplicationExternalReference>(entity =>
             {
                 // An external id from one source system maps to at most one request per company;
