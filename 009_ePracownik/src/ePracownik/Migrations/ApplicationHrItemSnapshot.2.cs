@@ -9,7 +9,7 @@ namespace ePracownik.Migrations
     /// <inheritdoc />
     [DbContext(typeof(AppDbContext))]
     [Migration("20221117152650_ApplicationHrItemSnapshot")]
-    public class ApplicationHrItemSnapshot : Migration
+    public partial class ApplicationHrItemSnapshot : Migration
     {
     }
 }
