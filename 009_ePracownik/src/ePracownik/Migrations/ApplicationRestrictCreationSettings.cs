@@ -86,13 +86,6 @@ namespace ePracownik.Migrations
                 name: "Type",
                 table: "ApplicationGroupVisibility");
 
-            migrationBuilder.AddColumn<int>(
-                name: "Type",
-                table: "ApplicationRoleVisibility",
-                type: "int",
-                nullable: false,
-                defaultValue: 0);
-
             // SQL Server fills the new identity column for existing rows, so rows that differed
             // only by Type stay distinct.
             migrationBuilder.AddColumn<int>(
