@@ -9,8 +9,6 @@ using Persistence.Database;
 namespace ePracownik.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20251223114106_CancellationApplicationMigration")]
     public partial class CancellationApplicationMigration : Migration
     {
     }
