@@ -9,8 +9,6 @@ using Persistence.Database;
 namespace ePracownik.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20230316095250_DelegationAbroadExpensesMigration")]
     public partial class DelegationAbroadExpensesMigration : Migration
     {
     }
