@@ -23,18 +23,21 @@ namespace ePracownik.Migrations
 		/// </summary>
 		protected override void Up(MigrationBuilder migrationBuilder)
 		{
-			// Only the column type changes here. No SQL of its own converts what is already
-			// stored. On SQL Server, byte[] maps to varbinary(max) and string to nvarchar(max), so
-			// existing rows get whatever the database does when it alters one type into the other.
-			// Bytes saved before this step are not re-encoded into any particular text form by
-			// this migration, and code that reads File as a string must allow for rows written
-			// before the change.
-			migrationBuilder.AlterColumn<string>(
-				name: "File",
+			// The column moves from varbinary(max) to nvarchar(max). Bytes already stored are
+			// copied into a new text column as base64, so existing files keep their content, and
+			// the new column then takes the old column's place and name.
+			migrationBuilder.AddColumn<string>(
+				name: "FileText",
 				table: "DelegationAttachmentFiles",
-				nullable: true,
-				oldClrType: typeof(byte[]),
-				oldNullable: true);
+				nullable: true);
+			migrationBuilder.Sql("UPDATE t SET t.[FileText] = CAST('' AS XML).value('xs:base64Binary(sql:column(\"x.Bin\"))', 'nvarchar(max)') FROM [DelegationAttachmentFiles] t CROSS APPLY (SELECT t.[File] AS Bin) x WHERE t.[File] IS NOT NULL");
+			migrationBuilder.DropColumn(
+				name: "File",
+				table: "DelegationAttachmentFiles");
+			migrationBuilder.RenameColumn(
+				name: "FileText",
+				table: "DelegationAttachmentFiles",
+				newName: "File");
 		}
 
 		/// <summary>
