@@ -177,11 +177,11 @@ public partial class DeputyMultiGroup : Migration
     /// <inheritdoc />
     protected override void Down(MigrationBuilder migrationBuilder)
     {
-        migrationBuilder.DropTable(
-            name: "ApplicationUserDeputyGroups");
-
-        migrationBuilder.DropTable(
-            name: "UserApplicationDeputyGroups");
+        // The link tables are read further down, so only the link that points at the key being
+        // dropped goes here; the tables themselves are dropped after their data is copied back.
+        migrationBuilder.DropForeignKey(
+            name: "FK_ApplicationUserDeputyGroups_ApplicationUserDeputy_ApplicationUserDeputyId",
+            table: "ApplicationUserDeputyGroups");
 
         // Id is a key column, so the key must be dropped before Id is changed back.
         migrationBuilder.DropPrimaryKey(
@@ -204,16 +204,6 @@ public partial class DeputyMultiGroup : Migration
             type: "int",
             nullable: false,
             defaultValue: 0);
-
-        migrationBuilder.AlterColumn<int>(
-            name: "GroupId",
-            table: "ApplicationUserDeputy",
-            type: "int",
-            nullable: false,
-            defaultValue: 0,
-            oldClrType: typeof(int),
-            oldType: "int",
-            oldNullable: true);
 
         migrationBuilder.AddColumn<int>(
             name: "GroupId",
@@ -253,6 +243,12 @@ public partial class DeputyMultiGroup : Migration
             DELETE FROM UserApplications 
             WHERE Id NOT IN (SELECT UserApplicationId FROM UserApplicationDeputyGroups)
         ");
+
+        migrationBuilder.DropTable(
+            name: "ApplicationUserDeputyGroups");
+
+        migrationBuilder.DropTable(
+            name: "UserApplicationDeputyGroups");
 
         // The existence checks keep a second run from adding a duplicate constraint. Deleting a
         // group then cascades to these rows.
