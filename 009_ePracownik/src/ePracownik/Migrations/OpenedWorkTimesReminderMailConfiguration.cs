@@ -41,6 +41,16 @@ namespace ePracownik.Migrations
                     RoleId = table.Column<int>(type: "int", nullable: false),
                     UsersToNotifyId = table.Column<int>(type: "int", nullable: false),
                     WorkTimeConfigurationId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_WorkTimeConfigurationOpenedWorkTimesMailReminderRole", x => new { x.WorkTimeConfigurationId, x.RoleId });
+                    table.ForeignKey(
+                        name: "FK_WorkTimeConfigurationOpenedWorkTimesMailReminderRole_WorkTimeConfigurations_WorkTimeConfigurationId",
+                        column: x => x.WorkTimeConfigurationId,
+                        principalTable: "WorkTimeConfigurations",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateIndex(
