@@ -5,8 +5,6 @@ using Persistence.Database;
 
 namespace ePracownik.Migrations;
 
-[DbContext(typeof(AppDbContext))]
-[Migration("20210113112535_OvertimeCascade")]
 public partial class OvertimeCascade : Migration {
     /// <summary>
     /// EF Core creates migrations by reflection through a parameterless constructor.
