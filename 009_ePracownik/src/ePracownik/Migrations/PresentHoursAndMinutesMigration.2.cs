@@ -7,8 +7,6 @@ using Persistence.Database;
 
 namespace ePracownik.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20240130111910_PresentHoursAndMinutesMigration")]
     public partial class PresentHoursAndMinutesMigration : Migration
     {
         /// <summary>
