@@ -5,8 +5,6 @@ using Persistence.Database;
 namespace ePracownik.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20241108100827_RemoteWorkTimeAfterAcceptedUserApplicationMigration")]
     public partial class RemoteWorkTimeAfterAcceptedUserApplicationMigration : Migration
     {
         #region snippet_Up
