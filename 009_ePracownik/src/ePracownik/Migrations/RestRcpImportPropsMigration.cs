@@ -6,8 +6,6 @@ using Persistence.Database;
 
 namespace ePracownik.Migrations
 {
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20250625102529_RestRcpImportPropsMigration")]
     public partial class RestRcpImportPropsMigration : Migration
     {
         /// <inheritdoc />
