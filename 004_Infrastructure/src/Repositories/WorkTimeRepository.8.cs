@@ -113,7 +113,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             return true;
         }
 
-        var day = await _calendarDayService.Get(DateTime.Today, userId, companyId);
+        var day = await _calendarDayService.Get(exitDateTime.Date, userId, companyId);
 
         // A missing scheduled end rejects the exit.
         if (day?.ScheduleEnd is null)
