@@ -156,12 +156,17 @@ public class AuthTests(AppFactory app)
         try
         {
             Assert.Equal((int)GuardType.Email, (await admin.GetFromJsonAsync<JsonElement>("/api/Company/card/authentication")).GetProperty("guardType").GetInt32());
+            // A code verified for the cloud module does not open the payroll module.
+            (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Cloud })).EnsureSuccessStatusCode();
+            var cloud = await app.Read(c => c.GuardTokens.Where(g => g.UserId == id && g.Module == Module.Cloud && !g.Active).Select(g => g.Token).SingleAsync());
+            (await admin.PostAsJsonAsync("/api/Guard/authenticate", new { Code = cloud, Module = Module.Cloud })).EnsureSuccessStatusCode();
             // The guard lets the user named "admin" through; under another name the payroll module needs the code.
             await app.Arrange(async c => (await c.Users.SingleAsync(u => u.Id == id)).UserName = "admin.j07");
             var refused = await admin.GetAsync("/api/Salary/GetPayslipList");
             await app.Arrange(async c => (await c.Users.SingleAsync(u => u.Id == id)).UserName = "admin");
             Assert.Equal(HttpStatusCode.Forbidden, refused.StatusCode);
             Assert.Contains("no_module_access", await refused.Content.ReadAsStringAsync());
+            (await admin.GetAsync("/api/Guard/logout")).EnsureSuccessStatusCode();
             Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync("/api/Guard/code", new { Module = Module.Payroll })).StatusCode);
             var code = await app.Read(c => c.GuardTokens.Where(g => g.UserId == id && !g.Active).OrderByDescending(g => g.Id).Select(g => g.Token).FirstAsync());
             Assert.Contains(app.Kept("mail"), m => m.GetProperty("to")[0].GetString() == "admin@mail.example" && m.GetProperty("body").GetString()!.Contains(code));
