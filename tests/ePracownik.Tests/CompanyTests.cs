@@ -122,9 +122,13 @@ public class CompanyTests(AppFactory app)
         (await client.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
         var employee = await app.Read(c => c.ApplicationUserCompany.Where(u => u.UserName == "piotr.wisniewski").Select(u => u.ApplicationUserId).FirstAsync());
         var restricted = await Id(await client.PutAsJsonAsync("/api/News", News("Restricted " + Tag(), start, admin)));
+        // A group list is read in the company asked about, also outside a request.
+        var companyId = Guid.Parse(app.CompanyId);
+        var group = await app.Read(c => c.ApplicationUserGroup.Where(g => g.ApplicationUserId == employee && g.Group.CompanyId == companyId).Select(g => g.GroupId).FirstAsync());
+        var byGroup = await Id(await client.PutAsJsonAsync("/api/News", new { Title = "Group " + Tag(), Content = "<p>Hello</p>", Type = 0, Priority = 1, PublishedAtDate = DateOnly.FromDateTime(start), PublishedAtTime = TimeOnly.FromDateTime(start), AccessRules = new { DefaultBehaviour = 0, AllowedGroupIds = new[] { group } } }));
         var access = app.Services.CreateScope().ServiceProvider.GetRequiredService<Application.CaApplication.Abstractions.Access.IAccessService>();
-        var posts = await app.Read(c => c.News.Include(n => n.AccessGroups).Include(n => n.AccessRoles).Include(n => n.AccessUsers).Where(n => n.Id == kept || n.Id == restricted).OrderBy(n => n.Id).ToListAsync());
-        Assert.Equal([true, false], posts.Select(p => access.IsAccessible(p, Guid.Parse(app.CompanyId), employee)));
+        var posts = await app.Read(c => c.News.Include(n => n.AccessGroups).Include(n => n.AccessRoles).Include(n => n.AccessUsers).Where(n => n.Id == kept || n.Id == restricted || n.Id == byGroup).OrderBy(n => n.Id).ToListAsync());
+        Assert.Equal([true, false, true], posts.Select(p => access.IsAccessible(p, companyId, employee)));
 
         // The recurring status update publishes a planned post once its time has come.
         using var scope = app.Services.CreateScope();
