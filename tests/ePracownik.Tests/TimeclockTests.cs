@@ -250,6 +250,8 @@ public class TimeclockTests(AppFactory app)
             var workTime = await context.WorkTimes.Where(w => w.CompanyId == companyId && w.Day == day && w.User.LastName == "Nowak").Select(w => w.Id).SingleAsync();
             return (project.Id, time.Id, workTime, dictionary.Values.Single().Id);
         });
+        // Reordering before the company has a configuration leaves nothing to order.
+        (await client.PutAsJsonAsync("/api/WorkTimeSchedule/configuration/order", new[] { project })).EnsureSuccessStatusCode();
         var configuration = new { Elements = new object[] { new { ElementId = project }, new { ElementId = time, TimeValidate = true } } };
         (await client.PostAsJsonAsync("/api/WorkTimeSchedule/configuration", configuration)).EnsureSuccessStatusCode();
         var schedules = new[] { new { Elements = new object[] { new { ElementId = project, Value = "P-100" }, new { ElementId = time, Value = "6:30" } } },
