@@ -121,11 +121,8 @@ internal static class NewsImportFileReader
     /// The post title is the first one given in the file's post title column; the content template
     /// puts each user's link into the post.
     /// </summary>
-    public static NewsImportMetadata ResolveMetadata(string content)
+    public static NewsImportMetadata ResolveMetadata(IReadOnlyList<string> lines)
     {
-        var lines = content.Split(["\r\n", "\n", "\r"], StringSplitOptions.None)
-            .Where(line => !string.IsNullOrWhiteSpace(line))
-            .ToList();
         if (lines.Count == 0)
             return new NewsImportMetadata(DefaultTitle, DefaultContentTemplate);
 

@@ -121,7 +121,7 @@ internal sealed class PreviewNewsImportCommandHandler : ICommandHandler<PreviewN
         var requestIdentity = _currentUserService.GetCompanyAndUserIdOrThrow();
         // Title and content template are read from the whole file content, not only from the
         // parsed rows.
-        var importMetadata = NewsImportFileReader.ResolveMetadata(content);
+        var importMetadata = NewsImportFileReader.ResolveMetadata(lines);
         var employeeNumbers = parsedRows.Select(row => row.EmployeeNumber).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
         var usersMap = (await _scheduleRepository.GetUsersCards(
                 employeeNumbers,
