@@ -171,6 +171,14 @@ public class PeopleTests(AppFactory app)
             NotificationOne = new { Value = 5, Type = 0 }, Roles = new[] { await app.AdminRole() }, RolesToSend = Array.Empty<int>(),
         });
         Assert.True(notification.IsSuccessStatusCode, await notification.Content.ReadAsStringAsync());
+        // A weekly reminder begun five days ago fires two days before its next date.
+        var weekly = AppFactory.Unique("Co tydzien ");
+        (await client.PutAsJsonAsync("/api/HrComponent/configuration/notification", new
+        {
+            Name = weekly, Subject = weekly, UserTemplate = "{[Date]}", Type = 1, SendToUser = true, NotificationOne = new { Value = 2, Type = 0 },
+            NotificationInterval = new { Value = 1, Type = 1 }, NotificationDate = DateTime.Today.AddDays(-5), NotificationStartDate = DateTime.Today.AddDays(-5),
+            NotificationEndDate = DateTime.Today.AddDays(30), Roles = new[] { await app.AdminRole() }, RolesToSend = Array.Empty<int>(),
+        })).EnsureSuccessStatusCode();
 
         // As Hangfire runs the job (JobSource 17) for the company.
         using (var scope = app.Services.CreateScope())
@@ -178,6 +186,7 @@ public class PeopleTests(AppFactory app)
         var mail = app.Kept("mail").Single(m => m.GetProperty("subject").GetString() == subject);
         Assert.Equal("admin@mail.example", mail.GetProperty("to")[0].GetString());
         Assert.Contains($"za 5 dni, {DateTime.Today.AddDays(5):yyyy-MM-dd}", mail.GetProperty("body").GetString());
+        Assert.Contains(DateTime.Today.ToString("yyyy-MM-dd"), app.Kept("mail").Single(m => m.GetProperty("subject").GetString() == weekly).GetProperty("body").GetString());
     }
 
     [Fact]
