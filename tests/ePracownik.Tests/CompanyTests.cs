@@ -117,6 +117,11 @@ public class CompanyTests(AppFactory app)
         Assert.DoesNotContain(deleted, ids);
         Assert.Contains("First!", (await client.GetFromJsonAsync<JsonElement>($"/api/News/{kept}")).ToString());
         Assert.DoesNotContain(planned, ids);
+        // A quoted message may break its line inside one record of an import file.
+        var csv = new MultipartFormDataContent { { new StringContent("numer karty rcp;link;wiadomość;tytuł postu\r\nK1;https://a.example;\"Dzień dobry,\r\nzapraszamy\";Zebranie\r\n"), "File", "import.csv" } };
+        var preview = await (await client.PostAsync("/api/News/import-preview", csv)).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal("Zebranie", preview.GetProperty("title").GetString());
+        Assert.Single(preview.GetProperty("report").GetProperty("rows").EnumerateArray());
 
         // A post without access lists is public; one with a list is shown to those it names.
         (await client.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
