@@ -948,8 +948,7 @@ namespace Application.Core.Repositories.Job
         {
             Microsoft.Extensions.Logging.LoggerExtensions.LogInformation(ctz, "[JobManager] Run RunApplicationAutoAcceptTask");
             // A fixed id means calling this again updates the same hourly job instead of adding
-            // another. The other Run… registrations below that use Guid.NewGuid() add a new job
-            // on each call.
+            // another.
             global::Hangfire.RecurringJob.AddOrUpdate(nameof(ApplicationAutoAcceptTask), () => ApplicationAutoAcceptTask(), Cron.Hourly);
         }
 
@@ -1048,35 +1047,35 @@ namespace Application.Core.Repositories.Job
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunValidateEarlyExitTasks()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => ValidateEarlyExitTask(), "*/20 * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(ValidateEarlyExitTask), () => ValidateEarlyExitTask(), "*/20 * * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunCreateWorkTimeValidationApplicationsTasks()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => CreateWorkTimeValidationApplications(), "*/20 * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(CreateWorkTimeValidationApplications), () => CreateWorkTimeValidationApplications(), "*/20 * * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunBrokerDeliveryMessageJob()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => BrokerMessageDelivery(), "* * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(BrokerMessageDelivery), () => BrokerMessageDelivery(), "* * * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunSendRemovedRcpToForeignErp()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => SendRemovedRcp(), "* * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(SendRemovedRcp), () => SendRemovedRcp(), "* * * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunUpdateNewsStatuses()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => UpdateNewsStatuses(CancellationToken.None), "* * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(UpdateNewsStatuses), () => UpdateNewsStatuses(CancellationToken.None), "* * * * *");
         }
 
         public Task UpdateNewsStatuses(CancellationToken cancellationToken = default)
@@ -1088,7 +1087,7 @@ namespace Application.Core.Repositories.Job
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunUpdateInstallmentsStatus()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => UpdateInstallmentStatus(CancellationToken.None), Cron.Daily);
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(UpdateInstallmentStatus), () => UpdateInstallmentStatus(CancellationToken.None), Cron.Daily);
         }
         
         public Task UpdateInstallmentStatus(CancellationToken cancellationToken = default)
@@ -1150,7 +1149,7 @@ namespace Application.Core.Repositories.Job
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunUpdateOvertimeExportHrValues()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => UpdateConfiguredOvertimeExportHrValues(true, null), "0 3 * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(UpdateConfiguredOvertimeExportHrValues), () => UpdateConfiguredOvertimeExportHrValues(true, null), "0 3 * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
@@ -1405,7 +1404,7 @@ namespace Application.Core.Repositories.Job
         [AutomaticRetry(Attempts = 0, OnAttemptsExceeded = AttemptsExceededAction.Delete)]
         public void RunValidateAbsenceTasks()
         {
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => ValidateAbsenceTask(), "*/20 * * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(ValidateAbsenceTask), () => ValidateAbsenceTask(), "*/20 * * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
@@ -1423,7 +1422,7 @@ namespace Application.Core.Repositories.Job
         public void RunCloseBusinessEntrancesTask()
         {
             // Co 6h: zamyka rozpoczęte wyjścia służbowe bez powrotu.
-            global::Hangfire.RecurringJob.AddOrUpdate(Guid.NewGuid().ToString(), () => CloseBusinessEntrancesTask(), "0 */6 * * *");
+            global::Hangfire.RecurringJob.AddOrUpdate(nameof(CloseBusinessEntrancesTask), () => CloseBusinessEntrancesTask(), "0 */6 * * *");
         }
 
         [MaximumConcurrentExecutions(1, 0, 3)]
