@@ -52,11 +52,10 @@ public static partial class ApplicationHrItemSnapshotMapper
     }
 
     /// <summary>
-    /// A null stored text gives an empty list. An empty string gives a list with one empty entry,
-    /// not an empty list, so an empty list does not round-trip.
+    /// A null or empty stored text gives an empty list, so an empty list round-trips.
     /// </summary>
     private static IList<string> MapRatingDescriptionDto(string ratingDescriptions)
-        => ratingDescriptions?.Split(";;").ToList() ?? [];
+        => string.IsNullOrEmpty(ratingDescriptions) ? [] : ratingDescriptions.Split(";;").ToList();
 
     /// <summary>
     /// The attachment is built only when AttachmentDefinitionId is set. If it is null, any stored
