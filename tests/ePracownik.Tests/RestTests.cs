@@ -281,6 +281,13 @@ public class RestTests(AppFactory app)
         var recurring = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name + " " + r.Cron).ToList();
         Assert.Contains("UpdateInstallmentStatus " + Cron.Daily(), recurring);
         Assert.Contains("UpdateNewsStatuses * * * * *", recurring);
+        // A later start registers them again and keeps one of each.
+        var jobManager = scope.ServiceProvider.GetRequiredService<Application.Core.Repositories.Job.IJobManager>();
+        jobManager.RunApplicationAutoAcceptTask();
+        jobManager.RunValidateAbsenceTasks();
+        var names = connection.GetRecurringJobs().Select(r => r.Job?.Method.Name).ToList();
+        Assert.Single(names, n => n == "ApplicationAutoAcceptTask");
+        Assert.Single(names, n => n == "ValidateAbsenceTask");
     }
 
     [Fact]
