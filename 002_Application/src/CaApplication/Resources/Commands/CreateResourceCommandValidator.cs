@@ -27,9 +27,9 @@ public sealed class CreateResourceCommandValidator : AbstractValidator<CreateRes
 				.NotEmpty();
 		});
 
-		RuleFor(x => x.Details.Trim())
-			.Length(3, 512)
-			.NotEmpty();
+		RuleFor(x => x.Details).NotEmpty()
+			.Must(d => d != null && d.Trim().Length is >= 3 and <= 512)
+			.WithMessage("'Details' must be between 3 and 512 characters after trimming.");
 
 		RuleFor(x => x.Quantity)
 			.GreaterThan(0);
