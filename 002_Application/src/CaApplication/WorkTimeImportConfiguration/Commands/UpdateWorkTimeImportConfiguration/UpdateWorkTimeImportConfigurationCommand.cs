@@ -88,9 +88,10 @@ public class UpdateWorkTimeImportConfigurationCommandHandler : IRequestHandler<U
             baseUrl += "/";
         }
         configuration.BaseUrl = baseUrl;
-        // Login, Password and Audience are stored exactly as sent, without trimming.
+        // Login, Password and Audience are stored exactly as sent, without trimming; a password
+        // sent back masked as "***" keeps the stored one.
         configuration.Login = request.Login;
-        configuration.Password = request.Password;
+        configuration.Password = request.Password == "***" ? configuration.Password : request.Password;
         configuration.Audience = request.Audience;
 
         await _context.SaveChangesAsync(cancellationToken);
