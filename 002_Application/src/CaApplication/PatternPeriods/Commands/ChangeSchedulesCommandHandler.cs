@@ -96,7 +96,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                 // day with time definitions. Without both times the request goes on even when the
                 // definitions are null.
                 if (mainPatternPeriodDayTimeDefinitions is null &&
-                    request.TimeDefinition.StartTime.HasValue &&
+                    request.TimeDefinition?.StartTime is not null &&
                     request.TimeDefinition.EndTime.HasValue)
                 {
                     return Result.Failure(
@@ -119,7 +119,7 @@ namespace Application.CaApplication.PatternPeriods.Commands
                 // given and the selected pattern cannot be used as-is. In every other case the
                 // requested pattern is assigned directly.
                 if (
-                    request.TimeDefinition.StartTime is not null &&
+                    request.TimeDefinition?.StartTime is not null &&
                     request.TimeDefinition.EndTime is not null &&
                     !PatternPeriodTimeDefinitionResolver.CanUsePatternDirectly(
                         mainPatternPeriodDayTimeDefinitions,
