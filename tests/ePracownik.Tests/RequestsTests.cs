@@ -152,6 +152,10 @@ public class RequestsTests(AppFactory app)
         var annas = await File(await SignIn("anna.nowak"), definition, Day(3, 1), Day(3, 3));
         var piotrs = await (await FileFor(admin, definition, piotr, Day(3, 8), Day(3, 9))).Content.ReadFromJsonAsync<int>();
 
+        // A leave overlapping only part of Anna's is a conflict.
+        var check = await (await admin.PostAsJsonAsync("/api/UserApplication/multi-validation", new { UserIds = new[] { anna }, ApplicationId = definition, StartDate = Day(3, 2), EndDate = Day(3, 5) })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.True(check[0].GetProperty("conflictedDays").GetBoolean());
+
         var filed = await Requests(annas, piotrs);
         Assert.Equal([anna, piotr], filed.Select(a => a.OwnerId));
         Assert.All(filed, a => Assert.Equal(jan, a.AcceptanceUserId));
