@@ -49,6 +49,15 @@ public class TimeclockTests(AppFactory app)
         Assert.Contains(new { FirstName = "Jan", StartDate = (DateTime?)new DateTime(2026, 12, 1, 8, 0, 0), EndDate = (DateTime?)new DateTime(2026, 12, 1, 16, 0, 0) }, imported);
         Assert.Contains(new { FirstName = "Jan", StartDate = (DateTime?)new DateTime(2026, 12, 2, 7, 30, 0), EndDate = (DateTime?)new DateTime(2026, 12, 2, 15, 45, 0) }, imported);
         Assert.Contains(new { FirstName = "Anna", StartDate = (DateTime?)new DateTime(2026, 12, 1, 9, 0, 0), EndDate = (DateTime?)new DateTime(2026, 12, 1, 17, 0, 0) }, imported);
+
+        // An API setting shows its password masked; saved back as shown, it keeps the password, and its address gets the closing slash.
+        var api = await (await client.PostAsJsonAsync("/api/WorkTimeImportConfiguration", new { Type = 16, BaseUrl = "http://127.0.0.1:5400/offers/", Login = "rcp", Password = "tajne" })).Content.ReadFromJsonAsync<int>();
+        var shown = await client.GetFromJsonAsync<JsonElement>($"/api/WorkTimeImportConfiguration/{api}");
+        Assert.Equal("***", shown.GetProperty("password").GetString());
+        (await client.PutAsJsonAsync("/api/WorkTimeImportConfiguration", new { Id = api, Type = 16, BaseUrl = "http://127.0.0.1:5400/offers", Login = "rcp", Password = shown.GetProperty("password").GetString() })).EnsureSuccessStatusCode();
+        var saved = await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimeImportConfigurations.Where(c => c.Id == api).Select(c => new { c.BaseUrl, c.Password }).SingleAsync());
+        Assert.Equal(new { BaseUrl = (string?)"http://127.0.0.1:5400/offers/", Password = (string?)"tajne" }, saved);
+        (await client.DeleteAsync($"/api/WorkTimeImportConfiguration/{api}")).EnsureSuccessStatusCode();
     }
 
     [Fact]
