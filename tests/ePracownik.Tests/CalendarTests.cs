@@ -69,6 +69,17 @@ public class CalendarTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J30_an_assignment_without_an_end_plans_the_days_after_its_start()
+    {
+        var client = await app.AdminClient();
+        var anna = (await Employees(client))[0];
+        // No end date leaves the assignment open; it begins in a year of its own.
+        (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", new { PatternId = await Week(client), Priority = 1, StartDate = Ms(2035, 6, 4), EndDate = 0, UserIds = new[] { anna } })).Sure();
+        var tuesday = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/schedule/{anna}/{Ms(2035, 6, 12)}");
+        Assert.Equal("08:00:00", tuesday.GetProperty("scheduleStart").GetString());
+    }
+
+    [Fact]
     public async Task Schedules_overlapping_assignments_conflict_and_rest_rules_flag_a_long_day()
     {
         var client = await app.AdminClient();
