@@ -444,6 +444,32 @@ public class RequestsTests(AppFactory app)
                 v => Assert.Equal(ErpSynchronizationStatus.NothingToSend, v.ErpStatus));
     }
 
+    [Fact]
+    public async Task J20_hr_value_packs_of_two_employees_go_out_under_their_own_grouping_numbers()
+    {
+        var admin = await app.AdminClient();
+        var (jan, _, piotr) = await Staff(admin);
+        var name = "Premia J20 " + Guid.NewGuid().ToString("N")[..6];
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 0, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            foreach (var (user, value) in new[] { (jan, "500"), (piotr, "400") })
+            {
+                var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
+                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.NeedToBePostedToErp, HRComponentsValuesEndpoints.HRComponentsValues);
+            }
+            await context.SaveChangesAsync();
+        }
+        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+
+        // Replies are matched by the grouping number, so two packs under one number would share one reply.
+        var sent = app.Kept("erp-" + HRComponentsValuesEndpoints.HRComponentsValues).SelectMany(e => e.GetProperty("Data").EnumerateArray())
+            .Where(d => d.GetProperty("ComponentName").GetString() == name).Select(d => d.GetProperty("LanreRexId").GetInt32()).ToList();
+        Assert.Equal(2, sent.Count);
+        Assert.NotEqual(sent[0], sent[1]);
+    }
+
     /// <summary>Runs a job with the company's ERP use switched on, and switches it off again.</summary>
     private async Task RunJobWithErp(Func<JobManager, Task> job)
     {
