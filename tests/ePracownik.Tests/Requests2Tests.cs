@@ -42,6 +42,52 @@ public class Requests2Tests(AppFactory app)
     }
 
     [Fact]
+    public async Task J21_an_acceptor_holding_a_later_role_passes_the_settlement_to_the_next_higher_role()
+    {
+        var client = await app.AdminClient();
+        var (adminId, roleId) = await Admin();
+        async Task<int> Role() => ((JsonElement)(await (await client.PostAsJsonAsync("/api/Auth/role", new { Name = AppFactory.Unique("J21 ") })).Content.ReadFromJsonAsync<Dictionary<string, object>>())!["id"]).GetInt32();
+        var (second, third, fourth) = (await Role(), await Role(), await Role());
+        // Of a path of four roles the acceptor holds the first and the third.
+        await HoldRole(adminId, third, true);
+        try
+        {
+            var type = await RequestType(client, new() { ["UseSettlements"] = true, ["RoleIds"] = new[] { new { RoleId = roleId, Order = 0 }, new { RoleId = second, Order = 1 }, new { RoleId = third, Order = 2 }, new { RoleId = fourth, Order = 3 } } });
+            var day = new DateTimeOffset(DateTime.Today.AddDays(4)).ToUnixTimeMilliseconds();
+            var requestId = await FileRequest(client, type, adminId, day, new()
+            {
+                ["Settlements[0].Number"] = "S-1", ["Settlements[0].RatePerHour"] = "40", ["Settlements[0].Date"] = $"{day}",
+                ["Settlements[0].TimeStart"] = $"{day + 8 * 3600_000}", ["Settlements[0].TimeEnd"] = $"{day + 10 * 3600_000}", ["Settlements[0].UserId"] = adminId,
+            });
+            var settlement = (await client.GetFromJsonAsync<List<JsonElement>>($"/api/UserApplication/settlement/{requestId}"))!.Single().GetProperty("id").GetInt32();
+            await Succeeded(await client.PostAsJsonAsync("/api/UserApplication/settlement/accept", new[] { new { Id = settlement } }));
+
+            using var scope = app.Services.CreateScope();
+            var waiting = await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>().Settlements.AsNoTracking().FirstAsync(s => s.Id == settlement);
+            Assert.Equal((ApplicationStatus.AkceptacjaPrzelozonego, fourth), (waiting.Status, waiting.AcceptanceRoleId));
+        }
+        finally
+        {
+            await HoldRole(adminId, third, false);
+        }
+    }
+
+    private async Task HoldRole(string userId, int roleId, bool hold)
+    {
+        using var scope = app.Services.CreateScope();
+        var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+        if (hold)
+            context.ApplicationRoleApplicationUser.Add(new Domain.ApplicationRoleApplicationUser { ApplicationUserId = userId, ApplicationRoleId = roleId });
+        else
+            context.ApplicationRoleApplicationUser.RemoveRange(context.ApplicationRoleApplicationUser.Where(r => r.ApplicationUserId == userId && r.ApplicationRoleId == roleId));
+        await context.SaveChangesAsync();
+        scope.ServiceProvider.GetRequiredService<Application.Core.IApplicationUserRepository>().ReloadCacheUsers();
+        var cache = scope.ServiceProvider.GetRequiredService<Application.Core.Container.ICache>();
+        for (var i = 0; i < 80 && cache.FindUser(userId)?.ApplicationRoleApplicationUser.Any(r => r.ApplicationRoleId == roleId) != hold; i++)
+            await Task.Delay(250);
+    }
+
+    [Fact]
     public async Task J52_messages_about_a_request_gather_in_its_conversation()
     {
         var client = await app.AdminClient();
