@@ -1190,7 +1190,12 @@ namespace Persistence.Database
                     .HasForeignKey(e => e.ApplicationId)
                     .OnDelete(DeleteBehavior.Cascade);
 
-                entity.ComplexProperty(e => e.HrComponent).IsRequired();
+                if (Database.IsInMemory()) {
+                    // On InMemory the component is neither stored nor loaded.
+                    entity.Ignore(e => e.HrComponent);
+                } else {
+                    entity.ComplexProperty(e => e.HrComponent).IsRequired();
+                }
             });
 
             modelBuilder.Entity<Domain.BonusWorkflow.BonusWorkflowData>(entity =>
@@ -1280,7 +1285,12 @@ namespace Persistence.Database
                 entity.Property(e => e.UserId).HasMaxLength(512);
                 entity.Property(e => e.Bonus).HasPrecision(8, 4);
 
-                entity.ComplexProperty(e => e.HrComponent).IsRequired();
+                if (Database.IsInMemory()) {
+                    // On InMemory the component is neither stored nor loaded.
+                    entity.Ignore(e => e.HrComponent);
+                } else {
+                    entity.ComplexProperty(e => e.HrComponent).IsRequired();
+                }
             });
 
             // PushDeviceToken
