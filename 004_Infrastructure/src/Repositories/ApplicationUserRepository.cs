@@ -771,9 +771,8 @@ internal sealed class ApplicationUserRepository(
             return null;
         }
 
-        // LIKE is used for matching, so wildcard characters in the input act as patterns and more
-        // than one user can match. The count method below shows how many.
-        return await UserReferenceNoLimit.FirstOrDefaultAsync(c => EF.Functions.Like(c.DomainUser, adUser));
+        // The count method below shows how many users hold this login.
+        return await UserReferenceNoLimit.FirstOrDefaultAsync(c => c.DomainUser == adUser);
     }
 
     public async Task<int> FindByAdUsersCountAsync(string adUser)
@@ -783,7 +782,7 @@ internal sealed class ApplicationUserRepository(
             return 0;
         }
 
-        return await context.Users.CountAsync(user => EF.Functions.Like(user.DomainUser, adUser));
+        return await context.Users.CountAsync(user => user.DomainUser == adUser);
     }
     
     public async Task<ApplicationUser> FindByIdAsync(string id, bool includeRelations = true)
