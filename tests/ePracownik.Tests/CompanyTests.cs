@@ -173,6 +173,27 @@ public class CompanyTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J58_an_owner_only_field_shows_to_its_holder_alone_and_an_unlocked_type_takes_any_password()
+    {
+        var client = await app.AdminClient();
+        var name = "Phone " + Tag();
+        var fields = new[] { new { Name = "IMEI", Value = "352099", Restrictions = new { ShowToOwner = true } } };
+        var resource = new Dictionary<string, object?> { ["Name"] = name, ["Details"] = "Nokia 3310", ["Quantity"] = 1, ["Supplier"] = "s", ["PurchaseDocumentNumber"] = "p", ["AllowAddingNewResources"] = true, ["AdditionalValues"] = fields };
+        var id = await Id(await client.PostAsJsonAsync("/api/Resource", resource));
+        var admin = await app.AdminId();
+        (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 1 } })).EnsureSuccessStatusCode();
+        var type = await app.Read(c => c.ResourceTypes.Where(t => t.Name == name).Select(t => new { t.Id, Field = t.AdditionalResourceFields.Single().Id }).SingleAsync());
+
+        using var scope = app.Services.CreateScope();
+        var resources = scope.ServiceProvider.GetRequiredService<Application.CaApplication.Resources.IResourceService>();
+        Assert.True(await resources.CanUserSeeAdditionalFieldAsync(type.Field, admin, Guid.Parse(app.CompanyId), id));
+        Assert.False(await resources.CanUserSeeAdditionalFieldAsync(type.Field, Guid.NewGuid().ToString(), Guid.Parse(app.CompanyId), id));
+
+        var check = await client.PostAsJsonAsync($"/api/Resource/types/lock/check/{type.Id}", new { Password = "any" });
+        Assert.True(check.IsSuccessStatusCode, await check.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task J53_queued_notifications_are_mailed_and_empty_ones_fail()
     {
         var client = await app.AdminClient();
