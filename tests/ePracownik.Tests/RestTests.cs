@@ -210,6 +210,17 @@ public class RestTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J65_a_daily_task_on_some_days_of_the_month_runs_once_on_each_at_its_time()
+    {
+        var client = await app.AdminClient();
+        (await client.PostAsJsonAsync("/api/Job", new { Source = 5, Period = 2, Repeat = 1, StartDay = 5, EndDay = 6, Hour = 4, Minute = 23 })).EnsureSuccessStatusCode();
+        var job = (await client.GetFromJsonAsync<List<JsonElement>>("/api/Job"))!.Where(j => j.GetProperty("time").GetString() == "04:23").MaxBy(j => j.GetProperty("id").GetInt32()).GetProperty("id").GetInt32();
+        var crons = await app.Read(c => c.JobCrons.Where(cr => cr.JobId == job).Select(cr => cr.Cron).OrderBy(cr => cr).ToListAsync());
+        (await client.DeleteAsync($"/api/Job/{job}")).EnsureSuccessStatusCode();
+        Assert.Equal(["23 4 5 * *", "23 4 6 * *"], crons);
+    }
+
+    [Fact]
     public async Task Removing_imported_work_times_keeps_earlier_ones_and_those_of_other_origins()
     {
         var client = await app.AdminClient();
