@@ -134,6 +134,14 @@ public class CalendarTests(AppFactory app)
     }
 
     [Fact]
+    public void J28_a_request_lowering_the_balance_without_hours_counts_the_schedule_hours_past_its_limit_as_negative()
+    {
+        var request = new Application.Core.Repositories.Calendar.UserApplicationCacheModel { ApplicationId = 7, DecreaseTimeBalance = true, DecreaseTimeBalanceLimit = 30 };
+        Application.DomainExtensions.UserApplicationExtensions.CalculateWorkHoursByDefinitions([request], [7], TimeSpan.FromMinutes(90), out _, out var hours);
+        Assert.Equal(TimeSpan.FromMinutes(-60), hours);
+    }
+
+    [Fact]
     public async Task J32_work_time_is_recorded_validated_and_removed()
     {
         var client = await app.AdminClient();
