@@ -121,6 +121,27 @@ public class TimeclockTests(AppFactory app)
 
         Assert.Equal([("2026-10-05", 4.5), ("2026-10-07", 8)], await October(1));
         Assert.Equal([("2026-10-01", 12.5)], await October(0));
+
+        // Of a day's two work times only the queued one goes to the ERP, and its export is recorded.
+        var companyId = Guid.Parse(app.CompanyId);
+        object[] day = [new { EmployeeId = 1002, WorkingHours = new[] { Day("2026-10-12", "22:00:00", "23:00:00"), Day("2026-10-12", "23:30:00", "05:00:00") } }];
+        (await client.PostAsJsonAsync("/api/Public/rcp", day)).EnsureSuccessStatusCode();
+        var (element, queued) = await InScope(async s =>
+        {
+            var context = s.GetRequiredService<IAppDbContext>();
+            var element = new Domain.HrComponentModel { CompanyId = companyId, Name = "Godziny nocne", HrComponentContact = new() };
+            context.HrComponents.Add(element);
+            await context.SaveChangesAsync();
+            return (element.Id, await context.WorkTimes.Where(w => w.UserId == anna && w.Day == new DateTime(2026, 10, 12)).OrderBy(w => w.StartDate).Select(w => w.Id).FirstAsync());
+        });
+        (await client.PutAsJsonAsync("/api/NightHours/configuration", new { Start = "22:00", End = "06:00", Mode = 1, DefinitionElementConfig = new { DefinitionElementId = element } })).EnsureSuccessStatusCode();
+        await InScope(async s => { await s.GetRequiredService<Application.Core.Solid.NightHours.INightHoursManager>().ExportEnqueue([queued]); return 0; });
+        await app.Read(c => c.Companies.Where(x => x.Id == companyId).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
+        try { await RunJob(j => j.RunExportNightHoursTask(companyId)); }
+        finally { await app.Read(c => c.Companies.Where(x => x.Id == companyId).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, false))); }
+        var sent = app.Kept("erp-NightHours").SelectMany(e => e.GetProperty("Data").EnumerateArray()).Single(d => d.GetProperty("Start").GetString()!.StartsWith("2026-10-12"));
+        Assert.Equal("1", sent.GetProperty("Value").GetString());
+        Assert.Equal(1, await app.Read(c => c.WorkTimeExportedNightHours.CountAsync(e => e.WorkTimeId == queued)));
     }
 
     [Fact]
