@@ -334,6 +334,25 @@ public class PeopleCompanyTests(AppFactory app) : IClassFixture<AppFactory>
         (await client.PutAsJsonAsync($"/api/Wizard/{id}/applications", new[] { new { Name = "Nieobecności", ChildrenIds = new[] { 2997 } } })).EnsureSuccessStatusCode();
         (await client.PutAsJsonAsync($"/api/Wizard/{id}/payroll", new { })).EnsureSuccessStatusCode();
         var companyId = await app.Read(c => c.Wizards.Where(w => w.Id == id).Select(w => w.CompanyId).SingleAsync());
+
+        // With the ERP's staff synchronised, only its manager is listed as one, over his two workers. The workers
+        // free to be given a manager are those who have none, the manager himself left out.
+        using (var scope = app.Services.CreateScope())
+            await ActivatorUtilities.GetServiceOrCreateInstance<Application.Core.Repositories.Job.JobManager>(scope.ServiceProvider).RunFullSynchronization(companyId, await app.AdminId());
+        var manager = (await client.GetFromJsonAsync<JsonElement>($"/api/Wizard/{id}/structure")).GetProperty("managers").EnumerateArray().Single();
+        Assert.Equal(("Kowalski Jan", 2), (manager.GetProperty("displayName").GetString(), manager.GetProperty("users").GetArrayLength()));
+        async Task<List<string?>> Free(string managerId) => (await client.GetFromJsonAsync<List<JsonElement>>($"/api/Wizard/{id}/freeManagerWorkers/{managerId}"))!
+            .Select(u => u.GetProperty("displayName").GetString()).ToList();
+        Assert.Empty(await Free(manager.GetProperty("id").GetString()!));
+        Assert.Equal(["Kowalski Jan"], await Free(manager.GetProperty("users")[0].GetProperty("id").GetString()!));
+
+        // The HR step puts the chosen entries of a group into it, one after another.
+        await app.Arrange(c => c.HrComponents.AddRangeAsync(new Domain.HrComponentModel { CompanyId = companyId, Name = "Nazwa firmy", ElementId = 8352 },
+            new Domain.HrComponentModel { CompanyId = companyId, Name = "NIP firmy", ElementId = 8355 }));
+        (await client.PutAsJsonAsync($"/api/Wizard/{id}/hr", new[] { new { Name = "Dane podstawowe", ChildrenIds = new[] { 8352, 8355 } } })).EnsureSuccessStatusCode();
+        var contacts = await app.Read(c => c.HrComponentContact.Where(h => h.HrComponentContactGroup.CompanyId == companyId && h.HrComponentContactGroup.Name == "Dane podstawowe")
+            .OrderBy(h => h.HrComponentModel.ElementId).Select(h => new { h.HrComponentModel.ElementId, h.Order }).ToListAsync());
+        Assert.Equal([(8352, 0), (8355, 1)], contacts.Select(h => (h.ElementId ?? 0, (int)h.Order)));
         var leave = await app.Read(c => c.Applications.Where(a => a.Category.CompanyId == companyId).Select(a => new { a.Name, a.Color, Queue = a.AcceptanceQueue.Count }).SingleAsync());
         Assert.Equal(("Urlop wypoczynkowy", "#3fb549", 1), (leave.Name, leave.Color, leave.Queue));
         Assert.Equal(2, await app.Read(c => c.SalaryConfigurationSections.CountAsync(s => s.CompanyId == companyId)));
