@@ -137,16 +137,6 @@ public class GetCalendarTableQueryHandler : IRequestHandler<GetCalendarTableQuer
                 : filteredUserIdsByGroup;
         }
 
-        // With own-department access, only users in the current user's department in this company
-        // are kept, and the current user is always excluded.
-        if (request.Permissions.DepartmentAccess is DepartmentAccessMode.OwnDepartmentCalendar)
-            userIds = (await _repository.Query<Domain.ApplicationUser>()
-                    .Where(_ => userIds.Contains(_.Id))
-                    .ToListAsync(cancellationToken))
-                .Where(_ => _.GetDepartmentId(companyId) == user.GetDepartmentId(companyId) && _.Id != user.Id)
-                .Select(_ => _.Id)
-                .ToList();
-
         var structureIds = structure.Structures.Where(_ =>
                                     _.InRole(AuthRoles.FindRoleName("24b1", true)) &&
                                     usersFromDepartmentIds.Contains(_.Id))
@@ -160,19 +150,22 @@ public class GetCalendarTableQueryHandler : IRequestHandler<GetCalendarTableQuer
                                     .Select(_ => _.UserId).Distinct();
 
         // Users whose calendar days in the range carry a filtered schedule event or day name are
-        // appended. Only company users not already in the list are added, and the own-department
-        // restriction applies to them as well.
+        // appended before the own-department restriction below, which applies to them as well.
+        // Only company users not already in the list are added.
         var scheduleNameUserIds = (await additionalStructureIds.ToListAsync(cancellationToken))
             .Where(_ => !userIds.Contains(_) && companyUsers.Any(c => c.Id == _))
             .ToList();
+        userIds.AddRange(scheduleNameUserIds);
+
+        // With own-department access, only users in the current user's department in this company
+        // are kept, and the current user is always excluded.
         if (request.Permissions.DepartmentAccess is DepartmentAccessMode.OwnDepartmentCalendar)
-            scheduleNameUserIds = (await _repository.Query<Domain.ApplicationUser>()
-                    .Where(_ => scheduleNameUserIds.Contains(_.Id))
+            userIds = (await _repository.Query<Domain.ApplicationUser>()
+                    .Where(_ => userIds.Contains(_.Id))
                     .ToListAsync(cancellationToken))
                 .Where(_ => _.GetDepartmentId(companyId) == user.GetDepartmentId(companyId) && _.Id != user.Id)
                 .Select(_ => _.Id)
                 .ToList();
-        userIds.AddRange(scheduleNameUserIds);
 
         if (request.Filter.ScheduleIds is { Length: > 0 })
         {
