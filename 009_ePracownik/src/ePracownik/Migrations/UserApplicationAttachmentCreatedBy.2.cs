@@ -7,8 +7,6 @@ using Persistence.Database;
 namespace ePracownik.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(AppDbContext))]
-    [Migration("20221128211354_UserApplicationAttachmentCreatedBy")]
     public partial class UserApplicationAttachmentCreatedBy : Migration
     {
     }
