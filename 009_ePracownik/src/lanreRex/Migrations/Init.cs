@@ -113,13 +113,6 @@ namespace ePracownik.Migrations
                 oldClrType: typeof(byte),
                 oldType: "tinyint");
 
-            // The new column is nullable, so existing rows get NULL and need no default value.
-            migrationBuilder.AddColumn<int>(
-                name: "PhotoId",
-                table: "WorkersExpenses",
-                type: "int",
-                nullable: true);
-
             // Integer digits grow from 16 to 18 while scale stays 2. The upper limit rises from
             // 9999999999999999.99 to 999999999999999999.99.
             migrationBuilder.AlterColumn<decimal>(
@@ -130,6 +123,7 @@ namespace ePracownik.Migrations
                 oldClrType: typeof(decimal),
                 oldType: "decimal(18,2)");
 
+            // The new column is nullable, so existing rows get NULL and need no default value.
             migrationBuilder.AddColumn<int>(
                 name: "PhotoId",
                 table: "Reports",
@@ -292,10 +286,6 @@ namespace ePracownik.Migrations
                 table: "Fields");
 
             // Dropping these columns discards any photo references stored in them since Up ran.
-            migrationBuilder.DropColumn(
-                name: "PhotoId",
-                table: "WorkersExpenses");
-
             migrationBuilder.DropColumn(
                 name: "PhotoId",
                 table: "Reports");
