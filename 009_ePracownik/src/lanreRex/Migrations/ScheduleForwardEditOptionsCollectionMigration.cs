@@ -55,6 +55,22 @@ namespace ePracownik.Migrations
                 {
                     EditableRolesId = table.Column<int>(type: "int", nullable: false),
                     ScheduleOptionForwardId = table.Column<int>(type: "int", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ScheduleOptionForwardRole", x => new { x.EditableRolesId, x.ScheduleOptionForwardId });
+                    table.ForeignKey(
+                        name: "FK_ScheduleOptionForwardRole_ApplicationRoles_EditableRolesId",
+                        column: x => x.EditableRolesId,
+                        principalTable: "ApplicationRoles",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ScheduleOptionForwardRole_ScheduleOptionForward_ScheduleOptionForwardId",
+                        column: x => x.ScheduleOptionForwardId,
+                        principalTable: "ScheduleOptionForward",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateIndex(
