@@ -541,7 +541,7 @@ public class ApplicationController : CoreController
     [HttpPut("order/application")]
     public async Task<IActionResult> UpdateApplicationOrder([FromBody] List<int> ids)
     {
-        var applications = await _context.Applications.Where(c => ids.Contains(c.Id)).ToListAsync();
+        var applications = await _context.Applications.Where(c => ids.Contains(c.Id) && c.Category.CompanyId == GuidCompanyId).ToListAsync();
 
         applications.OrderList(ids);
 
@@ -556,7 +556,7 @@ public class ApplicationController : CoreController
     [HttpPut("order/category")]
     public async Task<IActionResult> UpdateApplicationCategoryOrder([FromBody] List<int> ids)
     {
-        var applications = await _context.ApplicationCategories.Where(c => ids.Contains(c.Id)).ToListAsync();
+        var applications = await _context.ApplicationCategories.Where(c => ids.Contains(c.Id) && c.CompanyId == GuidCompanyId).ToListAsync();
 
         applications.OrderList(ids);
 
