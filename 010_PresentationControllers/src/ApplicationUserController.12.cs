@@ -15,6 +15,7 @@ namespace Presentation.Controllers
         /// challenge before any handler runs. Query filters bind from the query string into the
         /// request object.
         /// </summary>
+        [HttpGet]
         public async Task<IActionResult> GetData([FromQuery] GetPracownicyDataQuery query)
         {
             var response = await Mediator.Send(query);
@@ -22,6 +23,7 @@ namespace Presentation.Controllers
             return Ok(response.Data);
         }
 
+        [HttpPut]
         public async Task<ActionResult<PutApplicationUserResponse>> PutApplicationUser(PutPracownikCommand command)
         {
             var response = await Mediator.Send(command);
@@ -29,6 +31,7 @@ namespace Presentation.Controllers
             return Ok(response);
         }
 
+        [HttpPut("PersonalData")]
         public async Task<ActionResult<PutApplicationUserPesonalData>> PutApplicationUserPersonalData(PutPracownikPersonalDataCommand command)
         {
             var response = await Mediator.Send(command);
