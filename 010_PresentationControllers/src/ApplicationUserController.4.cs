@@ -68,6 +68,12 @@ namespace Presentation.Controllers
                 && userByBirthDate.ApplicationUserCompany.All(uc => uc.CompanyId != company.Id))
             {
                 if (!model.AllowAddToCompany) return Ok(new { userExists = true });
+                string? upperAddUserName = model.User.UserName?.ToUpper();
+                if (upperAddUserName is not null && _cache.Users.Any(u => u.Id != userByBirthDate.Id && u.ApplicationUserCompany.Any(uc => uc.UserName.ToUpper() == upperAddUserName)))
+                    return BadRequest(new Response("0x00027"));
+                string? upperAddEmail = model.User.Email?.Trim().ToUpper();
+                if (upperAddEmail is not null && _cache.Users.Any(u => u.Id != userByBirthDate.Id && u.ApplicationUserCompany.Any(uc => uc.Email != null && uc.Email.Trim().ToUpper() == upperAddEmail)))
+                    return BadRequest(new Response("0x00028"));
                 if (!await _licenseService.CanCreateUser(company.Id))
                 {
                     return BadRequest(new Response("0x00023"));
