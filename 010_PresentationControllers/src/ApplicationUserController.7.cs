@@ -32,7 +32,7 @@ namespace Presentation.Controllers
 	{
         [Authorize(Roles = $"{Consts.Role.Admin},{Consts.Role.UserHrComponentsAdmin},{Consts.Role.managerHR}")]
         [HttpGet("Component/Value/Recent/{componentId}")]
-        public async Task<IActionResult> GetHrComponentContactUserValuesRecent(int componentId, [FromRoute] string userId, [FromRoute] int parentId = 0)
+        public async Task<IActionResult> GetHrComponentContactUserValuesRecent(int componentId, [FromQuery] string userId, [FromQuery] int parentId = 0)
         {
             var companyId = GetCompanyIdFromClaims();
             var companyIdGuid = new Guid(companyId);
@@ -43,7 +43,7 @@ namespace Presentation.Controllers
                 return BadRequest("Temp users is null");
             }
             var ownerId = GetUserIdFromClaims();
-            var user = tempUsers.FirstOrDefault(c => c.Id == userId);
+            var user = tempUsers.FirstOrDefault(c => c.Id == ownerId);
 
             var owner = await _applicationUserRepository.FindByIdAsync(userId);
 
