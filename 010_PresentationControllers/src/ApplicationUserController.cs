@@ -338,6 +338,7 @@ public partial class ApplicationUserController(
 
         if (responses.Any(x => x.Successfully == false))
         {
+            await _applicationUserRepository.MarkInvitationSent(_dateTime.Now, successUserIds);
             return Ok(new { message = "Część wiadomości nie dotarła do odbiorców, sprawdź prawidłowość adresów email." });
         }
 
