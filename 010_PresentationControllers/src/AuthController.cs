@@ -889,12 +889,13 @@ namespace Presentation.Controllers
 
             model.UserData = model.UserData.Trim();
 
-            var user = _cache.Users.SingleOrDefault(c => c.ApplicationUserCompany.Any(com => !com.Disabled
+            var matchingUsers = _cache.Users.Where(c => c.ApplicationUserCompany.Any(com => !com.Disabled
                                                                                              && (com.UserName.Equals(model.UserData,
                                                                                                      StringComparison.InvariantCultureIgnoreCase)
                                                                                                  || (com.Email != null && com.Email.Equals(model.UserData, StringComparison.InvariantCultureIgnoreCase))
                                                                                                  || (com.PhoneNumber != null && com.PhoneNumber.Equals(model.UserData, StringComparison.InvariantCultureIgnoreCase)))
-                                                              ) || (c.Pesel != null && c.Pesel.Equals(model.UserData, StringComparison.InvariantCultureIgnoreCase)));
+                                                              ) || (c.Pesel != null && c.Pesel.Equals(model.UserData, StringComparison.InvariantCultureIgnoreCase))).Take(2).ToList();
+            var user = matchingUsers.Count == 1 ? matchingUsers[0] : null;
             bool hideMessage = await _context.Companies
                 .Where(c => c.Shortcut != "Administracja")
                 .AnyAsync(c => c.LoginForbidDetails);
