@@ -20,11 +20,11 @@ namespace Presentation.Controllers
             Guid companyId = GuidCompanyId;
 
             // Three overlap cases: the assignment covers the whole range, starts inside it, or
-            // ends inside it. An open-ended assignment (null EndDate) matches only when it starts
-            // inside the range, because comparisons against null are false.
+            // ends inside it. An open-ended assignment (null EndDate) covers the whole range when it
+            // starts before it, and otherwise matches when it starts inside the range.
             var user = await _context.PatternPeriodApplicationUser.AsNoTracking().Where(c =>
                     model.UserIds.Contains(c.UserId) && c.PatternPeriod.CompanyId == companyId && (
-                        c.StartDate <= startDate && c.EndDate >= endDate ||
+                        c.StartDate <= startDate && (c.EndDate == null || c.EndDate >= endDate) ||
                         (c.StartDate >= startDate && c.StartDate <= endDate) ||
                         (c.EndDate >= startDate && c.EndDate <= endDate)
                     ))
