@@ -334,8 +334,11 @@ public partial class CalendarController : CoreController
                 // applications, so the plain Work column never contains them.
                 foreach (var application in applicationsWithWorkTime.Where(c => definitionWithWorkTimeConflict.Contains(c.ApplicationId)))
                 {
-                    // Start and end times are read without a null check here, unlike the summing
-                    // loop above, which treats a missing time as zero length.
+                    // A missing start or end time counts as zero length, as in the summing loop
+                    // above, so such an application adds nothing here.
+                    if (!application.EndTime.HasValue || !application.StartTime.HasValue)
+                        continue;
+
                     var applicationTime = application.EndTime.Value - application.StartTime.Value;
                     var overlap = dayWorkTimes
                         .Where(w => w.Entrance.HasValue && w.Exit.HasValue)
