@@ -437,7 +437,7 @@ public partial class CalendarController : CoreController
         return Ok(result);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = "91")]
     [HttpPost("configuration/noEntryTolerance")]
     public async Task<IActionResult> UpdateNoEntryToleranceConfiguration([FromBody] NoEntryToleranceConfigurationDto configurationDto)
     {
@@ -453,7 +453,7 @@ public partial class CalendarController : CoreController
         return Ok(result);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = "91")]
     [HttpPut("configuration/openedWorkTimesMailReminder")]
     public async Task<IActionResult> UpdateOpenedWorkTimesMailReminderConfiguration([FromBody] GetOpenedWorkTimesMailReminderConfigurationResource resource)
     {
