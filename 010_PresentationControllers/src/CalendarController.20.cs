@@ -48,6 +48,9 @@ namespace Presentation.Controllers
             if (param.WorkTimeId.HasValue)
             {
                 workTime = _workTimeCache.Find(param.WorkTimeId.Value);
+                if (workTime == null || workTime.CompanyId != companyId || (workTime.UserId != UserId &&
+                    !(HasAdminView() || CanCalendarWorkTimeWorkersEdit() || CanCalendarWorkTimeWorkersRemove() || CanCalendarWorkTimeWorkersCreate())))
+                    return NotFound();
                 param.UserId = workTime.UserId;
             }
 
