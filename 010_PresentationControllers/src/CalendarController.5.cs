@@ -219,7 +219,7 @@ public partial class CalendarController : CoreController
 			DateTime startDateCons = startDate.ToDateTime(TimeOnly.MinValue);
 			DateTime endDateCons = endDate.ToDateTime(TimeOnly.MinValue);
 
-			DateTime patternStart = startDateCons <= period.StartDate.Date ? startDateCons : period.StartDate.Date;
+			DateTime patternStart = startDateCons <= period.StartDate.Date ? period.StartDate.Date : startDateCons;
 			DateTime patternEnd = endDateCons <= period.EndDate?.Date ? endDateCons : period.EndDate?.Date ?? endDateCons;
 
 			if (affectedUsers.ContainsKey(period.UserId))
