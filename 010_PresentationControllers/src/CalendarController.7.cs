@@ -192,7 +192,8 @@ namespace Presentation.Controllers
 
                 // The export carries the last modification time, or the creation time if the entry
                 // was never modified, together with the day of the removed entry.
-                await _mediator.Publish(new WorkTimeRemovedExportEvent(foreignId.ForeignId, workTime.LastModified ?? workTime.Created, day));
+                if (foreignId is not null)
+                    await _mediator.Publish(new WorkTimeRemovedExportEvent(foreignId.ForeignId, workTime.LastModified ?? workTime.Created, day));
             }
 
             // Applications is still populated in memory after RemoveRange and Commit, so their ids
