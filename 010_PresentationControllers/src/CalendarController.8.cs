@@ -50,8 +50,8 @@ namespace Presentation.Controllers
                 .Where(x =>
                     x.CompanyId == companyId &&
                     ((x.StartDate <= startDate && x.EndDate >= startDate) || (x.StartDate <= endDate && x.EndDate >= startDate)) &&
-                    ((string.IsNullOrEmpty(model.Name) && x.User.Name.Contains(model.Name)) ||
-                     (string.IsNullOrEmpty(model.LastName) && x.User.LastName.Contains(model.LastName)))
+                    ((!string.IsNullOrEmpty(model.Name) && x.User.Name.Contains(model.Name)) ||
+                     (!string.IsNullOrEmpty(model.LastName) && x.User.LastName.Contains(model.LastName)))
                 );
 
             var conflicts = await query
@@ -176,6 +176,7 @@ namespace Presentation.Controllers
             }
 
             await _context.WorkTimeChangedHistories.AddAsync(history);
+            await _context.SaveChangesAsync();
 
             return Ok();
         }
@@ -385,7 +386,7 @@ namespace Presentation.Controllers
             if (runEmptyQuery || workTimes.Count == 0)
             {
                 userApplicationsLocal = _userApplicationCache.Where(c => c.CompanyId == companyId).ToList();
-                var workTimesQuery = await _context.WorkTimes.Where(c => c.CompanyId == companyId && (c.Date >= startDateTime && c.Date <= endDateTime) && (userIds.Count == 0 || userIds.Contains(c.UserId)))
+                var workTimesQuery = await _context.WorkTimes.Where(c => c.CompanyId == companyId && (c.Date >= startDateTime && c.Date <= endDateTime) && ((userIds.Count == 0 && string.IsNullOrEmpty(userName)) || userIds.Contains(c.UserId)))
                     .Select(c => new WorkTimeCacheModel
                     {
                         ApplicationId = c.ApplicationId,
@@ -458,7 +459,7 @@ namespace Presentation.Controllers
             }
 
             var values = workTimes
-                .Where(c => c.Date >= startDateTime).Where(c => userIds.Count == 0 || userIds.Contains(c.UserId))
+                .Where(c => c.Date >= startDateTime).Where(c => (userIds.Count == 0 && string.IsNullOrEmpty(userName)) || userIds.Contains(c.UserId))
                 .AsEnumerable()
                 .Select(workTime => new WorkTimeFormModel
                 {
@@ -528,16 +529,6 @@ namespace Presentation.Controllers
         public async Task<IActionResult> CreateWorkTimeApplication([FromBody] UserWorkTimeApplicationRequest model)
         {
             var appId = Guid.NewGuid();
-            RunCommand(new CreateUserApplicationContractorCommand(
-                UserId: User.GetIdClaimValue(),
-                ApplicationId: model.ApplicationId,
-                PositionHierarchyText: model.PositionHierarchyText,
-                UserPosition: model.UserPosition,
-                ContractorId: model.ContractorId,
-                PositionId: model.PositionId,
-                Description: model.Description,
-                ApplicationType: model.ApplicationType))
-                .LogApplication(new UserApplication(), _logger);
 
             var user = GetModelOrFindUser(User.GetIdClaimValue());
             var userId = model.ContractorId ?? user.Id;
