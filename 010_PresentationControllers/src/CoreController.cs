@@ -161,7 +161,8 @@ namespace Presentation.Controllers
             if (ifNoneMatch.Count > 0 && ifNoneMatch.Any(v => string.Equals(v, etag, StringComparison.Ordinal)))
                 return StatusCode(304);
 
-            if (Request.Headers.TryGetValue("If-Modified-Since", out var ifModifiedSince)
+            if (ifNoneMatch.Count == 0
+                && Request.Headers.TryGetValue("If-Modified-Since", out var ifModifiedSince)
                 && DateTimeOffset.TryParse((string)ifModifiedSince, out var since))
             {
                 // One second of slack because the RFC 1123 date in Last-Modified drops sub-second
