@@ -157,6 +157,9 @@ namespace Presentation.Controllers
                     if (userFromDb == null)
                         return NotFound();
 
+                    if (userFromDb.Groups.Any(c => (c.Worker || c.WorkerErp) && c.Group.CompanyId == companyId && c.Group.Id != groupFromDb.Id))
+                        return BadRequest(new Response("0x00026", null));
+
                     if (!userFromDb.ApplicationRoleApplicationUser.Any(c => c.ApplicationRole.Shortcut == "pracownik" && c.ApplicationRole.CompanyId == company.Id))
                     {
                         var userRole = await _roleRepository.FindByShortcutAsync("pracownik", company.Id);
