@@ -186,8 +186,12 @@ namespace Presentation.Controllers
         [HttpGet("dictionary/{id}")]
         public async Task<IActionResult> GetDictionaryValues(int id)
         {
+            var companyId = GuidCompanyId;
             var values = await _context.HrComponentDictionaryValue
-                .Where(c => c.HrComponentDictionaryId == id && !c.Hide)
+                .Where(c => c.HrComponentDictionaryId == id && !c.Hide &&
+                            _context.HrComponentDictionaries.Any(d =>
+                                d.Id == c.HrComponentDictionaryId &&
+                                d.HrComponentModel.CompanyId == companyId))
                 .OrderBy(c => c.Value)
                 .Select(c => new HrComponentDictionaryValueResource()
                 {
@@ -554,7 +558,8 @@ namespace Presentation.Controllers
         public async Task<IActionResult> ReorderContactElements([FromBody] List<int> ids, int groupId)
         {
             var groups = (await _context.HrComponentContact
-                .Where(c => c.HrComponentContactGroupId == groupId).ToListAsync()).ToList();
+                .Where(c => c.HrComponentContactGroupId == groupId &&
+                            c.HrComponentModel.CompanyId == GuidCompanyId).ToListAsync()).ToList();
 
             groups.OrderList(ids);
 
