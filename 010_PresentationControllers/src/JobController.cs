@@ -34,6 +34,11 @@ public class JobController : CoreController
     {
         var job = await _context.Jobs.FindAsync(id);
 
+        if (job == null || job.CompanyId != GuidCompanyId)
+        {
+            return NotFound();
+        }
+
         _jobManager.RunOnce(job);
 
         return Ok();
