@@ -12,6 +12,7 @@ using Domain;
 using Domain.Chats;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
 
 [Authorize]
 [Route("api/[controller]")]
@@ -50,6 +51,12 @@ public class MessengerController : CoreController
 
         if (!_chatManager.ParticipantExists(model.ConversationId, userId))
         {
+            // A conversation of another company is refused; one of the caller's company is joined.
+            if (!await _context.ChatConversations.AnyAsync(c => c.Id == model.ConversationId && c.CompanyId == GuidCompanyId))
+            {
+                return Forbid();
+            }
+
             await _chatManager.ParticipantInvite(model.ConversationId, userId);
         }
 
