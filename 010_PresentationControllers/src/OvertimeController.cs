@@ -183,7 +183,7 @@ public class OvertimeController(
         return Ok(response);
     }
     
-    [Authorize]
+    [Authorize(Policy = "13a")]
     [HttpPost("userApplication/brief/monthly-period")]
     public async Task<IActionResult> GetOvertimesUserApplicationOvertimeBrief(
         [FromQuery] UnixTimestamp? startDate,
