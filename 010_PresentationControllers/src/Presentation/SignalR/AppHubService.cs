@@ -475,15 +475,18 @@ namespace Presentation.SignalR
 
             foreach (var conn in connections)
             {
-                var user = _userCache.Find(conn.UserIdentifier);
+                // A connection whose user is not in the cache is skipped.
+                var user = _userCache.FindUser(conn.UserIdentifier);
+                if (user is null)
+                {
+                    continue;
+                }
 
                 // Roles, hierarchy and permission flags are read for each receiving connection,
                 // because the payload is tailored to what that viewer may see.
                 var roles = user.GetUserRoles(new Guid(companyId)).ToList();
 
                 var hierarchy = GetHierarchiesIdsForUser(conn.UserIdentifier, new Guid(companyId));
-                // GetHierarchiesIdsForUser returns null when the user is not in the cache, and the
-                // result is used here without a check.
                 var userHierarchyIds = hierarchy.GetUserIds(true, true);
 
                 var canLoadAllRoles = user.CanLoadAllRoles(companyId, _userCache);
@@ -504,6 +507,10 @@ namespace Presentation.SignalR
                 // The receiving user is looked up for each connection, while the parameter `user`
                 // is the record that was created; the two names must not be swapped.
                 var _user = _repository.User.FindFromCache(conn.UserIdentifier);
+                if (_user is null)
+                {
+                    continue;
+                }
 
                 var roles = _user.GetUserRoles(new Guid(companyId)).ToList();
 
@@ -526,6 +533,10 @@ namespace Presentation.SignalR
             foreach (var conn in connections)
             {
                 var _user = _repository.User.FindFromCache(conn.UserIdentifier);
+                if (_user is null)
+                {
+                    continue;
+                }
 
                 var roles = _user.GetUserRoles(new Guid(companyId)).ToList();
 
