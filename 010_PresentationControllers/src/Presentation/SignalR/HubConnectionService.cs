@@ -11,6 +11,7 @@ public class HubConnectionService : IHubConnectionService, IAppHub
 {
     private readonly IHubContext<AppHub> _hubContext;
     private List<HubConnection>? _connections;
+    private readonly object _connectionsLock = new();
 
     /// <summary>
     /// Inicjalizuje nową instancję klasy <see cref="HubConnectionService"/>
@@ -26,7 +27,10 @@ public class HubConnectionService : IHubConnectionService, IAppHub
     {
         // Builds a new list instead of removing in place, so a sequence already being enumerated
         // keeps the old list. Matches on UserIdentifier across all companies.
-        _connections = _connections!.Where(c => c.UserIdentifier != userId).ToList();
+        lock (_connectionsLock)
+        {
+            _connections = _connections!.Where(c => c.UserIdentifier != userId).ToList();
+        }
     }
 
     /// <summary>
@@ -34,10 +38,13 @@ public class HubConnectionService : IHubConnectionService, IAppHub
     /// </summary>
     public List<HubConnection> GetConnections()
     {
-        if (_connections == null) _connections = new List<HubConnection>();
-        // Returns a copy with null entries dropped, so callers can change the result without
-        // touching the stored list.
-        return _connections.Where(c => c != null).ToList();
+        lock (_connectionsLock)
+        {
+            if (_connections == null) _connections = new List<HubConnection>();
+            // Returns a copy with null entries dropped, so callers can change the result without
+            // touching the stored list.
+            return _connections.Where(c => c != null).ToList();
+        }
     }
 
     /// <summary>
@@ -110,8 +117,11 @@ public class HubConnectionService : IHubConnectionService, IAppHub
     /// </summary>
     public void AddConnection(HubConnection hubConnection)
     {
-        if (_connections == null) _connections = new();
-        _connections.Add(hubConnection);
+        lock (_connectionsLock)
+        {
+            if (_connections == null) _connections = new();
+            _connections.Add(hubConnection);
+        }
     }
 
     /// <summary>
@@ -127,19 +137,22 @@ public class HubConnectionService : IHubConnectionService, IAppHub
     /// </summary>
     public void RemoveConnection(HubConnection connection)
     {
-        if (_connections == null) _connections = new();
-        var dateNow = DateTime.Now;
-        // Entries older than two full days are purged. One opened 3 days ago (TotalDays 3) goes,
-        // one opened 47 hours ago stays. Iteration runs over a copy, so removing from the stored
-        // list is allowed.
-        foreach (var staleConnection in GetConnections().Where(c => (dateNow - c.DateTime).TotalDays > 2).ToList())
+        lock (_connectionsLock)
         {
-            _connections.Remove(staleConnection);
-        }
+            if (_connections == null) _connections = new();
+            var dateNow = DateTime.Now;
+            // Entries older than two full days are purged. One opened 3 days ago (TotalDays 3) goes,
+            // one opened 47 hours ago stays. Iteration runs over a copy, so removing from the stored
+            // list is allowed.
+            foreach (var staleConnection in GetConnections().Where(c => (dateNow - c.DateTime).TotalDays > 2).ToList())
+            {
+                _connections.Remove(staleConnection);
+            }
 
-        // Removal relies on HubConnection equality. If the entry was already purged as stale, this
-        // does nothing.
-        _connections.Remove(connection);
+            // Removal relies on HubConnection equality. If the entry was already purged as stale, this
+            // does nothing.
+            _connections.Remove(connection);
+        }
     }
 
     public IHubClients Clients => _hubContext.Clients;
