@@ -152,7 +152,7 @@ public class PublicController : CoreController
         if (!string.IsNullOrWhiteSpace(filter.Id))
         {
             ApplicationUser? user = _cache.FindUser(filter.Id);
-            if (user is null)
+            if (user is null || !user.ApplicationUserCompany.Any(c => c.CompanyId == companyId))
             {
                 return NotFound();
             }
