@@ -34,6 +34,7 @@ namespace Presentation.Controllers
             => FromResultAsync(Mediator.Send(
                     new ResourceTypeUnlockCommand(lockModel)));
 
+        [Authorize(Policy = "150")]
         [HttpPost("types/lock/reset")]
         public Task<IActionResult> LockResetResourceFields([FromBody] ResourceLockModel lockModel)
             => FromResultAsync(Mediator.Send(
