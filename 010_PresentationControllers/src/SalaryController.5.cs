@@ -160,9 +160,9 @@ public partial class SalaryController : CoreController
         }).FirstOrDefaultAsync();
 
         List<int> dataSourcePeriodIds = new List<int>();
-        // The range includes the first day of the next month, so for March it also picks up an
-        // April 1 period.
-        var periodIds = await _context.PayrollValuePeriodDictionaries.Where(c => c.Period >= dateTime && c.Period <= dateTime.AddMonths(1)).Select(c => c.Id).ToListAsync();
+        // The range stops before the first day of the next month, so for March it does not pick
+        // up an April 1 period.
+        var periodIds = await _context.PayrollValuePeriodDictionaries.Where(c => c.Period >= dateTime && c.Period < dateTime.AddMonths(1)).Select(c => c.Id).ToListAsync();
 
         var canSalaryPayslipOrder = CanSalaryPayslipOrder();
         var isOrderBase = canSalaryPayslipOrder && filter.Order == PayslipOrder.Base;
