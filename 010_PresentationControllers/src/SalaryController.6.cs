@@ -75,11 +75,11 @@ public partial class SalaryController : CoreController
         List<PayrollValuePeriodDictionary> periods;
         // If any row in the company's sections of this type is a "YearTable", every period of the
         // selected year is loaded in date order; otherwise only periods from the first of the
-        // month up to the first of the next month, both ends inclusive, with no ordering.
+        // month up to, but not including, the first of the next month, with no ordering.
         if (sections.Any(sec => sec.Columns.Any(col => col.Rows.Any(row => row.Discriminator == "YearTable"))))
             periods = await _context.PayrollValuePeriodDictionaries.Where(c => c.Period.Year == dateTime.Year).OrderBy(c => c.Period).AsNoTracking().ToListAsync();
         else
-            periods = await _context.PayrollValuePeriodDictionaries.Where(c => c.Period >= dateTime && c.Period <= dateTime.AddMonths(1)).AsNoTracking().ToListAsync();
+            periods = await _context.PayrollValuePeriodDictionaries.Where(c => c.Period >= dateTime && c.Period < dateTime.AddMonths(1)).AsNoTracking().ToListAsync();
 
         var periodIds = periods.Select(c => c.Id).ToList();
 
