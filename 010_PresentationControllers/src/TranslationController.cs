@@ -113,6 +113,8 @@ namespace Presentation.Controllers
             var tr = await _translate.FindById(id);
             if (tr == null)
                 return NotFound();
+            if (tr.CompanyId != new Guid(companyId))
+                return Forbid();
             _translate.Remove(tr);
             await _unitOfWork.CompleteAsync();
             await _hub.TranslationDelete(id, companyId);
