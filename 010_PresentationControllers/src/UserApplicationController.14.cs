@@ -1014,9 +1014,8 @@ namespace Presentation.Controllers
                 model.DelegationBankAccountParentId = definition.BankAccountParentId;
                 model.DelegationId = savedDelegation.Id;
                 model.DelegationNoteCreatedDate = savedDelegation.NoteCreatedDate.ToUnixTimestamp();
-                // The options are rebuilt from the saved amounts. This replaces the method,
-                // currency and accounting values just copied from the saved delegation with the
-                // definition's values.
+                // The options are rebuilt from the saved amounts, keeping the saved delegation's
+                // method, currency and accounting values.
                 model.DelegationOptions = new DelegationOptions(
                     savedDelegation.DelegationSettlementDate?.ToString("yyyy-MM-dd"),
                     savedDelegation.TotalCost,
@@ -1025,7 +1024,7 @@ namespace Presentation.Controllers
                     savedDelegation.KmCarSmallerAmount,
                     savedDelegation.KmMopedAmount,
                     savedDelegation.KmMotorcycleAmount,
-                    default!, definition.DelegationExchangeRateCalculateMethod, definition.DelegationDietCurrencySource, definition.OtherCostCurrencySource, definition.HideAccounting,
+                    default!, savedDelegation.DelegationExchangeRateCalculateMethod, savedDelegation.DelegationDietCurrencySource, savedDelegation.OtherCostCurrencySource, savedDelegation.HideAccounting && hideAccountingForUser,
                     definition.DelegationFormatNumber);
                 // The acceptance person and role are shown only on accepted applications, and only
                 // when they resolve.
