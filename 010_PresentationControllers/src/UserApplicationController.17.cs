@@ -195,9 +195,9 @@ public partial class UserApplicationController : CoreController
     [HttpPost("report/{id}")]
     public async Task<ActionResult> ChangeReport(int id, [FromForm] CreateUserApplicationReportFormData formData)
     {
-        // The bound formData is not used; the command gets a new empty model and takes the first
-        // uploaded file straight from the request form.
-        CreateUserApplicationReportCommand command = new(id, new())
+        // The command gets the bound formData and takes the first uploaded file straight from the
+        // request form.
+        CreateUserApplicationReportCommand command = new(id, formData)
         {
             File = HttpContext.Request.Form?.Files[0]
         };
