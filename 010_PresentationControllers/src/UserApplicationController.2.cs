@@ -36,7 +36,7 @@ namespace Presentation.Controllers
                 return [];
 
             var applications = definitions.Where(c => 
-                application.WorkTimeConflict || (application.HrEventDefinitionId.HasValue && c.HrEventDefinition.Conflicts.Any(cc => cc.Id == application.HrEventDefinitionId.Value))).ToList();
+                application.WorkTimeConflict || (application.HrEventDefinitionId.HasValue && c.HrEventDefinition?.Conflicts.Any(cc => cc.Id == application.HrEventDefinitionId.Value) == true)).ToList();
 
             return _userApplicationCache.GetCache().GetByDefinitions(applications).RemoveRejected().Where(a => a.UserId == userId).Select(a => new ApplicationConflictItem
             {
@@ -254,6 +254,9 @@ namespace Presentation.Controllers
                     application.OvertimeBalanceAccountParentId,
                     out startPeriodDate,
                     out endPeriodDate);
+
+                if (TimeSpanExtensions.TryParseDecimalHours(balance, out var balanceValue))
+                    balanceTime = balanceValue;
             }
 
             double? calendarDayPlanned = null;
