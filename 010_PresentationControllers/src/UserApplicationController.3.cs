@@ -67,7 +67,7 @@ namespace Presentation.Controllers
                     StartDate = application.StartDate.ToUnixTimestamp(), EndDate = application.EndDate.ToUnixTimestamp(),
                     StartTime = application.GetStartTimeString(), EndTime = application.GetEndTime(),
                     Duration = application.HasTime() ? application.GetWorkTime(false).ToShortTime() : null,
-                    RemovedFromErp = true
+                    RemovedFromErp = application.ErpStatus == ErpStatus.UsunieteZErp
                 }).ToList();
 
             return Ok(applications);
