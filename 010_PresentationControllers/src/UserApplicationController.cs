@@ -178,6 +178,9 @@ namespace Presentation.Controllers
             if (!_userApplicationRepository.HrItemAccess(UserId, GuidCompanyId, id))
                 return Forbid();
 
+            if (!_userApplicationRepository.HrItemEditAccess(UserId, GuidCompanyId, id))
+                return Forbid();
+
             await _userApplicationRepository.ResendHrItem(id);
             await _userApplicationRepository.SettlementHrItemCache.LoadByCondition(c => c.Id == id, _context, true);
 
