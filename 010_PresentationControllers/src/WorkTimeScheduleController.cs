@@ -50,7 +50,7 @@ namespace Presentation.Controllers
 
         [Authorize(Policy = PolicyTypes.My82Rights._391_DataDefinitions)]
         [HttpGet("report")]
-        public async Task<IActionResult> GetWorkTimeScheduleReport([FromRoute] GetWorkTimeSchedulesReportQuery query)
+        public async Task<IActionResult> GetWorkTimeScheduleReport([FromQuery] GetWorkTimeSchedulesReportQuery query)
         {
             var data = await Mediator.Send(query);
 
