@@ -103,11 +103,11 @@ public partial class CalendarController : CoreController
         // CurrentWorkTimeCount is then sent as null rather than zero.
         var currentWorkTimesCount = workTimeResponse?.RcpData?.Count;
         
-        // Only the first three records of today's list are kept, and the sort by entrance comes
-        // after the cut. The result is those three in newest-first order, not the three newest of
-        // the day.
+        // Today's list is sorted by entrance before the cut, so the result is the three newest
+        // records of the day in newest-first order.
         var currentWorkTimes = workTimeResponse?.RcpData
-            ?.Take(3)
+            ?.OrderByDescending(c => c.Entrance)
+            .Take(3)
             .Select(c => new
             {
                 c.Id,
