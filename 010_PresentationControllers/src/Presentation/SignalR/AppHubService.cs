@@ -92,7 +92,8 @@ namespace Presentation.SignalR
             return _hubConnectionService.GetConnections()
                 .Select(c => (c.UserIdentifier, c.CompanyId))
                 .Distinct()
-                .Select(x => (_userCache.Find(x.UserIdentifier), new Guid(x.CompanyId)));
+                .Select(x => (_userCache.FindUser(x.UserIdentifier), new Guid(x.CompanyId)))
+                .Where(x => x.Item1 is not null);
         }
 
         /// <summary>
