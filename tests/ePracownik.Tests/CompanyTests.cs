@@ -35,7 +35,8 @@ public class CompanyTests(AppFactory app)
         try
         {
             var start = new DateTimeOffset(2026, 11, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
-            var end = new DateTimeOffset(2026, 11, 30, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+            // December is imported too: its values stay out of November's payslip.
+            var end = new DateTimeOffset(2026, 12, 31, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
             async Task<List<(string, double)>> Import()
             {
                 var values = new List<(string, double)>();
@@ -64,6 +65,8 @@ public class CompanyTests(AppFactory app)
             var kowalski = await context.Users.Where(u => u.LastName == "Kowalski").Select(u => u.Id).SingleAsync();
             var payslip = await (await client.PostAsJsonAsync("/api/Salary/Payslip", new { UserId = kowalski, Type = 0, Date = new DateTimeOffset(new DateTime(2026, 11, 1)).ToUnixTimeMilliseconds() })).Content.ReadFromJsonAsync<JsonElement>();
             Assert.Equal("8500", payslip.GetProperty("items").EnumerateArray().Single(i => i.GetProperty("elementId").GetInt32() == component).GetProperty("value").GetString());
+            var periods = await client.GetFromJsonAsync<JsonElement>($"/api/Salary/GetPayslipList?UserId={kowalski}&Type=0&Date={new DateTimeOffset(new DateTime(2026, 11, 1)).ToUnixTimeMilliseconds()}");
+            Assert.Equal([11], periods.EnumerateArray().Select(p => p.GetProperty("month").GetInt32()));
         }
         finally
         {
