@@ -164,6 +164,13 @@ public class JobController : CoreController
     [HttpDelete("{id}")]
     public async Task<IActionResult> DeleteJob(int id)
     {
+        var job = await _context.Jobs.FindAsync(id);
+
+        if (job == null || job.CompanyId != GuidCompanyId)
+        {
+            return NotFound();
+        }
+
         await _jobManager.DeleteJob(id);
         return Ok();
     }
