@@ -174,7 +174,7 @@ namespace Presentation.Controllers
         [HttpGet("dictionary/name/{id}")]
         public async Task<IActionResult> GetDictionaryName(int id)
         {
-            var item = await _context.HrComponentDictionaries.Where(x => x.Id == id).Select(c => new
+            var item = await _context.HrComponentDictionaries.Where(x => x.Id == id && x.HrComponentModel.CompanyId == GuidCompanyId).Select(c => new
             { c.Id, c.Name })
                 .FirstOrDefaultAsync();
             if (item == null) return NotFound();
