@@ -34,6 +34,11 @@ public class MessengerController : CoreController
     [HttpGet("conversation/{id}")]
     public IActionResult GetConversation(int id)
     {
+        if (!_context.ChatConversations.Any(c => c.Id == id && c.CompanyId == GuidCompanyId))
+        {
+            return Forbid();
+        }
+
         var conversation = _chatManager.GetConversation(id, true);
         return Ok(conversation);
     }
