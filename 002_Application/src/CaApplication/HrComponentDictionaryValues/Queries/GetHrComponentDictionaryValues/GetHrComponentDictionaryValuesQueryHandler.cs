@@ -14,17 +14,21 @@ namespace Application.CaApplication.HrComponentDictionaryValues.Queries.GetHrCom
     public class GetHrComponentDictionaryValuesQueryHandler : IRequestHandler<GetHrComponentDictionaryValuesQuery, ICollection<HrComponentDictionaryValueBrief>>
     {
         private readonly IAppDbContext _context;
+        private readonly ICurrentUserService _currentUserService;
 
-        public GetHrComponentDictionaryValuesQueryHandler(IAppDbContext context)
+        public GetHrComponentDictionaryValuesQueryHandler(IAppDbContext context, ICurrentUserService currentUserService)
         {
             _context = context;
+            _currentUserService = currentUserService;
         }
 
         public async Task<ICollection<HrComponentDictionaryValueBrief>> Handle(GetHrComponentDictionaryValuesQuery request,
             CancellationToken cancellationToken)
         {
-            // Projects only the two columns needed, so the full component row is not loaded.
-            var hrComponent = await _context.HrComponents
+            // Projects only the two columns needed, so the full component row is not loaded. A
+            // component of another company is not found.
+            var companyId = _currentUserService.GetCompanyIdOrThrow();
+            var hrComponent = await _context.HrComponents.Where(x => x.CompanyId == companyId)
                 .Select(x => new {x.Id, x.HrComponentDictionaryId})
                 .FirstOrDefaultAsync(x => x.Id == request.HrComponentId, cancellationToken);
 
