@@ -72,6 +72,9 @@ public class PeopleLicensedTests(LicensedAppFactory app)
         // A group with members stays; a manager can't be put below his own worker.
         Assert.Equal(HttpStatusCode.BadRequest, (await client.DeleteAsync($"/api/Group/{childId}")).StatusCode);
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Public/group/manager", new { UserId = manager, ManagerId = workers[0] })).StatusCode);
+        // A manager who is a worker of another group becomes no worker here too.
+        (await client.GetAsync($"/api/Group/user/toggle/member/{parent.GetProperty("id").GetInt32()}/{manager}")).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.BadRequest, (await client.GetAsync($"/api/Group/user/toggle/member/{childId}/{manager}")).StatusCode);
     }
 }
 
