@@ -296,5 +296,10 @@ public class TimeclockTests(AppFactory app)
         var sheet = report!.Where(r => r.GetProperty("day").GetString() == day.ToString("yyyy-MM-dd")).SelectMany(r => r.GetProperty("timesheet").EnumerateArray())
             .Select(t => t.GetProperty("name").GetString() + " " + t.GetProperty("time").GetString());
         Assert.Equal(["P-100 6:30", "P-200 1:30", "P-300 0:30"], sheet.Order());
+
+        // The report takes its range from the query string: the day's row sums the described time.
+        var ms = new DateTimeOffset(day).ToUnixTimeMilliseconds();
+        var rows = (await client.GetFromJsonAsync<JsonElement>($"/api/WorkTimeSchedule/report?startDate={ms}&endDate={ms}")).GetProperty("data");
+        Assert.Contains(rows.EnumerateArray(), r => (r.GetProperty("workTime").GetString(), r.GetProperty("workTimeTotal").GetString()) == ("8:30", "8:00"));
     }
 }
