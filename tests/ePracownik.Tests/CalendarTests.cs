@@ -77,6 +77,9 @@ public class CalendarTests(AppFactory app)
         (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", new { PatternId = await Week(client), Priority = 1, StartDate = Ms(2035, 6, 4), EndDate = 0, UserIds = new[] { anna } })).Sure();
         var tuesday = await client.GetFromJsonAsync<JsonElement>($"/api/ApplicationUser/schedule/{anna}/{Ms(2035, 6, 12)}");
         Assert.Equal("08:00:00", tuesday.GetProperty("scheduleStart").GetString());
+        // A range after its start lies inside the open assignment, so it is a conflict.
+        var conflicts = await client.GetFromJsonAsync<JsonElement>($"/api/Calendar/has-conflicts?startDate={Ms(2035, 7, 2)}&endDate={Ms(2035, 7, 13)}&userIds={anna}");
+        Assert.Contains(conflicts.EnumerateArray(), c => c.GetProperty("userId").GetString() == anna);
     }
 
     [Fact]
