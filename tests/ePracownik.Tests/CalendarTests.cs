@@ -219,6 +219,36 @@ public class CalendarTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J29_the_month_export_is_made_with_a_full_day_work_time_request()
+    {
+        var client = await app.AdminClient();
+        var anna = (await Employees(client))[0];
+        var name = "Zdalna " + Guid.NewGuid().ToString("N")[..6];
+        var category = await (await client.PostAsJsonAsync("/api/Application/category", new { Name = name, Active = true })).Sure().Content.ReadFromJsonAsync<int>();
+        var remote = await (await client.PostAsJsonAsync("/api/Application", new { Name = name, Shortcut = "PZ", Description = "p", Icon = "home", Color = "#0000aa", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "", CategoryId = category, DeputyAccess = 2, WorkTimeConflict = true })).Sure().Content.ReadFromJsonAsync<int>();
+        var day = Ms(2027, 11, 3).ToString();
+        var request = await (await client.PostAsync("/api/UserApplication", new MultipartFormDataContent
+        {
+            { new StringContent(remote.ToString()), "ApplicationId" }, { new StringContent(anna), "OwnerId" }, { new StringContent("dom"), "Substantiation" },
+            { new StringContent(day), "StartDate" }, { new StringContent(day), "EndDate" },
+        })).Sure().Content.ReadFromJsonAsync<int>();
+        // The definition API has no field for a work time request, and the export takes accepted requests only:
+        // both are set in the database and reloaded.
+        await app.Arrange(c => c.Applications.Where(a => a.Id == remote).ExecuteUpdateAsync(a => a.SetProperty(x => x.WorkTimeApplication, true)));
+        await app.Arrange(c => c.UserApplications.Where(a => a.Id == request).ExecuteUpdateAsync(a => a.SetProperty(x => x.Status, Domain.Enums.ApplicationStatus.Zaakceptowany)));
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            await scope.ServiceProvider.GetRequiredService<Application.Core.Solid.Cache.ICacheService<Domain.Application, ApplicationBase>>().LoadByCondition(a => a.Id == remote, context);
+            await scope.ServiceProvider.GetRequiredService<Application.Core.Solid.Cache.ICacheService<UserApplication, Application.Core.Repositories.Calendar.UserApplicationCacheModel>>().LoadByCondition(a => a.Id == request, context);
+        }
+
+        // The request has no start or end time, so it adds no time to the day.
+        var export = await (await client.GetAsync($"/api/Calendar/GenerateExport?year=2027&month=11&userIds={anna}")).Sure().Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal(0, export.GetProperty("items").EnumerateArray().Single(i => i.GetProperty("day").GetInt32() == 3).GetProperty("hours").GetProperty("work").GetDouble());
+    }
+
+    [Fact]
     public async Task J31_schedules_go_to_the_export_caller_with_the_token_only()
     {
         var client = await app.AdminClient();
