@@ -254,7 +254,7 @@ namespace Presentation.Controllers
             return FromResultAsync(Mediator.Send(new GetRecentSchedulesQuery(count, UserId), cancellationToken));
         }
 
-        [Authorize(Policy = "90")]
+        [Authorize(Policy = "91")]
         [HttpPut("configuration/overtime/export")]
         public async Task<IActionResult> SetUserApplicationOvertimeExportConfiguration(
             [FromBody] List<UserApplicationOvertimeExportConfigurationDto> cfg)
