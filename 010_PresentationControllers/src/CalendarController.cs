@@ -130,9 +130,9 @@ public partial class CalendarController : CoreController
         FromResultAsync(Mediator.Send(GetCalendarConfigurationQuery.Instance));
 
     /// <summary>
-    /// Saving settings needs policy 90. The GET above needs only authentication.
+    /// Saving settings needs the edit policy 91. The GET above needs only authentication.
     /// </summary>
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = "91")]
     [HttpPut("configuration")]
     public Task<IActionResult> PutCalendarConfiguration([FromBody] PutCalendarConfigurationCommand command) =>
         FromResultAsync(Mediator.Send(command));
