@@ -49,7 +49,7 @@ namespace Presentation.Controllers
                 .Include(i => i.User)
                 .Where(x =>
                     x.CompanyId == companyId &&
-                    ((x.StartDate <= startDate && x.EndDate >= startDate) || (x.StartDate <= endDate && x.EndDate >= startDate)) &&
+                    ((x.StartDate <= startDate && x.EndDate >= startDate) || (x.StartDate <= endDate && (x.EndDate == null || x.EndDate >= startDate))) &&
                     ((!string.IsNullOrEmpty(model.Name) && x.User.Name.Contains(model.Name)) ||
                      (!string.IsNullOrEmpty(model.LastName) && x.User.LastName.Contains(model.LastName)))
                 );
