@@ -223,6 +223,25 @@ public class RequestsTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J37_the_overtime_balance_on_a_request_is_the_owner_s_balance_account()
+    {
+        var admin = await app.AdminClient();
+        var (_, anna, _) = await Staff(admin);
+        var definition = await Definition(admin, "Odbior nadgodzin J37");
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = "Saldo nadgodzin J37", Description = "d", PrintDescription = "d", Type = 2, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
+        (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Saldo nadgodzin J37", Description = "d", PrintDescription = "d", ValueType = 0, RoleIds = new[] { new { Id = await app.AdminRole(), Source = 0 } } })).EnsureSuccessStatusCode();
+        (await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = component, UserId = anna, Values = new[] { new { Key = "", Value = "12,5" } } })).EnsureSuccessStatusCode();
+        // The type's balance account is stored data, as no form sets it.
+        await app.Arrange(async c => (await c.Applications.FirstAsync(a => a.Id == definition)).OvertimeBalanceAccountId = component);
+        using (var scope = app.Services.CreateScope())
+            await scope.ServiceProvider.GetRequiredService<ICacheService<Domain.Application, ApplicationBase>>()
+                .LoadByCondition(a => a.Id == definition, scope.ServiceProvider.GetRequiredService<IAppDbContext>());
+
+        var balance = await admin.GetFromJsonAsync<JsonElement>($"/api/UserApplication/overtime-balance?applicationId={definition}&userId={anna}&day=2027-03-01");
+        Assert.Equal("12.5", balance.GetProperty("balance").GetString());
+    }
+
+    [Fact]
     public async Task J18_a_request_past_its_acceptance_time_is_accepted_by_the_importer()
     {
         var admin = await app.AdminClient();
