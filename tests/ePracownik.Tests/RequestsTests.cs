@@ -156,6 +156,11 @@ public class RequestsTests(AppFactory app)
         var check = await (await admin.PostAsJsonAsync("/api/UserApplication/multi-validation", new { UserIds = new[] { anna }, ApplicationId = definition, StartDate = Day(3, 2), EndDate = Day(3, 5) })).Content.ReadFromJsonAsync<JsonElement>();
         Assert.True(check[0].GetProperty("conflictedDays").GetBoolean());
 
+        // A request type with no ERP event doesn't break the conflict dates of the types that have one.
+        var category = await (await admin.PostAsJsonAsync("/api/Application/category", new { Name = "Inne J15", Active = true })).Content.ReadFromJsonAsync<int>();
+        (await admin.PostAsJsonAsync("/api/Application", new { Name = "Inny J15", Shortcut = "IN", Description = "d", Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "", CategoryId = category, DeputyAccess = 2, ApplicationPrints = Array.Empty<object>(), AttachmentDefinitions = Array.Empty<object>() })).EnsureSuccessStatusCode();
+        (await admin.GetAsync($"/api/UserApplication/conflictDates/1/{anna}")).EnsureSuccessStatusCode();
+
         var filed = await Requests(annas, piotrs);
         Assert.Equal([anna, piotr], filed.Select(a => a.OwnerId));
         Assert.All(filed, a => Assert.Equal(jan, a.AcceptanceUserId));
