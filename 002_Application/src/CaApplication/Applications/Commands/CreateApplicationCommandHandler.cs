@@ -5,6 +5,7 @@ using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.CaInfrastructure.Services.File;
 using Application.DomainExtensions;
+using Application.Extensions;
 using Domain;
 using Domain.Common;
 using Domain.ComplexTypes;
@@ -57,8 +58,9 @@ public sealed class CreateApplicationCommandHandler : IRequestHandler<CreateAppl
         // Mapping copies the resource, including CategoryId, which the next check relies on.
         ApplicationMapping.ApplyUpdate(application, applicationResource);
 
-        // A missing category stops creation with 400 before anything is written.
-        if (await repository.ApplicationCategory.Find(application.CategoryId) is null)
+        // A missing category, or one of another company, stops creation with 400 before anything is written.
+        var category = await repository.ApplicationCategory.Find(application.CategoryId);
+        if (category is null || category.AccessDenied(companyId))
         {
             return Result<int>.Failure(new[] { "Application category not found" }, System.Net.HttpStatusCode.BadRequest);
         }
