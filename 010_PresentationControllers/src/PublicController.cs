@@ -164,8 +164,9 @@ public class PublicController : CoreController
 
         var userCompanies = users.Select(c => c.ApplicationUserCompany.First(com => com.CompanyId == companyId));
 
-        var userRef = userCompanies
-          .SingleOrDefault(u => u.Email != null && u.Email.Equals(filter.Email, StringComparison.InvariantCultureIgnoreCase));
+        var userRefs = userCompanies
+          .Where(u => u.Email != null && u.Email.Equals(filter.Email, StringComparison.InvariantCultureIgnoreCase)).Take(2).ToList();
+        var userRef = userRefs.Count == 1 ? userRefs[0] : null;
 
         if (userRef == null)
         {
