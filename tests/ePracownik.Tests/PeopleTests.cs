@@ -42,6 +42,32 @@ public class PeopleLicensedTests(LicensedAppFactory app)
         Assert.Equal("0x00028", (await sameMail.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
         var sameName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = user with { UserName = name, Email = AppFactory.Unique("x") + "@example.com" }, Password = "Haslo#2026x", BirthDate = 631152000000L });
         Assert.Equal("0x00027", (await sameName.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+
+        // Someone of another company joins this one under his own login, never under another user's.
+        var other = AppFactory.Unique("ola.");
+        var otherId = await AppFactory.CreateUser(client, other);
+        var elsewhereId = Guid.NewGuid();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            context.Companies.Add(new Domain.Company { Id = elsewhereId, Name = "Inna firma", Shortcut = AppFactory.Unique("IF") });
+            await context.SaveChangesAsync();
+            await context.ApplicationUserCompany.Where(c => c.ApplicationUserId == otherId).ExecuteUpdateAsync(c => c.SetProperty(u => u.CompanyId, elsewhereId));
+            var users = await scope.ServiceProvider.GetRequiredService<Application.Core.IApplicationUserRepository>().GetAllAsync(asNoTracking: true);
+            scope.ServiceProvider.GetRequiredService<Application.Core.Container.ICache>().UpdateUsers(users);
+        }
+        var joining = new { UserName = name, FirstName = "Ewa", LastName = other, Email = other + "@example.com" };
+        var takenName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = joining, Password = "Haslo#2026x", BirthDate = 631152000000L, AllowAddToCompany = true });
+        Assert.Equal("0x00027", (await takenName.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("messageCode").GetString());
+        var ownName = await client.PostAsJsonAsync("/api/ApplicationUser", new { User = joining with { UserName = other }, Password = "Haslo#2026x", BirthDate = 631152000000L, AllowAddToCompany = true });
+        Assert.True(ownName.IsSuccessStatusCode, await ownName.Content.ReadAsStringAsync());
+        // The other tests log in to the first company found, so the other company goes again.
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            await context.ApplicationUserCompany.Where(c => c.CompanyId == elsewhereId).ExecuteDeleteAsync();
+            await context.Companies.Where(c => c.Id == elsewhereId).ExecuteDeleteAsync();
+        }
     }
 
     [Fact]
