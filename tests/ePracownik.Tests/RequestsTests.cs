@@ -444,19 +444,7 @@ public class RequestsTests(AppFactory app)
     {
         var admin = await app.AdminClient();
         var (_, anna, piotr) = await Staff(admin);
-        var name = "Premia J20 " + Guid.NewGuid().ToString("N")[..6];
-        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 0, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
-        using (var scope = app.Services.CreateScope())
-        {
-            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
-            foreach (var (user, value, endpoint) in new[] { (anna, "300", HRComponentsValuesEndpoints.HRComponentsValuesAPI), (piotr, "400", HRComponentsValuesEndpoints.HRComponentsValues) })
-            {
-                var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
-                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.NeedToBePostedToErp, endpoint);
-            }
-            await context.SaveChangesAsync();
-        }
-        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+        var (name, component) = await ExportHrValues(admin, (anna, "300", HRComponentsValuesEndpoints.HRComponentsValuesAPI), (piotr, "400", HRComponentsValuesEndpoints.HRComponentsValues));
 
         // The API endpoint takes each value by its id, the other one a pack of values by a grouping number.
         IEnumerable<(int, int, string?)> Sent(HRComponentsValuesEndpoints endpoint) => app.Kept("erp-" + endpoint).SelectMany(e => e.GetProperty("Data").EnumerateArray())
@@ -473,25 +461,32 @@ public class RequestsTests(AppFactory app)
     {
         var admin = await app.AdminClient();
         var (jan, _, piotr) = await Staff(admin);
-        var name = "Premia J20 " + Guid.NewGuid().ToString("N")[..6];
-        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 0, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
-        using (var scope = app.Services.CreateScope())
-        {
-            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
-            foreach (var (user, value) in new[] { (jan, "500"), (piotr, "400") })
-            {
-                var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
-                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.NeedToBePostedToErp, HRComponentsValuesEndpoints.HRComponentsValues);
-            }
-            await context.SaveChangesAsync();
-        }
-        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+        var (name, _) = await ExportHrValues(admin, (jan, "500", HRComponentsValuesEndpoints.HRComponentsValues), (piotr, "400", HRComponentsValuesEndpoints.HRComponentsValues));
 
         // Replies are matched by the grouping number, so two packs under one number would share one reply.
         var sent = app.Kept("erp-" + HRComponentsValuesEndpoints.HRComponentsValues).SelectMany(e => e.GetProperty("Data").EnumerateArray())
             .Where(d => d.GetProperty("ComponentName").GetString() == name).Select(d => d.GetProperty("LanreRexId").GetInt32()).ToList();
         Assert.Equal(2, sent.Count);
         Assert.NotEqual(sent[0], sent[1]);
+    }
+
+    /// <summary>Makes an HR component, queues the given values of it for the ERP and runs the HR data export.</summary>
+    private async Task<(string Name, int Component)> ExportHrValues(HttpClient admin, params (string User, string Value, HRComponentsValuesEndpoints Endpoint)[] values)
+    {
+        var name = "Premia J20 " + Guid.NewGuid().ToString("N")[..6];
+        var component = await (await admin.PostAsJsonAsync("/api/HrComponent", new { Name = name, Description = name, PrintDescription = name, Type = 0, ValueType = 0 })).Content.ReadFromJsonAsync<int>();
+        using (var scope = app.Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IAppDbContext>();
+            foreach (var (user, value, endpoint) in values)
+            {
+                var entry = context.HrComponentUser.Add(new HrComponentUser(component, user, value, null, new DateTime(2027, 1, 1))).Entity;
+                (entry.Values.Single().ErpStatus, entry.Values.Single().ErpEndpoint) = (ErpSynchronizationStatus.NeedToBePostedToErp, endpoint);
+            }
+            await context.SaveChangesAsync();
+        }
+        await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
+        return (name, component);
     }
 
     /// <summary>Runs a job with the company's ERP use switched on, and switches it off again.</summary>
