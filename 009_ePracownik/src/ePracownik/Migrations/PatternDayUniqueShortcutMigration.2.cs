@@ -1,8 +1,0 @@
-namespace ePracownik.Migrations
-{
-    using Microsoft.EntityFrameworkCore.Migrations;
-
-    public partial class PatternDayUniqueShortcutMigration : Migration
-    {
-    }
-}

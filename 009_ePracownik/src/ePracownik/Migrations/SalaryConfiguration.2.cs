@@ -1,8 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace ePracownik.Migrations
-{
-    public partial class SalaryConfiguration : Migration
-    {
-    }
-}
