@@ -754,7 +754,7 @@ public partial class MappingProfile : Profile
                 e => e.ApplicationUserCompany,
                 opt => opt.Ignore());
 
-        // Moved here from MappingProfile.3.cs, whose other maps repeat this profile.
+        // Moved here from MappingProfile.EarlierApplicationMaps.cs, whose other maps repeat this profile.
         CreateMap<ApplicationUser, AdministrationUserResource>();
 
         CreateMap<CreateApplicationUserResource, ApplicationUserCompany>();
