@@ -1,4 +1,4 @@
-// Left out of the build (see the README): the model has no UserApplicationItems, UserApplication.ItemId, ICache.FindCompany, tuple GetUsers or GetApplicationsForHrExport; the built version is in UserApplicationRepository.8.cs.
+// Left out of the build (see the README): the model has no UserApplicationItems, UserApplication.ItemId, ICache.FindCompany, tuple GetUsers or GetApplicationsForHrExport; the built version is in UserApplicationRepository.ErpExportAndAttachments.cs.
 using Application;
 using Application.Abstractions;
 using Application.Controllers.Resources;

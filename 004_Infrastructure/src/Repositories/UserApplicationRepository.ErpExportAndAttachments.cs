@@ -169,7 +169,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
     /// Posts HR item applications for the company's picked users. The model holds no application
     /// items (no UserApplicationItems set, no UserApplication.ItemId, whose item type name the ERP
     /// event is named after), so no application qualifies and nothing is sent. The written export
-    /// is kept, outside the build, in UserApplicationRepository.8.Unbuilt.cs.
+    /// is kept, outside the build, in UserApplicationRepository.ErpExportAndAttachments.Unbuilt.cs.
     /// </summary>
     public Task ExportHrItemApplications(Guid companyId)
     {

@@ -1,4 +1,4 @@
-// Left out of the build (see the README): UserApplicationCacheModel has no IsCompanyErpReceipt and nothing in the model says what it holds; the built version is in UserApplicationRepository.4.cs.
+// Left out of the build (see the README): UserApplicationCacheModel has no IsCompanyErpReceipt and nothing in the model says what it holds; the built version is in UserApplicationRepository.UserApplicationsAndWorkDays.cs.
 using Application;
 using Application.Abstractions;
 using Application.Core;

@@ -1,4 +1,4 @@
-// Left out of the build: members of the first commit's WorkTimeRepository.2.cs written against a model this program
+// Left out of the build: members of WorkTimeRepository.UpdateAndRelatedApplications.cs, as the first commit gave them, written against a model this program
 // doesn't have (types, sets and services no file declares); the built pieces implement what they did
 // with the present model. See the README's list of files left out.
 using Application.Abstractions;
