@@ -93,10 +93,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (response != null)
         {
             // Recipients are non-"admin" users who hold the role named by
-            // AuthRoles.FindRoleName("59") in this company and belong to the company.
+            // AuthRoles.FindRoleName(AuthRoles.CanApplicationErpEmailNotify) in this company and belong to the company.
             List<string> userIdsToNotify = _cache.GetUsers().Where(c => c.UserName != "admin" && c.ApplicationRoleApplicationUser.Any(ur =>
                 ur.ApplicationRole.ApplicationRolePermission.Any(r => r.ApplicationRole.CompanyId == company.Id &&
-                    r.IdentityRole.Name == AuthRoles.FindRoleName("59")))
+                    r.IdentityRole.Name == AuthRoles.FindRoleName(AuthRoles.CanApplicationErpEmailNotify)))
                 && c.ApplicationUserCompany.Any(com => com.CompanyId == company.Id)).Select(c => c.Id).ToList();
 
             var userImporterId = await _userRepository.GetImporterId();
@@ -265,7 +265,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         List<string> userIdsToNotify = _cache.GetUsers().Where(c => c.UserName != "admin" && 
             c.ApplicationRoleApplicationUser.Any(ur =>
             ur.ApplicationRole.ApplicationRolePermission.Any(r => r.ApplicationRole.CompanyId == company.Id &&
-                r.IdentityRole.Name == AuthRoles.FindRoleName("59")))
+                r.IdentityRole.Name == AuthRoles.FindRoleName(AuthRoles.CanApplicationErpEmailNotify)))
             && c.ApplicationUserCompany.Any(com => com.CompanyId == company.Id)
           ).Select(c => c.Id).ToList();
 

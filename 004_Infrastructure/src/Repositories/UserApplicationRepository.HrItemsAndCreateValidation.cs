@@ -4,6 +4,7 @@ using System.Data;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories;
@@ -77,7 +78,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var usersIds = _userRepository.BuildUserStructure(idCompany, sender, false, false, true, false).GetUserIds();
         // Holders of this role get items for every user in the company structure, not only their
         // own subtree.
-        if (sender.InRole(idCompany, _cache, "72", true))
+        if (sender.InRole(idCompany, _cache, AuthRoles.CanStructureAndContactAdminView, true))
         {
             usersIds = _cache.GetStructureUsers(idCompany).Select(c => c.Id).ToList();
         }
@@ -140,7 +141,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var sender = _cache.Find(application.OwnerId);
         var idCompany = application.CompanyId;
         var usersIds = _userRepository.BuildUserStructure(idCompany, sender, false, false, true, false).GetUserIds();
-        if (sender.InRole(idCompany, _cache, "72", true))
+        if (sender.InRole(idCompany, _cache, AuthRoles.CanStructureAndContactAdminView, true))
         {
             usersIds = _cache.GetStructureUsers(idCompany).Select(c => c.Id).ToList();
         }

@@ -5,6 +5,7 @@ using Application.CaApplication.UserApplications.Commands;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories;
@@ -66,7 +67,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
         // Admins and holders of role "72" get every company user, with no role or structure
         // filtering.
-        if (checkedUser.IsAdmin() || checkedUser.InRole(companyId, _cache, "72", true))
+        if (checkedUser.IsAdmin() || checkedUser.InRole(companyId, _cache, AuthRoles.CanStructureAndContactAdminView, true))
         {
             foreach (var user in cachedUsers)
                 yield return user;

@@ -1,5 +1,6 @@
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories;
 using Application.DomainExtensions;
@@ -38,7 +39,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 .FindUser(id)!.GetUserPermissions(companyId.ToString(), _cache);
             // A role member is queued only when holding at least one of these three permission
             // codes; holding more than one still yields a single notice.
-            if (userPerms.Contains("65") || userPerms.Contains("66") || userPerms.Contains("67"))
+            if (userPerms.Contains(AuthRoles.CanApplicationAccept) || userPerms.Contains(AuthRoles.CanApplicationAcceptForce) || userPerms.Contains(AuthRoles.CanApplicationAcceptForceAdmin))
             {
                 // Only an unsent notice of the same type blocks a new one, so a user can be
                 // notified again once the earlier notice is marked sent.

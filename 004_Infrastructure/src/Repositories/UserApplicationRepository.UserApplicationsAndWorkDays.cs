@@ -1,6 +1,7 @@
 using Application;
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Repositories;
@@ -72,7 +73,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var user = users.Find(s => s.Id == userId)!;
         // Role "58" bypasses the structure filtering below; "59a" then decides whether requests
         // removed from ERP are also shown.
-        var aproveAll = user.InRole(companyId, _cache, "58", false);
+        var aproveAll = user.InRole(companyId, _cache, AuthRoles.CanApplicationAdminView, false);
         var displayAll = user.InRole(companyId, _cache, "59a", true);
 
         var userApplications = filterByDefinitionIds == null
@@ -106,9 +107,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
             .Select(d => d.Id)
             .ToArray();
         
-        var hasUserApplicationContractPermission = user.InRole(companyId, _cache, "65", false) 
-                                                   || user.InRole(companyId, _cache, "66", false) 
-                                                   || user.InRole(companyId, _cache, "67", false);
+        var hasUserApplicationContractPermission = user.InRole(companyId, _cache, AuthRoles.CanApplicationAccept, false) 
+                                                   || user.InRole(companyId, _cache, AuthRoles.CanApplicationAcceptForce, false) 
+                                                   || user.InRole(companyId, _cache, AuthRoles.CanApplicationAcceptForceAdmin, false);
 
         var ownerIds = structure.GetUserIds(true, true);
         var resultApplications = userApplications
