@@ -40,28 +40,28 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 continue;
             int elementRelId = 0; HrComponentModel? elementRel = null;
             int elementId = application.HrItems.First().HrComponentId;
-            var x = await _context.HrComponents.Include(c => c.Parents).ThenInclude(c => c.GroupedElement)
+            var element = await _context.HrComponents.Include(c => c.Parents).ThenInclude(c => c.GroupedElement)
                 .Include(c => c.Attributes)
                 .AsSplitQuery().Include(c => c.Attributes).FirstAsync(c => c.Id == elementId);
             List<HRData> dataToErp = new();
             foreach (string userId in itemsToChange.Select(c => c.UserId).Distinct())
             {
-                var isSapLinkDone = itemsToChange.Where(c => c.UserId == userId).ToList();
-                int? dto = _cache.Find(userId)?.ForeignIds?.FirstOrDefault(c => c.CompanyId == companyId)?.ForeignId;
+                var userItems = itemsToChange.Where(c => c.UserId == userId).ToList();
+                int? foreignId = _cache.Find(userId)?.ForeignIds?.FirstOrDefault(c => c.CompanyId == companyId)?.ForeignId;
                 // A user with no foreign ID for this company cannot be matched in the ERP; their
                 // items drop to ErpStatus.None so the next run does not pick them up.
-                if (dto == null)
+                if (foreignId == null)
                 {
-                    isSapLinkDone.ForEach(item => item.ErpStatus = ErpStatus.Brak);
+                    userItems.ForEach(item => item.ErpStatus = ErpStatus.Brak);
                     continue;
                 }
 
                 // Items with a blank value are not sent and keep their waiting status.
-                foreach (var foundedItem in isSapLinkDone.Where(foundedItem => !string.IsNullOrWhiteSpace(foundedItem.Value)))
+                foreach (var foundedItem in userItems.Where(foundedItem => !string.IsNullOrWhiteSpace(foundedItem.Value)))
                 {
                     var attrId = foundedItem.Id;
-                    var hrData = new HRData(attrId, (int)dto, userApplication.StartDate.Date, userApplication.EndDate.Date, "0",
-                        x.Name, elementRel?.Name ?? string.Empty, elementRelId, HrDataOperationType.None);
+                    var hrData = new HRData(attrId, (int)foreignId, userApplication.StartDate.Date, userApplication.EndDate.Date, "0",
+                        element.Name, elementRel?.Name ?? string.Empty, elementRelId, HrDataOperationType.None);
                     dataToErp.Add(hrData);
                 }
             }

@@ -238,7 +238,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 continue;
             }
 
-            var ii = new HrEventData()
+            var hrEvent = new HrEventData()
             {
                 EPracownikId = application.Id,
                 EmployeeId = userErpId.Value,
@@ -250,7 +250,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 Finish = finish.ToUnixTimestamp()
             };
 
-            byUserResponse.Add(ii);
+            byUserResponse.Add(hrEvent);
         }
 
         var response = await _erp.PostApplications(company, byUserResponse);
@@ -272,14 +272,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var userImporterId = await _userRepository.GetImporterId();
         foreach (var application in applications)
         {
-            var b = response.FirstOrDefault(c => c.EPracownikId == application.Id);
-            if (b != null)
+            var applicationResponse = response.FirstOrDefault(c => c.EPracownikId == application.Id);
+            if (applicationResponse != null)
             {
                 application.LastModified = DateTime.Now;
-                if (b.Status)
+                if (applicationResponse.Status)
                 {
                     application.ErpStatus = ErpStatus.PobranyZErp;
-                    application.Guid = b.Guid;
+                    application.Guid = applicationResponse.Guid;
                     application.ErpError = null;
                     _logger.LogInformation($"[ExportApplications] application exported:" + application);
                     application.Acceptances.Add(new AcceptanceHistory()
@@ -303,7 +303,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 else
                 {
                     application.ErpStatus = ErpStatus.BladWyslania;
-                    application.ErpError = b.Error;
+                    application.ErpError = applicationResponse.Error;
                     foreach (var userId in userIdsToNotify)
                     {
                         application.Emails.Add(new ApplicationEmailActivity

@@ -32,14 +32,14 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         if (UserApplicationAccess(userId, companyId, userApplicationId))
             return true;
 
-        var d = await _context.BonusWorkflowData
+        var bonusData = await _context.BonusWorkflowData
             .AsNoTracking()
             .Include(w => w.UserApplication)
             .FirstOrDefaultAsync(w => w.UserApplicationId == userApplicationId);
 
         // Access is granted only if the bonus data exists and the permission service resolves some
         // workflow level for it; no row means no access.
-        return d != null && _bonusWorkflowPermissionService.ResolvePermittedWorkflowLevel(d).HasValue;
+        return bonusData != null && _bonusWorkflowPermissionService.ResolvePermittedWorkflowLevel(bonusData).HasValue;
     }
 
     #endregion

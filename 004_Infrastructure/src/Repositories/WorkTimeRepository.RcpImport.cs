@@ -45,15 +45,15 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     x.Day.Date <= interval.Item2.ToDateTime(TimeOnly.MinValue))
                 .ToListAsync(cancellationToken);
 
-            foreach (var x in models)
+            foreach (var model in models)
             {
                 // Unknown employees are logged and skipped. Disabled employees are skipped
                 // silently. Neither stops the rest of the import.
-                var applicationUser = _cache.TryFind(x.EmployeeId, companyId);
+                var applicationUser = _cache.TryFind(model.EmployeeId, companyId);
 
                 if (applicationUser is null)
                 {
-                    _logger.LogWarning("User with employeeId: {EmployeeId} is not found", x.EmployeeId);
+                    _logger.LogWarning("User with employeeId: {EmployeeId} is not found", model.EmployeeId);
                     continue;
                 }
 
@@ -62,7 +62,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     continue;
                 }
 
-                var userId = _cache.TryFind(x.EmployeeId, companyId)!.Id;
+                var userId = _cache.TryFind(model.EmployeeId, companyId)!.Id;
 
                 var userWorkTimes = companyWorktimes
                     .Where(w => w.UserId == userId)
@@ -70,7 +70,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
                 // Records are grouped by calendar day, so all records for one date replace that
                 // day's entries together.
-                foreach (var workingHours in x.WorkingHours.GroupBy(w => w.Date.ToDateTime(TimeOnly.MinValue)))
+                foreach (var workingHours in model.WorkingHours.GroupBy(w => w.Date.ToDateTime(TimeOnly.MinValue)))
                 {
                     var date = workingHours.Key;
                     var list = workingHours.ToList();
@@ -191,13 +191,13 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                 .ToListAsync(cancellationToken);
 
             var added = new List<WorkTime>();
-            foreach (var x in models)
+            foreach (var model in models)
             {
-                var applicationUser = _cache.TryFind(x.EmployeeId, companyId);
+                var applicationUser = _cache.TryFind(model.EmployeeId, companyId);
 
                 if (applicationUser is null)
                 {
-                    _logger.LogWarning("User with employeeId: {EmployeeId} is not found", x.EmployeeId);
+                    _logger.LogWarning("User with employeeId: {EmployeeId} is not found", model.EmployeeId);
                     continue;
                 }
 
@@ -206,13 +206,13 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     continue;
                 }
 
-                var userId = _cache.TryFind(x.EmployeeId, companyId)!.Id;
+                var userId = _cache.TryFind(model.EmployeeId, companyId)!.Id;
 
                 var userWorkTimes = companyWorktimes
                     .Where(w => w.UserId == userId)
                     .ToList();
 
-                foreach (var workingHours in x.WorkingHours)
+                foreach (var workingHours in model.WorkingHours)
                 {
                     var date = workingHours.Date.ToDateTime(TimeOnly.MinValue);
 
