@@ -42,7 +42,7 @@ internal sealed partial class WizardManager : IWizardManager
         // Ordering happens before GroupBy because LINQ-to-objects GroupBy keeps groups in order of
         // first appearance and items in source order, so categories come out by CategoryOrder and
         // templates by Order within each.
-        var result = templates
+        return templates
                     .OrderBy(c => c.CategoryOrder)
                     .ThenBy(c => c.Order)
                     .Select(c => new
@@ -63,6 +63,5 @@ internal sealed partial class WizardManager : IWizardManager
                                      }
                                     )
                     });
-        return result;
     }
 }

@@ -124,8 +124,6 @@ internal sealed partial class WizardManager : IWizardManager
             throw new WizardNotFoundException();
         }
 
-        var dto = new WizardSynchronizationDto();
-
-        return dto;
+        return new WizardSynchronizationDto();
     }
 }
