@@ -74,7 +74,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         // Role "58" bypasses the structure filtering below; "59a" then decides whether requests
         // removed from ERP are also shown.
         var aproveAll = user.InRole(companyId, _cache, AuthRoles.CanApplicationAdminView, false);
-        var displayAll = user.InRole(companyId, _cache, "59a", true);
+        var displayAll = user.InRole(companyId, _cache, AuthRoles.CanApplicationRemovedFromErp, true);
 
         var userApplications = filterByDefinitionIds == null
             ? _userApplicationCache.GetCache().ToList()

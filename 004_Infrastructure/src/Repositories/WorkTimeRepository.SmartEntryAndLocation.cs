@@ -1,6 +1,7 @@
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Helpers.Exceptions;
@@ -418,7 +419,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             return LocationValidationStatus.Ok;
         }
 
-        if (!user.InRole(companyId, _cache, "28c", true))
+        if (!user.InRole(companyId, _cache, AuthRoles.CanCalendarWorkTimeCheckLocation, true))
         {
             return LocationValidationStatus.Ok;
         }
