@@ -53,7 +53,7 @@ public partial class CalendarController : CoreController
                 x.Id == GuidCompanyId))
             syncStatus = await _context.CalendarDays
                 .Where(x => x.Day == dateTime && x.UserId == userId && x.CompanyId == GuidCompanyId)
-                .Select(x => (ErpSynchronizationStatus?)x.SynchronizationStatus)
+                .Select(x => x.SynchronizationStatus)
                 .FirstOrDefaultAsync();
 
         var currentUser = _cache.Find(UserId);
