@@ -351,12 +351,12 @@ public partial class CalendarController : CoreController
 
 	private async Task<UserSchedule> CreateDefaultPattern(DateTime dateTime, string userId, Guid companyId)
 	{
-		int? app = await _context.Companies
+		int? defaultPeriodPatternId = await _context.Companies
 			.Where(c => c.Id == GuidCompanyId)
 			.Select(c => c.DefaultPeriodPatterId)
 			.FirstOrDefaultAsync();
 
-		if (!app.HasValue)
+		if (!defaultPeriodPatternId.HasValue)
 		{
 			throw new SepException("Domyślny wzorzec nie jest skonfigurowany");
 		}
@@ -367,7 +367,7 @@ public partial class CalendarController : CoreController
 		{
 			FirstPatterDay = 0,
 			Priority = 1000,
-			PatternId = app.Value,
+			PatternId = defaultPeriodPatternId.Value,
 			StartDate = unixTimestamp,
 			EndDate = unixTimestamp,
 			UserIds = [userId],

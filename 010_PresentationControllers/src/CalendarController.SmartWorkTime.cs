@@ -173,7 +173,7 @@ namespace Presentation.Controllers
             foreach (var application in applications)
             {
                 var format = components.FirstOrDefault(x => x.Id == application.VacationBalanceId);
-                var format2 = components.FirstOrDefault(x => x.Id == application.VacationMaxBalanceId);
+                var maxBalanceFormat = components.FirstOrDefault(x => x.Id == application.VacationMaxBalanceId);
 
                 var value = format.Format(user.GetElementValue(
                     companyId,
@@ -182,18 +182,18 @@ namespace Presentation.Controllers
                     application.VacationBalanceParentId,
                     out var validFrom,
                     out var validUntil));
-                var value2 = format2.Format(user.GetElementValue(
+                var maxBalanceValue = maxBalanceFormat.Format(user.GetElementValue(
                     companyId,
                     timeNow,
                     application.VacationMaxBalanceId,
                     application.VacationMaxBalanceParentId,
                     out _,
-                    out var validUntil2));
+                    out var maxBalanceValidUntil));
                 var applicationWidget = new ApplicationBalanceWidgetModel
                 {
                     Name = application.Name,
                     Value = value,
-                    MaxBalanceValue = value2,
+                    MaxBalanceValue = maxBalanceValue,
                     Color = application.Color,
                     EventId = application.Id,
                     Year = timeNow.Year,

@@ -38,7 +38,7 @@ public partial class CalendarController : CoreController
     {
         // The company filter runs before the id match, so an id owned by another company yields
         // not found, the same as a missing id.
-        var c = await _context.CalendarTableConfigurations
+        var configuration = await _context.CalendarTableConfigurations
             .Where(c => c.CompanyId == GuidCompanyId)
             .Select(c => new TableConfigurationResourceGet
             {
@@ -59,8 +59,8 @@ public partial class CalendarController : CoreController
             })
             .FirstOrDefaultAsync(c => c.Id == id);
 
-        if (c is null)
+        if (configuration is null)
             return NotFound();
-        return Ok(c);
+        return Ok(configuration);
     }
 }

@@ -502,14 +502,14 @@ namespace Presentation.Controllers
 
                 // RoleIds and GroupIds are assumed present; a missing list throws here and is
                 // rewrapped below.
-                foreach (int rid in dto.RoleIds!)
+                foreach (int roleId in dto.RoleIds!)
                 {
-                    roles.Add(new Domain.WorkTimeConfigurationValidatorApplicationRole(rid));
+                    roles.Add(new Domain.WorkTimeConfigurationValidatorApplicationRole(roleId));
                 }
 
-                foreach (int rid in dto.GroupIds!)
+                foreach (int groupId in dto.GroupIds!)
                 {
-                    groups.Add(new Domain.WorkTimeConfigurationValidatorApplicationGroup(rid));
+                    groups.Add(new Domain.WorkTimeConfigurationValidatorApplicationGroup(groupId));
                 }
 
                 configuration.ValidatorApplicationRoles = roles;
@@ -545,14 +545,14 @@ namespace Presentation.Controllers
                 List<Domain.WorkTimeValidatorGroup> groups = new();
 
                 // A missing list throws and is rewrapped below.
-                foreach (int rid in dto.RoleIds!)
+                foreach (int roleId in dto.RoleIds!)
                 {
-                    roles.Add(new Domain.WorkTimeValidatorRole(rid));
+                    roles.Add(new Domain.WorkTimeValidatorRole(roleId));
                 }
 
-                foreach (int rid in dto.GroupIds!)
+                foreach (int groupId in dto.GroupIds!)
                 {
-                    groups.Add(new Domain.WorkTimeValidatorGroup(rid));
+                    groups.Add(new Domain.WorkTimeValidatorGroup(groupId));
                 }
 
                 configuration.OvertimeApplicationRoles = roles;
@@ -680,13 +680,13 @@ namespace Presentation.Controllers
 
         // Helpers
         private static Application.Core.Repositories.Overtimes.UserOvertimeBalance BriefToBalanceSelector(
-                IGrouping<DateTime, UserApplicationOvertimeBalance> x,
-                ILookup<DateTime, UserApplicationOvertimeCollect> u)
+                IGrouping<DateTime, UserApplicationOvertimeBalance> dayBalances,
+                ILookup<DateTime, UserApplicationOvertimeCollect> collectsByDate)
         {
             // Each group covers a single day, so the brief runs from that day to the same day,
             // with the collect entries of that date from the lookup; a date absent from the lookup
             // gives an empty sequence.
-            var brief = x.AsEnumerable().CreateBrief(x.Key.ToDateOnly(), x.Key.ToDateOnly(), u[x.Key],
+            var brief = dayBalances.AsEnumerable().CreateBrief(dayBalances.Key.ToDateOnly(), dayBalances.Key.ToDateOnly(), collectsByDate[dayBalances.Key],
                 null, false);
 
             // All three values are in milliseconds; days are turned into a span first, so 1.5 days

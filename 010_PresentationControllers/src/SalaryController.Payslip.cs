@@ -99,7 +99,7 @@ public partial class SalaryController : CoreController
         // The whole layout is projected with each level sorted by Order, so the client can render
         // sections, columns, rows and elements in the order received. Fields from HrComponent fall
         // back to null or false when an element has no component.
-        var db = await _context.SalaryConfigurationSections
+        var sections = await _context.SalaryConfigurationSections
             .Where(c => c.Type == filter.Type)
             .Where(c => c.CompanyId == GuidCompanyId)
             .Select(section => new
@@ -177,11 +177,11 @@ public partial class SalaryController : CoreController
         var isPeriodOrder = CanSalaryPayslipPeriodSort() && filter.Periods.Count > 0;
 
         var elementIds = new List<int>();
-        var dataSourceElementIdsIds = new List<int>();
+        var dataSourceElementIds = new List<int>();
 
         // Component ids are split by row kind. Year-table rows need values for every month of the
         // year, while other rows need only the chosen month.
-        foreach (var section in db)
+        foreach (var section in sections)
         foreach (var column in section.Columns)
         foreach (var row in column.Rows)
         foreach (var elementDb in row.Elements)
@@ -190,7 +190,7 @@ public partial class SalaryController : CoreController
             {
                 if (row.Discriminator == "YearTable")
                 {
-                    dataSourceElementIdsIds.Add(elementDb.HrComponentId.Value);
+                    dataSourceElementIds.Add(elementDb.HrComponentId.Value);
                 }
                 else
                 {
@@ -199,7 +199,7 @@ public partial class SalaryController : CoreController
             }
         }
 
-        if (dataSourceElementIdsIds.Count > 0)
+        if (dataSourceElementIds.Count > 0)
         {
             // Whole-year periods are fetched only when a year table is configured, which avoids a
             // wider query otherwise.
@@ -239,19 +239,19 @@ public partial class SalaryController : CoreController
 
         var dataSourceValues = _payrollCache.GetCache()
             .Where(c => c.UserId == user.Id && dataSourcePeriodIds.Contains(c.BasePeriodDateId))
-            .Where(c => dataSourceElementIdsIds.Contains(c.ComponentModelId))
+            .Where(c => dataSourceElementIds.Contains(c.ComponentModelId))
             .ToList();
 
-        foreach (var section in db)
+        foreach (var section in sections)
         foreach (var column in section.Columns)
         foreach (var row in column.Rows)
         foreach (var element in row.Elements)
         {
             // Elements for which MapPayroll returns null are left out entirely, including any year
             // table on their row.
-            var x = MapPayroll(element.Type, element.HrComponentId, element.ParentId, element.CalculateType, user, companyId, dateTime, payslipValues, out _);
+            var elementValue = MapPayroll(element.Type, element.HrComponentId, element.ParentId, element.CalculateType, user, companyId, dateTime, payslipValues, out _);
 
-            if (x != null)
+            if (elementValue != null)
             {
                 if (row.Discriminator == "YearTable")
                 {
@@ -364,13 +364,13 @@ public partial class SalaryController : CoreController
                 }
                 // The single-month value is added for year-table elements as well, alongside their
                 // data source.
-                items.Add(x);
+                items.Add(elementValue);
             }
         }
 
         var data = new
         {
-            columns = db,
+            columns = sections,
             items,
             dataSources,
             user = userPrintName,
