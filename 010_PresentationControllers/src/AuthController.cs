@@ -2071,7 +2071,7 @@ namespace Presentation.Controllers
                 }, "ePracownik"));
             }
 
-            string result1 = Tokens.GenerateJwt(identity, model.UserName, false, false, new JsonSerializerSettings
+            string jwtResponse = Tokens.GenerateJwt(identity, model.UserName, false, false, new JsonSerializerSettings
             {
                 Formatting = Formatting.Indented
             }, "ePracownik");
@@ -2083,7 +2083,7 @@ namespace Presentation.Controllers
                 Secure = _cookieOptions.Secure,
                 SameSite = (SameSiteMode)_cookieOptions.SameSiteMode
             });
-            return Ok(result1);
+            return Ok(jwtResponse);
         }
 
         private void AddParentsIfNotExist(

@@ -342,19 +342,19 @@ namespace Presentation.Controllers
         [Authorize(Policy = "114")]
         public async Task<IActionResult> UpdateCardGoogleTranslateInfo([FromBody] CompanyCardGoogleTranslate model)
         {
-            var model2 = await _context.Companies
+            var company = await _context.Companies
                 .FirstOrDefaultAsync(c => c.Id == GuidCompanyId);
 
-            if (model2 == null)
+            if (company == null)
             {
                 return NotFound();
             }
 
-            model2.CanTranslateDe = model.CanTranslateDe;
-            model2.CanTranslateEn = model.CanTranslateEn;
-            model2.CanTranslatePl = model.CanTranslatePl;
-            model2.CanTranslateRu = model.CanTranslateRu;
-            model2.CanTranslateUa = model.CanTranslateUa;
+            company.CanTranslateDe = model.CanTranslateDe;
+            company.CanTranslateEn = model.CanTranslateEn;
+            company.CanTranslatePl = model.CanTranslatePl;
+            company.CanTranslateRu = model.CanTranslateRu;
+            company.CanTranslateUa = model.CanTranslateUa;
 
             await _context.SaveChangesAsync();
 

@@ -172,8 +172,8 @@ public class PublicController : CoreController
         {
             return NotFound();
         }
-        var user2 = users.First(c => c.Id == userRef.ApplicationUserId);
-        var result = new PublicUserDetails(user2, companyId, filter.Pesel);
+        var userByEmail = users.First(c => c.Id == userRef.ApplicationUserId);
+        var result = new PublicUserDetails(userByEmail, companyId, filter.Pesel);
         return Ok(result);
     }
 
@@ -333,8 +333,8 @@ public class PublicController : CoreController
             }
             else
             {
-                var manager2 = manager.Groups.FirstOrDefault(c => c.GroupId == departmentId.Value);
-                if (manager2 is not null && manager2.IsManager())
+                var managerGroup = manager.Groups.FirstOrDefault(c => c.GroupId == departmentId.Value);
+                if (managerGroup is not null && managerGroup.IsManager())
                 {
                     return Ok();
                 }

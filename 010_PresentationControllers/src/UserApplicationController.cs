@@ -337,12 +337,12 @@ namespace Presentation.Controllers
                 var groupName = item.GetPropValue("GroupName");
                 var userId = item.GetPropValue("UserId");
                 var displayName = item.GetPropValue("DisplayName");
-                var user1 = item.GetPropValue("User");
+                var itemUser = item.GetPropValue("User");
                 var acceptanceStep = item.GetPropValue("AcceptanceStep");
                 var acceptanceRoleId = (int?)item.GetPropValue("AcceptanceRoleId");
                 var acceptanceUserId = (string)item.GetPropValue("AcceptanceUserId");
                 var userApplicationId = item.GetPropValue("UserApplicationId");
-                var definition1 = item.GetPropValue("UserApplicationDefinition");
+                var userApplicationDefinition = item.GetPropValue("UserApplicationDefinition");
                 var createdDate = (DateTime)item.GetPropValue("CreatedDate");
                 var monthDate = (DateTime)item.GetPropValue("Month");
                 var status = (UserApplicationHrItemStatus)item.GetPropValue("Status");
@@ -370,10 +370,10 @@ namespace Presentation.Controllers
                     GroupName = groupName,
                     UserId = userId,
                     DisplayName = displayName,
-                    User = user1,
+                    User = itemUser,
                     AcceptanceStep = acceptanceStep,
                     UserApplicationId = userApplicationId,
-                    UserApplicationDefinition = definition1,
+                    UserApplicationDefinition = userApplicationDefinition,
                     Status = status,
                     ErpStatus = erpStatus,
                     EventErpStatus = eventErpStatus,

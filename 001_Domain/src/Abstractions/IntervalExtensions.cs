@@ -282,9 +282,9 @@ public static class IntervalExtensions
 
         var events = new List<(T Time, int Type)>();
 
-        foreach (var i0 in intervals)
+        foreach (var interval in intervals)
         {
-            var i = Normalize(i0);
+            var i = Normalize(interval);
 
             // A zero-length interval adds nothing to coverage and would otherwise take two event
             // slots towards the minimum count.

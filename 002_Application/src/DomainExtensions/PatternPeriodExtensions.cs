@@ -53,24 +53,24 @@ public static class PatternPeriodExtensions
         var dest = period.Days.OrderBy(x => x.Index);
         var source = src.DayPatterns.OrderBy(x => x.Position);
 
-        using var e1 = dest.GetEnumerator();
-        using var e2 = source.GetEnumerator();
+        using var destEnumerator = dest.GetEnumerator();
+        using var sourceEnumerator = source.GetEnumerator();
 
         // Counts were checked equal above, so each MoveNext stays within both sequences.
         for (int i = 0; i < period.Days.Count; i++)
         {
-            e1.MoveNext();
-            e2.MoveNext();
+            destEnumerator.MoveNext();
+            sourceEnumerator.MoveNext();
 
-            var dayInPeriodId = e1.Current;
-            var patternDay = e2.Current;
+            var periodDay = destEnumerator.Current;
+            var patternDay = sourceEnumerator.Current;
 
-            if (dayInPeriodId?.Index != patternDay?.Position)
+            if (periodDay?.Index != patternDay?.Position)
             {
                 return false;
             }
 
-            if (dayInPeriodId?.PatternDayId != patternDay?.PatternDayId)
+            if (periodDay?.PatternDayId != patternDay?.PatternDayId)
             {
                 return false;
             }

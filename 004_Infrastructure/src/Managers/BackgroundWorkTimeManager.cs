@@ -304,11 +304,11 @@ SELECT [Event]
                 lastKeyRCP = lastSynchronization.LastKey;
             }
 
-            var sql1 = "";
+            var commandText = "";
 
             if (string.IsNullOrEmpty(sql))
             {
-                sql1 = @"
+                commandText = @"
                     SELECT [PLR_ID]
                           ,ISNULL([PLR_CARD_NUMBER], 0)
                           ,[PLR_DATE]
@@ -318,13 +318,13 @@ SELECT [Event]
                       ";
             }
             else {
-                sql1 = sql;
+                commandText = sql;
                 // A custom query does not get the filter above. If it contains the text [lastKey],
                 // that text is replaced by the stored key (or "0"), which is how a custom query
                 // resumes.
-                if (sql1.Contains("[lastKey]"))
+                if (commandText.Contains("[lastKey]"))
                 {
-                    sql1 = sql1.Replace("[lastKey]", lastKeyRCP);
+                    commandText = commandText.Replace("[lastKey]", lastKeyRCP);
                 }
             }
 
@@ -334,7 +334,7 @@ SELECT [Event]
                 {
                     cnn.Open();
 
-                    var command = new SqlCommand(sql1, cnn);
+                    var command = new SqlCommand(commandText, cnn);
                     // The @lastKey parameter is always added. The default query uses it once a key
                     // exists, and a custom query may reference it too.
                     command.Parameters.AddWithValue("@lastKey", lastKeyRCP);
@@ -1099,13 +1099,13 @@ SELECT [Event]
                 lastKeyRCP = lastSynchronization.LastKey;
             }
 
-            var sql1 = "";
+            var commandText = "";
 
             if (string.IsNullOrEmpty(sql))
             {
                 // PLR_ACCESS_POINT_ID is selected twice so the query returns seven columns and the
                 // device fields below are filled.
-                sql1 = @"
+                commandText = @"
                     SELECT [PLR_ID]
                           ,ISNULL([PLR_CARD_NUMBER], 0)
                           ,[PLR_DATE]
@@ -1118,10 +1118,10 @@ SELECT [Event]
             }
             else 
             {
-                sql1 = sql;
-                if (sql1.Contains("[lastKey]"))
+                commandText = sql;
+                if (commandText.Contains("[lastKey]"))
                 {
-                    sql1 = sql1.Replace("[lastKey]", lastKeyRCP);
+                    commandText = commandText.Replace("[lastKey]", lastKeyRCP);
                 }
             }
 
@@ -1131,7 +1131,7 @@ SELECT [Event]
                 {
                     cnn.Open();
 
-                    var command = new SqlCommand(sql1, cnn);
+                    var command = new SqlCommand(commandText, cnn);
                     command.Parameters.AddWithValue("@lastKey", lastKeyRCP);
                     var reader = await command.ExecuteReaderAsync();
 

@@ -211,9 +211,9 @@ internal sealed class GroupManager : IGroupManager
 
         // Reloads the manager after all saves so that the cache and the hub broadcast carry the
         // final roles and memberships.
-        var user2 = await applicationUserRepository.FindByIdAsync(managerId, true);
-        userCache.UpdateOrCreateUser(user2);
-        await hub.UserUpdate(user2, companyId.ToString(), await companyRepository.LoadInfoStructureAndContacModule(companyId.ToString()));
+        var manager = await applicationUserRepository.FindByIdAsync(managerId, true);
+        userCache.UpdateOrCreateUser(manager);
+        await hub.UserUpdate(manager, companyId.ToString(), await companyRepository.LoadInfoStructureAndContacModule(companyId.ToString()));
         // Clients of the whole company are told to reload, not only the affected user.
         await hub.ReloadAllData(companyId.ToString());
         return mapper.Map<GroupResource>(groupFromDb);

@@ -125,14 +125,14 @@ internal sealed class ApplicationUserRepository(
             // stays open-ended with DateTime.MaxValue.
             var dateTo = followingScheme == null ? DateTime.MaxValue : followingScheme.BillingPeriodStartDate.AddDays(-1);
 
-            var user1 = cache.FindUser(previousScheme.LastModifiedUserId);
+            var lastModifiedUser = cache.FindUser(previousScheme.LastModifiedUserId);
             
             results.Add(new()
             {
                 Id = previousScheme.Id,
                 DateFrom = dateFrom.ToUnixTimestamp(),
                 DateTo = dateTo.ToUnixTimestamp(),
-                LastModifiedUser = user1?.DisplayName
+                LastModifiedUser = lastModifiedUser?.DisplayName
             });
         }
 

@@ -170,9 +170,9 @@ internal sealed class DinnerRepository(IAppDbContext context,
                 // Responses are matched back by dinner id, because each HRData is built with the
                 // dinner id as its first argument. First throws if a response carries an id not in
                 // the filtered list.
-                DinnerCacheModel cr2 = dinners.First(c => c.Id == value.LanreRexId);
-                cr2.Status = value.Status == true ? DinnerStatus.ErpDeliveredSuccessfully : DinnerStatus.EprDeliveredUnsuccessfully;
-                cr2.Update();
+                DinnerCacheModel dinner = dinners.First(c => c.Id == value.LanreRexId);
+                dinner.Status = value.Status == true ? DinnerStatus.ErpDeliveredSuccessfully : DinnerStatus.EprDeliveredUnsuccessfully;
+                dinner.Update();
             }
             // Only records flagged by Update() are written back, and the commit happens only when
             // a response came back; with a null response, statuses stay in memory unsaved.

@@ -167,17 +167,17 @@ namespace Infrastructure.Repositories
                         // pair rather than failing the call.
                         if(int.TryParse(value, out var step))
                         {
-                            var type2 = ScheduleRoundingTypeMapper.MapRoundingType(range);
+                            var roundingType = ScheduleRoundingTypeMapper.MapRoundingType(range);
 
                             // A direction that maps to None adds nothing, so callers never see a
                             // rule that would not round.
-                            if (type2 != WorkTimeRounding.None)
+                            if (roundingType != WorkTimeRounding.None)
                             {
                                 result.Add(
                                     new ScheduleRoundingUserOptions()
                                     {
                                         Step = step,
-                                        Type = type2,
+                                        Type = roundingType,
                                     }
                                 );
                             }

@@ -143,10 +143,10 @@ internal sealed class SecurityRepository : ISecurityRepository
             return DefaultNotifyDaysBeforePasswordExpiry;
         // Taking the maximum across employers gives the strictest setting. The result is null when
         // none of the companies has a config row.
-        var int1 =
+        var maxNotifyDays =
             await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
                 .MaxAsync(c => (int?)c.NotifyDaysBeforePasswordExpiry);
-        return int1 ?? DefaultNotifyDaysBeforePasswordExpiry;
+        return maxNotifyDays ?? DefaultNotifyDaysBeforePasswordExpiry;
     }
 
     public async Task<int> StrongPasswordLifeTime(List<Guid> companyIds)
@@ -156,20 +156,20 @@ internal sealed class SecurityRepository : ISecurityRepository
         // Zero or negative lifetimes mean no expiry and are skipped, so the shortest positive
         // lifetime wins. For example, 0, 90 and 30 give 30. If every lifetime is zero, MinAsync
         // yields null and the result is 0, which means no expiry.
-        var int1 =
+        var minLifeTime =
             await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
                 .Where(c => c.PasswordLifeTime > 0)
                 .MinAsync(c => (int?)c.PasswordLifeTime);
-        return int1 ?? 0;
+        return minLifeTime ?? 0;
     }
 
     public async Task<int> StrongNumberOfPasswordsBack(List<Guid> companyIds)
     {
         if (!companyIds.Any())
             return DefaultNumberOfPasswordsBack;
-        var int1 = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
+        var maxPasswordsBack = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
             .MaxAsync(c => (int?)c.NumberOfPasswordsBack);
-        return int1 ?? DefaultNumberOfPasswordsBack;
+        return maxPasswordsBack ?? DefaultNumberOfPasswordsBack;
     }
 
     /// <summary>
@@ -191,9 +191,9 @@ internal sealed class SecurityRepository : ISecurityRepository
     {
         if (!companyIds.Any())
             return DefaultLengthOfPassword;
-        var int1 = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
+        var maxLength = await _context.PasswordConfigs.Where(config => companyIds.Contains(config.CompanyId))
             .MaxAsync(c => (int?)c.LengthOfPassword);
-        return int1 ?? DefaultLengthOfPassword;
+        return maxLength ?? DefaultLengthOfPassword;
     }
 
     public async Task<bool> StrongDigit(List<Guid> companyIds)

@@ -264,21 +264,21 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
 
         // Each response's EPracownikId is matched against schedule ids, because every HRData row
         // was built with timeRange.Id as its first argument.
-        var schedules2 = await context.WorkTimeSchedules.Where(c => workTimeIdsToExport.Contains(c.WorkTimeId)).ToListAsync();
+        var exportedSchedules = await context.WorkTimeSchedules.Where(c => workTimeIdsToExport.Contains(c.WorkTimeId)).ToListAsync();
 
         foreach (var value in responses)
         {
             if (value.Status)
             {
                 // First throws when a response carries an id that is not among the loaded
-                // schedules; ids must come back unchanged from the ERP.
-                schedules2.First(c => c.Id == value.LanreRexId).ErpStatus = ErpStatus.Wyslany;
+                // exportedSchedules; ids must come back unchanged from the ERP.
+                exportedSchedules.First(c => c.Id == value.LanreRexId).ErpStatus = ErpStatus.Wyslany;
             }
         }
 
         // Every loaded schedule of the exported work times gets a new update date, including rows
         // the ERP did not accept. Nothing here saves changes, so the caller must persist them.
-        schedules2.ForEach(c => c.LastUpdateDate = DateTime.Now);
+        exportedSchedules.ForEach(c => c.LastUpdateDate = DateTime.Now);
 
         return true;
     }

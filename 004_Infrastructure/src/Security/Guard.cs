@@ -206,8 +206,8 @@ internal sealed class Guard : IGuard
                 if (applicationUser.Email is null)
                     throw new GuardInvalidUserEmailException();
 
-                var success1 = await _notificationService.SendGuardMailNotification(applicationUser.Email, code, companyId);
-                if (success1 == false)
+                var mailSent = await _notificationService.SendGuardMailNotification(applicationUser.Email, code, companyId);
+                if (mailSent == false)
                     throw new GuardInvalidUserEmailException();
                 break;
 

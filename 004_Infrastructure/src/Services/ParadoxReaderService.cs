@@ -74,15 +74,15 @@ namespace Infrastructure.Services
                     // Rows with an empty seventh column are skipped and do not advance maxEventId.
                     if (!string.IsNullOrEmpty(row.ItemArray[6]?.ToString()))
                     {
-                        var dateTime1 = row.ItemArray[2] as DateTime?;
-                        var dateTime2 = row.ItemArray[3] as DateTime?;
+                        var day = row.ItemArray[2] as DateTime?;
+                        var hour = row.ItemArray[3] as DateTime?;
                         var cardNumber = row.ItemArray[5]?.ToString();
                         var door = row.ItemArray[8]?.ToString();
                         var eventStr = row.ItemArray[0]?.ToString();
 
-                        if (dateTime1 != null && dateTime2 != null && cardNumber != null && door != null && eventStr != null)
+                        if (day != null && hour != null && cardNumber != null && door != null && eventStr != null)
                         {
-                            logger.LogInformation($"Paradox reader.Day:{dateTime1},hours:{dateTime2},cardId:{cardNumber},door:{door},eventId:{eventStr}");
+                            logger.LogInformation($"Paradox reader.Day:{day},hours:{hour},cardId:{cardNumber},door:{door},eventId:{eventStr}");
                             // Door type 16 marks an exit; the query admits only 16 and 0, so
                             // anything else is an entry.
                             var doorTypeInt = int.Parse(door);
@@ -90,7 +90,7 @@ namespace Infrastructure.Services
                             {
                                 CardId = cardNumber,
                                 Exit = doorTypeInt == 16,
-                                DateTime = dateTime1.Value.Add(dateTime2.Value.TimeOfDay)
+                                DateTime = day.Value.Add(hour.Value.TimeOfDay)
                             });
                             maxEventId = int.Parse(eventStr);
                         }

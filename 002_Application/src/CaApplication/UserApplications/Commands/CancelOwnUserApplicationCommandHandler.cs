@@ -190,8 +190,8 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 if (childApplication is null)
                     continue;
 
-                var definition1 = applicationCache.GetCache().First(c => c.Id == childApplication.ApplicationId);
-                var childCompanyId = definition1.Category.CompanyId;
+                var childDefinition = applicationCache.GetCache().First(c => c.Id == childApplication.ApplicationId);
+                var childCompanyId = childDefinition.Category.CompanyId;
 
                 var lastAcceptance = application.Acceptances.LastOrDefault();
 
@@ -232,7 +232,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 }
 
                 await userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, context, !request.IgnoreSignalR, cancellationToken);
-                repository.UserApplication.SendEmails(childApplication, definition1, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
+                repository.UserApplication.SendEmails(childApplication, childDefinition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
                 await repository.Commit();
                 user = await applicationUserRepository.FindByIdAsync(childApplication.OwnerId, true);
@@ -541,14 +541,14 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
 
                 var acceptanceUser = cache.FindUser(userId);
 
-                var userStructure1 = repository.User.BuildUserStructure(companyId, acceptanceUser);
+                var acceptanceUserStructure = repository.User.BuildUserStructure(companyId, acceptanceUser);
 
-                var roleIds = userStructure1.GetRoleIds();
+                var roleIds = acceptanceUserStructure.GetRoleIds();
 
                 if (application.OwnerId == userId)
                 {
                     var manager = repository.User.GetUserManager(userId, definition.Category.CompanyId);
-                    var userIds = userStructure1.GetUserIds();
+                    var userIds = acceptanceUserStructure.GetUserIds();
 
                     if (manager == null && userIds.Count == 0)
                         return false;
