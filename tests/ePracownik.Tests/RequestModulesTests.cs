@@ -10,7 +10,7 @@ namespace ePracownik.Tests;
 
 /// <summary>Settlements, bonus workflow, declaration files, business trips, benefits and chat on requests.</summary>
 [Collection(nameof(ProgramCollection))]
-public class Requests2Tests(AppFactory app)
+public class RequestModulesTests(AppFactory app)
 {
     [Fact]
     public async Task J21_settlements_are_costed_and_accepted_or_rejected_along_the_role_path()
@@ -287,14 +287,14 @@ public class NbpAppFactory : AppFactory
 public class NbpCollection : ICollectionFixture<NbpAppFactory>;
 
 [Collection(nameof(NbpCollection))]
-public class Requests2CurrencyTests(NbpAppFactory app)
+public class CurrencyImportTests(NbpAppFactory app)
 {
     [Fact]
     public async Task J26_currency_rates_and_countries_are_imported_from_the_stand_in_sources()
     {
         var client = await app.AdminClient();
-        await Requests2Tests.Succeeded(await client.PostAsJsonAsync("/api/Currency/import", new { Day = "2026-12-01" }));
-        await Requests2Tests.Succeeded(await client.PostAsync("/api/Country/import", null));
+        await RequestModulesTests.Succeeded(await client.PostAsJsonAsync("/api/Currency/import", new { Day = "2026-12-01" }));
+        await RequestModulesTests.Succeeded(await client.PostAsync("/api/Country/import", null));
 
         var euro = await client.GetFromJsonAsync<JsonElement>("/api/Currency/by-code?Code=EUR&Day=2026-12-01");
         Assert.Equal(4.2156m, euro.GetProperty("mid").GetDecimal());
