@@ -187,12 +187,12 @@ namespace Presentation.Controllers
         /// </summary>
         protected IActionResult FromResult(Result result) =>
             result.Failed
-                ? StatusCode((int)result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
+                ? StatusCode(result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
                 : Ok();
 
         protected IActionResult FromResult<T>(Result<T> result) =>
             result.Failed
-                ? StatusCode((int)result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
+                ? StatusCode(result.StatusCode, new ApiResponse<IReadOnlyList<string>>(result.Errors))
                 : Ok(result.Value);
         
         /// <summary>

@@ -97,12 +97,12 @@ public static class UserApplicationExtensions
                     userApplication.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory()
                     {
                         Note = "Wgrano plik - " + parsedName.DefinitionId + (string.IsNullOrWhiteSpace(parsedName.Description) ? "" : $" ({parsedName.Description})"),
-                        Status = ((UserApplicationCore)userApplication).Status,
+                        Status = userApplication.Status,
                         UserId = requestedUserId,
                     });
 
                     userApplication.Emails.Add(new Domain.ApplicationEmailActivity() {
-                        UserId = ((UserApplicationCore)userApplication).OwnerId,
+                        UserId = userApplication.OwnerId,
                         Type= Domain.ApplicationEmailActivityType.AttachmentUploaded,
                     });
                 }
@@ -170,13 +170,13 @@ public static class UserApplicationExtensions
                     userApplication.Acceptances.Add(new Domain.UserApplications.AcceptanceHistory()
                     {
                         Note = "Wgrano plik - " + parsedName.DefinitionId + (string.IsNullOrWhiteSpace(parsedName.Description) ? "" : $" ({parsedName.Description})"),
-                        Status = ((UserApplicationCore)userApplication).Status,
+                        Status = userApplication.Status,
                         UserId = requestedUserId,
                     });
 
                     userApplication.Emails.Add(new Domain.ApplicationEmailActivity()
                     {
-                        UserId = ((UserApplicationCore)userApplication).OwnerId,
+                        UserId = userApplication.OwnerId,
                         Type = Domain.ApplicationEmailActivityType.AttachmentUploaded,
                     });
                 }

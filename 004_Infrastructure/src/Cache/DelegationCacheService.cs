@@ -55,7 +55,7 @@ internal sealed class DelegationCacheService : IDelegationCacheService
     {
         var connectionIds = _hub.GetConnections(companyId.ToString()).Select(c => c.ConnectionId).ToList();
         if (connectionIds.Count > 0)
-            await ((IAppHub)_hub).Clients.Clients(connectionIds).SendAsync("delegation_notify");
+            await _hub.Clients.Clients(connectionIds).SendAsync("delegation_notify");
     }
 
     private static IQueryable<Delegation> Query(IAppDbContext context)
@@ -109,22 +109,22 @@ internal sealed class DelegationCacheService : IDelegationCacheService
             TimeEnd = t.TimeEnd,
             AbroadDateStart = t.AbroadDateStart,
             AbroadDateEnd = t.AbroadDateEnd,
-            BreakfastCount = (ushort)t.BreakfastCount,
-            DinnerCount = (ushort)t.DinnerCount,
-            SupperCount = (ushort)t.SupperCount,
-            KmCarBigger = (ushort)t.KmCarBigger,
-            KmCarSmaller = (ushort)t.KmCarSmaller,
-            KmMotorcycle = (ushort)t.KmMotorcycle,
-            KmMoped = (ushort)t.KmMoped,
+            BreakfastCount = t.BreakfastCount,
+            DinnerCount = t.DinnerCount,
+            SupperCount = t.SupperCount,
+            KmCarBigger = t.KmCarBigger,
+            KmCarSmaller = t.KmCarSmaller,
+            KmMotorcycle = t.KmMotorcycle,
+            KmMoped = t.KmMoped,
             TicketPrice = t.TicketPrice,
             TicketPriceCardPay = t.TicketPriceCardPay,
             TicketPriceCardPayValue = t.TicketPriceCardPayValue,
-            AccommodationDays = (ushort)t.AccommodationDays,
+            AccommodationDays = t.AccommodationDays,
             AccommodationExpenses = t.AccommodationExpenses,
             AccommodationExpensesCardPay = t.AccommodationExpensesCardPay,
             AccommodationExpensesCardPayValue = t.AccommodationExpensesCardPayValue,
             AbroadAccommodationExpensesCardPay = t.AbroadAccommodationExpensesCardPay,
-            LocalTransportLumpSumDays = (ushort)t.LocalTransportLumpSumDays,
+            LocalTransportLumpSumDays = t.LocalTransportLumpSumDays,
             LocalTransportExpenses = t.LocalTransportExpenses,
             LocalTransportExpensesCardPay = t.LocalTransportExpensesCardPay,
             LocalTransportExpensesCardPayValue = t.LocalTransportExpensesCardPayValue,

@@ -169,7 +169,7 @@ internal sealed class TimesheetRepository(
                             x.Id, 
                             x.ValueType 
                         })
-                        .FirstOrDefaultAsync(x => (int?)x.Id == value.HrComponentModelId);
+                        .FirstOrDefaultAsync(x => x.Id == value.HrComponentModelId);
 
                     var description = WorkTimeScheduleHelper.WorkTimeScheduleGetValueForView(value.Value ?? value.DictionaryValue, hrComponent?.ValueType ?? 0);
                             

@@ -221,7 +221,7 @@ namespace Infrastructure.Services
         {
             // This relies on the connection service object also being an IAppHub. If it is not,
             // the cast throws InvalidCastException.
-            await ((IAppHub)_hubConnectionService).Clients.Clients(connections).SendAsync(method, arg);
+            await _hubConnectionService.Clients.Clients(connections).SendAsync(method, arg);
         }
     }
 }

@@ -190,7 +190,7 @@ namespace Infrastructure.Services
             var cachedUsers = userCache.GetUsersByCompany(companyId).ToList();
             var delegationApplicationTypeId = await context.Companies
                 .Where(c => c.Id == companyId)
-                .Select(c => (int?)c.VDeskDelegationDefinitionId)
+                .Select(c => c.VDeskDelegationDefinitionId)
                 .FirstOrDefaultAsync(cancellationToken);
 
             if (delegationApplicationTypeId is null)

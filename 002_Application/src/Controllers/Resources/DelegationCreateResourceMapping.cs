@@ -72,7 +72,7 @@ namespace Application.Controllers.Resources
                     opt => opt.MapFrom(src => src.Others.Select(s => new DelegationTripOther()
                     {
                         Cost = s.Cost.ToDecimal(),
-                        CurrencyMid = s.CurrencyRateId == null ? s.CurrencyMid.ToDecimal() : (decimal?)null,
+                        CurrencyMid = s.CurrencyRateId == null ? s.CurrencyMid.ToDecimal() : null,
                         Name = s.Value,
                         CurrencyMode = s.CurrencyMode,
                         CardPay = s.CardPay,
@@ -120,7 +120,7 @@ namespace Application.Controllers.Resources
                     opt => opt.MapFrom(src => src.Others.Select(s => new DelegationTripOther()
                     {
                         Cost = s.Cost,
-                        CurrencyMid = s.CurrencyRateId == null ? s.CurrencyMid : (decimal?)null,
+                        CurrencyMid = s.CurrencyRateId == null ? s.CurrencyMid : null,
                         Name = s.Value,
                         CurrencyMode = s.CurrencyMode,
                         CardPay = s.CardPay,

@@ -50,7 +50,7 @@ public sealed class CreateResourceCommandValidator : AbstractValidator<CreateRes
 				return await resourceService.CanCreateUsingDirectRequestAsync(
 					ResourceOperationType.Create, currentUserService.GetCompanyIdOrThrow(), null, cancellationToken);
 			})
-			.When(x => !((ResourceApplicationOperation)x).IsApplicationOperation())
+			.When(x => !x.IsApplicationOperation())
 			.WithMessage("You cannot create this resource operation without creating an application");
 	}
 }

@@ -39,7 +39,7 @@ public sealed class GetResourceTypesQueryHandler : IQueryHandler<GetResourceType
         var data = await query
             .Select(x => new ResourceTypeResponse(
                 x.Id, x.Name,
-                x.AdditionalResourceFields.Select(a => new AdditionalResourceDto((int?)a.Id, a.Name)).ToList(),
+                x.AdditionalResourceFields.Select(a => new AdditionalResourceDto(a.Id, a.Name)).ToList(),
                 x.Locked, x.Group.Name))
             .ToListAsync(cancellationToken);
         // Group names are read in a second query and ignore the name filter, so a filter that

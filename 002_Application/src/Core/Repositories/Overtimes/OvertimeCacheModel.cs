@@ -166,7 +166,7 @@ namespace Application.Core.Repositories.Overtimes
                     tooltipBuilder.AppendLine();
                 }
 
-                tooltipBuilder.Append(((DateTime)Date).ToString("yyyy-MM-dd"));
+                tooltipBuilder.Append(Date.ToString("yyyy-MM-dd"));
                 tooltipBuilder.AppendLine();
 
                 tooltipBuilder.Append(StaticTranslations.Translate(StaticTranslations.Keys.WorkingTimeStandard, erpSystemSettings, language));

@@ -209,7 +209,7 @@ public class ManageHrComponentNotificationCommandHandler :
                         // The two expiration flags fold into one nullable value: StartDate wins
                         // and gives true, EndDate alone gives false, and neither gives null. For
                         // example, both true gives true.
-                        notification.UseExpirationStartDate = (bool?)(request.UseExpirationStartDate? true :(request.UseExpirationEndDate ? false : null));
+                        notification.UseExpirationStartDate = request.UseExpirationStartDate? true :(request.UseExpirationEndDate ? false : null);
                         notification.SendToSupervisorUpperInStructure = request.SendToSupervisorUpperInStructure;
 
                         await _context.SaveChangesAsync(cancellationToken);
@@ -308,7 +308,7 @@ public class ManageHrComponentNotificationCommandHandler :
                 newModel.UseApplicationEndDate = request.UseApplicationEndDate;
                 newModel.UseApplicationCreateDate = request.UseApplicationCreateDate;
                 // This applies the same folding of the two expiration flags as the update path.
-                newModel.UseExpirationStartDate = (bool?)(request.UseExpirationStartDate? true : (request.UseExpirationEndDate ? false : null));
+                newModel.UseExpirationStartDate = request.UseExpirationStartDate? true : (request.UseExpirationEndDate ? false : null);
                 newModel.SendToSupervisorUpperInStructure = request.SendToSupervisorUpperInStructure;
                 
                 // The id is read only after SaveChangesAsync, because the database generates it at

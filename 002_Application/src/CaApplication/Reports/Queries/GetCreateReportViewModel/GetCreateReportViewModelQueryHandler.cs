@@ -147,7 +147,7 @@ public class GetCreateReportViewModelQueryHandler : IRequestHandler<GetCreateRep
                         GetVisibility(nameof(NewsEngagementReportColumnsConfig.ViewedWithoutClickUsersCount), visibilityConfig),
                         GetVisibility(nameof(NewsEngagementReportColumnsConfig.NotReadUsersCount), visibilityConfig)
                     ),
-                    _ => (IReportColumnsVisibility?)null
+                    _ => null
                 };
 
                 // For predefined origins not handled above, HiddenColumns receives null.

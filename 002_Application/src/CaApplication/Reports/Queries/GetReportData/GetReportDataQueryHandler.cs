@@ -512,12 +512,12 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                 for (int j = day; value == null && j >= 0; j--)
                                 {
                                     //Szuka konkretnego numeru iteracji jeśli nie zwraca wartości to bierze pierwszą wartość dla danego stanowiska
-                                    value = user.TryGetHrValue(startDate, (int?)column.HrComponentId, column.HrComponentParentId, (int)j, datesRange.Key.Guid);
+                                    value = user.TryGetHrValue(startDate, column.HrComponentId, column.HrComponentParentId, j, datesRange.Key.Guid);
                                     // First tries the exact HR entry identified by the grouping
                                     // Guid, then any entry at that index and date.
                                     if (string.IsNullOrWhiteSpace(value))
                                     {
-                                        value = user.TryGetHrValue(startDate, (int?)column.HrComponentId, column.HrComponentParentId, (int)j);
+                                        value = user.TryGetHrValue(startDate, column.HrComponentId, column.HrComponentParentId, j);
                                     }
                                     // Non-short-circuit '&' evaluates both sides; the result
                                     // matches '&&' here because both operands are side-effect
