@@ -2032,8 +2032,7 @@ namespace Presentation.Controllers
                 int times = numberOfAllowedLogins - userToVerify.AccessFailedCount;
                 if (times <= 0)
                 {
-                    DateTime now1 = DateTime.Now;
-                    DateTime? blockedTo = now1.AddMinutes(30);
+                    DateTime? blockedTo = DateTime.Now.AddMinutes(30);
                     userToVerify.BlockedTo = blockedTo;
                     await _unitOfWork.CompleteAsync();
                     return BadRequest(new Response(hideLogs ? invalidUsername : "0x00032", null));

@@ -754,7 +754,7 @@ namespace Infrastructure.Repositories
                 EndTime = s.EndTime
             }).ToList()).CalculateWorkTimeOfTimeDefinitionsTimeSpan();
 
-            var sumTicks2 = new List<PatternDayTimeDefinition>(daySchedule.Times.Select(s => new PatternDayTimeDefinition()
+            var sum = new List<PatternDayTimeDefinition>(daySchedule.Times.Select(s => new PatternDayTimeDefinition()
             {
                 WorkTimeTicks = s.WorkTimeTicks,
                 StartTime = s.StartTime,
@@ -763,8 +763,6 @@ namespace Infrastructure.Repositories
 
             TimeSpan breakWorkHours = daySchedule.Times.CalculateBreakWorkHours();
             TimeSpan breakHours = daySchedule.Times.CalculateBreakHours();
-
-            var sum = sumTicks2;
 
             userSchedule.ListOfBreaks = daySchedule.Times.GetListOfBreaks().ToList();
             userSchedule.Schedules = schedule;

@@ -102,9 +102,8 @@ public class PolymorphicJsonFromFormModelBinder : IModelBinder
         // Not a numeric index
         segment = segment.ToUpperFirstLetter();
 
-        var current_ = current;
         // Handle dictionary
-        if (!(current_ is Dictionary<string, object> dict))
+        if (!(current is Dictionary<string, object> dict))
         {
             // If it is not a dictionary currently, then we auto-construct as needed
             dict = new Dictionary<string, object>();

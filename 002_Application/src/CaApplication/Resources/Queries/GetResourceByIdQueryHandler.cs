@@ -14,9 +14,8 @@ public sealed class GetResourceByIdQueryHandler(
 {
     public async Task<Result<ResourceViewModel>> Handle(GetResourceByIdQuery request, CancellationToken cancellationToken)
     {
-        var queryParams = request;
         var companyId = currentUserService.GetCompanyIdOrThrow();
-        var resourceResult = await resourceService.QueryAsync(queryParams);
+        var resourceResult = await resourceService.QueryAsync(request);
         if (resourceResult is null)
             return Result<ResourceViewModel>.Failure(["Resource not found."], HttpStatusCode.NotFound);
 

@@ -126,9 +126,7 @@ public sealed class CancelOwnUserApplicationCommandHandler(ICurrentUserService c
                 return Result.Success();
             }
 
-            var cancelResult = await repository.UserApplication.Cancel(application, userId, model.Note, request.FromEmail);
-
-            var isCollectedTime = cancelResult;
+            var isCollectedTime = await repository.UserApplication.Cancel(application, userId, model.Note, request.FromEmail);
 
             repository.UserApplication.SendEmails(application, definition, model.Note, model.AllowPeriodicActions(mainApplication.PeriodId), UserApplicationEmailType.Delegates);
 
