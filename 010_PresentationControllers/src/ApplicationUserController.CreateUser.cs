@@ -61,7 +61,7 @@ namespace Presentation.Controllers
             if (company is null)
                 return BadRequest(new Response("0x00012"));
 
-            DateTime add = DateTimeOffset.FromUnixTimeMilliseconds((long)model.BirthDate).LocalDateTime;
+            DateTime add = DateTimeOffset.FromUnixTimeMilliseconds(model.BirthDate).LocalDateTime;
 
             ApplicationUser? userByBirthDate = _cache.UserTryFind(model.User.FirstName, model.User.LastName, add);
             if (userByBirthDate is not null

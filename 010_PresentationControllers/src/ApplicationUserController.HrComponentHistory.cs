@@ -354,7 +354,7 @@ namespace Presentation.Controllers
                 })
                 .ToList();
 
-            if (hrComponentAllValues.ToList().Count == 0)
+            if (hrComponentAllValues.Count == 0)
             {
                 var valuesEmpty = new List<HistoryHrComponentValue>();
 

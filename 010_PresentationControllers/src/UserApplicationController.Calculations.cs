@@ -445,7 +445,7 @@ namespace Presentation.Controllers
 
                 var serie = new CalendarData()
                 {
-                    Name = (long)month.ToUnixTimestamp(),
+                    Name = month.ToUnixTimestamp(),
                     Series = series
                 };
                 data.Add(serie);

@@ -187,7 +187,7 @@ namespace Presentation.Controllers
             {
                 var tokens = await _context.UserApplicationEmailToken
                     .Where(c => c.Guid == token.Guid &&
-                                (int)c.TokenType != (int)UserApplicationEmailTokenType.Details)
+                                c.TokenType != UserApplicationEmailTokenType.Details)
                     .ToListAsync();
 
                 _context.RemoveRange(tokens);
