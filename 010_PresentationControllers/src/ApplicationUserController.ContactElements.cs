@@ -226,9 +226,9 @@ namespace Presentation.Controllers
             // does not tell "hidden" apart from "does not exist".
             if (selected.Any(x => x.Id == requestedUserId))
             {
-                var user2 = selected.First(x => x.Id == requestedUserId);
-                var result = AdministrationUserContactResource.MapContactElements(user.Id, userRoles, user2, settings, stringCompanyId, availableUserIdsLower, canLoadAllRoles, canLoadAllStructure, _cache, _cacheManager);
-                result = await Mediator.Send(new GetColorForHrComponentDataQuery(user2.Id, result, GuidCompanyId));
+                var requestedUser = selected.First(x => x.Id == requestedUserId);
+                var result = AdministrationUserContactResource.MapContactElements(user.Id, userRoles, requestedUser, settings, stringCompanyId, availableUserIdsLower, canLoadAllRoles, canLoadAllStructure, _cache, _cacheManager);
+                result = await Mediator.Send(new GetColorForHrComponentDataQuery(requestedUser.Id, result, GuidCompanyId));
                 return Ok(result);
             }
 
@@ -243,12 +243,12 @@ namespace Presentation.Controllers
         private static IEnumerable<string> FilterByGroups(IList<GroupCacheModel> allGroups, IEnumerable<string> userIds, bool canLoadAllStructure)
         {
             var userIdsArray = userIds.ToArray();
-            foreach (var gr in allGroups)
+            foreach (var group in allGroups)
             {
-                foreach (var users in gr.Users)
+                foreach (var groupUser in group.Users)
                 {
-                    var uid = users.UserId;
-                    if (canLoadAllStructure || gr.VisibleForAll || userIdsArray.Contains(uid))
+                    var uid = groupUser.UserId;
+                    if (canLoadAllStructure || group.VisibleForAll || userIdsArray.Contains(uid))
                     {
                         yield return uid;
                     }

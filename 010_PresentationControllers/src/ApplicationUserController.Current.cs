@@ -99,10 +99,10 @@ namespace Presentation.Controllers
                 }
 
                 // Permission lists are cleared so the profile response does not carry them.
-                foreach (var rr in resource.Roles)
+                foreach (var role in resource.Roles)
                 {
-                    rr.Permissions = null;
-                    rr.PermissionsToUpdate = null;
+                    role.Permissions = null;
+                    role.PermissionsToUpdate = null;
                 }
             }
 

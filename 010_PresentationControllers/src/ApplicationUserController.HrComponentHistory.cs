@@ -142,7 +142,7 @@ namespace Presentation.Controllers
                 return Ok(valuesAsArray);
             }
 
-            var ids2 = component.Attributes
+            var attributeIds = component.Attributes
                 .Where(c => c.ElementId == null)
                 .OrderBy(c => c.Lp)
                 .Select(c => c.AttributeId)
@@ -150,7 +150,7 @@ namespace Presentation.Controllers
 
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
+                .Where(c => attributeIds.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
                     ComponentId = c.HrComponentModelId,
@@ -174,21 +174,21 @@ namespace Presentation.Controllers
 
                 foreach (var att in component.Attributes.OrderBy(c => c.Lp).Where(c => c.ElementId == null))
                 {
-                    var cc = _cacheManager.HrComponentCache.GetCache().Where(c => c.Id == att.AttributeId).First();
-                    if (!(cc.ElementId < 0))
+                    var attributeComponent = _cacheManager.HrComponentCache.GetCache().Where(c => c.Id == att.AttributeId).First();
+                    if (!(attributeComponent.ElementId < 0))
                     {
                         valuesEmpty.Add(new HistoryHrComponentValue()
                         {
-                            Id = cc.Id,
-                            Name = cc.Name,
-                            Currency = cc.Currency,
-                            Procent = cc.Procent,
-                            PresentHoursAndMinutes = cc.PresentHoursAndMinutes,
-                            DecimalPipe = cc.DecimalPipe,
+                            Id = attributeComponent.Id,
+                            Name = attributeComponent.Name,
+                            Currency = attributeComponent.Currency,
+                            Procent = attributeComponent.Procent,
+                            PresentHoursAndMinutes = attributeComponent.PresentHoursAndMinutes,
+                            DecimalPipe = attributeComponent.DecimalPipe,
                             DecimalSeparatorSpace = component.DecimalSeparatorSpace,
-                            ValueType = cc.ValueType,
-                            ElementId = cc.ElementId,
-                            HrComponentDictionaryId = cc.HrComponentDictionaryId,
+                            ValueType = attributeComponent.ValueType,
+                            ElementId = attributeComponent.ElementId,
+                            HrComponentDictionaryId = attributeComponent.HrComponentDictionaryId,
                         });
                     }
                 }
@@ -327,15 +327,15 @@ namespace Presentation.Controllers
                 return Ok(valuesAsArray);
             }
 
-            var ids2 = new List<int>();
+            var attributeIds = new List<int>();
 
             foreach (var item in component.Attributes.Where(c => c.ElementId == null).OrderBy(c => c.Lp))
             {
-                ids2.Add(item.AttributeId);
+                attributeIds.Add(item.AttributeId);
             }
 
             var hrComponentAllValues = applicationUser.HrComponentContactUsers
-                .Where(c => ids2.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
+                .Where(c => attributeIds.Contains(c.HrComponentModelId) && c.ValueParentId == valueParentId)
                 .Select(c => new
                 {
                     ComponentId = c.HrComponentModelId,
@@ -360,21 +360,21 @@ namespace Presentation.Controllers
 
                 foreach (var att in component.Attributes.OrderBy(c => c.Lp).Where(c => c.ElementId == null))
                 {
-                    var cc = _cacheManager.HrComponentCache.GetCache().Where(c => c.Id == att.AttributeId).First();
-                    if (cc.ElementId == null)
+                    var attributeComponent = _cacheManager.HrComponentCache.GetCache().Where(c => c.Id == att.AttributeId).First();
+                    if (attributeComponent.ElementId == null)
                     {
                         valuesEmpty.Add(new HistoryHrComponentValue()
                         {
-                            Id = cc.Id,
-                            Name = cc.Name,
-                            Currency = cc.Currency,
-                            Procent = cc.Procent,
-                            PresentHoursAndMinutes = cc.PresentHoursAndMinutes,
-                            DecimalPipe = cc.DecimalPipe,
+                            Id = attributeComponent.Id,
+                            Name = attributeComponent.Name,
+                            Currency = attributeComponent.Currency,
+                            Procent = attributeComponent.Procent,
+                            PresentHoursAndMinutes = attributeComponent.PresentHoursAndMinutes,
+                            DecimalPipe = attributeComponent.DecimalPipe,
                             DecimalSeparatorSpace = component.DecimalSeparatorSpace,
-                            ValueType = cc.ValueType,
-                            ElementId = cc.ElementId,
-                            HrComponentDictionaryId = cc.HrComponentDictionaryId,
+                            ValueType = attributeComponent.ValueType,
+                            ElementId = attributeComponent.ElementId,
+                            HrComponentDictionaryId = attributeComponent.HrComponentDictionaryId,
                         });
                     }
                 }

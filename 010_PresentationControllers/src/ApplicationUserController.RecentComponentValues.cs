@@ -87,22 +87,22 @@ namespace Presentation.Controllers
                 foreach (var att in component.Attributes.OrderBy(c => c.Lp))
                 {
 
-                    var r = _cacheManager.HrComponentCache.GetCache().First(a => a.Id == att.AttributeId);
-                    if (!(r.ElementId < 0))
+                    var attributeComponent = _cacheManager.HrComponentCache.GetCache().First(a => a.Id == att.AttributeId);
+                    if (!(attributeComponent.ElementId < 0))
                     {
 
                         listGroup.Add(new
                         {
                             listGroup = new List<object>(),
-                            Id = r.Id,
-                            r.Name,
-                            r.ValueType,
-                            r.Currency,
-                            r.Procent,
-                            r.PresentHoursAndMinutes,
-                            r.DecimalPipe,
-                            Type = r.ElementId,
-                            r.HrComponentDictionaryId
+                            Id = attributeComponent.Id,
+                            attributeComponent.Name,
+                            attributeComponent.ValueType,
+                            attributeComponent.Currency,
+                            attributeComponent.Procent,
+                            attributeComponent.PresentHoursAndMinutes,
+                            attributeComponent.DecimalPipe,
+                            Type = attributeComponent.ElementId,
+                            attributeComponent.HrComponentDictionaryId
                         });
 
 
@@ -142,7 +142,7 @@ namespace Presentation.Controllers
                 return Ok(empty);
             }
 
-            var values2 = new
+            var componentValues = new
             {
                 values = _mapper.Map<IEnumerable<HrComponentUserValue>, IEnumerable<Application.Controllers.Resources.HrComponentUserValueResource>>(element.Values.
                             OrderBy(c => c.StartDate)
@@ -160,10 +160,10 @@ namespace Presentation.Controllers
                 Type = hrComponent.ElementId,
                 hrComponent.HrComponentDictionaryId
             };
-            var listt = new List<object>();
-            listt.Add(values2);
+            var valueList = new List<object>();
+            valueList.Add(componentValues);
 
-            return Ok(listt);
+            return Ok(valueList);
         }
     }
 }

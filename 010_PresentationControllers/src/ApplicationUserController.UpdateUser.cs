@@ -282,9 +282,9 @@ public partial class ApplicationUserController : CoreController
 
                 // The cache is refreshed from a fresh load with roles, while the hub below is sent
                 // the user loaded before the changes.
-                var user2 = await _applicationUserRepository.FindByIdWithRolesAsync(user.Id);
+                var userWithRoles = await _applicationUserRepository.FindByIdWithRolesAsync(user.Id);
                 
-                _cache.UpdateOrCreateUser(user2);
+                _cache.UpdateOrCreateUser(userWithRoles);
                 await _hub.UserUpdate(user, companyId.ToString(), await _companyRepository.LoadInfoStructureAndContacModule(companyId.ToString()));
 
                 if (sb.Length > 0)

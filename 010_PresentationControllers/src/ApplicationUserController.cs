@@ -315,7 +315,7 @@ public partial class ApplicationUserController(
                 .OrderBy(c => c.CreatedDate).FirstOrDefault(c => c.ApplicationUserId == user.Id)?
                 .DecryptPassword();
 
-            var r = await _notificationService.PostNewAccountNotificationCode(
+            var response = await _notificationService.PostNewAccountNotificationCode(
                 user.Id,
                 GuidCompanyId,
                 "pl",
@@ -323,12 +323,12 @@ public partial class ApplicationUserController(
                 240,
                 invitationNotificationConfig.Succeeded ? invitationNotificationConfig.Value : null);
 
-            if (r.Successfully)
+            if (response.Successfully)
             {
                 successUserIds.Add(user.Id);
             }
 
-            responses.Add(r);
+            responses.Add(response);
         }
 
         if (responses.All(x => x.Successfully == false))

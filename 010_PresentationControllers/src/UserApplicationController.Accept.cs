@@ -145,19 +145,19 @@ public partial class UserApplicationController : CoreController
 
 			// The owner, deputy and acceptor are reloaded into the user cache so later reads
 			// reflect the new balances and state.
-			var a1 = await _applicationUserRepository.FindByIdAsync(a.OwnerId);
-			_cache.UpdateOrCreateUser(a1);
+			var refreshedUser = await _applicationUserRepository.FindByIdAsync(a.OwnerId);
+			_cache.UpdateOrCreateUser(refreshedUser);
 
 			if (!string.IsNullOrWhiteSpace(a.DeputyId))
 			{
-				a1 = await _applicationUserRepository.FindByIdAsync(a.DeputyId);
-				_cache.UpdateOrCreateUser(a1);
+				refreshedUser = await _applicationUserRepository.FindByIdAsync(a.DeputyId);
+				_cache.UpdateOrCreateUser(refreshedUser);
 			}
 
 			if (!string.IsNullOrWhiteSpace(a.AcceptanceUserId))
 			{
-				a1 = await _applicationUserRepository.FindByIdAsync(a.AcceptanceUserId);
-				_cache.UpdateOrCreateUser(a1);
+				refreshedUser = await _applicationUserRepository.FindByIdAsync(a.AcceptanceUserId);
+				_cache.UpdateOrCreateUser(refreshedUser);
 			}
 		}
 		return Ok();

@@ -369,9 +369,9 @@ namespace Presentation.Controllers
             var thisMondayMonth = startMonday.Month;
             var minDate = startMonday.AddMonths(-19);
 
-            string GetNameOfWeek(DayOfWeek ct)
+            string GetNameOfWeek(DayOfWeek dayOfWeek)
             {
-                switch (ct)
+                switch (dayOfWeek)
                 {
                     case DayOfWeek.Monday:
                         return "pon.";
@@ -392,7 +392,7 @@ namespace Presentation.Controllers
                 return "none";
             }
 
-            DateTime Getdt(int i)
+            DateTime GetDate(int i)
             {
                 return new DateTime(thisMondayYear, thisMondayMonth, 1).AddDays(thisMonday + i - 8);
             }
@@ -415,22 +415,22 @@ namespace Presentation.Controllers
             }).ToList();
 
             var data = new List<CalendarData>();
-            var ap = applications.ToList();
-            for (short i2 = -52; i2 <= 0; i2++)
+            var applicationList = applications.ToList();
+            for (short week = -52; week <= 0; week++)
             {
-                var dt = thisMonday + i2 * 7;
-                var month = Getdt(dt);
+                var weekStartDay = thisMonday + week * 7;
+                var month = GetDate(weekStartDay);
                 var series = new List<CalendarSeries>();
 
                 for (short i = 7; i > 0; i--)
                 {
-                    var innerDay = Getdt(dt - 1 + i);
+                    var innerDay = GetDate(weekStartDay - 1 + i);
                     if (innerDay > endDate)
                         continue;
 
                     var count = 0;
                     var tooltip = new List<string>();
-                    var innerApplications = GetApplicationsOnDay(innerDay, ap);
+                    var innerApplications = GetApplicationsOnDay(innerDay, applicationList);
                     foreach (var application in innerApplications)
                     {
                         dynamic app = application;
@@ -443,12 +443,12 @@ namespace Presentation.Controllers
                     series.Add(new CalendarSeries(dateNum, dateDisplay, count, tooltip));
                 }
 
-                var serie = new CalendarData()
+                var weekData = new CalendarData()
                 {
                     Name = month.ToUnixTimestamp(),
                     Series = series
                 };
-                data.Add(serie);
+                data.Add(weekData);
             }
 
             return data;

@@ -238,9 +238,9 @@ public partial class UserApplicationController : CoreController
 
                 var appCategory = _applicationCache.GetCache().First(x => x.Id == childApplication.CategoryId);
                 
-                // Despite its name, this holds the child category's company id. It is used to
-                // scope notifications and the overtime import.
-                var category2 = appCategory.Category.CompanyId;
+                // The child category's company id, used to scope notifications and the overtime
+                // import.
+                var childCompanyId = appCategory.Category.CompanyId;
 
                 // Only the most recent acceptance entry of the parent is copied onto the child.
                 var lastAcceptance = application.Acceptances.LastOrDefault();
@@ -285,7 +285,7 @@ public partial class UserApplicationController : CoreController
                 if (delegationId != null)
                 {
                     _delegationCacheService.Delegations.First(c => c.Id == delegationId.Value).Status = DelegationStatus.Canceled;
-                    await _delegationCacheService.DelegationNotifyListeners(category2);
+                    await _delegationCacheService.DelegationNotifyListeners(childCompanyId);
                 }
 
                 await _userApplicationCache.LoadByCondition(a => a.Id == childApplication.Id, _context, !ignoreSignalR);
@@ -308,7 +308,7 @@ public partial class UserApplicationController : CoreController
                     _cache.UpdateOrCreateUser(user!);
                 }
                 
-                await ImportOvertime(childApplication, category2);
+                await ImportOvertime(childApplication, childCompanyId);
             }
         }
 

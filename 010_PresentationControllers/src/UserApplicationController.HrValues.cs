@@ -140,13 +140,12 @@ namespace Presentation.Controllers
             
             if (hrItem.SettlementModule)
             {
-                double x = default;
-                if (!(updateModel.Value?.Replace(',', '.')).TryGetDouble(out x))
+                if (!(updateModel.Value?.Replace(',', '.')).TryGetDouble(out double parsedValue))
                 {
                     return BadRequest("Invalid double parse");
                 }
                 
-                updateModel.Value = x.ToString(CultureInfo.InvariantCulture);
+                updateModel.Value = parsedValue.ToString(CultureInfo.InvariantCulture);
             }
 
             await _userApplicationRepository.UpdateHrItemAsync(id, userId, updateModel);

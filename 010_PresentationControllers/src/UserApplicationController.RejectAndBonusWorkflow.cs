@@ -60,8 +60,8 @@ namespace Presentation.Controllers
                 applications = [application];
             }
 
-            var x = applications.Where(x => x.UserApplicationOvertimeCollects.Count > 0);
-            foreach (var item in x)
+            var overtimeCollectApplications = applications.Where(x => x.UserApplicationOvertimeCollects.Count > 0);
+            foreach (var item in overtimeCollectApplications)
             {
                 var datesRange = _applicationUserRepository.CalculateBillingPeriodDates(GuidCompanyId, item.OwnerId, today.ToDateOnly());
                 if (datesRange is not null)

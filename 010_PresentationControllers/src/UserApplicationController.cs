@@ -324,8 +324,8 @@ namespace Presentation.Controllers
             var source = new List<object>();
             foreach (var item in list)
             {
-                var hasItem = item.GetPropValue("Id");
-                if (hasItem == null)
+                var itemId = item.GetPropValue("Id");
+                if (itemId == null)
                 {
                     source.Add(item);
                     continue;
@@ -348,9 +348,9 @@ namespace Presentation.Controllers
                 var status = (UserApplicationHrItemStatus)item.GetPropValue("Status");
                 var erpStatus = (ErpStatus)item.GetPropValue("ErpStatus");
                 var eventErpStatus = (ErpStatus)item.GetPropValue("EventErpStatus");
-                var hasAcceptAccess = _userApplicationRepository.HrItemAcceptAccess(uid, companyId, (int)hasItem);
-                var hasAcceptForceAccess = _userApplicationRepository.HrItemAcceptForceAccess(uid, companyId, (int)hasItem);
-                var hrItemEditAccess = _userApplicationRepository.HrItemEditAccess(uid, companyId, (int)hasItem);
+                var hasAcceptAccess = _userApplicationRepository.HrItemAcceptAccess(uid, companyId, (int)itemId);
+                var hasAcceptForceAccess = _userApplicationRepository.HrItemAcceptForceAccess(uid, companyId, (int)itemId);
+                var hrItemEditAccess = _userApplicationRepository.HrItemEditAccess(uid, companyId, (int)itemId);
                 var disableComment = erpStatus == ErpStatus.BladWyslania || eventErpStatus == ErpStatus.BladWyslania;
                 object finalValue = value;
                 if (value.TryGetDouble(out double valueD))
@@ -361,7 +361,7 @@ namespace Presentation.Controllers
                 var showBadge = _userApplicationRepository.ShowBadge(status, acceptanceUserId, acceptanceRoleId, uid, userSettings);
                 source.Add(new
                 {
-                    Id = hasItem,
+                    Id = itemId,
                     CreatedDate = createdDate,
                     Month = monthDate,
                     Value = finalValue,
