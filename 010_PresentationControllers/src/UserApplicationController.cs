@@ -155,7 +155,6 @@ namespace Presentation.Controllers
             var showAcceptButton = hasValue && _userApplicationRepository.HrItemAcceptAccess(userId, companyId, id);
             var showAcceptForceButton = hasValue && _userApplicationRepository.HrItemAcceptForceAccess(userId, companyId, id);
             var hrEdit = _userApplicationRepository.HrItemEditAccess(userId, companyId, id);
-            var showResendButton = hrEdit;
             
             return Ok(new
             {
@@ -166,7 +165,7 @@ namespace Presentation.Controllers
                     showAcceptButton,
                     showAcceptForceButton,
                     showEditButton = hrEdit,
-                    showResendButton
+                    showResendButton = hrEdit
                 }
             });
         }
