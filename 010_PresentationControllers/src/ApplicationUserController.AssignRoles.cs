@@ -198,11 +198,11 @@ namespace Presentation.Controllers
                             model.AdditionalUserPermissions.Remove(perm);
                     }
                     var additional = foundUser.AdditionalRoles.Where(c => c.CompanyId == companyId).ToList();
-                    foreach (var addit in additional)
+                    foreach (var additionalPermission in additional)
                     {
                         // Removes extra permissions that the new role set now grants.
-                        if (roles.Any(c => c.ApplicationRole.ApplicationRolePermission.Any(p => p.IdentityRoleId == addit.IdentityRoleId)))
-                            foundUser.AdditionalRoles.Remove(addit);
+                        if (roles.Any(c => c.ApplicationRole.ApplicationRolePermission.Any(p => p.IdentityRoleId == additionalPermission.IdentityRoleId)))
+                            foundUser.AdditionalRoles.Remove(additionalPermission);
                     }
                     foreach (var permissionToUpdate in model.AdditionalUserPermissions.Where(c => !c.Permission.IsHeader).ToList())
                     {

@@ -41,7 +41,7 @@ namespace Presentation.Controllers
         public async Task<IActionResult> GetUserProfile(string userId)
         {
             var guidCompanyId = GuidCompanyId;
-            var dtnow = DateTime.Now;
+            var now = DateTime.Now;
 
             // Only the company's position ids are read here; if the company row is missing,
             // companyCcId is null and the dereference below throws.
@@ -52,7 +52,7 @@ namespace Presentation.Controllers
             // DateTime.Now is server-local time and is captured once so the whole lookup uses one
             // instant.
             var userDetails = _repository.User.GetUserDetails(userId, guidCompanyId, 
-                                            dtnow, false, companyCcId.StanowiskoId, 
+                                            now, false, companyCcId.StanowiskoId, 
                                             companyCcId.StanowiskoParentId);
 
             return Ok(userDetails);

@@ -255,25 +255,25 @@ public partial class ApplicationUserController : CoreController
             {
                 StringBuilder sb = stringBuilder.Builder;
 
-                foreach (var p in model.Permissions)
+                foreach (var permission in model.Permissions)
                 {
                     // A RoleId the user does not hold yields null here, and the dereference below
                     // then throws.
-                    var applicationUserRoleApplicationUser = user.ApplicationRoleApplicationUser.FirstOrDefault(c => c.ApplicationRoleId == p.RoleId);
+                    var applicationUserRoleApplicationUser = user.ApplicationRoleApplicationUser.FirstOrDefault(c => c.ApplicationRoleId == permission.RoleId);
 
                     // A role link whose ConfirmedBy is the calling user is skipped, so callers
                     // cannot change the flag on links they confirmed themselves.
                     if (applicationUserRoleApplicationUser.ConfirmedBy != UserId)
                     {
-                        if (p.SelectedAll != applicationUserRoleApplicationUser.SelectedAll)
+                        if (permission.SelectedAll != applicationUserRoleApplicationUser.SelectedAll)
                         {
                             sb.Append("[Role:").Append(applicationUserRoleApplicationUser.ApplicationRole.Name);
                             sb.Append("][Are all Closed Orders]:'");
                             sb.Append(applicationUserRoleApplicationUser.SelectedAll);
                             sb.Append("'->'");
-                            sb.Append(p.SelectedAll);
+                            sb.Append(permission.SelectedAll);
                             sb.Append("';");
-                            applicationUserRoleApplicationUser.SelectedAll = p.SelectedAll;
+                            applicationUserRoleApplicationUser.SelectedAll = permission.SelectedAll;
                         }
                     }
                 }

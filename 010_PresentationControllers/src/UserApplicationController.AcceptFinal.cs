@@ -52,9 +52,9 @@ namespace Presentation.Controllers
             // The series is loaded only when the request has a PeriodId, since
             // AllowPeriodicActions receives that id. Otherwise the list holds just the request
             // named in the route.
-            var application_toaccept = model.AllowPeriodicActions(requestedApplication.PeriodId) ? await _repository.UserApplication.FindAllByPeriod(requestedApplication.PeriodId.Value) : [requestedApplication];
+            var applicationsToAccept = model.AllowPeriodicActions(requestedApplication.PeriodId) ? await _repository.UserApplication.FindAllByPeriod(requestedApplication.PeriodId.Value) : [requestedApplication];
 
-            foreach (var application in application_toaccept)
+            foreach (var application in applicationsToAccept)
             {
                 // Requests already accepted, accepted by an admin or waiting for their parent are
                 // skipped. This lets a series be approved again without repeating side effects for

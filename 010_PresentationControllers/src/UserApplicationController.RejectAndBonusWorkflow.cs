@@ -82,8 +82,8 @@ namespace Presentation.Controllers
                 }
 
                 var definition = _applicationCache.GetCache().First(c => c.Id == item.ApplicationId);
-                var def = GetAcceptationApplicationDefinition(item, definition);
-                if (!UserApplicationAcceptanceAccessHelper.Reject(item, def, def, UserId, CanApplicationAccept(), CanApplicationAcceptForceAdmin(), CanApplicationAcceptForce(), GuidCompanyId, _cache, _repository))
+                var acceptationDefinition = GetAcceptationApplicationDefinition(item, definition);
+                if (!UserApplicationAcceptanceAccessHelper.Reject(item, acceptationDefinition, acceptationDefinition, UserId, CanApplicationAccept(), CanApplicationAcceptForceAdmin(), CanApplicationAcceptForce(), GuidCompanyId, _cache, _repository))
                 {
                     return Forbid();
                 }
@@ -317,9 +317,9 @@ namespace Presentation.Controllers
                             var userRoleIds = userStructure.GetRoleIds();
                             if (application.OwnerId == userId)
                             {
-                                var ment = repository.User.GetUserManager(userId, definition.Category.CompanyId);
-                                var usrIds = userStructure.GetUserIds(true, true);
-                                if (ment is null && usrIds.Count == 0)
+                                var manager = repository.User.GetUserManager(userId, definition.Category.CompanyId);
+                                var structureUserIds = userStructure.GetUserIds(true, true);
+                                if (manager is null && structureUserIds.Count == 0)
                                 {
                                     return false;
                                 }
