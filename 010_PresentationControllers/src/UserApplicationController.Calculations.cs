@@ -403,8 +403,8 @@ namespace Presentation.Controllers
                 return list.Where(a =>
                 {
                     dynamic app = a;
-                    return (bool)(DateTimeExtensions.TryParse(app.StartDate, "yyyy-MM-dd") <= day
-                        && DateTimeExtensions.TryParse(app.EndDate, "yyyy-MM-dd") >= day);
+                    return DateTimeExtensions.TryParse(app.StartDate, "yyyy-MM-dd") <= day
+                        && DateTimeExtensions.TryParse(app.EndDate, "yyyy-MM-dd") >= day;
                 }).ToList();
             }
 
