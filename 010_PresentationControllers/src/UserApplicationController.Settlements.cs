@@ -36,7 +36,6 @@ public partial class UserApplicationController : CoreController
             return BadRequest();
         }
 
-        var guidEmployeeManage = GuidCompanyId;
         var application = _userApplicationCache.GetCache().First(c => c.Id == applicationId);
 
         if (application.Status != ApplicationStatus.WaitingOwner)
@@ -49,7 +48,7 @@ public partial class UserApplicationController : CoreController
             settlementResource.GetStartTime(), settlementResource.GetTimeEnd(), settlementResource.UserId,
             application.AcceptanceRoleId, application.AcceptanceUserId)
         {
-            CompanyId = guidEmployeeManage,
+            CompanyId = GuidCompanyId,
             ApplicationId = applicationId,
         };
 
