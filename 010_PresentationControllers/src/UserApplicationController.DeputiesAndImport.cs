@@ -109,14 +109,14 @@ public partial class UserApplicationController : CoreController
 
         // Each tuple is one acceptance row for the acceptance procedure. Nothing is added unless a
         // group is set, so a request without a group gets no acceptance rows.
-        var append = new List<(int? groupId, int? roleId, SignatureType signatureType, int? userStructureOrigin, bool initiating, AcceptanceType acceptanceType)>
+        var acceptanceRows = new List<(int? groupId, int? roleId, SignatureType signatureType, int? userStructureOrigin, bool initiating, AcceptanceType acceptanceType)>
             ();
 
         if (model.GroupId != null)
-            append.Add((model.GroupId, null, SignatureType.GroupAcceptance, null, false, AcceptanceType.Mandatory));
+            acceptanceRows.Add((model.GroupId, null, SignatureType.GroupAcceptance, null, false, AcceptanceType.Mandatory));
 
         // The acceptance procedure runs only when there is at least one row to write.
-        if (append.Count > 0)
+        if (acceptanceRows.Count > 0)
         {
             await _context.Database.ExecuteSqlInterpolatedAsync($@"
                 exec dbo.usp_CreateOrUpdateUserApplicationAcceptances_v2
@@ -124,7 +124,7 @@ public partial class UserApplicationController : CoreController
                 , {GuidCompanyId}
                 , {UserId}
                 , {ModelState}
-                , {append}");
+                , {acceptanceRows}");
         }
 
         return result[0].Id;

@@ -61,7 +61,7 @@ namespace Presentation.Controllers
 
                 var applicationOwner = _cache.FindUser(item.OwnerId);
 
-                var types = new
+                var hrValuesFilter = new
                 {
                     componentModelIds = items.Select(x => x.HrComponentModelId),
                     componentModelParentIds = items.Select(x => x.HrComponentModelParentId),
@@ -70,8 +70,8 @@ namespace Presentation.Controllers
                 };
 
                 var components = applicationOwner.HrComponentContactUsers
-                    .Where(x => types.componentModelIds.Contains(x.HrComponentModelId)
-                                || types.componentModelParentIds.Contains(x.HrComponentModelId));
+                    .Where(x => hrValuesFilter.componentModelIds.Contains(x.HrComponentModelId)
+                                || hrValuesFilter.componentModelParentIds.Contains(x.HrComponentModelId));
 
                 var values = components
                     .SelectMany(x => x.Values)
