@@ -83,12 +83,12 @@ namespace Presentation.Controllers
 
                         // Both sides are rounded to the minute before comparing. For example,
                         // 7.999 h and 8.0 h of remaining time both become 8:00 and pass.
-                        TimeSpan balance = TimeSpan.FromHours(application.PlannedWorkDays.Value).RoundToNearestMinute(true);
+                        TimeSpan plannedTime = TimeSpan.FromHours(application.PlannedWorkDays.Value).RoundToNearestMinute(true);
                         TimeSpan remainingTimeSpan = TimeSpan.FromHours(remainingTime).RoundToNearestMinute(true);
 
                         // Definitions that add to the balance instead of consuming it are never
                         // limited by the remaining time.
-                        if (balance > remainingTimeSpan && !appBase.AddToVacationBalance)
+                        if (plannedTime > remainingTimeSpan && !appBase.AddToVacationBalance)
                         {
                             return BadRequest();
                         }

@@ -71,15 +71,15 @@ namespace Presentation.Controllers
             var acceptanceMode = CanApplicationAccept() || CanApplicationAcceptForce() || CanApplicationAcceptForceAdmin();
             var conflictErpIds = _repository.UserApplication.GetRequiredConflictErpIds(guidCompanyId);
 
-            var applications = _applicationCache.GetCache().GetByCompanyId(GuidCompanyId).ToList();
+            var definitions = _applicationCache.GetCache().GetByCompanyId(GuidCompanyId).ToList();
             // Admins skip the visibility filter by groups, roles and conflict ERP ids, so every
             // request type of the company is searched.
-            applications = applicationAdminView ? applications.ToList() : applications.ValidateVisibility(userGroups, userRoles, conflictErpIds).ToList();
+            definitions = applicationAdminView ? definitions.ToList() : definitions.ValidateVisibility(userGroups, userRoles, conflictErpIds).ToList();
 
             // The request is found by searching only the requests visible to the caller for one
             // that holds this attachment, so null means the caller may not see the owning request.
             var application = _userApplicationCache.GetCache()
-                .GetByDefinitions(applications, user.Id).GetByStructure(applications, user.Id, userStructure, basicStructure.UserRoles, acceptanceMode, false, false, null)
+                .GetByDefinitions(definitions, user.Id).GetByStructure(definitions, user.Id, userStructure, basicStructure.UserRoles, acceptanceMode, false, false, null)
                 .Select(a => new { Id = a.Id, OwnerId = a.OwnerId, Attachments = a.Attachments, ApplicationId = a.ApplicationId }).ToList().FirstOrDefault(c => c.Attachments.Any(d => d.Id == id));
 
             var attachmentRolesIds = attachment.Attachment.Definition?.Roles.Select(r => r.RoleId).ToList();
