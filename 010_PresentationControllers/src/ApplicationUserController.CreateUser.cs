@@ -61,9 +61,9 @@ namespace Presentation.Controllers
             if (company is null)
                 return BadRequest(new Response("0x00012"));
 
-            DateTime add = DateTimeOffset.FromUnixTimeMilliseconds(model.BirthDate).LocalDateTime;
+            DateTime birthDate = DateTimeOffset.FromUnixTimeMilliseconds(model.BirthDate).LocalDateTime;
 
-            ApplicationUser? userByBirthDate = _cache.UserTryFind(model.User.FirstName, model.User.LastName, add);
+            ApplicationUser? userByBirthDate = _cache.UserTryFind(model.User.FirstName, model.User.LastName, birthDate);
             if (userByBirthDate is not null
                 && userByBirthDate.ApplicationUserCompany.All(uc => uc.CompanyId != company.Id))
             {
@@ -99,7 +99,7 @@ namespace Presentation.Controllers
 
             ApplicationUser applicationUser = ApplicationUserResourceMapper.ToApplicationUser(model.User);
             applicationUser.DisableErpUpdate = true;
-            applicationUser.BirthDate = add;
+            applicationUser.BirthDate = birthDate;
             applicationUser.PasswordWasReset = true;
             var upperUserName = applicationUser.UserName.ToUpper();
             var anyUserName = _cache.Users.Any(u => u.ApplicationUserCompany.Any(uc => uc.UserName.ToUpper() == upperUserName));
