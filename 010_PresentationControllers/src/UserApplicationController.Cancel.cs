@@ -65,13 +65,13 @@ public partial class UserApplicationController : CoreController
         // checked against its owner's period open today.
         foreach (var application in userApplications.Where(x => x.UserApplicationOvertimeCollects.Count > 0))
         {
-            var details = _applicationUserRepository.CalculateBillingPeriodDates(companyId, application.OwnerId, date.ToDateOnly());
+            var billingPeriod = _applicationUserRepository.CalculateBillingPeriodDates(companyId, application.OwnerId, date.ToDateOnly());
             // An owner with no billing period configured is not blocked.
-            if (!details.HasValue)
+            if (!billingPeriod.HasValue)
             {
                 continue;
             }
-            (DateOnly start, DateOnly end) = details.Value;
+            (DateOnly start, DateOnly end) = billingPeriod.Value;
 
             // The start is inclusive and the end exclusive. With a period of 1 Jan to 1 Feb, a
             // request starting 31 Jan passes and one starting 1 Feb is rejected.

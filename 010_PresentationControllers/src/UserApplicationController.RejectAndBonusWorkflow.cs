@@ -264,10 +264,10 @@ namespace Presentation.Controllers
                             {
                                 foreach (var groupId in groupIds)
                                 {
-                                    bool isOwnerInGrop = repository.User.IsWorkerInGroup(companyId, groupId, application.OwnerId);
+                                    bool isOwnerInGroup = repository.User.IsWorkerInGroup(companyId, groupId, application.OwnerId);
                                     bool isUserManagerInGroup = repository.User.IsManagerInGroup(companyId, groupId, userId);
                                     bool isOwner = userId == application.OwnerId;
-                                    if (isOwnerInGrop && isUserManagerInGroup && !isOwner)
+                                    if (isOwnerInGroup && isUserManagerInGroup && !isOwner)
                                     {
                                         return true;
                                     }
@@ -277,8 +277,8 @@ namespace Presentation.Controllers
                             {
                                 var users = cache.GetStructureUsers(companyId, false);
                                 var nodes = repository.User.BuildStructure(users);
-                                var any = repository.User.GetCrossAllowedManagerIdsByGroups(nodes, userId, groupIds).Contains(userId);
-                                if (any)
+                                var isCrossAllowedManager = repository.User.GetCrossAllowedManagerIdsByGroups(nodes, userId, groupIds).Contains(userId);
+                                if (isCrossAllowedManager)
                                 {
                                     return true;
                                 }
