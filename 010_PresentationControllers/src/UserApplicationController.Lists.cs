@@ -82,9 +82,9 @@ namespace Presentation.Controllers
 
             // Returns only the ids of the caller's important applications; callers without
             // application rights get an empty Ok.
-            var numbers = _userApplicationRepository.GetUserApplications(UserId, GuidCompanyId, true, null).Select(a => a.Id)
+            var applicationIds = _userApplicationRepository.GetUserApplications(UserId, GuidCompanyId, true, null).Select(a => a.Id)
                 .ToList();
-            return Ok(numbers);
+            return Ok(applicationIds);
         }
 
         [Authorize(Policy = "55")]
