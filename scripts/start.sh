@@ -10,4 +10,4 @@ su postgres -c "psql -qtAc \"select 1 from pg_database where datname='epracownik
 /usr/bin/python3 stubs/hosts/run.py &
 stubs=$!
 trap 'kill $stubs 2>/dev/null' EXIT
-cd 007_ePracownik && dotnet run "$@"
+cd ePracownik && dotnet run "$@"

@@ -48,13 +48,13 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
     public AppFactory()
     {
         // The program reads and writes its settings (the JWT keys) in its own folder.
-        Environment.SetEnvironmentVariable("ASPNETCORE_TEST_CONTENTROOT_EPRACOWNIK", Path.Combine(Root, "007_ePracownik"));
-        Directory.SetCurrentDirectory(Path.Combine(Root, "007_ePracownik"));
+        Environment.SetEnvironmentVariable("ASPNETCORE_TEST_CONTENTROOT_EPRACOWNIK", Path.Combine(Root, "ePracownik"));
+        Directory.SetCurrentDirectory(Path.Combine(Root, "ePracownik"));
     }
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
-        builder.UseContentRoot(Path.Combine(Root, "007_ePracownik"));
+        builder.UseContentRoot(Path.Combine(Root, "ePracownik"));
         builder.UseEnvironment("Development");
         builder.UseSetting("ConnectionStrings:Default", $"Host=127.0.0.1;Database={_database};Username=postgres;Password=postgres");
     }
