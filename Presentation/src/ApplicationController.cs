@@ -14,6 +14,7 @@ using Application.CaApplication.Mappings;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Delegation;
@@ -69,21 +70,21 @@ public class ApplicationController : CoreController
         _mapper = mapper;
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpGet("QuickAccessBarIcons")]
     public async Task<IList<QuickAccessBarApplication>> GetQuickAccessBarApplications([FromQuery] GetQuickAccessBarApplicationsQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpGet("HrApplications")]
     public async Task<ICollection<AvailableHrApplicationBrief>> GetAvailableHrApplications([FromQuery] GetAvailableHrApplicationsQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "96")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposal)]
     [HttpGet("queue")]
     public async Task<IActionResult> GetEmailQueue()
     {
@@ -92,7 +93,7 @@ public class ApplicationController : CoreController
         return Ok(list);
     }
 
-    [Authorize(Policy = "96")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposal)]
     [HttpGet("erp/event")]
     public IActionResult GetHrEventDefinitions()
     {
@@ -128,7 +129,7 @@ public class ApplicationController : CoreController
         return Ok(list);
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPost("category")]
     public async Task<IActionResult> CreateCategory([FromBody] CreateApplicationCategory categoryResource)
     {
@@ -152,7 +153,7 @@ public class ApplicationController : CoreController
         return Ok(category.Id);
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPut("category")]
     public async Task<IActionResult> UpdateCategory([FromBody] UpdateApplicationCategory resource)
     {
@@ -184,7 +185,7 @@ public class ApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpDelete("category/{id}")]
     public async Task<IActionResult> RemoveCategory(int id)
     {
@@ -214,7 +215,7 @@ public class ApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("list")]
     public IActionResult GetListOfApplications()
     {
@@ -445,7 +446,7 @@ public class ApplicationController : CoreController
     /// </summary>
     /// <param name="id">Id of the definition.</param>
     /// <returns>Returns definition DTO</returns>
-    [Authorize(Policy = "96")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposal)]
     [HttpGet("definition/{id}")]
     public async Task<IActionResult> GetUserApplicationDefinitionById(int id, CancellationToken cancellationToken)
     {
@@ -465,7 +466,7 @@ public class ApplicationController : CoreController
         return Ok(resource);
     }
 
-    [Authorize(Policy = "96")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposal)]
     [HttpGet("definition")]
     public IActionResult GetUserApplicationDefinitions()
     {
@@ -520,7 +521,7 @@ public class ApplicationController : CoreController
         return Ok(applications);
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPost]
     public async Task<IActionResult> CreateApplication([FromBody] ApplicationResource applicationResource)
     {
@@ -537,7 +538,7 @@ public class ApplicationController : CoreController
         return Ok(result.Value);
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPut("order/application")]
     public async Task<IActionResult> UpdateApplicationOrder([FromBody] List<int> ids)
     {
@@ -552,7 +553,7 @@ public class ApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPut("order/category")]
     public async Task<IActionResult> UpdateApplicationCategoryOrder([FromBody] List<int> ids)
     {
@@ -571,7 +572,7 @@ public class ApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "97")]
+    [Authorize(Policy = AuthRoles.CanAdministrationProposalEdit)]
     [HttpPut]
     public async Task<IActionResult> UpdateApplication([FromBody] ApplicationResource applicationResource)
     {
@@ -613,7 +614,7 @@ public class ApplicationController : CoreController
     /// <summary>
     /// PUT: api/Application This overwrites <paramref name="type"/> html template for all applications in the company.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPut("htmlTemplate/copy/{type}")]
     public async Task<IActionResult> CopyHtmlTemplate(HtmlTemplateType type, [FromBody] HtmlResource resource)
     {

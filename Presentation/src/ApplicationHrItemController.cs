@@ -1,4 +1,5 @@
 using Application.CaApplication.ApplicationHrItems.Queries.GetApplicationHrItems;
+using Application.Core.Authorization;
 using Domain.ToRemove;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -16,7 +17,7 @@ public class ApplicationHrItemController : CoreController
     /// <summary>
     ///     Возвращает список HR проверок.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("{applicationId}")]
     public async Task<ICollection<ApplicationHrItemDto>> GetHrItems(int applicationId)
     {

@@ -1,6 +1,7 @@
 using Application.CaApplication.ApplicationHrItemParameters.Commands.CreateApplicationHrItemParameter;
 using Application.CaApplication.ApplicationHrItemParameters.Commands.RemoveApplicationHrItemParameter;
 using Application.CaApplication.ApplicationHrItemParameters.Queries.GetApplicationHrItemParameters;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -29,7 +30,7 @@ public class ApplicationHrItemDefaultValueRuleAdditionalParameterController : Co
     /// <summary>
     ///     Создает и возвращает <см name="id" /> параметра правила заполнения НО.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost]
     public async Task<int> Create([FromBody] CreateApplicationHrItemParameterCommand command)
     {
@@ -40,7 +41,7 @@ public class ApplicationHrItemDefaultValueRuleAdditionalParameterController : Co
     /// <summary>
     ///     Удаление параметра правила заполнения НО в заявке.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpDelete("{id}")]
     public async Task<IActionResult> Remove(int id)
     {

@@ -1,6 +1,7 @@
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Commands.CreateApplicationHrItemDefaultValueRule;
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Commands.RemoveAllApplicationHrItemDefaultValueRules;
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Queries.GetApplicationHrItemDefaultValueRules;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -13,7 +14,7 @@ public class ApplicationHrItemDefaultValueRuleController : CoreController
     /// <summary>
     ///     Возвращает значения по умолчанию элемента.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("{applicationId}")]
     public async Task<ICollection<ApplicationHrItemDefaultValueRuleBrief>> GetValues(int applicationId)
     {
@@ -23,7 +24,7 @@ public class ApplicationHrItemDefaultValueRuleController : CoreController
     /// <summary>
     /// Replaces the whole set of default-value rules for one element of an application.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost("{applicationId}/{elementId}")]
     public async Task<IActionResult> CreateValues(int applicationId, int elementId, [FromBody] ICollection<CreateApplicationHrItemDefaultValueRuleCommand> commands)
     {

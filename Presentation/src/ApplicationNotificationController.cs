@@ -2,6 +2,7 @@ using Application.CaApplication.ApplicationNotifications.Commands.CreateApplicat
 using Application.CaApplication.ApplicationNotifications.Commands.DeleteApplicationNotification;
 using Application.CaApplication.ApplicationNotifications.Commands.UpdateApplicationNotification;
 using Application.CaApplication.ApplicationNotifications.Queries.GetApplicationNotificationById;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -27,7 +28,7 @@ public class ApplicationNotificationController : CoreController
     /// <summary>
     ///     Создает и возвращает <см name="id" /> извещения.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost]
     public async Task<int> Create([FromBody] CreateApplicationNotificationCommand command)
     {
@@ -38,7 +39,7 @@ public class ApplicationNotificationController : CoreController
     /// <summary>
     ///     Изменение извещения по Id.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPut("{id}")]
     public async Task<IActionResult> Update(int id, [FromBody] UpdateApplicationNotificationCommand command)
     {
@@ -56,7 +57,7 @@ public class ApplicationNotificationController : CoreController
     /// <summary>
     ///     Удаление извещения по Id.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpDelete("{id}")]
     public async Task<IActionResult> Delete(int id)
     {

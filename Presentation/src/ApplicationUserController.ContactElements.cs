@@ -11,6 +11,7 @@ using Application.Controllers.ViewModels;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid.Cache;
@@ -81,7 +82,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPost("photo")]
-        [Authorize(Policy = "105")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserDetailEdit)]
         public async Task<IActionResult> UploadUserPhoto([FromBody] UserPhotoViewModel model)
         {
             // Missing input gets 403 rather than 400, the same as in GetUserAvatar.
@@ -391,7 +392,7 @@ namespace Presentation.Controllers
         }
 
         [HttpGet("administrationUser/{id}")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public IActionResult GetAdministrationUser(string id)
         {
             var user = _cache.FindUser(id);

@@ -13,6 +13,7 @@ using Application.Controllers.ViewModels;
 using Microsoft.AspNetCore.Identity;
 using AutoMapper;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories;
@@ -35,7 +36,7 @@ namespace Presentation.Controllers
         [ProducesResponseType(typeof(Response), 200)]
         [ProducesResponseType(typeof(Response), 400)]
         [ProducesResponseType(typeof(UnauthorizedResult), 401)]
-        [Authorize(Policy = "103")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserCreate)]
         public async Task<IActionResult> CreateUser([FromBody] CreateApplicationUserViewModel model)
         {
             if (!ModelState.IsValid)

@@ -1,6 +1,7 @@
 using Application.Controllers;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoAndDisplayName;
 using Application.CaApplication.ApplicationUsers.Queries.GetUserPhotoMetadata;
@@ -25,14 +26,14 @@ namespace Presentation.Controllers;
 
 public partial class ApplicationUserController:CoreController
 {
-    [Authorize(Policy = "105")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUserDetailEdit)]
     [HttpGet("ad/refresh")]
     public async Task<IActionResult> RefreshAdLogins()
     {
         return await FromResultAsync(Mediator.Send(new RefreshAdLoginsCommand()));
     }
 
-    [Authorize(Policy = "105")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUserDetailEdit)]
     [HttpPut("userCompany/{userId}")]
     public async Task<IActionResult> UpdateUserCompany(string userId, [FromBody] UpdateUserCompanyResource resource)
     {
@@ -43,7 +44,7 @@ public partial class ApplicationUserController:CoreController
         }));
     }
     
-    [Authorize(Policy = "105")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUserDetailEdit)]
     [HttpGet("userCompany/{userId}")]
     public async Task<IActionResult> GetUserCompany(string userId)
     {
@@ -72,7 +73,7 @@ public partial class ApplicationUserController:CoreController
         }));
     }
 
-    [Authorize(Policy = "77")]
+    [Authorize(Policy = AuthRoles.CanStructureAndContactUserDetailsHistory)]
     [HttpGet("hrComponent/contact/value/{userId}/{componentId}/{parentId}")]
     public async Task<IActionResult> GetUserHrComponentHistory(string userId, int componentId, int parentId)
     {

@@ -1,3 +1,4 @@
+using Application.Core.Authorization;
 using Application.Core.Configuration;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Group;
@@ -142,7 +143,7 @@ public partial class ApplicationUserController(
         return result;
     }
         
-    [Authorize(Policy = "109a")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUserLocationView)]
     [HttpGet("details/start-location/{userId}")]
     public async Task<IActionResult> GetWorkTimeStartLocation(string userId)
     {
@@ -162,7 +163,7 @@ public partial class ApplicationUserController(
         return result;
     }
 
-    [Authorize(Policy = "25c")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserWorkSchemeEdit)]
     [HttpPost("work-scheme/{userId}")]
     public async Task<IActionResult> CreateWorkScheme(string userId, [FromBody] WorkSchemeDto dto)
     {
@@ -178,7 +179,7 @@ public partial class ApplicationUserController(
         }
     }
 
-    [Authorize(Policy = "25c")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserWorkSchemeEdit)]
     [HttpPut("work-scheme/{userId}/{id}")]
     public async Task<IActionResult> UpdateWorkScheme(int id, string userId, [FromBody] WorkSchemeDto dto)
     {
@@ -194,7 +195,7 @@ public partial class ApplicationUserController(
         }
     }
 
-    [Authorize(Policy = "25c")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserWorkSchemeEdit)]
     [HttpDelete("work-scheme/{userId}/{id}")]
     public async Task<IActionResult> DeleteWorkScheme(int id, string userId)
     {
@@ -210,7 +211,7 @@ public partial class ApplicationUserController(
         }
     }
 
-    [Authorize(Policy = "25c")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserWorkSchemeEdit)]
     [HttpPut("work-scheme")]
     public async Task<IActionResult> UpdateWorkSchemeRange([FromBody] UpdateWorkSchemeRangeResource resource)
     {
@@ -254,21 +255,21 @@ public partial class ApplicationUserController(
         return result;
     }
 
-    [Authorize(Policy = "25e")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserCalendarSettingsRounding)]
     [HttpGet("rcp-settings/{userId}")]
     public Task<IActionResult> GetUserRcpSettings(string userId)
     {
         return FromResultAsync(Mediator.Send(new GetUserRcpSettingsQuery(userId)));
     }
 
-    [Authorize(Policy = "25e")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserCalendarSettingsRounding)]
     [HttpGet("rcp-settings/{userId}/hr")]
     public Task<IActionResult> GetUserHrRounding(string userId)
     {
         return FromResultAsync(Mediator.Send(new GetUserHrRoundingQuery(userId)));
     }
 
-    [Authorize(Policy = "25g")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserCalendarSettingsRoundingEdit)]
     [HttpPut("rcp-settings/{userId}")]
     public Task<IActionResult> UpdateUserRcpSettings(string userId, [FromBody] UpdateUserRcpSettingsBody body)
     {
@@ -278,14 +279,14 @@ public partial class ApplicationUserController(
             body.ExitOptions.Select(option => new UpdateUserRcpSettingsOptionDto(option.Type, option.Step)).ToList())));
     }
 
-    [Authorize(Policy = "25e")]
+    [Authorize(Policy = AuthRoles.CanCalendarUserCalendarSettingsRounding)]
     [HttpPost("rcp-settings/{userId}/validate")]
     public Task<IActionResult> ValidateUserRcpSettings(string userId, [FromBody] ValidateUserRcpSettingsBody body)
     {
         return FromResultAsync(Mediator.Send(new ValidateUserRcpSettingsQuery(userId, body.EntranceTime, body.ExitTime)));
     }
 
-    [Authorize(Policy = "105")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUserDetailEdit)]
     [HttpPost("regenerate-passwords")]
     public async Task<IActionResult> RegeneratePasswordForUsers([FromBody] List<string> userIds)
     {
@@ -293,7 +294,7 @@ public partial class ApplicationUserController(
         return result ? Ok() : StatusCode(500);
     }
 
-    [Authorize(Policy = "137")]
+    [Authorize(Policy = AuthRoles.CanAdministrationNotification)]
     [HttpPost("send-invitation")]
     public async Task<IActionResult> SendAccountCreatedMessages([FromBody] string[] userIds)
     {

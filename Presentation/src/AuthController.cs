@@ -149,7 +149,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">User was not found</response>
         [HttpPut("disableUsers")]
-        [Authorize(Policy = "107")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserBlock)]
         public async Task<IActionResult> DisableUsers(
             [FromBody] List<DisableUserViewModel> users)
         {
@@ -241,7 +241,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">User was not found</response>
         [HttpPut("disableUser")]
-        [Authorize(Policy = "107")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserBlock)]
         public async Task<IActionResult> DisableUser(
             [FromBody] DisableUserViewModel model)
         {
@@ -297,7 +297,7 @@ namespace Presentation.Controllers
         /// Resets the initial passwords of the given users.
         /// </summary>
         [HttpPut("initialPasswords")]
-        [Authorize(Policy = "106")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserResetPassword)]
         public async Task<IActionResult> ResetPasswords(
             [FromBody] List<ChangePasswordInitialViewModel> users)
         {
@@ -382,7 +382,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">User was not found</response>
         [HttpPut("randomPassword/bulk")]
-        [Authorize(Policy = "106")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserResetPassword)]
         public async Task<IActionResult> UnlockAndCreateRandomPasswordBulk([FromBody] List<ChangePasswordInitialViewModel> users)
         {
             if (users == null)
@@ -480,7 +480,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">User was not found</response>
         [HttpPut("randomPassword")]
-        [Authorize(Policy = "106")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserResetPassword)]
 
         public async Task<IActionResult> UnlockAncCreateRandomPassword(
             [FromBody] ChangePasswordInitialViewModel model)
@@ -549,7 +549,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">User was not found</response>
         [HttpPut("initialPassword")]
-        [Authorize(Policy = "106")]
+        [Authorize(Policy = AuthRoles.CanAdministrationUserResetPassword)]
         public async Task<IActionResult> ResetPassword(
             [FromBody] ChangePasswordInitialViewModel model)
         {
@@ -930,7 +930,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is unauthorized</response>
         /// <response code="404">If the permission was not found.</response>
         [HttpGet("permission/{id}")]
-        [Authorize(Policy = "116")]
+        [Authorize(Policy = AuthRoles.CanAdministrationPermission)]
         public async Task<IActionResult> GetPermission(int id)
         {
             OrderedPermission permission = await _roleRepository.GetOrderedPermission(id);
@@ -951,7 +951,7 @@ namespace Presentation.Controllers
         /// <response code="400">Returned if something went wrong.</response>
         /// <response code="401">If user is unauthorized</response>
         [HttpGet("permissionPerCompany")]
-        [Authorize(Policy = "116")]
+        [Authorize(Policy = AuthRoles.CanAdministrationPermission)]
         public async Task<IActionResult> GetPermissions()
         {
             string companyId = GetCompanyIdFromClaims();
@@ -983,7 +983,7 @@ namespace Presentation.Controllers
         /// <response code="400">Returned if something went wrong.</response>
         /// <response code="401">If user is not authorized.</response>
         [HttpGet("role")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public async Task<IActionResult> GetRoles()
         {
             var companyId = GetCompanyIdFromClaims();
@@ -1006,7 +1006,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is not authorized.</response>
         /// <response code="404">If role was not found</response>
         [HttpPut("role/{roleId}")]
-        [Authorize(Policy = "121")]
+        [Authorize(Policy = AuthRoles.CanAdministrationPermissionRoleEdit)]
         public async Task<IActionResult> UpdateRole(int roleId, [FromBody] ApplicationRoleResource roleResource)
         {
             Guid companyId = GuidCompanyId;
@@ -1105,7 +1105,7 @@ namespace Presentation.Controllers
         /// <response code="400">Something went wrong.</response>
         /// <response code="401">If user is not authorized.</response>
         [HttpPost("role")]
-        [Authorize(Policy = "122")]
+        [Authorize(Policy = AuthRoles.CanAdministrationPermissionRoleCreate)]
         public async Task<IActionResult> CreateRole([FromBody] ApplicationRoleCreateResource roleResource)
         {
             string companyId = GetCompanyIdFromClaims();
@@ -1148,7 +1148,7 @@ namespace Presentation.Controllers
         /// <response code="401">If user is not authorized.</response>
         /// <response code="404">If role was not found.</response>
         [HttpDelete("role/{roleId}")]
-        [Authorize(Policy = "121")]
+        [Authorize(Policy = AuthRoles.CanAdministrationPermissionRoleEdit)]
         public async Task<IActionResult> DeleteRole(int roleId)
         {
             string companyId = GetCompanyIdFromClaims();

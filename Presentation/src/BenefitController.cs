@@ -1,3 +1,4 @@
+using Application.Core.Authorization;
 using Application.Core.Repositories.Loan;
 using Application.CaApplication.Loan.Commands;
 using Application.CaApplication.Loan.Dto;
@@ -15,7 +16,7 @@ namespace Presentation.Controllers
     /// Every action here requires policy "60" unless an action overrides it; the broker controller
     /// instead sets policies per action.
     /// </summary>
-    [Authorize(Policy = "60")]
+    [Authorize(Policy = AuthRoles.CanApplicationCreate)]
     [Route("api/[controller]")]
     public class BenefitController : CoreController
     {

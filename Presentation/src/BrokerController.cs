@@ -1,6 +1,7 @@
 using Application.CaApplication.Broker;
 using Application.CaApplication.Broker.Commands;
 using Application.CaApplication.Broker.Query;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -40,12 +41,12 @@ namespace Presentation.Controllers
         public Task<IActionResult> RemoveMessages(int newsId, CancellationToken cancellationToken)
             => FromResultAsync(Mediator.Send(new BrokerNewsRemoveCommand(newsId), cancellationToken));
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("config")]
         public Task<IActionResult> UpdateSettings([FromBody] BrokerUpdateSettingsCommand command)
             => FromResultAsync(Mediator.Send(command));
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("config")]
         public Task<IActionResult> GetSettings()
             => FromResultAsync(Mediator.Send(new BrokerGetSettingsQuery()));

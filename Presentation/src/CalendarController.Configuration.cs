@@ -4,6 +4,7 @@ using Application;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Overtimes;
@@ -26,7 +27,7 @@ namespace Presentation.Controllers;
 
 public partial class CalendarController : CoreController
 {
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("table/{id}")]
     public async Task<IActionResult> UpdateTableConfiguration(
         [FromBody] TableConfigurationResourceCreate resource,
@@ -73,7 +74,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPost("table")]
     public async Task<IActionResult> CreateTableConfiguration(
         [FromBody] TableConfigurationResourceCreate resource)
@@ -120,7 +121,7 @@ public partial class CalendarController : CoreController
         return Ok(configuration.Id);
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("configuration/overtime")]
     public async Task<IActionResult> UpdateOvertimeConfiguration(
         [FromBody] UpdateOvertimeConfigurationModel updateModel)
@@ -152,7 +153,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/overtime")]
     public async Task<IActionResult> ConfigurationOvertimeGet()
     {
@@ -170,7 +171,7 @@ public partial class CalendarController : CoreController
         return Ok(model);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/overtime/work-schemes")]
     public IActionResult GetConfigurationOvertimeWorkSchemes()
     {
@@ -179,7 +180,7 @@ public partial class CalendarController : CoreController
         return Ok(allocations);
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/workTimeValidator/setApplication/{id}")]
     public async Task<IActionResult> ConfigurationSetWorkTimeValidatorLateness(int id)
     {
@@ -197,7 +198,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/earlyExit/setApplication/{id}")]
     public async Task<IActionResult> ConfigurationSetEarlyExitLateness(int id)
     {
@@ -215,7 +216,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/absence/setTolerance/{tolerance}")]
     public async Task<IActionResult> ConfigurationSetApplicationAbsenceTolerance(int tolerance)
     {
@@ -228,7 +229,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/overtime/setTolerance/{tolerance}")]
     public async Task<IActionResult> ConfigurationSetApplicationOvertimeTolerance(int tolerance)
     {
@@ -240,7 +241,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/absence/setApplication/{id}")]
     public async Task<IActionResult> ConfigurationSetApplicationAbsence(int id)
     {
@@ -258,7 +259,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpGet("configuration/workTime/lateness/setApplication/{id}")]
     public async Task<IActionResult> ConfigurationSetApplicationLateness(int id)
     {
@@ -276,7 +277,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("patternPeriod/list")]
     public async Task<IActionResult> GetListOfPatterns()
     {
@@ -288,7 +289,7 @@ public partial class CalendarController : CoreController
         return Ok(result);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/rcp/defaultType")]
     public async Task<IActionResult> ConfigurationGetDefaultType()
     {
@@ -326,7 +327,7 @@ public partial class CalendarController : CoreController
         });
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPost("configuration/work-time/import")]
     public async Task CreateWorkTimeImportConfiguration([FromBody]WorkTimeImportConfigurationCreateResource body)
     {
@@ -334,14 +335,14 @@ public partial class CalendarController : CoreController
         await _unitOfWork.CompleteAsync();
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/work-time/import")]
     public async Task<IEnumerable<WorkTimeImportConfigurationDto>> GetWorkTimeImportConfigurations()
     {
         return await _workTimeRepository.GetImportConfigurations(GuidCompanyId);
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpDelete("configuration/work-time/import/{id}")]
     public async Task DeleteWorkTimeImportConfiguration(int id)
     {
@@ -349,7 +350,7 @@ public partial class CalendarController : CoreController
         await _unitOfWork.CompleteAsync();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("configuration/rcp/defaultType")]
     public async Task<IActionResult> ConfigurationSetDefaultWorkTimeType(
         [FromBody] DefaultWorkTimeTypeModel model)
@@ -406,7 +407,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("configuration/rcp/warnings")]
     public async Task<IActionResult> ConfigurationWarnings(
         [FromBody] CompanyRcpWarningConfiguration model)
@@ -418,7 +419,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/rcp/warnings")]
     public async Task<IActionResult> GetConfigurationWarnings()
     {
@@ -429,7 +430,7 @@ public partial class CalendarController : CoreController
         return Ok(configuration);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/noEntryTolerance")]
     public async Task<IActionResult> GetNoEntryToleranceConfiguration()
     {
@@ -437,7 +438,7 @@ public partial class CalendarController : CoreController
         return Ok(result);
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPost("configuration/noEntryTolerance")]
     public async Task<IActionResult> UpdateNoEntryToleranceConfiguration([FromBody] NoEntryToleranceConfigurationDto configurationDto)
     {
@@ -445,7 +446,7 @@ public partial class CalendarController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("configuration/openedWorkTimesMailReminder")]
     public async Task<IActionResult> GetOpenedWorkTimesMailReminderConfiguration()
     {
@@ -453,7 +454,7 @@ public partial class CalendarController : CoreController
         return Ok(result);
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("configuration/openedWorkTimesMailReminder")]
     public async Task<IActionResult> UpdateOpenedWorkTimesMailReminderConfiguration([FromBody] GetOpenedWorkTimesMailReminderConfigurationResource resource)
     {

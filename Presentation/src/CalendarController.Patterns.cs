@@ -3,6 +3,7 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Attributes;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Helpers;
@@ -29,7 +30,7 @@ namespace Presentation.Controllers;
 
 public partial class CalendarController : CoreController
 {
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpPost("dayPattern")]
 	public async Task<IActionResult> CreateDayPattern([FromBody] CreateDayPatternModel model)
 	{
@@ -57,7 +58,7 @@ public partial class CalendarController : CoreController
 		}
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpPut("dayPattern")]
 	public async Task<IActionResult> UpdateDayPattern([FromBody] UpdateDayPatternModel model)
 	{
@@ -85,7 +86,7 @@ public partial class CalendarController : CoreController
 		}
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpDelete("dayPattern/{id}")]
 	public async Task<IActionResult> DeleteDayPattern(int id)
 	{
@@ -108,7 +109,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpPost("periodPattern")]
 	public async Task<IActionResult> CreatePeriodPattern([FromBody] CreatePeriodPatternModel model)
 	{
@@ -134,7 +135,7 @@ public partial class CalendarController : CoreController
 		return Ok(pattern.Id);
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpPut("periodPattern")]
 	public async Task<IActionResult> UpdatePeriodPattern([FromBody] UpdatePeriodPatternModel model)
 	{
@@ -160,7 +161,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "42a")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleDelete)]
 	[HttpDelete("periodPattern/user/{guid}")]
 	public async Task<IActionResult> RemovePeriodPatternApplicationUser(Guid guid)
 	{
@@ -194,7 +195,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "42a")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleDelete)]
 	[HttpPost("periodPattern/users/delete")]
 	public async Task<IActionResult> RemoveMultiplePeriodPatternApplicationUsers([FromBody] Guid[] guids)
 	{
@@ -259,7 +260,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpDelete("periodPattern/{id}")]
 	public async Task<IActionResult> RemovePeriodPattern(int id)
 	{
@@ -282,7 +283,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "90")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
 	[HttpGet("periodPattern/{id}")]
 	public async Task<IActionResult> GetPeriodPatternDetails(int id)
 	{
@@ -292,7 +293,7 @@ public partial class CalendarController : CoreController
 		return FromResult(result);
 	}
 
-	[Authorize(Policy = "91")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
 	[HttpPost("periodPattern/{id}/user")]
 	public async Task<IActionResult> PeriodPatternAddUser(int id, [FromBody] PeriodPatternAddUserModel model)
 	{
@@ -323,7 +324,7 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "42")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
 	[HttpPost("periodPattern/conflicts")]
 	public async Task<List<PatternPeriodConflictResponse>> GetPeriodPatternConflicts(
 		[FromBody] PatternPeriodConflictResource model)
@@ -377,7 +378,7 @@ public partial class CalendarController : CoreController
 		return userSchedule ?? throw new Exception("Unexpected error");
 	}
 
-	[Authorize(Policy = "42")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
 	[HttpPut("calendarDay/changeHours")]
 	public async Task<IActionResult> ChangeCalendarDayHours([FromBody] Application.CaApplication.CalendarDays.Commands.ChangeCalendarDayHours.ChangeCalendarDayHoursCommand command)
 	{
@@ -392,7 +393,7 @@ public partial class CalendarController : CoreController
 		}
 	}
 
-	[Authorize(Policy = "42")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
 	[HttpPost("periodPattern/users/changeTime")]
 	public async Task<IActionResult> CreateScheduleForUser([FromBody] PatternPeriodChangeHoursModel model)
 	{
@@ -483,19 +484,19 @@ public partial class CalendarController : CoreController
 		return Ok();
 	}
 
-	[Authorize(Policy = "42")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
 	[HttpPost("periodPattern/users/import/changeTime")]
 	public Task<IActionResult> CreateScheduleForUsers([FromBody] List<PatternPeriodChangeHoursImportModel> model) =>
 		FromResultAsync(Mediator.Send(new
 			Application.CaApplication.PatternPeriods.ChangeSchedulesExcelCommand(model)));
 
-	[Authorize(Policy = "42")]
+	[Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
 	[HttpPost("periodPattern/users")]
 	public Task<IActionResult> PeriodPatternAddUsers([FromBody] PatternPeriodAddUserModel model) =>
 		FromResultAsync(Mediator.Send(new Application.CaApplication.PatternPeriods.Commands
 			.AddPatternPeriodUsersCommand(model)));
 
-	[Authorize(Policy = "40")]
+	[Authorize(Policy = AuthRoles.CanCalendarSchedule)]
 	[HttpGet("periodPattern/filtered")]
 	public async Task<IActionResult> GetFilteredPeriodPatterns([FromQuery] bool includeInactive = false)
 	{
@@ -506,7 +507,7 @@ public partial class CalendarController : CoreController
 		return FromResult(result);
 	}
 
-	[Authorize(Policy = "90")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
 	[HttpGet("periodPattern")]
 	public async Task<IActionResult> GetPeriodPatterns()
 
@@ -518,7 +519,7 @@ public partial class CalendarController : CoreController
 		return FromResult(result);
 	}
 
-	[Authorize(Policy = "90")]
+	[Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
 	[HttpGet("dayPattern")]
 	public async Task<IActionResult> GetDayPatterns()
 	{

@@ -3,6 +3,7 @@ namespace Presentation.Controllers
     using Application;
     using Application.Controllers.Resources;
     using Application.Core;
+    using Application.Core.Authorization;
     using Application.Core.Container;
     using Application.Core.Models.Dto;
     using Application.Core.Repositories.Calendar;
@@ -36,7 +37,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("widget/application-statistics")]
         public IActionResult GetApplicationStatistics()
         {
@@ -93,7 +94,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "43c")]
+        [Authorize(Policy = AuthRoles.CanCalendarResendSchedulesToErp)]
         [HttpPost("schedule/resend")]
         public async Task<ActionResult> ResendSchedules([FromBody] ResendPatternsToErpCommand command)
         {
@@ -104,7 +105,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "42")]
+        [Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
         [HttpGet("schedule/resend/{id}")]
         public async Task<IActionResult> ResendPatternPeriod(string id)
         {
@@ -130,7 +131,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("table/default")]
         public async Task<IActionResult> CreateDefaultConfiguration()
         {
@@ -141,7 +142,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// CalendarTableModal.jsx
         /// </summary>
-        [Authorize(Policy = "25")]
+        [Authorize(Policy = AuthRoles.CanCalendarTable)]
         [HttpPost("table/{year}/{month}")]
         public async Task<IActionResult> GetTableData(int year, short month, [FromBody] TableFilter filter, CancellationToken cancellationToken)
         {
@@ -317,7 +318,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "34")]
+        [Authorize(Policy = AuthRoles.CanCalendarWorkTimeCreateSmart)]
         [HttpPost("rcp/smart-exit")]
         public async Task<IActionResult> CreateSmartExit([FromBody] ExitSmartModel model)
         {
@@ -433,7 +434,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Available OnlyUp
         /// </summary>
-        [Authorize(Policy = "29")]
+        [Authorize(Policy = AuthRoles.CanCalendarWorkTime)]
         [HttpPut("workTime/merge/{src}")]
         public async Task<ActionResult> MergeWorkTime([FromBody] MergeWorkTimeCommand command, int src)
         {
@@ -448,7 +449,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Konfiguracja generowania RCP - tryb (od dnia nieobecności / promień 1 dzień) i role do wykluczenia.
         /// </summary>
-        [Authorize(Policy = "90")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
         [HttpGet("configuration/rcp/generation")]
         public async Task<IActionResult> GetRcpGenerationConfiguration()
         {
@@ -469,7 +470,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Zapis konfiguracji generowania RCP.
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPut("configuration/rcp/generation")]
         public async Task<IActionResult> UpdateRcpGenerationConfiguration([FromBody] RcpGenerationConfigurationDto dto)
         {
@@ -498,7 +499,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// vDesk - konfiguracja delegacji i API.
         /// </summary>
-        [Authorize(Policy = "90")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
         [HttpGet("configuration/rcp/vdesk-delegation")]
         public async Task<IActionResult> GetVDeskDelegationConfiguration()
         {
@@ -519,7 +520,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// vDesk - zapis konfiguracji delegacji.
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPut("configuration/rcp/vdesk-delegation")]
         public async Task<IActionResult> UpdateVDeskDelegationConfiguration([FromBody] VDeskDelegationConfigurationDto dto)
         {

@@ -1,6 +1,7 @@
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Attributes;
+using Application.Core.Authorization;
 using Application.Core.Solid.Cache;
 using Application.Helpers;
 using Application.Signalr;
@@ -18,7 +19,7 @@ namespace Presentation.Controllers
 {
     public partial class CalendarController : CoreController
     {
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/schedule/default/{id}")]
         public async Task<IActionResult> ConfigurationSetDefaultPatternPeriod(int id)
         {
@@ -35,7 +36,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/schedule/defaultWithoutWork/{id}")]
         public async Task<IActionResult> ConfigurationSetDefaultPatternWithoutWorkPeriod(int id)
         {
@@ -50,7 +51,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtime/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationOvertime(int id)
         {
@@ -72,7 +73,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/acceptance/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationAcceptance(int id)
         {
@@ -92,7 +93,7 @@ namespace Presentation.Controllers
         }
 
         #region work time remote acceptance
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-remote/acceptance/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemoteAcceptance(int id)
         {
@@ -109,7 +110,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-remote/acceptance/switch")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemoteAcceptanceSwitch()
         {
@@ -124,7 +125,7 @@ namespace Presentation.Controllers
         #endregion
 
         #region work time remote presence acceptance
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-presence-remote/acceptance/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemotePresenceAcceptance(int id)
         {
@@ -141,7 +142,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-presence-remote/acceptance/switch")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemotePresenceAcceptanceSwitch()
         {
@@ -156,7 +157,7 @@ namespace Presentation.Controllers
         #endregion
 
         #region work time remote occasional acceptance
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-remote-occasional/acceptance/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemoteOccasionalAcceptance(int id)
         {
@@ -173,7 +174,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-remote-occasional/acceptance/switch")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemoteOccasionalAcceptanceSwitch()
         {
@@ -188,7 +189,7 @@ namespace Presentation.Controllers
         #endregion
 
         #region work time remote presence occasional acceptance
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-presence-occasional-remote/acceptance/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemotePresenceOccasionalAcceptance(int id)
         {
@@ -205,7 +206,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime-presence-occasional-remote/acceptance/switch")]
         public async Task<IActionResult> ConfigurationSetApplicationWorkTimeRemotePresenceOccasionalAcceptanceSwitch()
         {
@@ -220,7 +221,7 @@ namespace Presentation.Controllers
         #endregion
 
         #region private exit
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/privateExit/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchPrivateExit()
         {
@@ -233,7 +234,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/privateExit/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationChangePrivateExit(int id)
         {
@@ -257,7 +258,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Creating default application in the default wokr time category if there are no WorkTimeConfiguration.PrivateExitApplicationId (return bad request if there are)
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/privateExit/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationPrivateExit()
         {
@@ -324,7 +325,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Creating default application in the default wokr time category if there are no WorkTimeConfiguration.OvertimeApplicationId (return bad request if there are)
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtime/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationOvertime()
         {
@@ -378,7 +379,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/changeLocation/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationChangeLocation(int id)
         {
@@ -401,7 +402,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Creating default application in the default wokr time category if there are no WorkTimeConfiguration.ChangeLocationApplicationId (return bad request if there are)
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/changeLocation/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationChangeLocation()
         {
@@ -459,7 +460,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Creating default application in the default wokr time category if there are no WorkTimeConfiguration.WorkTimeValidatorApplicationId (return bad request if there are)
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/workTimeValidator/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationWorkTimeValidator()
         {
@@ -517,7 +518,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Creating default application in the default wokr time category if there are no WorkTimeConfiguration.EarlyExitApplicationId (return bad request if there are)
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/earlyExit/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationEarly()
         {
@@ -573,7 +574,7 @@ namespace Presentation.Controllers
         #endregion
 
         #region Overtime settings
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeDays/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationOvertimeDays(int id)
         {
@@ -602,7 +603,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeHours/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationOvertimeHours(int id)
         {
@@ -627,7 +628,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeHolidayHours/setApplication/{id}")]
         public async Task<IActionResult> ConfigurationSetApplicationOvertimeHolidayHours(int id)
         {

@@ -2,6 +2,7 @@ using Application.Abstractions;
 using Application.CaApplication.Calendar.Queries;
 using Application.CaDomain;
 using Application.Controllers.Resources;
+using Application.Core.Authorization;
 using Application.Signalr;
 using Domain;
 using Domain.Common;
@@ -24,7 +25,7 @@ namespace Presentation.Controllers
         /// Creates the default hourly overtime pickup application for the caller's company; it can
         /// succeed only once per company.
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeHours/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationOvertimeHours()
         {
@@ -101,7 +102,7 @@ namespace Presentation.Controllers
         /// Creates the default holiday-work overtime pickup application; it can succeed only once
         /// per company.
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeHolidayHours/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationOvertimeHolidayHours()
         {
@@ -170,7 +171,7 @@ namespace Presentation.Controllers
         /// Creates the default single-day Saturday overtime pickup application; it can succeed only
         /// once per company.
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtimeDays/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationOvertimeDays()
         {
@@ -239,7 +240,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Endpoint tworzy domyslny wniosek akceptacji
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/acceptance/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationAcceptance()
         {
@@ -300,7 +301,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Endpoint tworzy domyslny wniosek nieobecnosci
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/absence/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationAbsence()
         {
@@ -356,7 +357,7 @@ namespace Presentation.Controllers
         /// <summary>
         /// Endpoint tworzy domyslny wniosek spoznien
         /// </summary>
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/lateness/defaultApplication")]
         public async Task<IActionResult> ConfigurationWorkTimeDefaultApplicationLateness()
         {
@@ -453,7 +454,7 @@ namespace Presentation.Controllers
             return configuration;
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/lateness/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchLateness()
         {
@@ -469,7 +470,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/overtime/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchOvertime()
         {
@@ -483,7 +484,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPost("configuration/workTime/validatorValidator/configureDestination")]
         public async Task<IActionResult> ConfigurationValidatorValidatorDestination([FromBody] Application.Core.Models.Dto.WorkTimeValidatorDestinationDto dto)
         {
@@ -526,7 +527,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPost("configuration/workTime/overtimeValidator/configureDestination")]
         public async Task<IActionResult> ConfigurationOvertimeValidatorDestination([FromBody] Application.Core.Models.Dto.WorkTimeValidatorDestinationDto dto)
         {
@@ -568,7 +569,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/workTimeValidator/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchWorkTimeValidator()
         {
@@ -582,7 +583,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/earlyExit/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchEarlyExit()
         {
@@ -596,7 +597,7 @@ namespace Presentation.Controllers
             return Ok();
         }
         
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/absence/generateImmediately/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchGenerateImmediatelyAbsence()
         {
@@ -610,7 +611,7 @@ namespace Presentation.Controllers
             return Ok();
         }
         
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/workTimeValidator-generateImmediately/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchGenerateImmediatelyWorkTimeValidator()
         {
@@ -624,7 +625,7 @@ namespace Presentation.Controllers
             return Ok();
         }
         
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/generateImmediately/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchGenerateImmediately()
         {
@@ -638,7 +639,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/acceptance/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchAcceptance()
         {
@@ -652,7 +653,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpGet("configuration/workTime/absence/switch")]
         public async Task<IActionResult> ConfigurationWorkTimeSwitchAbsence()
         {
@@ -670,7 +671,7 @@ namespace Presentation.Controllers
         /// Exports night-hour totals per billing period; the query is handled by its MediatR
         /// handler.
         /// </summary>
-        [Authorize(Policy = "24")]
+        [Authorize(Policy = AuthRoles.CanCalendar)]
         [HttpPost("export/night-hours")]
         public Task<IActionResult> GetNightHoursPeriodically([FromBody] GetNightHoursByBillingPeriodQuery query)
         {

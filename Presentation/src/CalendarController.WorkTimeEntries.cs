@@ -1,5 +1,6 @@
 using Application;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Calendar;
@@ -37,7 +38,7 @@ namespace Presentation.Controllers
 {
     public partial class CalendarController : CoreController
     {
-        [Authorize(Policy = "33")]
+        [Authorize(Policy = AuthRoles.CanCalendarWorkTimeCreate)]
         [HttpPost("rcp")]
         public async Task<IActionResult> Create([FromBody] WorkTimeCreateViewModel model)
         {
@@ -91,7 +92,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "29")]
+        [Authorize(Policy = AuthRoles.CanCalendarWorkTime)]
         [HttpPost("rcp/validate")]
         public async Task<IActionResult> ValidateRcpDate([FromBody] WorkTimeUpdateViewModel model)
         {
@@ -156,7 +157,7 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-        [Authorize(Policy = "29")]
+        [Authorize(Policy = AuthRoles.CanCalendarWorkTime)]
         [HttpDelete("rcp/{id}")]
         public async Task<IActionResult> Remove(int id)
         {
@@ -215,7 +216,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("import")]
         public async Task ImportWorkTimes([FromBody] ICollection<BackgroundWorkTimeModel> workTimes)
         {
@@ -224,21 +225,21 @@ namespace Presentation.Controllers
             await _workTimeRepository.RunBackgroundTask(workTimes.Cast<IBackgroundWorkTimeModel>().ToList(), GuidCompanyId);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("close-business-workTimes")]
         public async Task CloseBusinessWorkTimes()
         {
             await _workTimeRepository.CloseBusinessEntrances();
         }
 
-        [Authorize(Policy = "42")]
+        [Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
         [HttpPost("change-schedules")]
         public Task<IActionResult> ChangeSchedules([FromBody] ChangeSchedulesCommand command, CancellationToken cancellationToken)
         {
             return FromResultAsync(Mediator.Send(command, cancellationToken));
         }
 
-        [Authorize(Policy = "42")]
+        [Authorize(Policy = AuthRoles.CanCalendarScheduleCreate)]
         [HttpPost("copy-schedules")]
         public Task<IActionResult> ChangeSchedules([FromBody] CopySchedulesCommand command, CancellationToken cancellationToken)
         {
@@ -254,7 +255,7 @@ namespace Presentation.Controllers
             return FromResultAsync(Mediator.Send(new GetRecentSchedulesQuery(count, UserId), cancellationToken));
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPut("configuration/overtime/export")]
         public async Task<IActionResult> SetUserApplicationOvertimeExportConfiguration(
             [FromBody] List<UserApplicationOvertimeExportConfigurationDto> cfg)
@@ -271,7 +272,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "90")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
         [HttpGet("configuration/overtime/export")]
         public async Task<IActionResult> GetUserApplicationOvertimeExportConfiguration()
         {

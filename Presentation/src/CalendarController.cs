@@ -12,6 +12,7 @@ using Application.CaApplication.CalendarConfigurations.Commands;
 using Application.CaApplication.CalendarConfigurations;
 using Application.CaApplication.Calendar.Queries;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Abstractions;
 using Application.Core.Exceptions;
@@ -132,7 +133,7 @@ public partial class CalendarController : CoreController
     /// <summary>
     /// Saving settings needs the edit policy 91. The GET above needs only authentication.
     /// </summary>
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("configuration")]
     public Task<IActionResult> PutCalendarConfiguration([FromBody] PutCalendarConfigurationCommand command) =>
         FromResultAsync(Mediator.Send(command));
@@ -140,7 +141,7 @@ public partial class CalendarController : CoreController
     /// <summary>
     /// generates time schedules of the days in the month
     /// </summary>
-    [Authorize(Policy = "24")]
+    [Authorize(Policy = AuthRoles.CanCalendar)]
     [HttpGet("day/schedule/{userId}/{year}/{month}")]
     public async Task UpdateCalendarDaySchedules(string userId, int year, int month)
     {
@@ -159,7 +160,7 @@ public partial class CalendarController : CoreController
                                                   false);
     }
 
-    [Authorize(Policy = "24")]
+    [Authorize(Policy = AuthRoles.CanCalendar)]
     [HttpGet("day/{userId}/{year}/{month}/{day}")]
     public async Task<CalendarDayDto> GetCalendarDay(string userId, int year, int month, int day)
     {
@@ -195,7 +196,7 @@ public partial class CalendarController : CoreController
     /// <summary>
     /// Saving and clearing the export view needs policy 24d, while reading it needs policy 24.
     /// </summary>
-    [Authorize(Policy = "24d")]
+    [Authorize(Policy = AuthRoles.CanCalendarSaveExportView)]
     [HttpPut("export/view")]
     public async Task<IActionResult> SaveExportViewSettings([FromBody] object json)
     {
@@ -212,7 +213,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "24d")]
+    [Authorize(Policy = AuthRoles.CanCalendarSaveExportView)]
     [HttpDelete("export/view")]
     public async Task<IActionResult> ClearExportViewSettings()
     {
@@ -223,7 +224,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "24")]
+    [Authorize(Policy = AuthRoles.CanCalendar)]
     [HttpGet("export/view")]
     public async Task<IActionResult> ExportViewSettings()
     {
@@ -246,7 +247,7 @@ public partial class CalendarController : CoreController
 
     #endregion
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("report/configuration/{id}")]
     public async Task<IActionResult> GetReportConfigurationById(int id)
     {
@@ -270,7 +271,7 @@ public partial class CalendarController : CoreController
         return Ok(resource);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("report/configuration")]
     public async Task<IActionResult> GetReportConfiguration()
     {
@@ -300,7 +301,7 @@ public partial class CalendarController : CoreController
         return Ok(await query.ToArrayAsync());
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpDelete("report/configuration/{id}")]
     public async Task<IActionResult> RemoveReportConfiguration(int id)
     {
@@ -331,7 +332,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPut("report/configuration/{id}")]
     public async Task<IActionResult> UpdateReportConfiguration([FromBody] ReportConfigurationResourceCreate resource,
                                                                int id)
@@ -377,7 +378,7 @@ public partial class CalendarController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpPost("report/configuration")]
     public async Task<IActionResult> CreateReportConfiguration([FromBody] ReportConfigurationResourceCreate resource)
     {
@@ -418,7 +419,7 @@ public partial class CalendarController : CoreController
         return Ok(configuration.Id);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("table")]
     public async Task<IActionResult> GetTableConfiguration()
     {
@@ -447,7 +448,7 @@ public partial class CalendarController : CoreController
         return Ok(configurations);
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpGet("table/{id}")]
     public async Task<IActionResult> GetTableConfigurationById(int id)
     {
@@ -475,7 +476,7 @@ public partial class CalendarController : CoreController
 
         return Ok(configuration);
     }
-    [Authorize(Policy = "91")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
     [HttpDelete("table/{id}")]
     public async Task<IActionResult> RemoveTableConfiguration(int id)
     {

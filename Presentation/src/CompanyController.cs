@@ -9,6 +9,7 @@ using AutoMapper;
 using Application.Abstractions;
 using Application.Core;
 using Application.Core.Attributes;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Helpers;
@@ -108,7 +109,7 @@ namespace Presentation.Controllers
             _userRepository = userRepository;
         }
 
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("localization")]
         public async Task<IActionResult> GetCompanyLocalizations()
         {
@@ -128,7 +129,7 @@ namespace Presentation.Controllers
             return Ok(model);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpDelete("localization/{id}")]
         public async Task<IActionResult> DeleteCompanyLocalization(int id)
         {
@@ -147,7 +148,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("localization")]
         public async Task<IActionResult> AddCompanyLocalization([FromBody] CompanyLocalizationResource model)
         {
@@ -167,7 +168,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("localization")]
         public async Task<IActionResult> UpdateCompanyLocalization([FromBody] CompanyLocalizationUpdateResource model)
         {
@@ -213,7 +214,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPut("theme/primary-color")]
-        [Authorize(Policy = "151")]
+        [Authorize(Policy = AuthRoles.CanAdministrationTheme)]
         public async Task<IActionResult> SetPrimaryColor([FromBody] CompanyThemeRequest req)
         {
             var companyId = GuidCompanyId;
@@ -236,7 +237,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPut("rcp/colors")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public async Task<IActionResult> SetRcpColors([FromBody] CompanyRcpColorDto[] rcpColors)
         {
             var companyId = GuidCompanyId;
@@ -265,7 +266,7 @@ namespace Presentation.Controllers
         }
 
         [HttpGet("rcp/colors")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public async Task<IActionResult> GetRcpColors()
         {
             var result = await _companyRepository.GetCompanyRcpColors(GuidCompanyId);
@@ -273,7 +274,7 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		[HttpGet("minimized")]
 		public async Task<IActionResult> GetMinimizedCompanies()
 		{
@@ -290,7 +291,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("card/user-account")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCardUserAccountInfo()
 		{
 			var data = await _context.Companies
@@ -315,7 +316,7 @@ namespace Presentation.Controllers
 		}
 
         [HttpGet("card/google-translate")]
-        [Authorize(Policy = "110")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompany)]
         public async Task<IActionResult> GetCardGoogleTranslateInfo()
         {
             var data = await _context.Companies
@@ -339,7 +340,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPut("card/google-translate")]
-        [Authorize(Policy = "114")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
         public async Task<IActionResult> UpdateCardGoogleTranslateInfo([FromBody] CompanyCardGoogleTranslate model)
         {
             var company = await _context.Companies
@@ -363,7 +364,7 @@ namespace Presentation.Controllers
 
 		[AutoTrim]
 		[HttpPut("card/user-account")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> UpdateCardUserAccountInfo([FromBody] CompanyCardUserAccount model)
 		{
             if (!ModelState.IsValid)
@@ -392,7 +393,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("card/server")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCardServerInfo()
 		{
 			// Passwords are never sent back; both come out empty, and the client sends the
@@ -458,7 +459,7 @@ namespace Presentation.Controllers
 
 		[AutoTrim]
 		[HttpPut("card/dinner")]
-		[Authorize(Policy = "94")]
+		[Authorize(Policy = AuthRoles.CanAdministrationSettlementEdit)]
 		public async Task<IActionResult> UpdateCardDinnerInfo([FromBody] CompanyCardDinner model)
 		{
 			var configuration = await _dinnerRepository.GetConfiguration(GuidCompanyId);
@@ -505,7 +506,7 @@ namespace Presentation.Controllers
 		}
 
         [HttpGet("card/dinner")]
-        [Authorize(Policy = "93")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSettlement)]
         public async Task<IActionResult> GetCardDinnerInfo()
         {
             var configuration = await _dinnerRepository.GetConfigurationDto(GuidCompanyId);
@@ -538,7 +539,7 @@ namespace Presentation.Controllers
         }
 
         [HttpGet("card/email")]
-        [Authorize(Policy = "110")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompany)]
         public async Task<IActionResult> GetCardEmailInfo()
         {
             var data = await _context.Companies
@@ -576,7 +577,7 @@ namespace Presentation.Controllers
         }
         
         [HttpPut("card/authentication")]
-        [Authorize(Policy = "114")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
         public async Task<IActionResult> UpdateCardAuthentication([FromBody] CompanyCardAuthentication model)
         {
             var company = await _context.Companies
@@ -600,7 +601,7 @@ namespace Presentation.Controllers
         }
 
         [HttpGet("card/authentication")]
-        [Authorize(Policy = "110")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompany)]
         public async Task<IActionResult> GetCardAuthentication()
         {
             var data = await _context.Companies
@@ -626,7 +627,7 @@ namespace Presentation.Controllers
 
         [AutoTrim]
         [HttpPut("card/email")]
-        [Authorize(Policy = "114")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
         public async Task<IActionResult> UpdateCardEmailInfo([FromBody] CompanyCardEmail model)
         {
             if (!ModelState.IsValid)
@@ -707,7 +708,7 @@ namespace Presentation.Controllers
 
 		[AutoTrim]
 		[HttpPut("card/server")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> UpdateCardServerInfo([FromBody] CompanyCardServer model)
 		{
 			if (!ErpIntegratorDomain.Validate(model.Integrator, _erpSystemSettings.Distribution))
@@ -801,7 +802,7 @@ namespace Presentation.Controllers
         }
 
 		[HttpGet("card/sms")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCardSms()
 		{
 			var data = await _context.Companies
@@ -825,7 +826,7 @@ namespace Presentation.Controllers
 
 		[AutoTrim]
 		[HttpPut("card/sms")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> UpdateCardSms([FromBody] CompanyCardSms model)
 		{
 			var company = await _context.Companies
@@ -857,7 +858,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("card/details")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCardDetails()
 		{
 			var data = await _context.Companies
@@ -892,7 +893,7 @@ namespace Presentation.Controllers
 			return Ok(new { timezone = company?.Timezone });
 		}
 
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		[HttpPut("timezone")]
 		public async Task<IActionResult> UpdateCardTimezone([FromBody] JsonElement timezoneJson)
 		{
@@ -916,7 +917,7 @@ namespace Presentation.Controllers
 
         [AutoTrim]
         [HttpPut("card/details")]
-        [Authorize(Policy = "114")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
         public async Task<IActionResult> UpdateCardDetails([FromBody] CompanyCardDetails model)
         {
             if (!ModelState.IsValid)
@@ -949,7 +950,7 @@ namespace Presentation.Controllers
         }
 
 		[HttpGet("card/address")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> GetCardAddress()
 		{
 			var companyAddresses = await _context.CompanyAddresses
@@ -962,7 +963,7 @@ namespace Presentation.Controllers
 
 		[AutoTrim]
 		[HttpPut("card/address")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> UpsertCardAddress(
 			[FromQuery] int? id,
 			[FromBody] CompanyAddressDto model)
@@ -1006,7 +1007,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpDelete("card/address/{id}")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> RemoveCardAddress(int id)
 		{
 			if (!ModelState.IsValid)
@@ -1031,7 +1032,7 @@ namespace Presentation.Controllers
 		[ProducesResponseType(typeof(BadRequestResult), 400)]
 		[ProducesResponseType(typeof(UnauthorizedResult), 401)]
 		[ProducesResponseType(typeof(NotFoundResult), 404)]
-		[Authorize(Policy = "115")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailAddLicence)]
 		public async Task<IActionResult> UploadLicense(IFormFile file)
 		{
 			await _companyRepository.UploadLicense(file, GuidCompanyId, UserId);
@@ -1043,7 +1044,7 @@ namespace Presentation.Controllers
 		[ProducesResponseType(typeof(OkResult), 200)]
 		[ProducesResponseType(typeof(Response), 400)]
 		[ProducesResponseType(typeof(Response), 404)]
-		[Authorize(Policy = "112")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyCreate)]
 		public async Task<IActionResult> CreateCompany([FromBody] CompanyResource model)
 		{
 			if (!ModelState.IsValid)
@@ -1110,7 +1111,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("stanowisko")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetStanowisko()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1128,7 +1129,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("workNorm")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetWorkNorm()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1146,7 +1147,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("workNorm")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> SetWorkNorm([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1164,7 +1165,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("hr-number")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetHrNumber()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1182,7 +1183,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("hr-number")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> SetHrNumber([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1200,7 +1201,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("unikd-export-rcp-number")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetUniKdExportRcpNumber()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1218,7 +1219,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("unikd-export-rcp-number")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> SetUniKdExportRcpNumber([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1236,7 +1237,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPost("unikd-export/run")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> RunUniKdExportNow()
 		{
 			var job = await _context.Jobs.FirstOrDefaultAsync(j => j.CompanyId == GuidCompanyId && j.Source == JobSource.UniKdExport);
@@ -1252,7 +1253,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("unikd-export/download")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> DownloadUniKdExportNow()
 		{
 			// Builds the CSV in memory and returns it directly, without going through the job
@@ -1263,7 +1264,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("hr-bank-account-number-benefit")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetHrBankAccountNumber()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1281,7 +1282,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("hr-bank-account-number-benefit")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> GetHrBankAccountNumber([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1299,7 +1300,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("dailyNorm")]
-		[Authorize(Policy = "84")]
+		[Authorize(Policy = AuthRoles.CanAdministration)]
 		public async Task<IActionResult> GetDailyNorm()
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1317,7 +1318,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("dailyNorm")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> SetDailyNorm([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1335,7 +1336,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpPut("stanowisko")]
-		[Authorize(Policy = "114")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
 		public async Task<IActionResult> SetStanowisko([FromBody] SetElementArgs args)
 		{
 			var c = await _companyRepository.FindByIdAsync(CompanyId);
@@ -1377,7 +1378,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCompanies()
 		{
 			var companies = await _companyRepository.GetAllAsync();
@@ -1386,7 +1387,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("licenses")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetLicenses()
 		{
 			var company = await _context.Companies
@@ -1423,7 +1424,7 @@ namespace Presentation.Controllers
 		}
 
 		[HttpGet("details")]
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		public async Task<IActionResult> GetCompany(string id)
 		{
 			var guid = GuidCompanyId;
@@ -1468,7 +1469,7 @@ namespace Presentation.Controllers
 		/// <summary>
 		///  blok informacji w profilu pracownika
 		/// </summary>
-		[Authorize(Policy = "70")]
+		[Authorize(Policy = AuthRoles.CanStructureAndContact)]
 		[HttpGet("module/contact")]
 		public async Task<IActionResult> GetInfoStructureAndContacModule()
 		{
@@ -1497,7 +1498,7 @@ namespace Presentation.Controllers
 			return Ok(model);
 		}
 
-		[Authorize(Policy = "100")]
+		[Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
 		[HttpPut("module/contact")]
 		public async Task<IActionResult> UpdateContactModuleSettings([FromBody] ContactModuleViewModel model)
 		{
@@ -1532,7 +1533,7 @@ namespace Presentation.Controllers
 		///  Pobranie licencji EBOK
 		/// </summary>
 		/// <param name="param">Klucz</param>
-		[Authorize(Policy = "100")]
+		[Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
 		[HttpGet("license/update/{param}")]
 		public async Task<IActionResult> UpdateCompanyLicense(string param)
 		{
@@ -1549,7 +1550,7 @@ namespace Presentation.Controllers
             }
 		}
 
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		[HttpPut("logo")]
 		public async Task<IActionResult> UpdateLogo(IFormFile file)
 		{
@@ -1666,7 +1667,7 @@ namespace Presentation.Controllers
 			return File(bytes, contentType);
 		}
 
-		[Authorize(Policy = "110")]
+		[Authorize(Policy = AuthRoles.CanAdministrationCompany)]
 		[HttpDelete("logo")]
 		public IActionResult RemoveLogo()
 		{

@@ -4,6 +4,7 @@ using Application.CaApplication.Countries.Commands.ImportCountries;
 using Application.CaApplication.Countries.Commands.UpdateCountry;
 using Application.CaApplication.Countries.Queries.GetCountries;
 using Application.CaApplication.Countries.Queries.GetCountriesFromLeServer;
+using Application.Core.Authorization;
 using DevExtreme.AspNet.Data;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -18,7 +19,7 @@ namespace Presentation.Controllers
     [Route("api/[controller]")]
     public class CountryController : CoreController
     {
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("import")]
         public async Task<IActionResult> Import()
         {
@@ -36,7 +37,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
 
         [HttpPost]
         public async Task<ActionResult<int>> Create([FromBody] CreateCountryCommand command)
@@ -45,7 +46,7 @@ namespace Presentation.Controllers
             return Ok(id);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("{id}")]
         public async Task<ActionResult> Update(int id, [FromBody] UpdateCountryCommand command)
         {
@@ -61,7 +62,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
 
         [HttpDelete("{id}")]
         public async Task<ActionResult> Remove(int id)

@@ -2,6 +2,7 @@ using Application.CaApplication.Currencies.Commands.ImportCurrencies;
 using Application.CaApplication.Currencies.Queries.GetCurrenciesByCode;
 using Application.CaApplication.Currencies.Queries.GetCurrencyByDay;
 using Application.CaApplication.Currencies.Queries.GetCurrencyCountries;
+using Application.Core.Authorization;
 using Domain.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -12,7 +13,7 @@ namespace Presentation.Controllers
     [Route("api/[controller]")]
     public class CurrencyController : CoreController
     {
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("import")]
         public async Task<IActionResult> Import([FromBody] ImportCurrenciesCommand command)
         {
@@ -20,14 +21,14 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("grouped-by-code")]
         public async Task<ICollection<CurrencyCountryBrief>> GetGroupedByCode()
         {
             return await Mediator.Send(new GetCurrencyGroupedByCodeQuery());
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet]
         public async Task<ICollection<CurrencyByCodeBrief>> GetFilteredByCode([FromQuery] GetCurrenciesByCodeQuery query)
         {

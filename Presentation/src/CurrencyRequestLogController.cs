@@ -1,4 +1,5 @@
 using Application.CaApplication.CurrencyRequestLogs.Queries.GetCurrencyRequestLogs;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -11,7 +12,7 @@ public class CurrencyRequestLogController : CoreController
     /// <summary>
     /// Reading the request log needs policy "84", not just authentication.
     /// </summary>
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet]
     public async Task<ICollection<CurrencyRequestLogBrief>> Get([FromQuery] GetCurrencyRequestLogsQuery query)
     {

@@ -14,6 +14,7 @@ using Application.DevExtreme;
 using Application.DomainExtensions;
 using Domain.Enums;
 using Domain.Helpers;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models.Dto;
 using Application.Controllers.Resources;
@@ -141,7 +142,7 @@ namespace Presentation.Controllers
             });
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("reject")]
         public async Task<IActionResult> RejectDelegations([FromBody] DelegationAcceptanceModel model)
         {
@@ -154,7 +155,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("return")]
         public async Task<IActionResult> ReturnDelegations([FromBody] DelegationAcceptanceModel model)
         {
@@ -300,7 +301,7 @@ namespace Presentation.Controllers
             public string Note { get; set; }
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("reject/advancePayment/{id}")]
         public async Task<IActionResult> RejectAdvancePayment(int id, [FromBody] RejectUserApplicationDelegationAdvancePaymentCommand command)
         {
@@ -311,7 +312,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("acceptance/{delegationId}")]
         public async Task<IActionResult> AcceptDelegation(int delegationId,
             [FromBody] DelegationAcceptanceModel body)
@@ -320,7 +321,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("final-acceptance/{delegationId}")]
         public async Task<IActionResult> AcceptDelegationFinal(int delegationId,
             [FromBody] DelegationAcceptanceModel body)
@@ -329,7 +330,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("reject/{delegationId}")]
         public async Task<IActionResult> RejectDelegation(int delegationId,
             [FromBody] DelegationAcceptanceModel model)
@@ -338,7 +339,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpPut("acceptance")]
         public async Task<IActionResult> AcceptDelegations([FromBody] DelegationAcceptanceModel model)
         {
@@ -348,7 +349,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("attachment/{id}")]
         public async Task<IActionResult> DownloadAttachment(int id)
         {
@@ -630,21 +631,21 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpGet("unsettled")]
         public IActionResult GetUnsettledDelegations(DataSourceLoadOptions loadOptions)
         {
             return GetDelegations(loadOptions, false, true);
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpGet("important")]
         public IActionResult GetImportantDelegations(DataSourceLoadOptions loadOptions)
         {
             return GetDelegations(loadOptions, true);
         }
 
-        [Authorize(Policy = "17")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDelegation)]
         [HttpGet]
         public IActionResult GetDelegations(DataSourceLoadOptions loadOptions, bool important,
             bool onlyUnsettled = false)

@@ -1,5 +1,6 @@
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories;
@@ -39,7 +40,7 @@ namespace Presentation.Controllers
             _dinnerRepository = dinnerRepository;
         }
 
-        [Authorize(Policy = "16")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDinnerImport)]
         [HttpPost("import/{type}")]
         public async Task<IActionResult> Import(DinnerImportType type, [FromBody] Application.Controllers.Resources.DinnerImportResource dinnerResource)
         {
@@ -50,7 +51,7 @@ namespace Presentation.Controllers
             return Ok(imported);
         }
 
-        [Authorize(Policy = "13")]
+        [Authorize(Policy = AuthRoles.CanSettlementsDinner)]
         [HttpGet]
         public IActionResult GetDinners(DataSourceLoadOptions loadOptions)
         {

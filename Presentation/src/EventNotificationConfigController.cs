@@ -3,6 +3,7 @@ using Application.CaApplication.EventNotifications.Queries;
 using Application.CaWebAPI.Services;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Domain.Common;
 using Domain.Enums;
@@ -15,7 +16,7 @@ using Microsoft.Extensions.Logging;
 namespace Presentation.Controllers
 {
 
-    [Authorize(Policy = "137")]
+    [Authorize(Policy = AuthRoles.CanAdministrationNotification)]
     [Route("api/[controller]")]
     public class EventNotificationConfigController : CoreController
     {

@@ -1,6 +1,7 @@
 using Application.CaApplication.PatternPeriods.Queries;
 using Application.CaApplication.WorkTimes.Queries.ExportRcp;
 using Application.CaWebAPI.Services;
+using Application.Core.Authorization;
 using Application.Core.Exceptions;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
@@ -26,7 +27,7 @@ namespace Presentation.Controllers
         }
 
         [Authorize]
-        [Authorize(Policy = "85")]
+        [Authorize(Policy = AuthRoles.CanAdministrationImport)]
         [HttpGet("rcp")]
         public async Task<IActionResult> ExportRcp([FromQuery] DateTime? startDate)
         {

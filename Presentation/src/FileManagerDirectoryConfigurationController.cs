@@ -5,6 +5,7 @@ using Application.CaApplication.FileManagerDirectoryConfigurations.Queries.GetFi
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Errors;
 using Application.Core.Helpers;
 using Application.Core.Models.Dto;
@@ -34,7 +35,7 @@ namespace Presentation.Controllers
             return Ok(directories);
         }
 
-        [Authorize(Policy = "7a")]
+        [Authorize(Policy = AuthRoles.CanFileManagerSettings)]
         [HttpPost]
         public async Task<ActionResult<int>> Create([FromBody] CreateFileManagerDirectoryCommand command)
         {
@@ -49,7 +50,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "7a")]
+        [Authorize(Policy = AuthRoles.CanFileManagerSettings)]
         [HttpPut("{id}")]
         public async Task<ActionResult> Update(int id, [FromBody] UpdateFileManagerDirectoryCommand command)
         {
@@ -62,7 +63,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "7a")]
+        [Authorize(Policy = AuthRoles.CanFileManagerSettings)]
         [HttpDelete("{id}")]
         public async Task<ActionResult> MarkAsDeleted(int id)
         {

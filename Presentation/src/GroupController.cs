@@ -1,6 +1,7 @@
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Repositories.Group;
@@ -88,14 +89,14 @@ namespace Presentation.Controllers
         }
 
         [HttpGet, Route("user/toggle/manager/{groupId}/{managerId}")]
-        [Authorize(Policy = "129")]
+        [Authorize(Policy = AuthRoles.CanAdministrationGroupEdit)]
         public async Task<GroupResource> ToggleUserGroupManager(int groupId, string managerId)
         {
             return await _groupManager.ToggleUserGroupManager(groupId, managerId, UserId);
         }
 
         [HttpGet, Route("user/toggle/member/{groupId}/{memberId}")]
-        [Authorize(Policy = "129")]
+        [Authorize(Policy = AuthRoles.CanAdministrationGroupEdit)]
         public async Task<IActionResult> ToggleUserGroupMember(int groupId, string memberId)
         {
             // Membership toggle. A user with no link to the group is added as a worker; an
@@ -192,7 +193,7 @@ namespace Presentation.Controllers
 
 
         [HttpPost]
-        [Authorize(Policy = "127")]
+        [Authorize(Policy = AuthRoles.CanAdministrationGroupCreate)]
         public async Task<IActionResult> Create([FromBody] GroupResource groupResource)
         {
             if (!ModelState.IsValid)
@@ -235,7 +236,7 @@ namespace Presentation.Controllers
 
         // For contact controller
         [HttpPut,Route("contact/{id}")]
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         public async Task<IActionResult> UpdateFromContact(int id, [FromBody] GroupResource groupResource)
         {
             // Same logic as Update, reachable under a different policy, so callers with policy 100
@@ -245,7 +246,7 @@ namespace Presentation.Controllers
 
         // For configuration module
         [HttpPut, Route("{id}")]
-        [Authorize(Policy = "129")]
+        [Authorize(Policy = AuthRoles.CanAdministrationGroupEdit)]
         public async Task<IActionResult> Update(int id, [FromBody] GroupResource groupResource)
         {
             if (!ModelState.IsValid)
@@ -277,7 +278,7 @@ namespace Presentation.Controllers
         }
 
         [HttpDelete, Route("{id}")]
-        [Authorize(Policy = "129")]
+        [Authorize(Policy = AuthRoles.CanAdministrationGroupEdit)]
         public async Task<IActionResult> Remove(int id)
         {
             var companyId = CompanyId;

@@ -1,6 +1,7 @@
 using Application.Core;
 using Application.Controllers;
 using Application.Controllers.Resources;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Signalr;
@@ -24,7 +25,7 @@ namespace Presentation.Controllers
             bur = repository;
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("{userId}")]
         public IActionResult GetHierarchizeIds(string userId)
         {

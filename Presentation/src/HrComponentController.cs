@@ -7,6 +7,7 @@ using Application.CaApplication.HrComponentModelExportConfigurations.Queries;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Configuration;
 using Application.Core.Container;
 using Application.Core.Exceptions;
@@ -81,7 +82,7 @@ namespace Presentation.Controllers
             return Ok(orders.OrderBy(c => c.OrderNumber));
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("dictionary-all/{parentId}")]
         public async Task<IActionResult> GetDictionaryValuesAll(int parentId)
         {
@@ -97,7 +98,7 @@ namespace Presentation.Controllers
             return Ok(resources);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("dictionary/{parentId}")]
         public async Task<IActionResult> CreateDictionary(int parentId, [FromBody] HrComponentDictionaryValueResource model)
         {
@@ -131,7 +132,7 @@ namespace Presentation.Controllers
             return Ok(createdDictionary.Id);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("dictionary")]
         public async Task<IActionResult> GetDictionaries()
         {
@@ -147,7 +148,7 @@ namespace Presentation.Controllers
             return Ok(items);
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("dictionary")]
         public async Task<IActionResult> UpdateDictionary([FromBody] HrComponentDictionaryValueResource model)
         {
@@ -205,7 +206,7 @@ namespace Presentation.Controllers
         }
 
         //DELETE /api/HrComponent/group
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpDelete("group/{id}")]
         public async Task<IActionResult> DeleteHrComponentGroup(int id)
         {
@@ -340,7 +341,7 @@ namespace Presentation.Controllers
         }
 
         //DELETE /api/HrComponent          
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpDelete("{id}")]
         public async Task<IActionResult> DeleteHrComponent(int id)
         {
@@ -369,7 +370,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpPut("{id}")]
         public async Task<IActionResult> UpdateHrComponent(int id, [FromBody] UpdateHrComponentViewModel model)
         {
@@ -439,7 +440,7 @@ namespace Presentation.Controllers
         }
 
         //POST /api/HrComponent          
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpPost]
         public async Task<IActionResult> CreateHrComponent([FromBody] CreateHrComponentViewModel model)
         {
@@ -465,7 +466,7 @@ namespace Presentation.Controllers
             return Ok(createdItem.Id);
         }
 
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpPost("virtual/{hrComponentModelId}")]
         public async Task<IActionResult> CreateVirtualHrComponent(int hrComponentModelId,
             [FromBody] CreateHrComponentViewModel model, [FromQuery] int? attributeParentId)
@@ -493,7 +494,7 @@ namespace Presentation.Controllers
             return Ok(createdItem.Id);
         }
 
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpDelete("virtual/{hrComponentModelId}")]
         public Task<IActionResult> RemoveVirtualHrComponent(int hrComponentModelId)
         {
@@ -501,7 +502,7 @@ namespace Presentation.Controllers
         }
 
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("group")]
         public async Task<IActionResult> CreateHrComponentGroup([FromBody] HrComponentContactGroupResource model)
         {
@@ -523,7 +524,7 @@ namespace Presentation.Controllers
             });
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("company-range")]
         public async Task<IActionResult> IncludeHrComponentToTheCompanyRange([FromBody] List<HrComponentIncludeToModuleModel> models)
         {
@@ -535,7 +536,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("group/reorder")]
         public async Task<IActionResult> ReorderGroups([FromBody] List<int> ids)
         {
@@ -553,7 +554,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("contact/reorder/{groupId}")]
         public async Task<IActionResult> ReorderContactElements([FromBody] List<int> ids, int groupId)
         {
@@ -572,7 +573,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPost("company")]
         public async Task<IActionResult> IncludeHrComponentToTheCompany(
             [FromBody] HrComponentIncludeToModuleModel model, bool reload = true)
@@ -630,7 +631,7 @@ namespace Presentation.Controllers
             return Ok(createdItem);
         }
 
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpDelete("company/{id}")]
         public async Task<IActionResult> ExcludeHrComponentFromCompany(int id)
         {
@@ -659,7 +660,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "138")]
+        [Authorize(Policy = AuthRoles.CanAdministrationNotificationCreateEdit)]
         [HttpPut("configuration/notification")]
         public async Task<IActionResult> ManageNotificationConfiguration([FromBody] ManageHrComponentNotificationCommand command)
         {
@@ -675,7 +676,7 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-        [Authorize(Policy = "137")]
+        [Authorize(Policy = AuthRoles.CanAdministrationNotification)]
         [HttpGet("configuration/notification/{id}")]
         public async Task<IActionResult> GetNotificationConfiguration(int id)
         {
@@ -692,7 +693,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "137")]
+        [Authorize(Policy = AuthRoles.CanAdministrationNotification)]
         [HttpGet("configuration/notification")]
         public async Task<IActionResult> GetNotificationConfigurationList()
         {
@@ -709,7 +710,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "139")]
+        [Authorize(Policy = AuthRoles.CanAdministrationNotificationDelete)]
         [HttpDelete("configuration/notification/{id}")]
         public async Task<IActionResult> DeleteNotificationConfiguration(int id)
         {
@@ -736,7 +737,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "140")]
+        [Authorize(Policy = AuthRoles.CanHrComponentNotificationWidget)]
         [HttpGet("notification")]
         public async Task<IActionResult> GetHrComponentWidgetData()
         {
@@ -752,7 +753,7 @@ namespace Presentation.Controllers
             }
         }
 
-        [Authorize(Policy = "141")]
+        [Authorize(Policy = AuthRoles.CanHrComponentUserValueRemove)]
         [HttpDelete("user-value/{guid}/{valueIndex}")]
         public async Task<int> DeleteHrComponentUserValue(string guid, int valueIndex)
         {
@@ -765,7 +766,7 @@ namespace Presentation.Controllers
             return result;
         }
 
-        [Authorize(Policy = "100")]
+        [Authorize(Policy = AuthRoles.CanAdministrationContactEdit)]
         [HttpPut("export-configuration")]
         public Task<IActionResult> PutExportConfiguration([FromBody] PutHrComponentModelExportConfigurationCommand command)
         {

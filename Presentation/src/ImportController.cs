@@ -4,6 +4,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Job;
 using Application.CaApplication.Imports.Dto;
@@ -30,7 +31,7 @@ public class ImportController : CoreController
     }
 
     [HttpGet("lastSuccessfulSynchronizationDate")]
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     [Authorize]
     public IActionResult GetLastSuccessfulSynchronizationDate()
     {
@@ -41,7 +42,7 @@ public class ImportController : CoreController
     }
 
     [HttpPost]
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     public IActionResult StartImport([FromBody] ImportArgs args)
     {
         if (args.UserIds.Count == 0)
@@ -54,7 +55,7 @@ public class ImportController : CoreController
     }
 
 
-    [Authorize(Policy = "44")]
+    [Authorize(Policy = AuthRoles.CanSalary)]
     [HttpGet("payroll")]
     public IActionResult ImportPayroll([FromQuery] ImportPayrollArgs args)
     {
@@ -79,7 +80,7 @@ public class ImportController : CoreController
     }
 
     [HttpGet("manually/{sourceLanguage}")]
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     public IActionResult StartImport(string sourceLanguage, [FromQuery] SynchronizationRegion region, [FromQuery] bool? exportSchedulesFirst = null)
     {
         _jobManager.EnqueueFullSynchronization(GuidCompanyId, UserId, region, sourceLanguage, exportSchedulesFirst);
@@ -87,14 +88,14 @@ public class ImportController : CoreController
     }
 
     [HttpGet("should-export-schedules")]
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     public Task<IActionResult> ShouldExportSchedules(CancellationToken cancellationToken)
     {
         return this.FromResultAsync(Mediator.Send(new ShouldExportSchedulesQuery(), cancellationToken));
     }
 
     [HttpGet("manually/wait")]
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     public async Task<IActionResult> StartImportWithNoTaskManager()
     {
         var exportResult = await Mediator.Send(new ExportSchedulesBeforeImportCommand(GuidCompanyId, SynchronizationRegion.All));

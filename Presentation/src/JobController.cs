@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Application.Abstractions;
+using Application.Core.Authorization;
 using Application.Core.Jobs;
 using Application.Core.Jobs.Payroll;
 using Application.Core.Repositories.Job;
@@ -28,7 +29,7 @@ public class JobController : CoreController
         _context = context;
     }
 
-    [Authorize(Policy = "131")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManager)]
     [HttpGet("run/{id}")]
     public async Task<IActionResult> RunTask(int id)
     {
@@ -45,7 +46,7 @@ public class JobController : CoreController
     }
 
 
-    [Authorize(Policy = "131")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManager)]
     [HttpGet("default-settings")]
     public async Task<IActionResult> GenerateDefaultSettings()
     {
@@ -114,7 +115,7 @@ public class JobController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "44")]
+    [Authorize(Policy = AuthRoles.CanSalary)]
     [HttpGet("queue/payroll")]
     public IActionResult GetPayrollQueue()
     {
@@ -123,7 +124,7 @@ public class JobController : CoreController
         return Ok(queues.Select(c => c.ToString()).ToList());
     }
 
-    [Authorize(Policy = "44")]
+    [Authorize(Policy = AuthRoles.CanSalary)]
     [HttpGet("queue/payroll/{id}")]
     public async Task<IActionResult> GetQueuedJobInfo(string id)
     {
@@ -152,7 +153,7 @@ public class JobController : CoreController
     }
 
 
-    [Authorize(Policy = "131")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManager)]
     [HttpGet]
     public async Task<IActionResult> GetJobs()
     {
@@ -160,7 +161,7 @@ public class JobController : CoreController
         return Ok(jobs);
     }
 
-    [Authorize(Policy = "131")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManager)]
     [HttpDelete("{id}")]
     public async Task<IActionResult> DeleteJob(int id)
     {
@@ -175,7 +176,7 @@ public class JobController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "131")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManager)]
     [HttpPost]
     public async Task<IActionResult> CreateJob([FromBody] JobModel model)
     {

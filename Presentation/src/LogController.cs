@@ -2,13 +2,14 @@ namespace Presentation.Controllers;
 
 using System.Linq;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.DevExtreme;
 using DevExtreme.AspNet.Data;
 using Domain;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
-[Authorize(Policy = "84")]
+[Authorize(Policy = AuthRoles.CanAdministration)]
 [Route("api/[controller]")]
 [ApiController]
 public class LogController : CoreController

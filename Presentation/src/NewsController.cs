@@ -1,3 +1,4 @@
+using Application.Core.Authorization;
 using Application.Core.Configuration;
 using Application.CaApplication.News.Commands;
 using Application.CaApplication.News.Queries;
@@ -15,7 +16,7 @@ namespace Presentation.Controllers;
 /// action also needs policy 144 on top of any policy of its own.
 /// </summary>
 [Route("api/{controller}")]
-[Authorize(Policy = "144")]
+[Authorize(Policy = AuthRoles.CanNewsView)]
 public class NewsController : CoreController
 {
     /// <summary>
@@ -32,7 +33,7 @@ public class NewsController : CoreController
     }
 
     [HttpPut]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public async Task<IActionResult> CreateNews([FromBody] NewsResource resource)
     {
         // A failed create always answers 400, even where other actions pass through the status
@@ -49,7 +50,7 @@ public class NewsController : CoreController
     }
 
     [HttpPut("{id}")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public async Task<IActionResult> UpdateNews(int id, [FromBody] NewsResource resource)
     {
         Result<int> result = await Mediator.Send(new UpdateNewsCommand(id, resource));
@@ -62,7 +63,7 @@ public class NewsController : CoreController
     }
 
     [HttpDelete("{id}")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public async Task<IActionResult> DeleteNewsById(int id, CancellationToken cancellationToken)
     {
         Result result = await Mediator.Send(new DeleteNewsByIdCommand(id), cancellationToken);
@@ -75,7 +76,7 @@ public class NewsController : CoreController
     }
 
     [HttpGet("editor")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public async Task<IActionResult> GetNewsListForEditors(CancellationToken cancellationToken)
     {
         // The query is a shared singleton instance, so it must carry no per-request state.
@@ -154,7 +155,7 @@ public class NewsController : CoreController
     }
 
     [HttpGet("editor/{id}")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public async Task<IActionResult> GetNewsByIdForEditor(int id, CancellationToken cancellationToken)
     {
         Result<NewsEditorByIdResponse> result = await Mediator.Send(new GetNewsEditorByIdQuery(id), cancellationToken);
@@ -228,21 +229,21 @@ public class NewsController : CoreController
     }
 
     [HttpPost("attachment/{newsId:int}")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public Task<IActionResult> AddNewAttachmentForNews(int newsId, [FromForm] IFormFile file, CancellationToken cancellationToken)
     {
         return FromResultAsync(Mediator.Send(new Application.CaApplication.News.Commands.Attachments.AddNewsAttachmentCommand(newsId, file), cancellationToken));
     }
 
     [HttpDelete("attachment/{attachmentId:int}")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public Task<IActionResult> RemoveAttachmentById(int attachmentId, CancellationToken cancellationToken)
     {
         return FromResultAsync(Mediator.Send(new Application.CaApplication.News.Commands.Attachments.RemoveNewsAttachmentCommand(attachmentId), cancellationToken));
     }
 
     [HttpPost("import-preview")]
-    [Authorize(Policy = "145")]
+    [Authorize(Policy = AuthRoles.CanNewsEdit)]
     public Task<IActionResult> PreviewNewsImportFromFile([FromForm] NewsImportFromFileResource resource, CancellationToken cancellationToken)
     {
         return FromResultAsync(Mediator.Send(new PreviewNewsImportCommand(resource), cancellationToken));

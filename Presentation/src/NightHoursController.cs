@@ -1,3 +1,4 @@
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Application.Core.Solid.Cache;
 using Application.Core.Solid.NightHours;
@@ -27,7 +28,7 @@ namespace Presentation.Controllers
         /// cacheId is read from the "id" query parameter and names an export history entry for the
         /// current user and company.
         /// </summary>
-        [Authorize(Policy = "12.2a")]
+        [Authorize(Policy = AuthRoles.CanSettlementsNightHours)]
         [HttpGet("dx/export-history")]
         public IActionResult GetExportHistory([FromQuery(Name = "id")] string cacheId)
         {
@@ -35,7 +36,7 @@ namespace Presentation.Controllers
             return Ok(source);
         }
 
-        [Authorize(Policy = "12.2a")]
+        [Authorize(Policy = AuthRoles.CanSettlementsNightHours)]
         [HttpGet("dx")]
         public IActionResult GetDxTable(DataSourceLoadOptions loadOptions)
         {
@@ -52,7 +53,7 @@ namespace Presentation.Controllers
             return Ok(dxResult);
         }
 
-        [Authorize(Policy = "12.2d")]
+        [Authorize(Policy = AuthRoles.CanSettlementsNightHoursActions)]
         [HttpPost("dx")]
         public async Task<IActionResult> Export([FromBody] NightHoursDxExportModel model)
         {
@@ -66,7 +67,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "90")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
         [HttpGet("configuration")]
         public IActionResult ConfigurationGetNightHours()
         {
@@ -86,7 +87,7 @@ namespace Presentation.Controllers
             return Ok(configurations);
         }
 
-        [Authorize(Policy = "91")]
+        [Authorize(Policy = AuthRoles.CanAdministrationCalendarEdit)]
         [HttpPut("configuration")]
         public async Task<IActionResult> ConfigurationSetNightHours([FromBody] NightHoursUpdateModelModel model)
         {

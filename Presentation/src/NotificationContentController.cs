@@ -1,4 +1,5 @@
 using Application.CaApplication.NotificationContents.Queries;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
@@ -9,7 +10,7 @@ namespace Presentation.Controllers;
 [Route("api/[controller]")]
 public class NotificationContentController : CoreController
 {
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("{notificationId}")]
     public async Task<NotificationContentBrief> GetById(int notificationId)
     {

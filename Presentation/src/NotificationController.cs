@@ -1,5 +1,6 @@
 using Application.CaApplication.Notifications.Commands.SendNotifications;
 using Application.CaApplication.Notifications.Queries.GetNotifications;
+using Application.Core.Authorization;
 using DevExtreme.AspNet.Data.ResponseModel;
 using DevExtreme.AspNet.Data;
 using Microsoft.AspNetCore.Authorization;
@@ -11,14 +12,14 @@ namespace Presentation.Controllers;
 [Route("api/[controller]")]
 public class NotificationController : CoreController
 {
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet]
     public async Task<List<NotificationBrief>> Get([FromQuery] GetNotificationsQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost("send")]
     public async Task<IActionResult> SendNotifications()
     {

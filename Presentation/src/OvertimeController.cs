@@ -1,5 +1,6 @@
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Repositories.Overtimes;
 using Application.CaApplication.Overtimes.Queries;
 using Application.Core.Repositories.Job;
@@ -33,7 +34,7 @@ public class OvertimeController(
 
     #region Calculate
     
-    [Authorize(Policy = "27")]
+    [Authorize(Policy = AuthRoles.CanCalendarTableAdminView)]
     [HttpPost("calculate")]
     public async Task<IActionResult> GetOvertimes([FromBody] OvertimeCalculateInput input)
     {
@@ -46,7 +47,7 @@ public class OvertimeController(
 
     #region Queries
 
-    [Authorize(Policy = "13a")]
+    [Authorize(Policy = AuthRoles.CanSettlementsOvertime)]
     [HttpPost("dx")]
     public async Task<IActionResult> GetOvertimesPost(
         [FromBody] DxStringBody loadOptions)
@@ -56,7 +57,7 @@ public class OvertimeController(
         return await GetOvertimes(opts);
     }
 
-    [Authorize(Policy = "13a")]
+    [Authorize(Policy = AuthRoles.CanSettlementsOvertime)]
     [HttpGet("dx")]
     public async Task<IActionResult> GetOvertimes(DataSourceLoadOptions loadOptions)
     {
@@ -183,7 +184,7 @@ public class OvertimeController(
         return Ok(response);
     }
     
-    [Authorize(Policy = "13a")]
+    [Authorize(Policy = AuthRoles.CanSettlementsOvertime)]
     [HttpPost("userApplication/brief/monthly-period")]
     public async Task<IActionResult> GetOvertimesUserApplicationOvertimeBrief(
         [FromQuery] UnixTimestamp? startDate,
@@ -333,7 +334,7 @@ public class OvertimeController(
 
     #region Export
     
-    [Authorize(Policy = "13d")]
+    [Authorize(Policy = AuthRoles.CanSettlementsOvertimeExportToHrValues)]
     [HttpGet("userApplication/export-to-hr-values")]
     public IActionResult ExportActualUserApplicationOvertimeToHrValues()
     {

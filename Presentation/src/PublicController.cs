@@ -2,6 +2,7 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
 using Application.Core.Attributes;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Repositories;
@@ -87,7 +88,7 @@ public class PublicController : CoreController
     /// Synchronizacja pracowników: użytkownicy i struktura organizacyjna.
     /// Wymaga uprawnienia 84c
     /// </summary>
-    [Authorize(Policy = "84c")]
+    [Authorize(Policy = AuthRoles.CanPublicUserGroupImport)]
     [HttpPost("import")]
     [AutoTrim]
     public async Task<IActionResult> Import([FromBody] PublicImportModel resource)
@@ -138,7 +139,7 @@ public class PublicController : CoreController
     /// <summary>
     /// użyj tego samego parametru z filtrowaniem do pobrania danych z tego wywołania i podmiany na stronie
     /// </summary>
-    [Authorize(Policy = "84b")]
+    [Authorize(Policy = AuthRoles.CanPublicUserFindByEmail)]
     [HttpGet("user")]
     public IActionResult FindUser([FromQuery] PublicFindUserFilter filter)
     {
@@ -180,7 +181,7 @@ public class PublicController : CoreController
     /// <summary>
     /// użyj tego parametru z onlyActive=true żeby pobrać tylko pracowników aktualnie zatrudnionych
     /// </summary>
-    [Authorize(Policy = "84d")]
+    [Authorize(Policy = AuthRoles.CanPublicUserExport)]
     [HttpGet("user/export")]
     public IActionResult ExportUsers([FromQuery] ExportUsersParams @params)
     {
@@ -203,7 +204,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Pobranie istniejących grup wraz z przypisanymi pracownikami
     /// </summary>
-    [Authorize(Policy = "84e")]
+    [Authorize(Policy = AuthRoles.CanPublicStructureExport)]
     [HttpGet("structure/export")]
     public IActionResult ExportStructure()
     {
@@ -372,7 +373,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Pobranie wszystkich definicji wniosków z aplikacji, opcjonalnie z filtrowaniem po nazwie
     /// </summary>
-    [Authorize(Policy = "80a")]
+    [Authorize(Policy = AuthRoles.CanPublicApplicationDefinitions)]
     [HttpGet("application/definition")]
     public IActionResult GetApplicationDefinition([FromQuery] string? name)
     {
@@ -389,7 +390,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Masowy import wniosków do bazy danych
     /// </summary>
-    [Authorize(Policy = "80b")]
+    [Authorize(Policy = AuthRoles.CanPublicUserApplicationImport)]
     [HttpPost("application")]
     public async Task<IActionResult> ImportUserApplications([FromBody] List<PublicUserApplicationImportModel> events)
     {
@@ -402,7 +403,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Anulowanie wniosków w których znajdują się podane id
     /// </summary>
-    [Authorize(Policy = "80c")]
+    [Authorize(Policy = AuthRoles.CanPublicUserApplicationCancel)]
     [HttpPost("application/cancel")]
     public Task<IActionResult> CancelUserApplications([FromBody] List<int> ids)
     {
@@ -412,7 +413,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Wyświetlanie listy wniosków które zostały wprowadzone w systemie
     /// </summary>
-    [Authorize(Policy = "80")]
+    [Authorize(Policy = AuthRoles.CanPublicApplication)]
     [HttpGet("application")]
     public IActionResult GetApplications([FromQuery] PublicGetApplicationsFilter filter)
     {
@@ -537,7 +538,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Wyświetlanie wszystkich szablonów ocen HR - zarówno definicji jak i elementów
     /// </summary>
-    [Authorize(Policy = "84g")]
+    [Authorize(Policy = AuthRoles.CanPublicHrComponentGetDefinitions)]
     [HttpGet("hrcomponent/definitions")]
     public Task<IActionResult> GetHrComponentDefinitions()
     {
@@ -547,7 +548,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Wyświetlanie danych HR szczegółowo
     /// </summary>
-    [Authorize(Policy = "84h")]
+    [Authorize(Policy = AuthRoles.CanPublicHrComponentExportUserData)]
     [HttpGet("hrcomponent/export")]
     public Task<IActionResult> ExportHrComponentUserData([FromQuery] string? userId = null, [FromQuery] DateTime? startDate = null, [FromQuery] DateTime? endDate = null)
     {
@@ -557,7 +558,7 @@ public class PublicController : CoreController
     /// <summary>
     /// RCP
     /// </summary>
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     [HttpGet("rcp")]
     public async Task<IActionResult> ExportRcp([FromQuery] DateTime? startDate)
     {
@@ -576,7 +577,7 @@ public class PublicController : CoreController
     /// <summary>
     /// RCP - import RCP
     /// </summary>
-    [Authorize(Policy = "85")]
+    [Authorize(Policy = AuthRoles.CanAdministrationImport)]
     [HttpPost("rcp")]
     public Task<IActionResult> ImportRcp([FromBody] List<TransportRcpModel> models)
     {
@@ -586,7 +587,7 @@ public class PublicController : CoreController
     /// <summary>
     /// Pobranie zmian harmonogramów w zakresie dat
     /// </summary>
-    [Authorize(Policy = "84j")]
+    [Authorize(Policy = AuthRoles.CanPublicScheduleExport)]
     [HttpGet("schedule/export")]
     public async Task<IActionResult> ExportSchedules([FromQuery] DateOnly startDate, [FromQuery] DateOnly endDate, CancellationToken cancellationToken)
     {

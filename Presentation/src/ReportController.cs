@@ -1,5 +1,6 @@
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.CaApplication.Reports.Commands.CreateReport;
 using Application.CaApplication.Reports.Commands.DeleteReport;
 using Application.CaApplication.Reports.Commands.UpdateReport;
@@ -35,7 +36,7 @@ public class ReportController : CoreController
     /// Policy 136 guards report definition management; 134 guards reading report data, 142 changing
     /// access to predefined reports.
     /// </summary>
-    [Authorize(Policy = "136")]
+    [Authorize(Policy = AuthRoles.CanReportCreate)]
     [HttpGet("create-view-model")]
     public async Task<CreateReportViewModel> GetCreateReportViewModel()
     {
@@ -45,21 +46,21 @@ public class ReportController : CoreController
 			new GetCreateReportViewModelQuery(), CancellationToken.None);
 	}
 
-	[Authorize(Policy = "136")]
+	[Authorize(Policy = AuthRoles.CanReportCreate)]
 	[HttpGet("details-view-model/{reportId}")]
 	public async Task<CreateReportViewModel> GetReportDetailsViewModel(int reportId)
 	{
 		return await Mediator.Send(new GetCreateReportViewModelQuery(reportId), CancellationToken.None);
 	}
 
-	[Authorize(Policy = "136")]
+	[Authorize(Policy = AuthRoles.CanReportCreate)]
     [HttpPost]
     public async Task<int> CreateReport([FromBody] CreateReportCommand command)
     {
         return await Mediator.Send(command);
     }
 
-    [Authorize(Policy = "136")]
+    [Authorize(Policy = AuthRoles.CanReportCreate)]
     [HttpPut("{id}")]
     public async Task<IActionResult> UpdateReport(int id, [FromBody] UpdateReportCommand command)
     {
@@ -76,7 +77,7 @@ public class ReportController : CoreController
         return Ok(id);
     }
 
-    [Authorize(Policy = "136")]
+    [Authorize(Policy = AuthRoles.CanReportCreate)]
     [HttpDelete("{reportId}")]
     public async Task<IActionResult> DeleteReport(int reportId)
     {
@@ -84,7 +85,7 @@ public class ReportController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "142")]
+    [Authorize(Policy = AuthRoles.CanReportAccessEdit)]
     [HttpPut("access")]
     public async Task<IActionResult> UpdatePredefinedReports([FromBody] UpdatePredefinedReport request)
     {
@@ -102,35 +103,35 @@ public class ReportController : CoreController
         }
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("custom")]
     public async Task<GetReportDataViewModel> GetCustomReport([FromQuery] GetReportDataQuery query, CancellationToken cancellationToken)
     {
         return await Mediator.Send(query, cancellationToken);
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("delegation")]
     public async Task<Application.CaApplication.Delegations.Queries.DelegationReportView> GetDelegationReport([FromQuery] Application.CaApplication.Delegations.Queries.GetDelegationReportQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("work-time")]
     public async Task<ReportWorkTimeSchedulesBrief> GetWorkTimeReport([FromQuery] GetReportWorkTimeQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("news-engagement")]
     public async Task<NewsEngagementReportResponse> GetNewsEngagementReport([FromQuery] GetNewsEngagementReportQuery query, CancellationToken cancellationToken)
     {
         return await Mediator.Send(query, cancellationToken);
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("news-engagement-titles")]
     public Task<IActionResult> GetNewsEngagementTitles([FromQuery] GetNewsEngagementTitlesQuery query, CancellationToken cancellationToken)
     {
@@ -139,14 +140,14 @@ public class ReportController : CoreController
         return FromResultAsync(Mediator.Send(query, cancellationToken));
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet]
     public async Task<ICollection<ReportGroupByCategoryContainer>> GetReports()
     {
         return await Mediator.Send(new GetReportListQuery());
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("attendance-list")]
     public async Task<GetAttendanceListResponse> GetAttendanceList([FromQuery] UnixTimestamp requestedDay, [FromQuery] int? id, [FromQuery] bool showArchivalUsers = false)
     {
@@ -176,14 +177,14 @@ public class ReportController : CoreController
                 showArchivalUsers);
     }
 
-    [Authorize(Policy = "12.1")]
+    [Authorize(Policy = AuthRoles.CanSettlementsWorkTimeSchedule)]
     [HttpGet("work-time-settlement")]
     public async Task<WorkTimeScheduleReportModel> GetWorkTimeScheduleReport([FromQuery] GetWorkTimeSchedulesReportQuery query)
     {
         return await Mediator.Send(query);
     }
 
-    [Authorize(Policy = "134")]
+    [Authorize(Policy = AuthRoles.CanReport)]
     [HttpGet("vacation-plan")]
     public Task<IActionResult> GetVacationPlan([FromQuery] GetVacationPlanReportQuery query)
     {

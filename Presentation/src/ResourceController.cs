@@ -3,6 +3,7 @@ using Application.CaApplication.Resources.Commands.Lock;
 using Application.CaApplication.Resources.DTO;
 using Application.CaApplication.Resources.Queries;
 using Application.CaWebAPI.Resources;
+using Application.Core.Authorization;
 using Application.Core.Models.Dto;
 using Domain.Common;
 using Domain.Enums;
@@ -13,7 +14,7 @@ using Microsoft.AspNetCore.Mvc;
 namespace Presentation.Controllers
 {
     [Route("api/{controller}")]
-    [Authorize(Policy = "149")]
+    [Authorize(Policy = AuthRoles.CanResourcesView)]
     public class ResourceController : CoreController
     {
         #region ResourceTypes
@@ -22,19 +23,19 @@ namespace Presentation.Controllers
         public Task<IActionResult> GetResourceTypes([FromQuery] string name)
             => FromResultAsync(Mediator.Send(new GetResourceTypesQuery(name)));
 
-        [Authorize(Policy = "150")]
+        [Authorize(Policy = AuthRoles.CanResourcesTypeLock)]
         [HttpPost("types/lock")]
         public Task<IActionResult> LockResourceFields([FromBody] ResourceLockModel lockModel)
             => FromResultAsync(Mediator.Send(
                 new ResourceTypeLockCommand(lockModel)));
 
-        [Authorize(Policy = "150")]
+        [Authorize(Policy = AuthRoles.CanResourcesTypeLock)]
         [HttpPost("types/unlock")]
         public Task<IActionResult> UnlockResourceFields([FromBody] ResourceLockModel lockModel)
             => FromResultAsync(Mediator.Send(
                     new ResourceTypeUnlockCommand(lockModel)));
 
-        [Authorize(Policy = "150")]
+        [Authorize(Policy = AuthRoles.CanResourcesTypeLock)]
         [HttpPost("types/lock/reset")]
         public Task<IActionResult> LockResetResourceFields([FromBody] ResourceLockModel lockModel)
             => FromResultAsync(Mediator.Send(
@@ -51,7 +52,7 @@ namespace Presentation.Controllers
         public Task<IActionResult> GetResourceTypesUsedNames(int typeId)
             => FromResultAsync(Mediator.Send(new GetResourceTypeUsedNamesQuery(typeId)));
 
-        [Authorize(Policy = "147a")]
+        [Authorize(Policy = AuthRoles.CanResourcesAdd)]
         [HttpPost]
         public async Task<IActionResult> CreateResource([FromBody] CreateResourceCommand resource)
         {
@@ -61,7 +62,7 @@ namespace Presentation.Controllers
             return CreatedAtAction("GetResourceById", "resource", new { id = result.Value }, result.Value);
         }
 
-        [Authorize(Policy = "147c")]
+        [Authorize(Policy = AuthRoles.CanResourcesEdit)]
         [HttpPatch("{id:int}")]
         public Task<IActionResult> EditResource([FromRoute] int id, [FromBody] EditResourceCommand resource)
         {
@@ -69,19 +70,19 @@ namespace Presentation.Controllers
             return FromResultAsync(Mediator.Send(command));
         }
 
-        [Authorize(Policy = "147a")]
+        [Authorize(Policy = AuthRoles.CanResourcesAdd)]
         [HttpPost("{resourceId}/{quantity}")]
         public Task<IActionResult> AddToResource(int resourceId, int quantity)
             => FromResultAsync(Mediator.Send(
                 new AddToResourceCommand(resourceId, quantity)));
 
-        [Authorize(Policy = "147b")]
+        [Authorize(Policy = AuthRoles.CanResourcesRemove)]
         [HttpDelete("{resourceId}/{quantity}")]
         public Task<IActionResult> RemoveResource(int resourceId, int quantity, [FromQuery] ResourceWithdrawalReason? withdrawalReason)
             => FromResultAsync(Mediator.Send(
                 new RemoveResourceCommand(resourceId, quantity, withdrawalReason)));
 
-        [Authorize(Policy = "147b")]
+        [Authorize(Policy = AuthRoles.CanResourcesRemove)]
         [HttpDelete("{resourceId}/{quantity}/{userId}")]
         public Task<IActionResult> RemoveIrreclaimableResource(int resourceId, int quantity, string userId, [FromQuery] ResourceWithdrawalReason? withdrawalReason)
             => FromResultAsync(Mediator.Send(
@@ -95,7 +96,7 @@ namespace Presentation.Controllers
         public Task<IActionResult> GetResourceById(int id, [FromQuery] string? owner)
             => FromResultAsync(Mediator.Send(new GetResourceByIdQuery(id, owner)));
 
-        [Authorize(Policy = "148")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfers)]
         [HttpGet("additional-values")]
         public async Task<IActionResult> GetAdditionalValues(GetResourceAdditionalValuesQuery query)
         {
@@ -105,7 +106,7 @@ namespace Presentation.Controllers
             return result.Value.Count == 0 ? NoContent() : Ok(result);
         }
 
-        [Authorize(Policy = "148")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfers)]
         [HttpPost("to-worker")]
         public async Task<IActionResult> TransferToWorker([FromBody] ResourceTransferToWorkerCommand[] commands)
         {
@@ -125,7 +126,7 @@ namespace Presentation.Controllers
                 });
         }
 
-        [Authorize(Policy = "148")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfers)]
         [HttpPost("from-worker")]
         public async Task<IActionResult> TransferFromWorker([FromBody] ResourceTransferFromWorkerCommand[] commands)
         {
@@ -155,17 +156,17 @@ namespace Presentation.Controllers
 
         #region ResourceLog
 
-        [Authorize(Policy = "148")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfers)]
         [HttpGet("logs")]
         public Task<IActionResult> GetResourceLogs([FromQuery] Application.DevExtreme.DataSourceLoadOptions loadOptions)
             => FromResultAsync(Mediator.Send(new ResourceLogQuery(loadOptions)));
 
-        [Authorize(Policy = "148")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfers)]
         [HttpGet("logs/{logId}")]
         public Task<IActionResult> GetUserResourceStatus(int logId)
             => FromResultAsync(Mediator.Send(new GetResourceLogByIdQuery(logId)));
 
-        [Authorize(Policy = "148a")]
+        [Authorize(Policy = AuthRoles.CanResourcesTransfersAllUsers)]
         [HttpGet("users")]
         public Task<IActionResult> GetAllUsers()
             => FromResultAsync(Mediator.Send(new GetResourceAllUsersQuery()));
@@ -173,14 +174,14 @@ namespace Presentation.Controllers
         #endregion ResourceLog
 
         #region ResornceImages
-        [Authorize(Policy = "147a")]
-        [Authorize(Policy = "147c")]
+        [Authorize(Policy = AuthRoles.CanResourcesAdd)]
+        [Authorize(Policy = AuthRoles.CanResourcesEdit)]
         [HttpPost("image/{resourceId}")]
         public Task<IActionResult> AddResourceImage(int resourceId, [FromBody] Base64File image, [FromQuery] bool asBaseImage=false)
             => FromResultAsync(Mediator.Send(new AddImageToResourceCommand(image, resourceId, asBaseImage)));
 
-        [Authorize(Policy = "147a")]
-        [Authorize(Policy = "147c")]
+        [Authorize(Policy = AuthRoles.CanResourcesAdd)]
+        [Authorize(Policy = AuthRoles.CanResourcesEdit)]
         [HttpDelete("image/{imageId}")]
         public Task<IActionResult> DeleteResourceImage(int imageId)
             => FromResultAsync(Mediator.Send(new RemoveImageFromResourceCommand(imageId)));

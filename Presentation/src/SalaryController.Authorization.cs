@@ -1,10 +1,11 @@
+using Application.Core.Authorization;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
 namespace Presentation.Controllers;
 
-[Authorize(Policy = "44")]
+[Authorize(Policy = AuthRoles.CanSalary)]
 public partial class SalaryController : CoreController
 {
 }

@@ -1,3 +1,4 @@
+using Application.Core.Authorization;
 using MediatR;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -9,7 +10,7 @@ using Domain;
 
 namespace Presentation.Controllers
 {
-    [Authorize(Policy = "44")]
+    [Authorize(Policy = AuthRoles.CanSalary)]
     public partial class SalaryController : CoreController
     {
         /// <summary>

@@ -11,12 +11,13 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.SignalR;
 using MediatR;
+using Application.Core.Authorization;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Payroll;
 
 namespace Presentation.Controllers;
 
-[Authorize(Policy = "44")]
+[Authorize(Policy = AuthRoles.CanSalary)]
 public partial class SalaryController : CoreController
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using Application.Abstractions;
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Domain;
 using Domain.Abstractions;
@@ -23,7 +24,7 @@ namespace Presentation.Controllers
 {
     public partial class SalaryController : CoreController
     {
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/element/order")]
         public async Task<IActionResult> UpdateElementOrder([FromBody] List<int> ids)
         {
@@ -35,7 +36,7 @@ namespace Presentation.Controllers
         }
 
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/section")]
         public async Task<IActionResult> UpdateSection([FromBody] PutSectionModel model)
         {
@@ -59,7 +60,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpDelete("configuration/section/{id}")]
         public async Task<IActionResult> DeleteSection(int id)
         {

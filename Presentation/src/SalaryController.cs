@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Payroll;
@@ -22,7 +23,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Presentation.Controllers
 {
-    [Authorize(Policy = "44")]
+    [Authorize(Policy = AuthRoles.CanSalary)]
     [Route("api/[controller]")]
     [ApiController]
     public partial class SalaryController : CoreController
@@ -81,7 +82,7 @@ namespace Presentation.Controllers
             return CompanyRows().SelectMany(r => r.Elements);
         }
 
-        [Authorize(Policy = "44")]
+        [Authorize(Policy = AuthRoles.CanSalary)]
         [HttpGet("payslip/period")]
         public async Task<IActionResult> GetPeriods([FromQuery] PayslipFilter filter)
         {
@@ -162,7 +163,7 @@ namespace Presentation.Controllers
             return null;
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpGet("configuration/column/{sectionId}")]
         public async Task<IActionResult> GetColumns(int sectionId)
         {
@@ -199,7 +200,7 @@ namespace Presentation.Controllers
             return Ok(columns);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/column/flex")]
         public async Task<IActionResult> ChangeColumnFlex([FromBody] ChangeFlexModel model)
         {
@@ -217,7 +218,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/element/flex")]
         public async Task<IActionResult> ChangeElementFlex([FromBody] ChangeFlexModel model)
         {
@@ -234,7 +235,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpGet("configuration/payroll/generate-default")]
         public async Task GenerateDefaultConfiguration()
         {
@@ -242,7 +243,7 @@ namespace Presentation.Controllers
             await _context.SaveChangesAsync();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPost("configuration/column")]
         public async Task<IActionResult> PostColumn([FromBody] PostColumnModel model)
         {
@@ -265,7 +266,7 @@ namespace Presentation.Controllers
             return Ok(column.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpDelete("configuration/column/{id}")]
         public async Task<IActionResult> RemoveColumn(int id)
         {
@@ -282,7 +283,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPost("configuration/row")]
         public async Task<IActionResult> PostRow([FromBody] PostRowModel model)
         {
@@ -314,7 +315,7 @@ namespace Presentation.Controllers
             return Ok(row.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpDelete("configuration/row/{id}")]
         public async Task<IActionResult> RemoveRow(int id)
         {
@@ -331,7 +332,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "87")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalary)]
         [HttpGet("configuration/section/{type}")]
         public async Task<IActionResult> GetSections(SalaryConfigurationType type)
         {
@@ -382,7 +383,7 @@ namespace Presentation.Controllers
             return Ok(sections);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/element/toggle/visibility")]
         public async Task<IActionResult> ToggleElementVisibility([FromBody] UpdateElementModel model)
         {
@@ -400,7 +401,7 @@ namespace Presentation.Controllers
             return Ok(element.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/title")]
         public async Task<IActionResult> UpdateTitle([FromBody] UpdateRow model)
         {
@@ -423,7 +424,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/element")]
         public async Task<IActionResult> UpdateElement([FromBody] UpdateElementModel model)
         {
@@ -445,7 +446,7 @@ namespace Presentation.Controllers
             return Ok(element.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPost("configuration/element")]
         public async Task<IActionResult> PostElement([FromBody] PostElementModel model)
         {
@@ -475,7 +476,7 @@ namespace Presentation.Controllers
             return Ok(element.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpDelete("configuration/element/{id}")]
         public async Task<IActionResult> RemoveElement(int id)
         {
@@ -493,7 +494,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPost("configuration/section")]
         public async Task<IActionResult> PostSection([FromBody] PostSectionModel model)
         {
@@ -522,7 +523,7 @@ namespace Presentation.Controllers
             return Ok(section.Id);
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/section/order")]
         public async Task<IActionResult> UpdateSectionOrder([FromBody] List<int> ids)
         {
@@ -535,7 +536,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/column/order")]
         public async Task<IActionResult> UpdateColumnOrder([FromBody] List<int> ids)
         {
@@ -548,7 +549,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "89")]
+        [Authorize(Policy = AuthRoles.CanAdministrationSalaryEdit)]
         [HttpPut("configuration/row/order")]
         public async Task<IActionResult> UpdateRowOrder([FromBody] List<int> ids)
         {

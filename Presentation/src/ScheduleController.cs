@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Mvc;
 using Domain.Helpers;
 using Application.Controllers.Resources;
 using Application.CaApplication.Schedules.Queries.GetScheduleCorrectnessOfChange;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models;
 using Application.Core.Models.Dto;
@@ -181,7 +182,7 @@ namespace Presentation.Controllers
             return new ScheduleEditOptionsResponse {CanEditSchedule = canEditSchedule};
         }
 
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("options/edit")]
         public async Task UpdateScheduleEditOptions([FromBody] ScheduleEditOptionDto options)
         {
@@ -189,14 +190,14 @@ namespace Presentation.Controllers
                 options.ScheduleEditNotEarlierThanTheCurrentMonth, options.ScheduleEditRoles);
         }
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("options/edit")]
         public async Task<ScheduleEditOptionDto> GetScheduleEditOptions()
         {
             return await _scheduleRepository.GetScheduleEditOptions(GuidCompanyId);
         }
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("options/edit-forward")]
         public async Task<IActionResult> UpdateScheduleEditOptions([FromBody] ScheduleForwardEditOptionDto options)
         {
@@ -212,7 +213,7 @@ namespace Presentation.Controllers
             }
         }
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpPut("options/edit-forward/order")]
         public async Task<IActionResult> UpdateScheduleEditOptions([FromBody] List<OrderElement<int>> orderElements)
         {
@@ -227,14 +228,14 @@ namespace Presentation.Controllers
             }
         }
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpGet("options/edit-forward")]
         public async Task<List<ScheduleForwardEditOptionDto>> GetScheduleForwardEditOptions()
         {
             return await _scheduleRepository.GetScheduleForwardEditOptions(GuidCompanyId);
         }
         
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         [HttpDelete("options/edit-forward/{id}")]
         public async Task<IActionResult> GetScheduleForwardEditOptions(int id)
         {

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using AutoMapper;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -8,7 +9,7 @@ using Application.Controllers.Resources;
 
 namespace Presentation.Controllers
 {
-    [Authorize(Policy = "114")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCompanyDetailEdit)]
     [Route("api/[controller]")]
     public class SecurityController : CoreController
     {

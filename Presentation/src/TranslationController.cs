@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Helpers;
 using Application.Core.Repositories.Job;
 using Application.Signalr;
@@ -73,7 +74,7 @@ namespace Presentation.Controllers
 
 
         [HttpPut("{id}")]
-        [Authorize(Policy = "125")]
+        [Authorize(Policy = AuthRoles.CanAdministrationTranslation)]
         public async Task<IActionResult> Update(int id, [FromBody] TranslationResource model)
         {
             if (!ModelState.IsValid)
@@ -106,7 +107,7 @@ namespace Presentation.Controllers
         }
 
         [HttpDelete("{id}")]
-        [Authorize(Policy = "125")]
+        [Authorize(Policy = AuthRoles.CanAdministrationTranslation)]
         public async Task<IActionResult> Remove(int id)
         {
             var companyId = GetCompanyIdFromClaims();
@@ -122,7 +123,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPost]
-        [Authorize(Policy = "125")]
+        [Authorize(Policy = AuthRoles.CanAdministrationTranslation)]
         public async Task<IActionResult> Create([FromBody] TranslationResource model)
         {
             if (!ModelState.IsValid)
@@ -158,7 +159,7 @@ namespace Presentation.Controllers
         }
 
         [HttpPost("validate")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public IActionResult ValidateTranslations()
         {
             _jobManager.EnqueueTranslationValidation(GuidCompanyId);
@@ -166,7 +167,7 @@ namespace Presentation.Controllers
         }
 
         [HttpGet("validate/status")]
-        [Authorize(Policy = "84")]
+        [Authorize(Policy = AuthRoles.CanAdministration)]
         public IActionResult GetValidationStatus()
         {
             var isRunning = _jobManager.IsTranslationValidationRunning(GuidCompanyId);

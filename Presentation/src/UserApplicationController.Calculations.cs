@@ -1,4 +1,5 @@
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
@@ -51,13 +52,13 @@ namespace Presentation.Controllers
         }
 
         [HttpPost("attachment/{userApplicationId}")]
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         public async Task UploadAttachment(int userApplicationId, IFormFile file)
         {
             await _repository.UserApplication.UploadAttachment(file, userApplicationId, GuidCompanyId, UserId);
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("attachment/{id}")]
         public async Task<IActionResult> DownloadAttachment(int id)
         {
@@ -288,7 +289,7 @@ namespace Presentation.Controllers
             });
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("continuity-days-invalidated")]
         public IActionResult ContinuityDaysInvalidated([FromQuery(Name = "userId")] string userId,
             [FromQuery(Name = "year")] int year,
@@ -309,7 +310,7 @@ namespace Presentation.Controllers
             return Ok(!valid);
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("plannedDays/{applicationId}/{userId}/{milliseconds}")]
         public IActionResult CalculatePlannedDays(int applicationId, string userId, UnixTimestamp milliseconds)
         {
@@ -454,7 +455,7 @@ namespace Presentation.Controllers
             return data;
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("groupByName")]
         public IActionResult DistinctApplicationNames()
         {

@@ -12,6 +12,7 @@ using Application.CaApplication.UserApplications.Queries.GetUserApplicationDetai
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationLatest;
 using Application.CaApplication.UserApplications.Queries.GetUserApplicationList;
 using Application.Common.Models;
+using Application.Core.Authorization;
 using Domain;
 using Domain.Common;
 using Microsoft.AspNetCore.Authorization;
@@ -29,7 +30,7 @@ namespace Presentation.Controllers;
 [Authorize]
 public partial class UserApplicationController : CoreController
 {
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpPost]
     [Consumes("application/json")]
     public async Task<ActionResult<int>> Create(CreateUserApplicationCommand command)
@@ -40,7 +41,7 @@ public partial class UserApplicationController : CoreController
         return await Mediator.Send(command);
     }
 
-    [Authorize(Policy = "59")]
+    [Authorize(Policy = AuthRoles.CanApplicationErpEmailNotify)]
     [HttpPut("{id}/Approve")]
     public async Task<ActionResult> Approve(int id, ApproveUserApplicationCommand command)
     {
@@ -53,7 +54,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "59")]
+    [Authorize(Policy = AuthRoles.CanApplicationErpEmailNotify)]
     [HttpPut("{id}/Reject")]
     public async Task<ActionResult> Reject(int id, RejectUserApplicationCommand command)
     {
@@ -64,7 +65,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "65")]
+    [Authorize(Policy = AuthRoles.CanApplicationAccept)]
     [HttpPut("{id}/Cancel")]
     public async Task<ActionResult> Cancel(int id, CancelUserApplicationCommand command)
     {
@@ -75,7 +76,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "67")]
+    [Authorize(Policy = AuthRoles.CanApplicationAcceptForceAdmin)]
     [HttpPut("{id}/RequestCancel")]
     public async Task<ActionResult> RequestCancel(int id, RequestUserApplicationCancelCommand command)
     {
@@ -86,21 +87,21 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "50")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard)]
     [HttpGet("{id}/Details")]
     public async Task<ActionResult<UserApplicationViewModel>> Read(int id)
     {
         return await Mediator.Send(new GetUserApplicationDetailsQuery(id));
     }
 
-    [Authorize(Policy = "61")]
+    [Authorize(Policy = AuthRoles.CanApplicationCancelAccepted)]
     [HttpGet("{id}/public-details")]
     public async Task<ActionResult<UserApplicationPublicViewModel>> ReadPublic(int id)
     {
         return await Mediator.Send(new GetPublicUserApplicationDetailsQuery(id));
     }
 
-    [Authorize(Policy = "56")]
+    [Authorize(Policy = AuthRoles.CanApplicationQrAdd)]
     [HttpPut("{id}")]
     public async Task<ActionResult> Update(int id, UpdateUserApplicationSubstantiationCommand command)
     {
@@ -112,7 +113,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "56")]
+    [Authorize(Policy = AuthRoles.CanApplicationQrAdd)]
     [HttpPut("{id}/DeductLeave")]
     public async Task<ActionResult> DeductLeave(int id, UpdateUserApplicationIsPayrollDeductionCommand command)
     {
@@ -123,7 +124,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "54")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCardPeriodSort)]
     [HttpPut("{id}/SubstitutionRequest")]
     public async Task<ActionResult> SubstitutionRequest(int id, UpdateSubstitutionRequestCommand command)
     {
@@ -134,7 +135,7 @@ public partial class UserApplicationController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "61")]
+    [Authorize(Policy = AuthRoles.CanApplicationCancelAccepted)]
     [HttpGet("Table")]
     public async Task<ActionResult<List<UserApplicationListViewModel>>> GetTable(int applicationTypeId, int limit)
     {
@@ -145,7 +146,7 @@ public partial class UserApplicationController : CoreController
         });
     }
 
-    [Authorize(Policy = "35")]
+    [Authorize(Policy = AuthRoles.CanCalendarWorkTimeRemove)]
     [HttpGet("Print/{id}/{lang}")]
     public async Task<ActionResult<byte[]>> ReportPrint(int id, int lang)
     {
@@ -160,7 +161,7 @@ public partial class UserApplicationController : CoreController
         return file;
     }
 
-    [Authorize(Policy = "54")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCardPeriodSort)]
     [HttpGet("{id}/Latest")]
     public async Task<ActionResult<List<UserApplicationViewModel>>> GetLatest(int id)
     {
@@ -170,7 +171,7 @@ public partial class UserApplicationController : CoreController
         });
     }
 
-    [Authorize(Policy = "57")]
+    [Authorize(Policy = AuthRoles.CanApplicationView)]
     [HttpGet("ExportProcessedApplications"), ActionName("ApplicationApproveAct")]
     public async Task<ActionResult<byte[]>> ExportProcessedApplications([FromQuery] ExportApprovesQuery query)
     {
@@ -180,7 +181,7 @@ public partial class UserApplicationController : CoreController
         return file;
     }
 
-    [Authorize(Policy = "53")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCardOrder)]
     [HttpPut("{id}/ChangeDates")]
     public async Task<ActionResult> ChangeDates(int id, ChangeDatesModel model)
     {
@@ -191,7 +192,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "53")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCardOrder)]
     [HttpPost("report/{id}")]
     public async Task<ActionResult> ChangeReport(int id, [FromForm] CreateUserApplicationReportFormData formData)
     {
@@ -206,7 +207,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpPost("training/{id}")]
     public async Task<ActionResult> CreateTraining(CreateUserApplicationTrainingCommand command, int id)
     {
@@ -216,7 +217,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "56")]
+    [Authorize(Policy = AuthRoles.CanApplicationQrAdd)]
     [HttpPut("{id}/substantiation")]
     public async Task<IActionResult> UpdateSubstantiation(int id, [FromBody] UpdateSubstantiationModel model, CancellationToken token)
     {
@@ -231,26 +232,26 @@ public partial class UserApplicationController : CoreController
     /// 125829120 bytes is 120 MiB (120 × 1024 × 1024), the largest request body this upload
     /// accepts.
     /// </summary>
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}")]
     [ApiExplorerSettings(IgnoreApi = true)]
     public Task<int> UploadUat([FromForm] UploadUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
-    [Authorize(Policy = "65")]
+    [Authorize(Policy = AuthRoles.CanApplicationAccept)]
     [HttpDelete("uat-file/{userApplicationId}")]
     public Task DeleteUat(DeleteUatCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
     /// <summary>
     /// Same 120 MiB body limit as UploadUat.
     /// </summary>
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [RequestSizeLimit(125829120)]
     [HttpPost("uat-file/{userApplicationId}/add")]
     [ApiExplorerSettings(IgnoreApi = true)]
     public Task UploadAddUat([FromForm] AddUatFileCommand command, int userApplicationId) => Mediator.Send(command with { UserApplicationId = userApplicationId });
 
-    [Authorize(Policy = "53")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCardOrder)]
     [HttpGet("payroll")]
     public Task<List<ApplicationPayrollViewModel>> GetApplicationPayroll([FromQuery] GetApplicationPayrollQuery query) => Mediator.Send(query);
 
@@ -258,18 +259,18 @@ public partial class UserApplicationController : CoreController
     /// Also accepts the Bearer-Download scheme besides Bearer, so files can be fetched with either
     /// kind of token.
     /// </summary>
-    [Authorize(Policy = "50", AuthenticationSchemes = "Bearer,Bearer-Download")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard, AuthenticationSchemes = "Bearer,Bearer-Download")]
     [HttpGet("uat-file/download/{userApplicationId}/list")]
     public Task<List<UserApplicationUatFile>> DownloadUatSintResponse(int userApplicationId) => Mediator.Send(new DownloadUatSintResponseQuery(userApplicationId));
 
     /// <summary>
     /// The route keeps the .xml suffix out of fileName, so only the base name reaches the query.
     /// </summary>
-    [Authorize(Policy = "50", AuthenticationSchemes = "Bearer,Bearer-Download")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard, AuthenticationSchemes = "Bearer,Bearer-Download")]
     [HttpGet("uat-file/download/{fileName}.xml")]
     public Task<DatabaseFileResponse> DownloadUatXmlFile(string fileName) => Mediator.Send(new DownloadUatXmlFileQuery(fileName));
 
-    [Authorize(Policy = "50", AuthenticationSchemes = "Bearer,Bearer-Download")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard, AuthenticationSchemes = "Bearer,Bearer-Download")]
     [HttpGet("uat-file/download/{fileName}.xsd")]
     public Task<DatabaseFileResponse> DownloadUatXsdFile(string fileName) => Mediator.Send(new DownloadUatXsdFileQuery(fileName));
 
@@ -278,11 +279,11 @@ public partial class UserApplicationController : CoreController
     /// expires after 2 units of sliding time or the absolute limit, and it can be cleared as a
     /// group through the cacheOvertimeComponentTag tag.
     /// </summary>
-    [Authorize(Policy = "50")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard)]
     [HttpGet("overtime-components")]
     public Task<OvertimeComponentsViewModel> GetOvertimeComponents() => Cacher.GetOrAdd((UserAccessCacheKey)new CacheKey("cacheOvertimeComponentTag", [], ApplicationUserId!.Value), () => Mediator.Send(new GetOvertimeComponentsQuery()), x => x.SlidingExpiration(2).AbsoluteExpiration(new TimeSpan(4, 2, 0), 240).Tags(new string[1] { "cacheOvertimeComponentTag" }));
 
-    [Authorize(Policy = "50")]
+    [Authorize(Policy = AuthRoles.CanSalaryPayrollCard)]
     [HttpPost("generate-table")]
     public Task<List<List<string>>> RenderApplicationTable(RenderApplicationTableQuery query) => Mediator.Send(query);
 }

@@ -3,6 +3,7 @@ using Application.Abstractions;
 using Application.Applications;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories;
@@ -35,7 +36,7 @@ namespace Presentation.Controllers
 {
     public partial class UserApplicationController : CoreController
     {
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPost("group-actions")]
         public IActionResult GetUserApplicationsGroupList([FromBody] UserApplicationGroupActionsBody body)
         {
@@ -87,7 +88,7 @@ namespace Presentation.Controllers
             return Ok(applicationIds);
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet]
         public async Task<IActionResult> GetApplications(DataSourceLoadOptions loadOptions, bool importantOnly = false, string language = null)
         {
@@ -103,14 +104,14 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("important")]
         public async Task<IActionResult> GetApplicationsImportantOnly(DataSourceLoadOptions loadOptions, string language = null)
         {
             return await GetApplications(loadOptions, true, language);
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpGet("column-filter-values")]
         public async Task<IActionResult> GetColumnFilterValues([FromQuery] List<string> columns, [FromQuery] string language = null, [FromQuery] string userId = null, [FromQuery] bool importantOnly = false, DataSourceLoadOptions filterOptions = null)
         {
@@ -185,7 +186,7 @@ namespace Presentation.Controllers
             return Ok(values);
         }
 
-        [Authorize(Policy = "57a")]
+        [Authorize(Policy = AuthRoles.CanApplicationViewCalendar)]
         [HttpGet("calendar/important")]
         public IActionResult GetApplicationsCalendarImportant(DataSourceLoadOptions loadOptions)
         {
@@ -196,7 +197,7 @@ namespace Presentation.Controllers
             return Ok(calendarData);
         }
 
-        [Authorize(Policy = "57a")]
+        [Authorize(Policy = AuthRoles.CanApplicationViewCalendar)]
         [HttpGet("calendar")]
         public IActionResult GetApplicationsCalendar(DataSourceLoadOptions loadOptions)
         {
@@ -227,7 +228,7 @@ namespace Presentation.Controllers
                 .SendAsync("overtime_updated", new { Value = 0, application.OwnerId });
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("rejectDeputy/{id}")]
         public async Task<IActionResult> RejectDeputyApplication(int id, [FromBody] ApplicationChangeStatusViewModel model, bool fromEmail = false)
         {
@@ -273,7 +274,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("acceptDeputy/{id}")]
         public async Task<IActionResult> AcceptDeputyApplication(int id, [FromBody] ApplicationChangeStatusViewModel model, bool fromEmail = false)
         {
@@ -316,7 +317,7 @@ namespace Presentation.Controllers
                 new[] { UserApplicationEmailType.WaitingAccept });
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("cancel/range")]
         public async Task<IActionResult> CancelApplicationRange([FromBody] ApplicationChangeStatusViewModelRange model)
         {
@@ -339,7 +340,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("reject/range")]
         public async Task<IActionResult> RejectApplicationRange([FromBody] ApplicationChangeStatusViewModelRange model)
         {
@@ -362,7 +363,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("accept-final/range")]
         public async Task<IActionResult> AcceptFinalApplicationRange([FromBody] ApplicationChangeStatusViewModelRange model)
         {
@@ -385,7 +386,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("accept/range")]
         public async Task<IActionResult> AcceptApplicationRange([FromBody] ApplicationChangeStatusViewModelRange model)
         {

@@ -4,6 +4,7 @@ using Application.Applications;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models;
 using Application.Core.Repositories;
@@ -39,7 +40,7 @@ namespace Presentation.Controllers
     {
 
 
-        [Authorize(Policy = "55")]
+        [Authorize(Policy = AuthRoles.CanApplication)]
         [HttpPut("reject/{id}")]
         public async Task<IActionResult> RejectApplication(int id, [FromBody] ApplicationChangeStatusViewModel model, bool ignoreSignalR = false, bool fromEmail = false)
         {
@@ -336,7 +337,7 @@ namespace Presentation.Controllers
             return false;
         }
 
-        [Authorize(Policy = "60")]
+        [Authorize(Policy = AuthRoles.CanApplicationCreate)]
         [HttpGet("ensureCanCreate/{definitionId}/{userId}/{date}")]
         public IActionResult EnsurerCanCreateUserApplication(int definitionId, string userId, UnixTimestamp date)
         {
@@ -349,7 +350,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "60")]
+        [Authorize(Policy = AuthRoles.CanApplicationCreate)]
         [HttpPost("multi-validation")]
         public async Task<IActionResult> ValidateForListOfUsers([FromBody] CreateMultiApplicationResource parameters)
         {
@@ -358,7 +359,7 @@ namespace Presentation.Controllers
             return Ok(model);
         }
 
-        [Authorize(Policy = "60")]
+        [Authorize(Policy = AuthRoles.CanApplicationCreate)]
         [RequestFormLimits(ValueCountLimit = 4096)]
         [HttpPost]
         public async Task<IActionResult> CreateUserApplication([FromForm] CreateUserApplicationResource model)

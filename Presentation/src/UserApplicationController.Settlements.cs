@@ -4,6 +4,7 @@ using Application.CaApplication.UserApplications.Commands;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories.Settlement;
 using Application.Core.Solid.Cache;
@@ -22,7 +23,7 @@ namespace Presentation.Controllers;
 
 public partial class UserApplicationController : CoreController
 {
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpPost("settlement/{applicationId}")]
     public async Task<IActionResult> CreateSettlement([FromBody] CreateSettlementResource settlementResource, int applicationId)
     {
@@ -60,7 +61,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpPut("settlement")]
     public async Task<IActionResult> UpdateSettlement([FromBody] SettlementResource settlementResource)
     {
@@ -85,7 +86,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "23")]
+    [Authorize(Policy = AuthRoles.CanSettlementsUcpAcceptance)]
     [HttpPost("settlement/reject")]
     public async Task<IActionResult> RejectSettlements([FromBody] List<SettlementResource> settlementResources)
     {
@@ -107,7 +108,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "23")]
+    [Authorize(Policy = AuthRoles.CanSettlementsUcpAcceptance)]
     [HttpPost("settlement/accept")]
     public async Task<IActionResult> AcceptSettlements([FromBody] List<SettlementResource> settlementResources)
     {
@@ -131,7 +132,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "22")]
+    [Authorize(Policy = AuthRoles.CanSettlementsUcp)]
     [HttpGet("settlement")]
     public async Task<IActionResult> GetSettlements()
     {
@@ -185,7 +186,7 @@ public partial class UserApplicationController : CoreController
         return Ok(mappedSettlements);
     }
 
-    [Authorize(Policy = "23")]
+    [Authorize(Policy = AuthRoles.CanSettlementsUcpAcceptance)]
     [HttpPost("settlement/export")]
     public async Task<IActionResult> ExportSettlements([FromBody] List<SettlementResource> settlementResources)
     {
@@ -204,7 +205,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpGet("settlement/{applicationId}")]
     public async Task<IActionResult> GetSettlements(int applicationId)
     {
@@ -323,7 +324,7 @@ public partial class UserApplicationController : CoreController
         return true;
     }
 
-    [Authorize(Policy = "61a")]
+    [Authorize(Policy = AuthRoles.CanApplicationChangeDate)]
     [HttpPut("dates")]
     public async Task<IActionResult> ChangeDates([FromBody] ChangeDatesModel model)
     {
@@ -354,7 +355,7 @@ public partial class UserApplicationController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "69")]
+    [Authorize(Policy = AuthRoles.CanApplicationSendToErp)]
     [HttpGet("resend-hr-values/{id}")]
     public async Task<IActionResult> ResendHrValuesForUserApplicationById(int id)
     {

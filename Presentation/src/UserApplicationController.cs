@@ -5,6 +5,7 @@ using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.CalendarResource;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Repositories;
@@ -387,7 +388,7 @@ namespace Presentation.Controllers
             return source;
         }
 
-        [Authorize(Policy = "12a"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanSettlementsHrData), HttpGet]
         [Route("hr/badges")]
         public IActionResult GetHrItemBadgesCount()
         {
@@ -395,7 +396,7 @@ namespace Presentation.Controllers
             return Ok(count);
         }
 
-        [Authorize(Policy = "12a"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanSettlementsHrData), HttpGet]
         [Route("hr")]
         public IActionResult GetHrItems(DataSourceLoadOptions loadOptions)
         {
@@ -407,7 +408,7 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-        [Authorize(Policy = "12a"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanSettlementsHrData), HttpGet]
         [Route("hr/important")]
         public IActionResult GetHrItemsImportantOnly(DataSourceLoadOptions loadOptions)
         {
@@ -427,7 +428,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "55"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanApplication), HttpGet]
         [Route("hr/changelog/{id}")]
         public async Task<IActionResult> GetHrChangelog(int id)
         {
@@ -435,7 +436,7 @@ namespace Presentation.Controllers
             return Ok(result);
         }
 
-        [Authorize(Policy = "55"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanApplication), HttpGet]
         [Route("hr/application/{userApplicationId}")]
         public async Task<IActionResult> GetHrItemsByApplicationId(int userApplicationId)
         {
@@ -475,7 +476,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "69"), HttpPost]
+        [Authorize(Policy = AuthRoles.CanApplicationSendToErp), HttpPost]
         [Route("resend-range")]
         public async Task<IActionResult> ApplicationSendToErp([FromBody] ResendApplicationsToErpResource model)
         {
@@ -486,7 +487,7 @@ namespace Presentation.Controllers
             return Ok();
         }
 
-        [Authorize(Policy = "69"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanApplicationSendToErp), HttpGet]
         [Route("resend/{id}")]
         public async Task<IActionResult> ApplicationSendToErp(int id)
         {
@@ -508,7 +509,7 @@ namespace Presentation.Controllers
             return NoContent();
         }
 
-        [Authorize(Policy = "55"), HttpGet]
+        [Authorize(Policy = AuthRoles.CanApplication), HttpGet]
         [Route("conflictDates/{definitionId}/{userId}")]
         public IActionResult CalculateConflictedDates(int definitionId, string userId)
         {

@@ -1,5 +1,6 @@
 using Application.CaApplication.UserApplicationHrValueAttachments.Commands.UploadUserApplicationHrValueAttachment;
 using Application.CaApplication.UserApplicationHrValues.Commands.UpdateUserApplicationHrValue;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -10,7 +11,7 @@ namespace Presentation.Controllers;
 [ApiController]
 public class UserApplicationHrValueController : CoreController
 {
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [HttpPut("{userApplicationId}")]
     public async Task<ActionResult> UpdateApplicationHrValues(int userApplicationId, [FromBody] UpdateUserApplicationHrValueCommand command)
     {
@@ -22,7 +23,7 @@ public class UserApplicationHrValueController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "55")]
+    [Authorize(Policy = AuthRoles.CanApplication)]
     [ApiExplorerSettings(IgnoreApi = true)]
     [HttpPost("attachment/{userApplicationId}/{attachmentDefinitionId}/{hrComponentModelId}/{hrComponentModeParentId}/{order}")]
     public async Task<ActionResult> UploadAttachment(

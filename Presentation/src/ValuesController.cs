@@ -2,6 +2,7 @@ using System.Net.Mail;
 using Application.Controllers;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.BackgroundTasks;
 using Application.Core.Container;
 using Application.Core.Email;
@@ -113,7 +114,7 @@ public class ValuesController : CoreController
     }
 
     [HttpGet("wizard-remove-duplicates")]
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     public async Task<IActionResult> WizardRemoveDuplicates()
     {
         await Mediator.Send(new SharedRemoveWizardApplicationDuplicatesCommand());
@@ -122,13 +123,13 @@ public class ValuesController : CoreController
     }
 
     [HttpGet("validate-absence")]
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     public async Task<int> ValidateAbsence()
     {
         return await _workTimeRepository.ValidateAbsenceTask();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("testMail")]
     public async Task<IActionResult> TestMail()
     {
@@ -161,7 +162,7 @@ public class ValuesController : CoreController
         return BadRequest();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("removeRejectedApplications/{date}")]
     public async Task<IActionResult> RemoveRejectedApplications(UnixTimestamp date)
     {
@@ -172,7 +173,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpHead("createOvertimeApplicationsFromWorkTimes/{startDateMillis:timestamp}/{endDateMillis:timestamp}")]
     public IActionResult CreateOvertimeApplicationsFromWorkTimes(UnixTimestamp startDateMillis, UnixTimestamp endDateMillis, CancellationToken cancellationToken)
     {
@@ -187,7 +188,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpHead("createOvertimeCollectFromApplications/{startDateMillis:timestamp}/{endDateMillis:timestamp}")]
     public IActionResult CreateOvertimeCollectFromApplications(UnixTimestamp startDateMillis, UnixTimestamp endDateMillis, CancellationToken cancellationToken)
     {
@@ -202,7 +203,7 @@ public class ValuesController : CoreController
         return Ok();
     }
     
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("removeImportedWorkTimes/{date}")]
     public async Task<IActionResult> RemoveImportedWorkTimes(UnixTimestamp date)
     {
@@ -211,7 +212,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("importHrValues")]
     public async Task<IActionResult> ImportHrValues()
     {
@@ -221,7 +222,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("scheduleDefinition")]
     public async Task<IActionResult> ImportScheduleDefinitions()
     {
@@ -231,7 +232,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("schedule")]
     public async Task<IActionResult> ImportSchedules()
     {
@@ -245,7 +246,7 @@ public class ValuesController : CoreController
         return Ok("Beep Boop Boob");
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("import-applications")]
     public async Task<IActionResult> ImportApplications()
     {
@@ -261,7 +262,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("recalculate-workTime-validation-applications/{startDate}")]
     public async Task<IActionResult> RecalculateWorkTimeValidationApplications(UnixTimestamp startDate)
     {
@@ -269,7 +270,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("recalculate-rounds/{startDate}/{endDate}")]
     public async Task<IActionResult> RecalculateRoundsWorkTime(UnixTimestamp startDate, UnixTimestamp endDate)
     {
@@ -295,7 +296,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("import-overtime/{startDate}/{removeFlag}")]
     public async Task<IActionResult> ImportOvertimes(UnixTimestamp startDate, int removeFlag)
     {
@@ -307,7 +308,7 @@ public class ValuesController : CoreController
             : BadRequest();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("logout-all")]
     public async Task<IActionResult> LogoutAll()
     {
@@ -320,7 +321,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "109")]
+    [Authorize(Policy = AuthRoles.CanAdministrationUser)]
     [HttpGet("logout/{userId}")]
     public async Task<IActionResult> Logout(string userId)
     {
@@ -328,7 +329,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("reset-elements-visibility")]
     public async Task<IActionResult> ResetElementsVisibility()
     {
@@ -347,7 +348,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpHead("clear-groups")]
     public async Task<IActionResult> ClearGroups(CancellationToken cancellationToken)
     {
@@ -392,7 +393,7 @@ public class ValuesController : CoreController
         }
     }
     
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpHead("clear-periodPatterns")]
     public async Task<IActionResult> DeletePeriodPatterns()
     {
@@ -426,7 +427,7 @@ public class ValuesController : CoreController
         }
     }
     
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpHead("clear-periodPatterns/only-synchronized")]
     public async Task<IActionResult> DeletePeriodPatternsSynchronized()
     {
@@ -446,7 +447,7 @@ public class ValuesController : CoreController
         }
     }
 
-    [Authorize(Policy = "90")]
+    [Authorize(Policy = AuthRoles.CanAdministrationCalendar)]
     [HttpDelete("remove-users-patterns-duplicates")]
     public async Task<IActionResult> RemovePatternPeriodApplicationUserDuplicates()
     {
@@ -487,14 +488,14 @@ public class ValuesController : CoreController
     }
     
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("tasks")]
     public IActionResult GetTasks()
     {
         return Ok(Queue.GetTasksInfo());
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("clearScheduleDate")]
     public async Task<IActionResult> CleanLastSynchronizationScheduleDate()
     {
@@ -510,7 +511,7 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost("calendarDay")]
     public async Task CalculateCalendarDays([FromBody] CalculateCalendarDaysResource resource)
     {
@@ -528,7 +529,7 @@ public class ValuesController : CoreController
         await _jobManager.EnqueueSeedSchedules(startDate, endDate, GuidCompanyId, false);
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpGet("clearImportDate")]
     public async Task<IActionResult> CleanImportDate()
     {
@@ -537,14 +538,14 @@ public class ValuesController : CoreController
         return Ok();
     }
 
-    [Authorize(Policy = "133")]
+    [Authorize(Policy = AuthRoles.CanAdminPanelTaskManagerServiceBar)]
     [HttpPost("clearPayrollValues")]
     public void ClearPayrollValues(ImportPayrollArgs args)
     {
         _jobManager.EnqueueClearPayrollValues(args, GuidCompanyId);
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet("calculate-patterns-hash")]
     public IActionResult CalculatePatternsHash()
     {

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Application.CaWebAPI.Resources;
+using Application.Core.Authorization;
 using Domain.Helpers;
 
 namespace Presentation.Controllers;
@@ -14,7 +15,7 @@ namespace Presentation.Controllers;
 [Route("api/[controller]")]
 public class WorkTimeController : CoreController
 {
-    [Authorize(Policy = "26c")]
+    [Authorize(Policy = AuthRoles.CanCalendarTableGenerateDefaultWorkTimes)]
     [HttpPost("generate-default-work-times")]
     public async Task<IActionResult> GenerateDefaultWorkTimes([FromBody] GenerateDefaultWorkTimesBody body)
     {

@@ -1,6 +1,7 @@
 using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Commands.CreateWorkTimeCardReader;
 using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Commands.RemoveWorkTimeCardReader;
 using Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Queries.GetWorkTimeCardReaders;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -10,7 +11,7 @@ namespace Presentation.Controllers;
 [Route("api/[controller]")]
 public class WorkTimeScheduleConfigurationCardReaderController : CoreController
 {
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost]
     public async Task<IActionResult> CreateCardReader([FromBody] CreateWorkTimeScheduleConfigurationCardReaderCommand command)
     {
@@ -19,7 +20,7 @@ public class WorkTimeScheduleConfigurationCardReaderController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpDelete("{id}")]
     public async Task<IActionResult> DeleteCardReader(int id)
     {
@@ -28,7 +29,7 @@ public class WorkTimeScheduleConfigurationCardReaderController : CoreController
         return NoContent();
     }
 
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet]
     public async Task<IEnumerable<WorkTimeCardReaderBrief>> GetCardReaders()
     {

@@ -1,5 +1,6 @@
 using Application.CaApplication.WorkTimeScheduleConfigurations.Commands.UpdateWorkTimeScheduleConfiguration;
 using Application.CaApplication.WorkTimeScheduleConfigurations.Queries.GetWorkTimeScheduleConfiguration;
+using Application.Core.Authorization;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -9,7 +10,7 @@ namespace Presentation.Controllers;
 [Route("api/[controller]")]
 public class WorkTimeScheduleConfigurationController : CoreController
 {
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPut]
     public async Task<IActionResult> Update([FromBody]UpdateWorkTimeScheduleConfigurationCommand command)
     {
@@ -18,7 +19,7 @@ public class WorkTimeScheduleConfigurationController : CoreController
         return NoContent();
     }
     
-    [Authorize(Policy = "84")]
+    [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpGet]
     public async Task<WorkTimeScheduleConfigurationBrief> Get([FromQuery] GetWorkTimeScheduleConfigurationQuery query)
     {
