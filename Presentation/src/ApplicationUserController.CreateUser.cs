@@ -89,7 +89,7 @@ namespace Presentation.Controllers
                 userFromDb = await _applicationUserRepository.FindByIdAsync(userByBirthDate.Id, true);
                 _cache.UpdateOrCreateUser(userFromDb);
                 IEnumerable<HubConnection> connects = _hubConnectionService.GetConnections(companyId)
-                  .Where(c => c.Claims.Any(cl => cl.Type == "rol" && cl.Value == "109"));
+                  .Where(c => c.Claims.Any(cl => cl.Type == "rol" && cl.Value == AuthRoles.CanAdministrationUser));
                 InfoStructureAndContacModule structures = await _companyRepository.LoadInfoStructureAndContacModule(companyId);
                 await _hub.UserCreate(userFromDb, companyId, connects, structures);
                 AdministrationUserWithRolesResource resultFromDbAdd = AdministrationUserWithRolesResource.Map(userFromDb, _mapper, companyId, true);
@@ -156,7 +156,7 @@ namespace Presentation.Controllers
             _sepLogger.Success(userId, guidCompanyId, OperationType.Create, "NAVIGATION.ADMINISTRATION", "User_created", applicationUser.UserName);
             _cache.UpdateOrCreateUser(applicationUser);
             IEnumerable<HubConnection> connections = _hubConnectionService.GetConnections(companyId)
-                .Where(c => c.Claims.Any(cl => cl.Type == "rol" && cl.Value == "109"));
+                .Where(c => c.Claims.Any(cl => cl.Type == "rol" && cl.Value == AuthRoles.CanAdministrationUser));
             InfoStructureAndContacModule infoStructureAndContacModule = await _companyRepository.LoadInfoStructureAndContacModule(companyId);
             await _hub.UserCreate(applicationUser, companyId, connections, infoStructureAndContacModule);
             return Ok(new Response(messageCodeResult, userResult));

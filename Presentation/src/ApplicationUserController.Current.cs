@@ -1,4 +1,5 @@
 using Application.Controllers.Resources;
+using Application.Core.Authorization;
 using Application.DomainExtensions;
 using Application.Mapping;
 using AutoMapper;
@@ -31,7 +32,7 @@ namespace Presentation.Controllers
             {
                 // Keeps only companies where InRole passes with "2" and true. Membership in
                 // ApplicationUserCompany alone does not grant access.
-                if (user.InRole(new Guid(userCompanyId), _cache, "2", true))
+                if (user.InRole(new Guid(userCompanyId), _cache, AuthRoles.CanRootLoggedIn, true))
                 {
                     access.Add(userCompanyId);
                 }

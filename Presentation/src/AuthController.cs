@@ -1211,7 +1211,7 @@ namespace Presentation.Controllers
             }
 
             List<string> permissions = applicationUser.GetUserPermissions(companyId, _cache);
-            if (!permissions.Contains("2"))
+            if (!permissions.Contains(AuthRoles.CanRootLoggedIn))
             {
                 permissions.Clear();
             }
@@ -2141,7 +2141,7 @@ namespace Presentation.Controllers
 
                 string companyIdStr = companyId.ToString();
                 List<string> permissions = userToVerify.GetUserPermissions(companyIdStr, _cache);
-                if (userToVerify.UserName != "importer" && !permissions.Contains("2"))
+                if (userToVerify.UserName != "importer" && !permissions.Contains(AuthRoles.CanRootLoggedIn))
                 {
                     return null;
                 }

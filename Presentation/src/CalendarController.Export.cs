@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
+using Application.Core.Authorization;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
@@ -171,7 +172,7 @@ public partial class CalendarController : CoreController
                 return BadRequest("Cancellation requested");
 
             var filteredUser = users[userIndex];
-            var hasBreakPermission = filteredUser.UserHasPermission("32b1");
+            var hasBreakPermission = filteredUser.UserHasPermission(AuthRoles.CanCalendarWorkTimeAllowExitDuringBreak);
             var userWorkTimes = workTimes.Where(c => c.UserId == filteredUser.Id).ToList();
             var overtimeSummary = _overtimeManager.FindSummary(filter.Year, filter.Month, filteredUser.Id, companyId);
 

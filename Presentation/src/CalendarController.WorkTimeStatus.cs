@@ -27,6 +27,7 @@ using Application.Abstractions;
 using Application.Common;
 using Application.CaApplication.Calendar;
 using Application.CaApplication.WorkTimes.Queries.GetWorkTimes;
+using Application.Core.Authorization;
 using Application.Core.Models;
 using Application.Core.Repositories;
 using Application.Core.Repositories.Calendar;
@@ -189,7 +190,7 @@ public partial class CalendarController : CoreController
             WorkTime = userWorkTimesExtended,
             WorkTimeCount = userWorkTimesCount,
             TimeToWork = workTimeResponse?.TimeToWork.TotalMilliseconds,
-            IsAccountant = user.InRole(companyId, _cache, "28c", true),
+            IsAccountant = user.InRole(companyId, _cache, AuthRoles.CanCalendarWorkTimeCheckLocation, true),
             RcpExitCalculationType = exitCalculation
         });
         

@@ -19,6 +19,7 @@ using DevExtreme.AspNet.Data;
 using DevExtreme.AspNet.Data.Helpers;
 using Application.DevExtreme;
 using Application.DomainExtensions;
+using Application.Core.Authorization;
 using Application.Core.Container;
 
 namespace Presentation.Controllers
@@ -231,7 +232,7 @@ namespace Presentation.Controllers
         private protected bool HasAdministrationClaim()
         {
             // Same check as CanAdministration; both read the "rol" claim with value "84".
-            return User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "84");
+            return User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanAdministration);
         }
 
         private protected bool IsAdmin() => User.Claims.IsAdmin();
@@ -242,7 +243,7 @@ namespace Presentation.Controllers
         /// </summary>
         private protected bool CanLoadAllUsers(Domain.ApplicationUser user, string companyId, ICache cache)
         {
-            string[] permissionsForAllUsers = { "126", "116", "109", "72" };
+            string[] permissionsForAllUsers = { AuthRoles.CanAdministrationGroup, AuthRoles.CanAdministrationPermission, AuthRoles.CanAdministrationUser, AuthRoles.CanStructureAndContactAdminView };
             return user.GetUserPermissions(companyId, cache, null, false)
                 .Any(role => permissionsForAllUsers.Contains(role));
         }
@@ -251,115 +252,115 @@ namespace Presentation.Controllers
         /// Each permission check is an exact, case-sensitive match on one "rol" claim value;
         /// similar codes such as "26a" and "26a1" are separate permissions.
         /// </summary>
-        private protected bool CanCalendarWorkTimeCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "33");
+        private protected bool CanCalendarWorkTimeCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeCreate);
 
-        private protected bool CanApplicationCreateForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "64");
+        private protected bool CanApplicationCreateForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationCreateForUser);
 
-        private protected bool CanSettlementsDelegationEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "19");
+        private protected bool CanSettlementsDelegationEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegationEdit);
 
-        private protected bool CanSettlementsDelegationEditCompleted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "20");
+        private protected bool CanSettlementsDelegationEditCompleted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegationEditCompleted);
 
-        private protected bool CanSettlements() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "12");
+        private protected bool CanSettlements() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlements);
 
-        private protected bool CanSettlementsDelegation() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "17");
+        private protected bool CanSettlementsDelegation() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegation);
 
-        private protected bool CanSettlementsHrData() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "12a");
+        private protected bool CanSettlementsHrData() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsHrData);
 
-        private protected bool CanSettlementsDelegationAcceptanceForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "21a");
+        private protected bool CanSettlementsDelegationAcceptanceForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegationAcceptanceForce);
 
-        private protected bool CanSettlementsDelegationAcceptance() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "21");
+        private protected bool CanSettlementsDelegationAcceptance() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegationAcceptance);
 
-        private protected bool CanApplicationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "58");
+        private protected bool CanApplicationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationAdminView);
 
-        private protected bool CanCalendarTableAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "27");
+        private protected bool CanCalendarTableAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarTableAdminView);
 
-        private protected bool CanSettlementsDinnerAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "15");
+        private protected bool CanSettlementsDinnerAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDinnerAdminView);
 
-        private protected bool CanSettlementsDelegationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "18a");
+        private protected bool CanSettlementsDelegationAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsDelegationAdminView);
 
-        private protected bool CanStructureAndContactAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "72");
+        private protected bool CanStructureAndContactAdminView() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanStructureAndContactAdminView);
 
-        private protected bool CanCalendarWorkTimeWorkersRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39");
+        private protected bool CanCalendarWorkTimeWorkersRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeWorkersRemove);
 
-        private protected bool CanFileManagerViewForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "5");
+        private protected bool CanFileManagerViewForUser() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanFileManagerViewForUser);
 
-        private protected bool CanFileManagerViewForUserGetFile() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "6");
+        private protected bool CanFileManagerViewForUserGetFile() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanFileManagerViewForUserGetFile);
 
-        private protected bool CanCalendarWorkTimeWorkersCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "37");
+        private protected bool CanCalendarWorkTimeWorkersCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeWorkersCreate);
 
-        private protected bool CanCalendarWorkTimeWorkersEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "38");
+        private protected bool CanCalendarWorkTimeWorkersEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeWorkersEdit);
 
-        private protected bool CanCalendarWorkTimeRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "35");
+        private protected bool CanCalendarWorkTimeRemove() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeRemove);
 
-        private protected bool CanCalendarWorkTimeEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "31");
+        private protected bool CanCalendarWorkTimeEdit() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeEdit);
 
-        private protected bool CanCalendarTableAllSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "26a");
+        private protected bool CanCalendarTableAllSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarTableAllSchedules);
 
-        private protected bool CanCalendarTableDepartmentSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "26a1");
+        private protected bool CanCalendarTableDepartmentSchedules() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarTableDepartmentSchedules);
 
-        private protected bool CanCalendarCompanyCalendar() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "24a");
+        private protected bool CanCalendarCompanyCalendar() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarCompanyCalendar);
 
-        private protected bool CanCalendarWorkTime() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "29");
+        private protected bool CanCalendarWorkTime() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTime);
 
-        private protected bool CanCalendarWorkTimeCheckSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "28");
+        private protected bool CanCalendarWorkTimeCheckSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeCheckSchedule);
 
-        private protected bool CanCalendarSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "40");
+        private protected bool CanCalendarSchedule() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarSchedule);
 
-        private protected bool CanCalendarScheduleCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "42");
+        private protected bool CanCalendarScheduleCreate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarScheduleCreate);
 
-        private protected bool CanApplicationChangeDate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "61a");
+        private protected bool CanApplicationChangeDate() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationChangeDate);
 
-        private protected bool CanApplication() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "55");
+        private protected bool CanApplication() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplication);
 
-        private protected bool CanApplicationAcceptDeputyAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "68");
+        private protected bool CanApplicationAcceptDeputyAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationAcceptDeputyAdmin);
 
-        private protected bool CanApplicationAccept() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "65");
+        private protected bool CanApplicationAccept() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationAccept);
 
-        private protected bool CanApplicationAcceptForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "66");
+        private protected bool CanApplicationAcceptForce() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationAcceptForce);
 
-        private protected bool CanApplicationRemovedFromErp() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "59a");
+        private protected bool CanApplicationRemovedFromErp() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationRemovedFromErp);
 
-        private protected bool CanApplicationAcceptForceAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "67");
+        private protected bool CanApplicationAcceptForceAdmin() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationAcceptForceAdmin);
 
-        private protected bool CanStructureAndContactUserDetailsResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "74");
+        private protected bool CanStructureAndContactUserDetailsResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanStructureAndContactUserDetailsResetPassword);
 
-        private protected bool CanPublicGroupChangeManager() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "83");
+        private protected bool CanPublicGroupChangeManager() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanPublicGroupChangeManager);
 
-        private protected bool CanSalaryPayslipPeriodSort() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "49");
+        private protected bool CanSalaryPayslipPeriodSort() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayslipPeriodSort);
 
-        private protected bool CanSalaryPayslipOrder() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "48");
+        private protected bool CanSalaryPayslipOrder() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayslipOrder);
 
-        private protected bool CanSalaryPayslipUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "45a");
+        private protected bool CanSalaryPayslipUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayslipUserList);
 
-        private protected bool CanSalaryPayslip() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "45");
+        private protected bool CanSalaryPayslip() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayslip);
 
-        private protected bool CanSalaryPayrollCardUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "50a");
+        private protected bool CanSalaryPayrollCardUserList() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayrollCardUserList);
 
-        private protected bool CanSalaryPayrollCard() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "50");
+        private protected bool CanSalaryPayrollCard() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayrollCard);
 
-        private protected bool CanSalaryPayrollCardImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "52");
+        private protected bool CanSalaryPayrollCardImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayrollCardImport);
 
-        private protected bool CanSalaryPayslipImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "47");
+        private protected bool CanSalaryPayslipImport() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryPayslipImport);
 
-        private protected bool CanSalaryAllUsers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "54a");
+        private protected bool CanSalaryAllUsers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSalaryAllUsers);
 
-        private protected bool CanAdministration() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "84");
+        private protected bool CanAdministration() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanAdministration);
 
-        private protected bool CanAdministrationUserResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "106");
+        private protected bool CanAdministrationUserResetPassword() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanAdministrationUserResetPassword);
 
-        private protected bool CanAddValueToHrComponentOwn() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "75");
+        private protected bool CanAddValueToHrComponentOwn() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanStructureAndContactUserDetailsEditOwn);
 
-        private protected bool CanApplicationCancelAccepted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "61");
+        private protected bool CanApplicationCancelAccepted() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationCancelAccepted);
 
-        private protected bool CanApplicationCancelAcceptedAll() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "62");
+        private protected bool CanApplicationCancelAcceptedAll() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanApplicationCancelAcceptedAll);
 
-        private protected bool CanAddValueToHrComponentOthers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "76");
+        private protected bool CanAddValueToHrComponentOthers() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanStructureAndContactUserDetailsEditOthers);
 
-        private protected bool CanViewAnotherUsersTimesheet() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == "39.3");
+        private protected bool CanViewAnotherUsersTimesheet() => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanCalendarWorkTimeScheduleOthersTimesheet);
 
         private protected bool CheckRights(string permission) => User.Claims.Any(claim => claim.Type == "rol" && claim.Value == permission);
 
-        private protected bool IsNewsEditor() => User.Claims.Any(claim => claim != null && claim.Type == "rol" && claim.Value == "145");
+        private protected bool IsNewsEditor() => User.Claims.Any(claim => claim != null && claim.Type == "rol" && claim.Value == AuthRoles.CanNewsEdit);
 
         #endregion
     }

@@ -10,6 +10,7 @@ using Application.Common.Constants;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Delegation;
 using Application.Core.Repositories.Overtimes;
@@ -47,21 +48,21 @@ namespace Presentation.Controllers;
 
 public partial class UserApplicationController : CoreController
 {
-    [Authorize("55")]
+    [Authorize(AuthRoles.CanApplication)]
     [HttpGet("deputy-groups/{applicationId}/{deputyId}")]
     public async Task<IActionResult> GetDeputyGroups(int applicationId, string deputyId)
     {
         return FromResult(await Mediator.Send(new GetDeputyGroupsQuery(applicationId, deputyId)));
     }
 
-    [Authorize("55")]
+    [Authorize(AuthRoles.CanApplication)]
     [HttpGet("deputy/{applicationId}")]
     public async Task<IActionResult> GetDeputiesList(int applicationId)
     {
         return FromResult(await Mediator.Send(new GetUserApplicationDeputiesQuery(applicationId)));
     }
 
-    [Authorize("43")]
+    [Authorize(AuthRoles.CanCalendarScheduleImport)]
     [HttpPost("import")]
     public async Task<IActionResult> CreateUserApplicationFromImport([FromBody] List<PatternPeriodChangeHoursImportModel> model)
     {

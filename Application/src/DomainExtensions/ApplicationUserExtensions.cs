@@ -20,7 +20,7 @@ public static class ApplicationUserExtensions
 {
 	public static bool CanStructureAndContactAdminView(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		return user.GetUserPermissions(companyId, userCache).Contains("72");
+		return user.GetUserPermissions(companyId, userCache).Contains(AuthRoles.CanStructureAndContactAdminView);
 	}
 
 	/// <summary>
@@ -30,10 +30,10 @@ public static class ApplicationUserExtensions
 	{
 		var permissionsForAllUsers = new[]
 		                             {
-			                             "126",
-			                             "116",
-			                             "109",
-			                             "72"
+			                             AuthRoles.CanAdministrationGroup,
+			                             AuthRoles.CanAdministrationPermission,
+			                             AuthRoles.CanAdministrationUser,
+			                             AuthRoles.CanStructureAndContactAdminView
 		                             };
 
 		return user.GetUserPermissions(companyId, cache)
@@ -42,34 +42,34 @@ public static class ApplicationUserExtensions
 
 	public static bool CanApplicationAdminView(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		return user.GetUserPermissions(companyId, userCache).Contains("58");
+		return user.GetUserPermissions(companyId, userCache).Contains(AuthRoles.CanApplicationAdminView);
 	}
 	
 	public static bool CanCalendarCompanyCalendarShowPresence(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		return user.GetUserPermissions(companyId, userCache).Contains("24c");
+		return user.GetUserPermissions(companyId, userCache).Contains(AuthRoles.CanCalendarCompanyCalendarShowPresence);
 	}
 
 	public static bool CanStructureFullView(this ApplicationUser user, string companyId, ICache userCache)
 	{
 		var roles = user.GetUserPermissions(companyId, userCache);
 		// Either the full key or its "a" variant grants the full structure view.
-		return roles.Contains("72") || roles.Contains("72a");
+		return roles.Contains(AuthRoles.CanStructureAndContactAdminView) || roles.Contains(AuthRoles.CanStructureFullView);
 	}
 
 	public static bool CanCalendarWorkTimeGetPosition(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		return user.GetUserPermissions(companyId, userCache).Contains("28a");
+		return user.GetUserPermissions(companyId, userCache).Contains(AuthRoles.CanCalendarWorkTimeGetPosition);
 	}
 
 	public static bool CanCalendarWorkTimeSchedule(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		return user.GetUserPermissions(companyId, userCache).Contains("39.1");
+		return user.GetUserPermissions(companyId, userCache).Contains(AuthRoles.CanCalendarWorkTimeSchedule);
 	}
 
 	public static bool CanLoadAllRoles(this ApplicationUser user, string companyId, ICache userCache)
 	{
-		var permissionsForAllRoles = new[] { "116", "64" };
+		var permissionsForAllRoles = new[] { AuthRoles.CanAdministrationPermission, AuthRoles.CanApplicationCreateForUser };
 		return user.GetUserPermissions(companyId, userCache).Any(role => permissionsForAllRoles.Contains(role));
 	}
 
@@ -142,7 +142,7 @@ public static class ApplicationUserExtensions
 
 	public static bool NeedToValidateCalendar(this ApplicationUser user, Guid companyId, ICache userCache)
 	{
-		var perm = "28";
+		var perm = AuthRoles.CanCalendarWorkTimeCheckSchedule;
 		// Unlike InRole, this check includes roles borrowed from colleagues the user stands in
 		// for.
 		return user.GetUserPermissions(companyId.ToString(), userCache).Any(role => perm == role);
@@ -152,7 +152,7 @@ public static class ApplicationUserExtensions
 	{
 		// Passing null as the cache binds to the cached overload with ignoreReplacesUsers true, so
 		// only the user's own roles count.
-		return user.GetUserPermissions(companyId.ToString(), null, true).Contains("29c");
+		return user.GetUserPermissions(companyId.ToString(), null, true).Contains(AuthRoles.CanCalendarWorkTimeOvertimeAutoCalculate);
 	}
 
 	/// <summary>

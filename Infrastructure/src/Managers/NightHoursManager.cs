@@ -3,6 +3,7 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Exceptions;
 using Application.Core.Repositories.Calendar;
@@ -485,7 +486,7 @@ internal sealed class NightHoursManager : INightHoursManager
         var applicationUser = _userCache.Find(userId);
         // Holders of this role see every record of the company. Everyone else sees only their own
         // structure.
-        var madUser = applicationUser.InRole(companyId, _userCache, "12.2c");
+        var madUser = applicationUser.InRole(companyId, _userCache, AuthRoles.CanSettlementsNightHoursAdminView);
         var list = _cacheManager.NightHours.GetCache()
             .Where(c => c.Key.CompanyId == companyId);
 

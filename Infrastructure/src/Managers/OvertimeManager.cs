@@ -3,6 +3,7 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Repositories.Overtimes;
@@ -262,7 +263,7 @@ internal sealed class OvertimeManager : IOvertimeManager
     /// </summary>
     public List<OvertimeSummaryCacheModel> GetOvertimes(string userId, Guid companyId)
     {
-        const string role = "13c";
+        const string role = AuthRoles.CanSettlementsOvertimeAdminView;
         var user = _userRepository.UserCache.Find(userId);
 
         var isAdmin = user.InRole(companyId, _userRepository.UserCache, role, false);
@@ -597,7 +598,7 @@ internal sealed class OvertimeManager : IOvertimeManager
                     .Where(x => x.Date <= DateTime.Today).Select(x => x.Date)
                     .DefaultIfEmpty(startDate.GetFirstDayOfMonth()).Max();
 
-                var allowExitDuringBreak = user.InRole(companyId, _userRepository.UserCache, "32b1", true);
+                var allowExitDuringBreak = user.InRole(companyId, _userRepository.UserCache, AuthRoles.CanCalendarWorkTimeAllowExitDuringBreak, true);
 
                 var dailyNorm = await _userRepository.GetDailyNorm(user.Id, startDate, companyId);
 
@@ -1389,7 +1390,7 @@ internal sealed class OvertimeManager : IOvertimeManager
 
     private bool UserAutoOvertimePermission(ApplicationUser user, Guid companyId)
     {
-        const string role = "29c";
+        const string role = AuthRoles.CanCalendarWorkTimeOvertimeAutoCalculate;
 
         return user.InRole(companyId, _userRepository.UserCache, role, true);
     }

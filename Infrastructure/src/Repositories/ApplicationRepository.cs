@@ -3,6 +3,7 @@ using Application.Abstractions;
 using Application.CaApplication.Common.Extensions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models.Dto;
 using Application.Core.Repositories.Calendar;
@@ -142,7 +143,7 @@ internal sealed class ApplicationRepository : IApplicationRepository
             return [];
 
         var companyId = definition.Category.CompanyId;
-        var userIds = requester.InRole(companyId, _cache, "72", true)
+        var userIds = requester.InRole(companyId, _cache, AuthRoles.CanStructureAndContactAdminView, true)
             ? _cache.GetStructureUsers(companyId).Select(u => u.Id).ToList()
             : _userRepository.BuildUserStructure(companyId, requester, false, false, true, false).GetUserIds();
 

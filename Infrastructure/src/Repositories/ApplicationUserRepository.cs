@@ -2,6 +2,7 @@ using Application;
 using Application.Abstractions;
 using Application.CaApplication.Common.Extensions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Configuration;
 using Application.Core.Container;
 using Application.Core.Exceptions;
@@ -861,19 +862,19 @@ internal sealed class ApplicationUserRepository(
         
         Dictionary<WorkTimeType, bool> workTimeTypes = new()
         {
-            {WorkTimeType.Office, permissions.Contains("32t1")},
-            {WorkTimeType.HomeOffice, permissions.Contains("32t3")},
-            {WorkTimeType.OnSite, permissions.Contains("32t4")},
-            {WorkTimeType.OnJobDelegation, permissions.Contains("32t5")},
-            {WorkTimeType.OnJobDelegationHomeOffice, permissions.Contains("32t13")},
-            {WorkTimeType.OnBusinessTrip, permissions.Contains("32t2")},
-            {WorkTimeType.OnBusinessTripHomeOffice, permissions.Contains("32t6")},
-            {WorkTimeType.OvertimeOrLongerWork, permissions.Contains("32t7")},
-            {WorkTimeType.ProfessionalDevelopment, permissions.Contains("32t8")},
-            {WorkTimeType.OnDelegationByEmployer, permissions.Contains("32t9")},
-            {WorkTimeType.OnDelegationByEmployerHomeOffice, permissions.Contains("32t12")},
-            {WorkTimeType.RemoteWorkOccasional, permissions.Contains("32t14")},
-            {WorkTimeType.OnCallDuty, permissions.Contains("32t15")}
+            {WorkTimeType.Office, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeWork)},
+            {WorkTimeType.HomeOffice, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeBreak)},
+            {WorkTimeType.OnSite, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeBusinessExit)},
+            {WorkTimeType.OnJobDelegation, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePrivateExit)},
+            {WorkTimeType.OnJobDelegationHomeOffice, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeSpecialExit)},
+            {WorkTimeType.OnBusinessTrip, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeRemoteWork)},
+            {WorkTimeType.OnBusinessTripHomeOffice, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresence)},
+            {WorkTimeType.OvertimeOrLongerWork, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypeRemoteWorkOccasional)},
+            {WorkTimeType.ProfessionalDevelopment, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresenceRemoteWork)},
+            {WorkTimeType.OnDelegationByEmployer, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresenceRemoteWorkOccasional)},
+            {WorkTimeType.OnDelegationByEmployerHomeOffice, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresenceByDayNorm)},
+            {WorkTimeType.RemoteWorkOccasional, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresenceRemoteWorkByDayNorm)},
+            {WorkTimeType.OnCallDuty, permissions.Contains(AuthRoles.CanCalendarWorkTimeTypePresenceRemoteWorkOccasionalByDayNorm)}
         };
 
         // The order of preference is the company default, then the user's most recent work time by

@@ -631,7 +631,7 @@ internal sealed partial class CalendarRepository
                          c.ApplicationRoleApplicationUser.Any(ur =>
                              ur.ApplicationRole.ApplicationRolePermission.Any(r =>
                                  r.ApplicationRole.CompanyId == company.Id &&
-                                 r.IdentityRole.Name == AuthRoles.FindRoleName("43b", true))))
+                                 r.IdentityRole.Name == AuthRoles.FindRoleName(AuthRoles.CanCalendarScheduleExportErrorEmailNotify, true))))
                 .Where(c => c.ApplicationUserCompany.Any(com => com.CompanyId == company.Id))
                 .Select(c => c.Id).ToList();
             await _emailService.SendFailedSchedulesExportNotification(_context, company.Id, failedPatterns, att);

@@ -10,6 +10,7 @@ using Domain.Enums;
 using Domain.Helpers;
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models;
 using Application.Controllers.Resources;
@@ -176,7 +177,7 @@ namespace Infrastructure.Repositories
 
             // The "admin" user name and the "42b" role bypass every rule, including the month and
             // tolerance checks below.
-            if ((user.UserName == "admin" || user.InRole(companyId, _cache, "42b")))
+            if ((user.UserName == "admin" || user.InRole(companyId, _cache, AuthRoles.CanCalendarScheduleManage)))
                 return true;
 
             var userModel = _userRepository.BuildUserStructure(companyId, user, false);

@@ -97,7 +97,7 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
         var userRoles = structure.GetRoleIds();
         var userGroups = structure.GetGroupIds(true);
         var requiredConflictErpIds = GetRequiredConflictErpIds(companyId);
-        var hideErp = user.InRole(companyId, _cache, "18a", true);
+        var hideErp = user.InRole(companyId, _cache, AuthRoles.CanSettlementsDelegationAdminView, true);
         
         var visibleDefinitionIds = applicationDefinitions.ValidateVisibility(
             userGroups,

@@ -5,6 +5,7 @@ using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.BackgroundTasks;
 using Application.Core.Configuration;
@@ -400,7 +401,7 @@ internal sealed class UserRepository : IUserRepository
             Department = department,
             Position = position,
             Card = card,
-            IsWorkTimeValidationEnabled = user.InRole(companyId, _cache, "28", true)
+            IsWorkTimeValidationEnabled = user.InRole(companyId, _cache, AuthRoles.CanCalendarWorkTimeCheckSchedule, true)
         };
 
         return result;

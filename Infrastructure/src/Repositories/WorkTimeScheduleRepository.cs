@@ -1,4 +1,5 @@
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Repositories.Calendar;
 using Application.Core.Solid;
@@ -400,7 +401,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
         var data = await _GetByStructureSettlementDxModels(userId, companyId);
 
         // Rows of users who lack role 39.1 in the company are hidden regardless of structure.
-        List<string> usersWithNoPerm = userCache.GetUsersByCompany(companyId, false).Where(user => !user.InRole(companyId, userCache, "39.1")).Select(c => c.Id).ToList();
+        List<string> usersWithNoPerm = userCache.GetUsersByCompany(companyId, false).Where(user => !user.InRole(companyId, userCache, AuthRoles.CanCalendarWorkTimeSchedule)).Select(c => c.Id).ToList();
 
         return data.Where(c => !usersWithNoPerm.Contains(c.UserId)).ToList();
     }
@@ -409,7 +410,7 @@ internal sealed class WorkTimeScheduleRepository(IErpService erpService, ICacheM
     {
         var user = userCache.Find(userId);
         // Users with role 12.3 see the whole company; others only their structure and themselves.
-        bool loadAll = userCache.Find(userId)!.InRole(companyId, userCache, "12.3");
+        bool loadAll = userCache.Find(userId)!.InRole(companyId, userCache, AuthRoles.CanSettlementsWorkTimeScheduleAdminView);
 
         var data = await GetWorkTimeSchedulesForDxTable(companyId);
 

@@ -58,11 +58,11 @@ internal sealed class AcceptanceService : IAcceptanceService
 		// empty, so no manager qualifies.
 		if(source == AcceptanceSource.Applications)
 		{
-			perms.AddRange([AuthRoles.FindRoleName("65", true), AuthRoles.FindRoleName("66", true), AuthRoles.FindRoleName("67", true)]);
+			perms.AddRange([AuthRoles.FindRoleName(AuthRoles.CanApplicationAccept, true), AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForce, true), AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForceAdmin, true)]);
 		}
 		if(source == AcceptanceSource.Delegations)
 		{
-			perms.AddRange([AuthRoles.FindRoleName("21", true), AuthRoles.FindRoleName("21a", true)]);
+			perms.AddRange([AuthRoles.FindRoleName(AuthRoles.CanSettlementsDelegationAcceptance, true), AuthRoles.FindRoleName(AuthRoles.CanSettlementsDelegationAcceptanceForce, true)]);
 		}
 
 

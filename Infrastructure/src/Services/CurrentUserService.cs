@@ -1,4 +1,5 @@
 using Application.Abstractions;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.DomainExtensions;
 using Microsoft.AspNetCore.Http;
@@ -49,7 +50,7 @@ namespace Infrastructure.Services
         /// <summary>
         /// Holding any one of these role codes lets the caller load all users; see CanLoadAllUsers.
         /// </summary>
-        private static readonly HashSet<string> defaultPermissionsForAllUsers = ["126", "116", "109", "72"];
+        private static readonly HashSet<string> defaultPermissionsForAllUsers = [AuthRoles.CanAdministrationGroup, AuthRoles.CanAdministrationPermission, AuthRoles.CanAdministrationUser, AuthRoles.CanStructureAndContactAdminView];
 
         /// <summary>
         /// Throws CurrentUserException when there is neither an "id" claim nor a set user id.
@@ -127,7 +128,7 @@ namespace Infrastructure.Services
             }
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "64");
+                                                && claim.Value == AuthRoles.CanApplicationCreateForUser);
         }
 
 
@@ -140,7 +141,7 @@ namespace Infrastructure.Services
             }
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "69b");
+                                                && claim.Value == AuthRoles.CanApplicationBonusAcceptanceAsBoard);
         }
 
         public bool CanApplicationBonusFinalizationByHr()
@@ -152,7 +153,7 @@ namespace Infrastructure.Services
             }
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "69c");
+                                                && claim.Value == AuthRoles.CanApplicationBonusFinalizationByHr);
         }
 
 
@@ -166,7 +167,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "20");
+                                                && claim.Value == AuthRoles.CanSettlementsDelegationEditCompleted);
         }
 
         public bool CanSettlementsDelegationEdit()
@@ -179,7 +180,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "19");
+                                                && claim.Value == AuthRoles.CanSettlementsDelegationEdit);
         }
 
         public bool IsNewsEditor()
@@ -192,7 +193,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "145");
+                                                && claim.Value == AuthRoles.CanNewsEdit);
         }
 
         public bool CanApplicationAdminView()
@@ -205,7 +206,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "58");
+                                                && claim.Value == AuthRoles.CanApplicationAdminView);
         }
 
         public bool CanCalendarTableAdminView()
@@ -218,7 +219,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "27");
+                                                && claim.Value == AuthRoles.CanCalendarTableAdminView);
         }
 
         public bool CanCalendarSchedule()
@@ -231,7 +232,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "40");
+                                                && claim.Value == AuthRoles.CanCalendarSchedule);
         }
 
         public bool CanCalendarWorkTimeCheckSchedule()
@@ -244,7 +245,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "28");
+                                                && claim.Value == AuthRoles.CanCalendarWorkTimeCheckSchedule);
         }
         
         public bool CanApplication()
@@ -257,7 +258,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "55");
+                                                && claim.Value == AuthRoles.CanApplication);
         }
 
         public bool CanApplicationAccept()
@@ -270,7 +271,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "65");
+                                                && claim.Value == AuthRoles.CanApplicationAccept);
         }
 
         public bool CanApplicationAcceptForce()
@@ -283,7 +284,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "66");
+                                                && claim.Value == AuthRoles.CanApplicationAcceptForce);
         }
 
         public bool CanApplicationAcceptForceAdmin()
@@ -296,7 +297,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "67");
+                                                && claim.Value == AuthRoles.CanApplicationAcceptForceAdmin);
         }
 
         public bool CanCalendarCompanyCalendar()
@@ -309,7 +310,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "24a");
+                                                && claim.Value == AuthRoles.CanCalendarCompanyCalendar);
         }
 
         public bool CanCalendarDepartmentCalendar()
@@ -322,7 +323,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "24e");
+                                                && claim.Value == AuthRoles.CanCalendarDepartmentCalendar);
         }
 
 
@@ -336,7 +337,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "59a");
+                                                && claim.Value == AuthRoles.CanApplicationRemovedFromErp);
         }
 
         public bool CanCalendarWorkTime()
@@ -349,7 +350,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "29");
+                                                && claim.Value == AuthRoles.CanCalendarWorkTime);
         }
 
         /// <summary>
@@ -374,7 +375,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "42b");
+                                                && claim.Value == AuthRoles.CanCalendarScheduleManage);
         }
 
         public bool CanApplicationCancelAccepted()
@@ -387,7 +388,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "61");
+                                                && claim.Value == AuthRoles.CanApplicationCancelAccepted);
         }
 
         public bool CanApplicationCancelAcceptedAll()
@@ -400,7 +401,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "62");
+                                                && claim.Value == AuthRoles.CanApplicationCancelAcceptedAll);
         }
 
         public bool CanResourceAdmin()
@@ -413,7 +414,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "146");
+                                                && claim.Value == AuthRoles.CanResources);
         }
 
         public bool CanResourceView()
@@ -426,7 +427,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "149");
+                                                && claim.Value == AuthRoles.CanResourcesView);
         }
 
         public bool CanResourceTransfers()
@@ -439,7 +440,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "148");
+                                                && claim.Value == AuthRoles.CanResourcesTransfers);
         }
 
         public bool CanResourceManage()
@@ -452,7 +453,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "147");
+                                                && claim.Value == AuthRoles.CanResourcesManage);
         }
 
         public bool CanResourceAdd()
@@ -465,7 +466,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "147a");
+                                                && claim.Value == AuthRoles.CanResourcesAdd);
         }
 
         public bool CanResourceRemove()
@@ -478,7 +479,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "147b");
+                                                && claim.Value == AuthRoles.CanResourcesRemove);
         }
 
         public bool CanResourceEdit()
@@ -491,7 +492,7 @@ namespace Infrastructure.Services
 
             return ctx.User.Claims.Any(claim => claim != null
                                                 && claim.Type == "rol"
-                                                && claim.Value == "147c");
+                                                && claim.Value == AuthRoles.CanResourcesEdit);
         }
 
 

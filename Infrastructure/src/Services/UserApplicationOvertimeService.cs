@@ -2,6 +2,7 @@ using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Exceptions;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -1186,7 +1187,7 @@ internal sealed class UserApplicationOvertimeService : IUserApplicationOvertimeS
             return true;
         }
 
-        var ownerRoleWorkForOthers = "13c";
+        var ownerRoleWorkForOthers = AuthRoles.CanSettlementsOvertimeAdminView;
         var potentialManager = userRepository.UserCache.Find(potentialManagerId);
         
         if (potentialManager.InRole(companyId, userRepository.UserCache, ownerRoleWorkForOthers, false))

@@ -47,11 +47,11 @@ public static partial class IdentitySeed
                 await roleManager.CreateAsync(new IdentityRole(newRoleName));
 
                 //nadawanie uprawnien roli rootCore oraz LoggedIn
-                if (newRoleName == AuthRoles.FindRoleName("32t6", true))
+                if (newRoleName == AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTimeTypePresence, true))
                 {
-                    var coreIdentity = await roleManager.FindByNameAsync(AuthRoles.FindRoleName("29", true));
-                    var rootCore = await roleManager.FindByNameAsync(AuthRoles.FindRoleName("32t1", true));
-                    var loggedInRole = await roleManager.FindByNameAsync(AuthRoles.FindRoleName("32t2", true));
+                    var coreIdentity = await roleManager.FindByNameAsync(AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTime, true));
+                    var rootCore = await roleManager.FindByNameAsync(AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTimeTypeWork, true));
+                    var loggedInRole = await roleManager.FindByNameAsync(AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTimeTypeRemoteWork, true));
 
                     var allRolesFromContext =
                         await _context.ApplicationRoles
@@ -82,10 +82,10 @@ public static partial class IdentitySeed
                 }
 
                 //nadawanie uprawnien rootCore oraz LoggedIn uprawnien nadrzędnych dla roli
-                if (newRoleName == AuthRoles.FindRoleName("2", true))
+                if (newRoleName == AuthRoles.FindRoleName(AuthRoles.CanRootLoggedIn, true))
                 {
                     var masterRole = "ROOT.CORE";
-                    var rootCore = await roleManager.FindByNameAsync(AuthRoles.FindRoleName("1", true));
+                    var rootCore = await roleManager.FindByNameAsync(AuthRoles.FindRoleName(AuthRoles.CanRoot, true));
                     var masterRoleRootLoggedIn = "ROOT.LOGGED_IN";
                     var loggedInRole = await roleManager.FindByNameAsync(newRoleName);
 

@@ -127,7 +127,7 @@ namespace Application.Core.Helpers
             // so the lowercasing here and below is only for consistency.
             _permissionsToSkip = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
             {
-                AuthRoles.FindRoleName("63a").ToLowerInvariant(),
+                AuthRoles.FindRoleName(AuthRoles.CanHideNewApplicationButton).ToLowerInvariant(),
             };
 
             // This loop keeps the administrator in step with the full permission list on every
@@ -210,15 +210,15 @@ namespace Application.Core.Helpers
                 // the role and skips this grant block entirely.
                 var canStructureAndContactUpload = await context.Roles.SingleAsync(c => c.NormalizedName == "canStructureAndContact".ToUpper());
                 var canStructureAndContactView = await context.Roles.SingleAsync(c => c.NormalizedName == "canStructureAndContactView".ToUpper());
-                var canStructure = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("55").ToUpper());
-                var canstructureview = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("57").ToUpper());
-                var canstructureupload = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("57b").ToUpper());
-                var wniosek = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("56").ToUpper());
-                var podrozCrud = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("60").ToUpper());
-                var calendarAddPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("1").ToUpper());
-                var calendarConfigPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("2").ToUpper());
-                var filesReadPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("48").ToUpper());
-                var pieniazkiPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("32t1").ToUpper());
+                var canStructure = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplication).ToUpper());
+                var canstructureview = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationView).ToUpper());
+                var canstructureupload = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationBalanceWidget).ToUpper());
+                var wniosek = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationQrAdd).ToUpper());
+                var podrozCrud = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationCreate).ToUpper());
+                var calendarAddPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanRoot).ToUpper());
+                var calendarConfigPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanRootLoggedIn).ToUpper());
+                var filesReadPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanSalaryPayslipOrder).ToUpper());
+                var pieniazkiPermission = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTimeTypeWork).ToUpper());
                 rolaWorker.ApplicationRolePermission.Add(new ApplicationRolePermission() { IdentityRole = canStructureAndContactUpload });
                 rolaWorker.ApplicationRolePermission.Add(new ApplicationRolePermission() { IdentityRole = canStructureAndContactView });
                 rolaWorker.ApplicationRolePermission.Add(new ApplicationRolePermission() { IdentityRole = canStructure });
@@ -268,13 +268,13 @@ namespace Application.Core.Helpers
                     c.CompanyId == company.Id
                     );
 
-                var wytworzenie = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("66").ToUpper());
-                var planowane = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("64").ToUpper());
-                var klient = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("73").ToUpper());
-                var DawstwoRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("77").ToUpper());
-                var admRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("1").ToUpper());
-                var obiektyRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("2").ToUpper());
-                var dostawcyKrajPolRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("32t1").ToUpper());
+                var wytworzenie = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationAcceptForce).ToUpper());
+                var planowane = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationCreateForUser).ToUpper());
+                var klient = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanStructureAndContactUserDetails).ToUpper());
+                var DawstwoRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanStructureAndContactUserDetailsHistory).ToUpper());
+                var admRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanRoot).ToUpper());
+                var obiektyRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanRootLoggedIn).ToUpper());
+                var dostawcyKrajPolRead = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanCalendarWorkTimeTypeWork).ToUpper());
 
                 rolaManager.ApplicationRolePermission.Add(new ApplicationRolePermission() { IdentityRole = wytworzenie });
                 rolaManager.ApplicationRolePermission.Add(new ApplicationRolePermission() { IdentityRole = planowane });

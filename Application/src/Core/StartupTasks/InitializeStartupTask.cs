@@ -806,7 +806,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
     {
         // The permission is added only to roles with the "pracownik" shortcut. If the identity
         // role does not exist, nothing changes, and the flag is still cleared by the caller.
-        var permToAdd = AuthRoles.FindRoleName("24b").ToUpper();
+        var permToAdd = AuthRoles.FindRoleName(AuthRoles.CanCalendarCompanyCalendarShareUserSchedule).ToUpper();
         
         var roles = await context.ApplicationRoles
             .Include(role => role.ApplicationRolePermission)
@@ -1216,7 +1216,7 @@ public partial class InitializeStartupTask : BackgroundService, IStartupTask
             .ToListAsync();
         // SingleAsync throws if the permission role is missing or duplicated, so the flag then
         // stays set and the repair is retried on the next start.
-        var workerRole = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName("57b").ToUpper());
+        var workerRole = await context.Roles.SingleAsync(c => c.NormalizedName == AuthRoles.FindRoleName(AuthRoles.CanApplicationBalanceWidget).ToUpper());
         foreach (var role in roles)
         {
             // Added without checking for an existing link, so this relies on running only once.

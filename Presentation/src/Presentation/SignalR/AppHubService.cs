@@ -2,6 +2,7 @@ using Application;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Models;
 using Application.Core.Solid.Cache;
@@ -198,7 +199,7 @@ namespace Presentation.SignalR
             var connections = _hubConnectionService.GetConnections(companyId);
 
             connections = connections.Where(c =>
-                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && (cl.Value == "77" || cl.Value == "78" || c.UserIdentifier == userId))
+                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && (cl.Value == AuthRoles.CanStructureAndContactUserDetailsHistory || cl.Value == AuthRoles.CanStructureAndContactUserDetailsHistoryManage || c.UserIdentifier == userId))
             );
 
             string json = JsonSerializer.Serialize(new { ComponentId = componentId, UserId = userId }, CamelCaseSerializerOptions);
@@ -214,7 +215,7 @@ namespace Presentation.SignalR
             var connections = _hubConnectionService.GetConnections(companyId);
 
             connections = connections.Where(c =>
-                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == "99")
+                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == AuthRoles.CanAdministrationContact)
             );
 
             var json = MapObjectToJson<HrComponentContactGroup, HrComponentContactGroupResource>(group);
@@ -227,7 +228,7 @@ namespace Presentation.SignalR
             var connections = _hubConnectionService.GetConnections(companyId);
 
             connections = connections.Where(c =>
-                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == "99")
+                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == AuthRoles.CanAdministrationContact)
             );
 
             var json = MapObjectToJson<HrComponentContactGroup, HrComponentContactGroupResource>(group);
@@ -240,7 +241,7 @@ namespace Presentation.SignalR
             var connections = _hubConnectionService.GetConnections(companyId);
 
             connections = connections.Where(c =>
-                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == "99")
+                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == AuthRoles.CanAdministrationContact)
             );
 
             await _hubContext.Clients.Clients(connections.Select(c => c.ConnectionId).ToList()).SendAsync("reloadHrComponents");
@@ -253,7 +254,7 @@ namespace Presentation.SignalR
             var connections = _hubConnectionService.GetConnections(companyId);
 
             connections = connections.Where(c =>
-                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == "70")
+                c.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == AuthRoles.CanStructureAndContact)
             );
 
             await _hubContext.Clients.Clients(connections.Select(c => c.ConnectionId).ToList()).SendAsync("reloadContactModuleConfig");
@@ -448,7 +449,7 @@ namespace Presentation.SignalR
             // Company creation is sent only to connections holding role claim 110, from any
             // company.
             var connections = _hubConnectionService.GetConnections()
-                .Where(conn => conn.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == "110"))
+                .Where(conn => conn.Claims.Any(cl => cl.Type == nameof(Roles.rol) && cl.Value == AuthRoles.CanAdministrationCompany))
                 .Select(c => c.ConnectionId).ToList();
 
             if (connections.Count > 0)

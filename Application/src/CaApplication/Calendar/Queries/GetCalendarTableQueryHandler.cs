@@ -5,6 +5,7 @@ using Application.CaApplication.Overtimes.Queries;
 using Application.Controllers.Resources;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Models;
@@ -96,7 +97,7 @@ public partial class GetCalendarTableQueryHandler(
         }
 
         //Bez odpowiedniej roli nie udostêpniam opcji wybora W¹ski wycinek struktury.
-        var canUseDepartmentSchedules = user.InRole(companyId, _applicationUserRepo, "26a1", true);
+        var canUseDepartmentSchedules = user.InRole(companyId, _applicationUserRepo, AuthRoles.CanCalendarTableDepartmentSchedules, true);
 
         // The department-schedule toggle is switched off for users without that role, so later
         // checks of the flag see false.
@@ -495,8 +496,8 @@ public partial class GetCalendarTableQueryHandler(
 
                 item.UserTooltip = sbHideTop.ToString();
 
-                var isAdmin = filteredUser.UserHasPermission("26e");
-                var workTimesAdmin = filteredUser.UserHasPermission("32b1"); //Wyœwietlanie RCP
+                var isAdmin = filteredUser.UserHasPermission(AuthRoles.CanCalendarTableDisableWorkTimeDayValidation);
+                var workTimesAdmin = filteredUser.UserHasPermission(AuthRoles.CanCalendarWorkTimeAllowExitDuringBreak); //Wyœwietlanie RCP
                 var markTimeRed = true;
 
                 var userWorkTimesCache = workTimes

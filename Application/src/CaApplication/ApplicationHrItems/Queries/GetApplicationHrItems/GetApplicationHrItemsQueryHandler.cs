@@ -8,6 +8,7 @@ using Application.CaApplication.ApplicationHrItemDefaultValueRules.Queries.GetAp
 using Application.CaApplication.Common.Exceptions;
 using Application.Controllers.ViewModels;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Solid.Cache;
 using Application.DomainExtensions;
@@ -55,7 +56,7 @@ public class GetApplicationHrItemsQueryHandler
         var currentUserId = _currentUserService.UserId ?? throw new ForbiddenAccessException();
         var companyId = _currentUserService.CompanyId ?? throw new ForbiddenAccessException();
         var currentUser = _userCache.Find(currentUserId);
-        var superRole = request.SuperRole ?? currentUser.InRole(companyId, _userCache, "72");
+        var superRole = request.SuperRole ?? currentUser.InRole(companyId, _userCache, AuthRoles.CanStructureAndContactAdminView);
         var hierarchyCurrentUserIds = new List<string>();
 
         if (!superRole)

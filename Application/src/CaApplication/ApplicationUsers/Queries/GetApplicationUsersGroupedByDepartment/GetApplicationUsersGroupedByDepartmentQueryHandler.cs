@@ -93,7 +93,7 @@ public class GetApplicationUsersGroupedByDepartmentQueryHandler : IRequestHandle
 
             // The regional filter widens the list with the caller's whole department, but only for
             // callers in role "24e". Distinct removes people already present from the hierarchy.
-            if (request.Region is GroupedUsersParamsFilterKey.RegionUp or GroupedUsersParamsFilterKey.RegionDown && currentUser.InRole(companyId, _userCache, "24e", true))
+            if (request.Region is GroupedUsersParamsFilterKey.RegionUp or GroupedUsersParamsFilterKey.RegionDown && currentUser.InRole(companyId, _userCache, AuthRoles.CanCalendarDepartmentCalendar, true))
             {
                 var departmentId = currentUser.GetDepartmentId(companyId);
 

@@ -2,6 +2,7 @@ using System.Net;
 using Application.Abstractions;
 using Application.Controllers.Resources;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Core.Helpers;
 using Application.Core.Solid.Cache;
@@ -57,7 +58,7 @@ public class GetUserHrComponentContactListHistoryQueryHandler(ICurrentUserServic
         ids.Add(requestByUser.Id);
 
         int? valueParentId = request.ParentId > 0 ? request.ParentId : null;
-        var canDisplayAll = currentUserService.GetUserPermissions().Contains("72");
+        var canDisplayAll = currentUserService.GetUserPermissions().Contains(AuthRoles.CanStructureAndContactAdminView);
         var hideOthers = !ids.Contains(applicationUser.Id) && applicationUser.Id != requestByUser.Id && !isAdmin && !canDisplayAll;
 
         HistoryHrComponentValue Describe(HrComponentCacheModel c) => new()

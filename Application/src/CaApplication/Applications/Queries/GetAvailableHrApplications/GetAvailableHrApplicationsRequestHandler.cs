@@ -6,6 +6,7 @@ using MediatR;
 using System.Threading.Tasks;
 using Application.CaApplication.Translations.Queries.TranslateKeys;
 using Domain.Helpers;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.DomainExtensions;
 using Microsoft.EntityFrameworkCore;
@@ -45,7 +46,7 @@ namespace Application.CaApplication.Applications.Queries.GetAvailableHrApplicati
 
             var groupIds = user.GetGroupIds().ToList();
 
-            var hasAdministrationClaim = user.InRole(_currentUserService.CompanyId.Value, _userCache, "58");
+            var hasAdministrationClaim = user.InRole(_currentUserService.CompanyId.Value, _userCache, AuthRoles.CanApplicationAdminView);
 
             var applications = await _context.Applications
                 .Include(x => x.HrItems)

@@ -1,4 +1,5 @@
 using Application.Abstractions;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.CaApplication.Translations.Queries.TranslateKeys;
 using Application.DomainExtensions;
@@ -40,7 +41,7 @@ namespace Application.CaApplication.Applications.Queries.GetQuickAccessBarApplic
             var groupIds = user.GetUserGroupIds(companyId)
                 .ToList();
 
-            var hasAdministrationClaim = user.InRole(companyId, _userCache, "58");
+            var hasAdministrationClaim = user.InRole(companyId, _userCache, AuthRoles.CanApplicationAdminView);
 
             var applications = await _context.Applications
                 .Include(c => c.GroupVisibility)

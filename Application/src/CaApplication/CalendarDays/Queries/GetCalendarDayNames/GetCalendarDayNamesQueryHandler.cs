@@ -1,5 +1,6 @@
 using Application.Abstractions;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.DomainExtensions;
 using Domain;
@@ -36,7 +37,7 @@ public class GetCalendarDayNamesQueryHandler : IRequestHandler<GetCalendarDayNam
         var user = _userCache.FindUser(userId);
         // Holders of this role see the whole company's entries; everyone else is limited to their
         // structure below.
-        var isAdmin = user.InRole(companyId, _userCache, "27", true);
+        var isAdmin = user.InRole(companyId, _userCache, AuthRoles.CanCalendarTableAdminView, true);
 
         // Both bounds are cut to midnight and compared inclusively against Day.
         var startDate = request.StartDate.ToDateTime().Date;

@@ -4,6 +4,7 @@ using Persistence;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Application.Core;
+using Application.Core.Authorization;
 using Application.Core.Container;
 using Application.Controllers.ViewModels;
 using Application.DomainExtensions;
@@ -50,7 +51,7 @@ public class DelegationAcceptanceAccessCommandHandler : IRequestHandler<Delegati
 
         // Users without role "21" or "21a" in the current company are refused before the database
         // is queried.
-        if (!user.InRole(companyId.Value, _userCache, "21") && !user.InRole(companyId.Value, _userCache, "21a"))
+        if (!user.InRole(companyId.Value, _userCache, AuthRoles.CanSettlementsDelegationAcceptance) && !user.InRole(companyId.Value, _userCache, AuthRoles.CanSettlementsDelegationAcceptanceForce))
             return false;
 
         // Reads through its own scope and context, so this check never shares the caller's context

@@ -38,7 +38,7 @@ public class GetUserGroupsQueryHandler(
         var companyId = currentUserService.CompanyId!.Value;
         var hr = userCache.Find(currentUserService.UserId);
 
-        var hasPermissionToLoadAll = request.LoadAll || hr.InRole(companyId, userCache, "58", true);
+        var hasPermissionToLoadAll = request.LoadAll || hr.InRole(companyId, userCache, AuthRoles.CanApplicationAdminView, true);
 
         var userGroupsIds = new List<int>();
         if (!hasPermissionToLoadAll)
