@@ -90,22 +90,22 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 .AsSplitQuery()
                 .FirstAsync(c => c.Id == elementId);
 
-            var grouped = relatedItems.Select(c => c.UserId).Distinct();
+            var userIds = relatedItems.Select(c => c.UserId).Distinct();
 
-            foreach (var userId in grouped)
+            foreach (var userId in userIds)
             {
-                var startAndEndData = relatedItems.Where(c => c.UserId == userId).ToList();
+                var userItems = relatedItems.Where(c => c.UserId == userId).ToList();
                 var user = _cache.Find(userId);
                 var schedulerId = user?.ForeignIds?.FirstOrDefault(c => c.ForeignIdType == ForeignIdType.SchedulerEmployee)?.ForeignId;
                 if (schedulerId == null)
                 {
                     // Users with no scheduler employee id are marked as failed without being sent,
                     // so later runs, which only pick Empty items, skip them.
-                    startAndEndData.ForEach(item => item.ErpStatus = ErpStatus.BladWyslania);
+                    userItems.ForEach(item => item.ErpStatus = ErpStatus.BladWyslania);
                     continue;
                 }
 
-                foreach (var item in startAndEndData)
+                foreach (var item in userItems)
                 {
                     // Items with a blank value are left as Empty and are picked up again on the
                     // next run.
@@ -130,15 +130,15 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // The lookup covers all items of the company, not only those of the current
                     // application.
-                    var response = userApplicationHrItems.FirstOrDefault(c => c.Id == value.LanreRexId);
+                    var hrItem = userApplicationHrItems.FirstOrDefault(c => c.Id == value.LanreRexId);
                     // For this integrator the response may hold ids that match no item here, so
                     // those entries are ignored rather than treated as an error.
-                    if (company.IntegratorType == IntegratorType.Handlowy && response == null)
+                    if (company.IntegratorType == IntegratorType.Handlowy && hrItem == null)
                     {
                         continue;
                     }
 
-                    if (response == null)
+                    if (hrItem == null)
                     {
                         // For other integrators an unmatched id stops the run before anything is
                         // saved.
@@ -147,11 +147,11 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
                     if (value.Status)
                     {
-                        response.ErpStatus = ErpStatus.Wyslany;
+                        hrItem.ErpStatus = ErpStatus.Wyslany;
                     }
                     else
                     {
-                        response.ErpStatus = ErpStatus.BladWyslania;
+                        hrItem.ErpStatus = ErpStatus.BladWyslania;
                     }
                 }
 

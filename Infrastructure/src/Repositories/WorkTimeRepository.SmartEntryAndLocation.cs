@@ -67,13 +67,13 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         if (!await CanExitSmartTolerance(companyId, userId, now, model.Type))
             throw new ToleranceWorkTimeException(now, userId);
 
-        var interval = now.Date;
+        var today = now.Date;
 
         // Closes the latest open record of today that already has an entrance; when there is none,
         // a record is created whose entrance equals its exit.
         var workTime = await _context.WorkTimes
             .Where(c => c.CompanyId == companyId && c.UserId == userId)
-            .Where(c => c.StartDate != null && c.Day == interval && c.EndDate == null)
+            .Where(c => c.StartDate != null && c.Day == today && c.EndDate == null)
             .OrderByDescending(c => c.StartDate)
             .FirstOrDefaultAsync();
 
@@ -85,7 +85,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             workTime = new WorkTime
             {
                 CompanyId = companyId,
-                Day = interval,
+                Day = today,
                 StartDate = now,
                 EndDate = now,
                 TimeType = model.Type,

@@ -28,7 +28,7 @@ namespace Infrastructure.Repositories
             var configuration = await _context.CompanyOvertimeConfigurations.AsNoTracking().FirstOrDefaultAsync(x => x.CompanyId == workTimes[0].CompanyId);
             // Projection rather than the full entity, so only the switches, request ids and
             // overtime approver role and group ids are loaded.
-            var wt = _context.WorkTimeConfigurations.Include(x => x.OvertimeApplicationRoles).Include(x => x.OvertimeApplicationGroups).Select(c => new
+            var workTimeConfigurations = _context.WorkTimeConfigurations.Include(x => x.OvertimeApplicationRoles).Include(x => x.OvertimeApplicationGroups).Select(c => new
             {
                 c.CompanyId,
                 c.AcceptanceApplicationSwitch,
@@ -45,7 +45,7 @@ namespace Infrastructure.Repositories
                     GroupIds = c.OvertimeApplicationGroups.Select(x => x.GroupId).ToList(),
                 }
             });
-            var cfg = await wt.FirstOrDefaultAsync(c => c.CompanyId == workTimes[0].CompanyId);
+            var cfg = await workTimeConfigurations.FirstOrDefaultAsync(c => c.CompanyId == workTimes[0].CompanyId);
 
             // The null-conditional checks also cover a company with no work-time configuration, so
             // nothing is raised then.
