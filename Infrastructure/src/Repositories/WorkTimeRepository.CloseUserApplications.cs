@@ -12,8 +12,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 {
     public async Task CloseUserApplicationsOnWorkTime(Guid companyId, List<int> workTimeIds, string? rejectedText)
     {
-        // Taken before any change so that line 92 writes back only applications modified during
-        // this call. Moving it below the loop would drop those updates.
+        // Taken before any change so that the closing UpdateEntityRange writes back only
+        // applications modified during this call. Moving it below the loop would drop those updates.
         var modifiedDate = DateTime.Now;
 
         rejectedText ??= "Wniosek anulowany w związku z przeliczeniem RCP po zmianie harmonogramu";

@@ -85,8 +85,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
 
             var intersections = userWorkTimes.Cast<IInterval<DateTime>>()
                 .Concat(validUserApplications.Cast<IInterval<DateTime>>()).ToArray();
-            // Sums the time where the work entries and the active leave requests intersect. Line
-            // 120 removes it from the total.
+            // Sums the time where the work entries and the active leave requests intersect. The
+            // TotalWorkedTime sum below removes it from the total.
             var workTimeOverlap = intersections.TotalCommonOverlap();
             var applicationsPenaltyTime = TimeSpan.Zero;
             foreach (var userApplication in intersections.OfType<UserApplicationCacheModel>())
