@@ -145,8 +145,7 @@ namespace Presentation.Controllers
             var componentValues = new
             {
                 values = _mapper.Map<IEnumerable<HrComponentUserValue>, IEnumerable<Application.Controllers.Resources.HrComponentUserValueResource>>(element.Values.
-                            OrderBy(c => c.StartDate)
-                            .Where(c => true)),
+                            OrderBy(c => c.StartDate)),
                 Id = hrComponent.Id,
                 Name = hrComponent.Name,
                 ValueType = hrComponent.ValueType,

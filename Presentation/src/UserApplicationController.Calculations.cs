@@ -211,7 +211,7 @@ namespace Presentation.Controllers
             if (structureElementValue is null)
                 return null;
 
-            return structureElementValue.ExtractDecimalTime() ?? null;
+            return structureElementValue.ExtractDecimalTime();
         }
 
         [Authorize]
