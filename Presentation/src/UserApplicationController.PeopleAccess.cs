@@ -130,7 +130,7 @@ namespace Presentation.Controllers
             return Ok(response);
         }
 
-        public new record EmailTokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
+        public record EmailTokenOptions(UserApplicationEmailTokenType Type, Guid ApplicationUserId, Guid CompanyId,
             int ApplicationLineId, NoteFieldOptions ValueBool, NoteFieldOptions ValueString);
 
         [HttpGet("Confirm")]
