@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ePracownik.Tests;
 
-/// <summary>Settlements, bonus workflow, declaration files, business trips, benefits and chat on requests.</summary>
+/// <summary>Settlements, chat on requests, benefits (housing loans), business trips, declaration files, and currency rates and countries.</summary>
 [Collection(nameof(ProgramCollection))]
 public class RequestModulesTests(AppFactory app)
 {
