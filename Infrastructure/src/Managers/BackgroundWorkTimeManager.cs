@@ -784,39 +784,39 @@ SELECT [Event]
                         {
                             // Expected layout: id;date;entry time;exit time. Lines without exactly
                             // four fields are ignored.
-                            var linte_part = line.Split(';');
-                            if (linte_part.Length == 4)
+                            var lineParts = line.Split(';');
+                            if (lineParts.Length == 4)
                             {
                                 // The trimmed id must have exactly userIdIndexLength characters.
                                 // The substring below is taken from the untrimmed field.
-                                if (linte_part[0].Trim().Length != 0 && linte_part[0].Trim().Length == userIdIndexLength)
+                                if (lineParts[0].Trim().Length != 0 && lineParts[0].Trim().Length == userIdIndexLength)
                                 {
-                                    if (linte_part[1].Trim().Length != 0)
+                                    if (lineParts[1].Trim().Length != 0)
                                     {
                                         // A line needs at least one of entry or exit time.
-                                        if (linte_part[2].Trim().Length != 0 || linte_part[3].Trim().Length != 0)
+                                        if (lineParts[2].Trim().Length != 0 || lineParts[3].Trim().Length != 0)
                                         {
-                                            var cardId = linte_part[0].Substring(userIdIndexStart, userIdIndexLength);
+                                            var cardId = lineParts[0].Substring(userIdIndexStart, userIdIndexLength);
 
                                             var year = 0;
                                             // The date is read by position: year from characters
                                             // 0-3, month from 5-6, day from 8-9. The separators at
                                             // 4 and 7 are not checked.
-                                            if (int.TryParse(linte_part[1].Substring(0, 4), out year))
+                                            if (int.TryParse(lineParts[1].Substring(0, 4), out year))
                                             {
                                                 var month = 0;
-                                                if (int.TryParse(linte_part[1].Substring(5, 2), out month))
+                                                if (int.TryParse(lineParts[1].Substring(5, 2), out month))
                                                 {
                                                     var day = 0;
-                                                    if (int.TryParse(linte_part[1].Substring(8, 2), out day))
+                                                    if (int.TryParse(lineParts[1].Substring(8, 2), out day))
                                                     {
                                                         var hour = 0;
                                                         var minute = 0;
 
                                                         // Asterisks are dropped from the times, e.g.
                                                         // "08:05*" becomes "08:05".
-                                                        var strWej = linte_part[2].Replace("*", "").Trim();
-                                                        var strWey = linte_part[3].Replace("*", "").Trim();
+                                                        var strWej = lineParts[2].Replace("*", "").Trim();
+                                                        var strWey = lineParts[3].Replace("*", "").Trim();
 
                                                         if (strWej.Length > 0)
                                                         {
@@ -918,25 +918,25 @@ SELECT [Event]
                         var line = string.Empty;
                         while ((line = sr.ReadLine()) != null)
                         {
-                            var linte_part = line.Split(';');
+                            var lineParts = line.Split(';');
 
                             // Expected eight semicolon-separated fields: card in field 2, code in
                             // field 3, timestamp in field 4, exit flag in field 5, business-exit
                             // flag in field 6.
-                            if (linte_part.Length == 8)
+                            if (lineParts.Length == 8)
                             {
-                                var rCode = linte_part[3].Trim();
+                                var rCode = lineParts[3].Trim();
                                 if (validCodes.Contains(rCode))
                                 {
-                                    var cardId = linte_part[2].Trim();
+                                    var cardId = lineParts[2].Trim();
                                     // Convert.ToDateTime parses with the current culture. An
                                     // unparsable value throws and aborts the whole import before
                                     // any file is moved.
-                                    var dateTime = Convert.ToDateTime(linte_part[4].Trim());
+                                    var dateTime = Convert.ToDateTime(lineParts[4].Trim());
 
                                     // Exit and business exit are true only when the field reads
                                     // "TAK" in any letter case.
-                                    workTimes.Add(new BackgroundWorkTimeModel { Exit = linte_part[5].Trim().ToUpper() == "TAK", BusinessExit = linte_part[6].Trim().ToUpper() == "TAK", CardId = cardId, DateTime = dateTime });
+                                    workTimes.Add(new BackgroundWorkTimeModel { Exit = lineParts[5].Trim().ToUpper() == "TAK", BusinessExit = lineParts[6].Trim().ToUpper() == "TAK", CardId = cardId, DateTime = dateTime });
                                 }
                             }
                         }

@@ -336,7 +336,7 @@ internal sealed class OvertimeManager : IOvertimeManager
             overtime.HoursWorked += overtime.DaysCollected * dailyNorm.HoursToMilliseconds();
         }
 
-        var totalHolidayHours = 0d;
+        var totalNightHours = 0d;
         foreach (var entry in entranceExits)
         {
             overtime.HoursWorked += (entry.Exit - entry.Entrance)?.TotalMilliseconds ?? 0;
@@ -349,13 +349,13 @@ internal sealed class OvertimeManager : IOvertimeManager
                 var night = NightHours.Calculate(entry.Entrance.Value, entry.Exit.Value, nightHoursConfig.Start, nightHoursConfig.End);
                 // Night hours are capped at the part of the difference not already counted as
                 // night; for example, a 1 h surplus with 3 h of night in this record counts 1 h.
-                var difff = TimeSpan.FromMilliseconds(diff - totalHolidayHours);
-                if (difff < night)
+                var remainingDiff = TimeSpan.FromMilliseconds(diff - totalNightHours);
+                if (remainingDiff < night)
                 {
-                    night = difff;
+                    night = remainingDiff;
                 }
 
-                totalHolidayHours += night.TotalMilliseconds;
+                totalNightHours += night.TotalMilliseconds;
             }
         }
 
@@ -410,7 +410,7 @@ internal sealed class OvertimeManager : IOvertimeManager
         // day off) is handled as holiday hours plus an overtime day.
         if (overtime.Schedule > 0)
         {
-            overtime.AddOvertimeFromWorkDays(diffTicksTotal, totalHolidayHours);
+            overtime.AddOvertimeFromWorkDays(diffTicksTotal, totalNightHours);
         }
         else
         {
@@ -421,7 +421,7 @@ internal sealed class OvertimeManager : IOvertimeManager
             if (diffTicksTotal > dailyNormInMilliseconds)
             {
                 var diffWithoutDailyNorm = diffTicksTotal - dailyNormInMilliseconds;
-                var holidayHours = totalHolidayHours;
+                var holidayHours = totalNightHours;
                 var overtimeDays = 0d;
                 // Night hours are first assigned to the holiday hours up to their length; the rest
                 // of the night time goes to the overtime day.
@@ -436,7 +436,7 @@ internal sealed class OvertimeManager : IOvertimeManager
             }
             else
             {
-                overtime.AddOvertimeDays(1, diffTicksTotal, totalHolidayHours);
+                overtime.AddOvertimeDays(1, diffTicksTotal, totalNightHours);
             }
         }
     }

@@ -53,9 +53,9 @@ namespace Infrastructure.Managers
                 var existItems = await GetApplicationsByErpId(templateResource.ChildrenIds, wizard.CompanyId);
 
                 // The category takes its order from the first template in the group.
-                var firstOrDefault = applicationTemplates.First();
+                var firstTemplate = applicationTemplates.First();
 
-                var category = await GetOrCreateCategoryIfNotExists(templateResource.Name, firstOrDefault.CategoryOrder,
+                var category = await GetOrCreateCategoryIfNotExists(templateResource.Name, firstTemplate.CategoryOrder,
                     wizard.CompanyId);
 
                 foreach (var template in applicationTemplates)
