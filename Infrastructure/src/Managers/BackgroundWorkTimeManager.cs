@@ -1006,13 +1006,13 @@ SELECT [Event]
                             var id = span.Slice(userIdIndexStart, userIdIndexLength).ToString();
                             // Year from characters 10-13, month from 14-15, day from 16-17, hour
                             // from 18-19, minute from 20-21.
-                            var d = int.Parse(span.Slice(10, 4), System.Globalization.NumberStyles.Integer);
-                            var m = int.Parse(span.Slice(14, 2), System.Globalization.NumberStyles.Integer);
-                            var dd = int.Parse(span.Slice(16, 2), System.Globalization.NumberStyles.Integer);
-                            var h = int.Parse(span.Slice(18, 2), System.Globalization.NumberStyles.Integer);
-                            var mi = int.Parse(span.Slice(20, 2), System.Globalization.NumberStyles.Integer);
+                            var year = int.Parse(span.Slice(10, 4), System.Globalization.NumberStyles.Integer);
+                            var month = int.Parse(span.Slice(14, 2), System.Globalization.NumberStyles.Integer);
+                            var day = int.Parse(span.Slice(16, 2), System.Globalization.NumberStyles.Integer);
+                            var hour = int.Parse(span.Slice(18, 2), System.Globalization.NumberStyles.Integer);
+                            var minute = int.Parse(span.Slice(20, 2), System.Globalization.NumberStyles.Integer);
 
-                            var dateTime = new DateTime(d, m, dd, h, mi, 0);
+                            var dateTime = new DateTime(year, month, day, hour, minute, 0);
 
                             // Character 22 is the direction, where 0 means exit. Character 23
                             // equal to 2 marks a business exit.
