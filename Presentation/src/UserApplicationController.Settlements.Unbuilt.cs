@@ -1,4 +1,4 @@
-// Left out of the build: members of the first commit's UserApplicationController.Settlements.cs written against a model this program
+// Left out of the build: members of the first commit's UserApplicationController.4.cs (now UserApplicationController.Settlements.cs) written against a model this program
 // doesn't have (types, sets and services no file declares); the built pieces implement what they did
 // with the present model. See the README's list of files left out.
 using Application.Abstractions;
