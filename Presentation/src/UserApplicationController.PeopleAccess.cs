@@ -8,6 +8,7 @@ using Application.Core.Models.Dto;
 using Application.Exceptions;
 using Application.Services.ApplicationService;
 using MediatR;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -135,7 +136,7 @@ namespace Presentation.Controllers
 
         [HttpGet("Confirm")]
         [AllowAnonymous]
-        public async Task<IActionResult> Confirm(EmailTokenOptions param)
+        public async Task<IActionResult> Confirm(EmailTokenOptions param, [FromServices] IOptionsMonitor<JwtBearerOptions> jwtOptions)
         {
             (UserApplicationEmailTokenType, Guid, Guid, int, NoteFieldOptions, NoteFieldOptions)? data = null;
             var token = base.Request.Query.TryGetValue("tk", out var tk) && param is not null
@@ -160,7 +161,8 @@ namespace Presentation.Controllers
                     if (!tk.ToString().Contains(" "))
                         try
                         {
-                            var jsonWebToken = new JsonWebToken(tk.ToString());
+                            var validated = await new JsonWebTokenHandler().ValidateTokenAsync(tk.ToString(), jwtOptions.Get(JwtBearerDefaults.AuthenticationScheme).TokenValidationParameters);
+                            var jsonWebToken = validated.IsValid ? (JsonWebToken)validated.SecurityToken : throw validated.Exception;
 
                             data = (jsonWebToken.GetPayloadValue<UserApplicationEmailTokenType>("type"),
                                     Guid.Parse(jsonWebToken.GetPayloadValue<string>("user_app")), Guid.Parse(jsonWebToken.GetPayloadValue<string>("comp")),

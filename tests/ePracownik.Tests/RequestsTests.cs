@@ -199,6 +199,12 @@ public class RequestsTests(AppFactory app)
         await RunJobWithErp(job => job.RunHrDataExportTask(Guid.Parse(app.CompanyId)));
         Assert.Contains(app.Kept("erp-" + HRComponentsValuesEndpoints.HRComponentsValuesAPI).SelectMany(e => e.GetProperty("Data").EnumerateArray()),
             d => d.GetProperty("ComponentName").GetString() == name && d.GetProperty("Value").GetString() == "250");
+
+        // An e-mailed link whose token another installation signed decides nothing here.
+        var link = new Microsoft.IdentityModel.JsonWebTokens.JsonWebTokenHandler().CreateToken(JsonSerializer.Serialize(new { type = 8, user_app = jan, comp = app.CompanyId, app = second.ToString(), @bool = 1, tk = 0 }),
+            new Microsoft.IdentityModel.Tokens.SigningCredentials(new Microsoft.IdentityModel.Tokens.SymmetricSecurityKey(new byte[32]), "HS256"));
+        var confirm = new HttpRequestMessage(HttpMethod.Get, $"/api/UserApplication/Confirm?tk={link}") { Content = JsonContent.Create(new { Type = 8, ApplicationUserId = jan, app.CompanyId, ApplicationLineId = second }) };
+        Assert.Equal(HttpStatusCode.BadRequest, (await app.CreateClient().SendAsync(confirm)).StatusCode);
     }
 
     [Fact]
