@@ -381,7 +381,7 @@ public partial class ApplicationUserController(
     [HttpPost("grouped")]
     public async Task<ICollection<ApplicationUserGroupedByDepartmentContainer>> GetGroupedUsers([FromBody] GetGroupedUsersParams body)
     {
-        var adminView = CanCalendarTableAdminView() || body.AllUsers;
+        var adminView = CanCalendarTableAdminView() || body.AllUsers && CanLoadAllUsers(_cache.FindUser(UserId), CompanyId, _cache);
 
         var query = new GetApplicationUsersGroupedByDepartmentQuery(
             body.FilterGroupIds,
