@@ -127,6 +127,19 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
         return await context.SaveChangesAsync();
     });
 
+    /// <summary>Runs a check beside another company, which goes again after it, as the tests log in to the first company found.</summary>
+    public async Task WithOtherCompany(Func<Guid, Task> check)
+    {
+        var other = Guid.NewGuid();
+        await Arrange(c => Task.FromResult(c.Companies.Add(new Domain.Company { Id = other, Name = "Inna firma", Shortcut = Unique("IF") })));
+        try { await check(other); }
+        finally
+        {
+            await Read(async c => await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.ExecuteDeleteAsync(c.WorkTimeScheduleConfigurationCardReaders.Where(r => r.Configuration!.CompanyId == other))
+                + await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.ExecuteDeleteAsync(c.Companies.Where(x => x.Id == other)));
+        }
+    }
+
     public Task<string> AdminId() => Read(c => Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.SingleAsync(c.Users.Where(u => u.UserName == "admin").Select(u => u.Id)));
 
     /// <summary>The id of the company's admin role.</summary>

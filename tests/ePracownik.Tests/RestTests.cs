@@ -164,6 +164,13 @@ public class RestTests(AppFactory app)
         var child = await (await client.PostAsJsonAsync("/api/FileManagerDirectoryConfiguration", new { Name = "Aneksy" + tag, ParentId = parent })).Content.ReadFromJsonAsync<int>();
         (await client.PutAsJsonAsync($"/api/FileManagerDirectoryConfiguration/{child}", new { Id = child, Name = "Zlecenia" + tag })).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync($"/api/FileManagerDirectoryConfiguration/{child}", new { Id = parent, Name = "x" })).StatusCode);
+        // Another company's folder is not renamed from this one.
+        await app.WithOtherCompany(async other =>
+        {
+            var foreign = new Domain.FileManagerDirectoryConfiguration("Obce" + tag, other);
+            await app.Arrange(c => Task.FromResult(c.FileManagerDirectoryConfigurations.Add(foreign)));
+            Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync($"/api/FileManagerDirectoryConfiguration/{foreign.Id}", new { foreign.Id, Name = "Przejete" })).StatusCode);
+        });
         (await client.DeleteAsync($"/api/FileManagerDirectoryConfiguration/{parent}")).EnsureSuccessStatusCode();
         var listed = await client.GetStringAsync("/api/FileManagerDirectoryConfiguration");
         Assert.DoesNotContain("Umowy" + tag, listed);

@@ -9,10 +9,12 @@ namespace Application.CaApplication.FileManagerDirectoryConfigurations.Commands.
 public sealed class UpdateFileManagerDirectoryCommandHandler : IRequestHandler<UpdateFileManagerDirectoryCommand>
 {
     private IAppDbContext _context;
+    private ICurrentUserService _currentUserService;
 
-    public UpdateFileManagerDirectoryCommandHandler(IAppDbContext context)
+    public UpdateFileManagerDirectoryCommandHandler(IAppDbContext context, ICurrentUserService currentUserService)
     {
         _context = context;
+        _currentUserService = currentUserService;
     }
 
     private UpdateFileManagerDirectoryCommand Request { get; set; } = null!;
@@ -77,7 +79,7 @@ public sealed class UpdateFileManagerDirectoryCommandHandler : IRequestHandler<U
             }
         }
         
-        return dirConfigurations.FirstOrDefault(x => x.Id == Request.Id);
+        return dirConfigurations.FirstOrDefault(x => x.Id == Request.Id && x.CompanyId == _currentUserService.CompanyId);
     }
 
     private async Task<FileManager[]> FindFileManagerFoldersToUpdate(string path, Guid companyId, CancellationToken cancellationToken)
