@@ -498,7 +498,7 @@ namespace Presentation.Controllers
         {
             if (!await _userApplicationRepository.BonusWorkflowAccess(UserId, GuidCompanyId, id))
                 return Forbid();
-            var result = await Mediator.Send(new DownloadBonusWorkflowLineAttachmentQuery(attachmentId));
+            var result = await Mediator.Send(new DownloadBonusWorkflowLineAttachmentQuery(id, attachmentId));
             if (!result.Succeeded)
             {
                 return StatusCode(result.StatusCode, result.FirstError);

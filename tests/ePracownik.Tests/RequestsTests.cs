@@ -20,7 +20,7 @@ using Xunit;
 
 namespace ePracownik.Tests;
 
-/// <summary>Leave and other requests: definitions, filing, acceptance, browsing, recurring work and the ERP.</summary>
+/// <summary>Leave and other requests: definitions, filing, acceptance, browsing, bonus attachments, recurring work and the ERP.</summary>
 [Collection(nameof(ProgramCollection))]
 public class RequestsTests(AppFactory app)
 {
@@ -294,6 +294,27 @@ public class RequestsTests(AppFactory app)
         (await context.UserApplications.FirstAsync(a => a.Id == request)).Created = DateTime.Now.AddHours(-2);
         await context.SaveChangesAsync();
         await scope.ServiceProvider.GetRequiredService<ICacheService<UserApplication, UserApplicationCacheModel>>().LoadByCondition(a => a.Id == request, context);
+    }
+
+    [Fact]
+    public async Task J22_a_bonus_line_attachment_is_downloaded_through_its_own_request_only()
+    {
+        var admin = await app.AdminClient();
+        var (_, _, piotr) = await Staff(admin);
+        var definition = await Definition(admin, "Urlop J22");
+        var (annaClient, piotrClient) = (await SignIn("anna.nowak"), await SignIn("piotr.wisniewski"));
+        var annas = await File(annaClient, definition, Day(9, 13), Day(9, 14));
+        var piotrs = await File(piotrClient, definition, Day(9, 15), Day(9, 16));
+        var workflow = Domain.BonusWorkflow.BonusWorkflowData.Create(2027, 9, Domain.BonusWorkflow.BonusWorkflowPath.BoardOnly, false, false);
+        workflow.UserApplicationId = piotrs;
+        var line = Domain.BonusWorkflow.BonusWorkflowLine.Create(piotr, 10);
+        line.AddAttachment(Domain.BonusWorkflow.BonusWorkflowLineAttachment.Create([1, 2, 3], 3, "premia.pdf", "application/pdf", piotr));
+        workflow.AddLine(line);
+        await app.Arrange(c => Task.FromResult(c.BonusWorkflowData.Add(workflow)));
+        var attachment = line.Attachments.Single().Id;
+        Assert.Equal([1, 2, 3], await piotrClient.GetByteArrayAsync($"/api/UserApplication/{piotrs}/bonus-workflow/attachment/{attachment}/download"));
+        // Anna's own request opens no attachment of Piotr's bonus.
+        Assert.Equal(HttpStatusCode.NotFound, (await annaClient.GetAsync($"/api/UserApplication/{annas}/bonus-workflow/attachment/{attachment}/download")).StatusCode);
     }
 
     [Fact]

@@ -3,8 +3,8 @@ using Domain.TempAbstractions.Messaging;
 namespace Application.CaApplication.UserApplications.Queries.BonusWorkflow
 {
     /// <summary>
-    /// Downloads one bonus workflow line attachment, addressed by attachment ID alone.
+    /// Downloads one bonus workflow line attachment, addressed by its workflow's application ID and attachment ID.
     /// </summary>
-    public sealed record DownloadBonusWorkflowLineAttachmentQuery(int AttachmentId)
+    public sealed record DownloadBonusWorkflowLineAttachmentQuery(int UserApplicationId, int AttachmentId)
         : IQuery<BonusWorkflowLineAttachmentDownloadResource>;
 }

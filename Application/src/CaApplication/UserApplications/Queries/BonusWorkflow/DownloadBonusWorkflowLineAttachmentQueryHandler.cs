@@ -23,7 +23,7 @@ public sealed class DownloadBonusWorkflowLineAttachmentQueryHandler : IQueryHand
     {
         var attachment = await _context.BonusWorkflowLineAttachments
             .AsNoTracking()
-            .Where(a => a.Id == request.AttachmentId)
+            .Where(a => a.Id == request.AttachmentId && a.BonusWorkflowLine.BonusWorkflowDataUserApplicationId == request.UserApplicationId)
             .Select(a => new BonusWorkflowLineAttachmentDownloadResource
             {
                 File = a.File,
