@@ -37,7 +37,7 @@ public class UpdateWorkTimeScheduleCommandHandler : IRequestHandler<UpdateWorkTi
         var workTime = await _context.WorkTimes
             .Include(c => c.WorkTimeSchedules)
             .ThenInclude(c => c.Values)
-            .FirstOrDefaultAsync(c => c.Id == request.WorkTimeId, cancellationToken);
+            .FirstOrDefaultAsync(c => c.Id == request.WorkTimeId && c.CompanyId == _currentUserService.GetCompanyIdOrThrow(), cancellationToken);
 
         if (workTime is null)
         {
