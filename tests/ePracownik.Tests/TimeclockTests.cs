@@ -58,6 +58,14 @@ public class TimeclockTests(AppFactory app)
         var saved = await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimeImportConfigurations.Where(c => c.Id == api).Select(c => new { c.BaseUrl, c.Password }).SingleAsync());
         Assert.Equal(new { BaseUrl = (string?)"http://127.0.0.1:5400/offers/", Password = (string?)"tajne" }, saved);
         (await client.DeleteAsync($"/api/WorkTimeImportConfiguration/{api}")).EnsureSuccessStatusCode();
+
+        // Another company's card reader is not removed from this one.
+        await app.WithOtherCompany(async other =>
+        {
+            var configuration = new Domain.WorkTimes.WorkTimeScheduleConfiguration(other) { Readers = { Domain.WorkTimeScheduleConfigurationCardReader.Create(0, "Brama", "R1", "Projekt", 1) } };
+            await app.Arrange(c => Task.FromResult(c.WorkTimeScheduleConfigurations.Add(configuration)));
+            Assert.Equal(HttpStatusCode.NotFound, (await client.DeleteAsync($"/api/WorkTimeScheduleConfigurationCardReader/{configuration.Readers.Single().Id}")).StatusCode);
+        });
     }
 
     [Fact]

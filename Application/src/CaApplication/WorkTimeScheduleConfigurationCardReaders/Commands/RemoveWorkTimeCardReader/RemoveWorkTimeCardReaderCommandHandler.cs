@@ -9,18 +9,20 @@ namespace Application.CaApplication.WorkTimeScheduleConfigurationCardReaders.Com
 public class RemoveWorkTimeCardReaderCommandHandler : IRequestHandler<RemoveWorkTimeCardReaderCommand>
 {
     private readonly IAppDbContext _context;
+    private readonly ICurrentUserService _currentUserService;
 
-    public RemoveWorkTimeCardReaderCommandHandler(IAppDbContext context)
+    public RemoveWorkTimeCardReaderCommandHandler(IAppDbContext context, ICurrentUserService currentUserService)
     {
         _context = context;
+        _currentUserService = currentUserService;
     }
     public async Task Handle(RemoveWorkTimeCardReaderCommand request, CancellationToken cancellationToken)
     {
-        // The lookup is by Id alone and does not check which configuration the row belongs to.
+        // The lookup is limited to the configuration of the caller's company.
         var entity = await _context.WorkTimeScheduleConfigurationCardReaders
-            .FirstOrDefaultAsync(x => x.Id == request.Id, cancellationToken);
+            .FirstOrDefaultAsync(x => x.Id == request.Id && x.Configuration!.CompanyId == _currentUserService.CompanyId, cancellationToken);
 
-        // A missing or already removed row raises NotFoundException instead of passing silently.
+        // A missing, already removed or other company's row raises NotFoundException instead of passing silently.
         if (entity is null)
         {
             throw new NotFoundException(nameof(entity), request.Id);
