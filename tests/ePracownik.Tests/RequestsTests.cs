@@ -133,8 +133,13 @@ public class RequestsTests(AppFactory app)
         Assert.Equal("Zaswiadczenie", definition.GetProperty("attachmentDefinitions")[0].GetProperty("name").GetString());
         var edited = JsonNode.Parse(definition.GetRawText())!;
         edited["attachmentDefinitions"] = new JsonArray(new JsonObject { ["name"] = "Skierowanie", ["description"] = "od lekarza" });
+        // Group issuing with no deputy field raises the deputy field to optional, as on creation.
+        edited["allowGroupApplicationIssuing"] = true;
+        edited["deputyAccess"] = 1;
         Assert.Equal(HttpStatusCode.NoContent, (await admin.PutAsJsonAsync("/api/Application", edited)).StatusCode);
-        var kept = (await admin.GetFromJsonAsync<JsonElement>($"/api/Application/{id}")).GetProperty("attachmentDefinitions");
+        var saved = await admin.GetFromJsonAsync<JsonElement>($"/api/Application/{id}");
+        Assert.Equal(2, saved.GetProperty("deputyAccess").GetInt32());
+        var kept = saved.GetProperty("attachmentDefinitions");
         Assert.Equal(["Skierowanie: od lekarza"], kept.EnumerateArray().Select(a => $"{a.GetProperty("name")}: {a.GetProperty("description")}"));
         var bonus = await Definition(admin, "Premia J14", isBonusApplication: true);
         Assert.True((await admin.GetFromJsonAsync<JsonElement>($"/api/Application/definition/{bonus}")).GetProperty("isBonusApplication").GetBoolean());

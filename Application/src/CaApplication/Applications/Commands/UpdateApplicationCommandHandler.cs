@@ -114,17 +114,17 @@ public sealed class UpdateApplicationCommandHandler : ICommandHandler<UpdateAppl
         application.UpdateHrData(command.ApplicationResource, application.AttachmentDefinitions, _context);
         application.ConfigurePeriodical();
 
+        // Group issuing with deputy access disabled is raised to Optional, as on creation, before
+        // the commit so that it is saved and cached.
+        if (application is {AllowGroupApplicationIssuing: true, DeputyAccess: ApplicationFieldAccess.None})
+            application.DeputyAccess = ApplicationFieldAccess.Optional;
+
         // Related collections are reloaded after the commit so the cached copy carries the roles,
         // attachments and category graph.
         await _repository.Commit();
         await LoadReferencesBeforeCaching(application);
         
         _applicationCache.LoadFromModel(application);
-
-        // This runs after the commit and the cache load, so the change to DeputyAccess is not
-        // saved here.
-        if (application is {AllowGroupApplicationIssuing: true, DeputyAccess: ApplicationFieldAccess.None})
-            application.DeputyAccess = ApplicationFieldAccess.None;
         
         return Result.Success();
     }
