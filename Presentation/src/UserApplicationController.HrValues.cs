@@ -48,6 +48,9 @@ namespace Presentation.Controllers
         public async Task<IActionResult> SendHrValuesAgain(int id)
         {
             var companyId = GuidCompanyId;
+            if (!_userApplicationRepository.UserApplicationAccess(UserId, companyId, id))
+                return Forbid();
+
             try
             {
                 var item = _userApplicationCache.Find(id);

@@ -413,6 +413,7 @@ public class RequestsTests(AppFactory app)
         (await admin.PutAsJsonAsync($"/api/HrComponent/{component}", new { Id = component, Name = "Dodatek J19", Description = "d", PrintDescription = "d", ValueType = 0, RoleIds = new[] { new { Id = await app.AdminRole(), Source = 0 } } })).EnsureSuccessStatusCode();
         (await admin.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = component, UserId = piotr, Values = new[] { new { Key = "", Value = "500" } } })).EnsureSuccessStatusCode();
         await app.Arrange(c => Task.FromResult(c.UserApplicationHrValues.Add(new UserApplicationHrValue { UserApplicationId = pending, HrComponentModelId = component, Value = "500" })));
+        Assert.Equal(HttpStatusCode.Forbidden, (await (await SignIn("anna.nowak")).PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).StatusCode);
         (await admin.PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).EnsureSuccessStatusCode();
         Assert.Equal(ErpSynchronizationStatus.NeedToBePostedToErp, await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).Select(v => v.ErpStatus).SingleAsync()));
         Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
