@@ -71,6 +71,16 @@ public partial class UserApplicationController : CoreController
         }
         
         var settlement = await _context.Settlements.FirstAsync(c => c.Id == settlementResource.Id);
+
+        if (!_userApplicationRepository.UserApplicationAccess(UserId, GuidCompanyId, settlement.ApplicationId))
+        {
+            return Forbid();
+        }
+
+        if (_userApplicationCache.Find(settlement.ApplicationId).Status != ApplicationStatus.WaitingOwner)
+        {
+            return StatusCode(StatusCodes.Status403Forbidden, "Nie mozna edytować wniosek o danym statusie");
+        }
         
         settlement.Date = settlementResource.Date.ToDateTime().Date;
         settlement.SetStartTimeFromMilliseconds(settlementResource.TimeStart);

@@ -31,6 +31,8 @@ public class RequestModulesTests(AppFactory app)
         // Two hours at 40, and three hours past midnight at 30; the employer's cost adds a fifth.
         Assert.Equal([80m, 90m], settlements.Select(s => s.GetProperty("calculatedValue").GetDecimal()));
         Assert.Equal([96m, 108m], settlements.Select(s => s.GetProperty("employersCost").GetDecimal()));
+        // A request no longer waiting for its owner keeps its settlements as filed.
+        Assert.Equal(HttpStatusCode.Forbidden, (await client.PutAsJsonAsync("/api/UserApplication/settlement", new { Id = settlements[0].GetProperty("id").GetInt32(), Number = "S-1", RatePerHour = 99, Date = day, TimeStart = day + 8 * hour, TimeEnd = day + 10 * hour, UserId = adminId })).StatusCode);
 
         await Succeeded(await client.PostAsJsonAsync("/api/UserApplication/settlement/accept", new[] { new { Id = settlements[0].GetProperty("id").GetInt32() } }));
         Assert.Equal(ApplicationStatus.AkceptacjaPrzelozonego, await RequestStatus(requestId));
