@@ -338,7 +338,7 @@ public class Resource : BaseAuditableEntity
     }
 
     /// <summary>
-    /// For irreclaimable items only. It still adds the amount back to stock, the same as a return.
+    /// For irreclaimable items only. The items are used up, so stock stays as it is.
     /// </summary>
     public Result RemoveFromWorker(in int quantity)
     {
@@ -350,7 +350,6 @@ public class Resource : BaseAuditableEntity
             return Result.Failure([error]);
         }
 
-        Quantity += quantity;
         return Result.Success();
     }
 

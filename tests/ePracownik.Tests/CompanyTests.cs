@@ -166,10 +166,15 @@ public class CompanyTests(AppFactory app)
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = id, WorkerId = admin, Quantity = 5 } })).StatusCode);
         (await client.PostAsync($"/api/Resource/{id}/2", null)).EnsureSuccessStatusCode();
         (await client.DeleteAsync($"/api/Resource/{id}/1")).EnsureSuccessStatusCode();
+        // Used-up items removed from a worker don't go back to stock.
+        var gloves = await Id(await client.PostAsJsonAsync("/api/Resource", new Dictionary<string, object?>(resource) { ["Name"] = "Gloves " + Tag(), ["Irreclaimable"] = true, ["AllowAddingNewResources"] = false }));
+        (await client.PostAsJsonAsync("/api/Resource/to-worker", new[] { new { ResourceId = gloves, WorkerId = admin, Quantity = 2 } })).EnsureSuccessStatusCode();
+        (await client.PostAsJsonAsync("/api/Resource/from-worker", new[] { new { ResourceId = gloves, WorkerId = admin, Quantity = 1, RemoveIrreclaimable = true } })).EnsureSuccessStatusCode();
 
         using var scope = app.Services.CreateScope();
         var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
         Assert.Equal(3, (await context.Resources.SingleAsync(r => r.Id == id)).Quantity);
+        Assert.Equal(1, (await context.Resources.SingleAsync(r => r.Id == gloves)).Quantity);
         Assert.Equal(1, await context.UserResources.Where(u => u.ResourceId == id && u.OwnerId == admin).SumAsync(u => u.Quantity));
         var owned = await client.GetStringAsync("/api/Resource/owned");
         Assert.Contains(name, owned);
