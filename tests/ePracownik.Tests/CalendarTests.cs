@@ -288,6 +288,7 @@ public class CalendarTests(AppFactory app)
         Assert.Contains("\"name\":[", await (await client.PostAsJsonAsync("/api/Report", new { Name = "" })).Content.ReadAsStringAsync());
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/Report/delegation")).StatusCode);
         (await client.GetAsync($"/api/Report/custom?reportId={id}&startDate=2027-01-01&endDate=2027-12-31")).Sure();
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/api/Report/custom?reportId=-1")).StatusCode);
         (await client.DeleteAsync($"/api/Report/{id}")).Sure();
         Assert.DoesNotContain(name, await client.GetStringAsync("/api/Report"));
 

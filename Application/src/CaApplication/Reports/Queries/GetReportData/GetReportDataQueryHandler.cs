@@ -3,6 +3,7 @@ using Application.Abstractions;
 using Application.Core;
 using Application.Core.Container;
 using Application.Core.Solid.Cache;
+using Application.CaApplication.Common.Exceptions;
 using Application.CaApplication.Reports.Common;
 using Application.CaApplication.Shared;
 using Application.DomainExtensions;
@@ -67,6 +68,9 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                     Type = i.Type
                 }).ToList()
             }).FirstOrDefaultAsync(x => x.Id == request.ReportId, cancellationToken);
+
+        if (report is null)
+            throw new NotFoundException(nameof(report), request.ReportId);
 
         // Positive ids are HR component columns; zero and negative ids are built-in columns.
         var hrComponentIds = report.Items.Where(x => x.HrComponentId > 0).Select(x => x.HrComponentId);
