@@ -309,5 +309,13 @@ public class TimeclockTests(AppFactory app)
         var ms = new DateTimeOffset(day).ToUnixTimeMilliseconds();
         var rows = (await client.GetFromJsonAsync<JsonElement>($"/api/WorkTimeSchedule/report?startDate={ms}&endDate={ms}")).GetProperty("data");
         Assert.Contains(rows.EnumerateArray(), r => (r.GetProperty("workTime").GetString(), r.GetProperty("workTimeTotal").GetString()) == ("8:30", "8:00"));
+
+        // Another company's configuration keeps its card reader defaults.
+        await app.WithOtherCompany(async other =>
+        {
+            var foreign = new Domain.WorkTimes.WorkTimeScheduleConfiguration(other);
+            await app.Arrange(c => Task.FromResult(c.WorkTimeScheduleConfigurations.Add(foreign)));
+            Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync("/api/WorkTimeScheduleConfiguration", new { foreign.Id, CardReaderDefaultValueId = project })).StatusCode);
+        });
     }
 }

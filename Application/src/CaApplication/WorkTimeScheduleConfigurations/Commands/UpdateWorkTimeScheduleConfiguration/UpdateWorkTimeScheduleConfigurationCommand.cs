@@ -13,14 +13,15 @@ public record UpdateWorkTimeScheduleConfigurationCommand : IRequest
     public int? CardReaderDefaultValueParentId { get; set; }
 }
 
-public class UpdateWorkTimeScheduleConfigurationCommandHandler(IAppDbContext context) : IRequestHandler<UpdateWorkTimeScheduleConfigurationCommand>
+public class UpdateWorkTimeScheduleConfigurationCommandHandler(IAppDbContext context, ICurrentUserService currentUserService) : IRequestHandler<UpdateWorkTimeScheduleConfigurationCommand>
 {
     private readonly IAppDbContext _context = context;
+    private readonly ICurrentUserService _currentUserService = currentUserService;
 
     public async Task Handle(UpdateWorkTimeScheduleConfigurationCommand request, CancellationToken cancellationToken)
     {
-        // A missing configuration ends in NotFoundException, not a silent no-op.
-        var entity = await _context.WorkTimeScheduleConfigurations.FirstOrDefaultAsync(x => x.Id == request.Id, cancellationToken);
+        // A missing or other company's configuration ends in NotFoundException, not a silent no-op.
+        var entity = await _context.WorkTimeScheduleConfigurations.FirstOrDefaultAsync(x => x.Id == request.Id && x.CompanyId == _currentUserService.CompanyId, cancellationToken);
 
         if (entity == null)
             throw new NotFoundException("entity", request.Id);
