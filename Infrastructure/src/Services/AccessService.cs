@@ -2,6 +2,7 @@ using Application.Abstractions;
 using Application.CaApplication.Abstractions.Access;
 using Application.Core;
 using Application.Core.Container;
+using Application.DomainExtensions;
 using Domain;
 using Domain.Abstractions;
 using Domain.Auth;
@@ -87,7 +88,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
 
                 // A permission grant ranks below every restriction, so it cannot override a group
                 // or role deny.
-                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule, user, companyId))
                 {
                     return true;
                 }
@@ -115,7 +116,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule, user, companyId))
                 {
                     return true;
                 }
@@ -152,7 +153,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule, user, companyId))
                 {
                     return true;
                 }
@@ -192,7 +193,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                     return false;
                 }
 
-                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule))
+                if (IsAllowedByGroup(rule, user, companyId) || IsAllowedByRole(rule, user, companyId) || IsAllowedByPermission(rule, user, companyId))
                 {
                     return true;
                 }
@@ -204,14 +205,14 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
         return false;
     }
 
-    private bool IsAllowedByPermission(ApplicationAccessRule rule)
+    private bool IsAllowedByPermission(ApplicationAccessRule rule, ApplicationUser user, Guid companyId)
     {
         if (rule.AllowedPermissions.Count == 0)
         {
             return false;
         }
 
-        var userPermissions = _user.GetUserPermissions();
+        var userPermissions = user.GetUserPermissions(companyId.ToString(), _cache);
 
         // Matches if the user holds any one of the listed permissions.
         return rule.AllowedPermissions.Intersect(userPermissions).Any();
