@@ -409,6 +409,11 @@ namespace Presentation.Controllers
         [HttpGet("SetHrComponentUserValue/{id}/{componentId}/{valueId}/{value}/{parentId}")]
         public async Task<IActionResult> SetHrComponentUserValue(string id, int componentId, int valueId, string value, int parentId)
         {
+            if (!CanAddValueToHrComponentOthers() && (id != UserId || !CanAddValueToHrComponentOwn()))
+            {
+                return Forbid();
+            }
+
             var applicationUser = await _applicationUserRepository.FindByIdAsync(id);
             var requestByUser = _cache.Find(UserId)!;
 
@@ -438,9 +443,19 @@ namespace Presentation.Controllers
         [HttpGet("SetHrComponentUserValueNote/{id}/{componentId}/{valueId}/{value}")]
         public async Task<IActionResult> SetHrComponentUserValueNote(string id, int componentId, int valueId, string value)
         {
+            if (!CanAddValueToHrComponentOthers() && (id != UserId || !CanAddValueToHrComponentOwn()))
+            {
+                return Forbid();
+            }
+
             var myValue = await _context.HrComponentUserValue
-              .Where(c => c.Id == valueId)
+              .Where(c => c.Id == valueId && c.HrComponentUser.ApplicationUserId == id && c.HrComponentUser.HrComponentModelId == componentId)
               .FirstOrDefaultAsync();
+
+            if (myValue == null)
+            {
+                return NotFound();
+            }
 
             myValue.Note = value;
 

@@ -3,6 +3,8 @@ using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
@@ -95,6 +97,32 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
     }
 
     public string CompanyId { get; private set; } = "";
+
+    /// <summary>A client of an ERP employee, imported by the admin's client, with the company's "pracownik" role alone.</summary>
+    public async Task<HttpClient> EmployeeClient(HttpClient admin, string userName)
+    {
+        (await admin.GetAsync("/api/Import/manually/wait")).EnsureSuccessStatusCode();
+        using (var scope = Services.CreateScope())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>();
+            var id = await context.ApplicationUserCompany.Where(c => c.UserName == userName).Select(c => c.ApplicationUserId).FirstAsync();
+            var role = await context.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(CompanyId) && r.Shortcut == "pracownik").Select(r => r.Id).FirstAsync();
+            if (!await context.ApplicationRoleApplicationUser.AnyAsync(r => r.ApplicationUserId == id && r.ApplicationRoleId == role))
+                context.ApplicationRoleApplicationUser.Add(new Domain.ApplicationRoleApplicationUser { ApplicationUserId = id, ApplicationRoleId = role });
+            await context.SaveChangesAsync();
+            var users = scope.ServiceProvider.GetRequiredService<UserManager<Domain.ApplicationUser>>();
+            var user = (await users.FindByIdAsync(id))!;
+            await users.RemovePasswordAsync(user);
+            await users.AddPasswordAsync(user, "Secret#2026");
+            scope.ServiceProvider.GetRequiredService<Application.Core.Container.ICache>().UpdateUsers(await scope.ServiceProvider.GetRequiredService<Application.Core.IApplicationUserRepository>().GetAllAsync(asNoTracking: true));
+        }
+        var client = CreateClient();
+        var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = userName, Password = "Secret#2026", DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token(login));
+        var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { CompanyId, DisableCookie = true });
+        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Token(selected));
+        return client;
+    }
 
     /// <summary>Points the company's mail card at the SMTP stand-in.</summary>
     public static async Task UseStandInMail(HttpClient client)

@@ -183,6 +183,15 @@ public class PeopleTests(AppFactory app)
         Assert.Equal("2026-02-28T00:00:00", values[0].GetProperty("endDate").GetString());
         Assert.Equal(JsonValueKind.Null, values[1].GetProperty("endDate").ValueKind);
 
+        // Another employee changes neither the value nor its note; a note goes to the value of the user and component named.
+        var employee = await app.EmployeeClient(client, "piotr.wisniewski");
+        var valueId = values[1].GetProperty("id").GetInt32();
+        Assert.Equal(HttpStatusCode.Forbidden, (await employee.GetAsync($"/api/ApplicationUser/SetHrComponentUserValue/{user}/{phone}/{valueId}/333/0")).StatusCode);
+        Assert.Equal(HttpStatusCode.Forbidden, (await employee.GetAsync($"/api/ApplicationUser/SetHrComponentUserValueNote/{user}/{phone}/{valueId}/x")).StatusCode);
+        (await client.GetAsync($"/api/ApplicationUser/SetHrComponentUserValueNote/{user}/{phone}/{valueId}/checked")).EnsureSuccessStatusCode();
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/ApplicationUser/SetHrComponentUserValueNote/{user}/{phone + 1}/{valueId}/y")).StatusCode);
+        Assert.Equal("222/checked", await app.Read(c => c.HrComponentUserValue.Where(v => v.Id == valueId).Select(v => v.Value + "/" + v.Note).SingleAsync()));
+
         // A value picked from a dictionary is kept as the dictionary's entry.
         var grade = await CreateComponent(client, AppFactory.Unique("Stopien "), 2);
         var picked = await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = grade, UserId = user, StartDate = Day(2026, 1, 1), Values = new[] { new { Key = "", Value = "senior" } } });
