@@ -86,6 +86,12 @@ public class OvertimeController(
             param.UserId = UserId;
         }
 
+        if (!User.Claims.Any(claim => claim.Type == "rol" && claim.Value == AuthRoles.CanSettlementsOvertime)
+            && !_userApplicationOvertimeService.CanCollectOvertime(GuidCompanyId, potentialManagerId: UserId, userId: param.UserId))
+        {
+            return Forbid();
+        }
+
         if (param.Month == 0)
         {
             param.Month = DateTime.Today.Month;

@@ -205,6 +205,9 @@ public class TimeclockTests(AppFactory app)
 
         // The month view's balances to collect (kept in milliseconds) read as the same hours as the period's balances.
         var month = (await client.GetFromJsonAsync<JsonElement>("/api/Overtime?year=2026&month=9")).GetProperty("data");
+        // An employee outside the admin's structure reads no month view of the admin's.
+        var employee = await app.EmployeeClient(client, "piotr.wisniewski");
+        Assert.Equal(HttpStatusCode.Forbidden, (await employee.GetAsync($"/api/Overtime?userId={admin}&year=2026&month=9")).StatusCode);
         Assert.Equal(month.GetProperty("balanceOvertimeFromHolidays").GetString(), month.GetProperty("weekendHourBalance").GetString());
         Assert.Equal(month.GetProperty("balanceOvertimeFromWorkedDays").GetString(), month.GetProperty("overtimeToCollectByWorker").GetString());
     }
