@@ -87,7 +87,7 @@ namespace Presentation.Controllers
         public async Task<IActionResult> GetPeriods([FromQuery] PayslipFilter filter)
         {
             var payrollValues = await _context.PayrollValues
-                .Where(c => c.CompanyStructureId == filter.CompanyStructureId
+                .Where(c => c.CompanyId == GuidCompanyId && c.CompanyStructureId == filter.CompanyStructureId
                             && c.Month == 0 && c.Year == 0
                             && c.Value != null && c.ComponentModelId == filter.ElementId)
                 .Select(c => new 

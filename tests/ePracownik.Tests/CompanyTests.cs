@@ -67,6 +67,20 @@ public class CompanyTests(AppFactory app)
             Assert.Equal("8500", payslip.GetProperty("items").EnumerateArray().Single(i => i.GetProperty("elementId").GetInt32() == component).GetProperty("value").GetString());
             var periods = await client.GetFromJsonAsync<JsonElement>($"/api/Salary/GetPayslipList?UserId={kowalski}&Type=0&Date={new DateTimeOffset(new DateTime(2026, 11, 1)).ToUnixTimeMilliseconds()}");
             Assert.Equal([11], periods.EnumerateArray().Select(p => p.GetProperty("month").GetInt32()));
+
+            // A structure's payroll periods are the company's own, not another company's under the same structure id.
+            var elsewhere = new Domain.Company { Id = Guid.NewGuid(), Name = "Inna firma " + Tag(), Shortcut = Tag() };
+            context.Companies.Add(elsewhere);
+            foreach (var (owner, periodStart) in new[] { (company.Id, new DateTime(2026, 7, 1)), (elsewhere.Id, new DateTime(2026, 1, 1)) })
+            {
+                var value = await context.PayrollValues.AsNoTracking().FirstAsync(v => v.CompanyId == company.Id && v.ComponentModelId == component);
+                (value.Id, value.CompanyId, value.CompanyStructureId, value.PeriodId, value.Month, value.Year, value.StartDate, value.EndDate) = (0, owner, 777, 0, 0, 0, periodStart, periodStart.AddMonths(6).AddDays(-1));
+                context.PayrollValues.Add(value);
+            }
+            await context.SaveChangesAsync();
+            var structurePeriods = await client.GetFromJsonAsync<JsonElement>($"/api/Salary/payslip/period?CompanyStructureId=777&ElementId={component}");
+            await context.Companies.Where(c => c.Id == elsewhere.Id).ExecuteDeleteAsync();
+            Assert.Equal(["2026-07-01T00:00:00"], structurePeriods.EnumerateArray().Select(p => p.GetProperty("startDate").GetString()));
         }
         finally
         {
