@@ -28,7 +28,7 @@ namespace Presentation.Controllers
         [HttpPut("configuration/element/order")]
         public async Task<IActionResult> UpdateElementOrder([FromBody] List<int> ids)
         {
-            (await _context.SalaryConfigurationColumnElements.Where(c => ids.Contains(c.Id)).ToListAsync()).OrderList(ids);
+            (await CompanyElements().Where(c => ids.Contains(c.Id)).ToListAsync()).OrderList(ids);
 
             await _context.SaveChangesAsync();
 

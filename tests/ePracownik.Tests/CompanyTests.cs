@@ -106,6 +106,15 @@ public class CompanyTests(AppFactory app)
         Assert.Equal([second, first], columns.Select(c => c.GetProperty("id").GetInt32()));
         Assert.Equal("Gross", columns[0].GetProperty("rows")[0].GetProperty("title").GetString());
         Assert.Single(columns[0].GetProperty("rows")[0].GetProperty("elements").EnumerateArray());
+        // Another company's element named in an order keeps its place.
+        var own = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/element", new { RowId = row, Type = 0, CalculateType = 0 }));
+        var foreign = new Domain.SalaryConfigurations.SalaryConfigurationRowElement { Order = 5 };
+        var elsewhere = new Domain.Company { Id = Guid.NewGuid(), Name = "Inna firma " + Tag(), Shortcut = Tag() };
+        await app.Arrange(c => { c.SalaryConfigurationSections.Add(new() { Company = elsewhere, Columns = { new() { Rows = { new() { Elements = { foreign } } } } } }); return Task.CompletedTask; });
+        (await client.PutAsJsonAsync("/api/Salary/configuration/element/order", new[] { foreign.Id, own })).EnsureSuccessStatusCode();
+        var orders = await app.Read(c => c.SalaryConfigurationColumnElements.Where(e => e.Id == own || e.Id == foreign.Id).OrderBy(e => e.Id == foreign.Id).Select(e => (int)e.Order).ToListAsync());
+        await app.Read(c => c.Companies.Where(x => x.Id == elsewhere.Id).ExecuteDeleteAsync());
+        Assert.Equal([1, 5], orders);
 
         Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = -1 })).StatusCode);
     }
