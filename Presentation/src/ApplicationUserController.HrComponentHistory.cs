@@ -409,7 +409,7 @@ namespace Presentation.Controllers
         [HttpGet("SetHrComponentUserValue/{id}/{componentId}/{valueId}/{value}/{parentId}")]
         public async Task<IActionResult> SetHrComponentUserValue(string id, int componentId, int valueId, string value, int parentId)
         {
-            if (!CanAddValueToHrComponentOthers() && (id != UserId || !CanAddValueToHrComponentOwn()))
+            if (!CanEditHrComponentValuesOf(id))
             {
                 return Forbid();
             }
@@ -443,7 +443,7 @@ namespace Presentation.Controllers
         [HttpGet("SetHrComponentUserValueNote/{id}/{componentId}/{valueId}/{value}")]
         public async Task<IActionResult> SetHrComponentUserValueNote(string id, int componentId, int valueId, string value)
         {
-            if (!CanAddValueToHrComponentOthers() && (id != UserId || !CanAddValueToHrComponentOwn()))
+            if (!CanEditHrComponentValuesOf(id))
             {
                 return Forbid();
             }
@@ -463,6 +463,10 @@ namespace Presentation.Controllers
 
             return Ok();
         }
+
+        // The rule of adding a value (hrComponent/contact/value): others' values, or one's own.
+        private bool CanEditHrComponentValuesOf(string userId) =>
+            CanAddValueToHrComponentOthers() || userId == UserId && CanAddValueToHrComponentOwn();
 
         [Route("VacationUpdate/{userId?}/{year?}")]
         [HttpGet("{year}/{userId}")]
