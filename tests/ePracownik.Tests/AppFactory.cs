@@ -110,11 +110,21 @@ public class AppFactory : WebApplicationFactory<Program>, IAsyncLifetime
             if (!await context.ApplicationRoleApplicationUser.AnyAsync(r => r.ApplicationUserId == id && r.ApplicationRoleId == role))
                 context.ApplicationRoleApplicationUser.Add(new Domain.ApplicationRoleApplicationUser { ApplicationUserId = id, ApplicationRoleId = role });
             await context.SaveChangesAsync();
-            var users = scope.ServiceProvider.GetRequiredService<UserManager<Domain.ApplicationUser>>();
-            var user = (await users.FindByIdAsync(id))!;
-            await users.RemovePasswordAsync(user);
-            await users.AddPasswordAsync(user, "Secret#2026");
             scope.ServiceProvider.GetRequiredService<Application.Core.Container.ICache>().UpdateUsers(await scope.ServiceProvider.GetRequiredService<Application.Core.IApplicationUserRepository>().GetAllAsync(asNoTracking: true));
+        }
+        return await SignIn(userName);
+    }
+
+    /// <summary>A client of the user with the given login name, with a password set for the purpose, signed in to the company.</summary>
+    public async Task<HttpClient> SignIn(string userName)
+    {
+        using (var scope = Services.CreateScope())
+        {
+            var users = scope.ServiceProvider.GetRequiredService<UserManager<Domain.ApplicationUser>>();
+            var user = await users.FindByNameAsync(userName) ?? await users.FindByIdAsync(await scope.ServiceProvider.GetRequiredService<Application.Abstractions.IAppDbContext>()
+                .ApplicationUserCompany.Where(c => c.UserName == userName).Select(c => c.ApplicationUserId).FirstAsync());
+            await users.RemovePasswordAsync(user!);
+            await users.AddPasswordAsync(user!, "Secret#2026");
         }
         var client = CreateClient();
         var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = userName, Password = "Secret#2026", DisableCookie = true });

@@ -69,18 +69,18 @@ public class CompanyTests(AppFactory app)
             Assert.Equal([11], periods.EnumerateArray().Select(p => p.GetProperty("month").GetInt32()));
 
             // A structure's payroll periods are the company's own, not another company's under the same structure id.
-            var elsewhere = new Domain.Company { Id = Guid.NewGuid(), Name = "Inna firma " + Tag(), Shortcut = Tag() };
-            context.Companies.Add(elsewhere);
-            foreach (var (owner, periodStart) in new[] { (company.Id, new DateTime(2026, 7, 1)), (elsewhere.Id, new DateTime(2026, 1, 1)) })
+            await app.WithOtherCompany(async elsewhere =>
             {
-                var value = await context.PayrollValues.AsNoTracking().FirstAsync(v => v.CompanyId == company.Id && v.ComponentModelId == component);
-                (value.Id, value.CompanyId, value.CompanyStructureId, value.PeriodId, value.Month, value.Year, value.StartDate, value.EndDate) = (0, owner, 777, 0, 0, 0, periodStart, periodStart.AddMonths(6).AddDays(-1));
-                context.PayrollValues.Add(value);
-            }
-            await context.SaveChangesAsync();
-            var structurePeriods = await client.GetFromJsonAsync<JsonElement>($"/api/Salary/payslip/period?CompanyStructureId=777&ElementId={component}");
-            await context.Companies.Where(c => c.Id == elsewhere.Id).ExecuteDeleteAsync();
-            Assert.Equal(["2026-07-01T00:00:00"], structurePeriods.EnumerateArray().Select(p => p.GetProperty("startDate").GetString()));
+                foreach (var (owner, periodStart) in new[] { (company.Id, new DateTime(2026, 7, 1)), (elsewhere, new DateTime(2026, 1, 1)) })
+                {
+                    var value = await context.PayrollValues.AsNoTracking().FirstAsync(v => v.CompanyId == company.Id && v.ComponentModelId == component);
+                    (value.Id, value.CompanyId, value.CompanyStructureId, value.PeriodId, value.Month, value.Year, value.StartDate, value.EndDate) = (0, owner, 777, 0, 0, 0, periodStart, periodStart.AddMonths(6).AddDays(-1));
+                    context.PayrollValues.Add(value);
+                }
+                await context.SaveChangesAsync();
+                var structurePeriods = await client.GetFromJsonAsync<JsonElement>($"/api/Salary/payslip/period?CompanyStructureId=777&ElementId={component}");
+                Assert.Equal(["2026-07-01T00:00:00"], structurePeriods.EnumerateArray().Select(p => p.GetProperty("startDate").GetString()));
+            });
         }
         finally
         {
@@ -108,13 +108,14 @@ public class CompanyTests(AppFactory app)
         Assert.Single(columns[0].GetProperty("rows")[0].GetProperty("elements").EnumerateArray());
         // Another company's element named in an order keeps its place.
         var own = await Id(await client.PostAsJsonAsync("/api/Salary/configuration/element", new { RowId = row, Type = 0, CalculateType = 0 }));
-        var foreign = new Domain.SalaryConfigurations.SalaryConfigurationRowElement { Order = 5 };
-        var elsewhere = new Domain.Company { Id = Guid.NewGuid(), Name = "Inna firma " + Tag(), Shortcut = Tag() };
-        await app.Arrange(c => { c.SalaryConfigurationSections.Add(new() { Company = elsewhere, Columns = { new() { Rows = { new() { Elements = { foreign } } } } } }); return Task.CompletedTask; });
-        (await client.PutAsJsonAsync("/api/Salary/configuration/element/order", new[] { foreign.Id, own })).EnsureSuccessStatusCode();
-        var orders = await app.Read(c => c.SalaryConfigurationColumnElements.Where(e => e.Id == own || e.Id == foreign.Id).OrderBy(e => e.Id == foreign.Id).Select(e => (int)e.Order).ToListAsync());
-        await app.Read(c => c.Companies.Where(x => x.Id == elsewhere.Id).ExecuteDeleteAsync());
-        Assert.Equal([1, 5], orders);
+        await app.WithOtherCompany(async elsewhere =>
+        {
+            var foreign = new Domain.SalaryConfigurations.SalaryConfigurationRowElement { Order = 5 };
+            await app.Arrange(c => { c.SalaryConfigurationSections.Add(new() { CompanyId = elsewhere, Columns = { new() { Rows = { new() { Elements = { foreign } } } } } }); return Task.CompletedTask; });
+            (await client.PutAsJsonAsync("/api/Salary/configuration/element/order", new[] { foreign.Id, own })).EnsureSuccessStatusCode();
+            var orders = await app.Read(c => c.SalaryConfigurationColumnElements.Where(e => e.Id == own || e.Id == foreign.Id).OrderBy(e => e.Id == foreign.Id).Select(e => (int)e.Order).ToListAsync());
+            Assert.Equal([1, 5], orders);
+        });
 
         Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsJsonAsync("/api/Salary/configuration/column", new { SectionId = -1 })).StatusCode);
     }

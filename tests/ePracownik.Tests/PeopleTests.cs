@@ -33,9 +33,7 @@ public class PeopleLicensedTests(LicensedAppFactory app)
         // The all-users flag of the grouped list shows all users only to those who may see them.
         var employee = await app.Read(c => c.ApplicationRoles.Where(r => r.CompanyId == Guid.Parse(app.CompanyId) && r.Shortcut == "pracownik").Select(r => r.Id).FirstAsync());
         (await client.PostAsJsonAsync($"/api/ApplicationUser/AssignRemoveRoles/{ids[0]}", new { Roles = new[] { new { Id = employee } }, AdditionalUserPermissions = Array.Empty<object>() })).EnsureSuccessStatusCode();
-        var user = app.CreateClient();
-        user.DefaultRequestHeaders.Authorization = new("Bearer", await AppFactory.Token(await user.PostAsJsonAsync("/api/Auth/login", new { UserName = names[0], Password = "Haslo#2026x", DisableCookie = true })));
-        user.DefaultRequestHeaders.Authorization = new("Bearer", await AppFactory.Token(await user.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true })));
+        var user = await app.SignIn(names[0]);
         var grouped = await (await user.PostAsJsonAsync("/api/ApplicationUser/grouped", new { AllUsers = true })).Content.ReadFromJsonAsync<JsonElement>();
         Assert.Equal([ids[0]], grouped.EnumerateArray().SelectMany(g => g.GetProperty("users").EnumerateArray()).Select(u => u.GetProperty("id").GetString()));
     }

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -13,7 +12,6 @@ using Domain;
 using Domain.Common;
 using Domain.Enums;
 using Domain.UserApplications;
-using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -49,23 +47,7 @@ public class RequestsTests(AppFactory app)
         return (ids["jan.kowalski"], ids["anna.nowak"], ids["piotr.wisniewski"]);
     }
 
-    private async Task<HttpClient> SignIn(string userName)
-    {
-        using (var scope = app.Services.CreateScope())
-        {
-            var users = scope.ServiceProvider.GetRequiredService<UserManager<ApplicationUser>>();
-            var user = await users.FindByNameAsync(userName) ?? await users.FindByIdAsync(await scope.ServiceProvider.GetRequiredService<IAppDbContext>()
-                .ApplicationUserCompany.Where(c => c.UserName == userName).Select(c => c.ApplicationUserId).FirstAsync());
-            await users.RemovePasswordAsync(user!);
-            await users.AddPasswordAsync(user!, "Secret#2026");
-        }
-        var client = app.CreateClient();
-        var login = await client.PostAsJsonAsync("/api/Auth/login", new { UserName = userName, Password = "Secret#2026", DisableCookie = true });
-        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(login));
-        var selected = await client.PostAsJsonAsync("/api/Auth/select-company", new { app.CompanyId, DisableCookie = true });
-        client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await AppFactory.Token(selected));
-        return client;
-    }
+    private Task<HttpClient> SignIn(string userName) => app.SignIn(userName);
 
     /// <summary>A day-based request type with mail to its acceptors and the ERP's leave event.</summary>
     private async Task<int> Definition(HttpClient admin, string name, int? autoAcceptInterval = null, int deputyAccess = 2, object[]? prints = null, bool isBonusApplication = false, int? hrComponent = null)
