@@ -29,13 +29,15 @@ namespace ePracownik.Migrations
                 nullable: true);
 
             // Non-nullable, so existing rows get the default value. The foreign key added at the
-            // end is checked against those rows, so every existing value must match a Companies Id
-            // or that step fails.
+            // end is checked against those rows, so each existing item then takes the company of
+            // its request, or of the request's type where the request names none.
             migrationBuilder.AddColumn<System.Guid>(
                 name: "CompanyId",
                 table: "UserApplicationHrItems",
                 nullable: false,
                 defaultValue: new System.Guid("00000000-0000-0000-0000-000000000000"));
+
+            migrationBuilder.Sql("UPDATE i SET i.[CompanyId] = COALESCE(a.[CompanyId], c.[CompanyId]) FROM [UserApplicationHrItems] i INNER JOIN [UserApplications] a ON a.[Id] = i.[UserApplicationId] INNER JOIN [Applications] d ON d.[Id] = a.[ApplicationId] INNER JOIN [ApplicationCategories] c ON c.[Id] = d.[CategoryId]");
 
             // Each row records one acceptance step of an HR item. Every entry must name both a
             // user and a role.
