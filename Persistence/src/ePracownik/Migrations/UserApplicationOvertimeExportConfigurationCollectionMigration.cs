@@ -19,6 +19,12 @@ namespace ePracownik.Migrations
                 name: "PK_UserApplicationOvertimeExportConfigurations",
                 table: "UserApplicationOvertimeExportConfigurations");
 
+            // The table already holds a nullable, unkeyed Id column; it gives way to the identity
+            // column below.
+            migrationBuilder.DropColumn(
+                name: "Id",
+                table: "UserApplicationOvertimeExportConfigurations");
+
             // Because of the identity annotation, SQL Server numbers the existing rows itself.
             migrationBuilder.AddColumn<int>(
                 name: "Id",
@@ -61,6 +67,13 @@ namespace ePracownik.Migrations
             migrationBuilder.DropColumn(
                 name: "Id",
                 table: "UserApplicationOvertimeExportConfigurations");
+
+            // The earlier nullable, unkeyed Id column comes back empty.
+            migrationBuilder.AddColumn<int>(
+                name: "Id",
+                table: "UserApplicationOvertimeExportConfigurations",
+                type: "int",
+                nullable: true);
 
             migrationBuilder.DropColumn(
                 name: "Order",
