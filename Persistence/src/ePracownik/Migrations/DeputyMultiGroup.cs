@@ -28,6 +28,19 @@ namespace ePracownik.Migrations
                 },
                 constraints: table =>
                 {
+                    table.PrimaryKey("PK_ApplicationUserDeputyGroups", x => new { x.ApplicationUserDeputyId, x.GroupId });
+                    table.ForeignKey(
+                        name: "FK_ApplicationUserDeputyGroups_ApplicationUserDeputy_ApplicationUserDeputyId",
+                        column: x => x.ApplicationUserDeputyId,
+                        principalTable: "ApplicationUserDeputy",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ApplicationUserDeputyGroups_Groups_GroupId",
+                        column: x => x.GroupId,
+                        principalTable: "Groups",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateTable(
@@ -39,6 +52,19 @@ namespace ePracownik.Migrations
                 },
                 constraints: table =>
                 {
+                    table.PrimaryKey("PK_UserApplicationDeputyGroups", x => new { x.UserApplicationId, x.GroupId });
+                    table.ForeignKey(
+                        name: "FK_UserApplicationDeputyGroups_Groups_GroupId",
+                        column: x => x.GroupId,
+                        principalTable: "Groups",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.NoAction);
+                    table.ForeignKey(
+                        name: "FK_UserApplicationDeputyGroups_UserApplications_UserApplicationId",
+                        column: x => x.UserApplicationId,
+                        principalTable: "UserApplications",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateIndex(
