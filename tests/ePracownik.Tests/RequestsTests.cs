@@ -399,6 +399,13 @@ public class RequestsTests(AppFactory app)
         (await admin.PostAsync($"/api/UserApplication/{pending}/send-hr-values-again", null)).EnsureSuccessStatusCode();
         Assert.Equal(ErpSynchronizationStatus.NeedToBePostedToErp, await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == component).Select(v => v.ErpStatus).SingleAsync()));
         Assert.All(await Requests(refused, pending), a => Assert.Equal(ErpStatus.OczekiwanieNaWysylke, a.ErpStatus));
+        // A replacement attachment over the definition's size limit keeps the file already attached.
+        var attachmentDefinition = await app.Read(c => c.AttachmentDefinitions.Where(d => d.ApplicationId == definition).Select(d => d.Id).SingleAsync());
+        Task<HttpResponseMessage> Attach(int size) => admin.PostAsync($"/api/UserApplicationHrValue/attachment/{pending}/{attachmentDefinition}/{component}/0/0",
+            new MultipartFormDataContent { { new ByteArrayContent(new byte[size]), "file", "zaswiadczenie.pdf" } });
+        Assert.Equal(HttpStatusCode.NoContent, (await Attach(1024)).StatusCode);
+        Assert.False((await Attach(6 * 1024)).IsSuccessStatusCode);
+        Assert.Equal([1024L], await app.Read(c => c.UserApplicationHrValueAttachments.Where(a => a.UserApplicationId == pending).Select(a => a.Size).ToListAsync()));
     }
 
     [Fact]

@@ -22,7 +22,9 @@ public class UploadUserApplicationHrValueAttachmentCommandHandler : IRequestHand
         // support change for 0 value
         request.HrComponentModelParentId = request.HrComponentModelParentId == 0 ? null : request.HrComponentModelParentId;
 
-        // delete already existing attachments
+        // delete already existing attachments; the removal is committed only with the new file, so a
+        // failed check below leaves them in place
+        await using var transaction = await _context.Database.BeginTransactionAsync(cancellationToken);
         var existingAttachments = await _context.UserApplicationHrValueAttachments.Where(x => x.UserApplicationId == request.UserApplicationId)
             .Where(x => x.HrComponentModelId == request.HrComponentModelId)
             .Where(x => x.HrComponentModelParentId == request.HrComponentModelParentId)
@@ -80,5 +82,6 @@ public class UploadUserApplicationHrValueAttachmentCommandHandler : IRequestHand
         }
 
         await _context.SaveChangesAsync(cancellationToken);
+        await transaction.CommitAsync(cancellationToken);
     }
 }
