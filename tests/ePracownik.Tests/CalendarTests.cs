@@ -330,6 +330,17 @@ public class CalendarTests(AppFactory app)
         Assert.Equal("Nie", row.GetProperty("managerAcceptance").GetString());
         Assert.True(report.GetProperty("hiddenColumns").GetProperty("employmentRate").GetBoolean());
         Assert.False(report.GetProperty("hiddenColumns").GetProperty("october").GetBoolean());
+
+        // A custom report of two HR columns, where Jan and Anna hold the same two values in swapped columns: both rows are listed.
+        var (jan, columns) = ((await Employees(client))[1], new List<int>());
+        foreach (var part in new[] { "A ", "B " })
+            columns.Add(await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = part + name, Description = "c", PrintDescription = "c", Type = 0, ValueType = 0 })).Sure().Content.ReadFromJsonAsync<int>());
+        await app.Arrange(async c => c.HrComponentUser.AddRange(new HrComponentUser(columns[0], jan, "x", null, new DateTime(2020, 1, 1)), new HrComponentUser(columns[1], jan, "y", null, new DateTime(2020, 1, 1)),
+            new HrComponentUser(columns[0], anna, "y", null, new DateTime(2020, 1, 1)), new HrComponentUser(columns[1], anna, "x", null, new DateTime(2020, 1, 1))));
+        await Employees(client);
+        var custom = await (await client.PostAsJsonAsync("/api/Report", new { Name = name, Category = "Cal", Type = 2, Origin = 1, Items = columns.Select(c => new { HrComponentId = c }) })).Sure().Content.ReadFromJsonAsync<int>();
+        var rows = (await client.GetFromJsonAsync<JsonElement>($"/api/Report/custom?reportId={custom}&startDate=2027-01-01&endDate=2027-12-31")).GetProperty("dataSource").EnumerateArray();
+        Assert.Equal(["xy", "yx"], rows.Select(r => r.GetProperty($"{columns[0]}").GetString() + r.GetProperty($"{columns[1]}").GetString()).Order());
     }
 }
 

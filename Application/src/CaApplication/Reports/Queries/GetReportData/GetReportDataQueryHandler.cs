@@ -378,7 +378,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                 dto.Add(column.DataField, user.DisplayName);
                                 // Display name feeds the hash so identical periods of different
                                 // users stay distinct rows.
-                                actualDataHashValue += user.DisplayName.GetHashCode();
+                                actualDataHashValue = HashCode.Combine(actualDataHashValue, user.DisplayName);
                                 break;
                             case -39:
                                 //Pracownik zarządzający
@@ -387,7 +387,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                             case -3:
                                 var department = user.GetDepartment(companyId);
                                 dto.Add(column.DataField, department);
-                                actualDataHashValue += department?.GetHashCode() ?? 0;
+                                actualDataHashValue = HashCode.Combine(actualDataHashValue, department);
                                 break;
                             case -4: // Stanowisko
                                 // When the company has no position component configured, the
@@ -398,13 +398,13 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                     // different periods can show different positions.
                                     var stanowisko = user.TryGetHrValue(startDate, managerData.StanowiskoId.Value, managerData.StanowiskoParentId, null);
                                     dto.Add(column.DataField, stanowisko);
-                                    actualDataHashValue += stanowisko?.GetHashCode() ?? 0;
+                                    actualDataHashValue = HashCode.Combine(actualDataHashValue, stanowisko);
                                 }
                                 break;
                             case -5: // Date start
                                 var dateStart = datesRange.Key.StartDate?.ToString("yyyy-MM-dd");
                                 dto.Add(column.DataField, dateStart);
-                                actualDataHashValue += dateStart?.GetHashCode() ?? 0;
+                                actualDataHashValue = HashCode.Combine(actualDataHashValue, dateStart);
 
                                 break;
                             case -6: // Date end
@@ -412,7 +412,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                 // date is not part of the grouping key.
                                 var dateEnd = datesRange.First().EndDate?.ToString("yyyy-MM-dd");
                                 dto.Add(column.DataField, dateEnd);
-                                actualDataHashValue += dateEnd?.GetHashCode() ?? 0;
+                                actualDataHashValue = HashCode.Combine(actualDataHashValue, dateEnd);
                                 break;
                             case -40: //Delegacja selektor fragmentu
                             case -38: // Create date
@@ -502,7 +502,7 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                         hasHrValues = false;
                                     }
                                     dto.Add(column.DataField, dataValue);
-                                    actualDataHashValue += dataValue?.GetHashCode() ?? 0;
+                                    actualDataHashValue = HashCode.Combine(actualDataHashValue, dataValue);
                                 }
 
                                 break;
@@ -543,15 +543,15 @@ public class GetReportDataQueryHandler : IRequestHandler<GetReportDataQuery, Get
                                 {
                                     dto.Add(column.DataField, value);
                                 }
-                                actualDataHashValue += value?.GetHashCode() ?? 0;
+                                actualDataHashValue = HashCode.Combine(actualDataHashValue, value);
                                 break;
                         }
                     }
                     // A row is emitted only when at least one application or HR column for this
-                    // iteration supplied a value, and only once per summed hash. The hash is a
-                    // plain sum of string and value hashes, so two different rows with equal sums
-                    // are treated as duplicates and the second is dropped; string hashes are also
-                    // randomized per process, so keys are meaningful only within this call.
+                    // iteration supplied a value, and only once per combined hash. The hash takes
+                    // each value in column order, so the same values in other columns make another
+                    // row; string hashes are randomized per process, so keys are meaningful only
+                    // within this call.
                     if (!hasHrValues && !actualDataKeys.Contains(actualDataHashValue))
                     {
                         result.DataSource.Add(dto);
