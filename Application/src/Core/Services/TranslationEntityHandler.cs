@@ -35,6 +35,7 @@ public class TranslationEntityHandler : IDisposable
     private const string HrComponentDictionaryValueUsageCacheKeyPrefix = "TranslationHandler_HrComponentDictionaryValue_";
     private const string ApplicationCategoryActiveCacheKeyPrefix = "TranslationHandler_ApplicationCategory_";
     private const string HrComponentModelParentIdsCacheKeyPrefix = "TranslationHandler_HrComponentModelParents_";
+    private const string HrComponentModelUsageCacheKeyPrefix = "TranslationHandler_HrComponentModelUsage_";
 
     public TranslationEntityHandler(
         IAppDbContextFactory contextFactory,
@@ -155,7 +156,7 @@ public class TranslationEntityHandler : IDisposable
     private async Task<bool> ShouldTranslateHrComponentModelAsync(HrComponentModel hrComponentModel)
     {
         // Check cache first with shorter duration for frequently changing validation data
-        var cacheKey = $"{HrComponentModelTranslateValuesCacheKeyPrefix}{hrComponentModel.Id}";
+        var cacheKey = $"{HrComponentModelUsageCacheKeyPrefix}{hrComponentModel.Id}";
         // The value is stored as bool? so that a missing entry can be told apart from a cached
         // false. Entries live for 30 seconds, so a change in usage can take up to that long to
         // show.
