@@ -305,6 +305,24 @@ public class RequestsTests(AppFactory app)
     }
 
     [Fact]
+    public async Task J22_a_bonus_workflow_held_by_hr_in_the_board_s_place_is_finalized()
+    {
+        var admin = await app.AdminClient();
+        var (_, _, piotr) = await Staff(admin);
+        var piotrs = await (await FileFor(admin, await Definition(admin, "Premia J22"), piotr, Day(10, 4), Day(10, 5))).Content.ReadFromJsonAsync<int>();
+        var workflow = Domain.BonusWorkflow.BonusWorkflowData.Create(2027, 10, Domain.BonusWorkflow.BonusWorkflowPath.BoardOnly, true, true);
+        workflow.UserApplicationId = piotrs;
+        var line = Domain.BonusWorkflow.BonusWorkflowLine.Create(piotr, 10);
+        line.SetBoardBonusPercent(5, null);
+        workflow.AddLine(line);
+        await app.Arrange(c => Task.FromResult(c.Add(workflow).Property(nameof(workflow.CurrentWorkflowLevel)).CurrentValue = Domain.BonusWorkflow.BonusWorkflowLevel.HrSubstituteForBoard));
+        var manager = await SignIn("jan.kowalski");
+        Assert.Equal(HttpStatusCode.BadRequest, (await manager.PostAsJsonAsync($"/api/UserApplication/{piotrs}/bonus-workflow/accept", new { })).StatusCode);
+        (await manager.PostAsJsonAsync($"/api/UserApplication/{piotrs}/bonus-workflow/finalize", new { Lines = Array.Empty<object>() })).EnsureSuccessStatusCode();
+        Assert.Equal(5m, await app.Read(c => c.BonusWorkflowData.Where(w => w.UserApplicationId == piotrs && w.FinalizedAt != null).Select(w => w.Lines.Single().FinalBonusPercent).SingleAsync()));
+    }
+
+    [Fact]
     public async Task J20_accepted_requests_are_exported_to_the_erp()
     {
         var admin = await app.AdminClient();

@@ -40,7 +40,7 @@ public sealed class AcceptBonusWorkflowCommandHandler : ICommandHandler<AcceptBo
         // Board-level workflows are completed by a separate finalize action; accepting here would
         // skip it.
         if (workflow.CurrentWorkflowLevel == Domain.BonusWorkflow.BonusWorkflowLevel.Board ||
-            workflow.CurrentWorkflowLevel == Domain.BonusWorkflow.BonusWorkflowLevel.BoardSecondarySignature)
+            workflow.CurrentWorkflowLevel == Domain.BonusWorkflow.BonusWorkflowLevel.HrSubstituteForBoard)
             return Result.Failure("Use the finalize endpoint to complete workflows at board level.", System.Net.HttpStatusCode.BadRequest);
 
         // The caller may act only when the level their permissions resolve to equals the

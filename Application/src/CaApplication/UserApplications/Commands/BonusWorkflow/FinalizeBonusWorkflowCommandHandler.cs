@@ -41,10 +41,10 @@ public sealed class FinalizeBonusWorkflowCommandHandler(
             return Result.Failure("Workflow has already been finalized.", HttpStatusCode.BadRequest);
         }
 
-        // Only the Board or Finalization level may finalize; earlier levels must be accepted
-        // forward first.
+        // Only the Board or HR-substitute-for-board level may finalize; earlier levels must be
+        // accepted forward first.
         if (workflow.CurrentWorkflowLevel != BonusWorkflowLevel.Board
-            && workflow.CurrentWorkflowLevel != BonusWorkflowLevel.Finalization)
+            && workflow.CurrentWorkflowLevel != BonusWorkflowLevel.HrSubstituteForBoard)
         {
             return Result.Failure(
                 $"Workflow at level {workflow.CurrentWorkflowLevel} cannot be finalized; accept it to the board first.",
