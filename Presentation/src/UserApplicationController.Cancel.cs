@@ -128,10 +128,10 @@ public partial class UserApplicationController : CoreController
                     return BadRequest("Cancellation application not found");
                 }
 
-                // If the request is missing from the user-application cache, a new cancellation
-                // request is created. If it is found, the response points at that cached request's
-                // own id and nothing is created.
-                var cacheModel = _userApplicationCache.GetCache().FirstOrDefault(x => x.Id == application.Id);
+                // If no cancellation request for this request is in the user-application cache, a
+                // new one is created. If one is found, the response points at it and nothing is
+                // created.
+                var cacheModel = _userApplicationCache.GetCache().FirstOrDefault(x => x.UserApplicationToCancelId == application.Id);
                 if (cacheModel == null)
                 {
                     var resource = new CreateCancellationUserApplicationResource
