@@ -294,7 +294,7 @@ namespace Infrastructure.Cache
                 {
                     users = users.Where(u => filterUserIds.Contains(u.Id));
                 }
-                return users;
+                return users.ToList();
             }
             finally
             {
