@@ -372,6 +372,7 @@ public static class CalendarDayExtensions
                                   Date = day,
                                   Entrance = entrance,
                                   Exit = temporaryExit,
+                                  UserId = userId,
                                   TimeType = WorkTimeType.BreakHour,
                                   ExitDuringBreak = true
                               });
