@@ -24,4 +24,5 @@ public enum RcpModule
     Rcp_2 = 16,
     Rcp_3 = 17,
     Rcp6262 = 18,
+    RTAMS = 19,
 }

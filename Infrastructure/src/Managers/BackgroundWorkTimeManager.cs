@@ -559,7 +559,7 @@ SELECT [Event]
                 return;
             }
 
-            var lastSynchronization = await context.WorkTimeBackground.FirstOrDefaultAsync(c => c.Module == RcpModule.RcpMaster && c.CompanyId == companyId && c.ConfigurationId == configurationId);
+            var lastSynchronization = await context.WorkTimeBackground.FirstOrDefaultAsync(c => c.Module == RcpModule.RTAMS && c.CompanyId == companyId && c.ConfigurationId == configurationId);
 
             try
             {
@@ -582,7 +582,7 @@ SELECT [Event]
                 {
                     lastSynchronization = new WorkTimeImport
                     {
-                        Module = RcpModule.RcpMaster,
+                        Module = RcpModule.RTAMS,
                         CompanyId = companyId,
                         LastModified = System.DateTime.Now,
                         LastKey = lastKey,
