@@ -12,15 +12,15 @@ namespace Infrastructure.Repositories
         public async Task UpdateUserAppWorkTimeId(Guid companyId, List<int> workTimeIds, DateTime modifiedDate)
         {
             // An empty id list matches nothing, so nothing changes.
-            var app = await _context.UserApplications
+            var apps = await _context.UserApplications
                 .Where(c => c.WorkTimeId.HasValue
                             && workTimeIds.Contains(c.WorkTimeId.Value)
                             && c.LastModified >= modifiedDate)
-                .FirstOrDefaultAsync();
+                .ToListAsync();
 
-            // Only the first matching request is cleared, and with no ordering any match may be
-            // chosen; the change persists only when the caller saves the context.
-            if (app is not null)
+            // Every matching request is cleared; the change persists only when the caller saves
+            // the context.
+            foreach (var app in apps)
                 app.WorkTimeId = null;
         }
     }
