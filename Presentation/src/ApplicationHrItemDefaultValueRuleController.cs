@@ -1,3 +1,4 @@
+using Application.Abstractions;
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Commands.CreateApplicationHrItemDefaultValueRule;
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Commands.RemoveAllApplicationHrItemDefaultValueRules;
 using Application.CaApplication.ApplicationHrItemDefaultValueRules.Queries.GetApplicationHrItemDefaultValueRules;
@@ -26,14 +27,17 @@ public class ApplicationHrItemDefaultValueRuleController : CoreController
     /// </summary>
     [Authorize(Policy = AuthRoles.CanAdministration)]
     [HttpPost("{applicationId}/{elementId}")]
-    public async Task<IActionResult> CreateValues(int applicationId, int elementId, [FromBody] ICollection<CreateApplicationHrItemDefaultValueRuleCommand> commands)
+    public async Task<IActionResult> CreateValues(int applicationId, int elementId, [FromBody] ICollection<CreateApplicationHrItemDefaultValueRuleCommand> commands, [FromServices] IAppDbContext context)
     {
         // Existing rules for the element are removed first, so the body replaces them instead of
-        // adding to them. An empty body leaves the element with no rules.
+        // adding to them. An empty body leaves the element with no rules. All of it is one
+        // transaction: a command that fails leaves the old rules in place.
+        await using var transaction = await context.Database.BeginTransactionAsync();
         await Mediator.Send(new RemoveAllApplicationHrItemDefaultValueRulesCommand(applicationId, elementId));
         // Commands run one at a time in body order, each awaited before the next starts.
         foreach (var createApplicationHrItemDefaultValueRuleCommand in commands)
             await Mediator.Send(createApplicationHrItemDefaultValueRuleCommand);
+        await transaction.CommitAsync();
 
         return NoContent();
     }

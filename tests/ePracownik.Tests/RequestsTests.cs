@@ -126,6 +126,11 @@ public class RequestsTests(AppFactory app)
         var bonus = await Definition(admin, "Premia J14", isBonusApplication: true);
         Assert.True((await admin.GetFromJsonAsync<JsonElement>($"/api/Application/definition/{bonus}")).GetProperty("isBonusApplication").GetBoolean());
         Assert.Contains("Urlop wypoczynkowy", await admin.GetStringAsync("/api/Application/erp/event"));
+        // A replacement rule set that fails partway keeps the element's rules as they were.
+        object Rule(int application, string value) => new { ApplicationId = application, ElementId = 916, Values = new[] { new { Id = 916, Value = value, ElementId = 916 } } };
+        Assert.Equal(HttpStatusCode.NoContent, (await admin.PostAsJsonAsync($"/api/ApplicationHrItemDefaultValueRule/{id}/916", new[] { Rule(id, "250") })).StatusCode);
+        Assert.False((await admin.PostAsJsonAsync($"/api/ApplicationHrItemDefaultValueRule/{id}/916", new[] { Rule(id, "300"), Rule(id + 100000, "300") })).IsSuccessStatusCode);
+        Assert.Equal(["250"], (await admin.GetFromJsonAsync<JsonElement>($"/api/ApplicationHrItemDefaultValueRule/{id}")).EnumerateArray().Select(r => r.GetProperty("values")[0].GetProperty("value").GetString()));
     }
 
     [Fact]
