@@ -240,10 +240,10 @@ public class Resource : BaseAuditableEntity
 
             if (field is null) continue;
 
-            // Looks up the existing value by the DTO Id only. A DTO matched by name alone finds no
-            // existing value, and a second value for the same field is added.
+            // Looks up the existing value by the matched field, so a DTO matched by name alone, or
+            // a field not saved yet, updates its value rather than adding a second one.
             var resourceValue = AdditionalResourceFieldValues.FirstOrDefault(x =>
-                x.FieldId == additionalResourceFieldValue.Id
+                x.Field == field
             );
 
             if (resourceValue is not null)

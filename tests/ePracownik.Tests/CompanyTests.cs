@@ -223,6 +223,12 @@ public class CompanyTests(AppFactory app)
 
         var check = await client.PostAsJsonAsync($"/api/Resource/types/lock/check/{type.Id}", new { Password = "any" });
         Assert.True(check.IsSuccessStatusCode, await check.Content.ReadAsStringAsync());
+
+        // On a locked type edited without its password, a value sent by field name alone replaces
+        // the stored one instead of adding a second.
+        (await client.PostAsJsonAsync("/api/Resource/types/lock", new { Ids = new[] { type.Id }, Password = "pw" })).EnsureSuccessStatusCode();
+        (await client.PatchAsJsonAsync($"/api/Resource/{id}", new { Details = "Nokia 3310", AdditionalValues = new[] { new { Name = "IMEI", Value = "352100" } } })).EnsureSuccessStatusCode();
+        Assert.Equal(["352100"], await app.Read(c => c.AdditionalResourceFieldValues.Where(v => v.ResourceId == id).Select(v => v.Value).ToListAsync()));
     }
 
     [Fact]
