@@ -78,7 +78,7 @@ namespace Application.Controllers.Resources
                 // work time marks only the work part.
                 if (workHours == workTimeTicks)
                     belongToMode = ScheduleBelongs.Full;
-                else if (workTimeTicks < workHours)
+                else if (0 < workTimeTicks && workTimeTicks < workHours)
                     belongToMode = ScheduleBelongs.WorkTime;
                 else if (workTimeTicks == 0)
                     belongToMode = ScheduleBelongs.NotWorkTime;
