@@ -271,6 +271,12 @@ public class CalendarTests(AppFactory app)
         var pattern = await Week(client);
         await app.Read(c => c.PatternPeriods.Where(p => p.Id == pattern).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 77)));
         await Assign(client, pattern, new DateTime(2027, 9, 6), users);
+        // A one-day pattern with times goes out as hour lines, each on its own day.
+        var key = Guid.NewGuid().ToString("N")[..6];
+        var day = await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", new { Name = "O" + key, UniqueShortcut = "O" + key, Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "08:00", Index = 0 } } })).Sure().Content.ReadFromJsonAsync<int>();
+        var single = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "S" + key, StartDate = Ms(2020, 1, 6), IsActive = true, Days = new[] { new { Index = 0, Id = day } } })).Sure().Content.ReadFromJsonAsync<int>();
+        await app.Read(c => c.PatternPeriods.Where(p => p.Id == single).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 78)));
+        await Assign(client, single, new DateTime(2027, 10, 4), users);
         var company = Guid.Parse(app.CompanyId);
         await app.Read(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
         using (var scope = app.Services.CreateScope())
@@ -280,6 +286,9 @@ public class CalendarTests(AppFactory app)
         var sent = app.Kept("erp-CalendarPatterns").SelectMany(k => k.GetProperty("Data").EnumerateArray()).SelectMany(i => i.GetProperty("PeriodicPatterns").EnumerateArray()).Where(p => p.GetProperty("PatternId").GetInt32() == 77);
         Assert.Equal([1001, 1002], sent.Select(p => p.GetProperty("EmployeeId").GetInt32()).Order());
         Assert.All(await app.Read(c => c.PatternPeriodApplicationUser.Where(u => u.PatternPeriodId == pattern).ToListAsync()), u => Assert.Equal(Domain.Common.ErpStatus.Wyslany, u.ErpStatus));
+        var hours = app.Kept("erp-CalendarPatterns").SelectMany(k => k.GetProperty("Data").EnumerateArray()).SelectMany(i => i.GetProperty("Hours").EnumerateArray()).Where(h => h.GetProperty("EmployeeId").GetInt32() == 1001 && h.GetProperty("Day").GetString()!.StartsWith("2027-10")).ToList();
+        Assert.Equal(14, hours.Count);
+        Assert.All(hours, h => Assert.Equal(h.GetProperty("Day").GetString()![..10] + "T08:00:00", h.GetProperty("StartTime").GetString()![..19]));
     }
 
     [Fact]

@@ -520,8 +520,8 @@ internal sealed partial class CalendarRepository
                                 {
                                     EmployeeId = employeeId.Value,
                                     Day = day,
-                                    StartTime = start,
-                                    FinishTime = finish,
+                                    StartTime = start + (day.Date - start.Date),
+                                    FinishTime = finish + (day.Date - start.Date),
                                     WorkTimeType = timeDefinition.Name,
                                     Priority = pattern.Priority,
                                 });
