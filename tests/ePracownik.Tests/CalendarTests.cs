@@ -134,6 +134,17 @@ public class CalendarTests(AppFactory app)
         var rows = table.GetProperty("array").EnumerateArray().ToList();
         Assert.Equal(new[] { admin, jan }.Order(), rows.Select(r => r.GetProperty("userId").GetString()).Order());
         Assert.All(rows, r => Assert.Equal("8:00", r.GetProperty("schedules").EnumerateArray().First(c => c.GetProperty("columnIndex").GetInt64() == Ms(2027, 5, 3)).GetProperty("scheduleStartTime").GetString()));
+
+        // Jan's new leave shows in the table, but not when only accepted requests or another type are asked for.
+        var category = await (await client.PostAsJsonAsync("/api/Application/category", new { Name = "Urlopy J28", Active = true })).Content.ReadFromJsonAsync<int>();
+        var leave = await (await client.PostAsJsonAsync("/api/Application", new { Name = "Urlop J28", Shortcut = "UJ", Description = "d", Icon = "beach", Color = "#00aa00", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "", CategoryId = category, DeputyAccess = 2, ApplicationPrints = Array.Empty<object>(), AttachmentDefinitions = Array.Empty<object>() })).Sure().Content.ReadFromJsonAsync<int>();
+        var form = new MultipartFormDataContent { { new StringContent(leave.ToString()), "ApplicationId" }, { new StringContent(jan), "OwnerId" }, { new StringContent(Ms(2027, 5, 6).ToString()), "StartDate" }, { new StringContent(Ms(2027, 5, 6).ToString()), "EndDate" }, { new StringContent("wypoczynek"), "Substantiation" } };
+        (await client.PostAsync("/api/UserApplication", form)).Sure();
+        async Task<string?> Leave(object filter) => (await (await client.PostAsJsonAsync("/api/Calendar/table/2027/5", filter)).Sure().Content.ReadFromJsonAsync<JsonElement>())
+            .GetProperty("array")[0].GetProperty("schedules").EnumerateArray().First(c => c.GetProperty("columnIndex").GetInt64() == Ms(2027, 5, 6)).GetProperty("bottom").GetString();
+        Assert.Equal("UJ", await Leave(new { Size = 10, ShowApplications = true, UserIds = new[] { jan } }));
+        Assert.Null(await Leave(new { Size = 10, ShowApplications = true, UserIds = new[] { jan }, FilteredApplicationStatuses = new[] { 3 } }));
+        Assert.Null(await Leave(new { Size = 10, ShowApplications = true, UserIds = new[] { jan }, FilteredApplicationTypes = new[] { leave + 1 } }));
         var day = await (await client.PostAsync($"/api/Calendar/GetCalendarDayOverView?date={Ms(2027, 5, 4)}", null)).Sure().Content.ReadAsStringAsync();
         Assert.Contains("08:00", day);
         (await client.GetAsync($"/api/Calendar/application-balances-widget/{admin}")).Sure();

@@ -330,7 +330,10 @@ public partial class GetCalendarTableQueryHandler(
             ? structureIds
             : structure.GetUserIds(onlyLowerLevel: false);
 
-        var allUserApplications = _userApplicationCacheService.GetCache(x => x);
+        var allUserApplications = _userApplicationCacheService.GetCache(x => x
+            .Where(a => ignoreStatusFilter || filter.FilteredApplicationStatuses.Contains(a.Status))
+            .Where(a => ignoreDefinitionFilter || filter.FilteredApplicationTypes.Contains(a.ApplicationId))
+            .ToList());
 
         var usedApplicationIds = allUserApplications
             .Select(x => x.ApplicationId)
