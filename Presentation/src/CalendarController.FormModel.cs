@@ -235,7 +235,7 @@ namespace Presentation.Controllers
                         }
                     }).ToList();
 
-                _userApplicationCache.Where(w => w.CompanyId == appUser.CompanyId && w.UserId == appUser.Id)
+                _userApplicationCache.Where(w => w.CompanyId == appUser.CompanyId && w.UserId == appUser.Id && w.WorkTimeId == workTime.Id)
                     .ToList()
                     .ForEach(x =>
                     {
