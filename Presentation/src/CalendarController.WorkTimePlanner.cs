@@ -557,6 +557,30 @@ namespace Presentation.Controllers
                 workTime.Description = model.Description;
             }
 
+            if (isNewWorkTime)
+            {
+                workTime.Id = RunCommand(new CreateWorkTimeCommand
+                {
+                    WorkTimeTypeId = (int)WorkTime.WorkTimeStatus.Workday,
+                    ApplicationId = 0,
+                    Date = date.Date.ToUnspecified(),
+                    UserId = workTime.UserId,
+                    CompanyId = workTime.CompanyId,
+                    EntranceTime = workTime.EntranceTime,
+                    ExitTime = workTime.ExitTime,
+                    PlannedDurationWorkTick = workTime.PlannedDurationWorkTick,
+                    DurationWorkValue = workTime.DurationWorkValue,
+                    Duration = workTime.Duration,
+                    IncomingRequest = workTime.IncomingRequest,
+                    IsAccepted = false,
+                    NeedsApproval = true,
+                    IsAbsenceCountedInWorkday = workTime.IsAbsenceCountedInWorkday,
+                    IncomeAttendanceType = workTime.IncomeAttendanceType,
+                    Description = workTime.Description,
+                    CreatedBy = User.GetIdClaimValue()
+                });
+            }
+
             RunCommand(new CreateUserApplicationWorkTimeCommand(
                 ApplicationId: appId,
                 WorkTimeId: workTime.Id,
@@ -579,29 +603,6 @@ namespace Presentation.Controllers
                 InternalType: (int)UserApplicationInternalType.DoNotTouch,
                 Data: new Dictionary<string, dynamic> { })).LogApplication(new UserApplication(), _logger);
 
-            if (isNewWorkTime)
-            {
-                RunCommand(new CreateWorkTimeCommand
-                {
-                    WorkTimeTypeId = (int)WorkTime.WorkTimeStatus.Workday,
-                    ApplicationId = 0,
-                    Date = date.Date.ToUnspecified(),
-                    UserId = workTime.UserId,
-                    CompanyId = workTime.CompanyId,
-                    EntranceTime = workTime.EntranceTime,
-                    ExitTime = workTime.ExitTime,
-                    PlannedDurationWorkTick = workTime.PlannedDurationWorkTick,
-                    DurationWorkValue = workTime.DurationWorkValue,
-                    Duration = workTime.Duration,
-                    IncomingRequest = workTime.IncomingRequest,
-                    IsAccepted = false,
-                    NeedsApproval = true,
-                    IsAbsenceCountedInWorkday = workTime.IsAbsenceCountedInWorkday,
-                    IncomeAttendanceType = workTime.IncomeAttendanceType,
-                    Description = workTime.Description,
-                    CreatedBy = User.GetIdClaimValue()
-                });
-            }
             var attachments = new NewRequestTemporaryAttachments(model.FileAttachmentId);
             RunCommand(new CreateFileAttachmentMetadataCommand(appId, nameof(UserApplication),
                 attachments.CreateFileAttachmentMetadata()));
