@@ -191,6 +191,17 @@ public class TimeclockTests(AppFactory app)
             return (id, period.Id);
         });
         await RunJob(j => j.HrComponentCacheRefresh(companyId));
+
+        // Overtime requests are made from the work time of the given days, also before any overtime configuration is saved.
+        (await client.PostAsJsonAsync("/api/Public/rcp", new object[] { new { EmployeeId = 1002, WorkingHours = new[] { Day("2026-07-06", "07:00:00", "17:00:00") } } })).EnsureSuccessStatusCode();
+        var category = await (await client.PostAsJsonAsync("/api/Application/category", new { Name = AppFactory.Unique("Nadgodziny"), Active = true })).Content.ReadFromJsonAsync<int>();
+        var definition = await (await client.PostAsJsonAsync("/api/Application", new { Name = AppFactory.Unique("Nadgodziny"), Shortcut = "NG", Description = "n", Icon = "home", Color = "#0000aa", SubstantiationDescription = "", ApplicationHeader = "", ApplicationFooter = "", CategoryId = category, DeputyAccess = 2 })).Content.ReadFromJsonAsync<int>();
+        (await client.GetAsync($"/api/Calendar/configuration/workTime/overtime/setApplication/{definition}")).EnsureSuccessStatusCode();
+        (await client.GetAsync("/api/Calendar/configuration/workTime/overtime/switch")).EnsureSuccessStatusCode();
+        await InScope(async s => { await s.GetRequiredService<Application.Core.Repositories.Calendar.IWorkTimeRepository>().CreateOvertimeApplicationForDates(companyId, admin, new DateOnly(2026, 7, 6), new DateOnly(2026, 7, 6)); return 0; });
+        (await client.GetAsync("/api/Calendar/configuration/workTime/overtime/switch")).EnsureSuccessStatusCode();
+        Assert.Equal(1, await InScope(s => s.GetRequiredService<IAppDbContext>().UserApplications.CountAsync(a => a.ApplicationId == definition)));
+
         object[] rcp = [new { EmployeeId = 1999, WorkingHours = new[] { Day("2026-09-05", "08:00:00", "12:00:00"), Day("2026-09-07", "08:00:00", "18:00:00") } }];
         (await client.PostAsJsonAsync("/api/Public/rcp", rcp)).EnsureSuccessStatusCode();
 

@@ -25,8 +25,8 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
         DateOnly endDate,
         CancellationToken cancellationToken = default)
     {
-        // Any failure, including a missing configuration row, is logged and turned into a warning
-        // toast instead of propagating to the caller.
+        // Any failure, including a missing work-time configuration row, is logged and turned into a
+        // warning toast instead of propagating to the caller.
         try
         {
             // Taken before any changes so CompleteAsync receives one timestamp for the whole
@@ -80,7 +80,7 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
                     true,
                     null,
                     wrapperWorkTimeConfiguration.WorkTimeOvertimeValidatorDestination,
-                    overtimeConfiguration.CalculationType == OvertimeCalculationType.Percent);
+                    overtimeConfiguration?.CalculationType == OvertimeCalculationType.Percent);
             }
 
             // Changes are saved once after the loop, so applications are persisted together rather
