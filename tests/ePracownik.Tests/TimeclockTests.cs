@@ -50,6 +50,16 @@ public class TimeclockTests(AppFactory app)
         Assert.Contains(new { FirstName = "Jan", StartDate = (DateTime?)new DateTime(2026, 12, 2, 7, 30, 0), EndDate = (DateTime?)new DateTime(2026, 12, 2, 15, 45, 0) }, imported);
         Assert.Contains(new { FirstName = "Anna", StartDate = (DateTime?)new DateTime(2026, 12, 1, 9, 0, 0), EndDate = (DateTime?)new DateTime(2026, 12, 1, 17, 0, 0) }, imported);
 
+        // Run again, it keeps one entry a day: an entry added beside the imported one goes, also from the work times that collisions are checked against.
+        var jan = await InScope(s => s.GetRequiredService<IAppDbContext>().UserForeignIds.Where(f => f.CompanyId == companyId && f.ForeignId == 1001).Select(f => f.ApplicationUserId).SingleAsync());
+        long Ms(int hour, int minute = 0) => new DateTimeOffset(2026, 12, 1, hour, minute, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+        (await client.PostAsJsonAsync("/api/Calendar/rcp", new { Date = Ms(0), Entrance = Ms(17), Exit = Ms(18), UserIds = new[] { jan } })).EnsureSuccessStatusCode();
+        await RunJob(j => j.RunWorkTimeImport(companyId));
+        var left = await InScope(s => s.GetRequiredService<IAppDbContext>().WorkTimes.Where(w => w.UserId == jan && w.Day == new DateTime(2026, 12, 1)).SingleAsync());
+        var gone = left.StartDate!.Value.Hour == 8 ? 17 : 8;
+        var check = await (await client.PostAsJsonAsync("/api/Calendar/rcp/validate", new { Date = Ms(0), Entrance = Ms(gone, 15), Exit = Ms(gone, 45), UserIds = new[] { jan } })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.True(check.GetProperty("canCreate").GetBoolean());
+
         // An API setting shows its password masked; saved back as shown, it keeps the password, and its address gets the closing slash.
         var api = await (await client.PostAsJsonAsync("/api/WorkTimeImportConfiguration", new { Type = 16, BaseUrl = "http://127.0.0.1:5400/offers/", Login = "rcp", Password = "tajne" })).Content.ReadFromJsonAsync<int>();
         var shown = await client.GetFromJsonAsync<JsonElement>($"/api/WorkTimeImportConfiguration/{api}");

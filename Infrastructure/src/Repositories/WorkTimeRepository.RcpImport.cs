@@ -326,7 +326,14 @@ internal sealed partial class WorkTimeRepository : IWorkTimeRepository
             // New entries are collected and added in one call after the loop, so they are never
             // matched as existing entries for a later record in the same batch.
             await _context.WorkTimes.AddRangeAsync(added, cancellationToken);
+            // Deleted ids are collected before saving, as in the multiple-record import, so the
+            // deleted entries can be removed from the cache.
+            var allToRemove = _context.ChangeTracker.Entries<WorkTime>()
+                .Where(e => e.State == EntityState.Deleted)
+                .Select(e => e.Entity.Id).ToArray();
+
             await _unitOfWork.CompleteAsync(now, CacheType.Calendar);
+            await _cacheManager.WorkTimeCache.RemoveFromCacheRange(allToRemove);
 
             return Result.Success();
         }
