@@ -625,7 +625,8 @@ internal sealed partial class WorkTimeRepository
 
         // Ends the user's entry that is still open on the day of the entrance: of the given kind,
         // or, with no kind, any entry started before it. A pending row of this run is closed first;
-        // otherwise the stored entry is closed and saved at once.
+        // otherwise the stored entry is closed and saved at once. An entry closed with no kind (the
+        // auto-close) gets a schedule update with AutoClose, which recalculates its remaining time.
         async Task CloseOpen(string userId, DateTime closeDate, WorkTimeType? type)
         {
             Expression<Func<WorkTime, bool>> predicate = wt => wt.UserId == userId
@@ -637,6 +638,8 @@ internal sealed partial class WorkTimeRepository
             if (pending is not null)
             {
                 pending.EndDate = closeDate;
+                if (type == null)
+                    workTimeScheduleUpdateModels.Add(new WorkTimeScheduleUpdateModel { WorkTime = pending, UserId = userId, AutoClose = true });
                 return;
             }
 
@@ -648,6 +651,8 @@ internal sealed partial class WorkTimeRepository
             stored.LastModified = DateTime.Now;
             _context.ChangeTracker.DetectChanges();
             await _context.SaveChangesAsync();
+            if (type == null)
+                workTimeScheduleUpdateModels.Add(new WorkTimeScheduleUpdateModel { WorkTime = stored, UserId = userId, AutoClose = true });
         }
 
         Task CloseOpenWorkTimesOnEntrance(string userId, DateTime closeDate)
