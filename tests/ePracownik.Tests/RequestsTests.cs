@@ -429,6 +429,16 @@ public class RequestsTests(AppFactory app)
         Assert.Equal(HttpStatusCode.NoContent, (await Attach(1024)).StatusCode);
         Assert.False((await Attach(6 * 1024)).IsSuccessStatusCode);
         Assert.Equal([1024L], await app.Read(c => c.UserApplicationHrValueAttachments.Where(a => a.UserApplicationId == pending).Select(a => a.Size).ToListAsync()));
+        // A settlement item approved by its last acceptor, with no manager above, is accepted.
+        var item = new UserApplicationHrItem(Guid.Parse(app.CompanyId), null) { UserId = piotr, UserApplicationId = pending, Value = "100", Status = UserApplicationHrItemStatus.InProgress, AcceptanceUserId = await app.AdminId() };
+        item.AcceptanceQueue.Add(new UserApplicationHrItemAcceptanceQueue { Type = ApplicationAcceptanceType.Structure });
+        await app.Arrange(c => Task.FromResult(c.UserApplicationHrItems.Add(item)));
+        using (var scope = app.Services.CreateScope())
+        {
+            await scope.ServiceProvider.GetRequiredService<IUserApplicationRepository>().AcceptHrItem(item.Id, item.AcceptanceUserId);
+            await scope.ServiceProvider.GetRequiredService<IAppDbContext>().SaveChangesAsync();
+        }
+        Assert.Equal(UserApplicationHrItemStatus.Accepted, await app.Read(c => c.UserApplicationHrItems.Where(i => i.Id == item.Id).Select(i => i.Status).SingleAsync()));
     }
 
     [Fact]

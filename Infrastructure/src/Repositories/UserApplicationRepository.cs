@@ -672,9 +672,9 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (string.IsNullOrWhiteSpace(item.AcceptanceUserId))
                 {
                     // No manager above the current acceptor means the chain cannot continue, so
-                    // the item is force-closed with rejectIfNextQueue set; it ends Rejected when
-                    // no further step exists, or moves on to the next step.
-                    await AcceptHrItem(hrItemId, userId, true, true);
+                    // the step is force-closed with the caller's rejectIfNextQueue; the item ends
+                    // Accepted when no further step exists, or moves on to the next step.
+                    await AcceptHrItem(hrItemId, userId, true, rejectIfNextQueue);
                     return;
                 }
                 
@@ -693,10 +693,10 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
 
                 if (roleId == null)
                 {
-                    // No further role in the path: force-close the step with rejectIfNextQueue
-                    // set, so the item is Rejected when no later step exists and otherwise moves
-                    // on.
-                    await AcceptHrItem(item.Id, userId, force: true, rejectIfNextQueue: true);
+                    // No further role in the path: force-close the step with the caller's
+                    // rejectIfNextQueue, so the item is Accepted when no later step exists and
+                    // otherwise moves on.
+                    await AcceptHrItem(item.Id, userId, force: true, rejectIfNextQueue: rejectIfNextQueue);
                 
                     return;
                 }
