@@ -171,6 +171,14 @@ public class RestTests(AppFactory app)
             await app.Arrange(c => Task.FromResult(c.FileManagerDirectoryConfigurations.Add(foreign)));
             Assert.Equal(HttpStatusCode.NotFound, (await client.PutAsJsonAsync($"/api/FileManagerDirectoryConfiguration/{foreign.Id}", new { foreign.Id, Name = "Przejete" })).StatusCode);
         });
+        // Deleting a directory marks its own folders deleted, not one of the same name and parent name in another branch.
+        var adminId = await app.AdminId();
+        Domain.FileManager Folder(string name, Domain.FileManager? under) => new() { CompanyId = Guid.Parse(app.CompanyId), Name = name, UserId = adminId, Parent = under, Path = "" };
+        var own = Folder("Zlecenia" + tag, Folder("Umowy" + tag, null));
+        var elsewhere = Folder("Zlecenia" + tag, Folder("Umowy" + tag, Folder("Inne" + tag, null)));
+        await app.Arrange(c => { c.FileManagers.AddRange(own, elsewhere); return Task.CompletedTask; });
+        (await client.DeleteAsync($"/api/FileManagerDirectoryConfiguration/{child}")).EnsureSuccessStatusCode();
+        Assert.Equal([true, false], await app.Read(c => c.FileManagers.Where(f => f.Id == own.Id || f.Id == elsewhere.Id).OrderBy(f => f.Id == elsewhere.Id).Select(f => f.Deleted).ToListAsync()));
         (await client.DeleteAsync($"/api/FileManagerDirectoryConfiguration/{parent}")).EnsureSuccessStatusCode();
         var listed = await client.GetStringAsync("/api/FileManagerDirectoryConfiguration");
         Assert.DoesNotContain("Umowy" + tag, listed);

@@ -41,8 +41,13 @@ public class FileManagerDirectoryDeletedEventHandler : INotificationHandler<File
             fileManager.Where(x => x.ParentId == null);
         
         var foundFileManagers = await fileManager.ToListAsync(cancellationToken);
+
+        // The company's folders and directories are loaded so that each one is linked to its whole
+        // chain of parents; only folders on the deleted directory's own branch are marked.
+        await _context.FileManagers.Where(x => x.CompanyId == companyId.Value && x.FileId == null).LoadAsync(cancellationToken);
+        await _context.FileManagerDirectoryConfigurations.Where(x => x.CompanyId == companyId.Value).LoadAsync(cancellationToken);
         
-        foreach (var fileManagerEntity in foundFileManagers)
+        foreach (var fileManagerEntity in foundFileManagers.Where(x => SameBranch(x.Parent, notification.DirectoryConfiguration.Parent)))
         {
             fileManagerEntity.Deleted = true;
         }
@@ -57,4 +62,7 @@ public class FileManagerDirectoryDeletedEventHandler : INotificationHandler<File
             attachmentDefinitionEntity.CloudDir = null;
         }
     }
+
+    private static bool SameBranch(Domain.FileManager? folder, Domain.FileManagerDirectoryConfiguration? directory) =>
+        directory is null ? folder is null : folder is not null && folder.Name == directory.Name && SameBranch(folder.Parent, directory.Parent);
 }
