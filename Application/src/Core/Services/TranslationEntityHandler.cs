@@ -473,14 +473,14 @@ public class TranslationEntityHandler : IDisposable
 
     /// <summary>
     /// Reuses one context across calls so translations added but not yet saved can still be found
-    /// through Local. A context older than five minutes is disposed first, and any tracked changes
-    /// not yet flushed go with it.
+    /// through Local. A context older than five minutes is disposed first, unless it still holds
+    /// changes not yet flushed; those are kept until the next flush.
     /// </summary>
     private IAppDbContext GetOrCreateContext()
     {
         // Check if existing context is stale (created more than 5 minutes ago but never disposed)
         // This prevents memory leaks from contexts that weren't properly disposed
-        if (_contextCreatedAt.HasValue && 
+        if (_contextCreatedAt.HasValue && _pendingChanges == 0 &&
             (DateTime.UtcNow - _contextCreatedAt.Value).TotalMinutes > 5)
         {
             _logger.LogWarning(
