@@ -51,6 +51,19 @@ namespace ePracownik.Migrations
                 },
                 constraints: table =>
                 {
+                    table.PrimaryKey("PK_CalendarTableConfigurationApplication", x => new { x.CalendarTableConfigurationId, x.ApplicationId });
+                    table.ForeignKey(
+                        name: "FK_CalendarTableConfigurationApplication_Applications_ApplicationId",
+                        column: x => x.ApplicationId,
+                        principalTable: "Applications",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_CalendarTableConfigurationApplication_CalendarTableConfigurations_CalendarTableConfigurationId",
+                        column: x => x.CalendarTableConfigurationId,
+                        principalTable: "CalendarTableConfigurations",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // Each row links one configuration to one sub-configuration. Both ids point into
