@@ -29,6 +29,9 @@ namespace ePracownik.Migrations
                 nullable: false,
                 defaultValue: new Guid("00000000-0000-0000-0000-000000000000"));
 
+            // Existing rows take the company of their summary, so the foreign key below finds it.
+            migrationBuilder.Sql("UPDATE o SET o.[CompanyId] = s.[CompanyId] FROM [Overtimes] o INNER JOIN [OvertimeSummaries] s ON s.[Id] = o.[OvertimeSummaryId]");
+
             // The filter leaves rows with a null UserId out of the check, so those rows may repeat
             // company, year and month.
             migrationBuilder.CreateIndex(
