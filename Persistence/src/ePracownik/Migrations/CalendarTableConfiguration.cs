@@ -20,14 +20,14 @@ namespace ePracownik.Migrations
                 {
                     Id = table.Column<int>(nullable: false)
                         .Annotation("SqlServer:ValueGenerationStrategy", SqlServerValueGenerationStrategy.IdentityColumn),
-                    Type = table.Column<string>(maxLength: 3, nullable: false),
-                    Name = table.Column<string>(maxLength: 255, nullable: false),
-                    SystemName = table.Column<Guid>(nullable: false),
-                    Source = table.Column<string>(nullable: true),
-                    Obsolete = table.Column<string>(nullable: true),
-                    CompanyId = table.Column<int>(nullable: false),
-                    MinWorkCapitalVariability = table.Column<int>(nullable: false),
-                    LeaveParticipation = table.Column<short>(nullable: false)
+                    Shortcut = table.Column<string>(maxLength: 3, nullable: false),
+                    Description = table.Column<string>(maxLength: 255, nullable: false),
+                    CompanyId = table.Column<Guid>(nullable: false),
+                    BackgroundColor = table.Column<string>(nullable: true),
+                    FontColor = table.Column<string>(nullable: true),
+                    TopValue = table.Column<int>(nullable: false),
+                    BottomValue = table.Column<int>(nullable: false),
+                    Lp = table.Column<short>(nullable: false)
                 },
                 constraints: table =>
                 {
