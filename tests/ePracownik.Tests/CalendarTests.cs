@@ -66,6 +66,9 @@ public class CalendarTests(AppFactory app)
         var days = await app.Read(c => c.CalendarDays.Where(d => users.Contains(d.UserId) && d.Day >= new DateTime(2027, 3, 1) && d.Day <= new DateTime(2027, 3, 14)).ToListAsync());
         Assert.Equal(3 * 10, days.Count(d => !d.ScheduleIsDayOff && d.ScheduleStart != null));
         Assert.All(days.Where(d => d.Day.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday), d => Assert.Equal(0, d.ScheduleWorkHoursTicks));
+        // The same pattern again over the same days with a higher priority changes only the days' priority, which is kept.
+        (await client.PostAsJsonAsync("/api/Calendar/periodPattern/users", new { PatternId = pattern, Priority = 2, StartDate = Ms(2027, 3, 1), EndDate = Ms(2027, 3, 14), UserIds = new[] { users[0] } })).Sure();
+        Assert.Equal(2, await app.Read(c => c.CalendarDays.Where(d => d.UserId == users[0] && d.Day == new DateTime(2027, 3, 8)).Select(d => d.SchedulePriority).SingleAsync()));
 
         // A span with no work time in it is not work time.
         var idle = await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", new { Name = "I" + pattern, UniqueShortcut = "I" + pattern, Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "00:00", Index = 0 } } })).Sure().Content.ReadFromJsonAsync<int>();

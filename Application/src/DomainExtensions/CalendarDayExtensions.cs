@@ -127,7 +127,19 @@ public static class CalendarDayExtensions
                    && calendarDay.ScheduleEventName == null
                    && calendarDay.ScheduleDayName == null
                    && calendarDay.ScheduleFontColorColor == null
-                   && calendarDay.ScheduleBreakListTicks == null;
+                   && calendarDay.ScheduleBreakListTicks == null
+                   && calendarDay.SchedulePriority == null
+                   && calendarDay.ScheduleHash == null;
+        }
+
+        if (calendarDay.SchedulePriority != schedule.Priority)
+        {
+            return false;
+        }
+
+        if (calendarDay.ScheduleHash != schedule.PatternPeriodHash)
+        {
+            return false;
         }
 
         if (calendarDay.ScheduleBackgroundColor != schedule.BackgroundColor)
