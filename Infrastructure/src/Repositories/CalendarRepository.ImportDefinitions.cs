@@ -467,7 +467,7 @@ internal sealed partial class CalendarRepository
             return Result.Success();
 
         _logger.LogInformation("Start schedule export.");
-        var userPatternRefs = await _context.PatternPeriodApplicationUser.Where(c => patternIdsToExport.Contains(c.Guid)).AsAsyncEnumerable().ToLookupAsync(x => x.UserId);
+        var userPatternRefs = await _context.PatternPeriodApplicationUser.Include(c => c.User).Where(c => patternIdsToExport.Contains(c.Guid)).AsAsyncEnumerable().ToLookupAsync(x => x.UserId);
         var patternPeriodIds = userPatternRefs.SelectMany(x =>
             x.Select(d => d.PatternPeriodId).Distinct());
         var workPatterns = await _scheduleRepository.FindPatternsAsync(patternPeriodIds);
