@@ -290,8 +290,15 @@ public class CalendarTests(AppFactory app)
         var day = await (await client.PostAsJsonAsync("/api/Calendar/dayPattern", new { Name = "O" + key, UniqueShortcut = "O" + key, Color = "#000", BackgroundColor = "#fff", TimeDefinition = new[] { new { StartTime = "08:00", EndTime = "16:00", WorkTime = "08:00", Index = 0 } } })).Sure().Content.ReadFromJsonAsync<int>();
         var single = await (await client.PostAsJsonAsync("/api/Calendar/periodPattern", new { Name = "S" + key, StartDate = Ms(2020, 1, 6), IsActive = true, Days = new[] { new { Index = 0, Id = day } } })).Sure().Content.ReadFromJsonAsync<int>();
         await app.Read(c => c.PatternPeriods.Where(p => p.Id == single).ExecuteUpdateAsync(p => p.SetProperty(x => x.ErpId, 78)));
-        await Assign(client, single, new DateTime(2027, 10, 4), users);
-        var company = Guid.Parse(app.CompanyId);
+        // Admin stands for an employee the ERP does not hold; Jan is told of refused schedules.
+        var (admin, company) = (await app.AdminId(), Guid.Parse(app.CompanyId));
+        var notify = await app.Read(c => c.Roles.Where(r => r.Name == "canCalendarScheduleExportErrorEmailNotify").Select(r => r.Id).FirstAsync());
+        await app.Arrange(c => Task.FromResult(c.UserForeignIds.Add(new UserForeignId { ForeignId = 9999, CompanyId = company, ApplicationUserId = admin })));
+        await app.Arrange(c => Task.FromResult(c.ApplicationRoles.Add(new ApplicationRole { Name = "E" + key, NormalizedName = "E" + key, CompanyId = company, IsActive = true,
+            ApplicationRolePermission = [new() { IdentityRoleId = notify }], ApplicationRoleApplicationUser = [new() { ApplicationUserId = users[1] }] })));
+        await Employees(client);
+        await AppFactory.UseStandInMail(client);
+        await Assign(client, single, new DateTime(2027, 10, 4), [.. users, admin]);
         await app.Read(c => c.Companies.Where(x => x.Id == company).ExecuteUpdateAsync(x => x.SetProperty(y => y.UseErp, true)));
         using (var scope = app.Services.CreateScope())
             await ActivatorUtilities.GetServiceOrCreateInstance<Application.Core.Repositories.Job.JobManager>(scope.ServiceProvider).RunExportScheduleTask(company);
@@ -303,6 +310,12 @@ public class CalendarTests(AppFactory app)
         var hours = app.Kept("erp-CalendarPatterns").SelectMany(k => k.GetProperty("Data").EnumerateArray()).SelectMany(i => i.GetProperty("Hours").EnumerateArray()).Where(h => h.GetProperty("EmployeeId").GetInt32() == 1001 && h.GetProperty("Day").GetString()!.StartsWith("2027-10")).ToList();
         Assert.Equal(14, hours.Count);
         Assert.All(hours, h => Assert.Equal(h.GetProperty("Day").GetString()![..10] + "T08:00:00", h.GetProperty("StartTime").GetString()![..19]));
+        // Each of admin's fourteen hour lines is refused; his assignment is listed once in the mail, by name.
+        var mail = app.Kept("mail").Last(m => m.GetProperty("subject").GetString() == "Błąd eksportu harmonogramów" && m.GetProperty("to")[0].GetString() == "jan.kowalski@example.com");
+        var name = await app.Read(c => c.Users.Where(u => u.Id == admin).Select(u => u.FirstName + " " + u.LastName).SingleAsync());
+        Assert.Equal(name + ": 2027-10-04 - 2027-10-17", Assert.Single(mail.GetProperty("body").GetString()!.Split("<br/>"), l => l.Contains("2027-10-04")).Trim());
+        await app.Read(c => c.UserForeignIds.Where(f => f.ApplicationUserId == admin).ExecuteDeleteAsync());
+        await Employees(client);
     }
 
     [Fact]

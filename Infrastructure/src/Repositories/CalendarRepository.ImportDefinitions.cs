@@ -581,6 +581,13 @@ internal sealed partial class CalendarRepository
             {
                 // The indexer throws when the ERP returns a key that was not sent.
                 var patternPeriodApplicationUser = patternKeys[a.EpGuId];
+                // An assignment sends an hour line per day and time; one refused line fails it, and
+                // it is listed once.
+                if (failedPatterns.Contains(patternPeriodApplicationUser))
+                {
+                    continue;
+                }
+
                 patternPeriodApplicationUser.ErpStatus = a.Status ? ErpStatus.Wyslany : ErpStatus.BladWyslania;
                 patternPeriodApplicationUser.ErpError = a.Error;
                 if (!a.Status)
