@@ -84,9 +84,18 @@ namespace Infrastructure.Cache
         {
             // This returns null when no user has a foreign id for that company and employee
             // number. If several match, the first one in list order wins.
-            var user = Users.FirstOrDefault(c => c.ForeignIds.Any(f => f.CompanyId == companyId && f.ForeignId == employeeId));
+            // Read(get)
+            try
+            {
+                _memoryCacheLock.EnterReadLock();
+                var user = UnsafeCache.FirstOrDefault(c => c.ForeignIds.Any(f => f.CompanyId == companyId && f.ForeignId == employeeId));
 
-            return user;
+                return user;
+            }
+            finally
+            {
+                _memoryCacheLock.ExitReadLock();
+            }
         }
 
         public ApplicationUser FindUser(string id)
