@@ -255,7 +255,15 @@ namespace Infrastructure.Cache
             }
 
             // Read
-            return users.GetByCompanyId(companyId, skipDisabled).ToList();
+            try
+            {
+                _memoryCacheLock.EnterReadLock();
+                return users.GetByCompanyId(companyId, skipDisabled).ToList();
+            }
+            finally
+            {
+                _memoryCacheLock.ExitReadLock();
+            }
         }
 
         public List<ApplicationUserCompany> GetApplicationUsersCompany(Guid companyId, bool skipDisabled = false)
