@@ -157,15 +157,23 @@ namespace Infrastructure.Cache
             // new Guid throws on a null string or one that is not a Guid, so a malformed id fails
             // here rather than returning null.
             var cId = new Guid(companyId);
-            var modules = _cache.Get<Dictionary<Guid, InfoStructureAndContacModule>>(StructureAndContactModuleKey) ??
-                          new Dictionary<Guid, InfoStructureAndContacModule>();
-            // A company with no stored module gives null.
-            if (!modules.ContainsKey(cId))
+            try
             {
-                return null;
-            }
+                _memoryCacheLock.EnterReadLock();
+                var modules = _cache.Get<Dictionary<Guid, InfoStructureAndContacModule>>(StructureAndContactModuleKey) ??
+                              new Dictionary<Guid, InfoStructureAndContacModule>();
+                // A company with no stored module gives null.
+                if (!modules.ContainsKey(cId))
+                {
+                    return null;
+                }
 
-            return modules[cId];
+                return modules[cId];
+            }
+            finally
+            {
+                _memoryCacheLock.ExitReadLock();
+            }
         }
 
         public void FillStructureAndContactModule(string companyId, InfoStructureAndContacModule module)
@@ -182,20 +190,28 @@ namespace Infrastructure.Cache
             // The same parsing rules apply as on read. The stored dictionary is changed in place
             // and then stored again under the same key.
             var cId = new Guid(companyId);
-            var modules = _cache.Get<Dictionary<Guid, InfoStructureAndContacModule>>(StructureAndContactModuleKey) ??
-                          new Dictionary<Guid, InfoStructureAndContacModule>();
-            // An existing entry for the company is overwritten, so each company has at most one
-            // module.
-            if (modules.ContainsKey(cId))
+            try
             {
-                modules[cId] = module;
-            }
-            else
-            {
-                modules.Add(cId, module);
-            }
+                _memoryCacheLock.EnterWriteLock();
+                var modules = _cache.Get<Dictionary<Guid, InfoStructureAndContacModule>>(StructureAndContactModuleKey) ??
+                              new Dictionary<Guid, InfoStructureAndContacModule>();
+                // An existing entry for the company is overwritten, so each company has at most one
+                // module.
+                if (modules.ContainsKey(cId))
+                {
+                    modules[cId] = module;
+                }
+                else
+                {
+                    modules.Add(cId, module);
+                }
 
-            _cache.Set(StructureAndContactModuleKey, modules);
+                _cache.Set(StructureAndContactModuleKey, modules);
+            }
+            finally
+            {
+                _memoryCacheLock.ExitWriteLock();
+            }
         }
 
         public void UpdateOrCreateUser(ApplicationUser user)
