@@ -59,7 +59,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
         switch (rule.DefaultBehaviour)
         {
             case ApplicationAccessDefaultBehaviour.Public:
-            case ApplicationAccessDefaultBehaviour.Deny:
+            case ApplicationAccessDefaultBehaviour.Allow:
                 // When the rule has no access entries, this branch grants access to everyone.
                 if (rule.IsResourceAccessEmpty())
                 {
@@ -94,7 +94,7 @@ internal sealed class AccessService(ICurrentUserService cU, ICache cache, IUserR
                 }
 
                 break;
-            case ApplicationAccessDefaultBehaviour.Allow:
+            case ApplicationAccessDefaultBehaviour.Deny:
                 // When the rule has no access entries, this branch refuses everyone.
                 if (rule.IsResourceAccessEmpty())
                 {
