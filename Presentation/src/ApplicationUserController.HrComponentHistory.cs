@@ -417,7 +417,14 @@ namespace Presentation.Controllers
             var applicationUser = await _applicationUserRepository.FindByIdAsync(id);
             var requestByUser = _cache.Find(UserId)!;
 
-            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == null).FirstOrDefault();
+            int? valueParentId = null;
+
+            if (parentId > 0)
+            {
+                valueParentId = parentId;
+            }
+
+            var myHrComponentUser = applicationUser.HrComponentContactUsers.Where(c => c.HrComponentModelId == componentId && c.ValueParentId == valueParentId).FirstOrDefault();
 
             if (myHrComponentUser == null)
             {

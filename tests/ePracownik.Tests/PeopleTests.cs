@@ -189,6 +189,15 @@ public class PeopleTests(AppFactory app)
         (await client.GetAsync($"/api/ApplicationUser/SetHrComponentUserValueNote/{user}/{phone}/{valueId}/checked")).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync($"/api/ApplicationUser/SetHrComponentUserValueNote/{user}/{phone + 1}/{valueId}/y")).StatusCode);
         Assert.Equal("222/checked", await app.Read(c => c.HrComponentUserValue.Where(v => v.Id == valueId).Select(v => v.Value + "/" + v.Note).SingleAsync()));
+        // A value kept under an operation is set through its parent's id.
+        var operation = await (await client.PostAsJsonAsync("/api/HrComponent", new { Name = AppFactory.Unique("Zmiana "), Description = "z", PrintDescription = "z", Type = 18 })).Content.ReadFromJsonAsync<int>();
+        var colourName = AppFactory.Unique("Kolor ");
+        var colour = await CreateComponent(client, colourName, 0);
+        await app.Arrange(c => c.HrAttributeToElement.AddAsync(new Domain.HrAttributeToElement { AttributeId = colour, GroupedElementId = operation }).AsTask());
+        (await client.PostAsJsonAsync("/api/ApplicationUser/hrComponent/contact/value", new { HrComponentId = operation, UserId = user, Values = new[] { new { Key = colourName, Value = "red" } } })).EnsureSuccessStatusCode();
+        var colourValue = await app.Read(c => c.HrComponentUserValue.Where(v => v.HrComponentUser.HrComponentModelId == colour && v.ParentId == operation).Select(v => v.Id).SingleAsync());
+        (await client.GetAsync($"/api/ApplicationUser/SetHrComponentUserValue/{user}/{colour}/{colourValue}/green/{operation}")).EnsureSuccessStatusCode();
+        Assert.Equal("green", await app.Read(c => c.HrComponentUserValue.Where(v => v.Id == colourValue).Select(v => v.Value).SingleAsync()));
 
         // A value picked from a dictionary is kept as the dictionary's entry.
         var grade = await CreateComponent(client, AppFactory.Unique("Stopien "), 2);
