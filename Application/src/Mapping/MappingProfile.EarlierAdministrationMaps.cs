@@ -106,7 +106,7 @@ public class MappingProfile : Profile
             .ForMember(s => s.LastModifiedDate, m => m.Ignore())
             .ForMember(s => s.Id, m => m.Ignore());
         CreateMap<HrComponentImport, HrComponentModel>()
-            .ForMember(s => s.HrComponentType, m => m.MapFrom(u => Enum.Parse(typeof(ComponentValueType), u.ValueTypeId.ToString())))
+            .ForMember(s => s.ValueType, m => m.MapFrom(u => u.ComponentType))
             .ForMember(s => s.ParentId, m => m.MapFrom(s => s.ParentId.HasValue ? s.ParentId : (int?)null))
             .ForMember(s => s.PercentageValue, m => m.Ignore())
             .ForMember(s => s.ApplicationUserId, m => m.Ignore())
