@@ -594,13 +594,13 @@ internal sealed partial class WizardManager : IWizardManager
                 await context.SaveChangesAsync();
 
                 // A mail notice is created only when some template resource has the same Name as
-                // the policy group. Its MailConfiguration is that resource's name.
+                // the policy group. Its MailConfiguration is the schema's mailConfigurationName, as on update.
                 if (templateResources.FirstOrDefault(c => c.Name == p.policyGroupSelect) != null)
                 {
                     await context.MailNoticeAccessSchemas.AddAsync(new MailNoticeAccessSchema
                     {
                         AccessSchemaId = schema.Id,
-                        MailConfiguration = templateResources.FirstOrDefault(c => c.Name == p.policyGroupSelect).Name,
+                        MailConfiguration = p.mailConfigurationName,
                         MailNoticeGroupId = (await context.ClientGroups.FirstOrDefaultAsync(c => c.CompanyId == wizard.CompanyId && c.Name == p.policyGroupSelect)).Id,
                         Send = p.timeBlockedNotifyByEmail,
                         SendBeforeTakingAccountAwayFromUsers = p.sendingAnAccessUnblockedQueryToManager,
