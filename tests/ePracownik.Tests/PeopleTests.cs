@@ -158,6 +158,9 @@ public class PeopleTests(AppFactory app)
         Assert.True(copy.IsSuccessStatusCode, await copy.Content.ReadAsStringAsync());
         var copyId = await copy.Content.ReadFromJsonAsync<int>();
         Assert.Equal(baseId, await app.Read(c => c.HrComponents.OfType<Domain.HrComponentVirtualModel>().Where(v => v.Id == copyId).Select(v => v.BaseId).SingleAsync()));
+        // The element takes an attribute, and the component cache still maps it.
+        var attributed = await client.PutAsJsonAsync($"/api/HrComponent/{baseId}", new { Id = baseId, element.Name, element.Description, element.PrintDescription, AddedAttributes = new[] { new { Id = phone } } });
+        Assert.True(attributed.IsSuccessStatusCode, await attributed.Content.ReadAsStringAsync());
         await Task.WhenAll(app.Services.GetRequiredService<Application.Core.Solid.Cache.ICacheManager>().LoadAllTasks());
     }
 

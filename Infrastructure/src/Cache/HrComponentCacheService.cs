@@ -43,10 +43,11 @@ internal sealed class HrComponentCacheService : CacheService<HrComponentModel, H
 
     public override IQueryable<HrComponentModel> GetQueryDomain(IAppDbContext context)
     {
-        // Attributes, Parents and Roles are eagerly included so the mapper sees them; dropping an
-        // Include leaves that collection unloaded.
+        // Attributes (with each linked attribute, whose ElementId the mapper reads), Parents and
+        // Roles are eagerly included so the mapper sees them; dropping an Include leaves that
+        // collection unloaded.
         return context.HrComponents
-            .Include(x => x.Attributes)
+            .Include(x => x.Attributes).ThenInclude(x => x.Attribute)
             .Include(x => x.Parents)
             .Include(x => x.Roles)
             .AsQueryable();
