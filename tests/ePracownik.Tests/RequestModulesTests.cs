@@ -149,6 +149,10 @@ public class RequestModulesTests(AppFactory app)
         // The owner never marks his own loan's instalments paid, admin or not.
         var own = await FileRequest(client, type, adminId, new DateTimeOffset(DateTime.Today.AddDays(8)).ToUnixTimeMilliseconds(), new(loan));
         Assert.Equal(HttpStatusCode.BadRequest, (await client.PutAsJsonAsync("/api/Benefit/pay", new { UserApplicationId = own, Amount = 500 })).StatusCode);
+        // Without the advances role a group action cancels only the caller's own loans.
+        var refused = await Read<List<JsonElement>>(await client.PostAsJsonAsync("/api/Benefit/group-action", new { Action = LoanGroupAction.Cancel, Ids = new[] { requestId, own } }));
+        Assert.Equal([requestId], refused.Select(e => e.GetProperty("id").GetInt32()));
+        Assert.Equal((int)LoanStatus.Cancelled, (await Read<JsonElement>(await client.GetAsync("/api/Benefit"))).GetProperty("data").EnumerateArray().Single(l => l.GetProperty("userApplicationId").GetInt32() == own).GetProperty("status").GetInt32());
     }
 
     [Fact]

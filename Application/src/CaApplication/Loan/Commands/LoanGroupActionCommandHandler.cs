@@ -30,7 +30,7 @@ public sealed class LoanGroupActionCommandHandler(
         {
             var companyId = currentUserService.GetCompanyIdOrThrow();
             // Ids not in the caller's company are dropped here, so they count as missing.
-            var loans = await context.Loans.Where(x => request.Ids.Contains(x.UserApplicationId) && x.UserApplication.CompanyId == companyId).ToListAsync(cancellationToken);
+            var loans = await context.Loans.Include(x => x.UserApplication).Where(x => request.Ids.Contains(x.UserApplicationId) && x.UserApplication.CompanyId == companyId).ToListAsync(cancellationToken);
             // Each requested id that matched no loan gets a permission error, so the caller cannot
             // tell "absent" from "forbidden".
             var missing = request.Ids.Where(id => loans.All(l => l.UserApplicationId != id)).ToList();
