@@ -118,7 +118,20 @@ public class RequestsTests(AppFactory app)
         // Group issuing with no deputy field raises the deputy field to optional, as on creation.
         edited["allowGroupApplicationIssuing"] = true;
         edited["deputyAccess"] = 1;
+        edited["showOnQuickAccessBar"] = true;
         Assert.Equal(HttpStatusCode.NoContent, (await admin.PutAsJsonAsync("/api/Application", edited)).StatusCode);
+        // The quick access bar names the type in the portal's language ("ua" for Ukrainian), from the company's own
+        // translation or the shared one, never from another company's.
+        async Task<string?[]> Labels(string language) => (await admin.GetFromJsonAsync<JsonElement>($"/api/Application/QuickAccessBarIcons?Language={language}")).EnumerateArray().Select(a => a.GetProperty("label").GetString()).ToArray();
+        await app.WithOtherCompany(async other =>
+        {
+            await app.Arrange(c => Task.FromResult(c.Translations.Add(new Domain.Translations.Translation { Key = "Urlop J14", NormalizedKey = "URLOP J14", English = "Leave elsewhere", CompanyId = other })));
+            var english = await Labels("en");
+            await app.Read(c => c.Translations.Where(t => t.CompanyId == other).ExecuteDeleteAsync());
+            Assert.Contains("Urlop J14", english);
+        });
+        (await admin.PostAsJsonAsync("/api/Translation", new { Key = "Urlop J14", Ukrainian = "Відпустка J14", FromLanguage = "pl" })).EnsureSuccessStatusCode();
+        Assert.Contains("Відпустка J14", await Labels("ua"));
         var saved = await admin.GetFromJsonAsync<JsonElement>($"/api/Application/{id}");
         Assert.Equal(2, saved.GetProperty("deputyAccess").GetInt32());
         var kept = saved.GetProperty("attachmentDefinitions");

@@ -6,7 +6,7 @@ public partial class TranslateKeysQueryHandler
 {
     /// <summary>
     /// Looks the keys up case-insensitively and returns those that have a text in the language;
-    /// a translation of the caller's company wins over one of another company.
+    /// a translation of the caller's company wins over the shared one of "Administracja".
     /// </summary>
     public async Task<ICollection<TranslatedKeyModel>> Handle(TranslateKeysQuery request, CancellationToken cancellationToken)
     {
@@ -22,6 +22,7 @@ public partial class TranslateKeysQueryHandler
         var translations = await _context.Translations
             .AsNoTracking()
             .Where(t => normalizedKeys.Contains(t.NormalizedKey))
+            .Where(t => t.CompanyId == companyId || t.Company.Shortcut == "Administracja")
             .ToListAsync(cancellationToken);
 
         var language = request.Language?.ToLower();
@@ -37,7 +38,7 @@ public partial class TranslateKeysQueryHandler
                     "en" => t.English,
                     "de" => t.Deutsch,
                     "ru" => t.Russian,
-                    "uk" => t.Ukrainian,
+                    "ua" => t.Ukrainian,
                     _ => null
                 }
             })
