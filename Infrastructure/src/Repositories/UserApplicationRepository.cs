@@ -673,7 +673,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 {
                     // No manager above the current acceptor means the chain cannot continue, so
                     // the step is force-closed with the caller's rejectIfNextQueue; the item ends
-                    // Accepted when no further step exists, or moves on to the next step.
+                    // Accepted (Rejected with rejectIfNextQueue) when no further step exists, or
+                    // moves on to the next step.
                     await AcceptHrItem(hrItemId, userId, true, rejectIfNextQueue);
                     return;
                 }
@@ -694,8 +695,8 @@ internal sealed partial class UserApplicationRepository : IUserApplicationReposi
                 if (roleId == null)
                 {
                     // No further role in the path: force-close the step with the caller's
-                    // rejectIfNextQueue, so the item is Accepted when no later step exists and
-                    // otherwise moves on.
+                    // rejectIfNextQueue, so the item is Accepted (Rejected with rejectIfNextQueue)
+                    // when no later step exists and otherwise moves on.
                     await AcceptHrItem(item.Id, userId, force: true, rejectIfNextQueue: rejectIfNextQueue);
                 
                     return;
